@@ -1,0 +1,10 @@
+namespace jp.co.mivolix.upos.msr.io
+{
+	/// <summary>
+	/// Driver for this reader; all behavior comes from AbstractMSRHookDriver.
+	/// </summary>
+	public class MX123HookDriver : AbstractMSRHookDriver
+	{
+	}
+
+}

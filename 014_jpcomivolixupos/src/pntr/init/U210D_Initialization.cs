@@ -1,0 +1,29 @@
+using Microsoft.PointOfService;
+
+using jp.co.mivolix.upos.pntr;
+using jp.co.mivolix.uposcommon;
+
+namespace jp.co.mivolix.upos.pntr.init
+{
+	/// <summary>
+    /// This class provides the device initial process and contains 
+    /// the TM-U210D communication port setting.
+	/// </summary>
+	/// <remarks>
+    /// The manual contains the communication port setting.
+	/// </remarks>
+	public class U210D_Initialization : U210_Initialization
+	{
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		/// <remarks>
+		///
+		/// </remarks>
+		public U210D_Initialization()
+			: base()
+		{
+		}
+
+	}
+}

@@ -1,0 +1,23 @@
+namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
+{
+    using System;
+
+    public class GraphicMarquee : TextMarquee
+    {
+        public GraphicMarquee()
+        {
+        }
+
+        public override byte[] GetOutputCommand()
+        {
+            // The copy is taken under the lock so callers never see the array while another thread
+            // replaces it, and they cannot change the stored command.
+            lock (this)
+            {
+                byte[] destinationArray = new byte[m_abyOutputCommand.Length];
+                m_abyOutputCommand.CopyTo(destinationArray, 0);
+                return destinationArray;
+            }
+        }
+    }
+}

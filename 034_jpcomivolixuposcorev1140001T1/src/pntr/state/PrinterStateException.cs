@@ -1,0 +1,94 @@
+using System;
+namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state
+{
+	///<summary>プリンタ状態取得クラス用のException<br></br></summary>
+	public class PrinterStateException:System.Exception
+	{
+		///<summary>UPOS規定の製造元独自エラーコードを格納</summary>
+		private int m_iErrorCode;
+		///<summary>UPOS規定の製造元独自エラーコードを格納(製造元独自の拡張コード)</summary>
+		private int m_iErrorCodeExtended;
+		
+		/// <summary>
+		/// エラーコードを返却
+		/// </summary>
+		/// <returns>UPOS規定の製造元独自エラーコード</returns>
+		public virtual int GetErrorCode()
+		{
+			// This is the primary code passed in at construction. It is never changed afterwards.
+			return m_iErrorCode;
+		}
+		
+		/// <summary>
+		/// 機器固有のエラーコードを返却<br></br>
+		/// </summary>
+		/// <returns>製造元独自の拡張エラーコード</returns>
+		public virtual int GetErrorCodeExtended()
+		{
+			// This is 0 when the exception was built with one of the constructors that take no
+			// extended code.
+			return m_iErrorCodeExtended;
+		}
+		
+		/// <summary>
+		/// エラーメッセージを返却
+		/// </summary>
+		/// <returns>エラーメッセージ文字列</returns>
+		public virtual string GetMessage()
+		{
+			// This returns the message given to the base Exception. It is an empty string when no
+			// message was passed.
+			return Message;
+		}
+		
+		/// <summary> 
+		/// プリンタ状態取得クラス用のExceptionのコンストラクタ<br></br>
+		/// メッセージ指定なし<br></br>
+		/// 機器固有エラー指定なし
+		/// </summary>
+		/// <param name="iErrorCode">UPOS規定の製造元独自エラーコード</param>
+		public PrinterStateException(int iErrorCode):this(iErrorCode, 0, "")
+		{
+		}
+		
+		/// <summary> 
+		/// プリンタ状態取得クラス用のExceptionのコンストラクタ<br></br>
+		/// メッセージ指定なし<br></br>
+		/// 機器固有エラー指定
+		/// </summary>
+		/// <param name="iErrorCode">UPOS規定の製造元独自エラーコード</param>
+		/// <param name="iErrorCodeExtended">製造元独自の拡張エラーコード</param>
+		public PrinterStateException(int iErrorCode, int iErrorCodeExtended):this(iErrorCode, iErrorCodeExtended, "")
+		{
+		}
+		
+		/// <summary> 
+		/// プリンタ状態取得クラス用のExceptionのコンストラクタ<br></br>
+		/// メッセージ指定<br></br>
+		/// 機器固有エラー指定なし
+		/// </summary>
+		/// <param name="iErrorCode">UPOS規定の製造元独自エラーコード</param>
+		/// <param name="strMessage">エラーを識別するメッセージ</param>
+		public PrinterStateException(int iErrorCode, string strMessage):this(iErrorCode, 0, strMessage)
+		{
+		}
+		
+		/// <summary>プリンタ状態取得クラス用のExceptionのコンストラクタ(各メソッド外から使用)</summary>
+		/// <param name="iErrorCode">UPOS規定の製造元独自エラーコード
+		/// 
+		/// </param>
+		/// <param name="iErrorCodeExtended">製造元独自の拡張エラーコード
+		/// 
+		/// </param>
+		/// <param name="strMessage">エラーを識別するメッセージ
+		/// 
+		/// </param>
+		public PrinterStateException(int iErrorCode, int iErrorCodeExtended, string strMessage):base(strMessage)
+		{
+			// The other constructors all chain to this one, so every instance stores both codes
+			// here. When no extended code is given it is 0, and the message is "".
+			m_iErrorCode = iErrorCode;
+			m_iErrorCodeExtended = iErrorCodeExtended;
+		}
+	}
+}

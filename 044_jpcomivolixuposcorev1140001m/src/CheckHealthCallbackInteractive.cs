@@ -1,0 +1,13 @@
+namespace jp.co.mivolix.upos.core.v1_14_0001m
+{
+/// <summary>
+/// CheckHealth対話処理コールバック実装インタフェース。
+/// </summary>
+	public interface CheckHealthCallbackInteractive
+	{
+/// <summary>
+/// CheckHealth対話処理の最終段階の終了チェック
+/// </summary>
+		void CheckExtendInteractive();
+	}
+}

@@ -1,0 +1,30 @@
+namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
+{
+
+	public class PrinterResponseConst
+	{
+		//
+		// Hander type
+		//
+		public const int PTR_INPUT_RES_ASB					= 1;
+		public const int PTR_INPUT_RES_EXTASB				= 2;
+		public const int PTR_INPUT_RES_INKASB				= 3;
+		public const int PTR_INPUT_RES_POWER				= 4;
+		public const int PTR_INPUT_RES_GS					= 5;
+		public const int PTR_INPUT_RES_3DH_HEAD				= 6;
+		public const int PTR_INPUT_RES_37H_HEAD				= 7;
+		public const int PTR_INPUT_RES_5FH_HEAD				= 8;
+		public const int PTR_INPUT_RES_5BH_HEAD				= 9;
+		public const int PTR_INPUT_RES_7BH_HEAD				= 10;
+		public const int PTR_INPUT_RES_53H_HEAD				= 11;
+		public const int PTR_INPUT_RES_BATTERY				= 12;
+		public const int PTR_INPUT_RES_DLE_EOT				= 8192;
+		// Mask
+
+		public const int PTR_INPUT_RES_NO_REQUIRE			= -1;
+        /// <summary>
+        /// The same value as int.MinValue. It marks that no response was received.
+        /// </summary>
+        public const int PTR_INPUT_RES_NO_RESPONSE			= -2147483648; //(0x80000000)
+	}
+}

@@ -1,0 +1,141 @@
+namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
+{
+	using System;
+
+	using Mivolix.OPOS.UPOS.Utility;
+	using jp.co.mivolix.pos.comm.v4_0002;
+	
+	using Microsoft.PointOfService;
+	
+	/// <summary>
+	/// Sender that confirms print completion by asking the printer for status after the data.
+	/// </summary>
+	public class OutputToPrinterForGSR:CommonOutputToPrinter, BaseOutputResponse
+	{
+		/// <summary>
+		/// The analyzer gets a back-reference to this sender so its responses reach NotifyID and
+		/// NotifyStateResponse.
+		/// </summary>
+		public override void  Open(BasePortControl port, BaseAccessToService service, BasePrinterResponseAnalyzer responseAnalyzer)
+		{
+			base.Open(port, service);
+			if (responseAnalyzer != null)
+			{
+				m_ResponseAnalyzer = responseAnalyzer;
+				m_ResponseAnalyzer.SetOutputResponse(this);
+			}
+		}
+		
+		public override void  Close()
+		{
+			// Detaches from the analyzer before the base close so no response arrives at a
+			// half-closed sender.
+			if (m_ResponseAnalyzer != null)
+			{
+				m_ResponseAnalyzer.SetOutputResponse(null);
+				m_ResponseAnalyzer = null;
+			}
+			
+			base.Close();
+		}
+		
+		protected override byte[] GetResponseCommand(int iTransmitID)
+		{
+			byte[] data = new byte[3];
+			
+			// GS r n
+			data[0] = unchecked((byte) 0x1d);
+			data[1] = unchecked((byte) 114);
+			data[2] = unchecked((byte) 1);
+			
+			return data;
+		}
+		
+		/// <summary>
+		/// Returns true only when the print of iTransmitID is confirmed; an error or power notice
+		/// for that ID ends the wait early but returns false. The remaining time is recomputed
+		/// after every wake, e.g. 3000 ms limit with 1200 ms gone leaves 1800 ms.
+		/// </summary>
+		protected override bool WaitEndOfPrint(int iTransmitID, long lTimeout)
+		{
+			long lRestTimeout = lTimeout;
+			long lStartTimeMillis = System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
+			
+			lock (m_objLockPrinted)
+			{
+				do 
+				{
+					if (m_iLastPrintedID >= iTransmitID || m_iLastErrorID >= iTransmitID)
+					{
+						break;
+					}
+					try
+					{
+						System.Threading.Monitor.Wait(m_objLockPrinted, TimeSpan.FromMilliseconds((double) lRestTimeout));
+					}
+					catch (System.Threading.ThreadInterruptedException e)
+					{
+					}				
+					lRestTimeout = lTimeout - (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond - lStartTimeMillis);
+				}
+				while (lRestTimeout > 0);
+				
+				if (m_iLastPrintedID >= iTransmitID)
+				{
+					return true;
+				}
+				else
+				{
+					return false;
+				}
+			}
+		}
+		
+		public virtual void  NotifyID(int iID)
+		{
+			lock (m_objLockPrinted)
+			{
+				// The iID argument is not used; the last transmitted ID is marked as printed.
+				m_iLastPrintedID = m_iLastTransmitID;
+				System.Threading.Monitor.Pulse(m_objLockPrinted);
+			}
+		}
+		
+		public virtual void  NotifyStateResponse(int iStateType)
+		{
+			lock (m_objLockPrinted)
+			{
+				lock (m_objLockTransmitted)
+				{
+					// A power notice counts as an error for everything sent so far, releasing
+					// waiters on both locks.
+					if (iStateType == PrinterIOConst.PTR_POWER_NOTIFY_RESPONSE)
+					{
+						m_iLastErrorID = m_iLastTransmitID;
+						m_iLastPowerONID = m_iLastTransmitID;
+						
+						System.Threading.Monitor.Pulse(m_objLockTransmitted);
+						System.Threading.Monitor.Pulse(m_objLockPrinted);
+						
+						return ;
+					}
+					
+					try
+					{
+						if (m_aiStationIndex != null)
+						{
+							CheckError(m_aiStationIndex);
+						}
+					}
+					catch (PosControlException e)
+					{
+						// 給紙ユニットのエラーを解除した後、シリアルpolling送信完了により再度開封直後処理の再印刷送信がされないように、m_iLastErrorIDをセットしてPulseをかける処理を行う
+						m_iLastErrorID = m_iLastTransmitID;
+						System.Threading.Monitor.Pulse(m_objLockTransmitted);
+						System.Threading.Monitor.Pulse(m_objLockPrinted);
+					}
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,513 @@
+using Microsoft.PointOfService;
+using Microsoft.PointOfService.BasicServiceObjects;
+using System;
+using System.Runtime.InteropServices;
+
+namespace Opos.PointOfService.BasicShimServiceObjects
+{
+    /// <summary>
+    /// Class FiscalPrinterShimBasic. This is an abstract class that must be implemented by the vendor.
+    /// </summary>
+    [ComVisible(true)]
+    
+    public abstract partial class FiscalPrinterShimBasic : FiscalPrinterBasic
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public FiscalPrinterShimBasic()
+            : base()
+        {
+        }
+
+        #endregion
+
+        #region Shim protected abstract methods to be implemented by the vendor
+        // This section is like a "shim" over the POS for .NET (only C# and VB.NET) to the OPOS API.
+
+        // General methods: Shims over POS for .NET (ServiceObjectBase) methods
+
+        /// <summary>
+        /// Method DirectIO
+        /// </summary>
+        /// <param name="command">command</param>
+        /// <param name="data">data</param>
+        /// <param name="obj">obj</param>
+        protected abstract void DirectIO(int command, ref int data, ref object obj);
+
+        /// <summary>
+        /// Method ResetStatistics
+        /// </summary>
+        /// <param name="statistics">statistics</param>
+        protected abstract void ResetStatistics(string statistics);
+
+        /// <summary>
+        /// Method RetrieveStatistics
+        /// </summary>
+        /// <param name="statistics">statistics</param>
+        protected abstract void RetrieveStatistics(ref string statistics);
+
+        /// <summary>
+        /// Method UpdateStatistics
+        /// </summary>
+        /// <param name="statistics">statistics</param>
+        protected abstract void UpdateStatistics(string statistics);
+
+        #endregion
+
+        #region ServiceObjectBase methods overload
+
+        /// <summary>
+        /// Method CompareFirmwareVersion
+        /// </summary>
+        /// <param name="firmwareFileName">firmwareFileName</param>
+        /// <returns>CompareFirmwareResult</returns>
+        public sealed override CompareFirmwareResult CompareFirmwareVersion(string firmwareFileName)
+        {
+            // The result starts at 0 and is cast straight to CompareFirmwareResult, so whatever
+            // integer the overload leaves in it becomes the enum value unchecked.
+            int result = 0;
+
+            CompareFirmwareVersion(firmwareFileName, ref result);
+
+            return (CompareFirmwareResult)result;
+        }
+
+        /// <summary>
+        /// Method DirectIO
+        /// </summary>
+        /// <param name="command">command</param>
+        /// <param name="data">data</param>
+        /// <param name="obj">obj</param>
+        /// <returns>DirectIOData</returns>
+        public sealed override DirectIOData DirectIO(int command, int data, object obj)
+        {
+            // data and obj are passed by reference so the vendor hook can overwrite both. The
+            // values left afterwards, not the caller's inputs, are packed into the returned
+            // DirectIOData.
+            this.DirectIO(command, ref data, ref obj);
+
+            return new DirectIOData(data, obj);
+        }
+
+        /// <summary>
+        /// Method ResetStatistic
+        /// </summary>
+        /// <param name="statistic">statistic</param>
+        public sealed override void ResetStatistic(string statistic)
+        {
+            // The device must be enabled but not necessarily claimed. Both capability checks then
+            // run before any argument checks, so an unsupported device always reports that first.
+            this.VerifyState(false, true);
+
+            if (!this.CapStatisticsReporting)
+            {
+                throw new PosControlException("The device does not support statistics.", ErrorCode.Illegal);
+            }
+
+            // Reset needs the update capability as well as reporting, because it changes the
+            // stored values.
+            if (!this.CapUpdateStatistics)
+            {
+                throw new PosControlException("The device does not support updating statistics.", ErrorCode.Illegal);
+            }
+            
+            if (statistic == null)
+            {
+                throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+            }
+
+            this.ResetStatistics(statistic);
+        }
+
+        /// <summary>
+        /// Method ResetStatistics
+        /// </summary>
+        public sealed override void ResetStatistics()
+        {
+            this.VerifyState(false, true);
+
+            if (!this.CapStatisticsReporting)
+            {
+                throw new PosControlException("The device does not support statistics.", ErrorCode.Illegal);
+            }
+
+            if (!this.CapUpdateStatistics)
+            {
+                throw new PosControlException("The device does not support updating statistics.", ErrorCode.Illegal);
+            }
+
+            // An empty string is the request to reset every statistic, the same one the All
+            // category produces.
+            this.ResetStatistics("");
+        }
+
+        /// <summary>
+        /// Method ResetStatistics
+        /// </summary>
+        /// <param name="statistics">statistics</param>
+        public sealed override void ResetStatistics(StatisticCategories statistics)
+        {
+            this.VerifyState(false, true);
+
+            if (!this.CapStatisticsReporting)
+            {
+                throw new PosControlException("The device does not support statistics.", ErrorCode.Illegal);
+            }
+
+            if (!this.CapUpdateStatistics)
+            {
+                throw new PosControlException("The device does not support updating statistics.", ErrorCode.Illegal);
+            }
+
+            string strStatistics = "";
+
+            switch (statistics)
+            {
+                case StatisticCategories.All:
+                    {
+                        // All resets everything through the empty string. Manufacturer and Upos
+                        // narrow the reset to the "M_" or "U_" prefix.
+                        strStatistics = "";
+
+                        break;
+                    }
+                case StatisticCategories.Manufacturer:
+                    {
+                        strStatistics = "M_";
+
+                        break;
+                    }
+                case StatisticCategories.Upos:
+                    {
+                        strStatistics = "U_";
+
+                        break;
+                    }
+                default:
+                    {
+                        throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+                    }
+            }
+
+            this.ResetStatistics(strStatistics);
+        }
+
+        /// <summary>
+        /// Method ResetStatistics
+        /// </summary>
+        /// <param name="statistics">statistics</param>
+        public sealed override void ResetStatistics(string[] statistics)
+        {
+            this.VerifyState(false, true);
+
+            if (!this.CapStatisticsReporting)
+            {
+                throw new PosControlException("The device does not support statistics.", ErrorCode.Illegal);
+            }
+
+            if (!this.CapUpdateStatistics)
+            {
+                throw new PosControlException("The device does not support updating statistics.", ErrorCode.Illegal);
+            }
+
+            // A null or empty array is rejected, and so is any null element found by IndexOf. This
+            // means string.Join never meets a missing name.
+            if ((statistics == null) || (statistics.Length == 0))
+            {
+                throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+            }
+
+            if (Array.IndexOf(statistics, null) != -1)
+            {
+                throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+            }
+
+            string strStatistics = "";
+
+            strStatistics = string.Join(",", statistics);
+
+            this.ResetStatistics(strStatistics);
+        }
+
+        /// <summary>
+        /// Method RetrieveStatistic
+        /// </summary>
+        /// <param name="statistic">statistic</param>
+        /// <returns>string</returns>
+        public sealed override string RetrieveStatistic(string statistic)
+        {
+            this.VerifyState(false, true);
+
+            if (!this.CapStatisticsReporting)
+            {
+                throw new PosControlException("The device does not support statistics.", ErrorCode.Illegal);
+            }
+
+            if (statistic == null)
+            {
+                throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+            }
+
+            // The name passed in is replaced by the hook's output, so the method returns the
+            // retrieved data, not the name.
+            this.RetrieveStatistics(ref statistic);
+
+            return statistic;
+        }
+
+        /// <summary>
+        /// Method RetrieveStatistics
+        /// </summary>
+        /// <returns>string</returns>
+        public sealed override string RetrieveStatistics()
+        {
+            this.VerifyState(false, true);
+
+            if (!this.CapStatisticsReporting)
+            {
+                throw new PosControlException("The device does not support statistics.", ErrorCode.Illegal);
+            }
+
+            // An empty string asks the hook for every statistic, and the hook returns its answer
+            // through the same variable.
+            string statistics = "";
+
+            this.RetrieveStatistics(ref statistics);
+
+            return statistics;
+        }
+
+        /// <summary>
+        /// Method RetrieveStatistics
+        /// </summary>
+        /// <param name="statistics">statistics</param>
+        /// <returns>string</returns>
+        public sealed override string RetrieveStatistics(StatisticCategories statistics)
+        {
+            this.VerifyState(false, true);
+
+            if (!this.CapStatisticsReporting)
+            {
+                throw new PosControlException("The device does not support statistics.", ErrorCode.Illegal);
+            }
+
+            string strStatistics = "";
+
+            switch (statistics)
+            {
+                case StatisticCategories.All:
+                {
+                    // All maps to an empty string, the same request the parameterless
+                    // RetrieveStatistics sends. Manufacturer and Upos map to the "M_" and "U_"
+                    // name prefixes.
+                    strStatistics = "";
+
+                    break;
+                }
+                case StatisticCategories.Manufacturer:
+                {
+                    strStatistics = "M_";
+
+                    break;
+                }
+                case StatisticCategories.Upos:
+                {
+                    strStatistics = "U_";
+
+                    break;
+                }
+                default:
+                {
+                    throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+                }
+            }
+
+            // The hook reads this string as the request and overwrites it with the result, so the
+            // prefix sent in is not what is returned.
+            this.RetrieveStatistics(ref strStatistics);
+
+            return strStatistics;
+        }
+
+        /// <summary>
+        /// Method RetrieveStatistics
+        /// </summary>
+        /// <param name="statistics">statistics</param>
+        /// <returns>string</returns>
+        public sealed override string RetrieveStatistics(string[] statistics)
+        {
+            this.VerifyState(false, true);
+
+            if (!this.CapStatisticsReporting)
+            {
+                throw new PosControlException("The device does not support statistics.", ErrorCode.Illegal);
+            }
+
+            if ((statistics == null) || (statistics.Length == 0))
+            {
+                throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+            }
+
+            if (Array.IndexOf(statistics, null) != -1)
+            {
+                throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+            }
+
+            string strStatistics = "";
+
+            // The requested names travel to the hook as one comma-separated string. The same
+            // reference variable then carries back whatever text the hook writes.
+            strStatistics = string.Join(",", statistics);
+            
+            this.RetrieveStatistics(ref strStatistics);
+
+            return strStatistics;
+        }
+
+        /// <summary>
+        /// Method UpdateStatistic
+        /// </summary>
+        /// <param name="name">name</param>
+        /// <param name="value">value</param>
+        public sealed override void UpdateStatistic(string name, object value)
+        {
+            this.VerifyState(false, true);
+
+            if (!this.CapStatisticsReporting)
+            {
+                throw new PosControlException("The device does not support statistics.", ErrorCode.Illegal);
+            }
+
+            if (!this.CapUpdateStatistics)
+            {
+                throw new PosControlException("The device does not support updating statistics.", ErrorCode.Illegal);
+            }
+
+            if ((name == null) || (value == null))
+            {
+                throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+            }
+
+            // The value is turned into text with ToString and joined to the name with "=". For
+            // example, name "X" with value 3 becomes "X=3".
+            string statistics = name + "=" + value.ToString();
+
+            this.UpdateStatistics(statistics);
+        }
+
+        /// <summary>
+        /// Method UpdateStatistics
+        /// </summary>
+        /// <param name="statistics">statistics</param>
+        public sealed override void UpdateStatistics(Statistic[] statistics)
+        {
+            this.VerifyState(false, true);
+
+            if (!this.CapStatisticsReporting)
+            {
+                throw new PosControlException("The device does not support statistics.", ErrorCode.Illegal);
+            }
+
+            if (!this.CapUpdateStatistics)
+            {
+                throw new PosControlException("The device does not support updating statistics.", ErrorCode.Illegal);
+            }
+
+            if ((statistics == null) || (statistics.Length == 0))
+            {
+                throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+            }
+           
+            string strStatistics = "";
+
+            string[] strArray = new string[statistics.Length];
+
+            int i = 0;
+
+            foreach (Statistic statistic in statistics)
+            {
+                if ((statistic == null) || (statistic.Name == null) || (statistic.Value == null))
+                {
+                    throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+                }
+
+                // Each entry is written as name=value, in array order. Any null entry, name or
+                // value rejects the whole call before the vendor hook sees anything, so no partial
+                // update reaches it.
+                strArray[i++] = statistic.Name + "=" + statistic.Value.ToString();
+            }
+
+            // Entries are joined with commas, so two statistics give a string such as "A=1,B=2".
+            strStatistics = string.Join(",", strArray);
+
+            this.UpdateStatistics(strStatistics);
+        }
+
+        /// <summary>
+        /// Method UpdateStatistics
+        /// </summary>
+        /// <param name="statistics">statistics</param>
+        /// <param name="value">value</param>
+        public sealed override void UpdateStatistics(StatisticCategories statistics, object value)
+        {
+            this.VerifyState(false, true);
+
+            if (!this.CapStatisticsReporting)
+            {
+                throw new PosControlException("The device does not support statistics.", ErrorCode.Illegal);
+            }
+
+            if (!this.CapUpdateStatistics)
+            {
+                throw new PosControlException("The device does not support updating statistics.", ErrorCode.Illegal);
+            }
+
+            string strStatistics = "";
+
+            switch (statistics)
+            {
+                case StatisticCategories.All:
+                    {
+                        // For All the string is just "=" followed by the value, with no name
+                        // before it. For Manufacturer and Upos the name is the "M_" or "U_" prefix
+                        // alone. For example, Upos with value 5 becomes "U_=5".
+                        strStatistics = "=";
+
+                        break;
+                    }
+                case StatisticCategories.Manufacturer:
+                    {
+                        strStatistics = "M_=";
+
+                        break;
+                    }
+                case StatisticCategories.Upos:
+                    {
+                        strStatistics = "U_=";
+
+                        break;
+                    }
+                default:
+                    {
+                        throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+                    }
+            }
+
+            // The value is checked only after the category switch, so an unknown category is
+            // reported before a null value is.
+            if (value == null)
+            {
+                throw new PosControlException("An invalid parameter value was specified.", ErrorCode.Illegal);
+            }
+
+            strStatistics += value.ToString();
+
+            this.UpdateStatistics(strStatistics);
+        }
+
+        #endregion
+    }
+}
