@@ -2,6 +2,8 @@ using Microsoft.Win32;
 
 namespace jp.co.mivolix.pos.comm.v2_0002
 {
+	using jp.co.mivolix.pos.comm.v3_0001;
+
 	/// <summary>
 	/// The base classes of a network communication port.
 	/// </summary>

@@ -6,6 +6,8 @@ using Microsoft.Win32;
 
 namespace jp.co.mivolix.pos.comm.v2_0002
 {
+	using jp.co.mivolix.pos.comm.v3_0001;
+
 	/// <summary>
 	/// Base for parallel-port printers. Public calls check state and take the port mutex or
 	/// m_objSyncObject, then hand the device work to the *Impl methods that a subclass supplies.

@@ -1,5 +1,7 @@
 namespace jp.co.mivolix.pos.comm.v2_0002
 {
+	using jp.co.mivolix.pos.comm.v3_0001;
+
 	/// <summary>
 	/// Structure to communication port io do.
 	/// </summary>

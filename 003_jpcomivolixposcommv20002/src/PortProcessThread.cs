@@ -3,6 +3,8 @@ using System.Threading;
 
 namespace jp.co.mivolix.pos.comm.v2_0002
 {
+	using jp.co.mivolix.pos.comm.v3_0001;
+
 	/// <summary>
 	/// Thread to monitor the communication port. Poling thread.
 	/// </summary>

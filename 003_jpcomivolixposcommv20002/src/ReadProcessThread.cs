@@ -2,6 +2,8 @@ using System;
 
 namespace jp.co.mivolix.pos.comm.v2_0002
 {
+    using jp.co.mivolix.pos.comm.v3_0001;
+
     //------------------------------------------------------------------------------------
     /// <summary>
     ///     Requests port status by processing in the thread.<br />

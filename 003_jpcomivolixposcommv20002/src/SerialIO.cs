@@ -4,6 +4,8 @@ using System.Threading;
 
 namespace jp.co.mivolix.pos.comm.v2_0002
 {
+    using jp.co.mivolix.pos.comm.v3_0001;
+
     public class SerialIO : CommonPortIO
 
     {

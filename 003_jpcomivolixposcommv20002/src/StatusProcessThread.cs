@@ -3,6 +3,8 @@ using System.Threading;
 
 namespace jp.co.mivolix.pos.comm.v2_0002
 {
+	using jp.co.mivolix.pos.comm.v3_0001;
+
 	/// <summary>
 	/// Monitoring of Printer’s status. Thread to execute and the event of a generation.
 	/// </summary>

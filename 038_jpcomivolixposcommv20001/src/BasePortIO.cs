@@ -1,5 +1,7 @@
 namespace jp.co.mivolix.pos.comm.v2_0001
 {
+    using jp.co.mivolix.pos.comm.v3_0001;
+
     /// <summary>
     /// デバイスの通信制御
     /// </summary>

@@ -7,6 +7,7 @@
 using System;
 using System.Net.Sockets;
 using System.Net;
+using jp.co.mivolix.pos.comm.v3_0001;
 
 
 namespace jp.co.mivolix.pos.comm

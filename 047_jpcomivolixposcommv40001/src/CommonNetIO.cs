@@ -1,3 +1,4 @@
+using static jp.co.mivolix.pos.comm.v4_0001.CommControlConst;
 namespace jp.co.mivolix.pos.comm.v4_0001 {
     /// <summary>
     /// This is the network base class. Every public call runs the initialized/open state check

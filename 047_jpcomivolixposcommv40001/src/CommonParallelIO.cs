@@ -1,3 +1,4 @@
+using static jp.co.mivolix.pos.comm.v4_0001.CommControlConst;
 using System;
 using System.Threading;
 

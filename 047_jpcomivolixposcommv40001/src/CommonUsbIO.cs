@@ -35,6 +35,8 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 		/// </summary>
 		protected int m_iPortNameType = UsbInitStruct.PORT_NAME_TYPE_INDEX;
 
+		protected const int MAX_RETRY_CNT = 3;
+
 		/// <summary>
 		/// パイプの接続方式
 		/// </summary>

@@ -4,6 +4,8 @@ using System.Threading;
 using System.Reflection;
 using System.Runtime.Remoting;
 
+using jp.co.mivolix.pos.comm.v3_0001;
+
 namespace jp.co.mivolix.pos.comm.v4_0001
 {
 	/// <summary>

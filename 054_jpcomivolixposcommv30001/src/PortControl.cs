@@ -12,6 +12,10 @@ namespace jp.co.mivolix.pos.comm.v3_0001
     /// </summary>
     public class PortControl : BasePortControl
 	{
+		public const int FLOW_TYPE_NONE = CommControlConst.PORT_FLOW_OFF;
+		public const int FLOW_TYPE_XONOFF = CommControlConst.PORT_FLOW_DTR_DSR;
+		public const int FLOW_TYPE_RTSCTS = CommControlConst.PORT_FLOW_RTS_CTS;
+		public const int FLOW_TYPE_SELECTVOLUME = CommControlConst.PORT_FLOW_OFF_SPECIAL;
 		private CommDataOccurred DataOccurred;
 		private CommPowerOccurred PowerOccurred;
 		private CommPortOccurred PortOccurred;

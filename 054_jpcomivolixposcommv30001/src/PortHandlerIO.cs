@@ -1,4 +1,3 @@
-using jp.co.mivolix.pos.device.v3_0001;
 using System;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -600,11 +599,11 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			m_iCapPowerStatus = GetCapPowerStatus();
 
 			//オープン後ステータス取得モードで取得
-			int iStatus = BasePortIO.CAP_PSTATUS_NONE;
+			int iStatus = CommControlConst.PORT_POWER_UNKNOWN;
 			// Polls every 50 ms for up to 3000 ms until the status is known; if it is still
 			// unknown at the deadline, the printer is treated as powered off.
 			long lTimeOutTime = (DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond) + 3000;
-			while (iStatus == BasePortIO.CAP_PSTATUS_NONE)
+			while (iStatus == CommControlConst.PORT_POWER_UNKNOWN)
 			{		
 				try
 				{
@@ -627,24 +626,24 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				}
 
 				//状態取得タイムアウト
-				if(iStatus == BasePortIO.CAP_PSTATUS_NONE)
+				if(iStatus == CommControlConst.PORT_POWER_UNKNOWN)
 				{
 					if(lTimeOutTime < (DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond))
 					{
-						iStatus = BasePortIO.CAP_PSTATUS_POWEROFF;
+						iStatus = CommControlConst.PORT_POWER_POWEROFF;
 						break;
 					}
 				}
 			}
 			// In USB serial compatible mode a power-off result is downgraded to offline (3), so
 			// the open succeeds.
-			if(m_bUSBSerialCompatible  && iStatus == BasePortIO.CAP_PSTATUS_POWEROFF)
+			if(m_bUSBSerialCompatible  && iStatus == CommControlConst.PORT_POWER_POWEROFF)
 			{
 				iStatus = 3;
 			}
 			// On power off the native handle is closed and the open flag is cleared before
 			// throwing, so no half-open state remains.
-			if (iStatus == BasePortIO.CAP_PSTATUS_POWEROFF)
+			if (iStatus == CommControlConst.PORT_POWER_POWEROFF)
 			{
 				//クローズする
 				try
@@ -1161,10 +1160,10 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 		/// <description>3 : オフライン</description>
 		/// </item>
 		/// <item>
-		/// <description><see cref="BasePortIO.CAP_PSTATUS_POWEROFF"/> :電源切れ</description>
+		/// <description><see cref="CommControlConst.PORT_POWER_POWEROFF"/> :電源切れ</description>
 		/// </item>
 		/// <item>
-		/// <description><see cref="BasePortIO.CAP_PSTATUS_NONE"/> :状態不明</description>
+		/// <description><see cref="CommControlConst.PORT_POWER_UNKNOWN"/> :状態不明</description>
 		/// </item>
 		/// </list>
 		/// </returns>
@@ -1178,7 +1177,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 		public override int CheckPowerStatus()
 		{
 			//戻り値用
-			int iStatus = BasePortIO.CAP_PSTATUS_NONE;
+			int iStatus = CommControlConst.PORT_POWER_UNKNOWN;
 			//ポートがオープンされていなかったら例外を発生
 			CheckOpenPort();
 
@@ -1238,10 +1237,10 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					break;
 				case 2:
 					//電源オフ
-					iStatus = BasePortIO.CAP_PSTATUS_POWEROFF;			
+					iStatus = CommControlConst.PORT_POWER_POWEROFF;			
 					break;
 				default:
-					iStatus = BasePortIO.CAP_PSTATUS_NONE;			
+					iStatus = CommControlConst.PORT_POWER_UNKNOWN;			
 					break;
 			}
 

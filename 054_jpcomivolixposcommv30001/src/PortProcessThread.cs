@@ -7,6 +7,17 @@ namespace jp.co.mivolix.pos.comm.v3_0001 {
 	/// スレッド処理クラス
 	/// </summary>
 	public class PortProcessThread {
+        protected const int FLOW_NONE = CommControlConst.PORT_FLOW_OFF;
+        protected const int FLOW_IGNORE = CommControlConst.PORT_FLOW_OFF_SPECIAL;
+        protected const int CAP_PSTATUS_NONE = CommControlConst.PORT_POWER_UNKNOWN;
+        protected const int CAP_PSTATUS_POWEROFF = CommControlConst.PORT_POWER_POWEROFF;
+        protected const int EVENT_TYPE_SUCCESS = CommControlConst.PORT_EVENT_SEND_END;
+        protected const int EVENT_TYPE_TIMEOUT = CommControlConst.PORT_EVENT_SEND_TIMEOUT;
+        protected const int EVENT_TYPE_ERROR = CommControlConst.PORT_EVENT_SEND_POWEROFF;
+        protected const int EVENTSFORCALLBACK_INDEX_SEND = CommControlConst.PORT_EVENT_TYPE_SEND;
+        protected const int EVENT_PORT_EVENT = CommControlConst.PORT_EVENT_TYPE_PORT;
+        protected const int EVENT_POWER_EVENT = CommControlConst.PORT_EVENT_TYPE_POWER;
+
 
         /// <summary>
         /// スレッド生成・有効化

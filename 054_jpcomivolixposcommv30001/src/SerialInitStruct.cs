@@ -5,6 +5,19 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 	/// <summary>シリアルインターフェース用クラス</summary>
 	public class SerialInitStruct : PortInitStruct
 	{
+		public const int BITLENGTH_7 = CommControlConst.SERIAL_BL_7BITS;
+		public const int BITLENGTH_8 = CommControlConst.SERIAL_BL_8BITS;
+		public const int STOPBITS_1 = CommControlConst.SERIAL_STOP_1BIT;
+		public const int STOPBITS_NONE = CommControlConst.SERIAL_STOP_1_5BITS;
+		public const int STOPBITS_2 = CommControlConst.SERIAL_STOP_2BITS;
+		public const int PARITY_NONE = CommControlConst.SERIAL_PARITY_NONE;
+		public const int PARITY_ODD = CommControlConst.SERIAL_PARITY_ODD;
+		public const int PARITY_EVEN = CommControlConst.SERIAL_PARITY_EVEN;
+		public const int PARITY_MARK = CommControlConst.SERIAL_PARITY_MARK;
+		public const int PARITY_SPACE = CommControlConst.SERIAL_PARITY_SPACE;
+		public const int FLOW_TYPE_NONE = PortControl.FLOW_TYPE_NONE;
+		public const int FLOW_TYPE_XONOFF = PortControl.FLOW_TYPE_XONOFF;
+		public const int FLOW_TYPE_RTSCTS = PortControl.FLOW_TYPE_RTSCTS;
 		/// <summary>ボーレート</summary>
 		protected internal int m_iBaudRate = 9600;
 		/// <summary>ビット長</summary>
@@ -134,7 +147,6 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				&& m_iStatusThreadInterval == w_objEquals.m_iStatusThreadInterval
 				&& m_iOutputTimeout == w_objEquals.m_iOutputTimeout
 				&& m_iQueuingOfflineTimeout == w_objEquals.m_iQueuingOfflineTimeout
-				&& m_iOfflineRetryTime == w_objEquals.m_iOfflineRetryTime
 				&& m_iOfflineRetryIntervalTime == w_objEquals.m_iOfflineRetryIntervalTime
 				&& m_iInputTimeout == w_objEquals.m_iInputTimeout
 				)

@@ -629,10 +629,10 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				//con タイムアウト時間を変更
 				UnmanagedMemory pinnedCommTimeouts = new UnmanagedMemory();
 				pinnedCommTimeouts.PinnedLock(m_objCommTimeouts);
-				bool bSuccess = Win32API.SetCommTimeouts(m_objHandle, ref m_objCommTimeouts);
+				bool bSuccessSetCommTimeouts = Win32API.SetCommTimeouts(m_objHandle, ref m_objCommTimeouts);
 				pinnedCommTimeouts.PinnedUnLock();
 
-				if (!bSuccess)
+				if (!bSuccessSetCommTimeouts)
 				{
 					ThrowCommException(POSConst.E_SYSEM);
 				}

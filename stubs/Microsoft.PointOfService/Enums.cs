@@ -199,6 +199,9 @@ namespace Microsoft.PointOfService
         DATAMATRIX = DataMatrix,
         QRCODE = QRCode,
         AZTEC = Aztec,
+        // Group number in the upper 16 bits of the composite symbologies (core 034 compares
+        // symbology >> 16 with it, and elsewhere with 201).
+        GS1_CC_GROUP = 201,
     }
 
     public enum BarCodeTextPosition

@@ -11,6 +11,23 @@ namespace Microsoft.PointOfService
         {
         }
 
+        // Track writing (UPOS 1.12) is left to service objects that support it; by default none is writable.
+        public virtual MsrTracks CapWritableTracks
+        {
+            get { return MsrTracks.None; }
+        }
+
+        public virtual int EncodingMaxLength
+        {
+            get { return 0; }
+        }
+
+        public virtual MsrTracks TracksToWrite
+        {
+            get { return MsrTracks.None; }
+            set { throw new PosControlException("The service object does not support writing tracks.", ErrorCode.Illegal); }
+        }
+
         public virtual string RetrieveCardProperty(string name)
         {
             throw new PosControlException("The service object does not support RetrieveCardProperty.", ErrorCode.Illegal);

@@ -6,7 +6,7 @@ namespace Opos.PointOfService.BasicShimServiceObjects
     /// <summary>
     /// This is the shim class for the Basic OPOS Belt.
     /// </summary>    
-    public abstract class BeltShimBasic : BasicServiceObjects.BeltBasic
+    public abstract class BeltShimBasic : Microsoft.PointOfService.BasicServiceObjects.BeltBasic
     {
         /// <summary>
         /// DirectIO() allows the application to perform vendor specific communications with the device.

@@ -8,7 +8,7 @@ namespace Opos.PointOfService.BasicShimServiceObjects
     /// <summary>
     /// This is the shim class for the Basic OPOS BillAcceptor.
     /// </summary>    
-    public abstract class BillAcceptorShimBasic : BasicServiceObjects.BillAcceptorBasic
+    public abstract class BillAcceptorShimBasic : Microsoft.PointOfService.BasicServiceObjects.BillAcceptorBasic
     {
         /// <summary>
         /// DirectIO() allows the application to perform vendor specific communications with the device.

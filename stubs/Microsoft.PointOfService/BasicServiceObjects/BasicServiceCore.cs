@@ -18,8 +18,8 @@ namespace Microsoft.PointOfService.BasicServiceObjects
         private readonly bool m_exclusive;
         private readonly LinkedList<EventArgs> m_queue = new LinkedList<EventArgs>();
         private readonly object m_lock = new object();
+        // The current dispatch thread; a thread that is no longer this one stops.
         private Thread m_thread;
-        private bool m_running;
         private string m_claimKey;
         private bool m_dataEventEnabled;
         private bool m_autoDisable;
@@ -48,7 +48,6 @@ namespace Microsoft.PointOfService.BasicServiceObjects
                     throw new PosControlException("The device is already open.", ErrorCode.Illegal);
                 }
                 Properties.State = ControlState.Idle;
-                m_running = true;
                 m_thread = new Thread(DispatchLoop);
                 m_thread.IsBackground = true;
                 m_thread.Name = "PosEventDispatch";
@@ -56,9 +55,10 @@ namespace Microsoft.PointOfService.BasicServiceObjects
             }
         }
 
+        // The dispatch thread is told to stop, not waited for: an application handler running on it may
+        // be waiting for the caller of Close.
         internal void Close()
         {
-            Thread thread;
             lock (m_lock)
             {
                 VerifyOpen();
@@ -68,14 +68,8 @@ namespace Microsoft.PointOfService.BasicServiceObjects
                 m_dataEventEnabled = false;
                 Properties.FreezeEvents = false;
                 Properties.State = ControlState.Closed;
-                m_running = false;
-                thread = m_thread;
                 m_thread = null;
                 Monitor.PulseAll(m_lock);
-            }
-            if (thread != null && thread != Thread.CurrentThread)
-            {
-                thread.Join();
             }
         }
 
@@ -349,7 +343,7 @@ namespace Microsoft.PointOfService.BasicServiceObjects
                 EventArgs e = null;
                 lock (m_lock)
                 {
-                    while (m_running)
+                    while (m_thread == Thread.CurrentThread)
                     {
                         e = TakeDeliverable();
                         if (e != null)
@@ -358,7 +352,7 @@ namespace Microsoft.PointOfService.BasicServiceObjects
                         }
                         Monitor.Wait(m_lock);
                     }
-                    if (!m_running)
+                    if (m_thread != Thread.CurrentThread)
                     {
                         return;
                     }

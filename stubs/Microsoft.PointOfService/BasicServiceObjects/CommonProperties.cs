@@ -16,7 +16,7 @@ namespace Microsoft.PointOfService.BasicServiceObjects
             DeviceName = "";
             DeviceDescription = "";
             ServiceObjectDescription = "";
-            ServiceObjectVersion = new Version(1, 14, 0);
+            ServiceObjectVersion = new Version();
         }
 
         public string DeviceName { get; set; }

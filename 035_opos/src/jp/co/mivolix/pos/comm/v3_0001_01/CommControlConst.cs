@@ -1,7 +1,7 @@
-using jp.co.mivolix.pos.comm.v3_0001;
-
 namespace jp.co.mivolix.pos.comm.v3_0001_01
 {
+	using jp.co.mivolix.pos.comm.v3_0001;
+
 	/// <summary>
 	/// This is a constant extended in the spec of the USB printer class.
 	/// </summary>
