@@ -1,3 +1,4 @@
+// The unversioned comm's copy of the comm v3_0001 (054) CommonIOStruct: the IO structs here derive from it and the common library names it in this namespace.
 namespace jp.co.mivolix.pos.comm
 {
 	/// <summary>

@@ -1,3 +1,4 @@
+// The unversioned comm's copy of the comm v3_0001 (054) CommonNetIO, which takes v3_0001 types and so does not fit the unversioned PortInitStruct.
 using System.Net;
 using System.Net.Sockets;
 

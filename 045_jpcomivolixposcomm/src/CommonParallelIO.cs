@@ -1,3 +1,4 @@
+// The unversioned comm's copy of the comm v3_0001 (054) CommonParallelIO, which takes v3_0001 types and so does not fit the unversioned PortInitStruct.
 using System;
 using System.Threading;
 using jp.co.mivolix.pos.comm.v3_0001;

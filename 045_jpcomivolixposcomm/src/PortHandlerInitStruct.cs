@@ -1,3 +1,4 @@
+// The unversioned comm's copy of the comm v3_0001 (054) PortHandlerInitStruct, which derives from the v3_0001 PortInitStruct and so does not fit the unversioned one.
 namespace jp.co.mivolix.pos.comm
 {
     /// <summary>通信ポートハンドラーのインスタンスを生成するための初期化情報を保持するクラスです。</summary>

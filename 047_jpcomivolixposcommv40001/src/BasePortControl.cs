@@ -1,3 +1,4 @@
+// comm v4_0001's copy of the interfaces (BasePortControl, BasePortIO, ...) and event delegates of comm v3_0001 (054, jp.co.mivolix.pos.comm.v3_0001_v1.00_.cs), which take v3_0001 types and so do not fit here.
 using System;
 using System.Collections;
 using System.Runtime.InteropServices;

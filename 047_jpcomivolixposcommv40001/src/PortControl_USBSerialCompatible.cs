@@ -1,3 +1,4 @@
+// comm v4_0001's copy of the comm v3_0001 (054) PortControl_USBSerialCompatible, which takes v3_0001 types and so does not fit here.
 namespace jp.co.mivolix.pos.comm.v4_0001
 {
 	/// <summary>

@@ -1,3 +1,4 @@
+// comm v4_0001's copy of the comm v3_0001 (054) PortProcessThread, which takes v3_0001 types and so does not fit here.
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading;

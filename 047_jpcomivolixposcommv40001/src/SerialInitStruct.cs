@@ -1,3 +1,4 @@
+// comm v4_0001's copy of the comm v3_0001 (054) SerialInitStruct, which derives from the v3_0001 PortInitStruct and so does not fit the v4_0001 one.
 using System;
 
 namespace jp.co.mivolix.pos.comm.v4_0001

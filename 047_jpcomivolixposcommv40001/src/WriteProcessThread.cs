@@ -1,3 +1,4 @@
+// comm v4_0001's copy of the comm v3_0001 (054) WriteProcessThread, which takes v3_0001 types and so does not fit here.
 using System;
 
 using jp.co.mivolix.pos.comm.v3_0001;

@@ -6,6 +6,16 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 	/// </summary>
 	public abstract class CommonIOStruct
 	{
+		/// <summary>Port-handler device-information control ids (the values the unversioned GetPHInfomation uses).</summary>
+		public enum IOCONTROLID
+		{
+			QueryUInt32 = 0x4007000A,
+			UpdateBinary = 0x60040002,
+			UpdateUInt32 = 0x6007000D,
+			UpdateUInt16 = 0x6007000E,
+			UpdateString = 0x6007000F,
+		}
+
 		protected int m_iRequestType = 0;
 		protected int m_iTimeout = 0;
         protected int m_iCommandID = 0;

@@ -1,3 +1,4 @@
+// comm v3_0001's copy of the comm v4_0001 (047) NetInitStruct (in LogPortIO.cs there), which NetIO takes.
 using System;
 
 namespace jp.co.mivolix.pos.comm.v3_0001

@@ -1,3 +1,4 @@
+// comm v3_0001's copy of the comm v4_0001 (047) PortHandlerIOStruct (046 and 052 use it under v3_0001).
 using System;
 
 namespace jp.co.mivolix.pos.comm.v3_0001
