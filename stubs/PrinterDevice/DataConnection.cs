@@ -1,0 +1,493 @@
+// Stand-in for the printer hardware, not the real product: one data connection (TCP) to the stand-in
+// printer. It records every byte received, walks the ESC/POS stream and answers the requests the
+// service objects wait for (automatic status, real-time status, GS I, the 37 xx replies, job ids).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+
+namespace PrinterDevice
+{
+	public class DataConnection
+	{
+		private readonly TcpClient m_objClient;
+		private readonly NetworkStream m_objStream;
+		private readonly PrinterState m_objState;
+		private readonly RecordFile m_objRecord;
+		private readonly Action<string> m_objLog;
+		private readonly object m_objSendLock = new object();
+
+		private byte[] m_abyBuffer = new byte[4096];
+		private int m_iCount = 0;
+		private long m_lSkip = 0;
+
+		// GS a n / FS ( e 51 m settings of this connection, and the last status sent.
+		private int m_iAsbMask = 0;
+		private int m_iExtAsbMask = 0;
+		private byte[] m_abyLastAsb = null;
+		private byte[] m_abyLastExtAsb = null;
+
+		// Job-end replies (37 22 ...) wait here while the printer is halted.
+		private readonly List<byte[]> m_listHeld = new List<byte[]>();
+		private bool m_bClosed = false;
+
+		public DataConnection(TcpClient objClient, PrinterState objState, RecordFile objRecord, Action<string> objLog)
+		{
+			m_objClient = objClient;
+			m_objStream = objClient.GetStream();
+			m_objState = objState;
+			m_objRecord = objRecord;
+			m_objLog = objLog;
+			Peer = objClient.Client.RemoteEndPoint.ToString();
+		}
+
+		public string Peer { get; private set; }
+
+		public bool Closed { get { return m_bClosed; } }
+
+		/// <summary>Reads until the client closes the connection.</summary>
+		public void Run()
+		{
+			byte[] abyRead = new byte[8192];
+			try
+			{
+				while (true)
+				{
+					int iRead = m_objStream.Read(abyRead, 0, abyRead.Length);
+					if (iRead <= 0)
+					{
+						break;
+					}
+					Feed(abyRead, 0, iRead);
+				}
+			}
+			catch (IOException)
+			{
+			}
+			catch (ObjectDisposedException)
+			{
+			}
+			Close();
+		}
+
+		public void Close()
+		{
+			m_bClosed = true;
+			try { m_objClient.Close(); } catch { }
+		}
+
+		/// <summary>Data received (over TCP, or by a forced send over the control frames).</summary>
+		public void Feed(byte[] abyData, int iOffset, int iLength)
+		{
+			m_objRecord.Append(abyData, iOffset, iLength);
+			lock (this)
+			{
+				// The rest of a long command (image, barcode data) is skipped without buffering.
+				if (m_lSkip > 0)
+				{
+					int iSkip = (int)Math.Min(m_lSkip, iLength);
+					m_lSkip -= iSkip;
+					iOffset += iSkip;
+					iLength -= iSkip;
+				}
+				if (m_iCount + iLength > m_abyBuffer.Length)
+				{
+					Array.Resize(ref m_abyBuffer, Math.Max(m_abyBuffer.Length * 2, m_iCount + iLength));
+				}
+				Array.Copy(abyData, iOffset, m_abyBuffer, m_iCount, iLength);
+				m_iCount += iLength;
+
+				int iPos = 0;
+				while (iPos < m_iCount)
+				{
+					long lLength = EscPosParser.CommandLength(m_abyBuffer, iPos, m_iCount - iPos);
+					if (lLength == EscPosParser.NEED_MORE)
+					{
+						break;
+					}
+					if (lLength > m_iCount - iPos)
+					{
+						if (lLength > SKIP_LENGTH && !IsRequest(m_abyBuffer, iPos, m_iCount - iPos))
+						{
+							m_lSkip = lLength - (m_iCount - iPos);
+							iPos = m_iCount;
+						}
+						break;
+					}
+					byte[] abyCommand = new byte[lLength];
+					Array.Copy(m_abyBuffer, iPos, abyCommand, 0, (int)lLength);
+					iPos += (int)lLength;
+					Handle(abyCommand);
+				}
+				Array.Copy(m_abyBuffer, iPos, m_abyBuffer, 0, m_iCount - iPos);
+				m_iCount -= iPos;
+			}
+		}
+
+		// Requests are short and are buffered whole; longer commands (images, NV data) are skipped
+		// as they arrive.
+		private const int SKIP_LENGTH = 1024;
+
+		private static bool IsRequest(byte[] b, int p, int n)
+		{
+			return n >= 2 && b[p + 1] == 0x28 && (b[p] == 0x1D || b[p] == 0x1C);
+		}
+
+		private void Handle(byte[] c)
+		{
+			if (c.Length < 2)
+			{
+				return;
+			}
+			switch (c[0])
+			{
+				case 0x10:
+					HandleRealtime(c);
+					break;
+				case 0x1B:
+					if (c[1] == 0x70)
+					{
+						Log("ESC p drawer kick");
+						m_objState.KickDrawer();
+					}
+					break;
+				case 0x1D:
+					HandleGs(c);
+					break;
+				case 0x1C:
+					HandleFs(c);
+					break;
+			}
+		}
+
+		private void HandleRealtime(byte[] c)
+		{
+			if (c[1] == 0x04 && c.Length >= 3)
+			{
+				Log("DLE EOT " + c[2]);
+				Send(new byte[] { m_objState.GetRealtimeStatus(c[2]) });
+			}
+			else if (c[1] == 0x14 && c.Length >= 5)
+			{
+				switch (c[2])
+				{
+					case 0x01:
+						Log("DLE DC4 1 drawer kick");
+						m_objState.KickDrawer();
+						break;
+					case 0x06:
+						// Mode in / mode out / interface frames: 37 5C 30 00 = done.
+						Log("DLE DC4 6 mode frame");
+						Send(new byte[] { 0x37, 0x5C, 0x30, 0x00 });
+						break;
+					case 0x08:
+						Log("DLE DC4 8 clear buffer");
+						lock (m_listHeld) m_listHeld.Clear();
+						Send(new byte[] { 0x37, 0x25, 0x00 });
+						break;
+					case 0x12:
+					{
+						// Real-time device information: field "00" + paper width in dots.
+						Log("DLE DC4 18 device information");
+						string strWidth = m_objState.PaperWidth == 58 ? "360" : "512";
+						byte[] abyReply = Concat(new byte[] { 0x37, 0x55 }, Encoding.ASCII.GetBytes("00" + strWidth), new byte[] { 0x00 });
+						Send(abyReply);
+						break;
+					}
+				}
+			}
+		}
+
+		private void HandleGs(byte[] c)
+		{
+			switch (c[1])
+			{
+				case 0x61:
+					// GS a n: automatic status back on/off; on answers the current status at once.
+					Log("GS a " + c[2]);
+					m_iAsbMask = c[2];
+					m_abyLastAsb = null;
+					if (m_iAsbMask != 0)
+					{
+						SendAsb(true);
+					}
+					break;
+				case 0x49:
+					Log("GS I " + c[2]);
+					Send(GsIReply(c[2]));
+					break;
+				case 0x28:
+					HandleGsParen(c);
+					break;
+			}
+		}
+
+		private void HandleGsParen(byte[] c)
+		{
+			if (c.Length < 6)
+			{
+				return;
+			}
+			byte byFn = c[5];
+			switch (c[2])
+			{
+				case 0x48:
+					// GS ( H 48 48 d1 d2 d3 d4: the job id, answered once the job is printed.
+					if (byFn == 0x30 && c.Length >= 11)
+					{
+						byte[] abyReply = new byte[] { 0x37, 0x22, c[7], c[8], c[9], c[10], 0x00 };
+						Log("GS ( H job id");
+						lock (m_listHeld)
+						{
+							if (m_objState.Halted || m_listHeld.Count > 0)
+							{
+								m_listHeld.Add(abyReply);
+								return;
+							}
+						}
+						Send(abyReply);
+					}
+					break;
+				case 0x45:
+					HandleUserSetting(c, byFn);
+					break;
+				case 0x4C:
+					// GS ( L 48 64 "KC": list of NV graphics key codes; none are defined.
+					if (c.Length >= 7 && byFn == 0x30 && c[6] == 0x40)
+					{
+						Log("GS ( L key code list");
+						Send(new byte[] { 0x37, 0x72, 0x40, 0x00 });
+					}
+					break;
+				case 0x43:
+					// GS ( C m fn key...: NV user memory records.
+					if (c.Length >= 10)
+					{
+						string strKey = BitConverter.ToString(c, 7, 3);
+						if (c[6] == 0x01)
+						{
+							byte[] abyData = new byte[c.Length - 10];
+							Array.Copy(c, 10, abyData, 0, abyData.Length);
+							Log("GS ( C store " + strKey);
+							m_objState.SetNvRecord(strKey, abyData);
+						}
+						else if (c[6] == 0x02)
+						{
+							Log("GS ( C read " + strKey);
+							Send(Concat(new byte[] { 0x37, 0x43, 0x40 }, m_objState.GetNvRecord(strKey), new byte[] { 0x00 }));
+						}
+					}
+					break;
+			}
+		}
+
+		// GS ( E: user setting mode, memory switches and customized values.
+		private void HandleUserSetting(byte[] c, byte byFn)
+		{
+			switch (byFn)
+			{
+				case 0x01:
+					Log("GS ( E 1 user setting mode");
+					Send(new byte[] { 0x37, 0x20, 0x00 });
+					break;
+				case 0x02:
+					Log("GS ( E 2 end user setting mode");
+					break;
+				case 0x03:
+					for (int i = 6; i + 9 <= c.Length; i += 9)
+					{
+						byte[] abySwitch = new byte[8];
+						Array.Copy(c, i + 1, abySwitch, 0, 8);
+						Log("GS ( E 3 memory switch " + c[i] + " = " + Encoding.ASCII.GetString(abySwitch));
+						m_objState.SetMemorySwitch(c[i], abySwitch);
+					}
+					break;
+				case 0x04:
+					if (c.Length >= 7)
+					{
+						Log("GS ( E 4 memory switch " + c[6]);
+						Send(Concat(new byte[] { 0x37, 0x21 }, m_objState.GetMemorySwitch(c[6]), new byte[] { 0x00 }));
+					}
+					break;
+				case 0x05:
+					for (int i = 6; i + 3 <= c.Length; i += 3)
+					{
+						Log("GS ( E 5 customized value " + c[i]);
+						m_objState.SetCustomizedValue(c[i], c[i + 1] + (c[i + 2] << 8));
+					}
+					break;
+				case 0x06:
+					if (c.Length >= 7)
+					{
+						Log("GS ( E 6 customized value " + c[6]);
+						string strValue = c[6].ToString() + "\x1F" + m_objState.GetCustomizedValue(c[6]).ToString();
+						Send(Concat(new byte[] { 0x37, 0x27 }, Encoding.ASCII.GetBytes(strValue), new byte[] { 0x00 }));
+					}
+					break;
+			}
+		}
+
+		private void HandleFs(byte[] c)
+		{
+			if (c[1] != 0x28 || c.Length < 6)
+			{
+				return;
+			}
+			switch (c[2])
+			{
+				case 0x65:
+					// FS ( e 51 m: extended status back on/off.
+					if (c[5] == 0x33 && c.Length >= 7)
+					{
+						Log("FS ( e 51 " + c[6]);
+						m_iExtAsbMask = c[6];
+						m_abyLastExtAsb = null;
+						if (m_iExtAsbMask != 0)
+						{
+							SendAsb(true);
+						}
+					}
+					break;
+				case 0x50:
+					// FS ( P: peripheral status buffer clear (49) / enable (48).
+					if (c[5] == 0x31)
+					{
+						Log("FS ( P buffer clear");
+						Send(new byte[] { 0x3F, 0x22, 0x30, 0x30, 0x00 });
+					}
+					else if (c[5] == 0x30)
+					{
+						Log("FS ( P enable");
+						Send(new byte[] { 0x3F, 0x21, 0x30, 0x30, 0x00 });
+					}
+					break;
+			}
+		}
+
+		// GS I n: single bytes for 1-4, "=" blocks for 33/36, "_" blocks for the strings.
+		private byte[] GsIReply(int n)
+		{
+			switch (n)
+			{
+				case 0x01: return new byte[] { 0x20 };	// model id
+				case 0x02: return new byte[] { 0x02 };	// type id: autocutter, one-byte characters
+				case 0x03: return new byte[] { 0x01 };	// version id
+				case 0x04: return new byte[] { 0x00 };
+				case 0x21: return new byte[] { 0x3D, 0x21, 0x42, 0x40, 0x40, 0x00 };
+				case 0x24: return Concat(new byte[] { 0x3D, 0x24 }, Encoding.ASCII.GetBytes("32"), new byte[] { 0x00 });
+				case 0x41: return Block(m_objState.FirmVersion);
+				case 0x42: return Block("MIVOLIX");
+				case 0x43: return Block(m_objState.ModelName);
+				case 0x44: return Block(m_objState.SerialNo);
+				case 0x45: return Block(m_objState.Language);
+				case 0x70: return Block(m_objState.PaperWidth == 58 ? "1" : "0");	// paper width
+				case 0x71: return Block("1");	// power reporting on
+				default: return Block("");
+			}
+		}
+
+		private static byte[] Block(string strText)
+		{
+			return Concat(new byte[] { 0x5F }, Encoding.ASCII.GetBytes(strText), new byte[] { 0x00 });
+		}
+
+		private static byte[] Concat(params byte[][] aabyParts)
+		{
+			MemoryStream objStream = new MemoryStream();
+			foreach (byte[] abyPart in aabyParts)
+			{
+				objStream.Write(abyPart, 0, abyPart.Length);
+			}
+			return objStream.ToArray();
+		}
+
+		/// <summary>The printer state changed: send the status blocks that changed, release held job replies.</summary>
+		public void OnStatusChanged()
+		{
+			SendAsb(false);
+			List<byte[]> listRelease = null;
+			lock (m_listHeld)
+			{
+				if (!m_objState.Halted && m_listHeld.Count > 0)
+				{
+					listRelease = new List<byte[]>(m_listHeld);
+					m_listHeld.Clear();
+				}
+			}
+			if (listRelease != null)
+			{
+				foreach (byte[] abyReply in listRelease)
+				{
+					Log("job id released");
+					Send(abyReply);
+				}
+			}
+		}
+
+		private void SendAsb(bool bForce)
+		{
+			lock (m_objSendLock)
+			{
+				SendAsbLocked(bForce);
+			}
+		}
+
+		private void SendAsbLocked(bool bForce)
+		{
+			if (m_iAsbMask != 0)
+			{
+				byte[] abyAsb = m_objState.GetAsb();
+				if (bForce || m_abyLastAsb == null || !Same(abyAsb, m_abyLastAsb))
+				{
+					m_abyLastAsb = abyAsb;
+					Send(abyAsb);
+				}
+			}
+			if (m_iExtAsbMask != 0)
+			{
+				byte[] abyExt = m_objState.GetExtAsb();
+				if (bForce || m_abyLastExtAsb == null || !Same(abyExt, m_abyLastExtAsb))
+				{
+					m_abyLastExtAsb = abyExt;
+					Send(abyExt);
+				}
+			}
+		}
+
+		private static bool Same(byte[] a, byte[] b)
+		{
+			if (a.Length != b.Length) return false;
+			for (int i = 0; i < a.Length; i++)
+			{
+				if (a[i] != b[i]) return false;
+			}
+			return true;
+		}
+
+		private void Send(byte[] abyData)
+		{
+			if (m_bClosed)
+			{
+				return;
+			}
+			lock (m_objSendLock)
+			{
+				try
+				{
+					m_objStream.Write(abyData, 0, abyData.Length);
+					m_objStream.Flush();
+				}
+				catch (Exception)
+				{
+					Close();
+				}
+			}
+		}
+
+		private void Log(string strText)
+		{
+			m_objLog(Peer + " " + strText);
+		}
+	}
+}

@@ -1,0 +1,229 @@
+// Stand-in for the printer hardware, not the real product: the state of the stand-in printer (cover,
+// paper, offline, power, drawer, memory switches and the settings it reports about itself) and the
+// status bytes built from it (automatic status block, real-time status, extended status).
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Threading;
+
+namespace PrinterDevice
+{
+	public class PrinterState
+	{
+		public const int PAPER_OK = 0;
+		public const int PAPER_NEAR_END = 1;
+		public const int PAPER_OUT = 2;
+
+		/// <summary>Raised (outside the lock) whenever a status bit may have changed.</summary>
+		public event Action StatusChanged;
+
+		private readonly object m_objLock = new object();
+
+		private bool m_bCoverOpen = false;
+		private int m_iPaper = PAPER_OK;
+		private bool m_bOffline = false;
+		private bool m_bPowerOn = true;
+		private bool m_bDrawerOpen = false;
+		private int m_iDrawerTime;
+		private Timer m_objDrawerTimer = null;
+
+		// The memory switches (banks 1-8, '0'/'1' each), customized values and NV user records
+		// the service objects read and write.
+		private readonly byte[][] m_abyMemorySwitch = new byte[8][];
+		private readonly Dictionary<int, int> m_mapCustomizedValue = new Dictionary<int, int>();
+		private readonly Dictionary<string, byte[]> m_mapNvRecord = new Dictionary<string, byte[]>();
+
+		public string SerialNo { get; private set; }
+		public string ModelName { get; private set; }
+		public string Language { get; private set; }
+		public int PaperWidth { get; private set; }
+		public string FirmVersion { get { return "1.00"; } }
+
+		public PrinterState(string strSerialNo, string strModelName, string strLanguage, int iPaperWidth, int iDrawerTime)
+		{
+			// GS I D answers 10 characters.
+			SerialNo = (strSerialNo + "0000000000").Substring(0, 10);
+			ModelName = strModelName;
+			Language = strLanguage;
+			PaperWidth = iPaperWidth;
+			m_iDrawerTime = iDrawerTime;
+			for (int i = 0; i < m_abyMemorySwitch.Length; i++)
+			{
+				m_abyMemorySwitch[i] = Encoding.ASCII.GetBytes("00000000");
+			}
+		}
+
+		public bool CoverOpen { get { lock (m_objLock) return m_bCoverOpen; } }
+		public int Paper { get { lock (m_objLock) return m_iPaper; } }
+		public bool Offline { get { lock (m_objLock) return m_bOffline; } }
+		public bool PowerOn { get { lock (m_objLock) return m_bPowerOn; } }
+		public bool DrawerOpen { get { lock (m_objLock) return m_bDrawerOpen; } }
+
+		/// <summary>The printer stops printing while the cover is open, the paper is out or it is offline.</summary>
+		public bool Halted
+		{
+			get { lock (m_objLock) return m_bCoverOpen || m_iPaper == PAPER_OUT || m_bOffline; }
+		}
+
+		public void SetCover(bool bOpen) { lock (m_objLock) m_bCoverOpen = bOpen; FireChanged(); }
+		public void SetPaper(int iPaper) { lock (m_objLock) m_iPaper = iPaper; FireChanged(); }
+		public void SetOffline(bool bOffline) { lock (m_objLock) m_bOffline = bOffline; FireChanged(); }
+		public void SetPower(bool bOn) { lock (m_objLock) m_bPowerOn = bOn; FireChanged(); }
+
+		/// <summary>A drawer kick opens the drawer; it closes by itself after the drawer time (0: only by command).</summary>
+		public void KickDrawer()
+		{
+			lock (m_objLock)
+			{
+				m_bDrawerOpen = true;
+				if (m_objDrawerTimer != null)
+				{
+					m_objDrawerTimer.Dispose();
+					m_objDrawerTimer = null;
+				}
+				if (m_iDrawerTime > 0)
+				{
+					m_objDrawerTimer = new Timer(o => SetDrawer(false), null, m_iDrawerTime, Timeout.Infinite);
+				}
+			}
+			FireChanged();
+		}
+
+		public void SetDrawer(bool bOpen)
+		{
+			lock (m_objLock)
+			{
+				m_bDrawerOpen = bOpen;
+				if (!bOpen && m_objDrawerTimer != null)
+				{
+					m_objDrawerTimer.Dispose();
+					m_objDrawerTimer = null;
+				}
+			}
+			FireChanged();
+		}
+
+		private void FireChanged()
+		{
+			Action objHandler = StatusChanged;
+			if (objHandler != null)
+			{
+				objHandler();
+			}
+		}
+
+		/// <summary>Automatic status block: 4 bytes, byte 0 with bit 4 set and bits 0, 1, 7 clear.</summary>
+		public byte[] GetAsb()
+		{
+			lock (m_objLock)
+			{
+				byte byB0 = 0x10;
+				if (m_bDrawerOpen) byB0 |= 0x04;
+				if (m_bCoverOpen || m_iPaper == PAPER_OUT || m_bOffline) byB0 |= 0x08;
+				if (m_bCoverOpen) byB0 |= 0x20;
+				byte byB2 = 0x00;
+				if (m_iPaper != PAPER_OK) byB2 |= 0x03;
+				if (m_iPaper == PAPER_OUT) byB2 |= 0x0C;
+				return new byte[] { byB0, 0x00, byB2, 0x00 };
+			}
+		}
+
+		/// <summary>Extended status: 39 s 40 00, s with bit 6 set and bit 2 for "offline".</summary>
+		public byte[] GetExtAsb()
+		{
+			lock (m_objLock)
+			{
+				byte byStatus = 0x40;
+				if (m_bCoverOpen || m_iPaper == PAPER_OUT || m_bOffline) byStatus |= 0x04;
+				return new byte[] { 0x39, byStatus, 0x40, 0x00 };
+			}
+		}
+
+		/// <summary>DLE EOT n: one byte with bits 1 and 4 set.</summary>
+		public byte GetRealtimeStatus(int iFunction)
+		{
+			lock (m_objLock)
+			{
+				byte byStatus = 0x12;
+				switch (iFunction)
+				{
+					case 1:
+						if (m_bDrawerOpen) byStatus |= 0x04;
+						if (m_bCoverOpen || m_iPaper == PAPER_OUT || m_bOffline) byStatus |= 0x08;
+						break;
+					case 2:
+						if (m_bCoverOpen) byStatus |= 0x04;
+						if (m_iPaper == PAPER_OUT) byStatus |= 0x20;
+						break;
+					case 4:
+						if (m_iPaper != PAPER_OK) byStatus |= 0x0C;
+						if (m_iPaper == PAPER_OUT) byStatus |= 0x60;
+						break;
+				}
+				return byStatus;
+			}
+		}
+
+		public byte[] GetMemorySwitch(int iBank)
+		{
+			lock (m_objLock)
+			{
+				return (byte[])m_abyMemorySwitch[(iBank - 1) & 7].Clone();
+			}
+		}
+
+		public void SetMemorySwitch(int iBank, byte[] abySwitch)
+		{
+			lock (m_objLock)
+			{
+				Array.Copy(abySwitch, m_abyMemorySwitch[(iBank - 1) & 7], 8);
+			}
+		}
+
+		public int GetCustomizedValue(int iNo)
+		{
+			lock (m_objLock)
+			{
+				int iValue;
+				return m_mapCustomizedValue.TryGetValue(iNo, out iValue) ? iValue : 0;
+			}
+		}
+
+		public void SetCustomizedValue(int iNo, int iValue)
+		{
+			lock (m_objLock)
+			{
+				m_mapCustomizedValue[iNo] = iValue;
+			}
+		}
+
+		/// <summary>NV user memory record by its key; an unwritten record reads '@'.</summary>
+		public byte[] GetNvRecord(string strKey)
+		{
+			lock (m_objLock)
+			{
+				byte[] abyData;
+				return m_mapNvRecord.TryGetValue(strKey, out abyData) ? abyData : new byte[] { 0x40 };
+			}
+		}
+
+		public void SetNvRecord(string strKey, byte[] abyData)
+		{
+			lock (m_objLock)
+			{
+				m_mapNvRecord[strKey] = abyData;
+			}
+		}
+
+		public string Describe()
+		{
+			lock (m_objLock)
+			{
+				return string.Format("power {0} offline {1} cover {2} paper {3} drawer {4}",
+					m_bPowerOn ? "on" : "off", m_bOffline ? "on" : "off", m_bCoverOpen ? "open" : "close",
+					m_iPaper == PAPER_OK ? "ok" : (m_iPaper == PAPER_NEAR_END ? "near-end" : "out"),
+					m_bDrawerOpen ? "open" : "close");
+			}
+		}
+	}
+}
