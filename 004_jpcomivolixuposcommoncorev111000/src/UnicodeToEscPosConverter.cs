@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using System.Text;
+using jp.co.mivolix.uposcommon.core.v1_11_0003.util;
 
 namespace jp.co.mivolix.uposcommon.core.v1_11_0001.util
 {

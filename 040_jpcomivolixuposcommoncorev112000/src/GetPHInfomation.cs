@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using jp.co.mivolix.pos.comm.v3_0002;
+using jp.co.mivolix.pos.comm.v4_0001;
 
 namespace jp.co.mivolix.uposcommon.core.v1_12_0002.util
 {

@@ -47,6 +47,17 @@ namespace jp.co.mivolix.uposcommon.core.v1_14_0001.util
 		public const int CODE_BLANK255		= 12;				// スペース文字255
 		public const int CODE_BLANK254		= 13;
 		public const int CODE_GB18030		= 14;				// GB18030
+		/// <summary>
+		/// 2バイトコードページのインデックス (GetCodePageIndexの戻り値)。KSC5601 はこの版のコードページ表に
+		/// ないので、GetCodePageIndex がその値を返すことはない。
+		/// </summary>
+		public enum PRN_CP_IDX_CODE
+		{
+			PRN_CP_IDX_SJIS		= CODE932,
+			PRN_CP_IDX_GB2312	= CODE936,
+			PRN_CP_IDX_BIG5		= CODE950,
+			PRN_CP_IDX_KSC5601	= -2
+		}
 		//------------------------------------------------------------------------------------
 
 		/// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 
-using jp.co.mivolix.pos.jposcommon;
+using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util.XML;
 
 using jp.co.mivolix.uposcommon.util;

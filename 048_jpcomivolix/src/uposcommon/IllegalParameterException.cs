@@ -8,6 +8,19 @@ namespace jp.co.mivolix.uposcommon
         int m_iErrorCode;
 
         /// <summary>
+        /// Codes of an illegal parameter (ErrorExtendedConst.MIVOLIX_EX_INVALID_VALUE) and of an
+        /// image too big to print.
+        /// </summary>
+        public const int ERR_PARAM = ErrorExtendedConst.MIVOLIX_EX_INVALID_VALUE;
+        public const int CODE_PARAM_1004_ILLEGALPARAM = ErrorExtendedConst.MIVOLIX_EX_INVALID_VALUE;
+        public const int CODE_PARAM_0206_IMAGETOOBIG = 206;
+
+        public enum Code
+        {
+            IllegalParameter = ErrorExtendedConst.MIVOLIX_EX_INVALID_VALUE
+        }
+
+        /// <summary>
         /// Returns the absolute value, so a code stored as -1004 reads back as 1004.
         /// </summary>
         public int GetErrorCode()
@@ -68,6 +81,10 @@ namespace jp.co.mivolix.uposcommon
         public IllegalParameterException(int iErrorCode, string strMessage): base(strMessage)
         {
             m_iErrorCode = iErrorCode;
+        }
+
+        public IllegalParameterException(Code eCode, string strMessage): this((int)eCode, strMessage)
+        {
         }
     }
 }

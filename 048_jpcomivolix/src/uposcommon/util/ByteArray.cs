@@ -5,8 +5,8 @@ using Microsoft.Win32;
 using System.Collections;
 using jp.co.mivolix.uposcommon.util;
 
-using jp.co.mivolix.uposcommon.opos;
-using jp.co.mivolix.uposcommon.opos.process;
+using opos;
+using opos.process;
 
 namespace jp.co.mivolix.uposcommon.util
 {

@@ -1,0 +1,27 @@
+using jp.co.mivolix.upos;
+
+namespace jp.co.mivolix.uposcommon
+{
+    /// <summary>
+    /// The JavaPOS names of the error and power constants, each with the value of the UPOSConst
+    /// constant of the same meaning, and of the line display layout modes.
+    /// </summary>
+    public abstract class JposConst
+    {
+        public const int JPOS_E_ILLEGAL = UPOSConst.UPOS_E_ILLEGAL;
+        public const int JPOS_PR_NONE = UPOSConst.UPOS_PR_NONE;
+        public const int JPOS_PR_STANDARD = UPOSConst.UPOS_PR_STANDARD;
+        public const int JPOS_PR_ADVANCED = UPOSConst.UPOS_PR_ADVANCED;
+        public const int JPOS_PS_UNKNOWN = UPOSConst.UPOS_PS_UNKNOWN;
+        public const int JPOS_PS_ONLINE = UPOSConst.UPOS_PS_ONLINE;
+        public const int JPOS_PS_OFF = UPOSConst.UPOS_PS_OFF;
+        public const int JPOS_PS_OFFLINE = UPOSConst.UPOS_PS_OFFLINE;
+        public const int JPOS_PS_OFF_OFFLINE = UPOSConst.UPOS_PS_OFF_OFFLINE;
+        /// <summary>
+        /// Layout modes of the line display windows: 0 is the base mode (LayoutMode 0 of the
+        /// device entry), a standard mode is any other value.
+        /// </summary>
+        public const int JPOS_SM_BASE = 0;
+        public const int JPOS_SM_SINGLE = 1;
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace jp.co.mivolix.uposcommon
+{
+    /// <summary>
+    /// Map modes of the printer (the UPOS PTR_MM_* values) and the units per inch of each.
+    /// </summary>
+    public class UposConst
+    {
+        public const int JPOS_MM_DOTS = 1;
+        public const int JPOS_MM_TWIPS = 2;
+        public const int JPOS_MM_ENGLISH = 3;
+        public const int JPOS_MM_METRIC = 4;
+        public const int JPOS_TWIPS_DPI = 1440;
+        public const int JPOS_ENGLISH_DPI = 1000;
+        public const int JPOS_METRIC_DPI = 2540;
+    }
+}
