@@ -230,13 +230,13 @@ namespace com.mivolix.pos.SetupPOS
 
 			switch (objValidationArgs.Type)
 			{
-				case EntryValidationArgs.ERROR:
+				case EntryValidationArgs.EVENT_ENTRY_INVALID:
 					m_objMainFrame.StatusBarText = objValidationArgs.Message;
 					// An error disables Next, so the user cannot leave a page with invalid data.
 					SetMessage(objValidationArgs.Message, false);
 					break;
 
-				case EntryValidationArgs.INFO:
+				case EntryValidationArgs.EVENT_ENTRY_VALID:
 					m_objMainFrame.StatusBarText = objValidationArgs.Message;
 					SetMessage(objValidationArgs.Message, true);
 					break;

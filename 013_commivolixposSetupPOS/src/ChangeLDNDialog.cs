@@ -243,13 +243,13 @@ namespace com.mivolix.pos.SetupPOS
 
 			switch (objValidationArgs.Type)
 			{
-				case EntryValidationArgs.ERROR:
+				case EntryValidationArgs.EVENT_ENTRY_INVALID:
 					this.m_objStatusBar.Text = objValidationArgs.Message;
 					// OK stays disabled while the logical name is invalid.
 					m_objOKButton.Enabled = false;
 					break;
 
-				case EntryValidationArgs.INFO:
+				case EntryValidationArgs.EVENT_ENTRY_VALID:
 					this.m_objStatusBar.Text = objValidationArgs.Message;
 					m_objOKButton.Enabled = true;
 					break;
@@ -268,7 +268,7 @@ namespace com.mivolix.pos.SetupPOS
 			}
 			// The page is looked up from the sender's children by the index in the event.
 			UIPage objUIPage = (UIPage)objPageEventArgs.UIParent.Children[objPageEventArgs.Index];
-			if (objPageEventArgs.Type == PageEventArgs.ADDED)
+			if (objPageEventArgs.Type == PageEventArgs.EVENT_PAGE_LOAD)
 			{
 				// A page is attached to the panel before Initialize, then shown.
 				objUIPage.Show(m_objParentPanel);

@@ -205,11 +205,11 @@ namespace com.mivolix.pos.SetupPOS
 
 			switch (objValidationArgs.Type)
 			{
-				case EntryValidationArgs.ERROR:
+				case EntryValidationArgs.EVENT_ENTRY_INVALID:
 					objProperties.StatusBarText = objValidationArgs.Message;
 					break;
 
-				case EntryValidationArgs.INFO:
+				case EntryValidationArgs.EVENT_ENTRY_VALID:
 					objProperties.StatusBarText = objValidationArgs.Message;
 					break;
 			}

@@ -1301,7 +1301,7 @@ namespace com.mivolix.pos.SetupPOS
 						int pf = portInfo.PortType;
 						switch(pf)
 						{
-							case PCSPortInfo.Type_Serial:
+							case PCSPortInfo.PORTTYPE_SERIAL:
 								if (portInterfaceName.Equals("Serial"))
 								{
 									continue;
@@ -1311,7 +1311,7 @@ namespace com.mivolix.pos.SetupPOS
 									FloatedEntries.Add(entry);
 									continue;
 								}
-							case PCSPortInfo.Type_Paralell:
+							case PCSPortInfo.PORTTYPE_PARALLEL:
 								if (portInterfaceName.Equals("Parallel"))
 								{
 									continue;
@@ -1321,7 +1321,7 @@ namespace com.mivolix.pos.SetupPOS
 									FloatedEntries.Add(entry);
 									continue;
 								}
-							case PCSPortInfo.Type_USB:
+							case PCSPortInfo.PORTTYPE_USB:
 								if (portInterfaceName.Equals("USB"))
 								{
 									continue;
@@ -1331,7 +1331,7 @@ namespace com.mivolix.pos.SetupPOS
 									FloatedEntries.Add(entry);
 									continue;
 								}
-							case PCSPortInfo.Type_Ethernet:
+							case PCSPortInfo.PORTTYPE_ETHERNET:
 								if ((portInterfaceName.Equals("Ethernet")) || (portInterfaceName.Equals("Wireless")))
 								{
 									continue;
@@ -1420,7 +1420,7 @@ namespace com.mivolix.pos.SetupPOS
 			foreach (string strKey in m_objhtPCSPortList.Keys)
 			{
 				PCSPortInfo objPortInfo = (PCSPortInfo)m_objhtPCSPortList[strKey];
-				if (objPortInfo.PortType == PCSPortInfo.Type_USB)
+				if (objPortInfo.PortType == PCSPortInfo.PORTTYPE_USB)
 				{
 					StringWriter objPortName = new StringWriter();
 					string strPortname = strKey;
@@ -1512,7 +1512,7 @@ namespace com.mivolix.pos.SetupPOS
 
 			// port is present, but not for same type of device as current port
 			PCSPortInfo tmpPort = (PCSPortInfo)m_objhtPCSPortList[AssignedPort];
-			if ((tmpPort != null) && entry["PortInterfaceName"].Equals("USB") && tmpPort.PortType != PCSPortInfo.Type_USB)
+			if ((tmpPort != null) && entry["PortInterfaceName"].Equals("USB") && tmpPort.PortType != PCSPortInfo.PORTTYPE_USB)
 			{
 				AssignedPort = "CreatePort";
 			}

@@ -2243,7 +2243,7 @@ namespace com.mivolix.pos.SetupPOS
 					{
 						// Peek reads the file without applying it. A confirmation is asked for
 						// only when the file holds entries; an empty file imports straight away.
-						Entry[] entries = m_objEntryManager.Peek(strPath);
+						SetupPOSException[] entries = m_objEntryManager.Peek(strPath);
 						if (entries.Length > 0)
 						{
 							// if current settings are modified(already have the existing entries),

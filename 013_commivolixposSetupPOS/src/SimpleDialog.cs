@@ -106,7 +106,7 @@ namespace com.mivolix.pos.SetupPOS
 			}
 		}
 
-		protected void AddLayoutManager(LayoutManager objChild, string strLabel, string strTooltip)
+		protected void AddLayoutManager(LayoutManager objChild, string strLabel = null, string strTooltip = null)
 		{
 			m_objLayoutManager.Add(objChild, strLabel, strTooltip);
 		}

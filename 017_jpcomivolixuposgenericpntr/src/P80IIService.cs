@@ -13,6 +13,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.generic.pntr.cmd;
+using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
 
 namespace jp.co.mivolix.upos.generic.pntr
 {

@@ -1,12 +1,6 @@
 using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.comm;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.upos.core.v1_14_0001;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001.comm;
-using jp.co.mivolix.upos.core.v1_14_0001.hw;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
 
 namespace jp.co.mivolix.upos.generic.pntr {
 	/// <summary>

@@ -4,16 +4,14 @@ using System.Text;
 
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
-using jp.co.mivolix.upos.core.pntr;
 using jp.co.mivolix.upos.core;
 using jp.co.mivolix.uposcommon.core.v1_14_0001;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001T1;
-using jp.co.mivolix.uposcommon.v1_14_0001.db;
 
 namespace jp.co.mivolix.upos.generic.pntr
 {
-    public partial class genericService : CommonPrinterService
+    public partial class genericService : jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService
     {
         /// <summary>
         /// OPOSプロパティファイルから設定値を取得します。

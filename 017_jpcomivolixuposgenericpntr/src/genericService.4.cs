@@ -1,22 +1,14 @@
-using Mivolix.OPOS.TM;
-using Mivolix.OPOS.TMAdmin;
-using Mivolix.OPOS.TMAdmin.Device;
-using Mivolix.OPOS.TMAdmin.Device.Pntr;
-using Mivolix.OPOS.TMAdmin.Exceptions;
-using jp.co.mivolix.upos.comm.client;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.exFont;
-using jp.co.mivolix.upos.comm.v4_0001;
 
 //The namespace is compatible with  the existing OPOSLib. 
 //Since the conversion was simplified in version upgrade, 
 //The names of some namespaces are different.
 namespace jp.co.mivolix.upos.generic.pntr
 {
-    public class genericService : CommonPrinterService
+    public partial class genericService : jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService
     {
         /// <summary>
         /// Per-equipment setting value (using an instruction)

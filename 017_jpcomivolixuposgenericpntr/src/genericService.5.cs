@@ -6,7 +6,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 
 namespace jp.co.mivolix.upos.generic.pntr
 {
-    public partial class genericService : CommonPrinterService
+    public partial class genericService : jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService
     {
         #region SetLineChars
         /// <summary>

@@ -2,17 +2,14 @@ using System.Drawing;
 using System.IO.Ports;
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core;
-using jp.co.mivolix.upos.comm;
-using jp.co.mivolix.upos.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
-using jp.co.mivolix.upos.generic.pntr.status.update;
 namespace jp.co.mivolix.upos.generic.pntr
 {
 	/// <summary>
 	/// Generic printer service.
 	/// </summary>
-	public partial class genericService: CommonPrinterService
+	public partial class genericService : jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService
 	{
 		/// <summary>
         /// Update character information.

@@ -11,6 +11,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using PrinterStation = jp.co.mivolix.upos.generic.pntr.PrinterStationIndex;
 
 namespace jp.co.mivolix.upos.generic.pntr {
 
@@ -18,7 +19,7 @@ namespace jp.co.mivolix.upos.generic.pntr {
 	// serviceObject
 	// <remarks> Version 1.0.0 </remarks>
 	//-------------------------------------------------------------------
-	public class genericService: CommonPrinterService {
+	public partial class genericService : jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService {
 		private const Microsoft.PointOfService.ErrorCode UNDEFINED_ERROR_CODE = (Microsoft.PointOfService.ErrorCode)(-1);
 
 		#region Implementation of abstract method in base class
@@ -71,7 +72,7 @@ namespace jp.co.mivolix.upos.generic.pntr {
 			common.SetStnSidewaysMaxChars(m_iPropRecSidewaysMaxChars80mm, i);
 			common.SetStnSidewaysMaxLines(m_iPropRecSidewaysMaxLines80mm, i);
 			common.SetPageModeDescriptor(15, i);
-			common.SetPageModePrintDirection(PageModePrintDirection.PTR_PD_LEFT_TO_RIGHT, i);
+			common.SetPageModePrintDirection((int)Microsoft.PointOfService.PageModePrintDirection.LeftToRight, i);
 			common.SetPageModePrintArea(new System.Drawing.Rectangle(0, 0, 0, 0), i);
 			common.SetPageModeHorizontalPosition(0, i);
 			common.SetPageModeVerticalPosition(0, i);
@@ -504,7 +505,7 @@ namespace jp.co.mivolix.upos.generic.pntr {
 		protected override void ExecuteTransactionPrint(
 			int iStationIndex, int iControl, bool bAsyncMode) {
 			switch (iControl) {
-			case TransactionPrint.TP_TRANSACTION:
+			case TransactionPrintConst.TP_TRANSACTION:
 				// A transaction cannot start during 90-degree rotation printing. This is reported
 				// with extended code 1005.
 				if ((m_aobjRotatePrint[iStationIndex] != null)
@@ -521,7 +522,7 @@ namespace jp.co.mivolix.upos.generic.pntr {
 						CreateInstance(
 							m_astrXmlTransClass[iStationIndex],
 							m_astrXmlTransClassAssem[iStationIndex]);
-					m_aobjTransactionPrint[iStationIndex].SetMode(TransactionPrint.TP_TRANSACTION);
+					m_aobjTransactionPrint[iStationIndex].SetMode(TransactionPrintConst.TP_TRANSACTION);
 					m_aobjTransactionPrint[iStationIndex].SetStartSetting(
 						m_objPrinterSetting.GetPrinterSetting(iStationIndex));
 					m_aobjTransactionPrint[iStationIndex].SetPrintSetting(
@@ -542,7 +543,7 @@ namespace jp.co.mivolix.upos.generic.pntr {
 				}
 				break;
 
-			case TransactionPrint.TP_NORMAL:
+			case TransactionPrintConst.TP_NORMAL:
 				if (m_aobjTransactionPrint[iStationIndex] != null) {
 
 					//! pay attention

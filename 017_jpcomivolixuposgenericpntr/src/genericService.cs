@@ -5,17 +5,7 @@ using System.Collections;
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
-using jp.co.mivolix.upos.extout;
-using jp.co.mivolix.upos.cmd;
-using jp.co.mivolix.upos.device.usb;
-using jp.co.mivolix.upos.comm;
-using jp.co.mivolix.upos.backup;
-using jp.co.mivolix.upos.status;
-using jp.co.mivolix.upos.cmd.escpos.create.pntr;
 using jp.co.mivolix.upos.generic.pntr.cmd;
-using jp.co.mivolix.upos.generic.pntr.subproc;
-using jp.co.mivolix.upos.admin.pntr;
-using jp.co.mivolix.upos.cmd.escpos.create;
 
 
 #endregion
@@ -25,7 +15,7 @@ namespace jp.co.mivolix.upos.generic.pntr
     /// <summary>
     /// <p>This class uses creation and transmission in splitting of command data.</p>
     /// </summary>
-    public class genericService : CommonPrinterService
+    public partial class genericService : jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService
     {
 
         #region Instance variables

@@ -5,11 +5,10 @@ using jp.co.mivolix.upos.core.v1_14_0001T1;
 using jp.co.mivolix.upos.core;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
-using jp.co.mivolix.upos.pntr;
 
 namespace jp.co.mivolix.upos.generic.pntr
 {
-    public partial class genericService : CommonPrinterService
+    public partial class genericService : jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService
     {
         protected override string GetDeviceInfoFileName()
         {

@@ -1,5 +1,4 @@
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr;
 namespace jp.co.mivolix.upos.generic.pntr {
     /// <summary>
     /// Registers the multi-font variant under its own device name while reusing all m55Service

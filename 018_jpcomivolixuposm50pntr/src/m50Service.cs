@@ -19,6 +19,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using System.Text;
+using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
 
 namespace jp.co.mivolix.upos.m50.pntr
 {

@@ -7,6 +7,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 
 namespace jp.co.mivolix.upos.m50.pntr
 {

@@ -131,7 +131,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1
 	/// <summary>
 	/// CommonProperties for Firmware support
 	/// </summary>
-		private CommonProperties m_objCommonProperties;
+		private Microsoft.PointOfService.BasicServiceObjects.CommonProperties m_objCommonProperties;
 
 	/// <summary>
 	/// The year the development started.
@@ -143,7 +143,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1
 		/// <p>Constructor.</p>
 		/// </summary>
 		/// <param name="objCommonProperties">Common properties of the service</param>
-		public CommonServiceHelper(CommonProperties objCommonProperties)
+		public CommonServiceHelper(Microsoft.PointOfService.BasicServiceObjects.CommonProperties objCommonProperties)
 		{
 			this.m_objCommonProperties = objCommonProperties;
 		}

@@ -18,8 +18,8 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
-
 using jp.co.mivolix.upos.L100.pntr.cmd;
+
 
 namespace jp.co.mivolix.upos.L100.pntr
 {

@@ -22,6 +22,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 	/// </remarks>
 	public abstract class PortInitStruct
 	{
+		public const int COMM_TIMEOUT_DEVICE_MSEC = -1;
 		/// <summary>
 		/// Defaults are the values in effect when a setter is never called; all times are in
 		/// milliseconds.

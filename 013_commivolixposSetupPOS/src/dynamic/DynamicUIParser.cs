@@ -47,6 +47,12 @@ namespace com.mivolix.pos.SetupPOS.@dynamic
 		SystemOS m_osID;
 		
 		static XmlSchemaCollection objSchemaCollection;
+
+		internal enum PageEventType
+		{
+			EVT_LOAD_PAGE = events.PageEventArgs.EVENT_PAGE_LOAD,
+			EVT_UNLOAD_PAGE = events.PageEventArgs.EVENT_PAGE_UNLOAD
+		}
 		
 		static DynamicUIParser()
 		{

@@ -162,7 +162,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic
         /// <param name="strLabel">String label</param>
         /// <param name="bLeftLabel">label will be at left</param>
         /// <param name="strToolTip">String tool tip</param>
-        internal void Add(Control objControl, String strLabel, bool bLeftLabel, String strToolTip)
+        internal void Add(Control objControl, String strLabel, bool bLeftLabel, String strToolTip = null)
         {
             if (objControl.IsDisposed || m_objPanel.IsDisposed)
             {

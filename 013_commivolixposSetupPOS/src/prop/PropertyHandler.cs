@@ -25,6 +25,12 @@ namespace com.mivolix.pos.SetupPOS.prop
 		protected internal const int NUMBER     = 16;
 		protected internal const int BOOLEAN    = 32;
 
+		internal class PropertyType
+		{
+			// display texts are plain strings
+			internal const int UNCATEGORIZED = STRING;
+		}
+
 		// boolean constants
 		protected internal const string TRUE_VALUE = "true";
 		protected internal const string FALSE_VALUE = "false";

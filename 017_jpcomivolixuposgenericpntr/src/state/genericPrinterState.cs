@@ -2,8 +2,6 @@ using System;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.comm;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr;
 
 namespace jp.co.mivolix.upos.generic.pntr.state {
     /// <summary>

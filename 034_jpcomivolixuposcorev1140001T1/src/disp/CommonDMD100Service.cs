@@ -4,7 +4,6 @@ using Microsoft.PointOfService;
 using System.Diagnostics.CodeAnalysis;
 
 using System.Linq;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.xml.device;
 using System.Text;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp

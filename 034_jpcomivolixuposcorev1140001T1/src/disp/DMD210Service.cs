@@ -1,7 +1,5 @@
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_14_0001T1.disp.util;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.device;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.tm;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp
 {

@@ -1,5 +1,6 @@
 using System;
 using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
+using ErrorCode = Microsoft.PointOfService.ErrorCode;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp
 {

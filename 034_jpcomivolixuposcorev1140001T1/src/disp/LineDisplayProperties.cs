@@ -1,4 +1,3 @@
-using jp.co.mivolix.upos.core.v1_14_0001;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp
 {

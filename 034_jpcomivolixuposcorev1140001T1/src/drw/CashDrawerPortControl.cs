@@ -14,6 +14,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon.util;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.drw
 {
@@ -22,6 +23,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.drw
     /// </summary>
     public class CashDrawerPortControl
     {
+        /// <summary>Message of the exception thrown when a printer state, initialization or response object cannot be created.</summary>
+        protected const string MSG_EX_CREATE_INSTANCE = "Could not create the instance.";
         protected BasePortControl m_objPort;
         protected bool m_bPortOpen;
         protected int m_iFlowType;
@@ -215,7 +218,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.drw
             }
             catch { }
 
-            m_objPrinterResponse.SetStateAnalyze(m_objConfirmState);
+            m_objPrinterResponse.SetStateAnalyze((BaseStateAnalyzer)m_objConfirmState);
         }
 
         /// <summary>
@@ -897,7 +900,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.drw
             }
             catch { }
 
-            m_objPrinterResponse.SetStateAnalyze(m_objConfirmState);
+            m_objPrinterResponse.SetStateAnalyze((BaseStateAnalyzer)m_objConfirmState);
 
             // Timing, statistics and memory-switch settings must be applied before
             // InitializeDevice so that the initialization uses them.
@@ -1065,17 +1068,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.drw
             if (m_objConfirmState == null)
             {
                 DestroyPrinterInstance();
-                throw new PosControlException(BaseConfirmState.MSG_EX_CREATE_INSTANCE, ErrorCode.Failure);
+                throw new PosControlException(MSG_EX_CREATE_INSTANCE, ErrorCode.Failure);
             }
             if (m_objPrinterInit == null)
             {
                 DestroyPrinterInstance();
-                throw new PosControlException(BasePrinterInitialization.MSG_EX_CREATE_INSTANCE, ErrorCode.Extended);
+                throw new PosControlException(MSG_EX_CREATE_INSTANCE, ErrorCode.Extended);
             }
             if (m_objPrinterResponse == null)
             {
                 DestroyPrinterInstance();
-                throw new PosControlException(BasePrinterResponseAnalyzer.MSG_EX_CREATE_INSTANCE, ErrorCode.Extended);
+                throw new PosControlException(MSG_EX_CREATE_INSTANCE, ErrorCode.Extended);
             }
         }
 

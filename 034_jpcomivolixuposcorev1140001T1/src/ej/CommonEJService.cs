@@ -3963,7 +3963,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej
 		{
 			// The analyzer must know the state object before the response listener is added, so
 			// the first responses update the state.
-			m_objResponseAnalyzer.SetStateAnalyze(m_objConfirmState);
+			m_objResponseAnalyzer.SetStateAnalyze((pstat.BaseStateAnalyzer)m_objConfirmState);
 			m_objResponseAnalyzer.AddPrinterResponseListener(new pio.NotifyPrinterResponse(NotifyPrinterResponse), true);
 
 			// Prepare an object to be used when performing print

@@ -9,8 +9,6 @@ using System.Threading;
 
 using Microsoft.PointOfService;
 
-using jp.co.mivolix.uposcommon.core.v1_14_0001.firm;
-using jp.co.mivolix.uposcommon.firm;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.pos.comm.v4_0001;

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon.util;
+using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.firm
 {
@@ -108,6 +109,57 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.firm
                 Marshal.FreeHGlobal(pFilename);
                 umFilename.PinnedUnLock();
                 umPortName.PinnedUnLock();
+            }
+
+            return iRet;
+        }
+
+        /// <summary>
+        /// Writes the firmware file to the printer, in the same way as NativeFirmwareCompare prepares
+        /// its arguments. The native side reports its progress through SetCallBackProgress while the
+        /// update runs.
+        /// </summary>
+        public unsafe static int NativeFirmwareUpdate(byte[] abyFilename, FirmPortInfoStruct objTagPortInfo)
+        {
+            int iRet = FirmwareConst.FIRM_RESULT_UNKNOWN;
+            PortInfoCStyleStruct tmpPortParam = new PortInfoCStyleStruct();
+            IntPtr pFilename = IntPtr.Zero;
+
+            ByteArray baTmpPortName = new ByteArray(objTagPortInfo.GetPortName());
+            UnmanagedMemory umPortName = new UnmanagedMemory();
+            UnmanagedMemory umFilename = new UnmanagedMemory();
+
+            tmpPortParam.uiBaudRate = (uint)objTagPortInfo.GetBaudRate();
+            tmpPortParam.uiByteSize = (uint)objTagPortInfo.GetByteSize();
+            tmpPortParam.uiParity = (uint)objTagPortInfo.GetParity();
+            tmpPortParam.uiStopBit = (uint)objTagPortInfo.GetStopBit();
+            tmpPortParam.uiType = (uint)objTagPortInfo.GetCommunicationType();
+
+            pFilename = Marshal.AllocHGlobal(abyFilename.Length);
+            umFilename.PinnedLock(abyFilename);
+            Marshal.Copy(abyFilename, 0, pFilename, abyFilename.Length);
+
+            tmpPortParam.pPortName = Marshal.AllocHGlobal(baTmpPortName.Length());
+            umPortName.PinnedLock(baTmpPortName);
+            Marshal.Copy(baTmpPortName.GetBytes(), 0, tmpPortParam.pPortName, baTmpPortName.Length());
+            CallBackDelegate delProgress = new CallBackDelegate(SetCallBackProgress);
+            try
+            {
+                RegisteredCallbackProgress(delProgress);
+                iRet = (int)FirmwareUpdate(pFilename, ref tmpPortParam);
+                CancelledCallbackProgress();
+            }
+            catch
+            {
+                iRet = FirmwareConst.FIRM_RESULT_UNKNOWN;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(tmpPortParam.pPortName);
+                Marshal.FreeHGlobal(pFilename);
+                umFilename.PinnedUnLock();
+                umPortName.PinnedUnLock();
+                GC.KeepAlive(delProgress);
             }
 
             return iRet;

@@ -526,7 +526,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             lock( this )
             {
             // The version value is fetched but not stored.
-            CommonProperties.GetUposVersion();
+            jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
             int nStation = (int)station;
             int nWidth = (int)width;
             int nAlignment = (int)alignment;

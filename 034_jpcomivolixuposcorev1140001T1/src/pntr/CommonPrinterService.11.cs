@@ -11,6 +11,7 @@ using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using Service.jp.co.mivolix.upos;
+using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 {

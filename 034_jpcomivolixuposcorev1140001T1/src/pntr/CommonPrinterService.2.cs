@@ -7,8 +7,6 @@ using Microsoft.PointOfService;
 
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.tm;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.st;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;

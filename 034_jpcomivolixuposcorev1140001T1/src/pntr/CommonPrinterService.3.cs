@@ -11,13 +11,7 @@ using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.core.v1_14_0001;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.bitmap;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.common_property;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.epos_exception;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.tagprocessor;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.uposexception;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.xml.device;
 using jp.co.mivolix.upos.core.v1_14_0001T1;
 using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv;
@@ -348,7 +342,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			DeleteInitInformation();
 			DeleteResponseInstance();
 			ClearBufferingData();
-			CommonProperties.GetUposVersion();
+			jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			if (!m_bCompatibleMode)
 			{
 				m_bInitialized = false;
@@ -782,7 +776,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			// プリンタの初期化処理
 			InitializePrinter();
 
-			CommonProperties.GetUposVersion();
+			jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			if (m_bCompatibleMode)
 			{
 				CreateOutputInstance();

@@ -8,15 +8,11 @@ using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 
 using jp.co.mivolix.upos;
-using jp.co.mivolix.upos.device;
 using jp.co.mivolix.upos.core;
-using jp.co.mivolix.upos.core.v1_14_0001;
 using jp.co.mivolix.upos.core.v1_14_0001T1;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.exception;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.command;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.core.v1_14_0001;
@@ -26,11 +22,8 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.stats;
 using Service.jp.co.mivolix.upos;
-using Service.jp.co.mivolix.uposcommon;
-using Opos.PointOfService.BasicShimWrapper.Interfaces;
-using ShimBasic;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 {

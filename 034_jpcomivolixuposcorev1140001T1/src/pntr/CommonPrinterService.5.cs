@@ -18,6 +18,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 	using jp.co.mivolix.uposcommon.util.XML;
 	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 	using System.Drawing;
+	using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
 
 	/// <summary>
 	/// The CommonPrinterService class.
@@ -708,16 +709,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			switch (iPageModePrintDirection)
 			{
 				case (int)Direction.LeftToRight:
-					iResult = (int)PageModeDescriptor.Barcode;
+					iResult = (int)PageModeDescriptorBits.Barcode;
 					break;
 				case (int)Direction.TopToBottom:
-					iResult = (int)PageModeDescriptor.Rotate90;
+					iResult = (int)PageModeDescriptorBits.Rotate90;
 					break;
 				case (int)Direction.BottomToTop:
-					iResult = (int)PageModeDescriptor.Rotate90;
+					iResult = (int)PageModeDescriptorBits.Rotate90;
 					break;
 				case (int)Direction.RightToLeft:
-					iResult = (int)PageModeDescriptor.Barcode;
+					iResult = (int)PageModeDescriptorBits.Barcode;
 					break;
 			}
 			
@@ -1156,16 +1157,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			switch (iPageModePrintDirection)
 			{
 				case (int)Direction.LeftToRight:
-					iResult = (int)PageModeDescriptor.Graphic;
+					iResult = (int)PageModeDescriptorBits.Graphic;
 					break;
 				case (int)Direction.TopToBottom:
-					iResult = (int)PageModeDescriptor.Bitmap90;
+					iResult = (int)PageModeDescriptorBits.Bitmap90;
 					break;
 				case (int)Direction.BottomToTop:
-					iResult = (int)PageModeDescriptor.Bitmap90;
+					iResult = (int)PageModeDescriptorBits.Bitmap90;
 					break;
 				case (int)Direction.RightToLeft:
-					iResult = (int)PageModeDescriptor.Graphic;
+					iResult = (int)PageModeDescriptorBits.Graphic;
 					break;
 			}
 			

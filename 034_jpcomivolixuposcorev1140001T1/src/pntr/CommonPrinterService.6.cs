@@ -13,9 +13,7 @@ using Opos.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.character;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.Log;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;

@@ -11,11 +11,11 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.monitor;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
+using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 {

@@ -15,7 +15,6 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
 using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.minigl;
 
 using Opos.PointOfService.BasicShimServiceObjects;
 

@@ -5,15 +5,12 @@ using System.Windows.Forms;
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 using jp.co.mivolix.pos.comm.v4_0001;
-using jp.co.mivolix.upos.core.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001T1;
 using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
-using jp.co.mivolix.uposcommon.admin;
 using jp.co.mivolix.uposcommon.apm;
-using jp.co.mivolix.uposcommon.errsp;
 using jp.co.mivolix.uposcommon.util;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr

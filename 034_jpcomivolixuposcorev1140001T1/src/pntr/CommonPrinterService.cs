@@ -14,15 +14,12 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
-using jp.co.mivolix.upos.core.v1_14_0001T1.status;
 using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
 using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-using jp.co.mivolix.upos.core.v1_14_0001T1.fwk.audio;
-using jp.co.mivolix.uposcommon.fwk.audio;
 using Service.jp.co.mivolix.upos;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr

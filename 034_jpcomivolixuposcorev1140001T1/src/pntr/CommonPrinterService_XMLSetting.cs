@@ -1,12 +1,10 @@
 using System;
 using Microsoft.PointOfService;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.util.XML;
 using jp.co.mivolix.uposcommon.util.XML;
 
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
-using jp.co.mivolix.uposcommon.util.trace;
 
 using System.Windows.Forms;
 

@@ -5,6 +5,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon;
+using ErrorCode = Microsoft.PointOfService.ErrorCode;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 {

@@ -1,6 +1,5 @@
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.util;
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 {
 	/// <summary> このクラスは、各印刷局面用のイメージ印刷コマンド管理者となるクラスです。

@@ -7,6 +7,53 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 	/// <since> Ver1.0.0 </since>
 	public class PrinterConst
 	{
+		// Constants its users name that were missing here (values: the literals other core versions use at the same places, else UPOS values).
+		public const int CMDCTRLIST_BIG_FIVE = 950;
+		public const int PTR_CCS_UNICODE = 997;
+		public const int CMDCTRLIST_GB = 936;
+		public const int CMDCTRLIST_SHIFT_JIS = 932;
+		public const int JPOS_E_EXTENDED = 114;
+		public const int JPOS_E_ILLEGAL = 106;
+		public const int OPOS_BC_NONE = -11;
+		public const int OPOS_E_FAILURE = 111;
+		public const int OPOS_E_ILLEGAL = 106;
+		public const int OPOS_PC_TURN_LEFT_90 = 257;
+		public const int OPOS_PC_TURN_NORMAL = 0;
+		public const int OPOS_PC_TURN_RIGHT_90 = 258;
+		public const int OPOS_RP_NOT_PRINTED = 0;
+		public const int OPOS_RP_SLIP_ORIG_FORWARD = 1;
+		public const int PTR_BC_CENTER = -2;
+		public const int PTR_BC_LEFT = -1;
+		public const int PTR_BC_RIGHT = -3;
+		public const int PTR_BM_ASIS = -11;
+		public const int PTR_BM_CENTER = -2;
+		public const int PTR_BM_LEFT = -1;
+		public const int PTR_BM_RIGHT = -3;
+		public const int PTR_TP_CENTER = -2;
+		public const int PTR_TP_LEFT = -1;
+		public const int PTR_TP_NORMAL = 12;
+		public const int PTR_TP_RIGHT = -3;
+		public const int PTR_TP_TRANSACTION = 11;
+		public const string PTR_TP_TYPEFACE_OCRB = "OCR-B";
+		public const int SCF_PM_CHARACTERSIZE_SINGLE = 1;
+		public const int SCF_PM_COLOR_BLACK = 1;
+		public const int SCF_PM_DENSITY_NORMAL = 0;
+		public const int SCF_PM_DIRECTION_BOTTOM_TO_TOP = 2;
+		public const int SCF_PM_DIRECTION_LEFT_TO_RIGHT = 1;
+		public const int SCF_PM_DIRECTION_RIGHT_TO_LEFT = 3;
+		public const int SCF_PM_DIRECTION_TOP_TO_BOTTOM = 4;
+		public const int SCF_PM_FEED_ABSOLUTE = -1;
+		public const int SCF_PRN_KANJI_MODE_BIG5 = 950;
+		public const int SCF_PRN_KANJI_MODE_GB = 936;
+		public const int SCF_PRN_KANJI_MODE_SELECT = 2;
+		public const int SCF_PRN_KANJI_MODE_SHIFT_JIS = 932;
+		public const int SCF_PRN_KANJI_MODE_UNICODE = 0;
+		public const int SCF_STATION_MICR = 5;
+		public const int SCF_STATION_SLIP = 1;
+		public const int SCF_SUPPORT_UTF8_DEVICE = 8;
+		public const int SCF_TP_TRUE = 1;
+		public const int SGCHAR1 = 0;
+		public const int SGCHAR2 = 1;
 		/// <summary> Receiptステーション</summary>
 		/// <since> Ver1.0.0 </since>
 		public const int PTR_STATION_RECEIPT = 0;

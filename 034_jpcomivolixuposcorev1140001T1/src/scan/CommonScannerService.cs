@@ -5,7 +5,6 @@ using System.Runtime.Remoting;
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 using jp.co.mivolix.uposcommon.core.v1_14_0001;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.io;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.pos.comm.v4_0001;
@@ -15,7 +14,6 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.upos.core.v1_14_0001T1.scan;
 using jp.co.mivolix.upos.core.v1_14_0001T1.scan.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.scan.statistics;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.scan
 {

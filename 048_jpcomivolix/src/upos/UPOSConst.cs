@@ -4,6 +4,7 @@ namespace jp.co.mivolix.upos {
   /// values baked in and must rebuild after any change.
   /// </summary>
   public abstract class UPOSConst {
+    public const int SPEC_ERRORCODE_ILLEGAL = 1004;
     public const int UPOS_S_CLOSED = 1;
     public const int UPOS_S_IDLE = 2;
     public const int UPOS_S_BUSY = 3;

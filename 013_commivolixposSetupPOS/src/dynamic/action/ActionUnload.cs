@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Collections;
 using com.mivolix.pos.SetupPOS.dynamic.ui;
+using com.mivolix.pos.SetupPOS.util;
 
 namespace com.mivolix.pos.SetupPOS.dynamic.action
 {
@@ -21,20 +22,20 @@ namespace com.mivolix.pos.SetupPOS.dynamic.action
 				int nIndex = lstChildren.IndexOf( objUI );
 				if ( nIndex == -1 )
 				{
-					util.Log.Warn( "Unable to remove item as it does not exist in UIParent - " + objUI );
+					Log.Warn( "Unable to remove item as it does not exist in UIParent - " + objUI );
 					return;
 				}
 				// The page event fires while the page is still in the list, so nIndex stays valid
 				// for handlers.
 				m_objUIParent.FirePageEvent( 1, nIndex );
-				util.Log.Debug( "Removing page - " + objUI );
+				Log.Debug( "Removing page - " + objUI );
 				// Removal and Unload come after the event, in that order.
 				lstChildren.Remove( objUI );
 				objUI.Unload();
 			}
 			else
 			{
-				util.Log.Warn( "UIObject being unloaded is not UIPage. ID = " + m_strID );
+				Log.Warn( "UIObject being unloaded is not UIPage. ID = " + m_strID );
 			}
 		}
 	}

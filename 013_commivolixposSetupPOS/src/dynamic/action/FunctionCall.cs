@@ -56,7 +56,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.action
 				}
 				else
 				{
-					objClassType = Type.GetType( m_strClassName );
+					objClassType = System.Type.GetType( m_strClassName );
 					// A null result is cached too, so a class that is not found is not looked up
 					// again.
 					m_objHashTable.Add( m_strClassName, objClassType );

@@ -12,6 +12,8 @@ namespace com.mivolix.pos.SetupPOS.dynamic.data
 		internal const int PARAM_TYPE_ID = 0;
 		internal const int PARAM_TYPE_CONST = 1;
 		internal const int PARAM_TYPE_XMLITEM = 2;
+		// no "type" attribute names it, so no param has it
+		internal const int PARAM_TYPE_XMLITEM_SCHEMANAME = 3;
 		/// <summary>
 		/// -1 marks an unknown type; each typed getter then throws instead of returning a value.
 		/// </summary>

@@ -35,7 +35,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 
 		    switch (paramType)
 		    {
-			case Param.UIOBJECT_TYPE:
+			case Param.PARAM_TYPE_ID:
 
 			    // Only UIString objects hold a name that can be checked. Other UI objects are
 			    // skipped without a warning.
@@ -93,13 +93,13 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 			    objUIString.SetValidValue(isValidLogicalDeviceName, strValidLogicalDeviceNameMessage);
 			    break;
 
-			case Param.STRING_TYPE:
+			case Param.PARAM_TYPE_CONST:
 			    // Only UI objects carry a name, so plain string and XML item parameters are logged
 			    // and ignored.
 			    Log.Warn("Invalid parameter type.");
 			    continue;
 
-			case Param.XMLITEM_TYPE:
+			case Param.PARAM_TYPE_XMLITEM:
 			    Log.Warn("Invalid parameter type.");
 			    continue;
 
@@ -143,7 +143,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 	    {
 		for (int i = 0; i < aobjParam.Length; i++)
 		{
-		    if (aobjParam[i].Type == Param.UIOBJECT_TYPE)
+		    if (aobjParam[i].Type == Param.PARAM_TYPE_ID)
 		    {
 			if (aobjParam[i].UIObject is UIChoice)
 			{
@@ -247,7 +247,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 		{
 		    switch (aobjParam[i].Type)
 		    {
-			case Param.UIOBJECT_TYPE:
+			case Param.PARAM_TYPE_ID:
 			    if (aobjParam[i].UIObject is UIString)
 			    {
 				uiLogicalName = (UIString) aobjParam[i].UIObject;
@@ -257,10 +257,10 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 				Log.Warn("Invalid parameter type.");
 			    }
 			    break;
-			case Param.XMLITEM_TYPE:
+			case Param.PARAM_TYPE_XMLITEM:
 			    strXMLItemName = aobjParam[i].XMLItemValue;
 			    break;
-			case Param.XMLITEM_SCHEMANAME_TYPE:
+			case Param.PARAM_TYPE_XMLITEM_SCHEMANAME:
 			    strXMLItemSchemaName = aobjParam[i].XMLItemValue;
 			    break;
 			default:
@@ -333,7 +333,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 		// choice to reduce.
 		if (aobjParam.Length == 2)
 		{
-		    if ((aobjParam[0].Type == Param.CONST_TYPE) && (aobjParam[1].Type == Param.UIOBJECT_TYPE))
+		    if ((aobjParam[0].Type == Param.PARAM_TYPE_CONST) && (aobjParam[1].Type == Param.PARAM_TYPE_ID))
 		    {
 			string strDeviceName = aobjParam[0].Const;
 
@@ -356,7 +356,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 				{
 				    foreach (com.mivolix.pos.SetupPOS.dynamic.action.Action objAction in objItem.ListOfActions)
 				    {
-					if (objAction is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objAction.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.CONTROL_TYPE)
+					if (objAction is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objAction.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.ACTION_ON_ENTRY)
 					{
 					    com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd objActionAdd = (com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd) objAction;
 
@@ -467,7 +467,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 	    {
 		if (aobjParam.Length == 2)
 		{
-		    if ((aobjParam[0].Type == Param.XMLITEM_TYPE) && (aobjParam[1].Type == Param.UIOBJECT_TYPE))
+		    if ((aobjParam[0].Type == Param.PARAM_TYPE_XMLITEM) && (aobjParam[1].Type == Param.PARAM_TYPE_ID))
 		    {
 			objUIParent = aobjParam[0].UIParent;
 			string strXMLItem = aobjParam[0].XMLItem;
@@ -528,7 +528,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 	    {
 		if (aobjParam.Length == 2)
 		{
-		    if ((aobjParam[0].Type == Param.XMLITEM_TYPE) && (aobjParam[1].Type == Param.UIOBJECT_TYPE))
+		    if ((aobjParam[0].Type == Param.PARAM_TYPE_XMLITEM) && (aobjParam[1].Type == Param.PARAM_TYPE_ID))
 		    {
 			objUIParent = aobjParam[0].UIParent;
 			string strXMLItem = aobjParam[0].XMLItem;
@@ -588,7 +588,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 	    {
 		if (aobjParam.Length == 3)
 		{
-		    if ((aobjParam[0].Type == Param.XMLITEM_TYPE) && (aobjParam[1].Type == Param.UIOBJECT_TYPE) && (aobjParam[2].Type == Param.XMLITEM_TYPE))
+		    if ((aobjParam[0].Type == Param.PARAM_TYPE_XMLITEM) && (aobjParam[1].Type == Param.PARAM_TYPE_ID) && (aobjParam[2].Type == Param.PARAM_TYPE_XMLITEM))
 		    {
 			objUIParent = aobjParam[0].UIParent;
 			string strXMLItem0 = aobjParam[0].XMLItem;
@@ -669,7 +669,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 	    {
 		if (aobjParam.Length == 3)
 		{
-		    if ((aobjParam[0].Type == Param.UIOBJECT_TYPE) && (aobjParam[1].Type == Param.UIOBJECT_TYPE) && (aobjParam[2].Type == Param.UIOBJECT_TYPE))
+		    if ((aobjParam[0].Type == Param.PARAM_TYPE_ID) && (aobjParam[1].Type == Param.PARAM_TYPE_ID) && (aobjParam[2].Type == Param.PARAM_TYPE_ID))
 		    {
 			UIParent objUIParent = aobjParam[0].UIParent;
 			com.mivolix.pos.SetupPOS.dynamic.ui.UIObject objUIObjectA = aobjParam[0].UIObject;
@@ -695,7 +695,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 				{
 				    foreach (com.mivolix.pos.SetupPOS.dynamic.action.Action objAction in objItem.ListOfActions)
 				    {
-					if (objAction is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objAction.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.CONTROL_TYPE)
+					if (objAction is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objAction.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.ACTION_ON_ENTRY)
 					{
 					    com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd objActionAdd = (com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd) objAction;
 
@@ -744,7 +744,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 					{
 					    foreach (com.mivolix.pos.SetupPOS.dynamic.action.Action objAction in objInList.ListOfActions)
 					    {
-						if (objAction is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objAction.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.CONTROL_TYPE)
+						if (objAction is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objAction.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.ACTION_ON_ENTRY)
 						{
 						    com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd objActionAdd = (com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd)objAction;
 
@@ -797,7 +797,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 	    {
 		if (aobjParam.Length == 4)
 		{
-		    if ((aobjParam[0].Type == Param.UIOBJECT_TYPE) && (aobjParam[1].Type == Param.UIOBJECT_TYPE) && (aobjParam[2].Type == Param.UIOBJECT_TYPE) && (aobjParam[3].Type == Param.UIOBJECT_TYPE))
+		    if ((aobjParam[0].Type == Param.PARAM_TYPE_ID) && (aobjParam[1].Type == Param.PARAM_TYPE_ID) && (aobjParam[2].Type == Param.PARAM_TYPE_ID) && (aobjParam[3].Type == Param.PARAM_TYPE_ID))
 			{
 			    UIParent objUIParent = aobjParam[0].UIParent;
 			    com.mivolix.pos.SetupPOS.dynamic.ui.UIObject objUIObjectA = aobjParam[0].UIObject;
@@ -819,7 +819,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 
 				    foreach (com.mivolix.pos.SetupPOS.dynamic.action.Action objAction in objItemLDType.ListOfActions)
 				    {
-					if (objAction is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objAction.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.CONTROL_TYPE)
+					if (objAction is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objAction.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.ACTION_ON_ENTRY)
 					{
 					    com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd objActionAdd = (com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd) objAction;
 
@@ -843,7 +843,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 
 						foreach (com.mivolix.pos.SetupPOS.dynamic.action.Action objActionChild in objItemLDPortName.ListOfActions)
 						{
-						    if (objActionChild is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objActionChild.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.CONTROL_TYPE)
+						    if (objActionChild is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objActionChild.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.ACTION_ON_ENTRY)
 						    {
 							com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd objActionAddChild = (com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd) objActionChild;
 
@@ -925,7 +925,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 	    {
 		if (aobjParam.Length == 4)
 		{
-		    if ((aobjParam[0].Type == Param.UIOBJECT_TYPE) && (aobjParam[1].Type == Param.UIOBJECT_TYPE) && (aobjParam[2].Type == Param.UIOBJECT_TYPE) && (aobjParam[3].Type == Param.UIOBJECT_TYPE))
+		    if ((aobjParam[0].Type == Param.PARAM_TYPE_ID) && (aobjParam[1].Type == Param.PARAM_TYPE_ID) && (aobjParam[2].Type == Param.PARAM_TYPE_ID) && (aobjParam[3].Type == Param.PARAM_TYPE_ID))
 			{
 			    UIParent objUIParent = aobjParam[0].UIParent;
 			    com.mivolix.pos.SetupPOS.dynamic.ui.UIObject objUIObjectA = aobjParam[0].UIObject;
@@ -949,7 +949,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 
 				    foreach (com.mivolix.pos.SetupPOS.dynamic.action.Action objAction in objItemLDType.ListOfActions)
 				    {
-					if (objAction is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objAction.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.CONTROL_TYPE)
+					if (objAction is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objAction.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.ACTION_ON_ENTRY)
 					{
 					    com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd objActionAdd = (com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd) objAction;
 
@@ -967,7 +967,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 
 						foreach (com.mivolix.pos.SetupPOS.dynamic.action.Action objActionChild in objItemLDPortName.ListOfActions)
 						{
-						    if (objActionChild is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objActionChild.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.CONTROL_TYPE)
+						    if (objActionChild is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objActionChild.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.ACTION_ON_ENTRY)
 						    {
 							com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd objActionAddChild = (com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd) objActionChild;
 
@@ -1035,7 +1035,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 	    {
 		if (aobjParam.Length == 4)
 		{
-		    if ((aobjParam[0].Type == Param.UIOBJECT_TYPE) && (aobjParam[1].Type == Param.UIOBJECT_TYPE) && (aobjParam[2].Type == Param.UIOBJECT_TYPE) && (aobjParam[3].Type == Param.UIOBJECT_TYPE))
+		    if ((aobjParam[0].Type == Param.PARAM_TYPE_ID) && (aobjParam[1].Type == Param.PARAM_TYPE_ID) && (aobjParam[2].Type == Param.PARAM_TYPE_ID) && (aobjParam[3].Type == Param.PARAM_TYPE_ID))
 			{
 			    UIParent objUIParent = aobjParam[0].UIParent;
 			    com.mivolix.pos.SetupPOS.dynamic.ui.UIObject objUIObjectA = aobjParam[0].UIObject;
@@ -1059,7 +1059,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 
 				    foreach (com.mivolix.pos.SetupPOS.dynamic.action.Action objAction in objItemLDType.ListOfActions)
 				    {
-					if (objAction is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objAction.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.CONTROL_TYPE)
+					if (objAction is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objAction.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.ACTION_ON_ENTRY)
 					{
 					    com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd objActionAdd = (com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd) objAction;
 
@@ -1077,7 +1077,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 
 						foreach (com.mivolix.pos.SetupPOS.dynamic.action.Action objActionChild in objItemLDPortName.ListOfActions)
 						{
-						    if (objActionChild is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objActionChild.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.CONTROL_TYPE)
+						    if (objActionChild is com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd && objActionChild.Type == com.mivolix.pos.SetupPOS.dynamic.action.Action.ACTION_ON_ENTRY)
 						    {
 							com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd objActionAddChild = (com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd) objActionChild;
 

@@ -1,9 +1,6 @@
 using System;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001.comm;
-using jp.co.mivolix.upos.core.v1_14_0001.printer.io;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.config;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.io

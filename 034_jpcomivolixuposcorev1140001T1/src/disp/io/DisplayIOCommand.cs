@@ -1,5 +1,4 @@
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.config;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.io
 {

@@ -8,6 +8,8 @@ using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon.util;
 using Microsoft.PointOfService;
+using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.io{
 	/// <summary>

@@ -1,4 +1,3 @@
-using Mivolix.OPOSCommon;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win {
     /// <summary>

@@ -2,12 +2,10 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-using jp.co.mivolix.upos.core.v1_14_0001.disp;
-using jp.co.mivolix.upos.evt.v1_14_0001;
 
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.disp;
-using Mivolix.OPOS;
+using ErrorCode = jp.co.mivolix.upos.core.v1_14_0001T1.disp.win.ErrorCodeConst;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 {

@@ -4,7 +4,6 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 	using System;
 	using System.Collections;
 	using System.IO;
-	using CharacterDataStruct = jp.co.mivolix.upos.core.v1_14_0001T1.disp.CharacterDataStruct;
 	using ByteArray = jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray;
 	using IllegalParameterException = jp.co.mivolix.uposcommon.IllegalParameterException;
 	

@@ -5,11 +5,8 @@ using System.Windows.Forms;
 using System.Threading;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.ioeventtranslator;
-using jp.co.mivolix.uposcommon.ioeventtranslator.xml;
 using jp.co.mivolix.upos.core.v1_14_0001T1.disp.io;
 using jp.co.mivolix.upos.core.v1_14_0001T1.disp;
-using jp.co.mivolix.upos.core.v1_14_0001T1.disp.text;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 {
@@ -708,7 +705,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
         // Reference of status
         public virtual int GetCursorCharacter()
         {
-            jp.co.mivolix.upos.core.v1_14_0001T1.disp.CharacterDataStruct[][] objChars = null;
+            jp.co.mivolix.upos.core.v1_14_0001T1.disp.win.CharacterDataStruct[][] objChars = null;
             TextDisplayData objCurrentData = this.GetCurrentDisplayData();
             int returnValue = this.m_iDefaultCharacterCode;
             int iCursorColumn = this.m_objDisplayWindowProperties.GetCursorColumn();
@@ -734,7 +731,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
         }
         public virtual int[] GetCursorCharacter_UTF8()
         {
-            jp.co.mivolix.upos.core.v1_14_0001T1.disp.CharacterDataStruct[][] objChars = null;
+            jp.co.mivolix.upos.core.v1_14_0001T1.disp.win.CharacterDataStruct[][] objChars = null;
             TextDisplayData objCurrentData = this.GetCurrentDisplayData();
             // Positions outside the window and empty cells return the one-element default array.
             int[] returnValue = new int[] { this.m_iDefaultCharacterCode };
@@ -751,7 +748,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
                 objChars = objCurrentData.GetCharacterDataStruct(false);
                 if (objChars[iCursorRow][iCursorColumn] != null)
                 {
-                    jp.co.mivolix.upos.core.v1_14_0001T1.disp.CharacterDataStruct objCurrentChar = objChars[iCursorRow][iCursorColumn];
+                    jp.co.mivolix.upos.core.v1_14_0001T1.disp.win.CharacterDataStruct objCurrentChar = objChars[iCursorRow][iCursorColumn];
                     int iLength = objCurrentChar.GetInternalStringLength();
                     returnValue = new int[iLength];
                     // A cell with an internal string length of zero is the trailing half of a

@@ -2,9 +2,6 @@ using System;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001T1.ej.io;
 using Microsoft.PointOfService;
-using CallerReport=Mivolix.opos.tm.common.v1_14_0001.Report;
-using Reporter=Mivolix.opos.tm.comm.v4_0001.Report;
-using IFileInfo = jp.co.mivolix.upos.core.v1_14_0001.IFileInfo;
 
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd

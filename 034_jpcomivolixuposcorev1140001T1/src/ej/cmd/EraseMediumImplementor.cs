@@ -6,7 +6,6 @@ using jp.co.mivolix.upos;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_14_0001T1;
 using jp.co.mivolix.upos.core.v1_14_0001T1.ej;
-using jp.co.mivolix.upos.core.v1_14_0001T1.ej.@object;
 using jp.co.mivolix.upos.core.v1_14_0001T1.ej.io;
 using jp.co.mivolix.upos.core.v1_14_0001T1.ej.state;
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd

@@ -3,7 +3,6 @@ using System;
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001T1.ej.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.ej.io.data;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001T1.ej.state;
 

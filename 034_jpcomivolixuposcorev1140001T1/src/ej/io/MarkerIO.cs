@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections;
 using jp.co.mivolix.upos.core.v1_14_0001T1.ej.io.files;
 using jp.co.mivolix.upos.core.v1_14_0001T1.ej.io.parsers;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.log;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.io 
 {

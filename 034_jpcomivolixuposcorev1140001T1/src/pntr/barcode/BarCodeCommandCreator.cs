@@ -303,7 +303,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 		/// <exception cref="PrintBarCodeException">
 		/// 回転ができない場合。
 		/// </exception>
-		public virtual BarCodeCommandStruct CreateBarCodeCommand(int iSymbologyType, byte[] abyBarCodeData, bool bWithRotateCommand)
+		public override BarCodeCommandStruct CreateBarCodeCommand(int iSymbologyType, byte[] abyBarCodeData, bool bWithRotateCommand)
 		{
 			// @J: H2000P
 			if ((((m_iCapRotateMode & 1) == 0)
@@ -926,7 +926,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 
 
 		//GS1-128 supported. modified 2020-06-16 ->
-		public virtual void SetCode128CompactPrintMode( int iCode128Mode )
+		public override void SetCode128CompactPrintMode( int iCode128Mode )
 		{
 			this.m_iCode128CompactPrintMode = iCode128Mode;
 		}

@@ -1,8 +1,5 @@
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 {
-    using BarcodeOutputStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.BarcodeOutputStruct;
-    using PrintBarCodeException = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.PrintBarCodeException;
-    using CompositInputStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CompositInputStruct;
     
 	/// <summary> PDF417, K CompositMode, and its 1D.
 	/// 

@@ -5,6 +5,18 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 	/// </summary>
 	public class CharacterInformationStruct:jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
+		/// <summary>Units of the character sizes (SetUnit, SetKanjiUnit).</summary>
+		public class UnitStruct
+		{
+			public const int Dot = 0;
+		}
+		/// <summary>Font types (SetFontType).</summary>
+		public class FontTypeStruct
+		{
+			public const int FontA = 0;
+			public const int FontB = 1;
+			public const int FontC = 2;
+		}
 		
 		private int m_iFontType;
 		

@@ -3,6 +3,7 @@ using System.Drawing;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using ErrorCode = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.ErrorCodeConst;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 {

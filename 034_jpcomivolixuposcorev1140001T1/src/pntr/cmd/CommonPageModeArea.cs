@@ -8,6 +8,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
 using SmartException = jp.co.mivolix.uposcommon.IllegalParameterException;
 using ErrorCode = Microsoft.PointOfService.ErrorCode;
+using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 {

@@ -5,7 +5,6 @@ using System.Drawing;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.font;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 
 using jp.co.mivolix.uposcommon;

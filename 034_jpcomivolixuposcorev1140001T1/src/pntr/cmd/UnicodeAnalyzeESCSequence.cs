@@ -1322,7 +1322,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 objBarCodeCommandCreator.SetPrintAreaY(
                     m_objDeviceCapabilityStruct.GetMaxPageHeight(station));
 
-                if (iDataType != (int)jp.co.mivolix.uposcommon.Constants.PTR_BC_TEXT_NONE)
+                if (iDataType != (int)jp.co.mivolix.upos.core.v1_14_0001T1.Constants.PTR_BC_TEXT_NONE)
                 {
                     // The HRI area width is the default character width times the text length. For
                     // example, 12 dots times 8 characters gives 96. With no HRI text, both sizes

@@ -1,19 +1,13 @@
 using System;
 using System.Text;
-using jp.co.mivolix.upos.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.esc;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
-using jp.co.mivolix.UPOS;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.api.device;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.database.var;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.log;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.log.var;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.esc;
+using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
+using PrinterStation = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.PrinterStationConst;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 {

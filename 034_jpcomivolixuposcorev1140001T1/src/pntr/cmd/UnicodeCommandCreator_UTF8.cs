@@ -1,7 +1,6 @@
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using System;
-using ShimBasic;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 {

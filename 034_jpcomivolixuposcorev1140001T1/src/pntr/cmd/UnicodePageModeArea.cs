@@ -400,7 +400,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                                 //Save the attribute command.
                                 if (m_bKanjiMode)
                                 {
-                                    ((UnicodeByteArray)m_objBufferData).Append_Kanji(cChar, m_iKanjiSet);
+                                    ((UnicodeByteArray)m_objBufferData).Append_Kanji(cChar.ToString(), m_iKanjiSet);
                                 }
                                 else
                                 {
@@ -967,7 +967,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                         //Store the Unicode byte in Unicode byte array.
                         if (m_bKanjiMode)
                         {
-                            ((UnicodeByteArray)m_objBufferData).Append_Kanji(cChar, m_iKanjiSet);
+                            ((UnicodeByteArray)m_objBufferData).Append_Kanji(cChar.ToString(), m_iKanjiSet);
                         }
                         else
                         {

@@ -6,7 +6,6 @@ using jp.co.mivolix.uposcommon;
 using System.Collections;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.util;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 {
@@ -387,7 +386,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                             abyReplaceCommand = new byte[0];
 
                             if (m_bKanjiMode)
-                                ((UnicodeByteArray)m_objBufferData).Append_Kanji(cData, m_iKanjiSet);
+                                ((UnicodeByteArray)m_objBufferData).Append_Kanji(cData.ToString(), m_iKanjiSet);
                             else
                                 ((UnicodeByteArray)m_objBufferData).Append_Unicode(cData);
                             m_objESCStrikeThrough.AddStrikeThroughData(cData, m_bKanjiMode);
@@ -910,7 +909,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                         abyReplaceCommand = new byte[0];
                         ((UnicodeByteArray)m_objBufferData).Append_Unicode(cData);
                         if (this.m_bKanjiMode)
-                            ((UnicodeByteArray)m_objBufferData).Append_Kanji(cData, m_iKanjiSet);
+                            ((UnicodeByteArray)m_objBufferData).Append_Kanji(cData.ToString(), m_iKanjiSet);
                         else
                             ((UnicodeByteArray)m_objBufferData).Append_Unicode(cData);
                         m_objESCStrikeThrough.AddStrikeThroughData(cData, m_bKanjiMode);

@@ -1,12 +1,7 @@
 using System;
 using System.Drawing;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.graphicsExchange;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.driverErrorException;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.common;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.driverXmlLoader;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.deviceStatusLogger;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 {

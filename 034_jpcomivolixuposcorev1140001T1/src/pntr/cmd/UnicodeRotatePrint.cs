@@ -4,7 +4,6 @@ using System.Collections;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
-using jp.co.mivolix.uposcommon.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
@@ -852,7 +851,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		/// </summary>
 		/// <param name="iLineFeedDots">[IN] 改行ドット数</param>
 		/// <since>1.0</since>
-		protected override void CRLF(int iLineFeedDots)
+		protected internal override void CRLF(int iLineFeedDots)
 		{
 			//CRLF関数が呼び出されるまでに
 			//追加すべきアンダーラインの削除
@@ -1003,7 +1002,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		/// <param name="iEnd">[IN] Bufferが終わる最大値</param>
 		/// <returns>オフセット位置をOffsetとして返します（最終的に数字がセットされるので戻り値は-1にしてあります）</returns>
 		/// <since>1.0</since>
-		protected override int AppendActualStringData(String strData, int iOffset, int iEnd)
+		protected internal override int AppendActualStringData(String strData, int iOffset, int iEnd)
 		{
 			// An offset of -1 means no text is pending, so nothing is appended. The return value
 			// of -1 resets the caller's offset.
@@ -1129,7 +1128,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		/// <param name="bThrowException">[IN] Exceptionを投げるかどうか(TRUE：Exceptionを投げる)</param>
 		/// <returns>印字データ</returns>
 		/// <since>1.0</since>
-		protected override byte[] CreateBarCodeCommand(int iNumber, String strAttribute, bool bThrowException)
+		protected internal override byte[] CreateBarCodeCommand(int iNumber, String strAttribute, bool bThrowException)
 		{
 			int iStnType = m_objCurrentPrinterSetting.GetStation();
 			if(iStnType == (int)JrnRecPrintStationType.PRINTDATA_STATION_SLIP )

@@ -933,7 +933,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		/// Manipulation of CRLF.
 		/// </summary>
 		/// <param name="iLineFeedDots">Line space</param>
-		protected override void CRLF(int iLineFeedDots)
+		protected internal override void CRLF(int iLineFeedDots)
 		{
 			int heighdelt = 0;
 			if(m_iUnderLineDots != 0)
@@ -1084,7 +1084,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		/// <param name="iOffset">Print data start location</param>
 		/// <param name="iEnd">Print data was completed in position</param>
 		/// <returns>Always -1</returns>
-		protected override int AppendActualStringData (String strData, int iOffset, int iEnd)
+		protected internal override int AppendActualStringData (String strData, int iOffset, int iEnd)
 		{
 			//Execute only when being anything.
 			if (iOffset != -1)
@@ -1142,7 +1142,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		/// <param name="strAttribute">Barcode attribute</param>
 		/// <param name="bThrowException">Whether an invalid attribute throws an exception</param>
 		/// <returns>An empty command.</returns>
-		protected override byte[] CreateBarCodeCommand (int iNumber, String strAttribute, Boolean bThrowException)
+		protected internal override byte[] CreateBarCodeCommand (int iNumber, String strAttribute, Boolean bThrowException)
 		{
 			//Acquisition of a current station.
 			int iStation = m_objCurrentPrinterSetting.GetStation();

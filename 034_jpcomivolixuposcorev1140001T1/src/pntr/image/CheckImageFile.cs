@@ -269,9 +269,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
         {
             switch (type)
             {
-                case PrintBitmapType.Peripheral:
-                case PrintBitmapType.Primary:
-                case PrintBitmapType.Bar:
+                case PrintBitmapType.Bmp:
+                case PrintBitmapType.Jpeg:
+                case PrintBitmapType.Gif:
                     break;
                 default:
                     throw new PrinterImageException(114, 207, "The file type is different.");

@@ -7,6 +7,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
     /// </summary>
     public class ImageCommandStruct : CommonStruct
     {
+        /// <summary>Function type of an image printed from its registration (NV or download memory).</summary>
+        public const int IMAGE_PRINT_REGISTERED = 0;
         /// <summary>
         /// イメージ印刷指示のタイプ
         /// </summary>

@@ -2,7 +2,6 @@ using System;
 
 using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001T1.logic;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 using jp.co.mivolix.uposcommon;
 

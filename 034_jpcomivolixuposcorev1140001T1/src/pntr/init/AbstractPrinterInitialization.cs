@@ -10,11 +10,11 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-using jp.co.mivolix.uposcommon.util.trc;
-using jp.co.mivolix.uposcommon.util.yml;
+using GetPHInfomation = jp.co.mivolix.uposcommon.core.v1_14_0001.util.GetPHInfomation;
 using jp.co.mivolix.pos.comm.v4_0001;
 using Microsoft.PointOfService.BaseServiceObjects;
 using Service.jp.co.mivolix.upos;
+using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
 {

@@ -7,6 +7,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
 	/// </summary>
 	public class PrinterInitializeFactory
 	{
+		// Constants its users name that were missing here (values: the literals other core versions use at the same places, else UPOS values).
+		public const string ENTRY_OFFLINE_EXECUTIION_DEVICE_KEY = "OfflineExecutionDevice";
+		public const string ENTRY_OFFLINE_EXECUTIION_INITIALIZE_KEY = "OfflineExecutionInitializeSetting";
 		
 		// constructor
 		private PrinterInitializeFactory()

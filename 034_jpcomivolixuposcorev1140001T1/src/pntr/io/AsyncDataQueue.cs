@@ -1,5 +1,4 @@
 using System;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.data;
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io
 {
 	

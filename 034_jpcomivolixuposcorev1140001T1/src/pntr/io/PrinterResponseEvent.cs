@@ -11,6 +11,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io
 	/// </summary>
 	public class PrinterResponseEvent
 	{
+		// Constants its users name that were missing here (values: the literals other core versions use at the same places, else UPOS values).
+		public const int RESPONSE_DATA_ON = 1;
+		public const int RESPONSE_OBJ_INT = 0x40000000;
+		public const int RESPONSE_TYPE_ASB = 1;
+		public const int RESPONSE_TYPE_POWERSIGNAL = 8;
 		/*========================================
 		* コンストラクタ
 		*=======================================*/

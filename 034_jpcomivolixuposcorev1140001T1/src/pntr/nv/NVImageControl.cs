@@ -6,6 +6,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon.util;
+using CommonConvert = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonConvert;
 
 
 namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv

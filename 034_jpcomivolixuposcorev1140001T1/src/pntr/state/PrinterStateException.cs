@@ -4,6 +4,24 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state
 	///<summary>プリンタ状態取得クラス用のException<br></br></summary>
 	public class PrinterStateException:System.Exception
 	{
+		// Constants its users name that were missing here (values: the literals other core versions use at the same places, else UPOS values).
+		public const int AUTORECOVERERROR = 5004;
+		public const int BUSY_FIRMWARE_PROCESS = 5014;
+		public const int BUSY_FIRMWARE_UPDATE = 5013;
+		public const int BUSY_INITIALIZING = 5010;
+		public const int BUSY_PRINTING = 5011;
+		public const int CLEARRESPONSEEXECUTE = -1;
+		public const int COVER_OPEN = 201;
+		public const int CUTTER_ERROR = 5002;
+		public const int LABEL_MECHANICAL_ERROR = 1022;
+		public const int MECHANICAL_ERROR = 5003;
+		public const int OFFLINE = 0;
+		public const int ONLINE_WITH_NO_POWER = 2004;
+		public const int POWEROFF = 2002;
+		public const int PRINTER_ERROR = 1;
+		public const int PRINTER_NOT_OFFLINE = 1137;
+		public const int UNDER_STATE_PROCESS = 3;
+		public const int UNRECOVERABLE_ERROR = 5001;
 		///<summary>UPOS規定の製造元独自エラーコードを格納</summary>
 		private int m_iErrorCode;
 		///<summary>UPOS規定の製造元独自エラーコードを格納(製造元独自の拡張コード)</summary>

@@ -5,6 +5,24 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state
 	/// </summary>
 	public class StateEvent
 	{
+		// Constants its users name that were missing here (values: the literals other core versions use at the same places, else UPOS values).
+		public const int ALTANO_BATTERY_EMPTY = 1308;
+		public const int ALTANO_BATTERY_ERROR = 1309;
+		public const int ALTANO_BATTERY_FULL_CHARGE = 1304;
+		public const int ALTANO_BATTERY_NOBATTERY = 1310;
+		public const int ALTANO_BATTERY_NORMAL_CHARGE = 1305;
+		public const int ALTANO_BATTERY_OK = 1303;
+		public const int ALTANO_BATTERY_TRICKLE_CHARGE = 1306;
+		public const int ALTANO_BATTERY_WEAK = 1307;
+		public const int ALTANO_SUPPLY_BATTERY = 1302;
+		public const int ALTANO_SUPPLY_POWER = 1301;
+		public const int POS_COVER_OK = 12;
+		public const int POS_COVER_OPEN = 11;
+		public const int POS_NEAR_END = 26;
+		public const int POS_PAPER_EMPTY = 24;
+		public const int POS_PAPER_OK = 25;
+		public const int PTR_PE_FATAL_ERROR_OCCUR = 2;
+		public const int PTR_PE_STATUS_UPDATE = 1;
 		/// <summary>Event type</summary>
 		protected int m_iEventType;
 		/// <summary>State</summary>

@@ -11,6 +11,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
+using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
 
 namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 {

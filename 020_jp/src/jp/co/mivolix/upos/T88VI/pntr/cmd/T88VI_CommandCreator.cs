@@ -2,13 +2,9 @@ namespace jp.co.mivolix.upos.T88VI.pntr.cmd {
 	using jp.co.mivolix.pos.comm;
 	using jp.co.mivolix.uposcommon;
 	using jp.co.mivolix.uposcommon.core;
-	using jp.co.mivolix.uposcommon.core.util;
 	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-	using jp.co.mivolix.uposcommon.pntr;
-	using jp.co.mivolix.uposcommon.pntr.data;
 	using jp.co.mivolix.upos.core;
 	using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
-	using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.usePrinter;
 	using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 
 

@@ -5,15 +5,13 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 	using jp.co.mivolix.pos.comm;
 	using jp.co.mivolix.uposcommon;
 	using jp.co.mivolix.uposcommon.core;
-	using jp.co.mivolix.uposcommon.core.util;
 	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-	using jp.co.mivolix.uposcommon.pntr;
 	using jp.co.mivolix.upos.core;
 	using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
-	using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.usePrinter;
 	using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
-	using jp.co.mivolix.uposcommon.pntr.data;
 	using jp.co.mivolix.pos.comm.v4_0001;
+	using PortHandlerIOStruct = jp.co.mivolix.pos.comm.v4_0001.PortHandlerIOStruct;
+	using PortHandlerInitStruct = jp.co.mivolix.pos.comm.v4_0001.PortHandlerInitStruct;
 	#if !__MonoCS__
 	using Microsoft.PointOfService;
 	#else

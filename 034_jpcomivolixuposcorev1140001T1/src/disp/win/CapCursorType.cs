@@ -1,0 +1,15 @@
+// Constants that disp/win/TextWindow.cs name but no file declares. Values: the literals the other core
+// versions (008/012/044/014) have at the same places, else the UPOS value of the name.
+
+namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
+{
+	public class CapCursorType
+	{
+		public const int BLOCK = 2;
+		public const int HALFBLOCK = 4;
+		public const int NONE = 0;
+		public const int OTHER = 32;
+		public const int REVERSE = 16;
+		public const int UNDERLINE = 8;
+	}
+}

@@ -1,0 +1,15 @@
+// Constants that disp/win/TextWindow.cs name but no file declares. Values: the literals the other core
+// versions (008/012/044/014) have at the same places, else the UPOS value of the name.
+
+namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
+{
+	public class MarqueeType
+	{
+		public const int DOWN = 2;
+		public const int INTERNAL_MODE = 5;
+		public const int LEFT = 3;
+		public const int RIGHT = 4;
+		public const int STATIC_MODE = 0;
+		public const int UP = 1;
+	}
+}

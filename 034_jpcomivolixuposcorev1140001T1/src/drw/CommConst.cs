@@ -1,0 +1,13 @@
+// Constants that drw/CashDrawerPortControl.cs name but no file declares. Values: the literals the other core
+// versions (008/012/044/014) have at the same places, else the UPOS value of the name.
+
+namespace jp.co.mivolix.upos.core.v1_14_0001T1.drw
+{
+	public class CommConst
+	{
+		public const int FAIL_LINE_BUSY = 12;
+		public const int FAIL_TIMEOUT = 2;
+		public const int POWER_STATUS_EXSUPPORT = 2;
+		public const int POWER_STATUS_SUPPORT = 1;
+	}
+}

@@ -1,0 +1,15 @@
+// Constants that pntr/CommonPrinterService.4.cs name but no file declares. Values: the literals the other core
+// versions (008/012/044/014) have at the same places, else the UPOS value of the name.
+
+namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
+{
+	public class Definitions
+	{
+		public class StationIndexInfo
+		{
+			public const int StationIndexJournal = 2;
+			public const int StationIndexReceipt = 0;
+			public const int StationIndexSlip = 1;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+// Constants that pntr/cmd/CommonPageModeArea.cs name but no file declares. Values: the literals the other core
+// versions (008/012/044/014) have at the same places, else the UPOS value of the name.
+
+namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
+{
+	public class ColorConst
+	{
+		public const int PTR_AC_BLACK = 1;
+		public const int PTR_AC_SECOND_COLOR_2 = 2;
+	}
+}

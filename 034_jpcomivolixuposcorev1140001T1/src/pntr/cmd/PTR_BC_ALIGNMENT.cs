@@ -1,0 +1,12 @@
+// Constants that pntr/cmd/CommonPageModeArea.cs name but no file declares. Values: the literals the other core
+// versions (008/012/044/014) have at the same places, else the UPOS value of the name.
+
+namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
+{
+	public class PTR_BC_ALIGNMENT
+	{
+		public const int PTR_BC_CENTER = -2;
+		public const int PTR_BC_LEFT = -1;
+		public const int PTR_BC_RIGHT = -3;
+	}
+}

@@ -1,0 +1,13 @@
+// Constants that pntr/cmd/CommonPageModeArea.cs name but no file declares. Values: the literals the other core
+// versions (008/012/044/014) have at the same places, else the UPOS value of the name.
+
+namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
+{
+	public class PTR_PM
+	{
+		public const int PTR_PM_180_ROTATED = 3;
+		public const int PTR_PM_90_LEFT = 4;
+		public const int PTR_PM_90_RIGHT = 2;
+		public const int PTR_PM_LEFT = 1;
+	}
+}

@@ -1,0 +1,11 @@
+// Constants that pntr/cmd/UnicodeAnalyzeESCSequence_UTF8.cs name but no file declares. Values: the literals the other core
+// versions (008/012/044/014) have at the same places, else the UPOS value of the name.
+
+namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
+{
+	public class PrinterRecRotationProp
+	{
+		public const int PTR_RP_NORMAL = 1;
+		public const int PTR_RP_ROTATE180 = 259;
+	}
+}

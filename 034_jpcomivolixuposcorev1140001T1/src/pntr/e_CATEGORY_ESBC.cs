@@ -1,0 +1,11 @@
+// Constants that pntr/CommonPrinterService.cs name but no file declares. Values: the literals the other core
+// versions (008/012/044/014) have at the same places, else the UPOS value of the name.
+
+namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
+{
+	public class e_CATEGORY_ESBC
+	{
+		public const int UPOS_E_ILLEGAL = 1004;
+		public const int UPOS_E_NOHARDWARE = 1003;
+	}
+}

@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Microsoft.PointOfService;
+using Microsoft.Win32;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using Xunit;
+
+namespace Service.Tests
+{
+    /// <summary>
+    /// The printer jobs of core v1_14_0001T1: print data with UPOS escape sequences becomes printer
+    /// commands, barcodes become GS k / GS ( k commands, bitmaps become raster rows, and bad data is
+    /// refused with the UPOS error code.
+    /// </summary>
+    public class PrinterCommandTests
+    {
+        /// <summary>The escape sequence analyzer of the receipt station, wired as the service wires it
+        /// for an ESC/POS printer that can align text.</summary>
+        private static CommonAnalyzeESCSequence Analyzer()
+        {
+            var capability = new DeviceCapabilityStruct();
+            capability.SetStationPresent(true, 0);
+            capability.SetCapAlignment(true, 0);
+            var creator = new CommonCommandCreator();
+            creator.SetDeviceCapability(capability);
+            creator.SetCommandAlignment("\x1b" + "a");
+            var analyzer = new CommonAnalyzeESCSequence();
+            analyzer.SetDeviceCapability(capability);
+            analyzer.SetCommandCreator(creator);
+            return analyzer;
+        }
+
+        private static CommonPrinterSetting ReceiptSetting()
+        {
+            var setting = new CommonPrinterSetting(ConstPrinter.PTR_TP_RECEIPT);
+            setting.SetStation(0);
+            return setting;
+        }
+
+        private static int IndexOf(byte[] data, byte[] part)
+        {
+            for (int i = 0; i + part.Length <= data.Length; i++)
+            {
+                if (data.Skip(i).Take(part.Length).SequenceEqual(part))
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        [Fact]
+        public void AlignmentEscapeSequencesBecomeEscACommandsBeforeTheirText()
+        {
+            byte[] command = Analyzer().CreatePrintCommand("\x1b|cAmid\n\x1b|rAend\n", new PrinterCommonProperties(), ReceiptSetting());
+
+            int center = IndexOf(command, new byte[] { 0x1b, 0x61, 0x01, (byte)'m', (byte)'i', (byte)'d' });
+            int right = IndexOf(command, new byte[] { 0x1b, 0x61, 0x02, (byte)'e', (byte)'n', (byte)'d' });
+            Assert.True(center >= 0 && right > center, BitConverter.ToString(command));
+        }
+
+        [Fact]
+        public void BadEscapeSequencesAreRefusedWithTheirUposErrorCode()
+        {
+            var analyzer = Analyzer();
+
+            PrinterCommandException malformed = Assert.Throws<PrinterCommandException>(
+                () => analyzer.ValidateData("\x1b|zz", new PrinterCommonProperties(), ReceiptSetting()));
+            Assert.Equal(106, malformed.GetErrorCode());
+
+            // The printer of this setting has no cutter command, so a cut cannot be made.
+            PrinterCommandException unsupported = Assert.Throws<PrinterCommandException>(
+                () => analyzer.ValidateData("\x1b|100P", new PrinterCommonProperties(), ReceiptSetting()));
+            Assert.Equal(111, unsupported.GetErrorCode());
+        }
+
+        [Fact]
+        public void Code39BecomesItsBarSettingsAndGsK()
+        {
+            var names = new BarCodeNameStruct();
+            names.SetCommandFactoryClassName(typeof(CodeFactory).FullName);
+            names.SetCommandFactoryClassAssemName(typeof(CodeFactory).Assembly.GetName().Name);
+            var creator = new BarCodeCommandCreator(names);
+            creator.SetMaxHeight(1000);
+            creator.SetMaxWidth(576);
+            creator.SetHeight(162);
+            creator.SetWidth(2);
+            creator.SetText(-13);
+
+            byte[] command = creator.CreateBarCodeCommand(108, Encoding.ASCII.GetBytes("AB12"), false).GetCommand();
+
+            Assert.Equal(new byte[] {
+                0x1d, 0x68, 162,                 // GS h: height
+                0x1d, 0x77, 2,                   // GS w: module width
+                0x1d, 0x66, 0,                   // GS f: HRI font A
+                0x1d, 0x48, 2,                   // GS H: HRI below
+                0x1d, 0x6b, 0x45, 4,             // GS k: Code39, 4 bytes
+                (byte)'A', (byte)'B', (byte)'1', (byte)'2' }, command);
+        }
+
+        [Fact]
+        public void QrCodeGetsTheLargestModuleThatFitsTheWidth()
+        {
+            var creator = new QR2Creator();
+            creator.SetMaxWidth(576);
+            creator.SetMaxHeight(1000);
+            creator.SetWidth(200);
+            creator.SetHeight(200);
+
+            byte[] command = creator.CreateBarCodeCommand(Encoding.ASCII.GetBytes("HELLO"));
+
+            // Version 1 (21 modules): 9 dots per module is the largest that stays within 200 dots.
+            Assert.Equal(new byte[] {
+                0x1d, 0x28, 0x6b, 4, 0, 0x31, 0x41, 0x32, 0,    // model 2
+                0x1d, 0x28, 0x6b, 3, 0, 0x31, 0x43, 9,          // module size
+                0x1d, 0x28, 0x6b, 3, 0, 0x31, 0x45, 0x30,       // error correction L
+                0x1d, 0x28, 0x6b, 8, 0, 0x31, 0x50, 0x30,       // store the data
+                (byte)'H', (byte)'E', (byte)'L', (byte)'L', (byte)'O',
+                0x1d, 0x28, 0x6b, 3, 0, 0x31, 0x51, 0x30 }, command);   // print
+        }
+
+        [Fact]
+        public void BitmapBecomesRasterRowsWithOneBitPerBlackDot()
+        {
+            var bitmap = new Bitmap(10, 2);
+            for (int y = 0; y < 2; y++)
+            {
+                for (int x = 0; x < 10; x++)
+                {
+                    bitmap.SetPixel(x, y, (x < 3 || (y == 1 && x == 9)) ? Color.Black : Color.White);
+                }
+            }
+            var image = new CheckImageFile();
+            image.SetBitmapData(bitmap, Opos.PointOfService.PrintBitmapType.Bmp);
+            image.ConvImageToPixels(-11, 1);
+            image.ReduceColor(new[] { 0 }, 0);
+
+            byte[][] rows = image.GetPrimaryColorData();
+
+            Assert.Equal(new byte[] { 0xe0, 0x00 }, rows[0]);
+            Assert.Equal(new byte[] { 0xe0, 0x40 }, rows[1]);
+        }
+    }
+
+    public class DiscoveryTests
+    {
+        [Fact]
+        public void PosExplorerListsTheServiceObjectsOfTheCoreAndItsDeviceParts()
+        {
+            string[] keys = { @"SOFTWARE\POSfor.NET\ControlAssemblies", @"SOFTWARE\Wow6432Node\POSfor.NET\ControlAssemblies" };
+            // The ControlAssemblies folder is out/, where the service object assemblies are built.
+            string folder = Path.GetDirectoryName(Path.GetDirectoryName(typeof(DiscoveryTests).Assembly.Location));
+            var saved = new Dictionary<string, Dictionary<string, object>>();
+            foreach (string name in keys)
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(name))
+                {
+                    saved[name] = key.GetValueNames().ToDictionary(v => v, v => key.GetValue(v));
+                    foreach (string value in key.GetValueNames())
+                    {
+                        key.DeleteValue(value);
+                    }
+                    key.SetValue("Tests", folder);
+                }
+            }
+            try
+            {
+                List<string> names = new PosExplorer().GetDevices().Cast<DeviceInfo>()
+                    .Where(d => d.ManufacturerName == "IXVOMEX MIVOLIX").Select(d => d.ServiceObjectName).ToList();
+
+                Assert.Contains("TM-m30II_MltFont", names);
+                Assert.Contains("TM-m50", names);
+                Assert.Contains("TM-L100", names);
+                Assert.Contains("TM-T88VI", names);
+                Assert.Contains("DM-D30(v1_14_0001T1)", names);
+                Assert.Contains("TM-m30III", names);
+            }
+            finally
+            {
+                foreach (string name in keys)
+                {
+                    using (RegistryKey key = Registry.LocalMachine.CreateSubKey(name))
+                    {
+                        foreach (string value in key.GetValueNames())
+                        {
+                            key.DeleteValue(value);
+                        }
+                        foreach (KeyValuePair<string, object> value in saved[name])
+                        {
+                            key.SetValue(value.Key, value.Value);
+                        }
+                    }
+                }
+            }
+        }
+    }
+}
