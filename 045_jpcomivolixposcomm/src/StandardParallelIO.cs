@@ -1,4 +1,5 @@
 using System;
+using jp.co.mivolix.pos.comm.v3_0001;
 namespace jp.co.mivolix.pos.comm
 {
     /// <summary>

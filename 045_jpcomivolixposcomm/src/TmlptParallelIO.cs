@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
+using jp.co.mivolix.pos.comm.v3_0001;
 namespace jp.co.mivolix.pos.comm
 {
     /// <summary>

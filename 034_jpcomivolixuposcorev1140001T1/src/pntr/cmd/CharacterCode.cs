@@ -9,6 +9,6 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		public const int CC936_CS = 936;
 		public const int CC949_CS = 949;
 		public const int CC950_CS = 950;
-		public const int CC997_CS = 932;
+		public const int CC997_CS = 997;
 	}
 }

@@ -96,7 +96,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		public class Select
 		{
 			public const int E_PRINTER_SELECT_JOURNAL = 1;
-			public const int E_PRINTER_SELECT_RECEIPT = 4;
+			public const int E_PRINTER_SELECT_RECEIPT = 2;
 			public const int E_PRINTER_SELECT_RESERVED = 0x44;
 			public const int E_PRINTER_SELECT_SLIP = 4;
 			public const int E_PRINTER_SELECT_VALIDATION = 8;

@@ -5,7 +5,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 {
 	public class JrnRecPrintStationType
 	{
-		public const int PRINTDATA_STATION_JOURNAL = 1;
+		public const int PRINTDATA_STATION_JOURNAL = 2;
 		public const int PRINTDATA_STATION_SLIP = 1;
 	}
 }
