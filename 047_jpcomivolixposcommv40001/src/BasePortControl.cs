@@ -1,4 +1,4 @@
-// comm v4_0001's copy of the interfaces (BasePortControl, BasePortIO, ...) and event delegates of comm v3_0001 (054, jp.co.mivolix.pos.comm.v3_0001_v1.00_.cs), which take v3_0001 types and so do not fit here.
+// comm v4_0001's copy of the interfaces (BasePortControl, BasePortIO, BasePortIOForPH) and event delegates of comm v3_0001 (054, jp.co.mivolix.pos.comm.v3_0001_v1.00_.cs), which take v3_0001 types and so do not fit here; FireEvents and BasePortUSBSerialCompatible, which take none, are v3_0001's.
 using System;
 using System.Collections;
 using System.Runtime.InteropServices;
@@ -266,19 +266,6 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 	public delegate void CommSendOccurred(CommSendEvent e);
   #endregion
 
-  #region デリゲート FireEvents	
-	/// <summary>			
-	/// このデリゲートは、contextマネージャに登録するCommExclusiveEventReceiverにイベント通知するためのメソッドのシグネチャを定義します。
-	/// </summary>
-	/// <param name="iEventType">CommonPortIOクラスで定義したイベントの内容を表す定数</param>
-	/// <param name="e">イベント引数</param>
-	/// <returns>イベントが正常に処理された場合はTRUEを、エラーが発生した場合はFALSEを返します。</returns>
-	/// <remarks>			
-	/// 		 Platform: Common		
-	/// </remarks>
-	public delegate bool FireEvents(int iEventType, System.EventArgs e);
-
-  #endregion
 
 
   #region インターフェイス BasePortIOForPH
@@ -299,23 +286,6 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 		// PortControlの初期化状態を返します。
 		bool IsPHInitializeFinished();
 		bool IsPHInitialized();
-	}
-  #endregion
-
-
-
-  #region インターフェイス BasePortUSBSerialCompatible
-	/// <summary>
-	/// 	Platform: Common
-	///		非OOPOS USBドライバがWindows CEの
-	/// USB－シリアル協調性確保のために
-	///	USBモードにI/O処理状態を保つ。	
-	/// </summary>
-	internal interface BasePortUSBSerialCompatible
-	{
-		/// OPOSであることを指定する
-		void SetUSBSerialMode(bool bSet);
-		
 	}
   #endregion
 

@@ -4,6 +4,8 @@ using System.Runtime.Remoting;
 using System.Reflection;
 using System.IO;
 
+using jp.co.mivolix.pos.comm.v3_0001;
+
 namespace jp.co.mivolix.pos.comm.v4_0001
 {
     /// <summary>

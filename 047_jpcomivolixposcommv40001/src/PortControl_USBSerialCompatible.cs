@@ -1,4 +1,6 @@
 // comm v4_0001's copy of the comm v3_0001 (054) PortControl_USBSerialCompatible, which takes v3_0001 types and so does not fit here.
+using jp.co.mivolix.pos.comm.v3_0001;
+
 namespace jp.co.mivolix.pos.comm.v4_0001
 {
 	/// <summary>

@@ -2,6 +2,8 @@ using System;
 using System.Runtime.InteropServices;
 using System.Threading;
 
+using jp.co.mivolix.pos.comm.v3_0001;
+
 namespace jp.co.mivolix.pos.comm.v4_0001
 {
     /// <summary>

@@ -3,6 +3,8 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Threading;
 
+using jp.co.mivolix.pos.comm.v3_0001;
+
 namespace jp.co.mivolix.pos.comm.v4_0001 {
 	/// <summary>
 	/// スレッド処理クラス
