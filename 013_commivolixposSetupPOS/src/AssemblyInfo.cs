@@ -18,6 +18,7 @@ using setuppos.constants;
 
 //Following attribute is only relevant for Unmanaged components.
 [assembly: ComVisible(false)]
+[assembly: InternalsVisibleTo("SetupPOS.Tests")]
 
 [assembly: AssemblyVersion(SetupPOSConst.ASSEMBLY_VERSION)]
 [assembly: AssemblyFileVersion(SetupPOSConst.ASSEMBLY_VERSION+"."+com.mivolix.pos.SetupPOS.@dynamic.util.BuildDefine.BUILD_NO)]

@@ -85,7 +85,7 @@ namespace com.mivolix.pos.SetupPOS.util
 
 		internal void Save(string strPath, string strHeader)
 		{
-			using (StreamWriter objWriter = new StreamWriter(strPath, false, Encoding.UTF8))
+			using (StreamWriter objWriter = new StreamWriter(strPath, false, new UTF8Encoding(false)))
 			{
 				if (strHeader != null)
 				{

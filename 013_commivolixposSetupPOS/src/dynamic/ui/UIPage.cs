@@ -36,12 +36,13 @@ namespace com.mivolix.pos.SetupPOS.dynamic.ui
 		internal void Show(Control objContainer)
 		{
 			m_objContainer = objContainer;
-			m_objPageLayout = new LayoutManager(objContainer);
+			m_objPageLayout = new LayoutManager();
 			foreach (UIObject objChild in m_listOfChildren)
 			{
 				objChild.Create(m_objPageLayout);
 			}
-			m_objPageLayout.Layout();
+			// sized to the container before it is added, also when the container is not shown yet
+			m_objPageLayout.setParent(objContainer);
 		}
 
 		internal override void Show()
