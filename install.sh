@@ -9,7 +9,8 @@ out="$root/out"
 value=$(sed -n 's/.*REGISTRY_VALUE[^"]*"\([^"]*\)".*/\1/p' "$root/013_commivolixposSetupPOS/src/util/Constants.cs")
 config="${POS_CONFIGURATION:-$out/Configuration/Configuration.xml}"
 mkdir -p "$(dirname "$config")"
-[ -f "$config" ] || printf '<?xml version="1.0" encoding="utf-8"?>\n<PointOfServiceConfig Version="1.0">\n</PointOfServiceConfig>\n' > "$config"
+# A first install starts from the seed (the devices of mivolix/, pointed at the printer stand-in on 127.0.0.1).
+[ -f "$config" ] || cp "$root/mivolix/Configuration.xml" "$config"
 cd /tmp
 csharp -e "
 foreach (var pos in new[] { @\"SOFTWARE\\POSfor.NET\", @\"SOFTWARE\\Wow6432Node\\POSfor.NET\" }) {

@@ -302,9 +302,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
             string strName = strFileName.ToLower();
             if (!strName.StartsWith("http://") && !strName.StartsWith("ftp://") && !strName.StartsWith("file://"))
             {
-                // Local paths have forward slashes turned into backslashes. URL forms are left as
-                // they are so the Uri parses them.
-                strFileName = strFileName.Replace('/', '\\');
+                // Local paths have forward slashes turned into the system's separator (backslashes
+                // on Windows). URL forms are left as they are so the Uri parses them.
+                strFileName = strFileName.Replace('/', System.IO.Path.DirectorySeparatorChar);
             }
 
             Uri url = null;

@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Microsoft.PointOfService;
+using Microsoft.Win32;
+
+namespace DeviceJobs.Tests
+{
+    /// <summary>
+    /// One device job's surroundings: the printer stand-in started on free ports, a configuration file
+    /// holding the entries of the devices that hang on it (the entries install.sh's seed holds, pointed at
+    /// these ports), the POS for .NET registry values (both views) pointed at that file and at this folder
+    /// as the ControlAssemblies folder, and the working folder set to the one holding mivolix/. Dispose
+    /// closes what the test left open, stops the stand-in and puts the old registry values back.
+    /// </summary>
+    sealed class DeviceRig : IDisposable
+    {
+        private static readonly string[] Keys =
+        {
+            @"SOFTWARE\POSfor.NET", @"SOFTWARE\POSfor.NET\ControlAssemblies",
+            @"SOFTWARE\Wow6432Node\POSfor.NET", @"SOFTWARE\Wow6432Node\POSfor.NET\ControlAssemblies",
+        };
+        private static readonly string Here = AppDomain.CurrentDomain.BaseDirectory;
+
+        // The ControlAssemblies value name the service objects read: SetupPOS's constant.
+        private static readonly string ControlAssembliesValue = (string)System.Reflection.Assembly
+            .ReflectionOnlyLoadFrom(Path.Combine(Here, "..", "SetupPOS", "Mivolix.opos.tm.setpos.exe"))
+            .GetType("com.mivolix.pos.SetupPOS.util.Constants")
+            .GetField("REGISTRY_VALUE", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+            .GetRawConstantValue();
+
+        private readonly Dictionary<string, Dictionary<string, object>> m_saved = new Dictionary<string, Dictionary<string, object>>();
+        private readonly string m_folder = Path.Combine(Path.GetTempPath(), "devicejobs-" + Guid.NewGuid().ToString("N"));
+        private readonly string m_record;
+        private readonly Process m_device;
+        private readonly List<PosCommon> m_opened = new List<PosCommon>();
+        private readonly StringBuilder m_entries = new StringBuilder();
+        private readonly int m_tcpPort = FreePort(ProtocolType.Tcp), m_udpPort = FreePort(ProtocolType.Udp);
+
+        public readonly string Folder;
+
+        /// <param name="deviceOptions">options of the stand-in, e.g. "--drawer-time 0"</param>
+        public DeviceRig(params string[] deviceOptions)
+        {
+            Directory.CreateDirectory(m_folder);
+            Folder = m_folder;
+            m_record = Path.Combine(m_folder, "record.bin");
+            foreach (string name in Keys)
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(name))
+                {
+                    m_saved[name] = key.GetValueNames().ToDictionary(v => v, v => key.GetValue(v));
+                    foreach (string value in key.GetValueNames())
+                    {
+                        key.DeleteValue(value);
+                    }
+                    key.SetValue(name.EndsWith("ControlAssemblies") ? ControlAssembliesValue : "Configuration",
+                        name.EndsWith("ControlAssemblies") ? Here : Path.Combine(m_folder, "Configuration.xml"));
+                }
+            }
+            Environment.CurrentDirectory = Here;
+
+            var start = new ProcessStartInfo("mono",
+                "\"" + Path.Combine(Here, "..", "stubs", "PrinterDevice.exe") + "\" --control-port 0 --time-limit 300" +
+                " --tcp-port " + m_tcpPort + " --udp-port " + m_udpPort + " --record \"" + m_record + "\" " + string.Join(" ", deviceOptions))
+            {
+                UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true,
+            };
+            start.EnvironmentVariables.Remove("MONO_ENV_OPTIONS");
+            m_device = Process.Start(start);
+            string line = m_device.StandardOutput.ReadLine();
+            if (line == null || !line.StartsWith("PrinterDevice listening"))
+            {
+                throw new InvalidOperationException("the printer stand-in did not start: " + line);
+            }
+        }
+
+        /// <summary>Adds a device entry on the stand-in's ports: PhysicalDevice and ConfigurationFile
+        /// mivolix/xml/&lt;device&gt;.xml, as SetupPOS writes them, plus the given properties.</summary>
+        public DeviceRig Entry(string type, string serviceObject, string logicalName, string device, params string[] properties)
+        {
+            m_entries.Append(" <ServiceObject Type=\"" + type + "\" Name=\"" + serviceObject + "\">\n" +
+                "  <Device HardwarePath=\"" + device + "\">\n" +
+                "   <LogicalName Name=\"" + logicalName + "\" />\n");
+            var values = new List<string> {
+                "ConfigurationFile", "mivolix/xml/" + device + ".xml", "DeviceDesc", device + " " + type,
+                "PhysicalDevice", device, "PortType", "3", "PortInterfaceName", "Ethernet", "PortName", "127.0.0.1",
+                "TcpPort", m_tcpPort.ToString(), "UdpPort", m_udpPort.ToString() };
+            values.AddRange(properties);
+            for (int i = 0; i + 1 < values.Count; i += 2)
+            {
+                m_entries.Append("   <Property Name=\"" + values[i] + "\" Value=\"" + values[i + 1] + "\" />\n");
+            }
+            m_entries.Append("  </Device>\n </ServiceObject>\n");
+            File.WriteAllText(Path.Combine(m_folder, "Configuration.xml"),
+                "<PointOfServiceConfig Version=\"1.0\">\n" + m_entries + "</PointOfServiceConfig>\n");
+            return this;
+        }
+
+        private static int FreePort(ProtocolType protocol)
+        {
+            using (var socket = new Socket(AddressFamily.InterNetwork,
+                protocol == ProtocolType.Tcp ? SocketType.Stream : SocketType.Dgram, protocol))
+            {
+                socket.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+                return ((IPEndPoint)socket.LocalEndPoint).Port;
+            }
+        }
+
+        /// <summary>The service object, created as an application does: PosExplorer, then CreateInstance.</summary>
+        public T Create<T>(string type, string logicalName) where T : PosCommon
+        {
+            var explorer = new PosExplorer();
+            var device = (T)explorer.CreateInstance(explorer.GetDevice(type, logicalName));
+            m_opened.Add(device);
+            return device;
+        }
+
+        /// <summary>Open, Claim and DeviceEnabled = true.</summary>
+        public T Enabled<T>(string type, string logicalName) where T : PosCommon
+        {
+            T device = Create<T>(type, logicalName);
+            device.Open();
+            device.Claim(10000);
+            device.DeviceEnabled = true;
+            return device;
+        }
+
+        /// <summary>A line command to the stand-in ("drawer close", ...); its reply.</summary>
+        public string Command(string command)
+        {
+            lock (m_device)
+            {
+                m_device.StandardInput.WriteLine(command);
+                m_device.StandardInput.Flush();
+                string line;
+                while ((line = m_device.StandardOutput.ReadLine()) != null && !line.StartsWith("OK") && !line.StartsWith("ERR"))
+                {
+                }
+                return line;
+            }
+        }
+
+        /// <summary>Every byte the stand-in has received so far.</summary>
+        public byte[] Record()
+        {
+            using (var stream = new FileStream(m_record, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite))
+            {
+                var bytes = new byte[stream.Length];
+                stream.Read(bytes, 0, bytes.Length);
+                return bytes;
+            }
+        }
+
+        /// <summary>Index of the bytes in the record after position <paramref name="from"/>, waiting up to
+        /// 5 s for them (output that doesn't wait for the printer's reply may still be on its way); -1 when
+        /// they don't come.</summary>
+        public int Find(int from, params byte[] bytes)
+        {
+            for (int i = 0; i < 50; i++)
+            {
+                byte[] record = Record();
+                for (int at = Math.Max(from, 0); at + bytes.Length <= record.Length; at++)
+                {
+                    int n = 0;
+                    while (n < bytes.Length && record[at + n] == bytes[n])
+                    {
+                        n++;
+                    }
+                    if (n == bytes.Length)
+                    {
+                        return at;
+                    }
+                }
+                Thread.Sleep(100);
+            }
+            return -1;
+        }
+
+        public int Find(int from, string text)
+        {
+            return Find(from, Encoding.ASCII.GetBytes(text));
+        }
+
+        public void Dispose()
+        {
+            foreach (PosCommon device in Enumerable.Reverse(m_opened))
+            {
+                try
+                {
+                    if (device.State != ControlState.Closed)
+                    {
+                        device.Close();
+                    }
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine("CLOSE FAILED: " + e);
+                }
+            }
+            try
+            {
+                m_device.StandardInput.WriteLine("quit");
+                m_device.StandardInput.Close();
+                if (!m_device.WaitForExit(5000))
+                {
+                    m_device.Kill();
+                }
+            }
+            catch (Exception)
+            {
+            }
+            foreach (string name in Keys)
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(name))
+                {
+                    foreach (string value in key.GetValueNames())
+                    {
+                        key.DeleteValue(value);
+                    }
+                    foreach (KeyValuePair<string, object> value in m_saved[name])
+                    {
+                        key.SetValue(value.Key, value.Value);
+                    }
+                }
+            }
+            Directory.Delete(m_folder, true);
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using Microsoft.PointOfService;
+using Xunit;
+
+namespace DeviceJobs.Tests
+{
+    /// <summary>
+    /// The VelleLio.Printer example (002): a ticket with text, a logo and a QR image on the
+    /// TM-m30II_MltFont stand-in, then the drawer of the printer's logical name + "_CD".
+    /// </summary>
+    public class VelleLioJobsTests
+    {
+        private static string Image(string folder, string name, Action<Graphics> draw)
+        {
+            string file = Path.Combine(folder, name);
+            using (var bitmap = new Bitmap(120, 60))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.Clear(Color.White);
+                draw(graphics);
+                bitmap.Save(file, ImageFormat.Png);
+            }
+            return new Uri(file).AbsoluteUri;
+        }
+
+        [Fact]
+        public void ImprimirPrintsTheTicketWithItsImagesAndOpensTheDrawer()
+        {
+            using (var rig = new DeviceRig()
+                .Entry(DeviceType.PosPrinter, "TM-m30II_MltFont", "Receipt1", "TM-m30II_MltFont",
+                    "PhysicalPrinterName", "TM-m30II_MltFont")
+                .Entry(DeviceType.CashDrawer, "Standard(v1_14_0001T1)", "Receipt1_CD", "Standard",
+                    "PhysicalPrinterName", "TM-m30II_MltFont", "PinNumber", "0", "OpenWaitTimeout", "5000",
+                    "MemorySwitch", "0", "PulseStep", "100", "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000"))
+            {
+                string logo = Image(rig.Folder, "logo.png", g => g.FillRectangle(Brushes.Black, 10, 10, 100, 40));
+                string qr = Image(rig.Folder, "qr.png", g => g.FillRectangle(Brushes.Black, 0, 0, 60, 60));
+                var example = new VelleLio.Printer.Mivolix();
+
+                bool printed = example.Imprimir("Receipt1",
+                    "<Documento><Linea size=\"2\" align=\"center\">EMPRESA</Linea><Linea>Ticket: 1</Linea>" +
+                    "<Linea imagen=\"qr\"></Linea><Linea>Gracias</Linea></Documento>", logo, qr);
+
+                Assert.True(printed, example.Mensaje);
+                int company = rig.Find(0, "EMPRESA");
+                int thanks = rig.Find(0, "Gracias");
+                Assert.True(company >= 0 && thanks > company, "the ticket's lines in order");
+                // Each image is downloaded (GS *) and printed (GS /): the logo before the first line,
+                // the QR code between the lines before and after its place in the document.
+                int logoImage = rig.Find(0, 0x1D, 0x2A);
+                int logoPrint = rig.Find(logoImage, 0x1D, 0x2F);
+                Assert.True(logoImage >= 0 && logoPrint > logoImage && logoPrint < company, "the logo before the ticket");
+                int codeImage = rig.Find(company, 0x1D, 0x2A);
+                int codePrint = rig.Find(codeImage, 0x1D, 0x2F);
+                Assert.True(codeImage > company && codePrint > codeImage && codePrint < thanks, "the QR code between its lines");
+                Assert.True(rig.Find(0, 0x1D, 0x56) > thanks, "the cut after the ticket");
+                Assert.True(rig.Find(thanks, 0x10, 0x14, 0x01, 0x00) > thanks, "the drawer kick after the ticket");
+            }
+        }
+    }
+}
