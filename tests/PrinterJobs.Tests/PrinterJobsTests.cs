@@ -86,9 +86,7 @@ namespace PrinterJobs.Tests
         {
             using (var rig = new PrinterRig(Device))
             {
-                // A file of the working folder: the service turns '/' into '\\' in a local path, which
-                // GDI+ under Mono (unlike Mono's own file calls with MONO_IOMAP) doesn't take.
-                string file = "printerjobs-" + Guid.NewGuid().ToString("N") + ".bmp";
+                string file = Path.Combine(Path.GetTempPath(), "printerjobs-" + Guid.NewGuid().ToString("N") + ".bmp");
                 using (var bitmap = new Bitmap(64, 16))
                 using (Graphics graphics = Graphics.FromImage(bitmap))
                 {
