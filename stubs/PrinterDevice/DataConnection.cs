@@ -1,6 +1,7 @@
 // Stand-in for the printer hardware, not the real product: one data connection (TCP) to the stand-in
 // printer. It records every byte received, walks the ESC/POS stream and answers the requests the
-// service objects wait for (automatic status, real-time status, GS I, the 37 xx replies, job ids).
+// service objects wait for (automatic status, real-time status, GS I, the 37 xx replies, job ids),
+// and plays the scanner attached to the printer (peripheral status, FS ( P data reads).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +28,11 @@ namespace PrinterDevice
 		private int m_iExtAsbMask = 0;
 		private byte[] m_abyLastAsb = null;
 		private byte[] m_abyLastExtAsb = null;
+
+		// FS ( P 48 m: peripheral (scanner) status back on/off; the labels read and not yet fetched,
+		// each closed by CR.
+		private bool m_bScannerInput = false;
+		private byte[] m_abyScanned = new byte[0];
 
 		// Job-end replies (37 22 ...) wait here while the printer is halted.
 		private readonly List<byte[]> m_listHeld = new List<byte[]>();
@@ -215,7 +221,7 @@ namespace PrinterDevice
 					break;
 				case 0x49:
 					Log("GS I " + c[2]);
-					Send(GsIReply(c[2]));
+					Send(c[2] == 0x20 ? new byte[] { 0x3D, 0x20, PeripheralStatus(), 0x00 } : GsIReply(c[2]));
 					break;
 				case 0x28:
 					HandleGsParen(c);
@@ -350,18 +356,62 @@ namespace PrinterDevice
 					}
 					break;
 				case 0x50:
-					// FS ( P: peripheral status buffer clear (49) / enable (48).
+					// FS ( P: peripheral status buffer clear (49) / enable (48) / read the scanned data (50).
 					if (c[5] == 0x31)
 					{
 						Log("FS ( P buffer clear");
 						Send(new byte[] { 0x3F, 0x22, 0x30, 0x30, 0x00 });
+						SetScanned(new byte[0]);
 					}
 					else if (c[5] == 0x30)
 					{
 						Log("FS ( P enable");
-						Send(new byte[] { 0x3F, 0x21, 0x30, 0x30, 0x00 });
+						m_bScannerInput = c.Length < 8 || c[7] != 0;
+						Send(new byte[] { 0x3F, 0x21, 0x30, PeripheralStatus(), 0x00 });
+					}
+					else if (c[5] == 0x32)
+					{
+						// "S", the function, "@" (last block), "0", data length (little endian), the data.
+						Log("FS ( P read " + m_abyScanned.Length + " bytes");
+						byte[] abyData = m_abyScanned;
+						Send(Concat(new byte[] { 0x53, 0x32, 0x40, 0x30, (byte)abyData.Length, (byte)(abyData.Length >> 8) }, abyData));
+						SetScanned(new byte[0]);
 					}
 					break;
+			}
+		}
+
+		/// <summary>The scanner read a label: it waits in the buffer until FS ( P 50 fetches it. False
+		/// while the scanner input is off.</summary>
+		public bool Scan(byte[] abyLabel)
+		{
+			lock (this)
+			{
+				if (!m_bScannerInput)
+				{
+					return false;
+				}
+				SetScanned(Concat(m_abyScanned, abyLabel, new byte[] { 0x0D }));
+				return true;
+			}
+		}
+
+		public bool ScannerInput { get { return m_bScannerInput; } }
+
+		// Peripheral status: 0x30, plus 1 while scanned data waits in the buffer.
+		private byte PeripheralStatus()
+		{
+			return (byte)(m_abyScanned.Length > 0 ? 0x31 : 0x30);
+		}
+
+		// A change of the data-waiting bit is sent as peripheral status while the scanner input is on.
+		private void SetScanned(byte[] abyScanned)
+		{
+			byte byBefore = PeripheralStatus();
+			m_abyScanned = abyScanned;
+			if (m_bScannerInput && PeripheralStatus() != byBefore)
+			{
+				Send(new byte[] { 0x3F, 0x21, 0x30, PeripheralStatus(), 0x00 });
 			}
 		}
 

@@ -1,7 +1,8 @@
 // Stand-in for the printer hardware, not the real product: a console program that plays a network
 // receipt printer on the local machine for the service objects (data over TCP, control frames over
 // UDP), records what it receives, and takes line commands (stdin or a control TCP port) that open the
-// cover, take the paper out, put it offline or off, or open/close the drawer.
+// cover, take the paper out, put it offline or off, open/close the drawer, or have the attached scanner
+// read a label.
 //
 // PrinterDevice.exe [--address 127.0.0.1] [--tcp-port 9100] [--udp-port 3289] [--control-port 9191]
 //                   [--record printer-record.bin] [--time-limit 600] [--drawer-time 2000]
@@ -231,7 +232,7 @@ namespace PrinterDevice
 
 		/// <summary>
 		/// One control command: cover open|close, paper ok|near-end|out, offline on|off, power on|off,
-		/// drawer open|close, memsw BANK BITS, status, quit. Answers "OK &lt;state&gt;" or "ERR &lt;reason&gt;".
+		/// drawer open|close, memsw BANK BITS, scan [LABEL], status, quit. Answers "OK &lt;state&gt;" or "ERR &lt;reason&gt;".
 		/// </summary>
 		public static string Execute(string strLine)
 		{
@@ -273,6 +274,17 @@ namespace PrinterDevice
 					s_objState.SetMemorySwitch(iBank, Encoding.ASCII.GetBytes(astrWord[2]));
 					break;
 				}
+				case "scan":
+				{
+					// The label as typed (the rest of the line), on the latest connection whose scanner input is on.
+					string strLabel = strLine.Trim().Length > 4 ? strLine.Trim().Substring(4).Trim() : "";
+					DataConnection objScanner = Array.FindLast(Connections(), c => c.ScannerInput);
+					if (objScanner == null || !objScanner.Scan(Encoding.ASCII.GetBytes(strLabel)))
+					{
+						return "ERR scanner input off";
+					}
+					break;
+				}
 				case "status":
 					break;
 				case "quit":
@@ -280,7 +292,7 @@ namespace PrinterDevice
 					Quit(0);
 					break;
 				default:
-					return "ERR unknown command: cover, paper, offline, power, drawer, memsw, status, quit";
+					return "ERR unknown command: cover, paper, offline, power, drawer, memsw, scan, status, quit";
 			}
 			return "OK " + s_objState.Describe();
 		}

@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Concurrent;
+using System.Text;
+using System.Threading;
+using Microsoft.PointOfService;
+using Xunit;
+
+namespace DeviceJobs.Tests
+{
+    /// <summary>
+    /// The scanner on the printer (034 scan/) reading labels: the stand-in's scanner reads one, the printer's
+    /// peripheral status says data waits, and the service object's scan thread fetches it (FS ( P 50) and hands
+    /// it to the application as a DataEvent.
+    /// </summary>
+    public class ScannerDataJobsTests
+    {
+        [Fact]
+        public void ALabelReadAtThePrinterArrivesAsADataEventOnceDataEventEnabledIsSet()
+        {
+            using (DeviceRig rig = ScannerRig())
+            {
+                Scanner scanner = Enabled(rig);
+                var events = new BlockingCollection<string>();
+                scanner.DataEvent += (s, e) => events.Add(Encoding.ASCII.GetString(scanner.ScanData) + "|"
+                    + scanner.ScanDataLabel.Length + "|" + scanner.ScanDataType);
+
+                Assert.StartsWith("OK", rig.Command("scan 4901234567894"));
+                Assert.True(rig.Find(0, 0x1C, 0x28, 0x50, 0x04, 0x00, 0x32) >= 0, "the scan thread fetched the data");
+                string delivered;
+                Assert.False(events.TryTake(out delivered, 1000), "no DataEvent while DataEventEnabled is false");
+
+                scanner.DataEventEnabled = true;
+                Assert.True(events.TryTake(out delivered, 10000), "DataEvent");
+                // The printer's scanner sends the label as read: no label is decoded, the type is unknown.
+                Assert.Equal("4901234567894|0|" + BarCodeSymbology.Unknown, delivered);
+            }
+        }
+
+        [Fact]
+        public void AReadWithoutDataIsAnInputError()
+        {
+            using (DeviceRig rig = ScannerRig())
+            {
+                Scanner scanner = Enabled(rig);
+                var errors = new BlockingCollection<DeviceErrorEventArgs>();
+                scanner.ErrorEvent += (s, e) => errors.Add(e);
+                scanner.DataEventEnabled = true;
+
+                Assert.StartsWith("OK", rig.Command("scan"));
+                DeviceErrorEventArgs error;
+                Assert.True(errors.TryTake(out error, 10000), "ErrorEvent");
+                Assert.Equal(ErrorLocus.Input, error.ErrorLocus);
+                Assert.Equal(6002, error.ErrorCodeExtended);
+            }
+        }
+
+        private static DeviceRig ScannerRig()
+        {
+            return new DeviceRig().Entry(DeviceType.Scanner, "StandardScanner", "Scanner1", "StandardScanner",
+                "PhysicalPrinterName", "TM-m30II_MltFont", "SupportStatistics", "false",
+                "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0");
+        }
+
+        // Enabled, and the scan thread through its start (mode out, buffer clear, mode out): a label read
+        // before that is cleared with the buffer.
+        private static Scanner Enabled(DeviceRig rig)
+        {
+            Scanner scanner = rig.Enabled<Scanner>(DeviceType.Scanner, "Scanner1");
+            int clear = rig.Find(0, 0x1B, 0x3D, 0x01, 0x1C, 0x28, 0x50, 0x03, 0x00, 0x31);
+            Assert.True(clear >= 0, "the scan thread cleared the scanner buffer");
+            Assert.True(rig.Find(clear, 0x10, 0x14, 0x06, 0x01, 0x01) > clear, "and ended the mode");
+            Thread.Sleep(500);
+            return scanner;
+        }
+    }
+}
