@@ -9,6 +9,10 @@ using System.Text;
 using System.Threading;
 using Microsoft.PointOfService;
 using Microsoft.Win32;
+using Xunit;
+
+// The jobs share the POS for .NET registry values and the service objects' static port tables: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace DeviceJobs.Tests
 {

@@ -124,6 +124,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
             switch (m_iResource)
             {
                 case 1:
+                    // A resource that isn't embedded fails here as a parse failure, the way a saved
+                    // file that can't be opened does in mode 2, so callers fall back on it.
+                    try{
                     objFileStream = GetResourceStream(m_strFileName);
                     objFileStream = new BufferedStream(objFileStream);
                     objFileStreamX = new BufferedStream(GetResourceStream(m_strFileName));
@@ -142,6 +145,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
                     {
                         m_iParseMode = 3;   // スキーマに合わせて、他を検索すればいいようにフラグをたてておく。
                         xsSchemaSet = XmlSchema.Read(GetResourceStream(StatisticsParserConst.DVS_STR_SCHEMA_DEVICE), validationError);
+                    }
+                    }catch(Exception eX){
+                        throw new PosControlException("A resource wasn't opened. (" + m_strFileName + ")", ErrorCode.Illegal, eX);
                     }
                     break;
                 case 2:
@@ -172,24 +178,26 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
                     break;
             }
 
-            XmlValidatingReader xmlValidatingReader = null;
+            // The validating XmlReader (not XmlValidatingReader, which finds no declaration in the
+            // schemas added to it under Mono) reports warnings too, as XmlValidatingReader does.
+            XmlReaderSettings objSettings = new XmlReaderSettings();
+            objSettings.ValidationType = ValidationType.Schema;
+            objSettings.ValidationFlags |= XmlSchemaValidationFlags.ReportValidationWarnings;
+            objSettings.ValidationEventHandler += validationError;
+            objSettings.XmlResolver = null;
+            XmlReader xmlValidatingReader = null;
             try
             {
+                objSettings.Schemas.Add(xsSchemaSet);
                 // For saved data the whole input is first validated into a discarded document. The
                 // kept document is loaded only if that pass succeeds.
                 if(m_iParseMode == 2)
                 {
-                    xmlValidatingReader = new XmlValidatingReader(new XmlTextReader(objFileStreamX));
-                    xmlValidatingReader.ValidationEventHandler += validationError;
-                    xmlValidatingReader.Schemas.Add(xsSchemaSet);
-                    xmlValidatingReader.XmlResolver = null;
+                    xmlValidatingReader = XmlReader.Create(objFileStreamX, objSettings);
                     new XmlDocument().Load(xmlValidatingReader);
                     xmlValidatingReader.Close();
                 }
-                xmlValidatingReader = new XmlValidatingReader(new XmlTextReader(objFileStream));
-                xmlValidatingReader.ValidationEventHandler += validationError;
-                xmlValidatingReader.Schemas.Add(xsSchemaSet);
-                xmlValidatingReader.XmlResolver = null;
+                xmlValidatingReader = XmlReader.Create(objFileStream, objSettings);
 
                 m_objDocument = new XmlDocument();
                 m_objDocument.Load(xmlValidatingReader);

@@ -1,0 +1,63 @@
+using System.IO;
+using System.Text;
+using System.Threading;
+using Microsoft.PointOfService;
+using Xunit;
+
+namespace DeviceJobs.Tests
+{
+    /// <summary>
+    /// The electronic journal of the TM-T88VI (020 on core v1_14_0001T1) with its printer on the printer stand-in:
+    /// the job from PosExplorer.CreateInstance through Open, Claim (which builds the printer's commands through the
+    /// T88VI printer service) and DeviceEnabled; what the printer then prints on its receipt goes into the journal,
+    /// and PrintContent prints it again.
+    /// </summary>
+    public class ElectronicJournalJobsTests
+    {
+        [Fact]
+        public void PrintContentPrintsAgainWhatThePrinterStoredInTheJournal()
+        {
+            using (DeviceRig rig = new DeviceRig())
+            {
+                rig.Entry(DeviceType.ElectronicJournal, "TM-T88VI", "EJ1", "TM-T88VI",
+                        "EJDirectory", Path.Combine(rig.Folder, "ej"), "InitializeResponseTimeout", "1000",
+                        "InitializeThreadTime", "1000", "PhysicalPrinterName", "TM-T88VI")
+                    .Entry(DeviceType.PosPrinter, "TM-T88VI", "Printer1", "TM-T88VI", "PhysicalPrinterName", "TM-T88VI");
+                ElectronicJournal journal = rig.Enabled<ElectronicJournal>(DeviceType.ElectronicJournal, "EJ1");
+                journal.StorageEnabled = true;
+                PosPrinter printer = rig.Enabled<PosPrinter>(DeviceType.PosPrinter, "Printer1");
+
+                journal.AddMarker("START");
+                printer.PrintNormal(PrinterStation.Receipt, "JOURNAL LINE\n");
+                int from = rig.Find(0, "JOURNAL LINE") + 1;
+                Assert.True(from > 0, "the receipt reached the printer");
+                Assert.True(Stored(rig.Folder, "JOURNAL LINE"), "the journal stored the receipt");
+                journal.PrintContent("START", "");
+
+                Assert.True(rig.Find(from, "JOURNAL LINE") >= 0, "the journal printed the stored receipt again");
+            }
+        }
+
+        /// <summary>Whether the journal's log file (EJDirectory/*.ejl) holds the text, waiting up to 5 s for the
+        /// journal's write thread to store it.</summary>
+        private static bool Stored(string folder, string text)
+        {
+            for (int i = 0; i < 50; i++)
+            {
+                foreach (string file in Directory.GetFiles(Path.Combine(folder, "ej"), "*.ejl"))
+                {
+                    using (var stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
+                    using (var reader = new StreamReader(stream, Encoding.ASCII))
+                    {
+                        if (reader.ReadToEnd().Contains(text))
+                        {
+                            return true;
+                        }
+                    }
+                }
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+    }
+}
