@@ -282,9 +282,9 @@ namespace jp.co.mivolix.upos.generic.pntr {
 					m_objDeviceSetting.UpdateProperties(null);
 					if (m_objPrinterSetting != null) {
 						// The Unicode international character set and kanji mode depend on the
-						// model reported by the printer. Models not listed get the TM_H6000
-						// values.
-						switch ((int)m_objPrinterInit.GetDeviceSetting(PrinterIoControl.IO_TYPE_INIT_NETWORK_INTERFACE_LIBRARY_MODEL)) {
+						// model reported by the printer. Models not listed, or not reported (no
+						// value: 0), get the TM_H6000 values.
+						switch (Convert.ToInt32(m_objPrinterInit.GetDeviceSetting(PrinterIoControl.IO_TYPE_INIT_NETWORK_INTERFACE_LIBRARY_MODEL))) {
 						case apijpiPSD.TM_T88G_T:
 							m_objPrinterSetting.SetInternationalCharForUnicode((int)SimpleDeviceSetting.TM_T88G_INTERNATIONAL_CHARACTER.TM_T88G_CHARCODE_EUROPEAN_UNICODE);
 							m_objPrinterSetting.SetKanjiModeForUnicode((int)SimpleDeviceSetting.TM_T88G_KANJIMODE_FOR_UNICODE.TM_TG88G_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
@@ -311,7 +311,7 @@ namespace jp.co.mivolix.upos.generic.pntr {
 				}
 			} else {
 				if ((m_objDeviceSetting != null) && (m_objPrinterSetting != null)) {
-					switch ((int)m_objPrinterInit.GetDeviceSetting(PrinterIoControl.IO_TYPE_INIT_NETWORK_INTERFACE_LIBRARY_MODEL)) {
+					switch (Convert.ToInt32(m_objPrinterInit.GetDeviceSetting(PrinterIoControl.IO_TYPE_INIT_NETWORK_INTERFACE_LIBRARY_MODEL))) {
 					case apijpiPSD.TM_T88G_T:
 						m_objPrinterSetting.SetInternationalCharForUnicode((int)SimpleDeviceSetting.TM_T88G_INTERNATIONAL_CHARACTER.TM_T88G_CHARCODE_EUROPEAN_UNICODE);
 						m_objPrinterSetting.SetKanjiModeForUnicode((int)SimpleDeviceSetting.TM_T88G_KANJIMODE_FOR_UNICODE.TM_TG88G_KANJIMODE_FOR_UNICODE_UNSUPPORTED);

@@ -14,6 +14,8 @@ namespace PrinterJobs.Tests
         [InlineData("TM-m50")]
         // The L100 reads its paper and options from the entry: receipt paper, cutter, no peeler.
         [InlineData("TM-L100", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0")]
+        // A generic model (part 017): genericService with its model table TM-m30III.txt.
+        [InlineData("TM-m30III")]
         public void PrintsAReceiptAndCuts(string device, params string[] properties)
         {
             using (var rig = new PrinterRig(device, properties))
