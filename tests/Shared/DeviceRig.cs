@@ -1,3 +1,5 @@
+// Compiled into each test assembly that drives the printer stand-in (DeviceJobs, PrinterJobs): ../Shared/*.cs.
+global using Shared.Tests;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -14,7 +16,7 @@ using Xunit;
 // The jobs share the POS for .NET registry values and the service objects' static port tables: one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace DeviceJobs.Tests
+namespace Shared.Tests
 {
     /// <summary>
     /// One device job's surroundings: the printer stand-in started on free ports, a configuration file
@@ -23,7 +25,7 @@ namespace DeviceJobs.Tests
     /// as the ControlAssemblies folder, and the working folder set to the one holding mivolix/. Dispose
     /// closes what the test left open, stops the stand-in and puts the old registry values back.
     /// </summary>
-    sealed class DeviceRig : IDisposable
+    class DeviceRig : IDisposable
     {
         private static readonly string[] Keys =
         {
@@ -40,7 +42,7 @@ namespace DeviceJobs.Tests
             .GetRawConstantValue();
 
         private readonly Dictionary<string, Dictionary<string, object>> m_saved = new Dictionary<string, Dictionary<string, object>>();
-        private readonly string m_folder = Path.Combine(Path.GetTempPath(), "devicejobs-" + Guid.NewGuid().ToString("N"));
+        private readonly string m_folder = Path.Combine(Path.GetTempPath(), typeof(DeviceRig).Assembly.GetName().Name.Replace(".Tests", "-").ToLowerInvariant() + Guid.NewGuid().ToString("N"));
         private readonly string m_record;
         private readonly Process m_device;
         private readonly List<PosCommon> m_opened = new List<PosCommon>();
@@ -169,18 +171,10 @@ namespace DeviceJobs.Tests
         {
             for (int i = 0; i < 50; i++)
             {
-                byte[] record = Record();
-                for (int at = Math.Max(from, 0); at + bytes.Length <= record.Length; at++)
+                int at = IndexOf(Record().Skip(from).ToArray(), bytes);
+                if (at >= 0)
                 {
-                    int n = 0;
-                    while (n < bytes.Length && record[at + n] == bytes[n])
-                    {
-                        n++;
-                    }
-                    if (n == bytes.Length)
-                    {
-                        return at;
-                    }
+                    return Math.Max(from, 0) + at;
                 }
                 Thread.Sleep(100);
             }
@@ -190,6 +184,24 @@ namespace DeviceJobs.Tests
         public int Find(int from, string text)
         {
             return Find(from, Encoding.ASCII.GetBytes(text));
+        }
+
+        /// <summary>Index of a byte sequence in the record, -1 when absent.</summary>
+        public static int IndexOf(byte[] haystack, params byte[] needle)
+        {
+            for (int i = 0; i + needle.Length <= haystack.Length; i++)
+            {
+                int j = 0;
+                while (j < needle.Length && haystack[i + j] == needle[j])
+                {
+                    j++;
+                }
+                if (j == needle.Length)
+                {
+                    return i;
+                }
+            }
+            return -1;
         }
 
         public void Dispose()
