@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.PointOfService;
-using Microsoft.Win32;
+using Shared.Tests;
 using Xunit;
 
 // The maker name CheckHealthTest looks for, so that the service object below is listed.
@@ -25,12 +25,7 @@ namespace Programs.Tests
     /// </summary>
     sealed class PosSetup : IDisposable
     {
-        private static readonly string[] Keys =
-        {
-            @"SOFTWARE\POSfor.NET", @"SOFTWARE\POSfor.NET\ControlAssemblies",
-            @"SOFTWARE\Wow6432Node\POSfor.NET", @"SOFTWARE\Wow6432Node\POSfor.NET\ControlAssemblies",
-        };
-        private readonly Dictionary<string, Dictionary<string, object>> m_saved = new Dictionary<string, Dictionary<string, object>>();
+        private readonly PosRegistry m_registry;
 
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "pos-" + Guid.NewGuid().ToString("N"));
 
@@ -42,37 +37,12 @@ namespace Programs.Tests
             {
                 File.WriteAllText(file, configuration);
             }
-            foreach (string name in Keys)
-            {
-                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(name))
-                {
-                    m_saved[name] = key.GetValueNames().ToDictionary(v => v, v => key.GetValue(v));
-                    foreach (string value in key.GetValueNames())
-                    {
-                        key.DeleteValue(value);
-                    }
-                    key.SetValue(name.EndsWith("ControlAssemblies") ? "Tests" : "Configuration",
-                        name.EndsWith("ControlAssemblies") ? Folder : file);
-                }
-            }
+            m_registry = new PosRegistry("Tests", Folder, file);
         }
 
         public void Dispose()
         {
-            foreach (string name in Keys)
-            {
-                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(name))
-                {
-                    foreach (string value in key.GetValueNames())
-                    {
-                        key.DeleteValue(value);
-                    }
-                    foreach (KeyValuePair<string, object> value in m_saved[name])
-                    {
-                        key.SetValue(value.Key, value.Value);
-                    }
-                }
-            }
+            m_registry.Dispose();
             Directory.Delete(Folder, true);
         }
     }

@@ -27,11 +27,6 @@ namespace Shared.Tests
     /// </summary>
     class DeviceRig : IDisposable
     {
-        private static readonly string[] Keys =
-        {
-            @"SOFTWARE\POSfor.NET", @"SOFTWARE\POSfor.NET\ControlAssemblies",
-            @"SOFTWARE\Wow6432Node\POSfor.NET", @"SOFTWARE\Wow6432Node\POSfor.NET\ControlAssemblies",
-        };
         private static readonly string Here = AppDomain.CurrentDomain.BaseDirectory;
 
         // The ControlAssemblies value name the service objects read: SetupPOS's constant.
@@ -41,7 +36,7 @@ namespace Shared.Tests
             .GetField("REGISTRY_VALUE", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
             .GetRawConstantValue();
 
-        private readonly Dictionary<string, Dictionary<string, object>> m_saved = new Dictionary<string, Dictionary<string, object>>();
+        private readonly PosRegistry m_registry;
         private readonly string m_folder = Path.Combine(Path.GetTempPath(), typeof(DeviceRig).Assembly.GetName().Name.Replace(".Tests", "-").ToLowerInvariant() + Guid.NewGuid().ToString("N"));
         private readonly string m_record;
         private readonly Process m_device;
@@ -57,19 +52,7 @@ namespace Shared.Tests
             Directory.CreateDirectory(m_folder);
             Folder = m_folder;
             m_record = Path.Combine(m_folder, "record.bin");
-            foreach (string name in Keys)
-            {
-                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(name))
-                {
-                    m_saved[name] = key.GetValueNames().ToDictionary(v => v, v => key.GetValue(v));
-                    foreach (string value in key.GetValueNames())
-                    {
-                        key.DeleteValue(value);
-                    }
-                    key.SetValue(name.EndsWith("ControlAssemblies") ? ControlAssembliesValue : "Configuration",
-                        name.EndsWith("ControlAssemblies") ? Here : Path.Combine(m_folder, "Configuration.xml"));
-                }
-            }
+            m_registry = new PosRegistry(ControlAssembliesValue, Here, Path.Combine(m_folder, "Configuration.xml"));
             Environment.CurrentDirectory = Here;
 
             var start = new ProcessStartInfo("mono",
@@ -232,20 +215,7 @@ namespace Shared.Tests
             catch (Exception)
             {
             }
-            foreach (string name in Keys)
-            {
-                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(name))
-                {
-                    foreach (string value in key.GetValueNames())
-                    {
-                        key.DeleteValue(value);
-                    }
-                    foreach (KeyValuePair<string, object> value in m_saved[name])
-                    {
-                        key.SetValue(value.Key, value.Value);
-                    }
-                }
-            }
+            m_registry.Dispose();
             Directory.Delete(m_folder, true);
         }
     }
