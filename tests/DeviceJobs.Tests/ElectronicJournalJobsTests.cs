@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -27,14 +28,33 @@ namespace DeviceJobs.Tests
                 journal.StorageEnabled = true;
                 PosPrinter printer = rig.Enabled<PosPrinter>(DeviceType.PosPrinter, "Printer1");
 
-                journal.AddMarker("START");
-                printer.PrintNormal(PrinterStation.Receipt, "JOURNAL LINE\n");
+                WhenInitialized(() => journal.AddMarker("START"));
+                WhenInitialized(() => printer.PrintNormal(PrinterStation.Receipt, "JOURNAL LINE\n"));
                 int from = rig.Find(0, "JOURNAL LINE") + 1;
                 Assert.True(from > 0, "the receipt reached the printer");
                 Assert.True(Stored(rig.Folder, "JOURNAL LINE"), "the journal stored the receipt");
                 journal.PrintContent("START", "");
 
                 Assert.True(rig.Find(from, "JOURNAL LINE") >= 0, "the journal printed the stored receipt again");
+            }
+        }
+
+        /// <summary>Runs the call, again while the service object refuses it as not yet initialized (ErrorCode.Failure),
+        /// up to 5 s: DeviceEnabled returns while the shared initialization goes on (on its own thread when the printer
+        /// answered late), and the service objects send no event when it ends.</summary>
+        private static void WhenInitialized(Action call)
+        {
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    call();
+                    return;
+                }
+                catch (PosControlException e) when (e.ErrorCode == ErrorCode.Failure && i < 50)
+                {
+                    Thread.Sleep(100);
+                }
             }
         }
 
