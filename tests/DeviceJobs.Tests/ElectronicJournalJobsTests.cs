@@ -39,6 +39,52 @@ namespace DeviceJobs.Tests
             }
         }
 
+        [Fact]
+        public void QueryContentWritesTheMarkedRangeToANameRelativeToTheWorkingFolderAndPrintContentFilePrintsIt()
+        {
+            using (DeviceRig rig = new DeviceRig())
+            {
+                rig.Entry(DeviceType.ElectronicJournal, "TM-T88VI", "EJ1", "TM-T88VI",
+                        "EJDirectory", Path.Combine(rig.Folder, "ej"), "InitializeResponseTimeout", "1000",
+                        "InitializeThreadTime", "1000", "PhysicalPrinterName", "TM-T88VI")
+                    .Entry(DeviceType.PosPrinter, "TM-T88VI", "Printer1", "TM-T88VI", "PhysicalPrinterName", "TM-T88VI");
+                ElectronicJournal journal = rig.Enabled<ElectronicJournal>(DeviceType.ElectronicJournal, "EJ1");
+                journal.StorageEnabled = true;
+                PosPrinter printer = rig.Enabled<PosPrinter>(DeviceType.PosPrinter, "Printer1");
+
+                WhenInitialized(() => printer.PrintNormal(PrinterStation.Receipt, "BEFORE MARKS\n"));
+                Assert.True(Stored(rig.Folder, "BEFORE MARKS"));
+                WhenInitialized(() => journal.AddMarker("FROM"));
+                WhenInitialized(() => printer.PrintNormal(PrinterStation.Receipt, "MARKED LINE\n"));
+                Assert.True(Stored(rig.Folder, "MARKED LINE"));
+                WhenInitialized(() => journal.AddMarker("TO"));
+
+                string sub = "ejquery" + Guid.NewGuid().ToString("N");
+                try
+                {
+                    foreach (string name in new[] { sub + ".txt", sub + "\\query.txt" })
+                    {
+                        journal.QueryContent(name, "FROM", "TO");
+                        string written = File.ReadAllText(Path.Combine(Environment.CurrentDirectory, name.Replace('\\', Path.DirectorySeparatorChar)), Encoding.ASCII);
+                        Assert.Contains("MARKED LINE", written);
+                        Assert.DoesNotContain("BEFORE MARKS", written);
+                    }
+
+                    int from = rig.Record().Length;
+                    journal.PrintContentFile(sub + ".txt");
+                    Assert.True(rig.Find(from, "MARKED LINE") >= 0, "the query file was printed again");
+
+                    var illegal = Assert.Throws<PosControlException>(() => journal.QueryContent(sub + "*.txt", "FROM", "TO"));
+                    Assert.Equal(ErrorCode.Illegal, illegal.ErrorCode);
+                }
+                finally
+                {
+                    File.Delete(sub + ".txt");
+                    if (Directory.Exists(sub)) Directory.Delete(sub, true);
+                }
+            }
+        }
+
         /// <summary>Runs the call, again while the service object refuses it as not yet initialized (ErrorCode.Failure),
         /// up to 5 s: DeviceEnabled returns while the shared initialization goes on (on its own thread when the printer
         /// answered late), and the service objects send no event when it ends.</summary>

@@ -78,11 +78,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.files
 		/// </returns>
 		public virtual bool InitializeInstance(string strFileName)
 		{
-			// A name without a colon is taken as relative to the configured directory; one with a
-			// colon is treated as a full path and replaces the directory.
-			string[] strBuf = strFileName.Split(':');
-
-			if (strBuf.Length < 2)
+			// A relative name is taken as relative to the configured directory; a rooted one
+			// is treated as a full path and replaces the directory.
+			if (!System.IO.Path.IsPathRooted(strFileName))
 			{
 				m_strFileName = strFileName;
 				// m_strDirectory already ends in a backslash, so this produces a doubled

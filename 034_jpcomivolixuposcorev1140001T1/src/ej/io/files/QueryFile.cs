@@ -55,7 +55,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.io.files
 		/// </summary>
 		public virtual bool InitializeInstance(string strFileName)
 		{
-			if (strFileName.Split(':').Length < 2)
+			if (!Path.IsPathRooted(strFileName))
 			{
 				m_strFileName = strFileName;
 				m_strFullPath = m_strDirectory + "\\" + m_strFileName;
