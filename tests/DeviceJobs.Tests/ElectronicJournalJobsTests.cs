@@ -20,13 +20,7 @@ namespace DeviceJobs.Tests
         {
             using (DeviceRig rig = new DeviceRig())
             {
-                rig.Entry(DeviceType.ElectronicJournal, "TM-T88VI", "EJ1", "TM-T88VI",
-                        "EJDirectory", Path.Combine(rig.Folder, "ej"), "InitializeResponseTimeout", "1000",
-                        "InitializeThreadTime", "1000", "PhysicalPrinterName", "TM-T88VI")
-                    .Entry(DeviceType.PosPrinter, "TM-T88VI", "Printer1", "TM-T88VI", "PhysicalPrinterName", "TM-T88VI");
-                ElectronicJournal journal = rig.Enabled<ElectronicJournal>(DeviceType.ElectronicJournal, "EJ1");
-                journal.StorageEnabled = true;
-                PosPrinter printer = rig.Enabled<PosPrinter>(DeviceType.PosPrinter, "Printer1");
+                ElectronicJournal journal = JournalAndPrinter(rig, out PosPrinter printer);
 
                 WhenInitialized(() => journal.AddMarker("START"));
                 WhenInitialized(() => printer.PrintNormal(PrinterStation.Receipt, "JOURNAL LINE\n"));
@@ -44,13 +38,7 @@ namespace DeviceJobs.Tests
         {
             using (DeviceRig rig = new DeviceRig())
             {
-                rig.Entry(DeviceType.ElectronicJournal, "TM-T88VI", "EJ1", "TM-T88VI",
-                        "EJDirectory", Path.Combine(rig.Folder, "ej"), "InitializeResponseTimeout", "1000",
-                        "InitializeThreadTime", "1000", "PhysicalPrinterName", "TM-T88VI")
-                    .Entry(DeviceType.PosPrinter, "TM-T88VI", "Printer1", "TM-T88VI", "PhysicalPrinterName", "TM-T88VI");
-                ElectronicJournal journal = rig.Enabled<ElectronicJournal>(DeviceType.ElectronicJournal, "EJ1");
-                journal.StorageEnabled = true;
-                PosPrinter printer = rig.Enabled<PosPrinter>(DeviceType.PosPrinter, "Printer1");
+                ElectronicJournal journal = JournalAndPrinter(rig, out PosPrinter printer);
 
                 WhenInitialized(() => printer.PrintNormal(PrinterStation.Receipt, "BEFORE MARKS\n"));
                 Assert.True(Stored(rig.Folder, "BEFORE MARKS"));
@@ -83,6 +71,19 @@ namespace DeviceJobs.Tests
                     if (Directory.Exists(sub)) Directory.Delete(sub, true);
                 }
             }
+        }
+
+        /// <summary>The TM-T88VI journal (storing, EJDirectory under the rig's folder) and its printer, both enabled.</summary>
+        private static ElectronicJournal JournalAndPrinter(DeviceRig rig, out PosPrinter printer)
+        {
+            rig.Entry(DeviceType.ElectronicJournal, "TM-T88VI", "EJ1", "TM-T88VI",
+                    "EJDirectory", Path.Combine(rig.Folder, "ej"), "InitializeResponseTimeout", "1000",
+                    "InitializeThreadTime", "1000", "PhysicalPrinterName", "TM-T88VI")
+                .Entry(DeviceType.PosPrinter, "TM-T88VI", "Printer1", "TM-T88VI", "PhysicalPrinterName", "TM-T88VI");
+            ElectronicJournal journal = rig.Enabled<ElectronicJournal>(DeviceType.ElectronicJournal, "EJ1");
+            journal.StorageEnabled = true;
+            printer = rig.Enabled<PosPrinter>(DeviceType.PosPrinter, "Printer1");
+            return journal;
         }
 
         /// <summary>Runs the call, again while the service object refuses it as not yet initialized (ErrorCode.Failure),
