@@ -1,5 +1,7 @@
 using jp.co.mivolix.upos.core.v1_14_0001;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
 using jp.co.mivolix.upos.core.v1_14_0001.disp;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001.disp
 {
@@ -15,8 +17,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.disp
 			base.InitializePropertyValue();
 
 			// DM-D200 based models differ from DM-D100 only in offering 20 descriptors.
-			m_objProperties.SetCapDescriptors(true);
-			m_objProperties.SetDeviceDescriptors(20);
+			((LineDisplayProperties)m_objProperties).SetCapDescriptors(true);
+			((LineDisplayProperties)m_objProperties).SetDeviceDescriptors(20);
 		}
 		protected override byte[] GetInitializeCommand()
 		{

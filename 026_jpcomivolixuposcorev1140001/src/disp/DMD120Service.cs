@@ -1,6 +1,8 @@
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001.disp.util;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.util;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001.disp
 {
@@ -34,7 +36,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.disp
 
 			// エリア分モデルと初期化値が違うもの以下のみ
 
-			m_objProperties.SetCharacterSetList(new int[] { 
+			((LineDisplayProperties)m_objProperties).SetCharacterSetList(new int[] { 
 												437,
 												850,
 												852,

@@ -1,8 +1,10 @@
 using System.Text;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001.disp.util;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.util;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-using ByteArray = jp.co.mivolix.upos.core.v1_14_0001.disp.util.ByteArray;
+using ByteArray = jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray;
+
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001.disp
 {
@@ -32,68 +34,68 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.disp
 		{
 			// This service does not call the base initialiser, so it resets the properties itself
 			// and then sets every value, including statistics and power reporting.
-			m_objProperties.Reset();
+			((LineDisplayProperties)m_objProperties).Reset();
 
 			//Statistics
-			m_objProperties.SetCapStatisticsReporting(m_bXMLSupportStatistics);
-			m_objProperties.SetCapUpdateStatistics(m_bXMLSupportStatistics);
+			((LineDisplayProperties)m_objProperties).SetCapStatisticsReporting(m_bXMLSupportStatistics);
+			((LineDisplayProperties)m_objProperties).SetCapUpdateStatistics(m_bXMLSupportStatistics);
 
 			//Power
 			int iFlag = this.m_objDisplayPortControl.GetCapPowerReporting();
-			m_objProperties.SetCapPowerReporting(iFlag);
+			((LineDisplayProperties)m_objProperties).SetCapPowerReporting(iFlag);
 
-			m_objProperties.SetCapBlink(1);
-			m_objProperties.SetCapBitmap(false);
-			m_objProperties.SetCapBlinkRate(true);
-			m_objProperties.SetCapBrightness(true);
-			m_objProperties.SetCapCursorType(0);
-			m_objProperties.SetCapCustomGlyph(true);
-			m_objProperties.SetCapDescriptors(false);
-			m_objProperties.SetCapHMarquee(true);
-			m_objProperties.SetCapICharWait(true);
-			m_objProperties.SetCapMapCharacterSet(false);
-			m_objProperties.SetCapReadBack(1);
+			((LineDisplayProperties)m_objProperties).SetCapBlink(1);
+			((LineDisplayProperties)m_objProperties).SetCapBitmap(false);
+			((LineDisplayProperties)m_objProperties).SetCapBlinkRate(true);
+			((LineDisplayProperties)m_objProperties).SetCapBrightness(true);
+			((LineDisplayProperties)m_objProperties).SetCapCursorType(0);
+			((LineDisplayProperties)m_objProperties).SetCapCustomGlyph(true);
+			((LineDisplayProperties)m_objProperties).SetCapDescriptors(false);
+			((LineDisplayProperties)m_objProperties).SetCapHMarquee(true);
+			((LineDisplayProperties)m_objProperties).SetCapICharWait(true);
+			((LineDisplayProperties)m_objProperties).SetCapMapCharacterSet(false);
+			((LineDisplayProperties)m_objProperties).SetCapReadBack(1);
 			//RGB互換
-			m_objProperties.SetCapReverse(2);
+			((LineDisplayProperties)m_objProperties).SetCapReverse(2);
 			//RGB互換
-			m_objProperties.SetCapScreenMode(false);
-			m_objProperties.SetCapVMarquee(false);
+			((LineDisplayProperties)m_objProperties).SetCapScreenMode(false);
+			((LineDisplayProperties)m_objProperties).SetCapVMarquee(false);
 
-			m_objProperties.SetBlinkRate(1600);
-			m_objProperties.SetCharacterSet(437);
-			m_objProperties.SetCurrentWindow(0);
+			((LineDisplayProperties)m_objProperties).SetBlinkRate(1600);
+			((LineDisplayProperties)m_objProperties).SetCharacterSet(437);
+			((LineDisplayProperties)m_objProperties).SetCurrentWindow(0);
 
 			RangeOfCharacters[] roc = new RangeOfCharacters[]
 			{
 				new RangeOfCharacters(' ', (char)0x7e)
 			};
-			m_objProperties.SetCustomGlyphList(roc);
-			m_objProperties.SetDeviceBrightness(100);
-			m_objProperties.SetDeviceDescriptors(0);
-			m_objProperties.SetDeviceWindows(4);
-			m_objProperties.SetMapCharacterSet(false);
-			m_objProperties.SetMaximumX(0);
-			m_objProperties.SetMaximumY(0);
-			m_objProperties.SetScreenMode(0);
+			((LineDisplayProperties)m_objProperties).SetCustomGlyphList(roc);
+			((LineDisplayProperties)m_objProperties).SetDeviceBrightness(100);
+			((LineDisplayProperties)m_objProperties).SetDeviceDescriptors(0);
+			((LineDisplayProperties)m_objProperties).SetDeviceWindows(4);
+			((LineDisplayProperties)m_objProperties).SetMapCharacterSet(false);
+			((LineDisplayProperties)m_objProperties).SetMaximumX(0);
+			((LineDisplayProperties)m_objProperties).SetMaximumY(0);
+			((LineDisplayProperties)m_objProperties).SetScreenMode(0);
 
-			m_objProperties.SetDeviceColumns(20);
-			m_objProperties.SetDeviceRows(2);
-			m_objProperties.SetCapCharacterSet(10);
+			((LineDisplayProperties)m_objProperties).SetDeviceColumns(20);
+			((LineDisplayProperties)m_objProperties).SetDeviceRows(2);
+			((LineDisplayProperties)m_objProperties).SetCapCharacterSet(10);
 
 			// This model uses a 16 by 8 glyph cell, unlike the 7 by 5 cell of the DM-D100 family.
-			m_objProperties.SetGlyphHeight(16);
-			m_objProperties.SetGlyphWidth(8);
+			((LineDisplayProperties)m_objProperties).SetGlyphHeight(16);
+			((LineDisplayProperties)m_objProperties).SetGlyphWidth(8);
 
 			DisplayScreenMode[] scm = new DisplayScreenMode[]
 			{
 				new DisplayScreenMode(2, 20)
 			};
-			m_objProperties.SetScreenModeList(scm);
+			((LineDisplayProperties)m_objProperties).SetScreenModeList(scm);
 
 			//DM-D30は漢字はサポートしないのだが、他のモデルとの互換性がわからないので元に戻して
 			//漢字を使わないようにする
 			//漢字対応
-			m_objProperties.SetCharacterSetList(new int[] { 
+			((LineDisplayProperties)m_objProperties).SetCharacterSetList(new int[] { 
 												150,
 												151,
 												152,
@@ -210,49 +212,49 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.disp
 							, 999, 1250, 1251, 1252, 1253, 1254, 1255, 1257};
 					// The ASCII choice reports capability 998, while the double-byte choices
 					// report 11.
-					m_objProperties.SetCapCharacterSet(998);
+					((LineDisplayProperties)m_objProperties).SetCapCharacterSet(998);
 					break;
 				case 1:
 					//日本語
 					iCodePage = 932;
 					aiCodePageList = new int[] { 150, 151, 152, 437, 737, 775, 850, 852, 855, 857, 858, 860, 861, 862, 863, 865, 866, 869
 							, 932, 999, 1250, 1251, 1252, 1253, 1254, 1255, 1257};
-					m_objProperties.SetCapCharacterSet(11);
+					((LineDisplayProperties)m_objProperties).SetCapCharacterSet(11);
 					break;
 				case 2:
 					//中国語簡体字
 					iCodePage = 936;
 					aiCodePageList = new int[] { 150, 151, 152, 437, 737, 775, 850, 852, 855, 857, 858, 860, 861, 862, 863, 865, 866, 869
 							, 936, 999, 1250, 1251, 1252, 1253, 1254, 1255, 1257};
-					m_objProperties.SetCapCharacterSet(11);
+					((LineDisplayProperties)m_objProperties).SetCapCharacterSet(11);
 					break;
 				case 3:
 					//中国語繁体字
 					iCodePage = 950;
 					aiCodePageList = new int[] { 150, 151, 152, 437, 737, 775, 850, 852, 855, 857, 858, 860, 861, 862, 863, 865, 866, 869
 							, 950, 999, 1250, 1251, 1252, 1253, 1254, 1255, 1257};
-					m_objProperties.SetCapCharacterSet(11);
+					((LineDisplayProperties)m_objProperties).SetCapCharacterSet(11);
 					break;
 				case 4:
 					//韓国語
 					iCodePage = 936;
 					aiCodePageList = new int[] { 150, 151, 152, 437, 737, 775, 850, 852, 855, 857, 858, 860, 861, 862, 863, 865, 866, 869
 							, 936, 999, 1250, 1251, 1252, 1253, 1254, 1255, 1257};
-					m_objProperties.SetCapCharacterSet(11);
+					((LineDisplayProperties)m_objProperties).SetCapCharacterSet(11);
 					break;
 				default:
 					//ASCII
 					iCodePage = 437;
 					aiCodePageList = new int[] { 150, 151, 152, 437, 737, 775, 850, 852, 855, 857, 858, 860, 861, 862, 863, 865, 866, 869
 							,  999, 1250, 1251, 1252, 1253, 1254, 1255, 1257};
-					m_objProperties.SetCapCharacterSet(998);
+					((LineDisplayProperties)m_objProperties).SetCapCharacterSet(998);
 					break;
 
 			}
 			// The current set is written before the list is replaced, and this step overrides the
 			// 437 default and list set in InitializePropertyValue.
-			m_objProperties.SetCharacterSet(iCodePage);
-			m_objProperties.SetCharacterSetList(aiCodePageList);
+			((LineDisplayProperties)m_objProperties).SetCharacterSet(iCodePage);
+			((LineDisplayProperties)m_objProperties).SetCharacterSetList(aiCodePageList);
 		}
 
 		#endregion

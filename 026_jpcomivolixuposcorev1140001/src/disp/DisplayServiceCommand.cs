@@ -1,7 +1,9 @@
 using System;
 using System.Text;
 using jp.co.mivolix.upos.core.v1_14_0001;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
 using jp.co.mivolix.upos.core.v1_14_0001.disp;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp;
 using jp.co.mivolix.uposcommon.core.v1_14_0001;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 

@@ -6,17 +6,18 @@ using Microsoft.PointOfService;
 using Opos.PointOfService;
 
 using jp.co.mivolix.upos.core.v1_14_0001;
-using jp.co.mivolix.upos.core.v1_14_0001.ej.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001.stat;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.comm;
-using jp.co.mivolix.uposcommon.exception;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
 
 namespace jp.co.mivolix.upos.core.v1_14_0001.pntr

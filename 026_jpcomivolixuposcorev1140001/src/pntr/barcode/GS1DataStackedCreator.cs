@@ -2,6 +2,9 @@ using System;
 using System.Text;
 using jp.co.mivolix.uposcommon;
 
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
+using GS1DataCodeInfo = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.NativeCodeInfo;
+
 namespace jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode
 {
 	//----------------------------------------------------------------------------
@@ -379,6 +382,43 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode
 		{
 			//nothing
 			return;
+		}
+
+		//----------------------------------------------------------------------------
+		/// <summary>
+		/// BaseCode members of core v1_14_0001T1 (as its GS1DataStackedCreator answers them):
+		/// the HRI sizes set above; no text position; the symbol spans the whole height.
+		/// </summary>
+		//----------------------------------------------------------------------------
+		public virtual int GetHRIFontSizeX()
+		{
+			return m_iHRIFontSizeX;
+		}
+
+		public virtual int GetHRIFontSizeY()
+		{
+			return m_iHRIFontSizeY;
+		}
+
+		public virtual int GetText()
+		{
+			return 0;
+		}
+
+		public virtual void SetText(int iText)
+		{
+			//nothing
+			return;
+		}
+
+		public virtual int GetAboveLine()
+		{
+			return 0;
+		}
+
+		public virtual int GetBelowLine()
+		{
+			return GetHeight();
 		}
 
 		//----------------------------------------------------------------------------

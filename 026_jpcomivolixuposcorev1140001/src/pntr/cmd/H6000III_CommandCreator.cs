@@ -1,6 +1,7 @@
 using jp.co.mivolix.uposcommon.core.v1_14_0001;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.pntr.cmd;
+
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd
 {
