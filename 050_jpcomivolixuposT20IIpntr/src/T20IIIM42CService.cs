@@ -52,7 +52,7 @@ namespace jp.co.mivolix.upos.T20II.pntr
             // instead of the device setting.
             if(m_objPrinterInit != null)
             {
-                iLanguageType = m_objPrinterInit.GetDeviceSetting(DeviceSettingItem.TWO_BYTE_CHARACTER);
+                iLanguageType = (int)m_objPrinterInit.GetDeviceSetting(DeviceSettingItem.TWO_BYTE_CHARACTER);
              }
             else
             {

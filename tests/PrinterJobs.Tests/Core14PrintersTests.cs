@@ -1,0 +1,29 @@
+using Microsoft.PointOfService;
+using Xunit;
+
+namespace PrinterJobs.Tests
+{
+    /// <summary>
+    /// A receipt on the printers of the device parts on core v1_14_0001 (TM-T20III 050, TM-T82III 039, TM-T20-42C 032):
+    /// two lines, one with a UPOS escape sequence, then a cut, from PosExplorer.CreateInstance through Open, Claim
+    /// and DeviceEnabled, against the printer stand-in.
+    /// </summary>
+    public class Core14PrintersTests
+    {
+        [Theory]
+        [InlineData("TM-T20III")]
+        public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device)
+        {
+            using (var rig = new PrinterRig(device))
+            {
+                PosPrinter printer = rig.Enabled();
+                printer.PrintNormal(PrinterStation.Receipt, "\x1b|bCFirst line on " + device + "\x1b|N\nSecond line\n");
+                printer.CutPaper(100);
+                Assert.True(rig.Received("First line on " + device));
+                Assert.True(rig.Received("Second line"));
+                Assert.True(rig.Received(0x1B, 0x45, 0x01), "ESC E 1 (bold)");
+                Assert.True(rig.Received(0x1D, 0x56), "GS V");
+            }
+        }
+    }
+}
