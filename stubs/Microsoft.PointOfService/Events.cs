@@ -29,6 +29,12 @@ namespace Microsoft.PointOfService
         }
 
         public int Status { get; private set; }
+
+        // The MSR's event arguments (014 MSRDataEventArgs) set the status after construction.
+        protected void SetStatus(int status)
+        {
+            Status = status;
+        }
     }
 
     public class DeviceErrorEventArgs : PosEventArgs

@@ -7,6 +7,7 @@ using Microsoft.PointOfService;
 using jp.co.mivolix.upos.keylock.io;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
 
 namespace jp.co.mivolix.upos.keylock
 {

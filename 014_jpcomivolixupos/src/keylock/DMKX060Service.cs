@@ -7,10 +7,10 @@ using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.uposcommon.hid;
 using jp.co.mivolix.upos.keylock;
 using jp.co.mivolix.upos.keylock.io;
 using jp.co.mivolix.pos.comm;
+using CommDataEvent = jp.co.mivolix.pos.comm.v3_0001.CommDataEvent;
 
 namespace jp.co.mivolix.upos.keylock
 {

@@ -16,6 +16,7 @@ using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.upos.msr;
 using jp.co.mivolix.upos.msr.decode;
 using jp.co.mivolix.upos.msr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
 
 using Opos.PointOfService.BasicShimServiceObjects;
 using Microsoft.PointOfService;
@@ -1786,6 +1787,22 @@ namespace jp.co.mivolix.upos.msr
                         ErrorCode.Illegal,
                         1003);
             }
+        }
+
+        /// <summary>
+        /// Card properties are not supported by the device.
+        /// </summary>
+        protected override void RetrieveCardProperty(string name, ref string Value)
+        {
+            throw new PosControlException("Function is not supported.", ErrorCode.Illegal, 1003);
+        }
+
+        /// <summary>
+        /// Device authentication is not supported by the device.
+        /// </summary>
+        protected override void RetrieveDeviceAuthenticationData(ref byte[] challenge)
+        {
+            throw new PosControlException("Function is not supported.", ErrorCode.Illegal, 1003);
         }
 
         /// <summary>

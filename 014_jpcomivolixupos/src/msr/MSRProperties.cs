@@ -6,6 +6,7 @@ using Microsoft.PointOfService;
 using Microsoft.PointOfService.BasicServiceObjects;
 
 using jp.co.mivolix.upos.msr.decode;
+using CommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
 
 namespace jp.co.mivolix.upos.msr
 {
