@@ -10,10 +10,10 @@ using System.Windows.Forms;
 
 using Microsoft.PointOfService;
 
-using jp.co.mivolix.pos.comm.v4_0002;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.upos.core.v1_14_0001m;
@@ -24,6 +24,17 @@ using jp.co.mivolix.upos.core.v1_14_0001m.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.init;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using BaseConfirmState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.BaseConfirmState;
+using PowerState = Microsoft.PointOfService.PowerState;
+using PrinterInitializeEvent = jp.co.mivolix.upos.core.v1_14_0001m.pntr.init.PrinterInitializeEvent;
+using PrinterResponseEvent = jp.co.mivolix.upos.core.v1_14_0001m.pntr.io.PrinterResponseEvent;
+using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.PrinterStateException;
+using BasePrinterInitialization = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.BasePrinterInitialization;
+using BasePrinterResponseAnalyzer = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.BasePrinterResponseAnalyzer;
+using BaseUPOSExceptionCreator = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.BaseUPOSExceptionCreator;
+using CommonServiceHelper = jp.co.mivolix.upos.core.v1_14_0001T1.CommonServiceHelper;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper;
+using PrinterStateCapStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateCapStruct;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 {
@@ -585,7 +596,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                 int dot = m_objProperties.GetDocumentHeight();
                 int map_mode = m_objProperties.GetMapMode();
                 int quality = m_objProperties.GetQuality();
-                return jp.co.mivolix.uposcommon.core.v1_14_0001m.util.UnitConversion.ConvertDotToMap(dot, map_mode, quality);
+                return jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(dot, map_mode, quality);
             }
             set
             {
@@ -602,7 +613,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                 int quality = m_objProperties.GetQuality();
                 int dot = 0;
 
-                dot = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.UnitConversion.
+                dot = jp.co.mivolix.uposcommon.util.UnitConversion.
                     ConvertMapToDot(value, map_mode, quality);
                 m_objProperties.SetDocumentHeight(dot);
             }
@@ -619,7 +630,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                 int dot = m_objProperties.GetDocumentWidth();
                 int map_mode = m_objProperties.GetMapMode();
                 int quality = m_objProperties.GetQuality();
-                return jp.co.mivolix.uposcommon.core.v1_14_0001m.util.UnitConversion.ConvertDotToMap(dot, map_mode, quality);
+                return jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(dot, map_mode, quality);
             }
             set
             {
@@ -633,7 +644,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                 int quality = m_objProperties.GetQuality();
                 int dot = 0;
 
-                dot = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.UnitConversion.
+                dot = jp.co.mivolix.uposcommon.util.UnitConversion.
                     ConvertMapToDot(value, map_mode, quality);
                 m_objProperties.SetDocumentWidth(dot);
             }
@@ -997,7 +1008,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                     // The global version string selects one of two enable sequences. With "false",
                     // initialization is driven from here and completes asynchronously. With
                     // "true", it already ran during Claim.
-                    string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+                    string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
                     if (m_objPrinterInit != null)
                     {
                         // Runs before the open/claim check so the initializer always holds a
@@ -1176,7 +1187,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// <param name="bDeviceEnabled">DeviceEnabledの値</param>
         protected virtual void DoDeviceEnabled(bool bDeviceEnabled)
         {
-            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 
             if (bDeviceEnabled)
             {
@@ -2302,7 +2313,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// <param name="timeout">操作中止までの制限時間。UPOS_FOREVER(-1)を指定すると無制限</param>
         public override void BeginInsertion(int timeout)
         {
-            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
             CheckOpenClaimEnable();
             if (strUposVersion == "false")
             {
@@ -2397,7 +2408,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// <param name="timeout">ミリ秒単位で指定するタイムアウト時間。UPOS_FOREVER (-1) は無制限</param>
         public override void BeginRemoval(int timeout)
         {
-            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
             CheckOpenClaimEnable();
             if (strUposVersion == "false")
             {
@@ -2488,7 +2499,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// </summary>
         public override void EndInsertion()
         {
-            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
             CheckOpenClaimEnable();
             if (strUposVersion == "false")
             {
@@ -2610,7 +2621,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// </summary>
         public override void EndRemoval()
         {
-            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
             CheckOpenClaimEnable();
             if (strUposVersion == "false")
             {
@@ -2953,7 +2964,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// <param name="printerResponseEvent">プリンタ反応時に発生するイベント</param>
         public virtual void NotifyPrinterResponse(PrinterResponseEvent printerResponseEvent)
         {
-            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
             int iResponseType = printerResponseEvent.GetResponseType();
             switch (iResponseType)
             {
@@ -2993,7 +3004,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// プリンタの状態が変更あった際に実行されるメソッド
         /// </summary>
         /// <param name="stateEvent">プリンタ状態が変更あった時に発生するイベント</param>
-        public virtual void UpdateState(jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.StateEvent stateEvent)
+        public virtual void UpdateState(jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.StateEvent stateEvent)
         {
             // Type 2 events carry the slip side used by prescan. Type 1 events carry power state.
             // All others are ignored.
@@ -3064,7 +3075,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// <param name="e">デバイス初期化時に発生するイベント</param>
         public virtual void NotifyInitComplete(PrinterInitializeEvent e)
         {
-            if (jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion() == "false")
+            if (jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false")
             {
                 // Completes a pending enable. Otherwise only the status listener is refreshed.
                 if (m_bDuringDeviceEnabled)
@@ -3824,7 +3835,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// </summary>
         protected virtual void StartDeviceControl()
         {
-            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 
             try
             {
@@ -3869,7 +3880,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// </summary>
         protected virtual void EndDeviceControl()
         {
-            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 
             // Statistics are saved before the initializer and port objects they use are deleted.
             DeleteStatistics();
@@ -4171,7 +4182,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// </summary>
         protected virtual void DeleteScanningControl()
         {
-            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 
             {
                 if (m_objScanControl == null)
@@ -4248,7 +4259,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// </summary>
         protected virtual void DeletePrinterInstance()
         {
-            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 
             if (m_objPrinterResponse != null)
             {
@@ -4282,7 +4293,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         /// </summary>
         protected virtual void InitializePrinter()
         {
-            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
             m_iPrinterInitializeCount = 0;
 
             try

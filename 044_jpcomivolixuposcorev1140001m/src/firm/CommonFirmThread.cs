@@ -1,4 +1,5 @@
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.firm
 {

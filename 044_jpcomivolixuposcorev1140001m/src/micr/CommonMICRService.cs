@@ -6,19 +6,30 @@ using System.Threading;
 
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
-using ShimBasic;
 
-using jp.co.mivolix.pos.comm.v4_0002;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001m;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.init;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
 using jp.co.mivolix.upos.core.v1_14_0001m.micr.decode;
+using BaseConfirmState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.BaseConfirmState;
+using PrinterInitializeEvent = jp.co.mivolix.upos.core.v1_14_0001m.pntr.init.PrinterInitializeEvent;
+using PrinterResponseEvent = jp.co.mivolix.upos.core.v1_14_0001m.pntr.io.PrinterResponseEvent;
+using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.PrinterStateException;
+using BasePrinterInitialization = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.BasePrinterInitialization;
+using BasePrinterResponseAnalyzer = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.BasePrinterResponseAnalyzer;
+using BaseUPOSExceptionCreator = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.BaseUPOSExceptionCreator;
+using CommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
+using CommonServiceHelper = jp.co.mivolix.upos.core.v1_14_0001T1.CommonServiceHelper;
+using StateEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.StateEvent;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper;
+using PrinterStateCapStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateCapStruct;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 {
@@ -580,7 +591,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 			}
 			set 
 			{
-                string Versionflag = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+                string Versionflag = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 				lock ( this )
 				{
 					if( m_objPrinterInit != null )
@@ -779,7 +790,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 
 		protected virtual void DoDeviceEnabled(bool bDeviceEnabled)
 		{
-            string Versionflag = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string Versionflag = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 
 			if( bDeviceEnabled )
 			{
@@ -1288,7 +1299,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 		{
 			lock ( this )
 			{
-                string Versionflag = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+                string Versionflag = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 				CheckOpenClaimEnable();
 
 				if( Versionflag == "false" )
@@ -1372,7 +1383,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 		/// <param name="timeout">タイムアウト時間</param>
 		public override void BeginRemoval(int timeout)
 		{
-			string Versionflag = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+			string Versionflag = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			lock ( this )
 			{
 				CheckOpenClaimEnable();		//(0001)
@@ -1458,7 +1469,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 		//原稿受け付け終了処理
 		public override void EndInsertion()
 		{
-			string Versionflag = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+			string Versionflag = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			
 			lock ( this )
 			{
@@ -1584,7 +1595,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 		//原稿取り出し終了処理
 		public override void EndRemoval()
 		{
-			string Versionflag = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+			string Versionflag = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			lock ( this )
 			{
 				CheckOpenClaimEnable();
@@ -1750,7 +1761,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 		/// <param name="printerResponseEvent">プリンターレスポンスイベント情報</param>
  		public virtual void NotifyPrinterResponse(PrinterResponseEvent printerResponseEvent)
 		{
-			string Versionflag = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+			string Versionflag = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			if( printerResponseEvent.GetResponseType() == RESPONSE_CHECK_ASB )
 			{
 				// 初期化完了
@@ -1875,7 +1886,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 		/// <param name="e">初期化通知イベント</param>
 		public virtual void NotifyInitComplete(PrinterInitializeEvent e)
 		{
-            string Versionflag = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string Versionflag = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			
 			if( Versionflag == "false" )
 			{
@@ -1916,7 +1927,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 
 			//=====================================================
 
-			jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.PrinterStateCapStruct objState = m_objPrinterInit.GetPrinterStateCapStruct();
+			jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateCapStruct objState = m_objPrinterInit.GetPrinterStateCapStruct();
 			m_bOfflineCommandExecute = objState.GetOfflineCommandExecuteFunction();								//オフライン動作時の動作可否判定の保存
 			m_objServiceHelper.SetOfflineCommandExecute(m_bOfflineCommandExecute);								//オフライン動作時の動作可否判定の保存
 
@@ -2413,7 +2424,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 		/// </summary>
 		protected virtual void StartDeviceControl()
 		{
-            string Versionflag = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string Versionflag = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			BasePrinterInitialization objPrinterInitBack = null;			//(00035)
 
 			try //(6014)
@@ -2435,7 +2446,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 				if( Versionflag == "false" )
 				{
 					// プリンタの初期化クラスを準備中に切り替える。
-					m_objPrinterPreInit = new jp.co.mivolix.upos.core.v1_14_0001m.pntr.init.preInit.
+					m_objPrinterPreInit = new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.preInit.
 						PrinterPreInitialization(this);
 
 					// 初期化クラスを切り替えて、動作を指定する。
@@ -2481,7 +2492,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 		/// </summary>
 		protected virtual void EndDeviceControl()
 		{
-            string Versionflag = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string Versionflag = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 
 			// Statistics are saved and removed before the printer objects they rely on are
 			// deleted.
@@ -2618,7 +2629,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 		/// </summary>
 		protected virtual void DeletePrinterInstance()
 		{
-            string Versionflag = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string Versionflag = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			if( m_objPrinterResponse != null )
 			{
 				if( Versionflag == "true" )
@@ -2653,7 +2664,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 		{
 
 			m_iPrinterInitializeCount = 0;									//(0001)
-            string Versionflag = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string Versionflag = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			// (1020)									//(0002)
 			try
 			{

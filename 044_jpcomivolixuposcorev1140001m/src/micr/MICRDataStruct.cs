@@ -1,7 +1,8 @@
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using CommonStruct = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 {

@@ -1,5 +1,6 @@
 using jp.co.mivolix.upos.core.v1_14_0001m.micr;
 using Microsoft.PointOfService;
+using CommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using System.Threading;
 
-using jp.co.mivolix.pos.comm.v4_0002;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.upos.core.v1_14_0001m.firm;
@@ -11,15 +11,15 @@ using jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.init;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.image;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd.imagecmdcontrol;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.printData;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
+using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr {
 	/// <summary>
@@ -925,7 +925,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr {
 				// An OpenDevice is confirmed.
 				CheckOpenClaimEnable();
 				// We perform during initialization.
-				if (jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion() == "false") {
+				if (jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false") {
 					// An OpenDevice is confirmed.
 					CheckInitialized();
 				}
@@ -960,13 +960,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr {
 				// unchanged.
 				if (iMapMode != 1) {
 					if (lParamHeight > 0) {
-						lParamHeight = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.UnitConversion.ConvertMapToDot(height, iMapMode, m_objCapStruct.GetPrintDpiY(iPrinterIndex));
+						lParamHeight = jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnitConversion.ConvertMapToDot(height, iMapMode, m_objCapStruct.GetPrintDpiY(iPrinterIndex));
 					}
 					if (lParamWidth > 0) {
-						lParamWidth = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.UnitConversion.ConvertMapToDot(width, iMapMode, m_objCapStruct.GetPrintDpiX(iPrinterIndex));
+						lParamWidth = jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnitConversion.ConvertMapToDot(width, iMapMode, m_objCapStruct.GetPrintDpiX(iPrinterIndex));
 					}
 					if (lParamAlignment > 0) {
-						lParamAlignment = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.UnitConversion.ConvertMapToDot(csAlignment, iMapMode, m_objCapStruct.GetPrintDpiX(iPrinterIndex));
+						lParamAlignment = jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnitConversion.ConvertMapToDot(csAlignment, iMapMode, m_objCapStruct.GetPrintDpiX(iPrinterIndex));
 					}
 				}
 
@@ -1177,17 +1177,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr {
 
 				if (iMapMode != 1) {
 					if (paramWidth > 0) {
-						paramWidth = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.UnitConversion.ConvertMapToDot(csWidth, iMapMode, iDotPerInch);
+						paramWidth = jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnitConversion.ConvertMapToDot(csWidth, iMapMode, iDotPerInch);
 					}
 					if (paramAlignment > 0) {
-						paramAlignment = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.UnitConversion.ConvertMapToDot(csAlignment, iMapMode, iDotPerInch);
+						paramAlignment = jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnitConversion.ConvertMapToDot(csAlignment, iMapMode, iDotPerInch);
 					}
 				}
 				// This conversion starts again from the original width with the X resolution and
 				// overwrites the width converted just above.
 				if (iMapMode != 1) {
 				if (paramWidth > 0) {
-						paramWidth = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.UnitConversion.ConvertMapToDot(csWidth, iMapMode, m_objCapStruct.GetPrintDpiX(iPrinterIndex));
+						paramWidth = jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnitConversion.ConvertMapToDot(csWidth, iMapMode, m_objCapStruct.GetPrintDpiX(iPrinterIndex));
 					}
 				}
 

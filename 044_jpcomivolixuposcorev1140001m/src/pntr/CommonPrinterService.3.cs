@@ -7,20 +7,18 @@ using System.Threading;
 
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon.apm;
 using jp.co.mivolix.upos.core.v1_14_0001m;
-using jp.co.mivolix.upos.core.v1_14_0001m.model;
 using jp.co.mivolix.upos.core.v1_14_0001m.firm;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.image;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.nv;
-using jp.co.mivolix.upos.core.v1_14_0001m.stat;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd.dotmatrix;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv;
+using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr
 {
@@ -28,12 +26,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr
     /// Implementation class of CommonPrinterService class.
     /// </summary>
     public abstract partial class CommonPrinterService : Opos.PointOfService.BasicShimServiceObjects.PosPrinterShimBasic,
-        jp.co.mivolix.upos.core.v1_14_0001m.pntr.io.BaseAccessToService,
+        jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.BaseAccessToService,
         CheckHealthCallback,
         CheckHealthCallbackInteractive,
         jp.co.mivolix.uposcommon.util.BaseConfigProperties,
-        jp.co.mivolix.upos.core.v1_14_0001m.firm.BaseNotifyFirmProcess,
-        jp.co.mivolix.upos.core.v1_14_0001m.firm.BaseFirmEventListener,
+        jp.co.mivolix.upos.core.v1_14_0001T1.firm.BaseNotifyFirmProcess,
+        jp.co.mivolix.upos.core.v1_14_0001T1.firm.BaseFirmEventListener,
         Service.jp.co.mivolix.upos.BaseGetConfirmState
     {
         #region OPOSPOSPrinter Method

@@ -15,12 +15,14 @@ using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.init;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001m.firm;
-using jp.co.mivolix.upos.core.v1_14_0001m.stat;
-using jp.co.mivolix.pos.comm.v4_0002;
+using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
+using jp.co.mivolix.pos.comm.v4_0001;
+using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr
 {

@@ -6,40 +6,24 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.PointOfService;
 
-using Mivolix.OPOS;
-using Mivolix.OPOS.Printer;
-using jp.co.mivolix.upos.pntr;
-using jp.co.mivolix.upos.pntr.comm;
-using jp.co.mivolix.upos.pntr.ext;
-using jp.co.mivolix.upos.pntr.nv;
-using jp.co.mivolix.upos.pntr.prop;
-using jp.co.mivolix.upos.pntr.state;
-using jp.co.mivolix.upos.pntr.init;
-using jp.co.mivolix.upos.pntr.cmd;
-using jp.co.mivolix.upos.pntr.image;
-using jp.co.mivolix.upos.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001m;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.image;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.nv;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.ext;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.security.crypt;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.init;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.xml;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.firm;
 using jp.co.mivolix.upos.core.v1_14_0001m.firm;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m;
-using Mivolix.ExtendMethods;
-using Mivolix.OPOS.POSPrinter;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001;
 using Opos.PointOfService.BasicShimServiceObjects;
 using Service.jp.co.mivolix.upos;
+using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr
 {

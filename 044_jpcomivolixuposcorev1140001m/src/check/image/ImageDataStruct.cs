@@ -1,4 +1,4 @@
-using CommonStruct = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.CommonStruct;
+using CommonStruct = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 {
     /// <summary>

@@ -1,4 +1,4 @@
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image {
 	/// <summary> シャープネス設定内容を保存するクラス。</summary>
 	public class SharpnessConfigStruct:CommonStruct {

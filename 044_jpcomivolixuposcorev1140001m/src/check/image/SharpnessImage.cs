@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.generic;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image {
 	
 	

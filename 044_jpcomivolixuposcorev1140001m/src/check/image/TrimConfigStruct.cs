@@ -1,6 +1,6 @@
 namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 {
-	using CommonStruct = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.CommonStruct;
+	using CommonStruct = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct;
 
 	/// <summary>
 	/// 画像トリミング設定構造体クラス

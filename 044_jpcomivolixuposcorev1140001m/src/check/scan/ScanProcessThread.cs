@@ -1,8 +1,7 @@
 using System;
-using jp.co.mivolix.pos.comm.v4_0002;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.upos.core.v1_14_0001m.check;
-using jp.co.mivolix.upos.core.v1_14_0001m.check.io;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 {

@@ -1,5 +1,5 @@
 using System.Drawing;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 {

@@ -2,15 +2,14 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Text;
-using jp.co.mivolix.pos.comm.v4_0002;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.upos.core.v1_14_0001m.check;
-using jp.co.mivolix.upos.core.v1_14_0001m.check.io;
-using jp.co.mivolix.upos.core.v1_14_0001m.check.state;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001m.check.scan;
+using PrinterResponseEvent = jp.co.mivolix.upos.core.v1_14_0001m.pntr.io.PrinterResponseEvent;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 {

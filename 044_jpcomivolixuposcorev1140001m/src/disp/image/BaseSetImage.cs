@@ -1,3 +1,4 @@
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.image;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.disp.image
 {
 	using XMLDeviceInfo = jp.co.mivolix.uposcommon.util.XML.BaseXMLDeviceInfo;

@@ -1,9 +1,7 @@
 using System.IO;
 
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.core.v1_14_0001m.disp.data;
-using jp.co.mivolix.upos.core.v1_14_0001m.disp.data.dot;
-using jp.co.mivolix.upos.core.v1_14_0001m.disp.data.text;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.disp.win
 {

@@ -3,12 +3,10 @@ using System.Collections;
 using System.IO;
 
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core;
 using jp.co.mivolix.upos.core.v1_14_0001m;
-using jp.co.mivolix.upos.core.v1_14_0001m.disp.data;
-using jp.co.mivolix.upos.core.v1_14_0001m.disp.data.dot;
-using jp.co.mivolix.upos.core.v1_14_0001m.disp.data.text;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.disp.win
 {

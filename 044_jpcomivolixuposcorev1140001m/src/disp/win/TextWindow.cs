@@ -1,3 +1,5 @@
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.disp.win {
 	using System;
 	using System.IO;

@@ -1,6 +1,6 @@
 using System;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001m.micr;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode

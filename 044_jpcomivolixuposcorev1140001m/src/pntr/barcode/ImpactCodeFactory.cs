@@ -1,5 +1,6 @@
 using System;
 using jp.co.mivolix.upos;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 {
 	public class ImpactCodeFactory : CodeFactory

@@ -4,7 +4,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 	/// MaxiCode mode 2 creator; the subclasses change the mode byte, the length limit and the
 	/// postal code rule.
 	/// </summary>
-	public class Maxi2Creator : jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.Base2DCode, jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.BaseCode
+	public class Maxi2Creator : jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.Base2DCode, jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.BaseCode
 	{
 		protected int m_iHeight, m_iWidth;
 		protected int m_iMaxHeight, m_iMaxWidth;

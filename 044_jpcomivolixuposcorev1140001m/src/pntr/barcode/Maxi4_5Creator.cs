@@ -4,7 +4,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 	/// Creator for MaxiCode modes 4 and 5; the mode is picked from the data length, and there is no
 	/// primary message parsing.
 	/// </summary>
-	public class Maxi4_5Creator : jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.Base2DCode, jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.BaseCode
+	public class Maxi4_5Creator : jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.Base2DCode, jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.BaseCode
 	{
 		protected int m_iHeight, m_iWidth;
 		protected int m_iMaxHeight, m_iMaxWidth;

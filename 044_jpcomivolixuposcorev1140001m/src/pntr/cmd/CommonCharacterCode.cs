@@ -43,7 +43,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd
 		public virtual byte[] GetCommandCodepage(int iCodepage, bool bKanjiFont, bool bInternationalCharSet)
 		{
 			byte[] bytesCommand = new byte[0];
-			jp.co.mivolix.uposcommon.core.v1_14_0001m.util.ByteArray byteData = new jp.co.mivolix.uposcommon.core.v1_14_0001m.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray byteData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			if (m_strCodePage.Equals("\u001Bt"))
 			{
 				byte iTableNo = 0;
@@ -140,7 +140,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd
 		public virtual byte[] GetCommandInternationalChar(int iCountryCode)
 		{
 			byte[] bytesCommand = new byte[0];
-			jp.co.mivolix.uposcommon.core.v1_14_0001m.util.ByteArray byteData = new jp.co.mivolix.uposcommon.core.v1_14_0001m.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray byteData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			if (m_strInternationalChar.Equals("\u001BR"))
 			{
 				byteData.Append(m_strInternationalChar);

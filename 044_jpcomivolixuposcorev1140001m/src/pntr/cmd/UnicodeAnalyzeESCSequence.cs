@@ -3,10 +3,11 @@ using System.Text;
 
 using jp.co.mivolix.upos.core.v1_14_0001m;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001m.stat;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd
 {

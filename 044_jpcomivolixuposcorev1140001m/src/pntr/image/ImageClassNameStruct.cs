@@ -6,7 +6,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 	/// file-check classes; every setter turns null into an empty string so getters never return
 	/// null.
 	/// </summary>
-	public class ImageClassNameStruct : jp.co.mivolix.uposcommon.core.v1_14_0001m.util.CommonStruct
+	public class ImageClassNameStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
 		/// <summary>印刷用クラス名 </summary>
 		private string m_strPrintBitmapClassName = "";

@@ -5,7 +5,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 	/// Carries the settings an image builder reads; scales and image size default to 1 and line
 	/// feed to 8.
 	/// </summary>
-	public class ImageCommandStruct : jp.co.mivolix.uposcommon.core.v1_14_0001m.util.CommonStruct
+	public class ImageCommandStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
 		/// <summary>コマンド種</summary>
 		private int m_iCommandType;

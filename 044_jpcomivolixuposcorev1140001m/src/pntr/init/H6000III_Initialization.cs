@@ -1,6 +1,5 @@
 using System;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.ver;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 {
@@ -165,7 +164,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 
             // This asks the port handler for a 32-bit code that decides whether and how the device
             // check is run.
-            jp.co.mivolix.pos.comm.v4_0002.PortHandlerIOStruct phInfo = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.GetPHInfomation.GetDeviceInformation("", 0x40040002, m_objPortControl);
+            jp.co.mivolix.pos.comm.v4_0001.PortHandlerIOStruct phInfo = jp.co.mivolix.uposcommon.core.v1_14_0001.util.GetPHInfomation.GetDeviceInformation("", 0x40040002, m_objPortControl);
             int iRcvLen = phInfo.GetRecvByte();
             byte[] abyRecvData = phInfo.GetRecvData();
 
@@ -212,7 +211,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
                         // The finally block reports the result on both success and failure. If
                         // CheckMIVOLIXDevice throws something other than PosControlException,
                         // byWoSameName is still null at this point.
-                        jp.co.mivolix.uposcommon.core.v1_14_0001m.util.GetPHInfomation.SetDeviceInformation("", byWoSameName, 0x60040002, m_objPortControl);
+                        jp.co.mivolix.uposcommon.core.v1_14_0001.util.GetPHInfomation.SetDeviceInformation("", byWoSameName, 0x60040002, m_objPortControl);
                     }
                     break;
             }

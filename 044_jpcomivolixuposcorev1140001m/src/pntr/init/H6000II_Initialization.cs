@@ -1,7 +1,8 @@
 using Microsoft.PointOfService;
 using System;
 using System.IO;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.nv;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 {

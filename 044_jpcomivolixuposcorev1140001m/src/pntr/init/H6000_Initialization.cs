@@ -1,6 +1,6 @@
 using System;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.ver;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 {

@@ -1,4 +1,5 @@
 using System;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 {
 	/// <summary>
@@ -36,7 +37,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
                 // Index 5 is treated as a dot count. It is converted at 203 dpi using mode 4 of
                 // UnitConversion.
                 int iPixel = m_aiLayoutSettings[5];
-                iRecPaperSize |= (jp.co.mivolix.uposcommon.core.v1_14_0001m.util.UnitConversion.ConvertDotToMap(iPixel, 4, 203) << 16);
+                iRecPaperSize |= (jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnitConversion.ConvertDotToMap(iPixel, 4, 203) << 16);
             }
             return iRecPaperSize;
         }
@@ -191,7 +192,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
         protected override void InitializeCommon()
 		{
 			// Setting port-parameter
-			jp.co.mivolix.pos.comm.v4_0002.PortHandlerIOStruct voPortStatus = m_objPortControl.GetPortInitStruct();
+			jp.co.mivolix.pos.comm.v4_0001.PortHandlerIOStruct voPortStatus = m_objPortControl.GetPortInitStruct();
 			//
 			// Get device information
 			//
@@ -241,7 +242,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 			int iPortInitStatus = 0;
 			byte[] abyDevicePortInit = null;
 			//
-			jp.co.mivolix.pos.comm.v4_0002.PortHandlerIOStruct voPortStatus = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.GetPHInfomation.GetDeviceInformation("", 0x40040002, m_objPortControl);
+			jp.co.mivolix.pos.comm.v4_0001.PortHandlerIOStruct voPortStatus = jp.co.mivolix.uposcommon.core.v1_14_0001.util.GetPHInfomation.GetDeviceInformation("", 0x40040002, m_objPortControl);
 			int iReadBytes = voPortStatus.GetRecvByte();
 			byte[] abyData = voPortStatus.GetRecvData();
 			if (iReadBytes == 4)
@@ -291,7 +292,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 					{
 						// This runs for both outcomes. It writes 00 00 00 00 after a passed check
 						// and 01 00 00 00 after a failed one, and the failure is still rethrown.
-						jp.co.mivolix.uposcommon.core.v1_14_0001m.util.GetPHInfomation.SetDeviceInformation("", abyDevicePortInit, 0x60040002, m_objPortControl);
+						jp.co.mivolix.uposcommon.core.v1_14_0001.util.GetPHInfomation.SetDeviceInformation("", abyDevicePortInit, 0x60040002, m_objPortControl);
 					}
 
 				default:

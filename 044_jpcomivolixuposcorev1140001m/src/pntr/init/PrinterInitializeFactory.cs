@@ -1,4 +1,5 @@
 using System;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 {
 	/// <summary>
@@ -81,7 +82,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
         /// <param name="strClassName">A class name of PrinterInitialization Object is created.</param>
         /// <param name="strClassAssem">Delegation class when making a PrinterInitialization Object.</param>
         /// <returns>Return new created PrinterInitialization Object</returns>
-        public static BasePrinterInitialization CreateInstance(jp.co.mivolix.pos.comm.v4_0002.BasePortControl port, string strClassName, string strClassAssem)
+        public static BasePrinterInitialization CreateInstance(jp.co.mivolix.pos.comm.v4_0001.BasePortControl port, string strClassName, string strClassAssem)
         {
             BasePrinterInitialization init = null;
             PrinterInitializeStruct structInit = null;
@@ -154,7 +155,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
         /// It leaves it off the Hash Map when asked.
         /// </summary>
         /// <param name="port">jp.co.mivolix.pos.comm.BasePortControl given by PrinterServiceManager class.</param>
-        public static void DeleteInstance(jp.co.mivolix.pos.comm.v4_0002.BasePortControl port)
+        public static void DeleteInstance(jp.co.mivolix.pos.comm.v4_0001.BasePortControl port)
         {
             PrinterInitializeStruct structInit = null;
             if (port == null)

@@ -1,3 +1,4 @@
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init {
 	using Microsoft.PointOfService;
 	using jp.co.mivolix.uposcommon;
@@ -250,7 +251,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init {
 				byte[] abyBuffer = new byte[4];
 				// Writes four zero bytes to the port handler with code 1610874882, the same code
 				// CheckMIVOLIXDeviceForPCS uses to store a pass.
-				jp.co.mivolix.uposcommon.core.v1_14_0001m.util.GetPHInfomation.SetDeviceInformation("", abyBuffer, 1610874882, m_objPortControl);
+				jp.co.mivolix.uposcommon.core.v1_14_0001.util.GetPHInfomation.SetDeviceInformation("", abyBuffer, 1610874882, m_objPortControl);
 			}
 		}
 

@@ -1,3 +1,4 @@
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init {
 	using Microsoft.PointOfService;
 	using jp.co.mivolix.uposcommon;

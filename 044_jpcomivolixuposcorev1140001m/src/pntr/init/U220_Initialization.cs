@@ -6,7 +6,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init {
 	using Microsoft.PointOfService;
 	using jp.co.mivolix.uposcommon;
 	using jp.co.mivolix.uposcommon.util;
-	using jp.co.mivolix.pos.comm.v4_0002;
+	using jp.co.mivolix.pos.comm.v4_0001;
 
 	/// <summary>
 	/// U220 family: adds kanji two-way printing, power-on reporting set through the factory
@@ -221,7 +221,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init {
 			}
 			int iErrorResp = 0;
 			byte[] checkByteData = null;
-			PortHandlerIOStruct uposh_data = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.GetPHInfomation.GetDeviceInformation("", 1074003970, m_objPortControl);
+			PortHandlerIOStruct uposh_data = jp.co.mivolix.uposcommon.core.v1_14_0001.util.GetPHInfomation.GetDeviceInformation("", 1074003970, m_objPortControl);
 			// Only a 4-byte reply is read as a status code; any other length leaves it 0, which
 			// passes.
 			int iLen = uposh_data.GetRecvByte();
@@ -255,7 +255,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init {
 					}
 					finally {
 						// The pass (0) or fail (1) result is stored even when the check throws.
-						jp.co.mivolix.uposcommon.core.v1_14_0001m.util.GetPHInfomation.SetDeviceInformation("", checkByteData, 1610874882, m_objPortControl);
+						jp.co.mivolix.uposcommon.core.v1_14_0001.util.GetPHInfomation.SetDeviceInformation("", checkByteData, 1610874882, m_objPortControl);
 					}
 					break;
 			}

@@ -4,16 +4,19 @@ using System.IO;
 using System.Text;
 
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 using Microsoft.PointOfService;		//UnifiedPosErrorID
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001m.stat;
-using jp.co.mivolix.upos.core.v1_14_0001m.ej;
-using jp.co.mivolix.upos.core.v1_14_0001m.ej.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
+using jp.co.mivolix.upos.core.v1_14_0001T1.ej;
+using jp.co.mivolix.upos.core.v1_14_0001T1.ej.io;
 
-using jp.co.mivolix.pos.comm.v4_0002;
+using jp.co.mivolix.pos.comm.v4_0001;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using BaseConfirmState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.BaseConfirmState;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
 {

@@ -1,9 +1,9 @@
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
 {
 	using System;
 
-	using Mivolix.OPOS.UPOS.Utility;
-    using jp.co.mivolix.pos.comm.v4_0002;
+    using jp.co.mivolix.pos.comm.v4_0001;
 	
 	using Microsoft.PointOfService;
 	

@@ -1,5 +1,7 @@
 using System;
 using jp.co.mivolix.uposcommon;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using CommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 {

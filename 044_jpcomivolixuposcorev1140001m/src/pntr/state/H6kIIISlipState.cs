@@ -1,3 +1,4 @@
+using StateEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.StateEvent;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 {
 	/// <summary>

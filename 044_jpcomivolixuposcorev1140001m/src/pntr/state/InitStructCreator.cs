@@ -1,6 +1,7 @@
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
 using System;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 {

@@ -3,9 +3,10 @@ using System.Collections;
 using System.Reflection;
 using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m;
+using jp.co.mivolix.uposcommon.core.v1_14_0001;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 {

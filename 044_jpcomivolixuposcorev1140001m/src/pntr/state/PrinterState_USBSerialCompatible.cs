@@ -1,10 +1,11 @@
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 {
 	using System;
 	using System.Reflection;
 
 	using CommonMICRService = jp.co.mivolix.upos.core.v1_14_0001m.micr.CommonMICRService;
-	using CommonConvert     = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.CommonConvert;
+	using CommonConvert     = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonConvert;
 	using IllegalParameterException = jp.co.mivolix.uposcommon.IllegalParameterException;
 
 	public class PrinterState_USBSerialCompatible : BasePrinterState ,BaseConfirmState ,BaseState_USBSerialCompatible ,BaseStateAnalyzer ,BaseMICRState ,BaseCheckState ,StateCallback 
