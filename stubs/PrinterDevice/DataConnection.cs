@@ -1,7 +1,8 @@
 // Stand-in for the printer hardware, not the real product: one data connection (TCP) to the stand-in
 // printer. It records every byte received, walks the ESC/POS stream and answers the requests the
 // service objects wait for (automatic status, real-time status, GS I, the 37 xx replies, job ids),
-// and plays the scanner attached to the printer (peripheral status, FS ( P data reads).
+// plays the scanner attached to the printer (peripheral status, FS ( P data reads) and the check unit's
+// MICR reader (FS a reads, form feed ejects the check).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -142,6 +143,16 @@ namespace PrinterDevice
 
 		private void Handle(byte[] c)
 		{
+			if (c[0] == 0x0C)
+			{
+				// FF: a check taken in is pushed out.
+				if (m_objState.Check == PrinterState.CHECK_SELECTED)
+				{
+					Log("FF check eject");
+					m_objState.EjectCheck();
+				}
+				return;
+			}
 			if (c.Length < 2)
 			{
 				return;
@@ -336,6 +347,11 @@ namespace PrinterDevice
 
 		private void HandleFs(byte[] c)
 		{
+			if (c[1] == 0x61 && c[2] == 0x30)
+			{
+				ReadMicr();
+				return;
+			}
 			if (c[1] != 0x28 || c.Length < 6)
 			{
 				return;
@@ -379,6 +395,29 @@ namespace PrinterDevice
 					}
 					break;
 			}
+		}
+
+		/// <summary>FS a 0 n: the MICR reader takes the check in and reads its line. Reply 37 2A, status 48
+		/// (bit 3: a read state and a line after the last 1F follow), read state 40 + code (0 read, 2 no
+		/// check, 6 no characters), 1F, the line, 00.</summary>
+		private void ReadMicr()
+		{
+			byte[] abyLine = new byte[0];
+			int iCode = 0;
+			if (!m_objState.SelectCheck())
+			{
+				iCode = 2;
+			}
+			else
+			{
+				abyLine = Encoding.ASCII.GetBytes(m_objState.MicrLine);
+				if (abyLine.Length == 0)
+				{
+					iCode = 6;
+				}
+			}
+			Log("FS a 0 MICR read, state " + iCode);
+			Send(Concat(new byte[] { 0x37, 0x2A, 0x48, (byte)(0x40 + iCode), 0x1F }, abyLine, new byte[] { 0x00 }));
 		}
 
 		/// <summary>The scanner read a label: it waits in the buffer until FS ( P 50 fetches it. False

@@ -1,6 +1,6 @@
 // Stand-in for the printer hardware, not the real product: the state of the stand-in printer (cover,
-// paper, offline, power, drawer, memory switches and the settings it reports about itself) and the
-// status bytes built from it (automatic status block, real-time status, extended status).
+// paper, offline, power, drawer, check unit, memory switches and the settings it reports about itself)
+// and the status bytes built from it (automatic status block, real-time status, extended status).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -14,6 +14,12 @@ namespace PrinterDevice
 		public const int PAPER_NEAR_END = 1;
 		public const int PAPER_OUT = 2;
 
+		// Where the check is in the check unit (slip/validation path with the MICR reader and scanner).
+		public const int CHECK_NONE = 0;		// no check
+		public const int CHECK_INSERTED = 1;	// in the slot, not taken in
+		public const int CHECK_SELECTED = 2;	// taken in (clamped) at the print position
+		public const int CHECK_EJECTED = 3;	// pushed out, waiting to be taken
+
 		/// <summary>Raised (outside the lock) whenever a status bit may have changed.</summary>
 		public event Action StatusChanged;
 
@@ -26,6 +32,11 @@ namespace PrinterDevice
 		private bool m_bDrawerOpen = false;
 		private int m_iDrawerTime;
 		private Timer m_objDrawerTimer = null;
+		private int m_iCheck = CHECK_NONE;
+		private string m_strMicrLine = "";
+		private byte[] m_abyCheckImage = null;
+		private int m_iCheckTime;
+		private Timer m_objCheckTimer = null;
 
 		// The memory switches (banks 1-8, '0'/'1' each), customized values and NV user records
 		// the service objects read and write.
@@ -39,8 +50,9 @@ namespace PrinterDevice
 		public int PaperWidth { get; private set; }
 		public string FirmVersion { get { return "1.00"; } }
 
-		public PrinterState(string strSerialNo, string strModelName, string strLanguage, int iPaperWidth, int iDrawerTime)
+		public PrinterState(string strSerialNo, string strModelName, string strLanguage, int iPaperWidth, int iDrawerTime, int iCheckTime)
 		{
+			m_iCheckTime = iCheckTime;
 			// GS I D answers 10 characters.
 			SerialNo = (strSerialNo + "0000000000").Substring(0, 10);
 			ModelName = strModelName;
@@ -103,6 +115,82 @@ namespace PrinterDevice
 			FireChanged();
 		}
 
+		public int Check { get { lock (m_objLock) return m_iCheck; } }
+
+		/// <summary>The MICR line printed on the check in the unit ("" for none).</summary>
+		public string MicrLine { get { lock (m_objLock) return m_strMicrLine; } }
+
+		/// <summary>The image the scanner reads from the check (null: a blank one).</summary>
+		public byte[] CheckImage { get { lock (m_objLock) return m_abyCheckImage; } }
+
+		/// <summary>A check put in the slot, with its MICR line; false while another check is in the unit.</summary>
+		public bool InsertCheck(string strMicrLine)
+		{
+			lock (m_objLock)
+			{
+				if (m_iCheck != CHECK_NONE)
+				{
+					return false;
+				}
+				m_iCheck = CHECK_INSERTED;
+				m_strMicrLine = strMicrLine;
+			}
+			FireChanged();
+			return true;
+		}
+
+		public void SetCheckImage(byte[] abyImage)
+		{
+			lock (m_objLock) m_abyCheckImage = abyImage;
+		}
+
+		/// <summary>The unit takes the inserted check in (reading or printing on it).</summary>
+		public bool SelectCheck()
+		{
+			lock (m_objLock)
+			{
+				if (m_iCheck != CHECK_INSERTED && m_iCheck != CHECK_SELECTED)
+				{
+					return false;
+				}
+				m_iCheck = CHECK_SELECTED;
+			}
+			FireChanged();
+			return true;
+		}
+
+		/// <summary>The unit pushes the check out; it is taken after the check time (0: only by command).</summary>
+		public void EjectCheck()
+		{
+			lock (m_objLock)
+			{
+				if (m_iCheck != CHECK_SELECTED)
+				{
+					return;
+				}
+				m_iCheck = CHECK_EJECTED;
+				if (m_iCheckTime > 0)
+				{
+					m_objCheckTimer = new Timer(o => RemoveCheck(), null, m_iCheckTime, Timeout.Infinite);
+				}
+			}
+			FireChanged();
+		}
+
+		public void RemoveCheck()
+		{
+			lock (m_objLock)
+			{
+				m_iCheck = CHECK_NONE;
+				if (m_objCheckTimer != null)
+				{
+					m_objCheckTimer.Dispose();
+					m_objCheckTimer = null;
+				}
+			}
+			FireChanged();
+		}
+
 		private void FireChanged()
 		{
 			Action objHandler = StatusChanged;
@@ -112,7 +200,10 @@ namespace PrinterDevice
 			}
 		}
 
-		/// <summary>Automatic status block: 4 bytes, byte 0 with bit 4 set and bits 0, 1, 7 clear.</summary>
+		/// <summary>Automatic status block: 4 bytes, byte 0 with bit 4 set and bits 0, 1, 7 clear. The
+		/// check unit's bits are the slip printers' layout: byte 2 bit 5 / bit 6 set while no paper is at
+		/// the top / bottom sensor, bit 3 waiting for removal; byte 3 bit 0 / bit 1 set while the slip is
+		/// not selected / not printable, bit 6 set while no paper is at the ejection sensor.</summary>
 		public byte[] GetAsb()
 		{
 			lock (m_objLock)
@@ -124,16 +215,32 @@ namespace PrinterDevice
 				byte byB2 = 0x00;
 				if (m_iPaper != PAPER_OK) byB2 |= 0x03;
 				if (m_iPaper == PAPER_OUT) byB2 |= 0x0C;
-				return new byte[] { byB0, 0x00, byB2, 0x00 };
+				byte byB3 = 0x00;
+				switch (m_iCheck)
+				{
+					case CHECK_NONE:
+						byB2 |= 0x60;
+						byB3 |= 0x43;
+						break;
+					case CHECK_INSERTED:
+						byB3 |= 0x03;
+						break;
+					case CHECK_EJECTED:
+						byB2 |= 0x68;
+						byB3 |= 0x03;
+						break;
+				}
+				return new byte[] { byB0, 0x00, byB2, byB3 };
 			}
 		}
 
-		/// <summary>Extended status: 39 s 40 00, s with bit 6 set and bit 2 for "offline".</summary>
+		/// <summary>Extended status: 39 s 40 00, s with bit 6 set, bit 2 for "offline", bits 0 and 1 set
+		/// (the MICR and card paths of the check unit not selected).</summary>
 		public byte[] GetExtAsb()
 		{
 			lock (m_objLock)
 			{
-				byte byStatus = 0x40;
+				byte byStatus = 0x43;
 				if (m_bCoverOpen || m_iPaper == PAPER_OUT || m_bOffline) byStatus |= 0x04;
 				return new byte[] { 0x39, byStatus, 0x40, 0x00 };
 			}
@@ -219,10 +326,10 @@ namespace PrinterDevice
 		{
 			lock (m_objLock)
 			{
-				return string.Format("power {0} offline {1} cover {2} paper {3} drawer {4}",
+				return string.Format("power {0} offline {1} cover {2} paper {3} drawer {4} check {5}",
 					m_bPowerOn ? "on" : "off", m_bOffline ? "on" : "off", m_bCoverOpen ? "open" : "close",
 					m_iPaper == PAPER_OK ? "ok" : (m_iPaper == PAPER_NEAR_END ? "near-end" : "out"),
-					m_bDrawerOpen ? "open" : "close");
+					m_bDrawerOpen ? "open" : "close", new string[] { "none", "inserted", "selected", "ejected" }[m_iCheck]);
 			}
 		}
 	}

@@ -1,11 +1,11 @@
 // Stand-in for the printer hardware, not the real product: a console program that plays a network
 // receipt printer on the local machine for the service objects (data over TCP, control frames over
 // UDP), records what it receives, and takes line commands (stdin or a control TCP port) that open the
-// cover, take the paper out, put it offline or off, open/close the drawer, or have the attached scanner
-// read a label.
+// cover, take the paper out, put it offline or off, open/close the drawer, have the attached scanner
+// read a label, or put a check (its MICR line, its image) into the check unit and take it out.
 //
 // PrinterDevice.exe [--address 127.0.0.1] [--tcp-port 9100] [--udp-port 3289] [--control-port 9191]
-//                   [--record printer-record.bin] [--time-limit 600] [--drawer-time 2000]
+//                   [--record printer-record.bin] [--time-limit 600] [--drawer-time 2000] [--check-time 2000]
 //                   [--serial STANDIN001] [--model m30II] [--language ANK] [--paper-width 80]
 //                   [--ignore-stdin] [--verbose]
 using System;
@@ -31,7 +31,7 @@ namespace PrinterDevice
 			Dictionary<string, string> mapOption = new Dictionary<string, string>
 			{
 				{ "address", "127.0.0.1" }, { "tcp-port", "9100" }, { "udp-port", "3289" }, { "control-port", "9191" },
-				{ "record", "printer-record.bin" }, { "time-limit", "600" }, { "drawer-time", "2000" },
+				{ "record", "printer-record.bin" }, { "time-limit", "600" }, { "drawer-time", "2000" }, { "check-time", "2000" },
 				{ "serial", "STANDIN001" }, { "model", "m30II" }, { "language", "ANK" }, { "paper-width", "80" },
 			};
 			bool bIgnoreStdin = false;
@@ -53,7 +53,8 @@ namespace PrinterDevice
 				else
 				{
 					Console.Error.WriteLine("usage: PrinterDevice.exe [--address A] [--tcp-port N] [--udp-port N] [--control-port N (0: none)]"
-						+ " [--record FILE] [--time-limit SECONDS] [--drawer-time MS (0: until 'drawer close')] [--serial S] [--model M]"
+						+ " [--record FILE] [--time-limit SECONDS] [--drawer-time MS (0: until 'drawer close')]"
+						+ " [--check-time MS (0: until 'check remove')] [--serial S] [--model M]"
 						+ " [--language L] [--paper-width 80|58] [--ignore-stdin] [--verbose]");
 					return 2;
 				}
@@ -64,7 +65,7 @@ namespace PrinterDevice
 			int iTimeLimit = int.Parse(mapOption["time-limit"]);
 
 			s_objState = new PrinterState(mapOption["serial"], mapOption["model"], mapOption["language"],
-				int.Parse(mapOption["paper-width"]), int.Parse(mapOption["drawer-time"]));
+				int.Parse(mapOption["paper-width"]), int.Parse(mapOption["drawer-time"]), int.Parse(mapOption["check-time"]));
 			s_objState.StatusChanged += OnStatusChanged;
 			s_objRecord = new RecordFile(mapOption["record"]);
 
@@ -232,7 +233,8 @@ namespace PrinterDevice
 
 		/// <summary>
 		/// One control command: cover open|close, paper ok|near-end|out, offline on|off, power on|off,
-		/// drawer open|close, memsw BANK BITS, scan [LABEL], status, quit. Answers "OK &lt;state&gt;" or "ERR &lt;reason&gt;".
+		/// drawer open|close, memsw BANK BITS, scan [LABEL], check insert [MICR LINE], check image [FILE],
+		/// check remove, status, quit. Answers "OK &lt;state&gt;" or "ERR &lt;reason&gt;".
 		/// </summary>
 		public static string Execute(string strLine)
 		{
@@ -285,6 +287,30 @@ namespace PrinterDevice
 					}
 					break;
 				}
+				case "check":
+				{
+					// The MICR line and the file name as typed (the rest of the line).
+					string strRest = strLine.Trim().Substring(5).Trim();
+					strRest = strRest.Length > strArg.Length ? strRest.Substring(strArg.Length).Trim() : "";
+					if (strArg == "insert")
+					{
+						if (!s_objState.InsertCheck(strRest)) return "ERR a check is in the unit";
+					}
+					else if (strArg == "image")
+					{
+						try
+						{
+							s_objState.SetCheckImage(strRest.Length == 0 ? null : File.ReadAllBytes(strRest));
+						}
+						catch (Exception e)
+						{
+							return "ERR " + e.Message;
+						}
+					}
+					else if (strArg == "remove") s_objState.RemoveCheck();
+					else return "ERR check insert [MICR LINE]|image [FILE]|remove";
+					break;
+				}
 				case "status":
 					break;
 				case "quit":
@@ -292,7 +318,7 @@ namespace PrinterDevice
 					Quit(0);
 					break;
 				default:
-					return "ERR unknown command: cover, paper, offline, power, drawer, memsw, scan, status, quit";
+					return "ERR unknown command: cover, paper, offline, power, drawer, memsw, scan, check, status, quit";
 			}
 			return "OK " + s_objState.Describe();
 		}
