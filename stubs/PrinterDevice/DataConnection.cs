@@ -2,9 +2,11 @@
 // printer. It records every byte received, walks the ESC/POS stream and answers the requests the
 // service objects wait for (automatic status, real-time status, GS I, the 37 xx replies, job ids),
 // plays the scanner attached to the printer (peripheral status, FS ( P data reads) and the check unit's
-// MICR reader (FS a reads, form feed ejects the check).
+// MICR reader (FS a reads, form feed ejects the check) and check scanner (GS ( G scans, the image sent
+// in 37 74 packets, one per ACK).
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;
@@ -34,6 +36,11 @@ namespace PrinterDevice
 		// each closed by CR.
 		private bool m_bScannerInput = false;
 		private byte[] m_abyScanned = new byte[0];
+
+		// FS ( g 40 48 m: the scan color (1 monochrome, 8 grayscale); the scan's packets not yet sent,
+		// the next one going out on each ACK.
+		private int m_iScanColor = 1;
+		private readonly Queue<byte[]> m_queueScanPackets = new Queue<byte[]>();
 
 		// Job-end replies (37 22 ...) wait here while the printer is halted.
 		private readonly List<byte[]> m_listHeld = new List<byte[]>();
@@ -143,6 +150,19 @@ namespace PrinterDevice
 
 		private void Handle(byte[] c)
 		{
+			if (c[0] == 0x06 || c[0] == 0x18)
+			{
+				// ACK: the next packet of a scan; CAN: the scan is stopped.
+				if (c[0] == 0x18)
+				{
+					m_queueScanPackets.Clear();
+				}
+				if (m_queueScanPackets.Count > 0)
+				{
+					Send(m_queueScanPackets.Dequeue());
+				}
+				return;
+			}
 			if (c[0] == 0x0C)
 			{
 				// FF: a check taken in is pushed out.
@@ -277,6 +297,18 @@ namespace PrinterDevice
 						Send(new byte[] { 0x37, 0x72, 0x40, 0x00 });
 					}
 					break;
+				case 0x47:
+					// GS ( G 32 48: the check unit's condition, ':' and nothing in process. GS ( G 65: scan the check.
+					if (byFn == 0x20)
+					{
+						Log("GS ( G check condition");
+						Send(new byte[] { 0x37, 0x3A, 0x40, 0x00 });
+					}
+					else if (byFn == 0x41)
+					{
+						ScanCheck();
+					}
+					break;
 				case 0x43:
 					// GS ( C m fn key...: NV user memory records.
 					if (c.Length >= 10)
@@ -358,6 +390,13 @@ namespace PrinterDevice
 			}
 			switch (c[2])
 			{
+				case 0x67:
+					// FS ( g 40 48 color ...: the scan's color.
+					if (c[5] == 0x28 && c.Length >= 8)
+					{
+						m_iScanColor = c[7];
+					}
+					break;
 				case 0x65:
 					// FS ( e 51 m: extended status back on/off.
 					if (c[5] == 0x33 && c.Length >= 7)
@@ -418,6 +457,69 @@ namespace PrinterDevice
 			}
 			Log("FS a 0 MICR read, state " + iCode);
 			Send(Concat(new byte[] { 0x37, 0x2A, 0x48, (byte)(0x40 + iCode), 0x1F }, abyLine, new byte[] { 0x00 }));
+		}
+
+		/// <summary>GS ( G 65: the check scanner takes the check in and sends its image in ASCII packets
+		/// 37 74 id ... 00 (id bit 6 set, bit 1 for an information block, bit 0 while more follow): the
+		/// file block (46, length, 1F, type 40, result 40; without a check type 60, result 41 paper
+		/// gone), the size block (53 1F format 1F faces 1F colors 1F quality 1F width 1F height; width in
+		/// bytes for monochrome) and the image rows as hexadecimal digits, a bit or a byte a pixel (bit
+		/// set: black; byte: gray level).</summary>
+		private void ScanCheck()
+		{
+			m_queueScanPackets.Clear();
+			if (!m_objState.SelectCheck())
+			{
+				Log("GS ( G scan: no check");
+				Send(new byte[] { 0x37, 0x74, 0x42, 0x46, 0x30, 0x1F, 0x60, 0x41, 0x00 });
+				return;
+			}
+			byte[] abyImage = m_objState.CheckImage;
+			using (Bitmap objImage = abyImage != null ? new Bitmap(new MemoryStream(abyImage)) : BlankCheck())
+			{
+				bool bMono = m_iScanColor != 0x08;
+				int iRow = bMono ? (objImage.Width + 7) / 8 : objImage.Width;
+				byte[] abyRaster = new byte[iRow * objImage.Height];
+				for (int y = 0; y < objImage.Height; y++)
+				{
+					for (int x = 0; x < objImage.Width; x++)
+					{
+						int iLevel = (int)(objImage.GetPixel(x, y).GetBrightness() * 255 + 0.5);
+						if (!bMono)
+						{
+							abyRaster[y * iRow + x] = (byte)iLevel;
+						}
+						else if (iLevel < 128)
+						{
+							abyRaster[y * iRow + x / 8] |= (byte)(0x80 >> (x % 8));
+						}
+					}
+				}
+				Log("GS ( G scan: " + objImage.Width + "x" + objImage.Height + (bMono ? " monochrome" : " grayscale"));
+				m_queueScanPackets.Enqueue(new byte[] { 0x37, 0x74, 0x43, 0x46, 0x30, 0x1F, 0x40, 0x40, 0x00 });
+				m_queueScanPackets.Enqueue(Concat(new byte[] { 0x37, 0x74, 0x43, 0x53, 0x1F },
+					Encoding.ASCII.GetBytes(string.Join("\u001F", "0", "1", bMono ? "1" : "8", "0", iRow.ToString(), objImage.Height.ToString())), new byte[] { 0x00 }));
+				const int PACKET_BYTES = 2048;
+				for (int i = 0; i < abyRaster.Length; i += PACKET_BYTES)
+				{
+					int iCount = Math.Min(PACKET_BYTES, abyRaster.Length - i);
+					byte[] abyHex = Encoding.ASCII.GetBytes(BitConverter.ToString(abyRaster, i, iCount).Replace("-", ""));
+					byte byId = (byte)(i + iCount < abyRaster.Length ? 0x41 : 0x40);
+					m_queueScanPackets.Enqueue(Concat(new byte[] { 0x37, 0x74, byId }, abyHex, new byte[] { 0x00 }));
+				}
+			}
+			Send(m_queueScanPackets.Dequeue());
+		}
+
+		// The image of a check without one given: white, 800 x 360.
+		private static Bitmap BlankCheck()
+		{
+			Bitmap objBlank = new Bitmap(800, 360);
+			using (Graphics objGraphics = Graphics.FromImage(objBlank))
+			{
+				objGraphics.Clear(Color.White);
+			}
+			return objBlank;
 		}
 
 		/// <summary>The scanner read a label: it waits in the buffer until FS ( P 50 fetches it. False
