@@ -12,7 +12,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 /// Method interface to achieve PrintBitmap.
 /// When adding a printer support method, implement it with the inherited class.
 /// </remarks>
-internal interface BaseBitmapGradation
+public interface BaseBitmapGradation
 	{
 		// Sets gradiation type
 		void SetGradationType(int iGradationType);

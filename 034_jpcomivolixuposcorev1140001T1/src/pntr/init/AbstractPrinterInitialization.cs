@@ -425,6 +425,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
         /// デバイス情報
         /// </summary>
         public DeviceInfo m_objDeviceInfo = new DeviceInfo();
+        // The initializations of core v1_14_0001 models name the device information by the fields of that core's
+        // base; here they read and write m_objDeviceInfo.
+        protected int m_iOtherFunction { get { return m_objDeviceInfo.GetOtherFunction(); } set { m_objDeviceInfo.SetOtherFunction(value); } }
+        protected int m_iDeviceLanguageType { get { return m_objDeviceInfo.GetLanguageType(); } set { m_objDeviceInfo.SetLanguageType(value); } }
+        protected int m_iDeviceID { get { return m_objDeviceInfo.GetDeviceID(); } }
+        protected byte[][] m_abyCurrentMemorySwitch { get { return m_objDeviceInfo.GetMemorySwitch(); } }
+        protected bool m_bOfflineCommandExecuteFunction { get { return (m_objDeviceInfo.GetOtherFunction() & 0x08000000) != 0; } }
 
         /// <summary>
         /// 排他用オブジェクト
@@ -637,7 +644,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
         /// <summary>
         /// オフラインコマンド実行設定の初期化
         /// </summary>
-        protected abstract void InitializeOfflineCommandExecuteSetting();
+        // Virtual: the initializations of core v1_14_0001 models (written for a base without this step) have no offline command execute function.
+        protected virtual void InitializeOfflineCommandExecuteSetting() { }
         #endregion
 
         #region プロパティ

@@ -2,7 +2,8 @@ using System;
 using System.Net;
 using System.IO;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.image;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 using jp.co.mivolix.uposcommon;
 using CommonStruct = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct;
 
@@ -14,7 +15,7 @@ namespace jp.co.mivolix.upos.T90II.pntr.image
 	/// $Revision: 3721 $
 	/// </summary>
 	/// <since>1.5.0000</since>
-	public class T90II_PrintBitmapGradation : jp.co.mivolix.upos.core.v1_14_0001.pntr.image.PrintBitmap, jp.co.mivolix.upos.core.v1_14_0001.pntr.BaseBitmapGradation
+	public class T90II_PrintBitmapGradation : jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image.PrintBitmap, jp.co.mivolix.upos.core.v1_14_0001T1.pntr.BaseBitmapGradation
 	{
 		#region メンバ変数
 		/// <summary>グラデーションタイプ</summary>

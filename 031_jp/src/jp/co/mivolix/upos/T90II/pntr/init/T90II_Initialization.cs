@@ -10,7 +10,7 @@ namespace jp.co.mivolix.upos.T90II.pntr.init
 	/// $Revision: 946 $
 	/// </summary>
 	/// <since>1.14.0000</since>
-	public class T90II_Initialization : jp.co.mivolix.upos.core.v1_14_0001.pntr.init.AbstractPrinterInitialization
+	public class T90II_Initialization : jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.AbstractPrinterInitialization
 	{
 		#region フィールド
 
@@ -317,7 +317,7 @@ namespace jp.co.mivolix.upos.T90II.pntr.init
 		protected override void CheckMIVOLIXDevice()
 		{
 			base.CheckMIVOLIXDevice();
-			jp.co.mivolix.upos.core.v1_14_0001.pntr.init.Verifiability objVerifiability = new jp.co.mivolix.upos.core.v1_14_0001.pntr.init.Verifiability();
+			jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.Verifiability objVerifiability = new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.Verifiability();
 			int iPattern = (new Random((int)(DateTime.Now.Ticks / 10000L))).Next();
 
 			//ベリファイアビリティ検査コマンドの絞込みのため、実行前にパターン番号の3バイト目を落とす
