@@ -1,8 +1,4 @@
-using jp.co.mivolix.upos.core.v1_14_0001;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.dev;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.constant;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.util;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 
 namespace jp.co.mivolix.upos.T82II.pntr
 {

@@ -12,6 +12,7 @@ namespace PrinterJobs.Tests
     {
         [Theory]
         [InlineData("TM-T20III")]
+        [InlineData("TM-T82III")]
         public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device)
         {
             using (var rig = new PrinterRig(device))
