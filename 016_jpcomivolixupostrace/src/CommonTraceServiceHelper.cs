@@ -105,7 +105,7 @@ namespace jp.co.mivolix.upos.trace {
 		/// A null parameter array logs as empty parentheses. A null element inside the array logs
 		/// as "null".
 		/// </summary>
-		public virtual void CallMethod(long lIndex, string strMethodName, object[] aobjParams) {
+		public virtual void CallMethod(long lIndex, string strMethodName, params object[] aobjParams) {
 			if (this.m_objTrace == null) {
 				return;
 			}
@@ -130,7 +130,7 @@ namespace jp.co.mivolix.upos.trace {
 		/// Formats the same as CallMethod except for the "CallEnd" tag, so a call and its end can
 		/// be paired by the index.
 		/// </summary>
-		public virtual void CallEndMethod(long lIndex, string strMethodName, object[] aobjParams) {
+		public virtual void CallEndMethod(long lIndex, string strMethodName, params object[] aobjParams) {
 			if (this.m_objTrace == null) {
 				return;
 			}
@@ -176,6 +176,10 @@ namespace jp.co.mivolix.upos.trace {
 			sb.Append(this.CreateObjectString(objSetValue));
 
 			this.m_objTrace.WriteTraceFile(sb.ToString());
+		}
+
+		public virtual void ReturnFunction(long lIndex, string strFunctionName) {
+			this.ReturnFunction(lIndex, strFunctionName, false, null);
 		}
 
 		/// <summary>

@@ -6,14 +6,21 @@ using System.Collections.Generic;
 namespace Microsoft.PointOfService
 {
     /// <summary>
-    /// Contract with PosExplorer (written in PosExplorer.cs): PosExplorer.CreateInstance sets DevicePath and fills
-    /// ConfigurationProperties with the device's &lt;Property&gt; values from the POS configuration;
+    /// Contract with PosExplorer (written in PosExplorer.cs): a service object constructed while PosExplorer.CreateInstance
+    /// creates a device's service object gets that device's DevicePath and a ConfigurationProperties copy of its
+    /// &lt;Property&gt; values from the POS configuration;
     /// GetConfigurationProperty answers from that dictionary (null when the name is absent or nothing was set).
     /// </summary>
     public abstract class PosCommon
     {
         protected PosCommon()
         {
+            DeviceInfo device = PosExplorer.Creating;
+            if (device != null)
+            {
+                DevicePath = device.HardwarePath;
+                ConfigurationProperties = new Dictionary<string, string>(device.Properties);
+            }
         }
 
         public string DevicePath { get; set; }

@@ -41,10 +41,26 @@ namespace Microsoft.PointOfService
             {
                 throw new ArgumentNullException("device");
             }
-            PosCommon instance = (PosCommon)Activator.CreateInstance(device.ServiceObjectClass);
-            instance.DevicePath = device.HardwarePath;
-            instance.ConfigurationProperties = new Dictionary<string, string>(device.Properties);
-            return instance;
+            // Every service object constructed meanwhile on this thread takes the device (PosCommon's constructor):
+            // the one created and any that it creates itself, as the trace wrappers create the real one.
+            t_creating = device;
+            try
+            {
+                return (PosCommon)Activator.CreateInstance(device.ServiceObjectClass);
+            }
+            finally
+            {
+                t_creating = null;
+            }
+        }
+
+        [ThreadStatic]
+        private static DeviceInfo t_creating;
+
+        /// <summary>The device whose service object CreateInstance is creating on this thread, else null.</summary>
+        internal static DeviceInfo Creating
+        {
+            get { return t_creating; }
         }
 
         private static List<DeviceInfo> FindDevices()

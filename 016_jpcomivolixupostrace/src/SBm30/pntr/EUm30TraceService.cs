@@ -15,7 +15,7 @@ namespace jp.co.mivolix.upos.trace.SBm30.pntr
     {
       // Loads the model's printer service by assembly and type name; this trace service forwards
       // to it.
-      m_objInnerService = (PosPrinter)m_objHelper.CreateServiceInstance("Mivolix.opos.tm.service.SBm30", "jp.co.mivolix.upos.SBm30.pntr.SBm30Service");
+      m_objInnerService = (PosPrinter)m_objHelper.CreateServiceInstance("Mivolix.opos.tm.service.generic", "jp.co.mivolix.upos.generic.pntr.SBm30Service");
 
       m_strDeviceName = "SB-m30";
     }

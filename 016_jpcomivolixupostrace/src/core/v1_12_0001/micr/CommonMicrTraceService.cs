@@ -1,7 +1,6 @@
 using System;
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.trace.core.v1_12_0001;
-using jp.co.mivolix.upos.trace.core.v1_12_0001.common;
 
 namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 {

@@ -1,5 +1,4 @@
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.trace.helper.v1_12_0002;
 
 namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
 {

@@ -5,7 +5,6 @@ using System.Runtime.Remoting;
 
 using DevCore = Microsoft.PointOfService;
 
-using Common = jp.co.mivolix.upos.core.v1_14_0001;
 
 namespace jp.co.mivolix.upos.trace.core.v1_14_0001.disp
 {

@@ -42,7 +42,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001.micr
 		//
 		public CommonMicrTraceService() {
 			// Generate Trace Helper
-			m_objHelper = new jp.co.mivolix.upos.trace.core.v1_14_0001.CommonTraceServiceHelper();
+			m_objHelper = new jp.co.mivolix.upos.trace.CommonTraceServiceHelper();
 
 			m_strDeviceCategory = "Micr";
 		}

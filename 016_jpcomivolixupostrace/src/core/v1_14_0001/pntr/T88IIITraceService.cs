@@ -9,7 +9,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001.pntr {
         /// this to succeed.
         /// </summary>
         public T88IIITraceService() {
-            m_objInnerService = (PosPrinter)m_objHelper.CreateServiceInstance("Mivolix.opos.tm.service.v1_14_0001", "jp.co.mivolix.upos.core.v1_14_0001.pntr.T88IIIService");
+            m_objInnerService = (PosPrinter)m_objHelper.CreateServiceInstance("Mivolix.opos.tm.service.T88V", "jp.co.mivolix.upos.T88V.pntr.T88IIIService");
             // Model name recorded for logging.
             m_strDeviceName = "TM-T88III";
         }

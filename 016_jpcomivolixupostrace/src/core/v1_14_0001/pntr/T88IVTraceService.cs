@@ -5,9 +5,9 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001.pntr {
     public class T88IVTraceService : CommonPosPrinterTraceService {
 
         public T88IVTraceService() {
-            // Library and type names must match the versioned namespace exactly, or creation
+            // Library and type names must match the real service's exactly, or creation
             // fails.
-            m_objInnerService = (PosPrinter)m_objHelper.CreateServiceInstance("Mivolix.opos.tm.service.v1_14_0001", "jp.co.mivolix.upos.core.v1_14_0001.pntr.T88IVService");
+            m_objInnerService = (PosPrinter)m_objHelper.CreateServiceInstance("Mivolix.opos.tm.service.T88V", "jp.co.mivolix.upos.T88V.pntr.T88IVService");
             // Keep it equal to the ServiceObject name so trace entries name the right model.
             m_strDeviceName = "TM-T88IV";
         }

@@ -1,6 +1,4 @@
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001m;
-using jp.co.mivolix.upos.device.v1_14_0001m;
 
 namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.disp
 {

@@ -1440,7 +1440,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.micr {
 		/// <exception cref="PosControlException">See Microsoft.PointOfService.Micr.DirectIO</exception>
 		public override DirectIOData DirectIO(int command, int data, object obj) {
 			long lIndex = GetCallIndex();
-			DirectIOData objDirectIOData = null;
+			DirectIOData objDirectIOData = new DirectIOData();
 
 			try {
 				// Record method start logging
