@@ -46,6 +46,12 @@ namespace Shared.Tests
 
         public readonly string Folder;
 
+        /// <summary>The stand-in's data port.</summary>
+        public int TcpPort
+        {
+            get { return m_tcpPort; }
+        }
+
         /// <param name="deviceOptions">options of the stand-in, e.g. "--drawer-time 0"</param>
         public DeviceRig(params string[] deviceOptions)
         {
@@ -55,19 +61,26 @@ namespace Shared.Tests
             m_registry = new PosRegistry(ControlAssembliesValue, Here, Path.Combine(m_folder, "Configuration.xml"));
             Environment.CurrentDirectory = Here;
 
-            var start = new ProcessStartInfo("mono",
-                "\"" + Path.Combine(Here, "..", "stubs", "PrinterDevice.exe") + "\" --control-port 0 --time-limit 300" +
-                " --tcp-port " + m_tcpPort + " --udp-port " + m_udpPort + " --record \"" + m_record + "\" " + string.Join(" ", deviceOptions))
+            m_device = StartStandIn("PrinterDevice", "--control-port 0 --time-limit 300" +
+                " --tcp-port " + m_tcpPort + " --udp-port " + m_udpPort + " --record \"" + m_record + "\" " + string.Join(" ", deviceOptions));
+        }
+
+        /// <summary>Starts the stand-in program out/stubs/&lt;name&gt;.exe (stdin and stdout redirected) and
+        /// waits for its "&lt;name&gt; listening" line.</summary>
+        public static Process StartStandIn(string name, string arguments)
+        {
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(Here, "..", "stubs", name + ".exe") + "\" " + arguments)
             {
                 UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true,
             };
             start.EnvironmentVariables.Remove("MONO_ENV_OPTIONS");
-            m_device = Process.Start(start);
-            string line = m_device.StandardOutput.ReadLine();
-            if (line == null || !line.StartsWith("PrinterDevice listening"))
+            Process process = Process.Start(start);
+            string line = process.StandardOutput.ReadLine();
+            if (line == null || !line.StartsWith(name + " listening"))
             {
-                throw new InvalidOperationException("the printer stand-in did not start: " + line);
+                throw new InvalidOperationException("the stand-in " + name + " did not start: " + line);
             }
+            return process;
         }
 
         /// <summary>Adds a device entry on the stand-in's ports: PhysicalDevice and ConfigurationFile
@@ -92,7 +105,7 @@ namespace Shared.Tests
             return this;
         }
 
-        private static int FreePort(ProtocolType protocol)
+        public static int FreePort(ProtocolType protocol)
         {
             using (var socket = new Socket(AddressFamily.InterNetwork,
                 protocol == ProtocolType.Tcp ? SocketType.Stream : SocketType.Dgram, protocol))
