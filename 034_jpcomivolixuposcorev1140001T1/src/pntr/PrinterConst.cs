@@ -7,6 +7,15 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 	/// <since> Ver1.0.0 </since>
 	public class PrinterConst
 	{
+		// Named by core v1_14_0001m's pntr/cmd/UnicodeAnalyzeESCSequence_thermal.cs (PTR_S_SLIP: the literal core
+		// v1_14_0001T1 has at the same place; the others: UPOS values).
+		public const int PTR_S_SLIP = 1;
+		public const int OPOS_E_EXTENDED = 114;
+		public const int PTR_BC_TEXT_NONE = -11;
+		public const int PTR_RP_NORMAL = 1;
+		public const int PTR_RP_RIGHT90 = 257;
+		public const int PTR_RP_LEFT90 = 258;
+		public const int PTR_RP_ROTATE180 = 259;
 		// Constants its users name that were missing here (values: the literals other core versions use at the same places, else UPOS values).
 		public const int CMDCTRLIST_BIG_FIVE = 950;
 		public const int PTR_CCS_UNICODE = 997;

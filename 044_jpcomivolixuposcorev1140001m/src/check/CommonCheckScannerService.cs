@@ -24,17 +24,22 @@ using jp.co.mivolix.upos.core.v1_14_0001m.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.init;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
-using BaseConfirmState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.BaseConfirmState;
 using PowerState = Microsoft.PointOfService.PowerState;
-using PrinterInitializeEvent = jp.co.mivolix.upos.core.v1_14_0001m.pntr.init.PrinterInitializeEvent;
-using PrinterResponseEvent = jp.co.mivolix.upos.core.v1_14_0001m.pntr.io.PrinterResponseEvent;
-using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.PrinterStateException;
 using BasePrinterInitialization = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.BasePrinterInitialization;
 using BasePrinterResponseAnalyzer = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.BasePrinterResponseAnalyzer;
 using BaseUPOSExceptionCreator = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.BaseUPOSExceptionCreator;
 using CommonServiceHelper = jp.co.mivolix.upos.core.v1_14_0001T1.CommonServiceHelper;
 using CommHelper = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper;
 using PrinterStateCapStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateCapStruct;
+using BaseCheckHealth = jp.co.mivolix.upos.core.v1_14_0001T1.BaseCheckHealth;
+using BaseConfirmState = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.BaseConfirmState;
+using CheckHealthCallback = jp.co.mivolix.upos.core.v1_14_0001T1.CheckHealthCallback;
+using PrinterInitializeEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.PrinterInitializeEvent;
+using PrinterResponseEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.PrinterResponseEvent;
+using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateException;
+using NotifyInitComplete = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.NotifyInitComplete;
+using NotifyPrinterResponse = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.NotifyPrinterResponse;
+using UpdateState = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.UpdateState;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 {

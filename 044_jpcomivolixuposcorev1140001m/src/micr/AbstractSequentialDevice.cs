@@ -3,6 +3,7 @@ using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
+using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateException;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 {
@@ -478,7 +479,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
         /// Received a response to the printer
         /// </summary>
         /// <param name="printerResponseEvent">Respond event of printer</param>
-        public override void NotifyPrinterResponse(jp.co.mivolix.upos.core.v1_14_0001m.pntr.io.PrinterResponseEvent printerResponseEvent)
+        public override void NotifyPrinterResponse(jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.PrinterResponseEvent printerResponseEvent)
         {
             //Super class for processing helper
             base.NotifyPrinterResponse(printerResponseEvent);

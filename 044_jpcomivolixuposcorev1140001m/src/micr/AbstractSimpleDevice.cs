@@ -1,6 +1,7 @@
 using System;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateException;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 {
     /// <summary>

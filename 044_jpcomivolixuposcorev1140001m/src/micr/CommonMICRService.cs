@@ -18,10 +18,6 @@ using jp.co.mivolix.upos.core.v1_14_0001m.pntr.init;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
 using jp.co.mivolix.upos.core.v1_14_0001m.micr.decode;
-using BaseConfirmState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.BaseConfirmState;
-using PrinterInitializeEvent = jp.co.mivolix.upos.core.v1_14_0001m.pntr.init.PrinterInitializeEvent;
-using PrinterResponseEvent = jp.co.mivolix.upos.core.v1_14_0001m.pntr.io.PrinterResponseEvent;
-using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.PrinterStateException;
 using BasePrinterInitialization = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.BasePrinterInitialization;
 using BasePrinterResponseAnalyzer = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.BasePrinterResponseAnalyzer;
 using BaseUPOSExceptionCreator = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.BaseUPOSExceptionCreator;
@@ -30,6 +26,15 @@ using CommonServiceHelper = jp.co.mivolix.upos.core.v1_14_0001T1.CommonServiceHe
 using StateEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.StateEvent;
 using CommHelper = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper;
 using PrinterStateCapStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateCapStruct;
+using BaseCheckHealth = jp.co.mivolix.upos.core.v1_14_0001T1.BaseCheckHealth;
+using BaseConfirmState = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.BaseConfirmState;
+using CheckHealthCallback = jp.co.mivolix.upos.core.v1_14_0001T1.CheckHealthCallback;
+using CheckHealthCallbackInteractive = jp.co.mivolix.upos.core.v1_14_0001T1.CheckHealthCallbackInteractive;
+using PrinterInitializeEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.PrinterInitializeEvent;
+using PrinterResponseEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.PrinterResponseEvent;
+using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateException;
+using NotifyInitComplete = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.NotifyInitComplete;
+using NotifyPrinterResponse = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.NotifyPrinterResponse;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 {
@@ -763,7 +768,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 				{
 					iPowerNotify |= STATE_LISTEN_POWER;
 				}
-				((BaseConfirmState)m_objMICRState).AddStateListener(new jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.
+				((BaseConfirmState)m_objMICRState).AddStateListener(new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.
 					UpdateState(UpdateState), iPowerNotify, false);
 			}
 			catch(IllegalParameterException e)
@@ -777,12 +782,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 			}
 			catch(Exception e)
 			{
-				m_objMICRState.RemoveStateListener(new jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.
+				m_objMICRState.RemoveStateListener(new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.
 					UpdateState(UpdateState) );
 
 				throw e;
 			}
-			m_objMICRState.NotifyStatusUpdate(new jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.
+			m_objMICRState.NotifyStatusUpdate(new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.
 					UpdateState(UpdateState) );
 
 			m_bStatusUpdateDone = true;
@@ -813,7 +818,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 							iPowerNotify |= STATE_LISTEN_POWER;
 						}
 
-						((BaseConfirmState)m_objMICRState).AddStateListener(new jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.UpdateState(UpdateState),iPowerNotify, false);
+						((BaseConfirmState)m_objMICRState).AddStateListener(new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.UpdateState(UpdateState),iPowerNotify, false);
 					}
 					catch(IllegalParameterException exc)
 					{
@@ -828,11 +833,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 					}
 					catch(Exception e)
 					{
-						m_objMICRState.RemoveStateListener(new jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.UpdateState(UpdateState));
+						m_objMICRState.RemoveStateListener(new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.UpdateState(UpdateState));
 						throw e;
 					}
 					
-					m_objMICRState.NotifyStatusUpdate( new jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.UpdateState(UpdateState));
+					m_objMICRState.NotifyStatusUpdate( new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.UpdateState(UpdateState));
 				}
 
 				if( Versionflag == "false" )
@@ -859,7 +864,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 
 				try
 				{
-					m_objMICRState.RemoveStateListener(new jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.
+					m_objMICRState.RemoveStateListener(new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.
 						UpdateState( UpdateState ) );
 				}
 				catch(IllegalParameterException e)
@@ -1898,7 +1903,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 				}
 				else
 				{
-					m_objMICRState.NotifyStatusUpdate( new jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.
+					m_objMICRState.NotifyStatusUpdate( new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.
 					UpdateState(UpdateState) );
 				}
 
@@ -3224,7 +3229,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 			lock( m_vMICRDataQueue.SyncRoot  )		//(0001)
 			{										//(0002)
 			    
-				m_objMICRState.ClearNotOut();		//(0003)
+				m_objMICRState.SetClear(false);		//(0003)
 
 					if( iErrorCode != 0 )			//(0011)
 					{								//(0012)

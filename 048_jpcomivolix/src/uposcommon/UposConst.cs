@@ -7,6 +7,18 @@ namespace jp.co.mivolix.uposcommon
     /// </summary>
     public class UposConst
     {
+        // Named by core v1_14_0001m's check/scan/ScanningControl.cs: the scan types are the station flags its check
+        // scanner service gives (check 1, card 2) and the memory type (3); the sheet positions are the cases of
+        // ScanningControl.SelectActiveSheet (0 to 2, beside its literal 3 and 4), the slip sides those of the front
+        // and back.
+        public const int PTR_SS_SLIP = 1;
+        public const int PTR_SS_DOCUMENT = 2;
+        public const int PTR_SS_CONTENT = 3;
+        public const int PTR_S_UNKNOWN = 0;
+        public const int PTR_S_SLIPONE = 1;
+        public const int PTR_S_SLIPTWO = 2;
+        public const int PTR_SS_SLIP_FACEUP = 1;
+        public const int PTR_SS_SLIP_FACEDOWN = 2;
         public const int JPOS_MM_DOTS = 1;
         public const int JPOS_MM_TWIPS = 2;
         public const int JPOS_MM_ENGLISH = 3;

@@ -432,6 +432,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
         protected int m_iDeviceID { get { return m_objDeviceInfo.GetDeviceID(); } }
         protected byte[][] m_abyCurrentMemorySwitch { get { return m_objDeviceInfo.GetMemorySwitch(); } }
         protected bool m_bOfflineCommandExecuteFunction { get { return (m_objDeviceInfo.GetOtherFunction() & 0x08000000) != 0; } }
+        // Also named so by the initializations of core v1_14_0001m and its models.
+        protected int m_iSlipFunction { get { return m_objDeviceInfo.GetSlipFunction(); } set { m_objDeviceInfo.SetSlipFunction(value); } }
+        protected int m_iDeviceColorSetting { get { return m_objDeviceInfo.GetColorSetting(); } set { m_objDeviceInfo.SetColorSetting(value); } }
+        protected int m_iDeviceSharpnessWith { get { return m_objDeviceInfo.GetSharpness(); } set { m_objDeviceInfo.SetSharpness(value); } }
+        protected int m_iDeviceImageCommType { get { return m_objDeviceInfo.GetImageCommType(); } set { m_objDeviceInfo.SetImageCommType(value); } }
+        protected int m_iCustomID { get { return m_objDeviceInfo.GetCustomID(); } set { m_objDeviceInfo.SetCustomID(value); } }
+        protected string m_strFirmVersion { get { return m_objDeviceInfo.GetFirmVersion(); } set { m_objDeviceInfo.SetFirmVersion(value); } }
 
         /// <summary>
         /// 排他用オブジェクト

@@ -1,7 +1,7 @@
 namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 {
 	using jp.co.mivolix.pos.comm.v4_0001;
-	using NotifyPrinterResponse = jp.co.mivolix.upos.core.v1_14_0001m.pntr.io.NotifyPrinterResponse;
+	using NotifyPrinterResponse = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.NotifyPrinterResponse;
 	using BaseCheckState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.BaseCheckState;
 
 	/// <summary>

@@ -7,6 +7,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 	/// </summary>
 	public class ScanException:System.Exception
 	{
+		// Error codes; the values are the codes CommonCheckScannerService.CreateUPOSException maps.
+		public const int TIMEOUT_ERROR = 201;
+		public const int IN_PROCESS = 202;
+		public const int FAILURE = 203;
+		public const int IO_ERROR = 204;
+		public const int PRESCANCANCEL = 205;
+		public const int CANCELED = 205;
+		public const int ERROR = 301;
+		public const int PRINTER_ERROR = 302;
+
 		
 		/// <summary>
 		/// An empty message is used when none is given.

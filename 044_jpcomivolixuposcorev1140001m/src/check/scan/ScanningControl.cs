@@ -9,7 +9,10 @@ using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001m.check.scan;
-using PrinterResponseEvent = jp.co.mivolix.upos.core.v1_14_0001m.pntr.io.PrinterResponseEvent;
+using NotifyPrinterResponse = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.NotifyPrinterResponse;
+using PrinterResponseEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.PrinterResponseEvent;
+using BaseConfirmState = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.BaseConfirmState;
+using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateException;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 {
@@ -755,7 +758,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 			switch (iFuncResult)
 			{
 				
-				case CommonPacketAnalyzer.ERROR: 
+				case ScanConst.CHECK_ANALYZE_ERROR: 
 					
 					//// In the case of error(retry judging) , while sending out a
 					//// response for continuation, it notifies a data inquiry of
@@ -772,7 +775,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 					break;
 				
 				
-				case CommonPacketAnalyzer.STILL_DATA: 
+				case ScanConst.CHECK_ANALYZE_NEXT: 
 					
 					//// If it is an intermediate part block, while sending out a
 					//// response for continuation, it will be equal to waiting for
@@ -781,7 +784,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 					break;
 				
 				
-				case CommonPacketAnalyzer.END_DATA: 
+				case ScanConst.CHECK_ANALYZE_END: 
 					
 					//// At the time of the reception group, a complete sense response is
 					//// sent out, and image data is acquired at the same time a setup

@@ -1,3 +1,4 @@
+using MaxiCodeInfo = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.MaxiCodeInfo;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 {
 	/// <summary>

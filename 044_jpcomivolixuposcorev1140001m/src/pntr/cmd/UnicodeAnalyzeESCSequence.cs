@@ -8,6 +8,8 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using BarCodeCommandStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.BarCodeCommandStruct;
+using BaseBarCodeCommandCreator = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.BaseBarCodeCommandCreator;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd
 {

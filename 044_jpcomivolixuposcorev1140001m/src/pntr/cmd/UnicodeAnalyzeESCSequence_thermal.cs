@@ -7,6 +7,9 @@ using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using PrinterConst = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.PrinterConst;
+using BarCodeCommandStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.BarCodeCommandStruct;
+using BaseBarCodeCommandCreator = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.BaseBarCodeCommandCreator;
+using CommandData = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd
 {

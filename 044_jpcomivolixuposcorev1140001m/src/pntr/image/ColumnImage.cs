@@ -10,6 +10,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 	/// </summary>
 	public class ColumnImage : BaseImageCommand10
 	{
+		/// <summary> ESC/POS control codes of the image commands. </summary>
+		protected const byte GS = 0x1D;
+		protected const byte ESC = 0x1B;
+
 		/// <summary>
 		/// 表示開始位置
 		/// </summary>

@@ -37,7 +37,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
                 // Index 5 is treated as a dot count. It is converted at 203 dpi using mode 4 of
                 // UnitConversion.
                 int iPixel = m_aiLayoutSettings[5];
-                iRecPaperSize |= (jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnitConversion.ConvertDotToMap(iPixel, 4, 203) << 16);
+                iRecPaperSize |= (jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(iPixel, 4, 203) << 16);
             }
             return iRecPaperSize;
         }
@@ -192,7 +192,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
         protected override void InitializeCommon()
 		{
 			// Setting port-parameter
-			jp.co.mivolix.pos.comm.v4_0001.PortHandlerIOStruct voPortStatus = m_objPortControl.GetPortInitStruct();
+			jp.co.mivolix.pos.comm.v4_0001.PortInitStruct voPortStatus = m_objPortControl.GetPortInitStruct();
 			//
 			// Get device information
 			//

@@ -6,6 +6,7 @@ using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateException;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
 {

@@ -16,7 +16,6 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.ej.io;
 using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
-using BaseConfirmState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.BaseConfirmState;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
 {
@@ -791,7 +790,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
                     }
                 }
                 catch (jp.co.mivolix.uposcommon.IllegalParameterException) { }
-                catch (jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.PrinterStateException e)
+                catch (jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateException e)
                 {
                     // Error 1 is ignored for every station except the last.
                     if (i < aiStationIndex.Length - 1 && e.GetErrorCode() == 1)

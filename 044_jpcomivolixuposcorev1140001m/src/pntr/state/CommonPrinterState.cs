@@ -128,6 +128,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 		/// BUZZERの状態
 		/// </summary>
 		protected bool					m_bBuzzer;
+		/// <summary> 印刷中なら true </summary>
+		protected bool					m_bPrinting;
 		/// <summary>
 		/// 最後に受信した給電の状態
 		/// </summary>
@@ -267,6 +269,28 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 		public virtual void SetBatteryMode(int iBatteryMode)
 		{
 			m_iBatteryMode = iBatteryMode;
+		}
+
+		/// <summary>
+		/// プリンタを現在印刷中かを取得（core v1_14_0001T1 の BaseConfirmState）
+		/// </summary>
+		public virtual bool IsPrinting()
+		{
+			lock (this)
+			{
+				return m_bPrinting;
+			}
+		}
+
+		/// <summary>
+		/// プリンタを印刷中かの状態を変更する
+		/// </summary>
+		public virtual void SetPrinting(bool bPrinting)
+		{
+			lock (this)
+			{
+				m_bPrinting = bPrinting;
+			}
 		}
 
 		/// <summary>

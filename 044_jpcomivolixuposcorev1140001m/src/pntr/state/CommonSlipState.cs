@@ -601,6 +601,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 		}
 		
 		/// <summary>
+		/// 用紙取り去りセンサーの状態（core v1_14_0001T1 の BaseRollState）。スリップには用紙取り去りセンサーがないので -1。
+		/// </summary>
+		public virtual int GetPaperTakenSensorStatus()
+		{
+			return -1;
+		}
+
+		/// <summary>
 		/// Read-once: returns the removal flag and clears it, so a second call reports false until
 		/// a new removal is detected.
 		/// </summary>

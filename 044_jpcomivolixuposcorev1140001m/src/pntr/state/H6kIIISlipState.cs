@@ -1,4 +1,5 @@
 using StateEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.StateEvent;
+using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateException;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 {
 	/// <summary>

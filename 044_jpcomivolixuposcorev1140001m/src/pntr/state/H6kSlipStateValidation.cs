@@ -1,3 +1,4 @@
+using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateException;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 {
 	/// <summary>

@@ -1,24 +1,11 @@
-// Copied from 034_jpcomivolixuposcorev1140001T1/src/pntr/state/PrinterStateTypes.cs: this core's state objects
-// implement these interfaces with this core's own structures, so the interfaces stand in this core's namespace.
-// The slip, ink, MICR and check interfaces are written from this core's callers.
+// BasePrinterState is copied from 034_jpcomivolixuposcorev1140001T1/src/pntr/state/PrinterStateTypes.cs: this core's
+// state objects return this core's PrinterStatePropStruct. The slip, ink, MICR and check interfaces are written from
+// this core's callers. The other state types (BaseConfirmState, BaseRollState, StateCallback, ...) are core
+// v1_14_0001T1's.
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 {
-	/// <summary>
-	/// ステートの基本型の定義
-	/// </summary>
-	public interface BaseState_USBSerialCompatible
-	{
-		/// <summary>
-		/// USBSerialCompatileモードの影響を受ける処理については、こちらのフラグをチェックするのがよい
-		/// プリンターステータスのokey()での有効化、 ステートオブジェクトの状態更新など
-		/// Windowsの動作を再現するのが目的で、本当の意味でのUSBAdapterのエミュレーションではありません
-		/// なので、本来動作すべきではない所（たとえばOfflineプロパティ）での偽装は行いません
-		/// </summary>
-		void SetUsbSerialMode(bool bSet);
-	}
-
 	/// <summary>
 	/// PrinterStateが継承する基本クラスの定義
 	/// </summary>
@@ -73,143 +60,6 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 	}
 
 	/// <summary>
-	/// ロール紙ステートの基本インターフェイス
-	/// </summary>
-	public interface BaseRollState
-	{
-		/// <summary>
-		/// Gives the roll paper state the capability structure it uses when it queries
-		/// PrinterState.
-		/// </summary>
-		void SetPrinterCapStruct(PrinterStateCapStruct objCapStruct);
-		int GetPaperState();
-		int GetPaperJamState();
-		void ConfirmCondition();
-		void AddStateCallback(StateCallback objCallback);
-		void RemoveStateCallback(StateCallback objCallback);
-		/// <summary>
-		/// The ASB value is handed over as an int; the extended ASB and the 37 header bytes come
-		/// through separate calls.
-		/// </summary>
-		void AnalyzeASB(int iASB);
-		void AnalyzeExtASB(int iExtASB);
-		void Analyze37Header(byte[] abyData);
-		void CheckDetailsOfASB(int iASB);
-		bool GetStnOffline();
-	}
-
-	/// <summary>
-	/// ステータス解析の基本インターフェイス
-	/// </summary>
-	public interface BaseStateAnalyzer
-	{
-		/// <summary>
-		/// The analyzer takes the same ASB, extended ASB and 37 header inputs as the roll state,
-		/// plus ink ASB and power state.
-		/// </summary>
-		void Analyze37Header(byte[] abyData);
-		void AnalyzeASB(int iASB);
-		void AnalyzeInkASB(int iInkASB);
-		void AnalyzeExtASB(int iExtASB);
-		void AnalyzePowerState(int iPower);
-	}
-
-	/// <summary>
-	/// スレッドから通知を受けた際に実行するオブジェクトが実装するインターフェース
-	/// </summary>
-	public interface StateCallback
-	{
-		/// <summary>
-		/// There are two overloads, with and without a notify type, so a callback object must
-		/// implement both.
-		/// </summary>
-		void UpdateState(StateEvent objEvent);
-		void UpdateState(StateEvent objEvent, int iNotifyType);
-	}
-
-	/// <summary>
-	/// ステート更新通知
-	/// </summary>
-	public delegate void UpdateState(StateEvent objEvent);
-
-	/// <summary>
-	/// These are the operations that each state object can ask PrinterState for, and that
-	/// PrinterState carries out across all of its states.
-	/// </summary>
-	public interface BaseConfirmState
-	{
-		/// <summary>
-		/// 電源断通知取得フラグを設定する
-		/// </summary>
-		void SetPowerNotify(bool bPowerNotify);
-
-		/// <summary>
-		/// 非同期出力が可能ならば true
-		/// </summary>
-		bool GetAsyncOutputStatus();
-
-		/// <summary>
-		/// BaseStateの各オブジェクトがPrinterStateに問い合わせをする際に利用する構造体を返す
-		/// </summary>
-		PrinterStateCapStruct GetPrinterCapStruct();
-
-		/// <summary>
-		/// PrinterState経由で、各ステートの初期化
-		/// </summary>
-		void SetPrinterCapStruct(PrinterStateCapStruct objCapStruct);
-
-		/// <summary>
-		/// PrinterStateが利用するクラス名構造体を設定する
-		/// </summary>
-		void Initialize(PrinterStateClassNameStruct objClassStruct);
-
-		/// <summary>
-		/// Registers a listener for status update notification; it uses the same UpdateState
-		/// delegate as AddStateListener.
-		/// </summary>
-		void NotifyStatusUpdate(UpdateState objListener);
-
-
-
-		/// <summary>
-		/// 各ステートのステータスを確認する処理を呼び出す。
-		/// </summary>
-		void ConfirmCondition(int iStation);
-
-		/// <summary>
-		/// The bAllOffline flag is passed through with the station when conditions are confirmed.
-		/// </summary>
-		void ConfirmCondition(int iStation, bool bAllOffline);
-
-		/// <summary>
-		/// オフラインか調査する
-		/// </summary>
-		void ConfirmOffline();
-
-		/// <summary>
-		/// Checks the ASB and the ink ASB together, whereas the roll state version takes the ASB
-		/// alone.
-		/// </summary>
-		void CheckDetailsOfASB(int iASB, int iInkASB);
-
-		void AddStateListener( UpdateState objListener);
-		/// <summary>
-		/// One overload takes a bool priority and another takes an int priority; how the two map to
-		/// each other is left to the implementation.
-		/// </summary>
-		void AddStateListener(UpdateState objListener, int iNotifyType, bool bPriority);
-		void AddStateListener(UpdateState objListener, int iNotifyType, int iPriority);
-
-		void RemoveStateListener(UpdateState objListener);
-		/// <summary>
-		/// StartInitialize and EndInitialize take the same reset counter value, so that the two
-		/// calls can be matched as a pair.
-		/// </summary>
-		void StartInitialize(int iResetCounter);
-		void EndInitialize(int iResetCounter);
-	}
-
-	/// <summary>
 	/// スリップステートの基本インターフェイス
 	/// </summary>
 	public interface BaseSlipState : BaseRollState
@@ -241,19 +91,20 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 	/// <summary>
 	/// MICRステートの基本インターフェイス
 	/// </summary>
-	public interface BaseMICRState : BaseConfirmState, BaseState_USBSerialCompatible
+	public interface BaseMICRState : BaseConfirmState, BaseState_USBSerialCompatible, BaseStateAnalyzer
 	{
 		int GetMICRSelect();
 		void SetMICRSelect(int iMicrSelect);
 		void SetFormControlMode(int iFormControl);
 		bool GetAsyncOutputStatus();
 		bool IsRemovalSuccess();
+		void SetClear(bool bSet);
 	}
 
 	/// <summary>
 	/// チェックステートの基本インターフェイス
 	/// </summary>
-	public interface BaseCheckState : BaseConfirmState
+	public interface BaseCheckState : BaseConfirmState, BaseStateAnalyzer
 	{
 		int GetCheckSelect();
 		void SetCheckSelect(int iCheckSelect);

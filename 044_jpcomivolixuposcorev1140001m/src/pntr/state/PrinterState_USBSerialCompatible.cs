@@ -1,4 +1,5 @@
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using CommonPrinterService = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 {
 	using System;
@@ -192,6 +193,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 		protected int m_iExtAsb = -1;
 
 		protected bool m_bBuzzer;
+		/// <summary> 印刷中なら true </summary>
+		protected bool m_bPrinting;
 
 		protected int m_iLastPowerState;
 
@@ -285,6 +288,28 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 		public virtual void SetBatteryMode(int iBatteryMode)
 		{
 			m_iBatteryMode = iBatteryMode;
+		}
+
+		/// <summary>
+		/// プリンタを現在印刷中かを取得（core v1_14_0001T1 の BaseConfirmState）
+		/// </summary>
+		public virtual bool IsPrinting()
+		{
+			lock (this)
+			{
+				return m_bPrinting;
+			}
+		}
+
+		/// <summary>
+		/// プリンタを印刷中かの状態を変更する
+		/// </summary>
+		public virtual void SetPrinting(bool bPrinting)
+		{
+			lock (this)
+			{
+				m_bPrinting = bPrinting;
+			}
 		}
 
 		//---------------------------------------------------------
