@@ -2,16 +2,17 @@ using System;
 using System.Drawing;
 
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.init;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.image;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using Microsoft.PointOfService;
+using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
 
 namespace jp.co.mivolix.upos.T70II.pntr
 {
@@ -2380,7 +2381,7 @@ namespace jp.co.mivolix.upos.T70II.pntr
 
 				// 未オープンならException返却
 				CheckOpenClaimEnable();
-				if(jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion() == "false")
+				if(jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false")
 				{
 					CheckInitialized();
 				}
@@ -3242,7 +3243,7 @@ namespace jp.co.mivolix.upos.T70II.pntr
 		/// <param name="event_Renamed">初期化結果情報</param>
 		public override void NotifyInitComplete(PrinterInitializeEvent event_Renamed)
 		{
-			if (jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion().Equals("false"))
+			if (jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion().Equals("false"))
 			{
 				// DeviceEnabledをtrueに設定する
 				if (m_bDuringDeviceEnabled)

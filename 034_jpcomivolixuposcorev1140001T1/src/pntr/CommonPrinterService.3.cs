@@ -1478,6 +1478,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			// スリッププロパティの初期化
 			InitializeSlipProperties();
 
+			InitializePrintingProperties();
+
 			//通知可能かどうか
 			m_objProperties.SetCapStatisticsReporting(m_bXmlSupportStats);
 

@@ -340,6 +340,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
         /// </summary>
         protected abstract void InitializeSlipProperties();
 
+        // The model services of core v1_14_0001m (P20, T70II, P80, P60II) set their printing properties here,
+        // after the station properties; the others have none to set.
+        protected virtual void InitializePrintingProperties()
+        {
+        }
+
         /// <summary>
         /// 使用するコマンドを初期化する
         /// </summary>

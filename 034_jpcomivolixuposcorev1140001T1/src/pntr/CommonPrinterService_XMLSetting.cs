@@ -1093,6 +1093,86 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             }
         }
 
+        // The model services of core v1_14_0001m (P20, T70II) call this from their service settings; the model
+        // services of this core declare their own (the same reads, as T88VIService.cs has them).
+        /// <summary>
+        /// Acquisition of a parameter of a text formatting by the Extention Font.
+        /// </summary>
+        protected virtual void InitializeSettingExtentionFont()
+        {
+            //Acquisition of ExCodePage by the XML
+            try
+            {
+                m_strXMLExFontCodePage = m_objEntry.GetStringValue("ExCodePage");
+            }
+            catch (Exception)
+            {
+            }
+
+            //Acquisition of ExBaseLine by the XML
+            try
+            {
+                m_strXMLExFontBaseLine = m_objEntry.GetStringValue("ExFontBaseLine");
+            }
+            catch (Exception)
+            {
+            }
+
+            //Acquisition of ExFontCount by the XML
+            try
+            {
+                m_strXMLExFontCount = m_objEntry.GetStringValue("ExFontCount");
+            }
+            catch (Exception)
+            {
+            }
+
+            //Acquisition of ExFontHeight by the XML
+            try
+            {
+                m_strXMLExFontHeight = m_objEntry.GetStringValue("ExFontHeight");
+            }
+            catch (Exception)
+            {
+            }
+
+            //Acquisition of ExFontWidth by the XML
+            try
+            {
+                m_strXMLExFontWidht = m_objEntry.GetStringValue("ExFontWidth");
+            }
+            catch (Exception)
+            {
+            }
+
+            //Acquisition of ExLineFeed by the XML
+            try
+            {
+                m_strXMLExFontLineFeed = m_objEntry.GetStringValue("ExLineFeed");
+            }
+            catch (Exception)
+            {
+            }
+
+            //Acquisition of ExRegistered by the XML
+            try
+            {
+                m_strXMLExFontRegistered = m_objEntry.GetStringValue("ExRegistered");
+            }
+            catch (Exception)
+            {
+            }
+
+            //Acquisition of ExStation by the XML
+            try
+            {
+                m_strXMLExFontStation = m_objEntry.GetStringValue("ExStation");
+            }
+            catch (Exception)
+            {
+            }
+        }
+
         /// <summary>
         /// 
         /// This method reads the class name from the XML file.

@@ -431,7 +431,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
         protected int m_iDeviceLanguageType { get { return m_objDeviceInfo.GetLanguageType(); } set { m_objDeviceInfo.SetLanguageType(value); } }
         protected int m_iDeviceID { get { return m_objDeviceInfo.GetDeviceID(); } }
         protected byte[][] m_abyCurrentMemorySwitch { get { return m_objDeviceInfo.GetMemorySwitch(); } }
-        protected bool m_bOfflineCommandExecuteFunction { get { return (m_objDeviceInfo.GetOtherFunction() & 0x08000000) != 0; } }
+        protected bool m_bOfflineCommandExecuteFunction { get { return (m_objDeviceInfo.GetOtherFunction() & 0x08000000) != 0; } set { if (value) m_objDeviceInfo.AddOtherFunction(0x08000000); else m_objDeviceInfo.RemoveOtherFunction(0x08000000); } }
         // Also named so by the initializations of core v1_14_0001m and its models.
         protected int m_iSlipFunction { get { return m_objDeviceInfo.GetSlipFunction(); } set { m_objDeviceInfo.SetSlipFunction(value); } }
         protected int m_iDeviceColorSetting { get { return m_objDeviceInfo.GetColorSetting(); } set { m_objDeviceInfo.SetColorSetting(value); } }
@@ -439,6 +439,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
         protected int m_iDeviceImageCommType { get { return m_objDeviceInfo.GetImageCommType(); } set { m_objDeviceInfo.SetImageCommType(value); } }
         protected int m_iCustomID { get { return m_objDeviceInfo.GetCustomID(); } set { m_objDeviceInfo.SetCustomID(value); } }
         protected string m_strFirmVersion { get { return m_objDeviceInfo.GetFirmVersion(); } set { m_objDeviceInfo.SetFirmVersion(value); } }
+        protected int m_iTypeID { get { return m_objDeviceInfo.GetTypeID(); } set { m_objDeviceInfo.SetTypeID(value); } }
+        protected string m_strManufacturerName { get { return m_objDeviceInfo.GetManufacturerName(); } set { m_objDeviceInfo.SetManufacturerName(value); } }
+        protected string m_strSerialNo { get { return m_objDeviceInfo.GetSerialNo(); } set { m_objDeviceInfo.SetSerialNo(value); } }
+        protected string m_strDeviceName { get { return m_objDeviceInfo.GetDeviceName(); } set { m_objDeviceInfo.SetDeviceName(value); } }
 
         /// <summary>
         /// 排他用オブジェクト

@@ -3,21 +3,20 @@ using System.IO;
 using System.Threading;
 using System.Drawing;
 using System.Text;
-using jp.co.mivolix.upos.upos;
 using jp.co.mivolix.upos.core;
-using jp.co.mivolix.upos.core.v1_14_0001m;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.image;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
-using jp.co.mivolix.uposcommon.v1_14_0001m;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.P20.pntr.cmd;
 using Microsoft.PointOfService;
+using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
 
 namespace jp.co.mivolix.upos.P20.pntr
 {
@@ -873,7 +872,7 @@ namespace jp.co.mivolix.upos.P20.pntr
 				m_aobjCommandSetter[ iStationIndex ].SetCommandPageModeClear( "\x18" ) ;
 				m_aobjCommandSetter[ iStationIndex ].SetCommandPageModePrintDirection( "\x01b\x54" ) ;
 				m_aobjCommandSetter[ iStationIndex ].SetCommandPageModePrintArea( "\x01b\x57" ) ;
-				m_aobjCommandSetter[ iStationIndex ].SetCommandPrintFlashBitmapColor( 
+				m_aobjCommandSetter[ iStationIndex ].SetCommandPrintFlashBitmap2( 
 				                                         "\x01d\x28\x4c\x06" ) ;
 				m_aobjCommandSetter[ iStationIndex ].SetCommandMarkFeed( "\x1C\x28\x4C\x02\0" );
 			} catch( IllegalParameterException e ) {
@@ -1478,7 +1477,7 @@ namespace jp.co.mivolix.upos.P20.pntr
 		/// <param name="objEvent">電源系統受信の際に生成したクラス</param>
 		protected override void NotifyPowerEvent( PrinterResponseEvent objEvent ) 
 		{
-			string strUPOSVer = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+			string strUPOSVer = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			if( objEvent.GetResponseInt() == 1 ) {
 				//クリアー
 				ClearWritingData( true ) ;

@@ -1,5 +1,5 @@
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 
 namespace jp.co.mivolix.upos.P20.pntr.cmd
 {
@@ -26,7 +26,7 @@ namespace jp.co.mivolix.upos.P20.pntr.cmd
 		/// <returns>The command to modify the appearance of the print string<BR>
 		/// Empty byte[]: when the font command is not ESC M<BR></returns>
 		//=====================================================================
-		public override byte[] GetCommandFont(int iFontIndex, bool bBold, int iUnderline, int iHeight, int iWidth, int iStationIndex)
+		public override byte[] GetCommandFont(int iFontIndex, bool bBold, int iUnderline, int iHeight, int iWidth, int iCharacterSet, int iStationIndex)
 		{
 			byte[] abyData = new byte[0];
 			ByteArray objByte = new ByteArray();
@@ -53,18 +53,18 @@ namespace jp.co.mivolix.upos.P20.pntr.cmd
 				//Is it unable to specify Kanji Font index?(the type of Kanji Font index is 1)
 				if (iMaxIndex == 1)
 				{
-                    objByte.Append(GetCommandKanjiFont(0));
+                    objByte.Append(GetCommandKanjiFont(0, iCharacterSet));
 				}
 				else if (iMaxIndex >= 2)
 				{
 					// A fixed index is 1-based, with 0 meaning not fixed, so it is reduced by one.
 					if (iFixedIndex == 0)
 					{
-						objByte.Append(GetCommandKanjiFont(iFontIndex));
+						objByte.Append(GetCommandKanjiFont(iFontIndex, iCharacterSet));
 					}
 					else
 					{
-						objByte.Append(GetCommandKanjiFont(iFixedIndex - 1));
+						objByte.Append(GetCommandKanjiFont(iFixedIndex - 1, iCharacterSet));
 					}
 				}
 
@@ -78,7 +78,7 @@ namespace jp.co.mivolix.upos.P20.pntr.cmd
 		/// <param name="iKanjiFontIndex">Kanji font index</param>
 		/// <returns>The command to reset the Kanji character.</returns>
 		//===================================================================
-		protected override byte[] GetCommandKanjiFont(int iKanjiFontIndex)
+		protected override byte[] GetCommandKanjiFont(int iKanjiFontIndex, int iCharacterSet)
 		{
 			byte[] abyData = new byte[0];
 			ByteArray objByte = new ByteArray();

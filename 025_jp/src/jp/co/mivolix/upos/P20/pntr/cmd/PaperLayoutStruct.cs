@@ -1,4 +1,4 @@
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 namespace jp.co.mivolix.upos.P20.pntr.cmd
 {
 	/// <summary>This class is for managing the layout of the paper that can be specified for the P20 printer.</summary>

@@ -3,11 +3,11 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.init;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
-using jp.co.mivolix.pos.comm.v4_0002;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 namespace jp.co.mivolix.upos.P20.pntr.init
 {
 	/// <summary>This class is responsible for the control as per the device-specific initialization parameters of the P20.</summary>

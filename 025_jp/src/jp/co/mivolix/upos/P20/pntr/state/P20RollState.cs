@@ -1,4 +1,4 @@
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 namespace jp.co.mivolix.upos.P20.pntr.state
 {
     /// <summary>This class is the state check class for P20.</summary>
