@@ -25,5 +25,19 @@ namespace PrinterJobs.Tests
                 Assert.True(rig.Received(0x1D, 0x56), "GS V");
             }
         }
+
+        // The service checks the percentage before anything reaches the printer.
+        [Fact]
+        public void CutPaperOverAHundredPercentIsIllegal()
+        {
+            using (var rig = new PrinterRig("TM-T70II"))
+            {
+                PosPrinter printer = rig.Enabled();
+                var e = Assert.Throws<PosControlException>(() => printer.CutPaper(101));
+                Assert.Equal(ErrorCode.Illegal, e.ErrorCode);
+                Assert.Equal(1004, e.ErrorCodeExtended);
+                Assert.False(rig.Received(0x1D, 0x56), "no GS V");
+            }
+        }
     }
 }
