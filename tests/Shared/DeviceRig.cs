@@ -70,6 +70,14 @@ namespace Shared.Tests
             }
         }
 
+        /// <summary>Tracing on or off as SetupPOS's service settings switch it: the ControlAssemblies value names
+        /// this folder's trace folder (the trace wrappers, which load the service objects from this folder), or this
+        /// folder again.</summary>
+        public void Tracing(bool on)
+        {
+            m_registry.ControlAssemblies(on ? Here + @"\trace" : Here);
+        }
+
         /// <summary>Adds a device entry on the stand-in's ports: PhysicalDevice and ConfigurationFile
         /// mivolix/xml/&lt;device&gt;.xml, as SetupPOS writes them, plus the given properties.</summary>
         public DeviceRig Entry(string type, string serviceObject, string logicalName, string device, params string[] properties)

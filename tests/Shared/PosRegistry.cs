@@ -17,12 +17,14 @@ namespace Shared.Tests
             @"SOFTWARE\Wow6432Node\POSfor.NET", @"SOFTWARE\Wow6432Node\POSfor.NET\ControlAssemblies",
         };
         private readonly Dictionary<string, Dictionary<string, object>> m_saved = new Dictionary<string, Dictionary<string, object>>();
+        private readonly string m_controlAssembliesValue;
 
         /// <param name="controlAssembliesValue">name of the ControlAssemblies value</param>
         /// <param name="controlAssemblies">the folder it names</param>
         /// <param name="configuration">the configuration file</param>
         public PosRegistry(string controlAssembliesValue, string controlAssemblies, string configuration)
         {
+            m_controlAssembliesValue = controlAssembliesValue;
             foreach (string name in Keys)
             {
                 using (RegistryKey key = Registry.LocalMachine.CreateSubKey(name))
@@ -31,6 +33,18 @@ namespace Shared.Tests
                     Replace(key, name.EndsWith("ControlAssemblies")
                         ? new Dictionary<string, object> { { controlAssembliesValue, controlAssemblies } }
                         : new Dictionary<string, object> { { "Configuration", configuration } });
+                }
+            }
+        }
+
+        /// <summary>Points the ControlAssemblies value (both views) at another folder.</summary>
+        public void ControlAssemblies(string folder)
+        {
+            foreach (string name in Keys.Where(k => k.EndsWith("ControlAssemblies")))
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(name))
+                {
+                    key.SetValue(m_controlAssembliesValue, folder);
                 }
             }
         }
