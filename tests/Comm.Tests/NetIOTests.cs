@@ -107,7 +107,7 @@ namespace Comm.Tests
                         iRead += n;
                     }
                     Assert.Equal(data, back);
-                    Assert.Contains((byte)0x00, dev.ControlCommands);   // basic info asked for at open
+                    lock (dev.ControlCommands) Assert.Contains((byte)0x00, dev.ControlCommands);   // basic info asked for at open
                 }
                 finally { port.ClosePort(); }
             }
@@ -125,8 +125,11 @@ namespace Comm.Tests
                     Assert.Equal(CommControlConst.PORT_POWER_ONLINE, port.GetPowerStatus());
                     dev.Offline = true;
                     Assert.Equal(CommControlConst.PORT_POWER_OFFLINE, port.GetPowerStatus());
-                    Assert.Contains((byte)0x17, dev.ControlCommands);   // the owner IP is checked
-                    Assert.Contains((byte)0x10, dev.ControlCommands);   // then the status
+                    lock (dev.ControlCommands)
+                    {
+                        Assert.Contains((byte)0x17, dev.ControlCommands);   // the owner IP is checked
+                        Assert.Contains((byte)0x10, dev.ControlCommands);   // then the status
+                    }
                 }
                 finally { port.ClosePort(); }
             }
