@@ -7,8 +7,9 @@ using jp.co.mivolix.upos.core.v1_11_0002.stat;
 using jp.co.mivolix.upos.core.v1_11_0002.firm;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.pos.comm.v2_0002;
-using jp.co.mivolix.pos.comm.v2_0002.newlayers;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
+using CheckHealthLevel = Microsoft.PointOfService.HealthCheckLevel;
 
 using System.Threading;
 
@@ -48,7 +49,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002
         // 統計値のデータ構造体
         protected StatisticsDataStruct m_objStatisticsStruct;
         // サービスのプロパティ
-        private CommonProperties m_objCommonProperties;
+        private Microsoft.PointOfService.BasicServiceObjects.CommonProperties m_objCommonProperties;
 
         // HealthCheckの結果文字列
         protected string m_strCheckHealthText = "";
@@ -82,7 +83,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002
         /// 共通プロパティを持つコンストラクタ
         /// </summary>
         /// <param name="objCommonProperties">サービスのプロパティ</param>
-        public CommonServiceHelper(CommonProperties objCommonProperties)
+        public CommonServiceHelper(Microsoft.PointOfService.BasicServiceObjects.CommonProperties objCommonProperties)
         {
             m_objCommonProperties = objCommonProperties;
         }

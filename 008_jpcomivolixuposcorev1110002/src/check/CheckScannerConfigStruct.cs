@@ -1,7 +1,7 @@
 namespace jp.co.mivolix.upos.core.v1_11_0002.check
 {
 	/// <summary> チェックスキャナの設定値を保持するクラス </summary>
-	public class CheckScannerConfigStruct : jp.co.mivolix.uposcommon.core.v1_11_0002.util.CommonStruct
+	public class CheckScannerConfigStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
 		/// <summary>取込データの保存先（ファイル番号）</summary>
 		private int m_iStorageIndex = 1;

@@ -4,10 +4,11 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.Remoting;
 using jp.co.mivolix.pos.comm.v2_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.init;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
@@ -416,7 +417,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 				int iHeight = m_objProperties.GetDocumentHeight();
 				int iMapMode = m_objProperties.GetMapMode();
 				int iQuality = m_objProperties.GetQuality();
-				iHeight = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertDotToMap(iHeight, iMapMode, iQuality);
+				iHeight = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(iHeight, iMapMode, iQuality);
 				return iHeight;
 			}
 			set 
@@ -432,7 +433,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
                 int iMapMode = m_objProperties.GetMapMode();
                 int iQuality = m_objProperties.GetQuality();
                 int iHeight = 0;
-                iHeight = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertMapToDot(value, iMapMode, iQuality);
+                iHeight = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertMapToDot(value, iMapMode, iQuality);
                 m_objProperties.SetDocumentHeight(iHeight);
 			}
 		}
@@ -447,7 +448,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 				int iWidth = m_objProperties.GetDocumentWidth();
 				int iMapMode = m_objProperties.GetMapMode();
 				int iQuality = m_objProperties.GetQuality();
-				iWidth = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertDotToMap(iWidth, iMapMode, iQuality);
+				iWidth = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(iWidth, iMapMode, iQuality);
 				return iWidth;
 			}
 			set 
@@ -463,7 +464,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
                 int iMapMode = m_objProperties.GetMapMode();
                 int iQuality = m_objProperties.GetQuality();
                 int iWidth = 0;
-                iWidth = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertMapToDot(value, iMapMode, iQuality);
+                iWidth = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertMapToDot(value, iMapMode, iQuality);
                 m_objProperties.SetDocumentWidth(iWidth);
 			}
 		}
@@ -1794,7 +1795,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
                     throw new Microsoft.PointOfService.PosControlException("The 3rd parameter is illegal.",
                         Microsoft.PointOfService.ErrorCode.Illegal, 1004);
                 }
-                aintRect[i] = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertMapToDot(iValue, iMode, iQuality);
+                aintRect[i] = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertMapToDot(iValue, iMode, iQuality);
             }
             // The string gives corners "x1,y1,x2,y2", and the far corner must be strictly greater.
             // For example "10,20,110,70" becomes a rectangle at (10,20) of size 100x50 after unit
@@ -1833,12 +1834,12 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
             int q = m_objProperties.GetQuality();
             // Converts dots to map mode 4 and divides by 100, so the values below are in the units
             // that the clamp limits 98/100 and 228/230 work in.
-            x = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertDotToMap(x, 4, q) / 100;
-            y = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertDotToMap(y, 4, q) / 100;
-            k = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertDotToMap(k, 4, q) / 100;
-            l = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertDotToMap(l, 4, q) / 100;
-            j = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertDotToMap(j, 4, q) / 100;
-            i = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertDotToMap(i, 4, q) / 100;
+            x = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(x, 4, q) / 100;
+            y = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(y, 4, q) / 100;
+            k = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(k, 4, q) / 100;
+            l = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(l, 4, q) / 100;
+            j = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(j, 4, q) / 100;
+            i = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(i, 4, q) / 100;
 
             int n = 0;
 
@@ -2396,7 +2397,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 				return iValue;
 			}
 			
-			return jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertMapToDot(iValue, iMapMode, iQuality);
+			return jp.co.mivolix.uposcommon.util.UnitConversion.ConvertMapToDot(iValue, iMapMode, iQuality);
 		}
 
 		/// <summary>ClearImage の実処理</summary>
@@ -3543,7 +3544,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 		{
 			try
 			{
-				m_objPortStruct = jp.co.mivolix.uposcommon.core.v1_11_0002.util.CommHelper.GetIoStruct(m_objEntry);
+				m_objPortStruct = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper.GetIoStruct(m_objEntry);
 			}
 			catch
 			{

@@ -1,5 +1,5 @@
 using System;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;//CommonStruct
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;//CommonStruct
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.check
 {

@@ -1,8 +1,7 @@
 using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.core;
-using jp.co.mivolix.upos.dev;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using Microsoft.PointOfService;
 namespace jp.co.mivolix.upos.core.v1_11_0002.disp
 {

@@ -10,13 +10,13 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp
 	using jp.co.mivolix.uposcommon.util;
 	using jp.co.mivolix.uposcommon.util.XML;
 	using jp.co.mivolix.pos.comm.v2_0002;
+	using jp.co.mivolix.pos.comm.v3_0001;
 	using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
 	using jp.co.mivolix.upos.core.v1_11_0002.disp.win;
 	using jp.co.mivolix.upos.core.v1_11_0002.disp.io;
 	using jp.co.mivolix.upos.core.v1_11_0002.disp.image;
 	using jp.co.mivolix.upos.core.v1_11_0002.disp.glyph;
-	using jp.co.mivolix.uposcommon.core.v1_11_0002.admin;
-	using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 	
 	/// <summary>
 	/// LineDisplay共通クラス

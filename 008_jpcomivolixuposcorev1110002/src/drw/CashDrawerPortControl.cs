@@ -2,14 +2,18 @@ using System;
 using System.Reflection;
 
 using jp.co.mivolix.pos.comm.v2_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.init;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon.util;
 using Microsoft.PointOfService;
+using PortControlFactory = jp.co.mivolix.pos.comm.v2_0002.PortControlFactory;
+using GetPHInfomation = jp.co.mivolix.uposcommon.core.v1_11_0003.util.GetPHInfomation;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.drw
 {

@@ -15,12 +15,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.drw
     using Opos.PointOfService.BasicShimServiceObjects;
 
     using jp.co.mivolix.pos.comm.v2_0002;
+    using jp.co.mivolix.pos.comm.v3_0001;
     using jp.co.mivolix.uposcommon;
     using jp.co.mivolix.uposcommon.util;
     using jp.co.mivolix.uposcommon.util.XML;
     using jp.co.mivolix.upos.core.v1_11_0002;
     using jp.co.mivolix.upos.core.v1_11_0002.pntr;
     using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
+    using PortControlFactory = jp.co.mivolix.pos.comm.v2_0002.PortControlFactory;
 
 
     public abstract class CommonCashDrawerService

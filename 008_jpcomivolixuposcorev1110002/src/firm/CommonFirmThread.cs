@@ -4,7 +4,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.firm
     /// <summary>
     /// The thread that manage firm update status </summary>
     /// <seealso cref="MivolixCommonThread"></seealso>
-    public class CommonFirmThread : uposcommon.core.v1_11_0002.util.MivolixCommonThread
+    public class CommonFirmThread : uposcommon.core.v1_14_0001.util.MivolixCommonThread
 	{
 
 

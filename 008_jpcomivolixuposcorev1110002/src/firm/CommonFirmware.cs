@@ -137,12 +137,12 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.firm {
 
 
             // Check using port
-            if (objFirmwareInitStruct.GetPortInitStruct() is jp.co.mivolix.pos.comm.v2_0002.PortHandlerInitStruct)
+            if (objFirmwareInitStruct.GetPortInitStruct() is jp.co.mivolix.pos.comm.v3_0001.PortHandlerInitStruct)
             {
                 // This flag must be set before CreatePortInfoStruct runs, because that method
                 // reads it to skip the serial settings and to force the communication type.
                 m_bPortHandlerPortUsed = true;
-                m_strLogicalPortName = ((jp.co.mivolix.pos.comm.v2_0002.PortHandlerInitStruct)objFirmwareInitStruct.GetPortInitStruct()).GetLogicalPortName();
+                m_strLogicalPortName = ((jp.co.mivolix.pos.comm.v3_0001.PortHandlerInitStruct)objFirmwareInitStruct.GetPortInitStruct()).GetLogicalPortName();
             }
 
 
@@ -239,7 +239,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.firm {
         /// <returns>
         /// <p>Port information structure</p>
         /// </returns>
-        protected internal FirmPortInfoStruct CreatePortInfoStruct(jp.co.mivolix.pos.comm.v2_0002.PortInitStruct objPortInitStruct)
+        protected internal FirmPortInfoStruct CreatePortInfoStruct(jp.co.mivolix.pos.comm.v3_0001.PortInitStruct objPortInitStruct)
         {
             FirmPortInfoStruct objFirmPortInfoStruct = null;
             // Once any setting has no mapping, bCreate stays false and no structure is built. The
@@ -270,28 +270,28 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.firm {
                 if (bCreate && iCommunicationType == 0)
                 {
                     // Setting of Baud Rate
-                    iBaudRate = ConvertBaudRate(((jp.co.mivolix.pos.comm.v2_0002.SerialInitStruct)objPortInitStruct).GetBaudRate());
+                    iBaudRate = ConvertBaudRate(((jp.co.mivolix.pos.comm.v3_0001.SerialInitStruct)objPortInitStruct).GetBaudRate());
                     if (bCreate && iBaudRate == -1)
                     {
                         bCreate = false;
                     }
 
                     // Setting of Byte Size
-                    iByteSize = ConvertByteSize(((jp.co.mivolix.pos.comm.v2_0002.SerialInitStruct)objPortInitStruct).GetBitLength());
+                    iByteSize = ConvertByteSize(((jp.co.mivolix.pos.comm.v3_0001.SerialInitStruct)objPortInitStruct).GetBitLength());
                     if (bCreate && iByteSize == -1)
                     {
                         bCreate = false;
                     }
 
                     // Setting of Parity
-                    iParity = ConvertParity(((jp.co.mivolix.pos.comm.v2_0002.SerialInitStruct)objPortInitStruct).GetParity());
+                    iParity = ConvertParity(((jp.co.mivolix.pos.comm.v3_0001.SerialInitStruct)objPortInitStruct).GetParity());
                     if (bCreate && iParity == -1)
                     {
                         bCreate = false;
                     }
 
                     // Setting of Stop Bit
-                    iStopBit = ConvertStopBit(((jp.co.mivolix.pos.comm.v2_0002.SerialInitStruct)objPortInitStruct).GetStopBits());
+                    iStopBit = ConvertStopBit(((jp.co.mivolix.pos.comm.v3_0001.SerialInitStruct)objPortInitStruct).GetStopBits());
                     if (bCreate && iStopBit == -1)
                     {
                         bCreate = false;
@@ -647,7 +647,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.firm {
 
             // The native compare expects a zero-terminated byte string, so a 0 byte is appended to
             // the file name.
-            jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objByteArrayFileName = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(strFileName);
+            jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objByteArrayFileName = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(strFileName);
             objByteArrayFileName.Append(0);
 
             iResult = FirmNativeAccess.NativeFirmwareCompare(objByteArrayFileName.GetBytes(), m_objFirmPortInfoStruct);

@@ -2,7 +2,6 @@ using System;
 
 using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.core;
-using jp.co.mivolix.upos.events;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.firm
 {

@@ -1,20 +1,14 @@
 using System;
 using System.Collections;
-using opos.install;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
-using jp.co.mivolix.upos.firm;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.command;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.comm;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.image;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
-using jp.co.mivolix.upos.core.v1_11_0002.opos;
-using jp.co.mivolix.upos.core.v1_11_0002.opos.utility;
 using jp.co.mivolix.upos.core.v1_11_0002.firm;
 using Service.jp.co.mivolix.upos;
 

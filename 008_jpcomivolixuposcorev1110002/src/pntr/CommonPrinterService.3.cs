@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Runtime.Remoting;
 using System.Text;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd.bci;
 
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.init;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
@@ -130,7 +129,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 				if( iMapMode != XposConst.PTR_MM_DOTS )
 				{
 					int iDpiX = m_objCapStruct.GetPrintDpiX(iStationIndex);
-					iResult = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertDotToMap(iResult, iMapMode, iDpiX);
+					iResult = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(iResult, iMapMode, iDpiX);
 				}
 			}
 			return iResult;
@@ -152,7 +151,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 				{
 					// The horizontal DPI is used here for a height value as well.
 					int iDpiX = m_objCapStruct.GetPrintDpiX(iStationIndex);
-					iResult = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion.ConvertDotToMap(iResult, iMapMode, iDpiX);
+					iResult = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(iResult, iMapMode, iDpiX);
 				}
 			}
 			return iResult;
@@ -317,13 +316,13 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 		{
 			try
 			{
-				if( m_objPort is jp.co.mivolix.pos.comm.v2_0002.PortControl_USBSerialCompatible )
+				if( m_objPort is jp.co.mivolix.pos.comm.v3_0001.PortControl_USBSerialCompatible )
 				{
-					((jp.co.mivolix.pos.comm.v2_0002.PortControl_USBSerialCompatible)m_objPort).SetUSBSerialMode(m_bUSBSerialCompatible);
+					((jp.co.mivolix.pos.comm.v3_0001.PortControl_USBSerialCompatible)m_objPort).SetUSBSerialMode(m_bUSBSerialCompatible);
 				}
 				m_objPort.OpenPort();
 			}
-			catch( jp.co.mivolix.pos.comm.v2_0002.CommControlException e )
+			catch( jp.co.mivolix.pos.comm.v3_0001.CommControlException e )
 			{
 				m_iClaimErrorCount++;
 				// Each port open failure counts toward m_iClaimErrorCount before it is converted
@@ -341,14 +340,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 				// Close and reservation removal are attempted independently, so a failure in one
 				// does not skip the other.
 				m_objPort.ClosePort();
-			}catch(jp.co.mivolix.pos.comm.v2_0002.CommControlException)
+			}catch(jp.co.mivolix.pos.comm.v3_0001.CommControlException)
 			{
 				/* Do nothing */
 			}
 			try
 			{
 				m_objPort.DeletePortReserveObject(this);
-			}catch(jp.co.mivolix.pos.comm.v2_0002.CommControlException)
+			}catch(jp.co.mivolix.pos.comm.v3_0001.CommControlException)
 			{
 				/* Do nothing */
 			}
@@ -394,9 +393,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 
 				m_objResponseAnalyzer.SetStateAnalyze(m_objConfirmState);
 
-				if( m_objPort is jp.co.mivolix.pos.comm.v2_0002.PortControl_USBSerialCompatible )
+				if( m_objPort is jp.co.mivolix.pos.comm.v3_0001.PortControl_USBSerialCompatible )
 				{
-					((jp.co.mivolix.pos.comm.v2_0002.PortControl_USBSerialCompatible)m_objPort).EndorseFontMode = m_bEndorseFont;
+					((jp.co.mivolix.pos.comm.v3_0001.PortControl_USBSerialCompatible)m_objPort).EndorseFontMode = m_bEndorseFont;
 				}
 				m_objPrinterInit = init.PrinterInitializeFactory.CreateInstance(m_objPort, m_strXmlInitClass, m_strXmlInitClassAssem, m_bOfflineCommandExecute);
 				if( m_objPrinterInit == null )

@@ -3,18 +3,15 @@ using Microsoft.PointOfService;
 using Opos.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 using jp.co.mivolix.upos.core.v1_11_0002;
-using jp.co.mivolix.upos.core.v1_11_0002.cat;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.parts;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.log;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_11_0002.firm;
 using jp.co.mivolix.pos.comm.v2_0002;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.log;
+using jp.co.mivolix.pos.comm.v3_0001;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 {

@@ -6,11 +6,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 	using PosControlException = Microsoft.PointOfService.PosControlException;
 	using PosErrorCode = Microsoft.PointOfService.ErrorCode;
 	using UPOSCommonProp = jp.co.mivolix.upos.core.v1_11_0002.CommonProperties;
-	using BasePortControl = jp.co.mivolix.pos.comm.v2_0002.BasePortControl;
+	using BasePortControl = jp.co.mivolix.pos.comm.v3_0001.BasePortControl;
 	using jp.co.mivolix.pos.comm.v2_0002;
+	using jp.co.mivolix.pos.comm.v3_0001;
 	using BaseConfigProperties = jp.co.mivolix.uposcommon.util.BaseConfigProperties;
 	using IllegalParameterException = jp.co.mivolix.uposcommon.IllegalParameterException;
-	using PortException = jp.co.mivolix.pos.comm.v2_0002.PortException;
 	using BaseGetConfirmState = global::Service.jp.co.mivolix.upos.BaseGetConfirmState;
 	using jp.co.mivolix.upos.core.v1_11_0002.firm;
 	using jp.co.mivolix.upos.core.v1_11_0002.stat;

@@ -4,10 +4,7 @@ using System.Drawing;
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.comm;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.upos.pntr;
-using jp.co.mivolix.upos.evt;
 using jp.co.mivolix.upos.core;
 using jp.co.mivolix.upos.core.v1_11_0002;
 using jp.co.mivolix.upos.core.v1_11_0002.firm;
@@ -17,20 +14,14 @@ using jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_11_0002.stat;
-using jp.co.mivolix.pos.firm;
 using jp.co.mivolix.pos.comm;
-using jp.co.mivolix.pos.admin;
 using jp.co.mivolix.uposcommon.util;
 using Service.jp.co.mivolix.upos;
-using jp.co.mivolix.upos.core.v1_11_0002.util.deviceescapecommand;
-using jp.co.mivolix.upos.core.v1_11_0002.util.validation;
-using Service.jp.co.mivolix.upos.util.validation.disfunction;
-using jp.co.mivolix.pos.util.validation;
 using BarCodeAlignment = Opos.PointOfService.BarCodeAlignment;
 using PrinterBitmapWidth = Opos.PointOfService.PrinterBitmapWidth;
 using PrinterBitmapAlignment = Opos.PointOfService.PrinterBitmapAlignment;
 using PrintBitmapType = Opos.PointOfService.PrintBitmapType;
-using UnitConversion = jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnitConversion;
+using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 {
@@ -60,7 +51,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 				{
 					m_objPort.ResetPort();
 				}
-				catch(jp.co.mivolix.pos.comm.v2_0002.CommControlException e)
+				catch(jp.co.mivolix.pos.comm.v3_0001.CommControlException e)
 				{
 					throw m_objUPOSExceptionCreator.CreatePosControlException(e);
 				}

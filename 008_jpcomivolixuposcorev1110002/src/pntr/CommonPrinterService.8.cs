@@ -3,19 +3,14 @@ using System.Windows.Forms;
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 using jp.co.mivolix.upos.core.v1_11_0002.firm;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.device;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.util;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.text;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.util.shift;
 using jp.co.mivolix.pos.comm.v2_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.io.asyncmode;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.exception;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 {

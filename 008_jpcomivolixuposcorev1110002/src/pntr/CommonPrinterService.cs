@@ -53,14 +53,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
         /// ポートの情報を保持
         /// </summary>
         //------------------------------------------------------
-        protected jp.co.mivolix.pos.comm.v2_0002.PortInitStruct m_objPortInitStruct;
+        protected jp.co.mivolix.pos.comm.v3_0001.PortInitStruct m_objPortInitStruct;
 
         //------------------------------------------------------
         /// <summary>
         /// ポートのIO制御
         /// </summary>
         //------------------------------------------------------
-        protected jp.co.mivolix.pos.comm.v2_0002.BasePortControl m_objPort;
+        protected jp.co.mivolix.pos.comm.v3_0001.BasePortControl m_objPort;
 
         //------------------------------------------------------
         /// <summary>
@@ -580,7 +580,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
                                 }
                             }
                         }
-                        catch (jp.co.mivolix.pos.comm.v2_0002.CommControlException objCommException)
+                        catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException objCommException)
                         {
                             // A communication failure is turned into the same power-off error only
                             // when the device is disabled and the message matches this text

@@ -1,12 +1,12 @@
 using System;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 {
 	/// <summary>
 	/// Device information structure class
 	/// </summary>
-	public class DeviceInfoStruct : jp.co.mivolix.uposcommon.core.v1_11_0002.util.CommonStruct
+	public class DeviceInfoStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
 
 		/// <summary>

@@ -21,7 +21,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
         /// Wraps a communication-layer failure in the UPOS exception type so callers only handle
         /// PosControlException.
         /// </summary>
-        Microsoft.PointOfService.PosControlException CreatePosControlException(jp.co.mivolix.pos.comm.v2_0002.CommControlException orgException);
+        Microsoft.PointOfService.PosControlException CreatePosControlException(jp.co.mivolix.pos.comm.v3_0001.CommControlException orgException);
         Microsoft.PointOfService.PosControlException CreatePosControlException(int iErrorCode, string strMessage, System.Exception orgException);
         /// <summary>
         /// Carries an extended error code alongside the main code for errors that need both.

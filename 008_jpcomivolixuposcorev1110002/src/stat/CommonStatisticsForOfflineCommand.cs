@@ -1,9 +1,8 @@
 using System;
-using jp.co.mivolix.uposcommon.stat.sdk;
 using jp.co.mivolix.pos.comm.v2_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
-using jp.co.mivolix.uposcommon.stat;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 {

@@ -4,7 +4,7 @@ using System.Reflection;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using Microsoft.PointOfService;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.stat

@@ -1,6 +1,6 @@
 namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 {
-	public class ContrastConfigStruct:jp.co.mivolix.uposcommon.core.v1_11_0002.util.CommonStruct
+	public class ContrastConfigStruct:jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
 		private int m_iType;
 		/// <summary>

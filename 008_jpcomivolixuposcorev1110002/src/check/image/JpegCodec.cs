@@ -1,6 +1,4 @@
-using jp.co.mivolix.upos.core.v1_11_0002.device;
 using jp.co.mivolix.upos.core.v1_11_0002;
-using jp.co.mivolix.upos.core.v1_11_0002.config;
 using jp.co.mivolix.upos.core.v1_11_0002.firm;
 using System.Drawing.Imaging;
 

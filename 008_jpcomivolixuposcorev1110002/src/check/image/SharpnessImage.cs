@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using jp.co.mivolix.upos.core.v1_11_0002;
 using jp.co.mivolix.upos.core.v1_11_0002.check.image;
-using jp.co.mivolix.upos.dev.v1_11_0002.check;
 namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 {
 	/// <summary> 

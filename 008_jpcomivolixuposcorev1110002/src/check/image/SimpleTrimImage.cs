@@ -1,9 +1,6 @@
 using System;
 using System.Resources;
 using jp.co.mivolix.upos.core.v1_11_0002;
-using jp.co.mivolix.upos.core.v1_11_0002.comm;
-using jp.co.mivolix.upos.core.v1_11_0002.device;
-using jp.co.mivolix.upos.core.v1_11_0002.config;
 using jp.co.mivolix.upos.core.v1_11_0002.check.image;
 using jp.co.mivolix.upos.core.v1_11_0002.firm;
 

@@ -1,5 +1,4 @@
 using System.IO;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.service;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 {

@@ -2,7 +2,7 @@ using System;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 {
-	using MivolixCommonThread = jp.co.mivolix.uposcommon.core.v1_11_0002.util.MivolixCommonThread;
+	using MivolixCommonThread = jp.co.mivolix.uposcommon.core.v1_14_0001.util.MivolixCommonThread;
 
 	/// <summary>
 	/// Scan Process Thread

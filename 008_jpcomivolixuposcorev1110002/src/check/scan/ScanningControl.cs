@@ -5,11 +5,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 	using System.Text;
 	using System.Threading;
 	using jp.co.mivolix.uposcommon;
-	using jp.co.mivolix.uposcommon.core.v1_11_0002;
-	using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
-	using jp.co.mivolix.pos.admin;
-	using jp.co.mivolix.pos.admin.scanner;
+	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 	using jp.co.mivolix.pos.comm.v2_0002;
+	using jp.co.mivolix.pos.comm.v3_0001;
+	using CommSendEvent = jp.co.mivolix.pos.comm.v3_0001.CommSendEvent;
+	using CommPortEvent = jp.co.mivolix.pos.comm.v3_0001.CommPortEvent;
 	using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
 	using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
 

@@ -1,5 +1,5 @@
 namespace jp.co.mivolix.upos.core.v1_11_0002.disp.image {
-	using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 	/// <summary>
 	/// <p> Display image data class</p>
 	/// </summary>

@@ -1,4 +1,4 @@
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;//ByteArray
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;//ByteArray
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 {

@@ -3,11 +3,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 	using System;
 	using System.Threading;
 	using jp.co.mivolix.pos.comm.v2_0002;
-	using jp.co.mivolix.pos.fprint.v2_0002;
+	using jp.co.mivolix.pos.comm.v3_0001;
+	using CommSendEvent = jp.co.mivolix.pos.comm.v3_0001.CommSendEvent;
 	using jp.co.mivolix.uposcommon;
-	using jp.co.mivolix.uposcommon.core.v1_11_0002.exception;
 	using jp.co.mivolix.uposcommon.util;
-	using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 	using jp.co.mivolix.upos.core.v1_11_0002.pntr.init;
 	using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
 	using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;

@@ -1,7 +1,8 @@
 namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io {
 	using System;
 	using jp.co.mivolix.pos.comm.v2_0002;
-	using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+	using jp.co.mivolix.pos.comm.v3_0001;
+	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 	/// <summary>
 	/// <p>This class stores the information to initialize the port.</p>
 	/// </summary>
@@ -200,7 +201,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io {
 		/// </returns>
 		/// <since> Common-V1.0.0
 		/// </since>
-		public virtual jp.co.mivolix.pos.comm.v2_0002.PortInitStruct GetPortInitStruct() {
+		public virtual jp.co.mivolix.pos.comm.v3_0001.PortInitStruct GetPortInitStruct() {
 			// Returns null until SetPortInitStruct is called; the stored reference is returned as
 			// is.
 			return m_objPortInitStruct;
@@ -213,7 +214,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io {
 		/// </param>
 		/// <since> Common-V1.0.0
 		/// </since>
-		public virtual void SetPortInitStruct(jp.co.mivolix.pos.comm.v2_0002.PortInitStruct objPortInitStruct) {
+		public virtual void SetPortInitStruct(jp.co.mivolix.pos.comm.v3_0001.PortInitStruct objPortInitStruct) {
 			// The reference is stored without copying, so later changes made through it also show
 			// here.
 			m_objPortInitStruct = objPortInitStruct;

@@ -4,7 +4,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win {
     using System.Text;
 
     using jp.co.mivolix.uposcommon;
-    using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+    using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
     /// <summary>
     /// This class is the parsing text data.

@@ -1,5 +1,5 @@
 namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win {
-	using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 	/// <summary> <p>DisplayData structure class</p>
 	/// <p>This class structured to property type for developer.</p>
 	/// </summary>

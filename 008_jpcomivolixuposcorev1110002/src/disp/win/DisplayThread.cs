@@ -2,7 +2,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 {
 	using System;
 	using System.Collections;
-	using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 	/// <summary>
 	/// <p>Output(Display,Marquee,Teletype,etc) thread display class.</p>

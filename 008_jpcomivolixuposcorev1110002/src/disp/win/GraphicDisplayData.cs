@@ -192,7 +192,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		/// <returns>生成したコマンド</returns>
 		protected virtual byte[] GetClearCommand(int iStartRow, int iStartColumn, int iEndRow, int iEndColumn)
 		{
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			int i;
 			int j;
 			int iDispRow = 0;
@@ -659,7 +659,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		/// <returns>アウトプットフィールドへ送信するコマンド</returns>
 		public override byte[] CreateCommandAndData(int iStartRow, int iStartColumn, ArrayList vAnalyzedCharacterData, bool bOneCharacter)
 		{
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			byte[] tempCommand = null;
 			m_objInitializeAttribute = CharacterDataStructHelper.Clone(m_objInitializeAttribute, m_objCurrentAttribute);
 			SetDisplayCurrentField();
@@ -843,7 +843,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		/// <returns>生成したコマンド</returns>
 		protected virtual byte[] GetClearSpectrumCommand(int iStartRow, int iStartColumn, int iEndRow, int iEndColumn)
 		{
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			int i = iStartRow;
 			int j = iStartColumn;
 			int iCharacterLineSpace = GetCharacterLineSpace(m_objInternalAttribute);
@@ -955,7 +955,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 													int iEndLogicalRow, int iEndLogicalColumn, 
 													bool bAllClearCommand, int iBackSearch)
 		{
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			// AllClearServiceを呼び出す必要がある場合
 			if (bAllClearCommand)
 			{
@@ -988,7 +988,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		protected virtual byte[] GetImageRefreshCommand(int iStartLogicalRow, int iStartLogicalColumn, 
 													int iEndLogicalRow, int iEndLogicalColumn)
 		{
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			ImageDataStruct objImageDataStruct = null;
 			int iImageRow = 0;
 			int iImageColumn = 0;
@@ -1031,7 +1031,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		protected virtual byte[] GetCharacterRefreshCommand(int iStartLogicalRow, int iStartLogicalColumn, 
 													int iEndLogicalRow, int iEndLogicalColumn, int iBackSearch)
 		{
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			CharacterDataStruct[] aobjCharacterData = null;
 			for (int i = iStartLogicalRow; i <= iEndLogicalRow; i++)
 			{
@@ -1065,7 +1065,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		protected override byte[] CreateOutputFieldCommand(int iNewStartRow, int iNewStartColumn, int iNewEndRow, int iNewEndColumn, bool bRefresh)
 		{
 			byte[] objCommand = null;
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			// The initialize command always comes first in the output.
 			objCommandBuffer.Append(GetInitializeCommand(true));
 			if (bRefresh)
@@ -1179,7 +1179,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			}
 			if (objCommand == null)
 			{
-				jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objTempBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(0);
+				jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objTempBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(0);
 				if (iBackSearch == 2)
 				{
 					// Back-search commands are issued for every column of the range except the end
@@ -1222,7 +1222,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			int iRefStartColumn = m_iOldStartColumn;
 			int iRefEndColumn = m_iOldEndColumn;
 			int iBackSearch = 0;
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			if (iScrollUnits != 0)
 			{
 				// プロパティ用は値を変える前に取っておくこと
@@ -1298,7 +1298,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		{
 			int iRefStartRow = m_iOldStartRow;
 			int iRefEndRow = m_iOldEndRow;
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			if (iScrollUnits != 0)
 			{
 				// プロパティ用は値を変える前に取っておくこと
@@ -1376,7 +1376,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		/// <returns>表示コマンド</returns>
 		protected virtual byte[] CreateDisplayImageCommand(ImageDataStruct objImageData)
 		{
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			// ロジカルデータ上の位置を表示位置に変換する
 			int iDispRow = GetDisplayRowPosition(objImageData.GetRowPosition());
 			int iDispColumn = GetDisplayColumnPosition(objImageData.GetColumnPosition());
@@ -1428,7 +1428,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 															int iStartLogicalRow, int iStartLogicalColumn, 
 															int iEndLogicalRow, int iEndLogicalColumn)
 		{
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objCommandBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			int iRow = objImageData.GetRowPosition();
 			int iColumn = objImageData.GetColumnPosition();
 			int iTempOriginX = 0;
@@ -1514,7 +1514,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		/// <returns>作成されたアトリビュート変更のコマンド</returns>
 		public override byte[] GetAttributeCommand(CharacterDataStruct objCurrentCharacterData)
 		{
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			objBuffer.Append(base.GetAttributeCommand(objCurrentCharacterData));
 			// 画像重ね合わせ時の文字の大きさはESCと共通
 			if (m_objCapEscapeSequenceStruct.GetESCHorizontalRate() != 0
@@ -1535,7 +1535,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		/// <returns>指定された情報へのコマンド</returns>
 		protected override byte[] AttributeChangeCommand(CharacterDataStruct objCurrentCharacterData)
 		{
-			jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray(new byte[0]);
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(new byte[0]);
 			objBuffer.Append(base.AttributeChangeCommand(objCurrentCharacterData));
 			// m_objCurrentAttribute caches what the device was last sent, so only changed
 			// attributes produce bytes. The rate is recorded only when it was actually sent.

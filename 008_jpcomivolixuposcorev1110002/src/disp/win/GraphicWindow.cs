@@ -6,7 +6,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
     using jp.co.mivolix.upos.core.v1_11_0002.disp;
     using jp.co.mivolix.upos.core.v1_11_0002.disp.image;
     using jp.co.mivolix.upos.core.v1_11_0002.disp.io;
-    using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+    using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
     using jp.co.mivolix.uposcommon;
     using jp.co.mivolix.uposcommon.util.XML;
 

@@ -1,5 +1,5 @@
 namespace jp.co.mivolix.upos.core.v1_11_0002.ej.cmd {
-	using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 	/// <summary>
 	/// <p>This class specifies an interface for Threads sclasses.</p>
 	/// <p>They may be of type Query, EJPrint, EraseMedium, etc.</p>

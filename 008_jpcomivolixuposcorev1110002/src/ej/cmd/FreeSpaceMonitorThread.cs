@@ -1,7 +1,6 @@
 using System;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_11_0002.ej.state;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.ej.cmd
 {

@@ -1,10 +1,9 @@
 using System;
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_11_0002.ej.io;
-using jp.co.mivolix.upos.core.v1_11_0002.ej.state;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 namespace  jp.co.mivolix.upos.core.v1_11_0002.ej.cmd
 {
 	

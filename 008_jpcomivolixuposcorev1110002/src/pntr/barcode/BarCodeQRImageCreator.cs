@@ -5,7 +5,6 @@ using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.core;
 using jp.co.mivolix.upos.core.v1_11_0002;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.rj;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 {

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.pntr;
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 {
 	/// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Text;
-using jp.co.mivolix.upos.core.v1_10_0000.pntr.barcode;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.pntr;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 {

@@ -6,7 +6,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd {
 	/// <p>The structure of the object for the POS for .NET specification. </p>
 	/// </remarks>
 	/// <since> Common-V1.0.0</since>
-	public class CharacterInformationStruct : jp.co.mivolix.uposcommon.core.v1_11_0002.util.CommonStruct {
+	public class CharacterInformationStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct {
 		/// <summary> keep font type</summary>
 		private int m_iFontType;
 

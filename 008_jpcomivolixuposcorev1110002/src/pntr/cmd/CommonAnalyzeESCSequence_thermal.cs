@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.image;
 

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_11_0002;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
 

@@ -3,7 +3,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 	using System;
 	using System.Collections;
 	using System.Drawing;
-	using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 	using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
 	using jp.co.mivolix.upos.core.v1_11_0002.stat;
 	using jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode;

@@ -1,8 +1,7 @@
 using System;
 using System.IO;
 using System.Collections;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.status;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_11_0002.stat;

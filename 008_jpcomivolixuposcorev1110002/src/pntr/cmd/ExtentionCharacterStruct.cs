@@ -1,4 +1,3 @@
-using ShimBasic;
 using System.Collections;
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 {

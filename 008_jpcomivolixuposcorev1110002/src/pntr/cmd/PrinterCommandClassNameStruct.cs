@@ -3,7 +3,7 @@ namespace  jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 	/// <summary>
 	/// PrinterCommandClassNameStructクラス
 	/// </summary>
-	public class PrinterCommandClassNameStruct : jp.co.mivolix.uposcommon.core.v1_11_0002.util.CommonStruct
+	public class PrinterCommandClassNameStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
 		/// <summary>
 		/// Both names start empty until set.

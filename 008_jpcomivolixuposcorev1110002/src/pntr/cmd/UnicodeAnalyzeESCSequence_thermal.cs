@@ -2,21 +2,10 @@ using System;
 using System.Text;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.dev;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.drawer;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.hpacc;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.imgctr;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.interpret;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.stat;
-using jp.co.mivolix.upos.core.v1_11_0002.sap;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.accessor;
-using jp.co.mivolix.uposcommon.comm;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using UPOSCommon = jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.utility;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.utility;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 {
@@ -563,7 +552,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
         /// Appends the feed text, then closes the current line's alignment: with an alignment set,
         /// the pending placeholder receives the line's width. The counted width is always cleared.
         /// </summary>
-        protected internal virtual void FeedLine(string feedCommand, jp.co.mivolix.uposcommon.core.v1_11_0002.util.UnicodeByteArray objCommandData)
+        protected internal virtual void FeedLine(string feedCommand, jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray objCommandData)
         {
             objCommandData.Append_Unicode(feedCommand);
             if (this.m_iAlignment != -1)

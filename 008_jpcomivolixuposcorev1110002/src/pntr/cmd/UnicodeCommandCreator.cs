@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd

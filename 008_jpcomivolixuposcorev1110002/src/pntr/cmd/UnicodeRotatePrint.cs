@@ -7,7 +7,7 @@ using jp.co.mivolix.upos.core.v1_11_0002.pntr;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
@@ -948,8 +948,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                 return new byte[0];
             }
 
-            jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray OutputPrint = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray();
-            jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray OutputBodyPrint = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray();
+            jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray OutputPrint = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
+            jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray OutputBodyPrint = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 
             int iAboveBaseLineDots = 0;
             bool checkFirstLine = true;

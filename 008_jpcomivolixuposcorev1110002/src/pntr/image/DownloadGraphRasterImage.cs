@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using jp.co.mivolix.pos.comm.v2_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.init;
 

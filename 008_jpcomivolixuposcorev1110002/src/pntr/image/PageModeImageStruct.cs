@@ -4,7 +4,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
     /// ±°ÌŞÓ°ÄŞ‚Ì¿İÌßà²½Ú°¼®İ‚ğ•R‚¯‚é‚½‚ß‚Ìë½Ä×¸À
     /// </summary>
     public class PageModeImageStruct :
-        jp.co.mivolix.uposcommon.core.v1_11_0002.util.CommonStruct
+        jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
     {
 
         /// <summary>

@@ -1,8 +1,8 @@
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 {
-	public class SidewayPrintImageStruct:jp.co.mivolix.uposcommon.core.v1_11_0002.util.CommonStruct
+	public class SidewayPrintImageStruct:jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
 		/// <summary>
 		/// Defaults to 8 dots per line feed until a caller sets a value.

@@ -18,7 +18,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.init
         /// Set the port before InitializeDevice, because initialisation communicates with the
         /// printer.
         /// </summary>
-        void SetPortControl(jp.co.mivolix.pos.comm.v2_0002.BasePortControl port);
+        void SetPortControl(jp.co.mivolix.pos.comm.v3_0001.BasePortControl port);
         void SetInitializeTimeout(long lTimeout);
         void SetInitializeThreadTime(long lTime);
         int GetSlipFunction();

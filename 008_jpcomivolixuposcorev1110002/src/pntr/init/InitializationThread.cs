@@ -1,5 +1,5 @@
 using System.Threading;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using Microsoft.PointOfService;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.init

@@ -4,7 +4,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.init
 	using System.Collections;
     using System.Reflection;
 	
-    using BasePortControl = jp.co.mivolix.pos.comm.v2_0002.BasePortControl;
+    using BasePortControl = jp.co.mivolix.pos.comm.v3_0001.BasePortControl;
 	
 	/// <summary> Class that the instance for initialization control is generated to AdminToServiceUE3 Package from
 	/// PrinterInitalizeFactory Package.

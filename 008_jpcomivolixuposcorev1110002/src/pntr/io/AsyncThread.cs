@@ -1,8 +1,9 @@
 using System;
 using System.Threading;
 using jp.co.mivolix.pos.comm.v2_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using Microsoft.PointOfService;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io

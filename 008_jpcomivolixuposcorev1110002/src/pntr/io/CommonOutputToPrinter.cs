@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Threading;
 using jp.co.mivolix.pos.comm.v2_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
+using CommSendEvent = jp.co.mivolix.pos.comm.v3_0001.CommSendEvent;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
@@ -133,7 +135,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 			if( m_port == null )							m_port = port;
 			if( m_service == null )							m_service = service;
 			//--------------------------------------------------------------------------
-			if( m_port != null )							m_port.SendEvent += new jp.co.mivolix.pos.comm.v2_0002.CommSendOccurred( CommSendOccurred );
+			if( m_port != null )							m_port.SendEvent += new jp.co.mivolix.pos.comm.v3_0001.CommSendOccurred( CommSendOccurred );
 		}
 		/// <summary>
 		/// 通信サービス提供クラスを解放、削除する
@@ -155,7 +157,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 			m_port = port;
 			m_service = service;
 			//--------------------------------------------------------------------------
-			if( m_port != null )							m_port.SendEvent += new jp.co.mivolix.pos.comm.v2_0002.CommSendOccurred( CommSendOccurred );
+			if( m_port != null )							m_port.SendEvent += new jp.co.mivolix.pos.comm.v3_0001.CommSendOccurred( CommSendOccurred );
 		}
         /// <summary>
         /// OutputToPrinter クラスのクローズを行います。
@@ -164,7 +166,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 		{
 			// Removing a newly built delegate works because delegate equality compares target and
 			// method, so it matches the one added in Open.
-			if( m_port != null )							m_port.SendEvent -= new jp.co.mivolix.pos.comm.v2_0002.CommSendOccurred( CommSendOccurred );
+			if( m_port != null )							m_port.SendEvent -= new jp.co.mivolix.pos.comm.v3_0001.CommSendOccurred( CommSendOccurred );
 			//--------------------------------------------------------------------------
 			m_bWaitRemovalSettingArray = null;
 			//--------------------------------------------------------------------------

@@ -2,13 +2,14 @@ using System;
 using System.Text;
 using System.IO;
 using jp.co.mivolix.pos.comm.v2_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_11_0002.ej;
 using jp.co.mivolix.upos.core.v1_11_0002.ej.io;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_11_0002.stat;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using Microsoft.PointOfService;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
@@ -193,7 +194,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 						this.ak.WritePort(ostream.ToArray(), (int) ostream.Length, dataStruct.GetMaxOutputSize(), this.an, dataStruct.GetFlowType(), dataStruct.GetPortTimeout(), this);
 					}
 				}
-				catch (jp.co.mivolix.pos.comm.v2_0002.CommControlException exception)
+				catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException exception)
 				{
 					this.an--;
 					CheckError(this.aw, false);

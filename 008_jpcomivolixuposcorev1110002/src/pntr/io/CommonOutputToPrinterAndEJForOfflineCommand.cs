@@ -1,8 +1,9 @@
 using System;
 using System.IO;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.pos.comm.v2_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.upos.core.v1_11_0002;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
@@ -12,7 +13,6 @@ using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_11_0002.stat;
 using jp.co.mivolix.upos.core.v1_11_0002.ej;
 using jp.co.mivolix.upos.core.v1_11_0002.ej.io;
-using jp.co.mivolix.upos.core.v1_11_0002.ej.prop;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 {
@@ -365,10 +365,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 			{
 				// The journal copy starts with the same device select prefix so it replays
 				// correctly on its own.
-				jp.co.mivolix.uposcommon.core.v1_11_0002.util.
+				jp.co.mivolix.uposcommon.core.v1_14_0001.util.
 							ByteArray	logBytes;
 				byte[][]				ejdata;
-				logBytes = new jp.co.mivolix.uposcommon.core.v1_11_0002.util.ByteArray();
+				logBytes = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 				{
 					byte[]	power;
 					power = new byte[3];

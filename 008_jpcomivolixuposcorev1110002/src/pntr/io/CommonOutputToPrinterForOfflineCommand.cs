@@ -1,8 +1,8 @@
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 {
-	using CommControlException = jp.co.mivolix.pos.comm.v2_0002.CommControlException;
-	using BasePortControl = jp.co.mivolix.pos.comm.v2_0002.BasePortControl;
-	using CommSendEvent = jp.co.mivolix.pos.comm.v2_0002.CommSendEvent;
+	using CommControlException = jp.co.mivolix.pos.comm.v3_0001.CommControlException;
+	using BasePortControl = jp.co.mivolix.pos.comm.v3_0001.BasePortControl;
+	using CommSendEvent = jp.co.mivolix.pos.comm.v3_0001.CommSendEvent;
 	using PrinterStateException = jp.co.mivolix.upos.core.v1_11_0002.pntr.state.PrinterStateException;
 	using BasePrinterSetting = jp.co.mivolix.upos.core.v1_11_0002.pntr.prop.BasePrinterSetting;
 	using BaseCommandCreator = jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd.BaseCommandCreator;
@@ -68,7 +68,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 				// This overload keeps an existing port and service and only fills them when null,
 				// yet it subscribes again on every call, so calling it twice delivers each send
 				// event twice.
-				m_objPort.SendEvent += new jp.co.mivolix.pos.comm.v2_0002.CommSendOccurred(this.CommSendOccurred);
+				m_objPort.SendEvent += new jp.co.mivolix.pos.comm.v3_0001.CommSendOccurred(this.CommSendOccurred);
 			}
 		}
 		
@@ -83,7 +83,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 			
 			if (m_objPort != null)
 			{
-				m_objPort.SendEvent += new jp.co.mivolix.pos.comm.v2_0002.CommSendOccurred(this.CommSendOccurred);
+				m_objPort.SendEvent += new jp.co.mivolix.pos.comm.v3_0001.CommSendOccurred(this.CommSendOccurred);
 			}
 		}
 		
@@ -91,7 +91,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 		{
 			if (m_objPort != null)
 			{
-				m_objPort.SendEvent -= new jp.co.mivolix.pos.comm.v2_0002.CommSendOccurred(this.CommSendOccurred);
+				m_objPort.SendEvent -= new jp.co.mivolix.pos.comm.v3_0001.CommSendOccurred(this.CommSendOccurred);
 			}
 			
 			m_abBecomeWaitRemoval = null;
@@ -222,7 +222,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 						m_objPort.WritePort(od.ToArray(), (int) od.Length, dataStruct.GetMaxOutputSize(), m_iTransmitID, dataStruct.GetFlowType(), dataStruct.GetPortTimeout(), this);
 					}
 				}
-				catch (jp.co.mivolix.pos.comm.v2_0002.CommControlException e)
+				catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException e)
 				{
 					m_iTransmitID--;
 					CheckError(m_aiStationIndex, false);

@@ -51,11 +51,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
     public interface BaseOutputToPrinter
     {
         void SetCreateExceptionClass(jp.co.mivolix.upos.core.v1_11_0002.pntr.BaseUPOSExceptionCreator objUPOSExceptionCreator);
-        void Open(jp.co.mivolix.pos.comm.v2_0002.BasePortControl port, BaseAccessToService service);
+        void Open(jp.co.mivolix.pos.comm.v3_0001.BasePortControl port, BaseAccessToService service);
         /// <summary>
         /// Supplies a response analyzer; the other Open overload does not take one.
         /// </summary>
-        void Open(jp.co.mivolix.pos.comm.v2_0002.BasePortControl port, BaseAccessToService service, BasePrinterResponseAnalyzer responseAnalyzer);
+        void Open(jp.co.mivolix.pos.comm.v3_0001.BasePortControl port, BaseAccessToService service, BasePrinterResponseAnalyzer responseAnalyzer);
         void OutputToPrinter(OutputDataStruct dataStruct);
         void Close();
         void DeleteService();
@@ -97,7 +97,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
     {
         void SetStateAnalyze(jp.co.mivolix.upos.core.v1_11_0002.pntr.state.BaseStateAnalyzer stateAnalyze);
         void SetOutputResponse(BaseOutputResponse outputResponse);
-        void SetBasePortControl(jp.co.mivolix.pos.comm.v2_0002.BasePortControl portControl);
+        void SetBasePortControl(jp.co.mivolix.pos.comm.v3_0001.BasePortControl portControl);
         /// <summary>
         /// bPriority marks a listener as a priority listener among those notified; the overload
         /// below also filters by response type.

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Runtime.Remoting;
 using System.Reflection;
 using jp.co.mivolix.pos.comm.v2_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 {

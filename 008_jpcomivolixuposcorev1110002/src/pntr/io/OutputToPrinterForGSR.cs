@@ -3,6 +3,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 	using System;
 	using System.Threading;
 	using jp.co.mivolix.pos.comm.v2_0002;
+	using jp.co.mivolix.pos.comm.v3_0001;
 	using PosControlException = Microsoft.PointOfService.PosControlException;
 
 

@@ -1,6 +1,7 @@
 using System;
 using opos.process;
 using jp.co.mivolix.pos.comm.v2_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 {

@@ -4,6 +4,9 @@ using System.Collections;
 using ListenerClass = System.Collections.ArrayList;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
 using jp.co.mivolix.pos.comm.v2_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
+using CommPortEvent = jp.co.mivolix.pos.comm.v3_0001.CommPortEvent;
+using CommDataEvent = jp.co.mivolix.pos.comm.v3_0001.CommDataEvent;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 {
@@ -21,7 +24,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 		/// <summary> 状態解析クラスの参照 </summary>
 		protected BaseStateAnalyzer m_StateAnalyze = null;
 		/// <summary> ポート制御クラスの参照 </summary>
-		protected jp.co.mivolix.pos.comm.v2_0002.BasePortControl m_PortControl = null;
+		protected jp.co.mivolix.pos.comm.v3_0001.BasePortControl m_PortControl = null;
 
 		/// <summary> レスポンスのヘッダ部　ESC:=%?[{</summary>
 		protected byte[] m_abyResponseHeader = { 0x3B, 0x37, 0x3D, 0x5F, 0x5B, 0x7B };
@@ -134,7 +137,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 				// non-null port was set before.
 				m_PortControl.DataEvent -= new CommDataOccurred(CommDataOccurred);
 				m_PortControl.PortEvent -= new CommPortOccurred(CommPortOccurred);
-				m_PortControl.PowerEvent -= new jp.co.mivolix.pos.comm.v2_0002.CommPowerOccurred(CommPowerOccurred);
+				m_PortControl.PowerEvent -= new jp.co.mivolix.pos.comm.v3_0001.CommPowerOccurred(CommPowerOccurred);
 			}
 			this.m_PortControl = portControl;
 			return;

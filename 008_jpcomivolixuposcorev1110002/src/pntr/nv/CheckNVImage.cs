@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;//CommonConvert
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;//CommonConvert
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 {

@@ -6,7 +6,6 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr;
-using jp.co.mivolix.uposcommon.nv;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
 

@@ -823,7 +823,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 
 						//ファイルからデータ読み取り
 						abyReadBuffer = new byte[(int)lLength];
-						jp.co.mivolix.uposcommon.core.v1_11_0002.util.CommonConvert.ReadInput(objFileReadStream, ref abyReadBuffer, 0, abyReadBuffer.Length);
+						jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonConvert.ReadInput(objFileReadStream, ref abyReadBuffer, 0, abyReadBuffer.Length);
 						objFileReadStream.Close();
 
 						msWriteBuffer.Write(abyReadBuffer, iWriteIndex, abyReadBuffer.Length);
@@ -925,7 +925,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 
 				//両方配列で格納し繋げて格納する。
 				msWriteData.Write(abData, 0, abData.Length);
-				byte[] abKeycode = jp.co.mivolix.uposcommon.core.v1_11_0002.util.CommonConvert.ToByteArray(ConvertIntToDeviceKeyCode(iKeyCode));
+				byte[] abKeycode = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonConvert.ToByteArray(ConvertIntToDeviceKeyCode(iKeyCode));
 				msWriteData.Write(abKeycode, 0, abKeycode.Length);
 				abCommand = msWriteData.ToArray();
 			}

@@ -1,8 +1,5 @@
 using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr;
-using jp.co.mivolix.upos.core.v1_11_0002.state;
-using jp.co.mivolix.upos.core.v1_11_0002.hbpntr;
-using jp.co.mivolix.upos.core.v1_11_0002.hbpntr.exception;
 using jp.co.mivolix.uposcommon;
 
 

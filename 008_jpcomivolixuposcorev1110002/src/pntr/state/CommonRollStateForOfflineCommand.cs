@@ -1,4 +1,3 @@
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.device;
 using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr;

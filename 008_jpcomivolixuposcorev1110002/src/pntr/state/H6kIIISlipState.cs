@@ -1,5 +1,4 @@
 using System;
-using jp.co.mivolix.uposcommon.log;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 {

@@ -2,7 +2,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 {
 	/// <summary>The class of Structure for the class names of the operation to set and print
 	/// the state in this class library.</summary>
-	public class PrinterStateClassNameStruct:jp.co.mivolix.uposcommon.core.v1_11_0002.util.CommonStruct
+	public class PrinterStateClassNameStruct:jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
 		/// <summary>Class name of PrintingState</summary>
 		private string m_strMainClassName		= "";

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.uposcommon.log;
-using jp.co.mivolix.uposcommon.constant;
 using jp.co.mivolix.uposcommon.util;
 
 

@@ -4,7 +4,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 	using System.Reflection;
 	using System.Collections;
     using jp.co.mivolix.uposcommon;
-    using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+    using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 	public class PrinterState_USBSerialCompatible : BasePrinterState, BaseStateAnalyzer, BaseMICRState, BaseState_USBSerialCompatible, BaseCheckState, BaseConfirmState, StateCallback
 	{

@@ -5,13 +5,10 @@ using System.Reflection;
 
 using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.core;
-using jp.co.mivolix.upos.events;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.enums;
 
 using jp.co;
 using jp.co.mivolix;
-using jp.co.mivolix.upos.core_spec;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 {

@@ -3,8 +3,6 @@ using System;
 namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.files
 {
 
-    using FileReader = jp.co.mivolix.uposcommon.core.v1_11_0002.io.FileReader;
-    using FileWriter = jp.co.mivolix.uposcommon.core.v1_11_0002.io.FileWriter;
     using ContentParser = jp.co.mivolix.upos.core.v1_11_0002.ej.io.parsers.ContentParser;
     using BinaryContentStruct = jp.co.mivolix.upos.core.v1_11_0002.ej.io.parsers.BinaryContentStruct;
     using HeaderParser = jp.co.mivolix.upos.core.v1_11_0002.ej.io.parsers.HeaderParser;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Reflection;
 using jp.co.mivolix.upos.core.v1_11_0002.stat;
-using jp.co.mivolix.uposcommon.core.v1_11_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.parsers
