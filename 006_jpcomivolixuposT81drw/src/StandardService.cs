@@ -1,5 +1,5 @@
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_11_0003.drw;
+using jp.co.mivolix.upos.core.v1_11_0002.drw;
 
 namespace jp.co.mivolix.upos.T81.drw
 {

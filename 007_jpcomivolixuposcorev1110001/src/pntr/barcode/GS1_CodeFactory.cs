@@ -1,4 +1,5 @@
 namespace jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode {
+	using jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode;
 
 	using System;
 	

@@ -1,4 +1,5 @@
 namespace jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode {
+	using jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode;
 	/// <summary>
 	/// Model 2 variant of the QR1Creator: the constructor swaps in the model byte and the
 	/// per-version data-bit capacity table, inheriting everything else.
