@@ -4,9 +4,9 @@ namespace jp.co.mivolix.upos.H6000IV.micr
 
 	using Microsoft.PointOfService;
 
-	using jp.co.mivolix.upos.core.v1_14_0001.micr;
-	using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
-	using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
+	using jp.co.mivolix.upos.core.v1_14_0001m.micr;
+	using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
+	using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
 
 	[ServiceObject(DeviceType.Micr, "TM-H6000IV", "MIVOLIX TM-H6000IV", 1, 14)]
 	public class H6000IVService : AbstractSimpleDevice

@@ -1,5 +1,7 @@
 using System;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+// 008 (v1_11_0002)'s offline-command slip state is core v1_14_0001m's CommonSlipState, which holds its offline handling.
+using CommonSlipStateForOfflineCommand = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.CommonSlipState;
 
 namespace jp.co.mivolix.upos.H6000IV.pntr.state
 {
