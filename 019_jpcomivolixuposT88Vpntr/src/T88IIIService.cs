@@ -2,7 +2,8 @@ using System;
 using System.Text;
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
 namespace jp.co.mivolix.upos.T88V.pntr
 {
@@ -396,11 +397,11 @@ namespace jp.co.mivolix.upos.T88V.pntr
         }
         /// <summary>Send event that initialization has finished.</summary>
         /// <param name="objEvent">Event that you notify. Please set resetting count number..</param>
-        public override void NotifyInitComplete(jp.co.mivolix.upos.core.v1_14_0001.pntr.init.PrinterInitializeEvent objEvent)
+        public override void NotifyInitComplete(jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.PrinterInitializeEvent objEvent)
         {
             // This block runs only when GetUposVersion returns the string "false". It re-enables a
             // device whose enable was interrupted by an error status, ignoring a failed enable.
-            if("false" == jp.co.mivolix.upos.core.v1_14_0001.CommonProperties.GetUposVersion())
+            if("false" == jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion())
             {
                 if (m_bDuringDeviceEnabled == true)
                 {

@@ -6,19 +6,25 @@ using Microsoft.PointOfService;
 using Opos.PointOfService;
 
 using jp.co.mivolix.upos.core.v1_14_0001;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.image;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001.ej.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001.stat;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
 
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 using jp.co.mivolix.uposcommon;
+using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
+using AsyncThread = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.AsyncThread;
 
 namespace jp.co.mivolix.upos.T88V.pntr
 {
@@ -1105,7 +1111,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
 
                     // オープン状態のチェック
                     CheckOpenClaimEnable();
-                    if (jp.co.mivolix.upos.core.v1_14_0001.CommonProperties.GetUposVersion() == "false")
+                    if (jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false")
                     {
                         // 初期化状態のチェックを行う。 
                         CheckInitialized();

@@ -1,12 +1,16 @@
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.init;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001.stat;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
 using jp.co.mivolix.uposcommon;
+using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
 using jp.co.mivolix.uposcommon.apm;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using Microsoft.PointOfService;
@@ -1090,7 +1094,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
 				this.m_aobjCommandSetter[stationIndex].SetCommandPosition(0, "\u001b$");
 				this.m_aobjCommandSetter[stationIndex].SetCommandPosition(1, "\u001d$");
 				this.m_aobjCommandSetter[stationIndex].SetCommandPrintFlashBitmap("\u001cp");
-				this.m_aobjCommandSetter[stationIndex].SetCommandPrintFlashBitmapColor("\u001d(L\u0006");
+				this.m_aobjCommandSetter[stationIndex].SetCommandPrintFlashBitmap2("\u001d(L\u0006");
 				this.m_aobjCommandSetter[stationIndex].SetCommandPrintLF("\u001bd");
 				this.m_aobjCommandSetter[stationIndex].SetCommandQuality("\u001db");
 				this.m_aobjCommandSetter[stationIndex].SetCommandResetMaintenance("\u001dg0");
@@ -1387,7 +1391,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
 					int intAlignment = (int)alignment;
 					int iTextPosition = (int)textPosition;
 					base.CheckOpenClaimEnable();
-					if ("false" == jp.co.mivolix.upos.core.v1_14_0001.CommonProperties.GetUposVersion())
+					if ("false" == jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion())
 					{
 						base.CheckInitialized();
 					}
@@ -2250,7 +2254,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
 		}
 		public override void NotifyInitComplete(PrinterInitializeEvent event_Renamed)
 		{
-			if ("false" == jp.co.mivolix.upos.core.v1_14_0001.CommonProperties.GetUposVersion())
+			if ("false" == jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion())
 			{
 				if (this.m_bDuringDeviceEnabled)
 				{

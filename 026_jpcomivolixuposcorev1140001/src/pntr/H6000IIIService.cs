@@ -516,7 +516,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 				//Open and claim
 				CheckOpenClaimEnable();
 				//Is initialized? (UPOS 1.12)
-				if (jp.co.mivolix.upos.core.v1_14_0001.CommonProperties.GetUposVersion() == "false")
+				if (jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false")
 				{
 					// This check runs only when the version flag is "false", the same branch
 					// EnableDevice uses for its one-time initialisation.
@@ -1271,7 +1271,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 		protected override void EnableDevice()
 		{
 			//UPOS version.
-			string strVersion = jp.co.mivolix.upos.core.v1_14_0001.CommonProperties.GetUposVersion();
+			string strVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			
 			//Update of the flag of Status Event.
 			if (m_bStatusUpdateDone == false)

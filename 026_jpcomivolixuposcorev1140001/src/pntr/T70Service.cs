@@ -1381,7 +1381,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 					CheckOpenClaimEnable();
 
 					// Peripherals communicate processing
-					if (jp.co.mivolix.upos.core.v1_14_0001.CommonProperties.GetUposVersion() == "false") {
+					if (jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false") {
 						CheckInitialized();
 					}
 

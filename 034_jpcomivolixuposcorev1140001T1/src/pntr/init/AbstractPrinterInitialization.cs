@@ -432,6 +432,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
         protected int m_iDeviceID { get { return m_objDeviceInfo.GetDeviceID(); } }
         protected byte[][] m_abyCurrentMemorySwitch { get { return m_objDeviceInfo.GetMemorySwitch(); } }
         protected bool m_bOfflineCommandExecuteFunction { get { return (m_objDeviceInfo.GetOtherFunction() & 0x08000000) != 0; } }
+        protected int m_iTypeID { get { return m_objDeviceInfo.GetTypeID(); } set { m_objDeviceInfo.SetTypeID(value); } }
+        protected int m_iFirmID { get { return m_objDeviceInfo.GetFirmID(); } set { m_objDeviceInfo.SetFirmID(value); } }
+        protected int m_iDeviceColorSetting { get { return m_objDeviceInfo.GetColorSetting(); } set { m_objDeviceInfo.SetColorSetting(value); } }
+        protected string m_strManufacturerName { get { return m_objDeviceInfo.GetManufacturerName(); } set { m_objDeviceInfo.SetManufacturerName(value); } }
+        protected string m_strDeviceName { get { return m_objDeviceInfo.GetDeviceName(); } set { m_objDeviceInfo.SetDeviceName(value); } }
+        protected string m_strSerialNo { get { return m_objDeviceInfo.GetSerialNo(); } set { m_objDeviceInfo.SetSerialNo(value); } }
+        protected string m_strFirmVersion { get { return m_objDeviceInfo.GetFirmVersion(); } set { m_objDeviceInfo.SetFirmVersion(value); } }
 
         /// <summary>
         /// 排他用オブジェクト

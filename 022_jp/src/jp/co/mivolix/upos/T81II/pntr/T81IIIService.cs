@@ -1,10 +1,9 @@
 using System;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
-using jp.co.mivolix.upos.T81II.pntr.states;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.states;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 namespace jp.co.mivolix.upos.T81II.pntr {
     #region T81III Print Service for POS for .NET
 
@@ -315,7 +314,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
                 m_aobjCommandSetter[iStationIndex].SetCommandPosition((int)posPrinterStation.posPrinterStationReceipt, "\u001B$");
                 m_aobjCommandSetter[iStationIndex].SetCommandPosition((int)posPrinterStation.posPrinterStationSlip, "\u001D$");
                 m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmap("\u001Cp");
-                m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmapColor("\u001D(L\u0006");
+                m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmap2("\u001D(L\u0006");
                 m_aobjCommandSetter[iStationIndex].SetCommandPrintLF("\u001Bd");
                 m_aobjCommandSetter[iStationIndex].SetCommandQuality("\u001Db");
                 m_aobjCommandSetter[iStationIndex].SetCommandResetMaintenance("\u001Dg0");

@@ -3,13 +3,16 @@ using System.Drawing;
 using System.Text;
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos;
-using jp.co.mivolix.upos.pntr;
+using jp.co.mivolix.upos.T88V.pntr;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_14_0001;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.T81II.pntr
@@ -268,7 +271,7 @@ namespace jp.co.mivolix.upos.T81II.pntr
 				m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmap("\u001Cp");
 
 				//	Data print storage (Color)
-				m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmapColor("\u001D(L\u0006");
+				m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmap2("\u001D(L\u0006");
 
 				//	Line feed (one line)
 				m_aobjCommandSetter[iStationIndex].SetCommandPrintLF("\u001Bd");

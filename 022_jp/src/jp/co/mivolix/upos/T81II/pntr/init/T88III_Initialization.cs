@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.init;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001;
 

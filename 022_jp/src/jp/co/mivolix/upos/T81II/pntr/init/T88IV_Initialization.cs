@@ -3,8 +3,9 @@ using System.Threading;
 using System.IO;
 using Microsoft.PointOfService;
 using jp.co.mivolix.pos.comm.v4_0001;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.init;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001;
 
