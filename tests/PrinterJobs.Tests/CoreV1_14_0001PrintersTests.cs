@@ -1,0 +1,58 @@
+using Microsoft.PointOfService;
+using Xunit;
+
+namespace PrinterJobs.Tests
+{
+    /// <summary>
+    /// The printers on core v1_14_0001 (026) and its device parts: two lines with an escape sequence, then a cut,
+    /// from PosExplorer.CreateInstance through Open, Claim and DeviceEnabled.
+    /// </summary>
+    public class CoreV1_14_0001PrintersTests
+    {
+        // The TM-T88V reads its two-colour setting from the entry.
+        private static readonly string[] T88V = { "TwoColor=0" };
+
+        [Theory]
+        [InlineData("TM-T88V", "TwoColor=0")]
+        [InlineData("TM-T81II")]
+        public void PrintsTwoLinesAndCuts(string device, params string[] properties)
+        {
+            using (var rig = new PrinterRig(device, properties))
+            {
+                PosPrinter printer = rig.Enabled();
+                // ESC|bC: bold, which the service turns into ESC E 1.
+                printer.PrintNormal(PrinterStation.Receipt, "\u001b|bCFirst line on " + device + "\nSecond line\n");
+                printer.CutPaper(100);
+                Assert.True(rig.Received("First line on " + device));
+                Assert.True(rig.Received("Second line"));
+                Assert.True(rig.Received(0x1B, 0x45, 0x01), "ESC E 1");
+                Assert.True(rig.Received(0x1D, 0x56), "GS V");
+            }
+        }
+
+        [Fact]
+        public void PrintsABarCodeOnTheT88V()
+        {
+            using (var rig = new PrinterRig("TM-T88V", T88V))
+            {
+                PosPrinter printer = rig.Enabled();
+                printer.PrintBarCode(PrinterStation.Receipt, "4901234567894", BarCodeSymbology.EanJan13, 100, 2,
+                    -2 /* UPOS PTR_BC_CENTER */, BarCodeTextPosition.Below);
+                // GS k: the barcode command, with the data.
+                Assert.True(rig.Received(0x1D, 0x6B));
+                Assert.True(rig.Received("490123456789"));
+            }
+        }
+
+        [Fact]
+        public void PrintNormalOnAStationTheT88VLacksIsIllegal()
+        {
+            using (var rig = new PrinterRig("TM-T88V", T88V))
+            {
+                PosPrinter printer = rig.Enabled();
+                var error = Assert.Throws<PosControlException>(() => printer.PrintNormal(PrinterStation.Slip, "Slip\n"));
+                Assert.Equal(ErrorCode.Illegal, error.ErrorCode);
+            }
+        }
+    }
+}
