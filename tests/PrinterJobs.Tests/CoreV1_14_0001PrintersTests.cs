@@ -1,3 +1,4 @@
+using System.Linq;
 using Microsoft.PointOfService;
 using Xunit;
 
@@ -52,6 +53,20 @@ namespace PrinterJobs.Tests
                 PosPrinter printer = rig.Enabled();
                 var error = Assert.Throws<PosControlException>(() => printer.PrintNormal(PrinterStation.Slip, "Slip\n"));
                 Assert.Equal(ErrorCode.Illegal, error.ErrorCode);
+            }
+        }
+
+        [Fact]
+        public void PosExplorerListsTheServiceObjectsOfCoreV1_14_0001AndItsPrinters()
+        {
+            using (new DeviceRig())
+            {
+                string[] names = new PosExplorer().GetDevices().Cast<DeviceInfo>().Select(d => d.ServiceObjectName).ToArray();
+                foreach (string name in new[] { "TM-T88V", "TM-T81II", "DM-D110(v1_14_0001)", "DM-D120(v1_14_0001)",
+                    "DM-D210(v1_14_0001)", "DM-D30(v1_14_0001)" })
+                {
+                    Assert.Contains(name, names);
+                }
             }
         }
     }
