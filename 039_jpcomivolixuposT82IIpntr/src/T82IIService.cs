@@ -17,7 +17,7 @@ namespace jp.co.mivolix.upos.T82II.pntr
 
 	/// <summary>
 	/// Service object base of the TM-T82II family, written from the TM-T82III services that derive from it. The
-	/// TM-T82II prints as the TM-T20II (80 mm and 58 mm receipt, 203 dpi, font A 12 x 24, font B 9 x 17, cutter),
+	/// TM-T82II prints as the TM-T20II and the TM-T20 (80 mm and 58 mm receipt, 203 dpi, font A 12 x 24, font B 9 x 17, cutter),
 	/// so it is the TM-T20II service under its own name.
 	/// </summary>
 	public class T82IIService : T20IIService

@@ -13,9 +13,11 @@ namespace PrinterJobs.Tests
         [Theory]
         [InlineData("TM-T20III")]
         [InlineData("TM-T82III")]
-        public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device)
+        // The T20 services read the printer's colour setting from the entry (TwoColor, as SetupPOS writes it).
+        [InlineData("TM-T20-42C", "TwoColor=0")]
+        public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device, params string[] properties)
         {
-            using (var rig = new PrinterRig(device))
+            using (var rig = new PrinterRig(device, properties))
             {
                 PosPrinter printer = rig.Enabled();
                 printer.PrintNormal(PrinterStation.Receipt, "\x1b|bCFirst line on " + device + "\x1b|N\nSecond line\n");

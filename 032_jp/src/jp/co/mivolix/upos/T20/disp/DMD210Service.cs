@@ -1,7 +1,7 @@
 namespace jp.co.mivolix.upos.T20.disp
 {
-	using jp.co.mivolix.upos.core.v1_11_0003;
-	using jp.co.mivolix.upos.core.v1_11_0003.disp;
+	using jp.co.mivolix.upos.core.v1_14_0001T1;
+	using jp.co.mivolix.upos.core.v1_14_0001T1.disp;
 	using Microsoft.PointOfService;
 	
 	/// <summary>

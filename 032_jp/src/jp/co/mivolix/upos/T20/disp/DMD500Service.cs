@@ -3,11 +3,11 @@ namespace jp.co.mivolix.upos.T20.disp
 	using System;
 	using System.Diagnostics;
 
-	using jp.co.mivolix.upos.core.v1_11_0003;
-	using jp.co.mivolix.upos.core.v1_11_0003.disp;
-	using jp.co.mivolix.upos.core.v1_11_0003.disp.win;
-	using jp.co.mivolix.uposcommon.core.v1_11_0003;
-	using jp.co.mivolix.uposcommon.core.v1_11_0003.util;
+	using jp.co.mivolix.upos.core.v1_14_0001T1;
+	using jp.co.mivolix.upos.core.v1_14_0001T1.disp;
+	using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
+	using jp.co.mivolix.uposcommon.core.v1_14_0001;
+	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 	using Microsoft.PointOfService;
 
@@ -60,8 +60,8 @@ namespace jp.co.mivolix.upos.T20.disp
 		/// ErrorCode.Busy
 		/// ErrorCode.Extended
 		/// </exception>
-		/// 	<seealso cref="M:jp.co.mivolix.upos.core.v1_11_0003.disp.BaseLineDisplayService.DirectIO">DirectIO</seealso>
-		/// 	<seealso cref="M:jp.co.mivolix.upos.core.v1_11_0003.disp.CommonDisplayService.CheckOpenClaimEnable">CheckOpenClaimEnable</seealso>
+		/// 	<seealso cref="M:jp.co.mivolix.upos.core.v1_14_0001T1.disp.BaseLineDisplayService.DirectIO">DirectIO</seealso>
+		/// 	<seealso cref="M:jp.co.mivolix.upos.core.v1_14_0001T1.disp.CommonDisplayService.CheckOpenClaimEnable">CheckOpenClaimEnable</seealso>
 		protected override void DirectIO(int command, ref int data, ref object obj)
 		{
 			// ---------------------------------------------------------
@@ -658,8 +658,8 @@ namespace jp.co.mivolix.upos.T20.disp
 		/// </summary>
 		/// <param name="iWindowNumber">The number of the target window(1~4)</param>
 		/// <returns>The duration value which should be waited at the time of marquee execution</returns>
-		/// 	<seealso cref="M:jp.co.mivolix.upos.core.v1_11_0003.disp.CommonDisplayService.ExecuteHMarquee">ExecuteHMarquee</seealso>
-		/// 	<seealso cref="M:jp.co.mivolix.upos.core.v1_11_0003.disp.CommonDisplayService.ExecuteVMarquee">ExecuteVMarquee</seealso>
+		/// 	<seealso cref="M:jp.co.mivolix.upos.core.v1_14_0001T1.disp.CommonDisplayService.ExecuteHMarquee">ExecuteHMarquee</seealso>
+		/// 	<seealso cref="M:jp.co.mivolix.upos.core.v1_14_0001T1.disp.CommonDisplayService.ExecuteVMarquee">ExecuteVMarquee</seealso>
 		protected override int GetMinMarqueeWait(int iWindowNumber){
 
 			int iMinMarqueeWait = 0;

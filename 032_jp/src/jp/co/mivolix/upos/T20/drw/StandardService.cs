@@ -1,8 +1,8 @@
 namespace jp.co.mivolix.upos.T20.drw
 {
 	using Microsoft.PointOfService;
-	using jp.co.mivolix.upos.core.v1_11_0003;
-	using jp.co.mivolix.upos.core.v1_11_0003.drw;
+	using jp.co.mivolix.upos.core.v1_14_0001T1;
+	using jp.co.mivolix.upos.core.v1_14_0001T1.drw;
 
 	/// <summary>
 	/// This is a service class for "Standard".

@@ -4,9 +4,9 @@ using System.Drawing;
 using Microsoft.PointOfService;
 
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.T20.pntr
@@ -299,7 +299,7 @@ namespace jp.co.mivolix.upos.T20.pntr
 				m_aobjCommandSetter[iStationIndex].SetCommandPosition(0, TMT20DefaultCommand.defPrintStartPositionCommand);
 				m_aobjCommandSetter[iStationIndex].SetCommandPosition(1, "\u001D$");
 				m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmap(TMT20DefaultCommand.defPrintFlashBitmapCommand);
-				m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmapColor(TMT20DefaultCommand.defSelectOutputColorCommand);
+				m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmap2(TMT20DefaultCommand.defSelectOutputColorCommand);
 				m_aobjCommandSetter[iStationIndex].SetCommandPrintLF("\u001Bd");
 				m_aobjCommandSetter[iStationIndex].SetCommandQuality(TMT20DefaultCommand.defLetterQualityCommand);
 				m_aobjCommandSetter[iStationIndex].SetCommandResetMaintenance(TMT20DefaultCommand.defResetMaintenanceCounterCommand);

@@ -1,6 +1,6 @@
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 using System.Drawing;
 using jp.co.mivolix.uposcommon;
 using Microsoft.PointOfService;
@@ -307,7 +307,7 @@ namespace jp.co.mivolix.upos.T20.pntr
 		        m_aobjCommandSetter[iStationIndex].SetCommandPosition(0, "\x001B" + "$");
 		        m_aobjCommandSetter[iStationIndex].SetCommandPosition(1, "\x001D" + "$");
                 m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmap("\x001C" + "p");
-                m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmapColor("\x001D" + "(L\x06");
+                m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmap2("\x001D" + "(L\x06");
                 m_aobjCommandSetter[iStationIndex].SetCommandPrintLF("\x001B" + "d");
                 m_aobjCommandSetter[iStationIndex].SetCommandQuality("\x001D" + "b");
                 m_aobjCommandSetter[iStationIndex].SetCommandResetMaintenance("\x001D" + "g0");//0x1d 0x67 0x30
