@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using Microsoft.PointOfService;
@@ -15,12 +16,15 @@ namespace DeviceJobs.Tests
     /// </summary>
     public class ElectronicJournalJobsTests
     {
-        [Fact]
-        public void PrintContentPrintsAgainWhatThePrinterStoredInTheJournal()
+        [Theory]
+        [InlineData("TM-T88VI")]
+        // The TM-H6000VI (015 on core v1_14_0001) reads its slip functions and colour from the printer's entry.
+        [InlineData("TM-H6000VI", "preValidationFunction", "0", "preEndorseFunction", "0", "preMICRFunction", "0", "TwoColor", "0")]
+        public void PrintContentPrintsAgainWhatThePrinterStoredInTheJournal(string device, params string[] printerProperties)
         {
             using (DeviceRig rig = new DeviceRig())
             {
-                ElectronicJournal journal = JournalAndPrinter(rig, out PosPrinter printer);
+                ElectronicJournal journal = JournalAndPrinter(rig, out PosPrinter printer, device, printerProperties);
 
                 WhenInitialized(() => journal.AddMarker("START"));
                 WhenInitialized(() => printer.PrintNormal(PrinterStation.Receipt, "JOURNAL LINE\n"));
@@ -73,13 +77,16 @@ namespace DeviceJobs.Tests
             }
         }
 
-        /// <summary>The TM-T88VI journal (storing, EJDirectory under the rig's folder) and its printer, both enabled.</summary>
-        private static ElectronicJournal JournalAndPrinter(DeviceRig rig, out PosPrinter printer)
+        /// <summary>The journal of the device (TM-T88VI unless named; storing, EJDirectory under the rig's folder) and its
+        /// printer, both enabled.</summary>
+        private static ElectronicJournal JournalAndPrinter(DeviceRig rig, out PosPrinter printer, string device = "TM-T88VI",
+            params string[] printerProperties)
         {
-            rig.Entry(DeviceType.ElectronicJournal, "TM-T88VI", "EJ1", "TM-T88VI",
+            rig.Entry(DeviceType.ElectronicJournal, device, "EJ1", device,
                     "EJDirectory", Path.Combine(rig.Folder, "ej"), "InitializeResponseTimeout", "1000",
-                    "InitializeThreadTime", "1000", "PhysicalPrinterName", "TM-T88VI")
-                .Entry(DeviceType.PosPrinter, "TM-T88VI", "Printer1", "TM-T88VI", "PhysicalPrinterName", "TM-T88VI");
+                    "InitializeThreadTime", "1000", "PhysicalPrinterName", device)
+                .Entry(DeviceType.PosPrinter, device, "Printer1", device,
+                    new[] { "PhysicalPrinterName", device }.Concat(printerProperties).ToArray());
             ElectronicJournal journal = rig.Enabled<ElectronicJournal>(DeviceType.ElectronicJournal, "EJ1");
             journal.StorageEnabled = true;
             printer = rig.Enabled<PosPrinter>(DeviceType.PosPrinter, "Printer1");

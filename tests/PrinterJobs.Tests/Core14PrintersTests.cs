@@ -13,6 +13,8 @@ namespace PrinterJobs.Tests
         [Theory]
         [InlineData("TM-T20III")]
         [InlineData("TM-T82III")]
+        // The TM-H6000VI reads its slip functions and colour from the entry, as SetupPOS writes them.
+        [InlineData("TM-H6000VI", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0", "TwoColor=0")]
         // The T20 services read the printer's colour setting from the entry (TwoColor, as SetupPOS writes it).
         [InlineData("TM-T20-42C", "TwoColor=0")]
         public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device, params string[] properties)

@@ -14,6 +14,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 		private int m_iTwoByteCharacter;
 
+		private int[] m_aiCharacterSetList;
+
 		/// <summary>
 		/// The default character size arrays are indexed by station like the others, and an index
 		/// of 5 or more is ignored by their accessors.
@@ -631,6 +633,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		public void SetKanjiCodePage(int iCodepage)
 		{
 			m_iKanjiCodePage = iCodepage;
+		}
+
+		/// <summary>
+		/// The character sets the printer prints, as the service's CharacterSetList. Shared by all stations.
+		/// </summary>
+		public void SetCharacterSetList(int[] aiCharacterSetList)
+		{
+			m_aiCharacterSetList = aiCharacterSetList;
 		}
 
 		public int GetKanjiCodePage()

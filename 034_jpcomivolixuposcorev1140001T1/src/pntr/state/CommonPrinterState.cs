@@ -148,6 +148,14 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
   {
   }
 
+  /// <summary>
+  /// This state has no slip station, so no slip can be selected.
+  /// </summary>
+  public void SetSlipSelect(int iSlipSelect)
+  {
+    throw new PrinterStateException(-1, "Slip is not supported.");
+  }
+
   public void SetPowerNotify(bool bPowerNotify)
   {
   }

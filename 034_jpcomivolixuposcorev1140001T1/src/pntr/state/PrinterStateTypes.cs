@@ -32,6 +32,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state
 		void SetNotifyType(int iNotifyType);
 
 		/// <summary>
+		/// Selects the slip (insertion, MICR, validation side) that the state waits for; a printer state without a
+		/// slip station refuses it.
+		/// </summary>
+		void SetSlipSelect(int iSlipSelect);
+
+		/// <summary>
 		/// 非同期印刷有効／無効を設定する
 		/// </summary>
 		void SetAsyncOutput(bool bAsync);

@@ -1,5 +1,5 @@
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001.ej;
+using jp.co.mivolix.upos.core.v1_14_0001T1.ej;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.H6000VI.ej

@@ -6,22 +6,25 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
     using System.Threading;
     using jp.co.mivolix.upos;
     using jp.co.mivolix.upos.core;
-    using jp.co.mivolix.upos.core.v1_14_0001;
+    using jp.co.mivolix.upos.core.v1_14_0001T1;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.image;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.init;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
-    using jp.co.mivolix.upos.core.v1_14_0001.stat;
-    using jp.co.mivolix.upos.core.v1_14_0001.state;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
     using jp.co.mivolix.uposcommon;
     using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
     using Microsoft.PointOfService;
     using Opos.PointOfService;
-    using MivolixCommonProperties = jp.co.mivolix.upos.core.v1_14_0001.CommonProperties;
+    using MivolixCommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
+    using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
 
     [ServiceObject(DeviceType.PosPrinter, "TM-H6000VI", "MIVOLIX TM-H6000VI", 1, 14)]
     public class H6000VIService : CommonPrinterService, BaseAccessToServiceEJ, BaseAccessToService
@@ -246,6 +249,8 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             this.m_objServiceHelper.m_iDevelopmentStart = 2023;
             this.m_bIsFunction_USBSerialCompatible = true;
             this.m_bSelectSlipPaperFunc = true;
+            // The electronic journal keeps what this printer prints on its receipt (it serves BaseAccessToServiceEJ).
+            this.m_bEJSupported = true;
         }
 
         protected override void DeviceStatusUpdate()
@@ -1190,7 +1195,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 this.m_aobjCommandSetter[index].SetCommandPageModeClear("\x0018");
                 this.m_aobjCommandSetter[index].SetCommandPageModePrintDirection("\x001bT");
                 this.m_aobjCommandSetter[index].SetCommandPageModePrintArea("\x001bW");
-                this.m_aobjCommandSetter[index].SetCommandPrintFlashBitmapColor("\x001d(L\x0006");
+                this.m_aobjCommandSetter[index].SetCommandPrintFlashBitmap2("\x001d(L\x0006");
             }
             catch (IllegalParameterException exception)
             {
@@ -1318,7 +1323,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 this.m_aobjCommandSetter[index].SetCommandPageModeClear("\x0018");
                 this.m_aobjCommandSetter[index].SetCommandPageModePrintDirection("\x001bT");
                 this.m_aobjCommandSetter[index].SetCommandPageModePrintArea("\x001bW");
-                this.m_aobjCommandSetter[index].SetCommandPrintFlashBitmapColor("\x001d(L\x0006");
+                this.m_aobjCommandSetter[index].SetCommandPrintFlashBitmap2("\x001d(L\x0006");
                 this.m_aobjCommandSetter[index].SetCommandSlipPaperType("\x001dE");
             }
             catch (IllegalParameterException exception)
@@ -2360,7 +2365,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             }
         }
 
-        protected override void SendLoadingCommand(int iSlipSelect)
+        protected virtual void SendLoadingCommand(int iSlipSelect)
         {
             byte[] array = new byte[0];
             int index = 1;
@@ -2689,7 +2694,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             }
         }
 
-        protected override void SendChangeSideCommand(int iChangeSide)
+        protected virtual void SendChangeSideCommand(int iChangeSide)
         {
             PosControlException exception = null;
             int charState = 1;
@@ -2793,7 +2798,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             }
         }
 
-        protected override void CheckSlipPosition(int iChangeSide)
+        protected virtual void CheckSlipPosition(int iChangeSide)
         {
             ByteArray array = new ByteArray();
             int num = 1;
@@ -3094,7 +3099,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                             }
                             BasePrintBitmap objPrintBitmap = new ImageControlFactory().CreatePrintBitmap(this.m_objXMLDeviceInfo);
                             byte[] printBitmapCommand = this.GetPrintBitmapCommand(stationIndex,
-                                CommonPrinterService.ImageDataType.FILE, str, null, Opos.PointOfService.PrintBitmapType.ABSOLUTE,
+                                CommonPrinterService.ImageDataType.FileName, str, null, Opos.PointOfService.PrintBitmapType.Bmp,
                                 bitmapWidth, bitmapAlignment, objPrintBitmap, iRotateMode);
                             if (flag3)
                             {

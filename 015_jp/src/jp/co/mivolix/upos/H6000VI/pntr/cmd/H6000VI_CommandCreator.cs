@@ -1,4 +1,5 @@
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.uposcommon.util;
 
 namespace jp.co.mivolix.upos.H6000VI.pntr.cmd

@@ -1,6 +1,6 @@
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.init;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 using System;
 
 //MIVOLIX command initialization library for printer device

@@ -1,4 +1,4 @@
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 namespace jp.co.mivolix.upos.H6000VI.pntr.io
 {
