@@ -10,7 +10,16 @@ using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.upos.keylock;
 using jp.co.mivolix.upos.keylock.io;
 using jp.co.mivolix.pos.comm;
+// The serial exchange runs on comm v3_0001, the version that holds a port factory; its init struct comes from
+// the common library's CommHelper of that version.
+using BasePortControl = jp.co.mivolix.pos.comm.v3_0001.BasePortControl;
+using CommControlException = jp.co.mivolix.pos.comm.v3_0001.CommControlException;
 using CommDataEvent = jp.co.mivolix.pos.comm.v3_0001.CommDataEvent;
+using CommDataOccurred = jp.co.mivolix.pos.comm.v3_0001.CommDataOccurred;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper;
+using PortControlFactory = jp.co.mivolix.pos.comm.v3_0001.PortControlFactory;
+using PortInitStruct = jp.co.mivolix.pos.comm.v3_0001.PortInitStruct;
+using SerialInitStruct = jp.co.mivolix.pos.comm.v3_0001.SerialInitStruct;
 
 namespace jp.co.mivolix.upos.keylock
 {
