@@ -113,7 +113,7 @@ namespace PrintServer
 							objJob.Document.Write(abyRequest, iData, abyRequest.Length - iData);
 							objJob.Ready = true;
 						}
-						m_fnLog("job " + objJob.Id + " \"" + objJob.Name + "\" received");
+						m_fnLog("job " + objJob.Id + " received");
 						JobGroup(objOut, objJob);
 						break;
 					case OP_SEND_DOCUMENT:
