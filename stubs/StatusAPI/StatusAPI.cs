@@ -7,7 +7,8 @@
 // (cover open, paper out, no answer when the printer is off or unreachable) and PRINT_SUCCESS once a
 // job sent to that printer after SetStatusBack is completed by the print system while the printer
 // has no error. LockPrinter is an exclusive lock between processes on the printer: flock(2) on the
-// file "com.mivolix.pos.driver.<printer>.lock" in the temporary folder.
+// file "com.mivolix.pos.driver.<address>.lock" in the temporary folder, <address> being the printer's
+// STATUSAPI_PRINTER address with '-' for ':'.
 using System;
 using System.IO;
 using System.Net.Sockets;
@@ -155,7 +156,7 @@ namespace com.mivolix.pos.driver
 			{
 				return ErrorCode.SUCCESS;
 			}
-			string strFile = Path.Combine(Path.GetTempPath(), "com.mivolix.pos.driver." + m_strPrinter.Replace('/', '_') + ".lock");
+			string strFile = Path.Combine(Path.GetTempPath(), "com.mivolix.pos.driver." + PrinterAddress().Replace(':', '-') + ".lock");
 			FileStream objFile;
 			try
 			{
@@ -221,11 +222,7 @@ namespace com.mivolix.pos.driver
 		/// paper ok drawer close"); NO_RESPONSE when it is off or does not answer.</summary>
 		private static ASB PrinterStatus()
 		{
-			string strSetting = Environment.GetEnvironmentVariable("STATUSAPI_PRINTER");
-			if (string.IsNullOrEmpty(strSetting))
-			{
-				strSetting = "127.0.0.1:9191";
-			}
+			string strSetting = PrinterAddress();
 			int iColon = strSetting.LastIndexOf(':');
 			string strReply;
 			try
@@ -258,6 +255,13 @@ namespace com.mivolix.pos.driver
 				status |= ASB.RECEIPT_EMPTY;
 			}
 			return status;
+		}
+
+		/// <summary>The printer's control port, HOST:PORT.</summary>
+		private static string PrinterAddress()
+		{
+			string strSetting = Environment.GetEnvironmentVariable("STATUSAPI_PRINTER");
+			return string.IsNullOrEmpty(strSetting) ? "127.0.0.1:9191" : strSetting;
 		}
 
 		/// <summary>The highest id among the printer's jobs in the print system that are in the given

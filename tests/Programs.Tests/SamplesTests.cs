@@ -151,7 +151,8 @@ namespace Programs.Tests
         private static Process HoldLock()
         {
             var holder = Process.Start(new ProcessStartInfo("flock",
-                "\"" + Path.Combine(Path.GetTempPath(), "com.mivolix.pos.driver." + PrintSystem.PRINTER + ".lock") + "\" sh -c 'echo locked; exec cat'")
+                "\"" + Path.Combine(Path.GetTempPath(), "com.mivolix.pos.driver." +
+                Environment.GetEnvironmentVariable("STATUSAPI_PRINTER").Replace(':', '-') + ".lock") + "\" sh -c 'echo locked; exec cat'")
             {
                 UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true,
             });
