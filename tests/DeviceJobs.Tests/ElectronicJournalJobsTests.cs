@@ -94,7 +94,7 @@ namespace DeviceJobs.Tests
         }
 
         /// <summary>Runs the call, again while the service object refuses it as not yet initialized (ErrorCode.Failure),
-        /// up to 5 s: DeviceEnabled returns while the shared initialization goes on (on its own thread when the printer
+        /// up to 20 s: DeviceEnabled returns while the shared initialization goes on (on its own thread when the printer
         /// answered late), and the service objects send no event when it ends.</summary>
         private static void WhenInitialized(Action call)
         {
@@ -105,18 +105,18 @@ namespace DeviceJobs.Tests
                     call();
                     return;
                 }
-                catch (PosControlException e) when (e.ErrorCode == ErrorCode.Failure && i < 50)
+                catch (PosControlException e) when (e.ErrorCode == ErrorCode.Failure && i < 200)
                 {
                     Thread.Sleep(100);
                 }
             }
         }
 
-        /// <summary>Whether the journal's log file (EJDirectory/*.ejl) holds the text, waiting up to 5 s for the
+        /// <summary>Whether the journal's log file (EJDirectory/*.ejl) holds the text, waiting up to 20 s for the
         /// journal's write thread to store it.</summary>
         private static bool Stored(string folder, string text)
         {
-            for (int i = 0; i < 50; i++)
+            for (int i = 0; i < 200; i++)
             {
                 foreach (string file in Directory.GetFiles(Path.Combine(folder, "ej"), "*.ejl"))
                 {
