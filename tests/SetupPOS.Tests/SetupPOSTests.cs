@@ -172,6 +172,21 @@ public class DefinitionTests
     }
 
     [Fact]
+    public void EverySeedDevice_IsFiledUnderTheMakerWithItsOwnDefinition()
+    {
+        string seed = Path.Combine(Path.GetDirectoryName(typeof(SetupPOSFixture).Assembly.Location), "..", "..", "mivolix", "Configuration.xml");
+        var missing = new List<string>();
+        var doc = new System.Xml.XmlDocument();
+        doc.Load(seed);
+        foreach (System.Xml.XmlElement so in doc.SelectNodes("//ServiceObject"))
+        {
+            if (!new Entry { [EntryManager.PROP_SERVICEOBJECT_NAME] = so.GetAttribute("Name") }.IsSupportedDevice) missing.Add(so.GetAttribute("Name"));
+        }
+        Assert.Empty(missing);
+        Assert.EndsWith("Other.xml", new Entry { [EntryManager.PROP_SERVICEOBJECT_NAME] = "SomeOtherMaker" }.ResourceName);
+    }
+
+    [Fact]
     public void AddWizard_FillsWhatTheServiceObjectReads()
     {
         EntryManager.Instance.AddEntry(SetupPOSFixture.Printer("TM-m30II_MltFont"));
@@ -195,7 +210,7 @@ public class DefinitionTests
             Assert.False(parent.IDManager.Contains("ethernet"));
 
             parent.IDManager.GetObject("category").Select("CashDrawer");
-            Assert.Equal("Standard", entry["ServiceObject.Name"]);
+            Assert.Equal("Standard(v1_14_0001T1)", entry["ServiceObject.Name"]);
             Assert.Equal("Standard", entry["LogicalName.Name"]);
             parent.Unload();
         }
