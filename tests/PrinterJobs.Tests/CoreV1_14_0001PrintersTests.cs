@@ -16,6 +16,8 @@ namespace PrinterJobs.Tests
         [Theory]
         [InlineData("TM-T88V", "TwoColor=0")]
         [InlineData("TM-T81II")]
+        // The TM-U220IIB reads its paper and options from the entry: receipt paper, cutter, no peeler, one colour.
+        [InlineData("TM-U220IIB", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
         public void PrintsTwoLinesAndCuts(string device, params string[] properties)
         {
             using (var rig = new PrinterRig(device, properties))
@@ -62,7 +64,7 @@ namespace PrinterJobs.Tests
             using (new DeviceRig())
             {
                 string[] names = new PosExplorer().GetDevices().Cast<DeviceInfo>().Select(d => d.ServiceObjectName).ToArray();
-                foreach (string name in new[] { "TM-T88V", "TM-T81II", "DM-D110(v1_14_0001)", "DM-D120(v1_14_0001)",
+                foreach (string name in new[] { "TM-T88V", "TM-T81II", "TM-U220IIA", "TM-U220IIB", "TM-U220IID", "DM-D110(v1_14_0001)", "DM-D120(v1_14_0001)",
                     "DM-D210(v1_14_0001)", "DM-D30(v1_14_0001)" })
                 {
                     Assert.Contains(name, names);

@@ -9,6 +9,18 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
     {
         /// <summary>Function type of an image printed from its registration (NV or download memory).</summary>
         public const int IMAGE_PRINT_REGISTERED = 0;
+        /// <summary>Command types the TM-U220II service (051) names: graphics in column (V) or raster (H) format.</summary>
+        public enum COMMANDTYPE
+        {
+            OPOS_PTR_IMAGE_GRAPHICS_V_GS_PARAM = ImageConst.IMG_CMD_GRAPH_CLM,
+            OPOS_PTR_IMAGE_GRAPHICS_H_GS_PARAM = ImageConst.IMG_CMD_GRAPH_RST,
+        }
+        /// <summary>Function types the TM-U220II service (051) names for its graphics; neither asks for high resolution.</summary>
+        public enum FUNCTIONTYPE
+        {
+            OPOS_PTR_IMAGE_GS_PCN = 0,
+            OPOS_PTR_IMAGE_GS_VP = 1,
+        }
         /// <summary>
         /// イメージ印刷指示のタイプ
         /// </summary>

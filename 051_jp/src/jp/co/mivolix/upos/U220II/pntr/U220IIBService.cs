@@ -1,7 +1,7 @@
 namespace jp.co.mivolix.upos.U220II.pntr
 {
-    using jp.co.mivolix.upos.core.v1_14_0001.cat;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
     using jp.co.mivolix.upos.U220II.pntr.init;
     using Microsoft.PointOfService;
     using opos.constants;

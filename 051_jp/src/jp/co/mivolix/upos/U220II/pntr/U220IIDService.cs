@@ -1,6 +1,5 @@
 namespace jp.co.mivolix.upos.U220II.pntr
 {
-    using jp.co.mivolix.upos.core.v1_14_0001.cat;
     using jp.co.mivolix.upos.U220II.pntr.init;
     using Microsoft.PointOfService;
     using opos.constants;

@@ -3,14 +3,15 @@ using System;
 using System.IO;
 using System.Text;
 using jp.co.mivolix.upos.core.v1_14_0001;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.image;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.comm;
-using jp.co.mivolix.uposcommon.mivolixIo;
 using jp.co.mivolix.uposcommon.util;
 
 namespace jp.co.mivolix.upos.U220II.pntr
@@ -531,7 +532,7 @@ namespace jp.co.mivolix.upos.U220II.pntr
         protected override void UpdateProperties()
         {
             int iStationIndex = 0;
-            string sUposVer = CommonProperties.GetUposVersion();
+            string sUposVer = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 
             // If a printer open was executed on the diagnostic tool, set it. 
             int iKanjiType = (int)m_objPrinterInit.GetDeviceSetting((int)UNIFIEDPOS_CONSTANTS.PIDX_FontKind);

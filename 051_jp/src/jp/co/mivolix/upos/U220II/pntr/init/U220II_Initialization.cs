@@ -5,9 +5,9 @@ namespace jp.co.mivolix.upos.U220II.pntr.init
     using System.Collections.Generic;
     using jp.co.mivolix.pos.comm.v4_0001;
     using jp.co.mivolix.upos.core;
-    using jp.co.mivolix.upos.core.v1_14_0001.cat;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.init;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
     using jp.co.mivolix.uposcommon;
     using Microsoft.PointOfService;
     using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
