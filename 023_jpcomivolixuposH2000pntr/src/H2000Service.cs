@@ -8,24 +8,25 @@ namespace jp.co.mivolix.upos.H2000.pntr
     using Microsoft.PointOfService;
     using Opos.PointOfService;
     using jp.co.mivolix.upos.core.v1_14_0001;
+    using jp.co.mivolix.upos.core.v1_14_0001T1;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.init;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.var;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.image;
-    using jp.co.mivolix.upos.core.v1_14_0001.pntr.rcs;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode;
-    using jp.co.mivolix.upos.core.v1_14_0001.stat;
-    using jp.co.mivolix.upos.core.v1_14_0001.util;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
     using jp.co.mivolix.pos.comm.v4_0001;
     using jp.co.mivolix.uposcommon;
     using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
     [ServiceObject(DeviceType.PosPrinter, "TM-H2000", "MIVOLIX TM-H2000", 1, 14)]
-    public class H2000Service : core.v1_14_0001.pntr.CommonPrinterService, BaseAccessToService
+    public class H2000Service : core.v1_14_0001T1.pntr.CommonPrinterService, BaseAccessToService
     {
         /// <summary>
         /// Error code used for general failures
@@ -836,7 +837,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 this.m_aobjCommandSetter[iStationIndex].SetCommandPageModePrintDirection("\u001BT");
                 this.m_aobjCommandSetter[iStationIndex].SetCommandPageModePrintArea("\u001BW");
                 // Bitmap flashed print(color specification)
-                this.m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmapColor("");
+                this.m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmap2("");
             }
             catch(IllegalParameterException Description)
             {
@@ -1672,7 +1673,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 // 1. The check of the open state
                 CheckOpenClaimEnable();
                 // 2. The check of unyielding initialization
-                if(core.v1_14_0001.CommonProperties.GetUposVersion().Equals("false"))
+                if(core.v1_14_0001T1.CommonProperties.GetUposVersion().Equals("false"))
                 {
                     CheckInitialized();
                 }
@@ -2495,7 +2496,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
         /// <exception cref="PosControlException">In the case of the device specified by DeviceEnabled, does not exist in port</exception>
         protected override void EnableDevice()
         {
-            string strUposVersion = core.v1_14_0001.CommonProperties.GetUposVersion();
+            string strUposVersion = core.v1_14_0001T1.CommonProperties.GetUposVersion();
             if(!this.m_bStatusUpdateDone)
             {
                 int iMask = StatusNotifyConst.PTR_SN_COVER | StatusNotifyConst.PTR_SN_RECEIPT | StatusNotifyConst.PTR_SN_JOURNAL;
@@ -2586,7 +2587,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 CheckOpenClaimEnable();
                 int iSlipSelection = m_objPrinterSetting.GetSlipSelection();
                 if(iStation != (int)Microsoft.PointOfService.PrinterStation.Slip
-                    || iSlipSelection != core.v1_14_0001.pntr.CommonPrinterService.SLIP_SIDEWAYS)
+                    || iSlipSelection != core.v1_14_0001T1.pntr.CommonPrinterService.SLIP_SIDEWAYS)
                 {
                     base.PrintBitmap(station, fileName, width, alignment);
                     return;
@@ -2739,7 +2740,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
         /// <param name="objPrintBitmap">Instances of Image Analysis class</param>
         /// <param name="iRotateMode">Specifying RotateMode</param>
         /// <returns>Bit image printing command</returns>
-        protected override byte[] GetPrintBitmapCommand(int iStationIndex, core.v1_14_0001.pntr.CommonPrinterService.ImageDataType eImageDataType,
+        protected override byte[] GetPrintBitmapCommand(int iStationIndex, core.v1_14_0001T1.pntr.CommonPrinterService.ImageDataType eImageDataType,
                                                              string strFileName, Bitmap objBitmap, Opos.PointOfService.PrintBitmapType type, int iWidth,
                                                              int iAlignment, BasePrintBitmap objPrintBitmap, int iRotateMode)
         {
@@ -3558,7 +3559,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
         /// <exception cref="PosControlException">When it has not the SLIP ISSUE function</exception>
         protected virtual void PrintFranking()
         {
-            string strUposVersion = core.v1_14_0001.CommonProperties.GetUposVersion();
+            string strUposVersion = core.v1_14_0001T1.CommonProperties.GetUposVersion();
             // 1. The check of the open state
             CheckOpenClaimEnable();
 
@@ -3727,7 +3728,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 // 1. Check events on the state of the object.
                 CheckOpenClaimEnable();
 
-                if(core.v1_14_0001.CommonProperties.GetUposVersion().Equals("false"))
+                if(core.v1_14_0001T1.CommonProperties.GetUposVersion().Equals("false"))
                 {
                     CheckInitialized();
                 }
@@ -3760,7 +3761,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
         {
             lock(this)
             {
-                string strUposVersion = core.v1_14_0001.CommonProperties.GetUposVersion();
+                string strUposVersion = core.v1_14_0001T1.CommonProperties.GetUposVersion();
 
                 //1. The check of the open state
                 CheckOpenClaimEnable();

@@ -1,5 +1,6 @@
 using System.Text;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 
 namespace jp.co.mivolix.upos.L90LinerFree.pntr.barcode
 {
@@ -211,8 +212,10 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr.barcode
         /// <param name="objBaseCode">2次元バーコードクラス</param>
         /// <param name="abyBarCodeData">バーコードデータ</param>
         /// <returns>2次元バーコード印刷コマンド格納クラスのインスタンス</returns>
-        protected override BarCodeCommandStruct GetNormalCommand_2D(Base2DCode objBaseCode, byte[] abyBarCodeData)
+        protected override BarCodeCommandStruct GetNormalCommand_2D(Base2DCode objBaseCode, int iSymbologyType, byte[] abyBarCodeData)
         {
+            // The core's caller hands the symbology here (its base sets it on the code class).
+            objBaseCode.SetSymbologyType(iSymbologyType);
             objBaseCode.SetMaxHeight(m_iMaxHeight);
             objBaseCode.SetMaxWidth(m_iMaxWidth * m_iResolution);
             objBaseCode.SetHeight(m_iHeight);

@@ -1,5 +1,6 @@
 using System;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.L90LinerFree.pntr.cmd

@@ -1,4 +1,4 @@
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.image;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 
 namespace jp.co.mivolix.upos.L90LinerFree.pntr.image
 {

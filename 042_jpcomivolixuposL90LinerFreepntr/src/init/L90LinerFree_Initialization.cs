@@ -3,7 +3,7 @@ using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.pos.comm.v4_0001;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.init;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 
 
 namespace jp.co.mivolix.upos.L90LinerFree.pntr.init

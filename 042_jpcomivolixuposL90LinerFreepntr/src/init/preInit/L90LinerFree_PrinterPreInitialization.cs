@@ -1,5 +1,5 @@
 using System;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.init.preInit;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.preInit;
 using jp.co.mivolix.upos.L90LinerFree.pntr.init;
 using jp.co.mivolix.uposcommon.util;
 
