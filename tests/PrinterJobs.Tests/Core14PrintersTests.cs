@@ -30,5 +30,22 @@ namespace PrinterJobs.Tests
                 Assert.True(rig.Received(0x1D, 0x56), "GS V");
             }
         }
+
+        /// <summary>The column modes: the TM-T20 family prints 48 columns of font A on 80 mm paper, 42 in its
+        /// 42 column mode (a wider font A); font B gives the second width of the list.</summary>
+        [Theory]
+        [InlineData("TM-T20III", 48, 64)]
+        [InlineData("TM-T20-42C", 42, 60, "TwoColor=0")]
+        public void ReceiptColumnsFollowTheColumnMode(string device, int fontA, int fontB, params string[] properties)
+        {
+            using (var rig = new PrinterRig(device, properties))
+            {
+                PosPrinter printer = rig.Enabled();
+                Assert.Equal(fontA, printer.RecLineChars);
+                Assert.Equal(new[] { fontA, fontB }, printer.RecLineCharsList);
+                printer.RecLineChars = fontB;
+                Assert.Equal(fontB, printer.RecLineChars);
+            }
+        }
     }
 }
