@@ -1,3 +1,6 @@
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using Microsoft.PointOfService;
 using Xunit;
 
@@ -47,6 +50,43 @@ namespace DeviceJobs.Tests
                 PosControlException e = Assert.Throws<PosControlException>(() => second.Claim(500));
                 Assert.Equal(ErrorCode.Timeout, e.ErrorCode);
                 Assert.True(first.Claimed);
+            }
+        }
+
+        /// <summary>Clicks the button of the shown check-health dialog that carries the text.</summary>
+        private static void Click(string text)
+        {
+            Form dialog = null;
+            for (int i = 0; i < 200 && dialog == null; i++)
+            {
+                Thread.Sleep(50);
+                dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible);
+            }
+            Assert.NotNull(dialog);
+            dialog.Invoke((MethodInvoker)(() => dialog.Controls.OfType<Button>().First(b => b.Text == text).PerformClick()));
+        }
+
+        [Fact]
+        public void InteractiveCheckHealthOpensTheDialogAndItsResultReachesCheckHealthText()
+        {
+            using (DeviceRig rig = Drawer("--drawer-time", "500"))
+            {
+                CashDrawer drawer = rig.Enabled<CashDrawer>(DeviceType.CashDrawer, Name);
+                int start = rig.Record().Length;
+                var user = new Thread(() =>
+                {
+                    Click("Open Drawer");
+                    rig.Find(start, 0x10, 0x14, 0x01, 0x00);
+                    Click("Close");
+                });
+                user.Start();
+
+                string result = drawer.CheckHealth(HealthCheckLevel.Interactive);
+                user.Join();
+
+                Assert.True(rig.Find(start, 0x10, 0x14, 0x01, 0x00) >= 0, "the dialog's Open Drawer kicks the drawer");
+                Assert.Equal("Interactive HCheck: Complete", result);
+                Assert.Equal(result, drawer.CheckHealthText);
             }
         }
     }
