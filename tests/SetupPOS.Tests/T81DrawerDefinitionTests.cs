@@ -1,0 +1,26 @@
+using com.mivolix.pos.SetupPOS;
+using com.mivolix.pos.SetupPOS.dynamic;
+using Xunit;
+
+[Collection("SetupPOS")]
+public class T81DrawerDefinitionTests
+{
+    public T81DrawerDefinitionTests(SetupPOSFixture fixture) { }
+
+    [Fact]
+    public void AddWizard_FillsTheT81DrawerEntryAndFilesItUnderTheMaker()
+    {
+        Entry entry = new Entry();
+        UIParent parent = new UIParent(entry);
+        SetupPOSFixture.Load("AddEntry.xml", parent);
+        parent.IDManager.GetObject("category").Select("CashDrawer");
+        parent.IDManager.GetObject("model").Select("Standard(TM-T81_203)");
+
+        Assert.Equal("Standard(TM-T81_203)", entry["ServiceObject.Name"]);
+        Assert.Equal("TM-T81_203", entry["PhysicalDevice"]);
+        Assert.Equal("TM-T81_203", entry["PhysicalPrinterName"]);
+        Assert.Equal("mivolix/xml/TM-T81_203.xml", entry["ConfigurationFile"]);
+        Assert.True(entry.IsSupportedDevice);
+        parent.Unload();
+    }
+}
