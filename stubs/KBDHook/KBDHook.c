@@ -7,6 +7,7 @@
  * - MSR (device 0): a swipe starts at a byte equal to one of the start sentinels of the MSR structure that
  *   Open receives and runs to the general footer (or, when the structure has none, to the end of the line);
  *   the swipe's keystrokes, footer excluded, go to the registered callback as one block.
+ *   The pipe is read while a device is open; the callbacks run on the hook's reading thread.
  * - Keylock (device 1): a byte outside a swipe equal to one of the keylock structure's sentinels (the key
  *   position scan codes) goes to the callback as a 32-bit value; the hook keeps the position it last saw
  *   (its number, 1 for the first sentinel), which GetKeylockPosition answers (-1 before any) and
@@ -16,6 +17,7 @@
  */
 #include <errno.h>
 #include <fcntl.h>
+#include <poll.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdlib.h>
@@ -80,59 +82,64 @@ static void deliver_swipe(unsigned char *buf, int len)
 		cb(MSR_DEVICE, buf, len);
 }
 
+/* Reads the pipe while a device is open. The pipe is opened for reading and writing, so that it always has
+ * a writer and a run's writers may come and go; the read waits at most 200 ms at a time, and the thread
+ * ends when the last device closes. */
 static void *reader(void *arg)
 {
 	const char *path = (const char *)arg;
 	unsigned char swipe[MAX_ARRAY_SIZE];
 	int in_swipe = 0, len = 0;
+	int fd = open(path, O_RDWR | O_NONBLOCK);
 	for (;;) {
 		unsigned char buf[256];
+		struct pollfd pfd;
 		ssize_t n, i;
-		int fd = open(path, O_RDONLY);
-		if (fd < 0) {
-			sleep(1);
+		pthread_mutex_lock(&g_lock);
+		if (fd < 0 || (!g_open[MSR_DEVICE] && !g_open[KEYLOCK_DEVICE])) {
+			g_reader_started = 0;
+			pthread_mutex_unlock(&g_lock);
+			break;
+		}
+		pthread_mutex_unlock(&g_lock);
+		pfd.fd = fd;
+		pfd.events = POLLIN;
+		if (poll(&pfd, 1, 200) <= 0 || (n = read(fd, buf, sizeof buf)) <= 0)
 			continue;
-		}
-		while ((n = read(fd, buf, sizeof buf)) > 0) {
-			for (i = 0; i < n; i++) {
-				unsigned char c = buf[i];
-				int position;
-				pthread_mutex_lock(&g_lock);
-				if (!in_swipe && g_open[MSR_DEVICE] && is_start_sentinel(c)) {
-					in_swipe = 1;
-					len = 0;
-				}
-				if (in_swipe) {
-					unsigned char footer = g_msr.footer != 0 ? g_msr.footer : '\n';
-					pthread_mutex_unlock(&g_lock);
-					if (c == footer || c == '\n') {
-						in_swipe = 0;
-						deliver_swipe(swipe, len);
-					} else if (len < MAX_ARRAY_SIZE) {
-						swipe[len++] = c;
-					}
-					continue;
-				}
-				position = g_open[KEYLOCK_DEVICE] ? keylock_position(c) : 0;
-				if (position > 0) {
-					kbd_callback cb = g_callback[KEYLOCK_DEVICE];
-					int32_t code = c;
-					g_position = position;
-					pthread_mutex_unlock(&g_lock);
-					if (cb != NULL)
-						cb(KEYLOCK_DEVICE, &code, sizeof code);
-					continue;
-				}
-				pthread_mutex_unlock(&g_lock);
+		for (i = 0; i < n; i++) {
+			unsigned char c = buf[i];
+			int position;
+			pthread_mutex_lock(&g_lock);
+			if (!in_swipe && g_open[MSR_DEVICE] && is_start_sentinel(c)) {
+				in_swipe = 1;
+				len = 0;
 			}
-		}
-		close(fd);
-		/* A swipe the writer left unfinished ends with its data. */
-		if (in_swipe) {
-			in_swipe = 0;
-			deliver_swipe(swipe, len);
+			if (in_swipe) {
+				unsigned char footer = g_msr.footer != 0 ? g_msr.footer : '\n';
+				pthread_mutex_unlock(&g_lock);
+				if (c == footer || c == '\n') {
+					in_swipe = 0;
+					deliver_swipe(swipe, len);
+				} else if (len < MAX_ARRAY_SIZE) {
+					swipe[len++] = c;
+				}
+				continue;
+			}
+			position = g_open[KEYLOCK_DEVICE] ? keylock_position(c) : 0;
+			if (position > 0) {
+				kbd_callback cb = g_callback[KEYLOCK_DEVICE];
+				int32_t code = c;
+				g_position = position;
+				pthread_mutex_unlock(&g_lock);
+				if (cb != NULL)
+					cb(KEYLOCK_DEVICE, &code, sizeof code);
+				continue;
+			}
+			pthread_mutex_unlock(&g_lock);
 		}
 	}
+	if (fd >= 0)
+		close(fd);
 	return NULL;
 }
 

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Text;
+using System.Threading;
+using Microsoft.PointOfService;
+using Xunit;
+
+namespace HookJobs.Tests
+{
+    /// <summary>
+    /// The keyboard-wedge devices of the unversioned core (014): the MSR DM-MX123 and the keylock DM-KX060 read
+    /// what the device types through the keyboard hook (its stand-in reads the keystrokes from a named pipe).
+    /// </summary>
+    public class HookJobsTests
+    {
+        // The hook reads one pipe for the whole process, named by its setting before the first Open.
+        private static readonly string Pipe = Path.Combine(Path.GetTempPath(), "kbdhook-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".pipe");
+
+        static HookJobsTests()
+        {
+            Environment.SetEnvironmentVariable("KBDHOOK_PIPE", Pipe);
+        }
+
+        private static void Type(string keystrokes)
+        {
+            File.WriteAllText(Pipe, keystrokes);
+        }
+
+        private static DeviceRig MsrRig()
+        {
+            return new DeviceRig().Entry("Msr", "DM-MX123", "DM-MX123", "DM-MX123",
+                "CharIntervalTimeout", "100", "GeneralFooter", "", "HookThreadStopTimeout", "5000", "KeyboardType", "101",
+                "Track1StartSentinel", "%", "Track1EndSentinel", "?", "Track2StartSentinel", ";", "Track2EndSentinel", "?",
+                "Track3StartSentinel", "+", "Track3EndSentinel", "?", "Track4StartSentinel", "", "Track4EndSentinel", "");
+        }
+
+        [Fact]
+        public void ASwipeGivesItsTracksAndTheParsedAccountAndExpiryAndABadTrackGivesAnErrorEvent()
+        {
+            using (DeviceRig rig = MsrRig())
+            {
+                Msr msr = rig.Enabled<Msr>("Msr", "DM-MX123");
+                var events = new BlockingCollection<string>();
+                msr.DataEvent += (s, e) => events.Add(Encoding.ASCII.GetString(msr.Track1Data) + "|" + Encoding.ASCII.GetString(msr.Track2Data)
+                    + "|" + msr.AccountNumber + "|" + msr.ExpirationDate + "|" + msr.Surname);
+                msr.ErrorEvent += (s, e) => events.Add("error " + e.ErrorCode + " " + e.ErrorCodeExtended);
+                msr.DataEventEnabled = true;
+
+                string track1 = "B4111111111111111^DOE/JOHN^25121010000000000000", track2 = "4111111111111111=25121010000000000";
+                Type("%" + track1 + "?;" + track2 + "?\n");
+                string delivered;
+                Assert.True(events.TryTake(out delivered, 10000), "DataEvent");
+                Assert.Equal(track1 + "|" + track2 + "|4111111111111111|2512|DOE", delivered);
+
+                // Track 2 without its end sentinel: the hook driver reports the track as started and not ended.
+                msr.DataEventEnabled = true;
+                Type("%" + track1 + "?;" + track2 + "\n");
+                Assert.True(events.TryTake(out delivered, 10000), "ErrorEvent");
+                Assert.Equal("error " + ErrorCode.Extended + " 202", delivered);
+            }
+        }
+
+        private static DeviceRig KeylockRig()
+        {
+            return new DeviceRig().Entry("Keylock", "DM-KX060", "DM-KX060", "DM-KX060",
+                "ScanCode", "0x4C,0x4E,0x53,0x58", "KeyPositionMap", "1,2,3,4", "DeviceKeyPosition", "1,2,3,4", "DeviceKeyPositionMap", "1,2,3,4");
+        }
+
+        [Fact]
+        public void TurningTheKeyGivesAStatusUpdateEventAndTheNewPositionAndEndsAWait()
+        {
+            using (DeviceRig rig = KeylockRig())
+            {
+                Keylock keylock = rig.Create<Keylock>("Keylock", "DM-KX060");
+                var events = new BlockingCollection<int>();
+                keylock.StatusUpdateEvent += (s, e) => events.Add(e.Status);
+                keylock.Open();
+                // The hook knows the key's position once the key has been turned to it.
+                Type("N");
+                Thread.Sleep(500);
+                keylock.DeviceEnabled = true;
+                Assert.Equal(2, keylock.KeyPosition);
+
+                // Enabling reports the position the key stands at, then each turn reports the new one.
+                int status;
+                Assert.True(events.TryTake(out status, 10000), "StatusUpdateEvent at enable");
+                Assert.Equal(2, status);
+                Type("S");
+                Assert.True(events.TryTake(out status, 10000), "StatusUpdateEvent");
+                Assert.Equal(3, status);
+                Assert.Equal(3, keylock.KeyPosition);
+
+                var turn = new Thread(() => { Thread.Sleep(1000); Type("L"); });
+                turn.Start();
+                keylock.WaitForKeylockChange(0, 10000);
+                Assert.Equal(1, keylock.KeyPosition);
+                turn.Join();
+            }
+        }
+    }
+}
