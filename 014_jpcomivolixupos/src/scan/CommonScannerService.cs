@@ -4,11 +4,14 @@ using System.Runtime.CompilerServices;
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 
-using jp.co.mivolix.pos.comm;
+// The unversioned comm holds no port factory: the scanner's port runs on comm v3_0001, whose interfaces the
+// unversioned comm copies, with the common library's CommHelper of that version.
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.constant;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper;
 using jp.co.mivolix.upos.scan.decode;
 
 namespace jp.co.mivolix.upos.scan
@@ -1285,10 +1288,10 @@ namespace jp.co.mivolix.upos.scan
 				// ポートオープン
 				m_objPort.OpenPort();						
 				// イベントハンドラ登録
-				m_objPort.DataEvent += new jp.co.mivolix.pos.comm.CommDataOccurred(CommDataOccurred);
-				m_objPort.PortEvent += new jp.co.mivolix.pos.comm.CommPortOccurred(CommPortOccurred);
-				m_objPort.PowerEvent += new jp.co.mivolix.pos.comm.CommPowerOccurred(CommPowerOccurred);
-				m_objPort.SendEvent += new jp.co.mivolix.pos.comm.CommSendOccurred(CommSendOccurred);
+				m_objPort.DataEvent += new CommDataOccurred(CommDataOccurred);
+				m_objPort.PortEvent += new CommPortOccurred(CommPortOccurred);
+				m_objPort.PowerEvent += new CommPowerOccurred(CommPowerOccurred);
+				m_objPort.SendEvent += new CommSendOccurred(CommSendOccurred);
 			}
 			catch(CommControlException e)
 			{
@@ -1309,10 +1312,10 @@ namespace jp.co.mivolix.upos.scan
 			try
 			{
 				// イベントハンドラ削除
-				m_objPort.DataEvent -= new jp.co.mivolix.pos.comm.CommDataOccurred(CommDataOccurred);
-				m_objPort.PortEvent -= new jp.co.mivolix.pos.comm.CommPortOccurred(CommPortOccurred);
-				m_objPort.PowerEvent -= new jp.co.mivolix.pos.comm.CommPowerOccurred(CommPowerOccurred);
-				m_objPort.SendEvent -= new jp.co.mivolix.pos.comm.CommSendOccurred(CommSendOccurred);	
+				m_objPort.DataEvent -= new CommDataOccurred(CommDataOccurred);
+				m_objPort.PortEvent -= new CommPortOccurred(CommPortOccurred);
+				m_objPort.PowerEvent -= new CommPowerOccurred(CommPowerOccurred);
+				m_objPort.SendEvent -= new CommSendOccurred(CommSendOccurred);	
 				
 				// ポートクローズ
 				m_objPort.ClosePort();		

@@ -1,4 +1,5 @@
 using Microsoft.PointOfService;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
 
 namespace jp.co.mivolix.upos.scan
 {
