@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using Microsoft.PointOfService;
@@ -25,6 +26,20 @@ namespace HookJobs.Tests
         private static void Type(string keystrokes)
         {
             File.WriteAllText(Pipe, keystrokes);
+        }
+
+        [Fact]
+        public void PosExplorerListsTheServiceObjectsOfTheUnversionedCore()
+        {
+            using (new DeviceRig())
+            {
+                var listed = new PosExplorer().GetDevices().Cast<DeviceInfo>()
+                    .Where(d => d.ManufacturerName == "IXVOMEX MIVOLIX").Select(d => d.Type + " " + d.ServiceObjectName).ToList();
+                foreach (string name in new[] { "Msr DM-MX112", "Msr DM-MX123", "Keylock DM-KX060", "Scanner ZE-84RMSMV" })
+                {
+                    Assert.Contains(name, listed);
+                }
+            }
         }
 
         private static DeviceRig MsrRig()
