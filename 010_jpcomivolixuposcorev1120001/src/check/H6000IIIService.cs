@@ -3,12 +3,10 @@ using System.Threading;
 
 using Microsoft.PointOfService;
 
-using jp.co.mivolix.uposcommon.core.v1_12_0001.util;
 using jp.co.mivolix.upos.core.v1_12_0001;
 using jp.co.mivolix.upos.core.v1_12_0001.check;
 using jp.co.mivolix.upos.core.v1_12_0001.check.image;
 using jp.co.mivolix.upos.core.v1_12_0001.check.scan;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.state;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.check
 {

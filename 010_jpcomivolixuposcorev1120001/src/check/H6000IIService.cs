@@ -3,7 +3,6 @@ using System.Drawing;
 
 using Microsoft.PointOfService;
 
-using jp.co.mivolix.uposcommon.core.v1_12_0001.util;
 using jp.co.mivolix.upos.core.v1_12_0001;
 using jp.co.mivolix.upos.core.v1_12_0001.check;
 using jp.co.mivolix.upos.core.v1_12_0001.check.image;

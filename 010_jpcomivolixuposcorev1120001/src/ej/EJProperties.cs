@@ -1,12 +1,12 @@
 namespace jp.co.mivolix.upos.core.v1_12_0001.ej
 {
     using System.IO;
-    using jp.co.mivolix.upos.core.v1_12_0001.ej.cmd;
-    using jp.co.mivolix.upos.core.v1_12_0001.ej.state;
-    using jp.co.mivolix.upos.ej.cmd;
     using jp.co.mivolix.uposcommon;
-    using jp.co.mivolix.uposcommon.diag;
     using Microsoft.PointOfService;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.ej;
+using jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.ej.state;
 
     /// <summary>
     /// <para>UPOS共通ジャーナルプリンタサービスオブジェクト クラス</para>

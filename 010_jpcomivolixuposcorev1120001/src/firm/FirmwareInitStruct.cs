@@ -1,5 +1,6 @@
 using jp.co.mivolix.pos.comm.v3_0001;
-using jp.co.mivolix.uposcommon.core.v1_12_0001.util;
+using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.firm
 {

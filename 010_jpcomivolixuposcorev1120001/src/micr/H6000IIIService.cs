@@ -4,8 +4,6 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.micr
     using jp.co.mivolix.uposcommon;
     using jp.co.mivolix.upos.core.v1_12_0001;
     using jp.co.mivolix.upos.core.v1_12_0001.pntr;
-    using jp.co.mivolix.upos.core.v1_12_0001.pntr.io;
-    using jp.co.mivolix.upos.core.v1_12_0001.pntr.state;
     using Microsoft.PointOfService;
 
     /// <summary>

@@ -1,12 +1,7 @@
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.lib;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.xml;
-using jp.co.mivolix.uposcommon.device;
 using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.io;
-using jp.co.mivolix.upos.core.v1_12_0001.hasp;
 using jp.co.mivolix.upos.core.v1_12_0001.firm;
 
 using Microsoft.PointOfService;

@@ -1,6 +1,5 @@
 using System;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd;
 namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
 {
 	/// <summary>

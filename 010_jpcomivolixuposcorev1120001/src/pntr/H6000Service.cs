@@ -5,14 +5,9 @@ using System.Threading;
 using Microsoft.PointOfService;
 
 using jp.co.mivolix.pos.comm.v3_0001;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.image;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.io;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.prop;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0001.stat;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_12_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 {    

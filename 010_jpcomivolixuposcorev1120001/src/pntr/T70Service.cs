@@ -2,18 +2,10 @@ using System;
 using System.Text;
 using System.Drawing.Imaging;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.prop;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.image;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.nv;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.rotate;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.util;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.tcp;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.interrupt;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_12_0001.util;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.state;
 using jp.co.mivolix.uposcommon.util;
 using Microsoft.PointOfService;
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.init;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.prop;
 using jp.co.mivolix.uposcommon.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr

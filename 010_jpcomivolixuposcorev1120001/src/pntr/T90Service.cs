@@ -3,10 +3,7 @@ using System.Drawing;
 using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_12_0001;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.image;
-using jp.co.mivolix.uposcommon.core.v1_12_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 {

@@ -2,18 +2,9 @@ using System;
 using System.Text;
 using System.Timers;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.image;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.prop;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.res;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.rule;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.device;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.device.status;
-using jp.co.mivolix.uposcommon.comm.tm;
-using jp.co.mivolix.uposcommon.xml; 
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
     /// <summary>

@@ -1,5 +1,5 @@
 using System.Drawing;
-using jp.co.mivolix.uposcommon.core.v1_12_0001.util;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.check.image
 {

@@ -1,8 +1,8 @@
 namespace jp.co.mivolix.upos.core.v1_12_0001.disp.win
 {
     using System.IO;
-    using jp.co.mivolix.upostmd;
     using jp.co.mivolix.uposcommon;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
 
     /// <summary>
     /// <para>

@@ -1,5 +1,7 @@
 using System;
 using jp.co.mivolix.uposcommon;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
+using GS1DataCodeInfo = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.NativeCodeInfo;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr.barcode
 {

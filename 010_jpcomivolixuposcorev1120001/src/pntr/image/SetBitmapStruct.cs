@@ -1,3 +1,4 @@
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr.image {
   /// <summary>Set bit map struct.</summary>
   /// <since>1.1.0</since>

@@ -1,5 +1,6 @@
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr.image {
   using jp.co.mivolix.upos.core.v1_12_0001.pntr.init;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 
   /// <summary>
   /// Builds the column image command for vertical printing, splitting the rows into blocks of at

@@ -1,4 +1,4 @@
-using jp.co.mivolix.uposcommon.core.v1_12_0001.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr.nv {
   /// <summary>Image struct that used by NVImageHandler class.</summary>

@@ -6,7 +6,8 @@ using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.core;
 using jp.co.mivolix.upos.core.v1_12_0001;
 using jp.co.mivolix.upos.core.v1_12_0001.disp;
-using jp.co.mivolix.uposcommon.core.v1_12_0001.util;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.util;
 
 namespace jp.co.mivolix.upos.d30.disp
 {
@@ -46,6 +47,8 @@ namespace jp.co.mivolix.upos.d30.disp
         /// </summary>
         protected override void InitializePropertyValue()
         {
+            // The core's CommonDisplayService keeps the properties under their base type.
+            LineDisplayProperties m_objProperties = (LineDisplayProperties)this.m_objProperties;
 
             // Reset first, so that every capability and property below starts from the helper's
             // defaults before this device's fixed values are applied over them.
@@ -245,6 +248,8 @@ namespace jp.co.mivolix.upos.d30.disp
         /// </summary>
         protected override void InitializeTwoByte()
         {
+            // The core's CommonDisplayService keeps the properties under their base type.
+            LineDisplayProperties m_objProperties = (LineDisplayProperties)this.m_objProperties;
             // These locals receive the default character set and the selectable list for the
             // two-byte option chosen in the configuration. Both are written to the properties
             // after the switch.

@@ -1,18 +1,21 @@
 namespace jp.co.mivolix.upos.d30.disp.io
 {
 	using System;
-	using jp.co.mivolix.pos.comm.v3_0001;
+	using jp.co.mivolix.pos.comm.v4_0001;
 	using jp.co.mivolix.uposcommon.util;
-	using jp.co.mivolix.upos.core.v1_12_0001.disp.io;
-	using jp.co.mivolix.upos.core.v1_12_0001.pntr.state;
 	using jp.co.mivolix.upos.core.v1_12_0001.pntr.init;
-	using jp.co.mivolix.upos.core.v1_12_0001.pntr.io;
 	using jp.co.mivolix.upos.core.v1_12_0001;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using PortTypeConst = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.Constant;
+using PrinterStateFactory = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateFactory;
+using CommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
 
 	/// <summary>
 	/// 通信ポートを制御するクラスです。
 	/// </summary>
-	public class DisplayPortControl : jp.co.mivolix.upos.core.v1_12_0001.disp.io.DisplayPortControl
+	public class DisplayPortControl : jp.co.mivolix.upos.core.v1_14_0001T1.disp.io.DisplayPortControl
 	{
 		/// <summary>
 		/// 基本時間(ms/10000bit)を取得します。
@@ -112,7 +115,7 @@ namespace jp.co.mivolix.upos.d30.disp.io
 			  	if(!IsPOSPrinterInstance())
 			  	{
 			  		// インスタンスを正しく生成できない場合は、例外を上げる。
-			  		throw new DisplayIOException(ErrorCodeConst.OFFLINE, "Failed to create an instance of the printer.");
+			  		throw new DisplayIOException(DisplayIOConst.DISPLAY_ERROR_OFFLINE, "Failed to create an instance of the printer.");
 			  	}
 
 				// 初期化

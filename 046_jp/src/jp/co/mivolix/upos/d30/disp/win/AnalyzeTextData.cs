@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using jp.co.mivolix.upos.core.v1_12_0001.disp.win;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
 using jp.co.mivolix.upos.d30.disp.util;
 
 namespace jp.co.mivolix.upos.d30.disp.win
@@ -9,7 +9,7 @@ namespace jp.co.mivolix.upos.d30.disp.win
     /// This subclass overrides text encoding for the DM-D30. It converts one character at a time
     /// into the bytes of the current code page.
     /// </summary>
-    public class AnalyzeTextData : jp.co.mivolix.upos.core.v1_12_0001.disp.win.AnalyzeTextData
+    public class AnalyzeTextData : jp.co.mivolix.upos.core.v1_14_0001T1.disp.win.AnalyzeTextData
     {
         public AnalyzeTextData() : base()
         {

@@ -1,6 +1,6 @@
 using System;
 
-using jp.co.mivolix.upos.core.v1_12_0001.disp.win;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
 using jp.co.mivolix.upos.d30.disp.util;
 
 namespace jp.co.mivolix.upos.d30.disp.win
@@ -9,7 +9,7 @@ namespace jp.co.mivolix.upos.d30.disp.win
     /// This subclass builds the DM-D30 command that switches the code table and code set to match a
     /// UnifiedPOS character set.
     /// </summary>
-    public class DisplayWindowCommand : jp.co.mivolix.upos.core.v1_12_0001.disp.win.DisplayWindowCommand
+    public class DisplayWindowCommand : jp.co.mivolix.upos.core.v1_14_0001T1.disp.win.DisplayWindowCommand
     {
         public DisplayWindowCommand() : base()
         {

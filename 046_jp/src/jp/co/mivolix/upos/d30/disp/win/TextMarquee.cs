@@ -6,7 +6,7 @@ namespace jp.co.mivolix.upos.d30.disp.win
 	/// The driver sends the output wrapped in a create-window command before it and a delete-window
 	/// command after it, so the marquee always runs inside its own text window.
 	/// </summary>
-	public class TextMarquee : jp.co.mivolix.upos.core.v1_12_0001.disp.win.TextMarquee
+	public class TextMarquee : jp.co.mivolix.upos.core.v1_14_0001T1.disp.win.TextMarquee
 	{
 	/// <summary>
 	/// DateTimeマーキー出力時に、テキストウィンドウの作成・変更・破棄に必要なｺﾏﾝﾄﾞを

@@ -6,7 +6,7 @@ namespace jp.co.mivolix.upos.d30.disp.win
 	/// TextTeletypeｴﾝﾃｨﾃｨｸﾗｽです。
 	/// </summary>
 
-	public class TextTeletype:jp.co.mivolix.upos.core.v1_12_0001.disp.win.TextTeletype
+	public class TextTeletype:jp.co.mivolix.upos.core.v1_14_0001T1.disp.win.TextTeletype
 	{
 
 	/// <summary>

@@ -7,7 +7,7 @@ namespace jp.co.mivolix.upos.d30.disp.win
 	/// TextWindowｴﾝﾃｨﾃｨｸﾗｽです。
 	/// </summary>
 
-	public class TextWindow:jp.co.mivolix.upos.core.v1_12_0001.disp.win.TextWindow
+	public class TextWindow:jp.co.mivolix.upos.core.v1_14_0001T1.disp.win.TextWindow
 	{
 	/// <summary>
 	/// ﾃｷｽﾄｳｨﾝﾄﾞｳ出力時に、テキストウィンドウの作成・変更・破棄に必要なｺﾏﾝﾄﾞを
