@@ -13,9 +13,13 @@ namespace PrinterJobs.Tests
         [Theory]
         [InlineData("TM-T20III")]
         [InlineData("TM-T82III")]
-        public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device)
+        // The TM-H6000VI reads its slip functions and colour from the entry, as SetupPOS writes them.
+        [InlineData("TM-H6000VI", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0", "TwoColor=0")]
+        // The T20 services read the printer's colour setting from the entry (TwoColor, as SetupPOS writes it).
+        [InlineData("TM-T20-42C", "TwoColor=0")]
+        public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device, params string[] properties)
         {
-            using (var rig = new PrinterRig(device))
+            using (var rig = new PrinterRig(device, properties))
             {
                 PosPrinter printer = rig.Enabled();
                 printer.PrintNormal(PrinterStation.Receipt, "\x1b|bCFirst line on " + device + "\x1b|N\nSecond line\n");
@@ -24,6 +28,23 @@ namespace PrinterJobs.Tests
                 Assert.True(rig.Received("Second line"));
                 Assert.True(rig.Received(0x1B, 0x45, 0x01), "ESC E 1 (bold)");
                 Assert.True(rig.Received(0x1D, 0x56), "GS V");
+            }
+        }
+
+        /// <summary>The column modes: the TM-T20 family prints 48 columns of font A on 80 mm paper, 42 in its
+        /// 42 column mode (a wider font A); font B gives the second width of the list.</summary>
+        [Theory]
+        [InlineData("TM-T20III", 48, 64)]
+        [InlineData("TM-T20-42C", 42, 60, "TwoColor=0")]
+        public void ReceiptColumnsFollowTheColumnMode(string device, int fontA, int fontB, params string[] properties)
+        {
+            using (var rig = new PrinterRig(device, properties))
+            {
+                PosPrinter printer = rig.Enabled();
+                Assert.Equal(fontA, printer.RecLineChars);
+                Assert.Equal(new[] { fontA, fontB }, printer.RecLineCharsList);
+                printer.RecLineChars = fontB;
+                Assert.Equal(fontB, printer.RecLineChars);
             }
         }
     }
