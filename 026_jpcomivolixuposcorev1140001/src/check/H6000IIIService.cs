@@ -2,14 +2,12 @@ using System;
 using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.operation;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.service.printing.escpos;
+using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-using jp.co.mivolix.upos.core.v1_14_0001.check;
-using jp.co.mivolix.upos.core.v1_14_0001.check.scan;
-using jp.co.mivolix.upos.core.v1_14_0001.check.image;
+using jp.co.mivolix.upos.core.v1_14_0001m.check;
+using jp.co.mivolix.upos.core.v1_14_0001m.check.scan;
+using jp.co.mivolix.upos.core.v1_14_0001m.check.image;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001.check
 {

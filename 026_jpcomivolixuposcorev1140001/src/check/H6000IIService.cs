@@ -1,10 +1,10 @@
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001.check.image;
+using jp.co.mivolix.upos.core.v1_14_0001m.check.image;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using System;
 using System.Drawing;
-using jp.co.mivolix.upos.core.v1_14_0001.check.scan;
-using jp.co.mivolix.upos.core.v1_14_0001.check;
+using jp.co.mivolix.upos.core.v1_14_0001m.check.scan;
+using jp.co.mivolix.upos.core.v1_14_0001m.check;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001.check
