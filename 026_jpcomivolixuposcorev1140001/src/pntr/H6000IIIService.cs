@@ -6,17 +6,18 @@ using Microsoft.PointOfService;
 using Opos.PointOfService;
 
 using jp.co.mivolix.upos.core.v1_14_0001;
-using jp.co.mivolix.upos.core.v1_14_0001.ej.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001.stat;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.comm;
-using jp.co.mivolix.uposcommon.exception;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
 
 namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
@@ -515,7 +516,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 				//Open and claim
 				CheckOpenClaimEnable();
 				//Is initialized? (UPOS 1.12)
-				if (jp.co.mivolix.upos.core.v1_14_0001.CommonProperties.GetUposVersion() == "false")
+				if (jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false")
 				{
 					// This check runs only when the version flag is "false", the same branch
 					// EnableDevice uses for its one-time initialisation.
@@ -1270,7 +1271,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 		protected override void EnableDevice()
 		{
 			//UPOS version.
-			string strVersion = jp.co.mivolix.upos.core.v1_14_0001.CommonProperties.GetUposVersion();
+			string strVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			
 			//Update of the flag of Status Event.
 			if (m_bStatusUpdateDone == false)

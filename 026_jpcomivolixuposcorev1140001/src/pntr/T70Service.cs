@@ -5,12 +5,16 @@ using System.IO;
 using Microsoft.PointOfService;
 
 using jp.co.mivolix.upos.core.v1_14_0001;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.image;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
@@ -1377,7 +1381,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 					CheckOpenClaimEnable();
 
 					// Peripherals communicate processing
-					if (jp.co.mivolix.upos.core.v1_14_0001.CommonProperties.GetUposVersion() == "false") {
+					if (jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false") {
 						CheckInitialized();
 					}
 
