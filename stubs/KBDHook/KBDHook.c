@@ -229,14 +229,22 @@ int StartCallback(int dev_type, kbd_callback callback)
 
 int StopCallback(int dev_type, kbd_callback callback)
 {
+	int result = 0;
 	if (callback == NULL)
 		return -31;
 	if (dev_type != MSR_DEVICE && dev_type != KEYLOCK_DEVICE)
-		return -13;
+		return -38;
 	pthread_mutex_lock(&g_lock);
-	g_callback[dev_type] = NULL;
+	if (!g_open[dev_type])
+		result = dev_type == MSR_DEVICE ? -32 : -35;
+	else if (g_callback[dev_type] == NULL)
+		result = dev_type == MSR_DEVICE ? -33 : -36;
+	else if (g_callback[dev_type] != callback)
+		result = dev_type == MSR_DEVICE ? -34 : -37;
+	else
+		g_callback[dev_type] = NULL;
 	pthread_mutex_unlock(&g_lock);
-	return 0;
+	return result;
 }
 
 int GetKeylockPosition(void)
