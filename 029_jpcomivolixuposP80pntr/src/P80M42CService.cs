@@ -1,15 +1,11 @@
 using System;
 using System.Drawing;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001m;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.async;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.@base;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.comm;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.comm.com;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon;
 using Microsoft.PointOfService.ControlBase;
 
@@ -433,7 +429,7 @@ namespace jp.co.mivolix.upos.P80.pntr
                 m_aobjCommandSetter[iStation].SetCommandPageModeClear("\u0018");
                 m_aobjCommandSetter[iStation].SetCommandPageModePrintDirection("\u001BT");
                 m_aobjCommandSetter[iStation].SetCommandPageModePrintArea("\u001BW");
-                m_aobjCommandSetter[iStation].SetCommandPrintFlashBitmapColor(
+                m_aobjCommandSetter[iStation].SetCommandPrintFlashBitmap2(
                                                                 "\u001D(L\u0006");
 
                 m_aobjCommandSetter[iStation].SetCommandMarkFeed("\u001C(L\u0002\0");

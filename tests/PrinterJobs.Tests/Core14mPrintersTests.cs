@@ -4,7 +4,7 @@ using Xunit;
 namespace PrinterJobs.Tests
 {
     /// <summary>
-    /// A receipt on the printers of the device parts of core v1_14_0001m (TM-T70II 028): two lines,
+    /// A receipt on the printers of the device parts of core v1_14_0001m (TM-T70II 028, TM-P80-42C 029): two lines,
     /// one with a UPOS escape sequence, then a cut, from PosExplorer.CreateInstance through Open, Claim and
     /// DeviceEnabled, against the printer stand-in; and a checked mistake.
     /// </summary>
@@ -12,9 +12,11 @@ namespace PrinterJobs.Tests
     {
         [Theory]
         [InlineData("TM-T70II")]
-        public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device)
+        // The TM-P80's cutter is an option its entry names, as are the 42 columns the 42C service sizes the line by.
+        [InlineData("TM-P80-42C", "Cutter=true", "RecCharactersPerLine=42")]
+        public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device, params string[] properties)
         {
-            using (var rig = new PrinterRig(device))
+            using (var rig = new PrinterRig(device, properties))
             {
                 PosPrinter printer = rig.Enabled();
                 printer.PrintNormal(PrinterStation.Receipt, "\x1b|bCFirst line on " + device + "\x1b|N\nSecond line\n");

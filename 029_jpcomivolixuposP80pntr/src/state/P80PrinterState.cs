@@ -1,10 +1,8 @@
 using System;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.comm;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.@base;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.core.v1_14_0001m;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
 
 namespace jp.co.mivolix.upos.P80.pntr.state
 {

@@ -1,6 +1,5 @@
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.comm;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon;
 
 namespace jp.co.mivolix.upos.P80.pntr.state

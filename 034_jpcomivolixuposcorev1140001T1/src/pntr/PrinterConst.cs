@@ -16,6 +16,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 		public const int PTR_RP_RIGHT90 = 257;
 		public const int PTR_RP_LEFT90 = 258;
 		public const int PTR_RP_ROTATE180 = 259;
+		// Named by 029's P80M42CService: the literals its sibling P20Service (025) has at the same places.
+		public const int PTR_COLOR_PRIMARY = 1;
+		public const int PTR_CART_UNKNOWN = 268435456;
+		public const int PTR_PD_LEFT_TO_RIGHT = 1;
+		public const int PTR_RM_NORMAL = 1;
 		// Constants its users name that were missing here (values: the literals other core versions use at the same places, else UPOS values).
 		public const int CMDCTRLIST_BIG_FIVE = 950;
 		public const int PTR_CCS_UNICODE = 997;
