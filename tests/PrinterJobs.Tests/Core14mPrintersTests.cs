@@ -41,5 +41,25 @@ namespace PrinterJobs.Tests
                 Assert.False(rig.Received(0x1D, 0x56), "no GS V");
             }
         }
+        // The TM-P20 opens, but a print before Claim is refused (its start-up does not complete against the
+        // stand-in: see the README).
+        [Fact]
+        public void PrintNormalBeforeClaimIsNotClaimed()
+        {
+            using (var rig = new PrinterRig("TM-P20"))
+            {
+                PosPrinter printer = rig.Create();
+                printer.Open();
+                try
+                {
+                    var e = Assert.Throws<PosControlException>(() => printer.PrintNormal(PrinterStation.Receipt, "Before Claim\n"));
+                    Assert.Equal(ErrorCode.NotClaimed, e.ErrorCode);
+                }
+                finally
+                {
+                    printer.Close();
+                }
+            }
+        }
     }
 }
