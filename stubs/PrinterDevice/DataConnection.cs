@@ -205,6 +205,12 @@ namespace PrinterDevice
 				Log("DLE EOT " + c[2]);
 				Send(new byte[] { m_objState.GetRealtimeStatus(c[2]) });
 			}
+			else if (c[1] == 0x14 && c.Length == 4 && c[2] == 0x07)
+			{
+				// DLE DC4 7 m: the battery status (37 45, power supply, battery): on mains power, no battery.
+				Log("DLE DC4 7 battery status");
+				Send(new byte[] { 0x37, 0x45, 0x30, 0x30, 0x00 });
+			}
 			else if (c[1] == 0x14 && c.Length >= 5)
 			{
 				switch (c[2])

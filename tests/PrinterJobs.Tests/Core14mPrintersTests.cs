@@ -4,7 +4,7 @@ using Xunit;
 namespace PrinterJobs.Tests
 {
     /// <summary>
-    /// A receipt on the printers of the device parts of core v1_14_0001m (TM-T70II 028, TM-P80-42C 029): two lines,
+    /// A receipt on the printers of the device parts of core v1_14_0001m (TM-T70II 028, TM-P80-42C 029, TM-P20 025): two lines,
     /// one with a UPOS escape sequence, then a cut, from PosExplorer.CreateInstance through Open, Claim and
     /// DeviceEnabled, against the printer stand-in; and a checked mistake.
     /// </summary>
@@ -41,24 +41,24 @@ namespace PrinterJobs.Tests
                 Assert.False(rig.Received(0x1D, 0x56), "no GS V");
             }
         }
-        // The TM-P20 opens, but a print before Claim is refused (its start-up does not complete against the
-        // stand-in: see the README).
+
+        // The TM-P20 has no cutter: two lines, and CutPaper is refused as a function the printer lacks. Its
+        // start-up sets memory switch 8 bit 8 unless the printer has it already, then waits for the printer's reset,
+        // which the stand-in does not play: the stand-in's switch is set as the service wants it.
         [Fact]
-        public void PrintNormalBeforeClaimIsNotClaimed()
+        public void TMP20PrintsTwoLinesAndHasNoCutter()
         {
             using (var rig = new PrinterRig("TM-P20"))
             {
-                PosPrinter printer = rig.Create();
-                printer.Open();
-                try
-                {
-                    var e = Assert.Throws<PosControlException>(() => printer.PrintNormal(PrinterStation.Receipt, "Before Claim\n"));
-                    Assert.Equal(ErrorCode.NotClaimed, e.ErrorCode);
-                }
-                finally
-                {
-                    printer.Close();
-                }
+                Assert.StartsWith("OK", rig.Command("memsw 8 00000001"));
+                PosPrinter printer = rig.Enabled();
+                printer.PrintNormal(PrinterStation.Receipt, "\x1b|bCFirst line on TM-P20\x1b|N\nSecond line\n");
+                Assert.True(rig.Received("First line on TM-P20"));
+                Assert.True(rig.Received("Second line"));
+                Assert.True(rig.Received(0x1B, 0x45, 0x01), "ESC E 1 (bold)");
+                var e = Assert.Throws<PosControlException>(() => printer.CutPaper(100));
+                Assert.Equal(ErrorCode.Illegal, e.ErrorCode);
+                Assert.Equal(1003, e.ErrorCodeExtended);
             }
         }
     }
