@@ -298,8 +298,14 @@ namespace PrinterDevice
 					}
 					break;
 				case 0x47:
-					// GS ( G 32 48: the check unit's condition, ':' and nothing in process. GS ( G 65: scan the check.
-					if (byFn == 0x20)
+					// GS ( G 48: take the check to the print position (select the slip). GS ( G 32 48: the check
+					// unit's condition, ':' and nothing in process. GS ( G 65: scan the check.
+					if (byFn == 0x30)
+					{
+						Log("GS ( G select the check");
+						m_objState.SelectCheck();
+					}
+					else if (byFn == 0x20)
 					{
 						Log("GS ( G check condition");
 						Send(new byte[] { 0x37, 0x3A, 0x40, 0x00 });
@@ -384,6 +390,12 @@ namespace PrinterDevice
 				ReadMicr();
 				return;
 			}
+			if (c[1] == 0x61 && c[2] == 0x31)
+			{
+				Log("FS a 1 end of MICR read");
+				m_objState.SelectCheck();
+				return;
+			}
 			if (c[1] != 0x28 || c.Length < 6)
 			{
 				return;
@@ -436,14 +448,15 @@ namespace PrinterDevice
 			}
 		}
 
-		/// <summary>FS a 0 n: the MICR reader takes the check in and reads its line. Reply 37 2A, status 48
+		/// <summary>FS a 0 n: the MICR reader reads the line of the check in the path. Reply 37 2A, status 48
 		/// (bit 3: a read state and a line after the last 1F follow), read state 40 + code (0 read, 2 no
-		/// check, 6 no characters), 1F, the line, 00.</summary>
+		/// check, 6 no characters), 1F, the line, 00. The check is taken to the print position (selected)
+		/// by the end of the read, FS a 1 or GS ( G 48.</summary>
 		private void ReadMicr()
 		{
 			byte[] abyLine = new byte[0];
 			int iCode = 0;
-			if (!m_objState.SelectCheck())
+			if (m_objState.Check != PrinterState.CHECK_INSERTED && m_objState.Check != PrinterState.CHECK_SELECTED)
 			{
 				iCode = 2;
 			}

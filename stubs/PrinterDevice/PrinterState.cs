@@ -246,7 +246,7 @@ namespace PrinterDevice
 			}
 		}
 
-		/// <summary>DLE EOT n: one byte with bits 1 and 4 set.</summary>
+		/// <summary>DLE EOT n: one byte with bits 1 and 4 set (n 5: the check unit, as in the status block).</summary>
 		public byte GetRealtimeStatus(int iFunction)
 		{
 			lock (m_objLock)
@@ -265,6 +265,11 @@ namespace PrinterDevice
 					case 4:
 						if (m_iPaper != PAPER_OK) byStatus |= 0x0C;
 						if (m_iPaper == PAPER_OUT) byStatus |= 0x60;
+						break;
+					case 5:
+						// The check unit: slip not selected, no paper at the top / bottom sensor.
+						if (m_iCheck != CHECK_SELECTED) byStatus |= 0x04;
+						if (m_iCheck != CHECK_SELECTED && m_iCheck != CHECK_INSERTED) byStatus |= 0x60;
 						break;
 				}
 				return byStatus;
