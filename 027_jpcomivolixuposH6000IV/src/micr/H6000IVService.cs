@@ -5,8 +5,8 @@ namespace jp.co.mivolix.upos.H6000IV.micr
 	using Microsoft.PointOfService;
 
 	using jp.co.mivolix.upos.core.v1_14_0001m.micr;
-	using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
-	using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+	using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+	using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 	[ServiceObject(DeviceType.Micr, "TM-H6000IV", "MIVOLIX TM-H6000IV", 1, 14)]
 	public class H6000IVService : AbstractSimpleDevice
@@ -74,6 +74,8 @@ namespace jp.co.mivolix.upos.H6000IV.micr
 			CommonProperties.ServiceObjectDescription = "TM-H6000IV MICR Service Driver,"
 				+ "Copyright(c) Sample Devices Corporation 2010";
 			CommonProperties.DeviceDescription        = "MIVOLIX TM-H6000IV MICR";
+			// The device the device XML describes, as the sibling MICR services name theirs; Open loads it.
+			CommonProperties.DeviceName               = "TM-H6000IV";
 			m_objServiceHelper.m_iDevelopmentStart = 2010;
 			m_bIsFunction_USBSerialCompatible = true;
 		}

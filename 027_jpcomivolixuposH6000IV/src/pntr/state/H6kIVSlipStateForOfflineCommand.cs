@@ -1,5 +1,5 @@
 using System;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 // 008 (v1_11_0002)'s offline-command slip state is core v1_14_0001m's CommonSlipState, which holds its offline handling.
 using CommonSlipStateForOfflineCommand = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.CommonSlipState;
 

@@ -1,4 +1,4 @@
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 namespace jp.co.mivolix.upos.H6000IV.pntr.state
 {
