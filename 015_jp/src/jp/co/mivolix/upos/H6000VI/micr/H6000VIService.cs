@@ -1,13 +1,15 @@
 using System;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using Microsoft.PointOfService;
 
 namespace jp.co.mivolix.upos.H6000VI.micr
 {
     [ServiceObject(DeviceType.Micr, "TM-H6000VI", "MIVOLIX TM-H6000VI", 1, 14)]
-    public class H6000VIService : jp.co.mivolix.upos.core.v1_14_0001.micr.AbstractSimpleDevice
+    public class H6000VIService : jp.co.mivolix.upos.core.v1_14_0001m.micr.AbstractSimpleDevice
     {
         protected bool m_bAllSensorOut = false;
         protected bool m_bCheckPullout = false;
@@ -76,7 +78,7 @@ namespace jp.co.mivolix.upos.H6000VI.micr
                 {
                     // If the registry value is missing or unreadable, the exception is swallowed
                     // and the 30-second default is kept.
-                    m_lXmlTransmitTimeout = m_objEntry.GetIntValue((object)"PrinterTransmitTimeout");
+                    m_lXmlTransmitTimeout = m_objEntry.GetIntValue("PrinterTransmitTimeout");
                 }
                 catch (Exception)
                 {
@@ -147,11 +149,11 @@ namespace jp.co.mivolix.upos.H6000VI.micr
             //TransactionEvent available even without checking
             if ((m_objPrinterInit.GetSlipFunction() & 0x0004) == 0)
             {
-                ((jp.co.mivolix.upos.core.v1_14_0001.micr.MICRProperties)m_objProperties).SetCapValidationDevice(false);
+                ((jp.co.mivolix.upos.core.v1_14_0001m.micr.MICRProperties)m_objProperties).SetCapValidationDevice(false);
             }
             else
             {
-                ((jp.co.mivolix.upos.core.v1_14_0001.micr.MICRProperties)m_objProperties).SetCapValidationDevice(true);
+                ((jp.co.mivolix.upos.core.v1_14_0001m.micr.MICRProperties)m_objProperties).SetCapValidationDevice(true);
             }
         }
 
