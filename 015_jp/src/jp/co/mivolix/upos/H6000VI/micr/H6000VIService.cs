@@ -56,6 +56,7 @@ namespace jp.co.mivolix.upos.H6000VI.micr
         {
             this.CommonProperties.ServiceObjectDescription = "TM-H6000VI MICR Service Driver,Copyright(c) Ixvomex Mivolix Corporation 2023";
             this.CommonProperties.DeviceDescription = "MIVOLIX TM-H6000VI MICR";
+            this.CommonProperties.DeviceName = "TM-H6000VI";
             m_objServiceHelper.m_iDevelopmentStart = 2023;
             // USB serial compatible
             base.m_bIsFunction_USBSerialCompatible = true;
