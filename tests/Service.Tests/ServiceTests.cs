@@ -182,11 +182,11 @@ namespace Service.Tests
                 Assert.Contains("TM-T88VI", names);
                 Assert.Contains("DM-D30(v1_14_0001T1)", names);
                 Assert.Contains("TM-m30III", names);
-                // The device parts on core v1_14_0001: TM-T20 (032), TM-T82III (039), TM-T20III (050), TM-H6000VI printer
-                // and electronic journal (015).
+                // The device parts on core v1_14_0001: TM-T20 (032), TM-T82III (039), TM-T20III (050), TM-H6000VI printer,
+                // electronic journal and MICR (015), TM-J7200 MICR (021).
                 foreach (string name in new[] { "TM-T20-42C", "TM-T20X-42C", "TM-T20IIIL", "DM-D110(TM-T20)", "DM-D120(TM-T20)",
                     "DM-D210(TM-T20)", "DM-D500(TM-T20)", "Standard(TM-T20)", "TM-T82III", "TM-T82IIIL", "TM-T82III-42C",
-                    "TM-T20III", "TM-T20III-42C", "TM-H6000VI" })
+                    "TM-T20III", "TM-T20III-42C", "TM-H6000VI", "TM-J7200" })
                 {
                     Assert.Contains(name, names);
                 }

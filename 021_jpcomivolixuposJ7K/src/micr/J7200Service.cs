@@ -1,5 +1,5 @@
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001.micr;
+using jp.co.mivolix.upos.core.v1_14_0001m.micr;
 
 namespace jp.co.mivolix.upos.J7K.micr
 {

@@ -1,5 +1,6 @@
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 namespace jp.co.mivolix.upos.J7K.pntr.state
 {
