@@ -444,10 +444,6 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
         protected string m_strDeviceName { get { return m_objDeviceInfo.GetDeviceName(); } set { m_objDeviceInfo.SetDeviceName(value); } }
         protected string m_strSerialNo { get { return m_objDeviceInfo.GetSerialNo(); } set { m_objDeviceInfo.SetSerialNo(value); } }
         protected string m_strFirmVersion { get { return m_objDeviceInfo.GetFirmVersion(); } set { m_objDeviceInfo.SetFirmVersion(value); } }
-        protected int m_iTypeID { get { return m_objDeviceInfo.GetTypeID(); } set { m_objDeviceInfo.SetTypeID(value); } }
-        protected string m_strManufacturerName { get { return m_objDeviceInfo.GetManufacturerName(); } set { m_objDeviceInfo.SetManufacturerName(value); } }
-        protected string m_strSerialNo { get { return m_objDeviceInfo.GetSerialNo(); } set { m_objDeviceInfo.SetSerialNo(value); } }
-        protected string m_strDeviceName { get { return m_objDeviceInfo.GetDeviceName(); } set { m_objDeviceInfo.SetDeviceName(value); } }
 
         /// <summary>
         /// 排他用オブジェクト
