@@ -5,8 +5,14 @@ using Microsoft.PointOfService;
 
 using jp.co.mivolix.upos.core.v1_12_0001;
 using jp.co.mivolix.upos.core.v1_12_0001.check;
-using jp.co.mivolix.upos.core.v1_12_0001.check.image;
-using jp.co.mivolix.upos.core.v1_12_0001.check.scan;
+using jp.co.mivolix.upos.core.v1_14_0001m.check.image;
+using jp.co.mivolix.upos.core.v1_14_0001m.check;
+using jp.co.mivolix.upos.core.v1_14_0001m.check.scan;
+using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using static jp.co.mivolix.upos.core.v1_12_0001.check.CheckScannerConst;
+using UpdateState = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.UpdateState;
+using BaseConfirmState = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.BaseConfirmState;
+using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateException;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.check
 {
@@ -57,7 +63,7 @@ public class H6000IIIService : H6000IIService {
 				}
 			}
 
-			string strUposVer = CommonProperties.GetUposVersion();
+			string strUposVer = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 
 			// Under UPOS 1.13 device setup is deferred until the first enable and done once,
 			// guarded by m_bInitialized.
@@ -82,18 +88,18 @@ public class H6000IIIService : H6000IIService {
 			} catch (jp.co.mivolix.uposcommon.IllegalParameterException) {
 			}
 
-			string strUposVer = CommonProperties.GetUposVersion();
+			string strUposVer = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			if (strUposVer == POS_CONTROL_1_12) {
 				try {
 					m_objPrinterResponse.RemovePrinterResponseListener(
-													new jp.co.mivolix.upos.core.v1_12_0001.pntr.io.
+													new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.
 													NotifyPrinterResponse(NotifyPrinterResponse));
 				} catch (jp.co.mivolix.uposcommon.IllegalParameterException) {
 				}
 			}
 
 			// Power state is unknown while disabled.
-			m_objProperties.SetPowerState(PowerState.Unknown);
+			m_objProperties.SetPowerState((int)PowerState.Unknown);
 		}
 	}
 
@@ -166,7 +172,7 @@ public class H6000IIIService : H6000IIService {
 			// A refused state change is ignored and the scan still proceeds.
 			m_objCheckState.SetCheckSelect(1132);
 		} catch(jp.co.mivolix.uposcommon.IllegalParameterException) {
-		} catch(jp.co.mivolix.upos.core.v1_12_0001.pntr.state.PrinterStateException) {
+		} catch(PrinterStateException) {
 		}
 
 		if (m_objServiceHelper.IsHealthMode()) {
@@ -238,7 +244,7 @@ public class H6000IIIService : H6000IIService {
 		try	{
 			m_objScanControl.SetPreScanCancel(false);
 			m_objScanControl.PreScan(iKind);
-		} catch( jp.co.mivolix.upos.core.v1_12_0001.check.scan.ScanException objSE) {
+		} catch( ScanException objSE) {
 			ChangeUnknownMode();
 			throw CreateUPOSException(objSE);
 		}
@@ -311,7 +317,7 @@ public class H6000IIIService : H6000IIService {
 	/// ステータス更新イベント実行の前処理を行います
 	/// </summary>
 	/// <param name="stateEvent">状態通知イベントクラスのインスタンス</param>
-	public override void UpdateState(jp.co.mivolix.upos.core.v1_12_0001.pntr.state.StateEvent stateEvent) {
+	public override void UpdateState(jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.StateEvent stateEvent) {
 		//チェックマシン状態遷移 引き抜き中
 		if (stateEvent.GetEventType() == 2) {
 			// State 5 of event type 2 is a cheque pulled out and is handled locally instead of by

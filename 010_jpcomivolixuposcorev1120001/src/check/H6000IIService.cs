@@ -5,7 +5,9 @@ using Microsoft.PointOfService;
 
 using jp.co.mivolix.upos.core.v1_12_0001;
 using jp.co.mivolix.upos.core.v1_12_0001.check;
-using jp.co.mivolix.upos.core.v1_12_0001.check.image;
+using jp.co.mivolix.upos.core.v1_14_0001m.check.image;
+using jp.co.mivolix.upos.core.v1_14_0001m.check;
+using jp.co.mivolix.uposcommon.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.check
 {
