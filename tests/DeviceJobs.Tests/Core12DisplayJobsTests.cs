@@ -1,13 +1,28 @@
+using System.Linq;
 using Microsoft.PointOfService;
 using Xunit;
 
 namespace DeviceJobs.Tests
 {
     /// <summary>
-    /// The DM-D30 line display of part 046 (core v1_12_0001), hanging on the TM-m30II_MltFont stand-in's port.
+    /// The DM-D30 line display of part 046 (core v1_12_0001), hanging on the TM-m30II_MltFont stand-in's port, and the
+    /// service objects of core v1_12_0001.
     /// </summary>
     public class Core12DisplayJobsTests
     {
+        [Fact]
+        public void PosExplorerListsTheServiceObjectsOfCoreV1_12_0001AndItsParts()
+        {
+            using (new DeviceRig())
+            {
+                var listed = new PosExplorer().GetDevices().Cast<DeviceInfo>().Select(d => d.Type + " " + d.ServiceObjectName).ToArray();
+                foreach (string name in new[] { "LineDisplay DM-D30(v1_12_0001)", "CheckScanner TM-H6000II", "CheckScanner TM-H6000III" })
+                {
+                    Assert.Contains(name, listed);
+                }
+            }
+        }
+
         [Fact]
         public void DmD30ShowsTwoTextsAndClears()
         {
