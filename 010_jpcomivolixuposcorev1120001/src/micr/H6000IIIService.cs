@@ -4,6 +4,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.micr
     using jp.co.mivolix.uposcommon;
     using jp.co.mivolix.upos.core.v1_12_0001;
     using jp.co.mivolix.upos.core.v1_12_0001.pntr;
+    using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
+    using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+    using PrinterResponseEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.PrinterResponseEvent;
+    using StateEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.StateEvent;
     using Microsoft.PointOfService;
 
     /// <summary>
