@@ -8,6 +8,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.micr
     using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
     using PrinterResponseEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.PrinterResponseEvent;
     using StateEvent = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.StateEvent;
+    using UpdateState = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.UpdateState;
+    using NotifyPrinterResponse = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.NotifyPrinterResponse;
     using Microsoft.PointOfService;
 
     /// <summary>
@@ -221,7 +223,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.micr
                     {
                         // Power-off is not passed to the base class here; it only arms the
                         // pull-out check used by the status and response handling.
-                        case State.POS_POWEROFF:
+                        case micr.State.POS_POWEROFF:
                             m_bCheckPullout = true;
                             break;
                         default:
@@ -432,7 +434,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.micr
         /// <param name="bDeviceEnabled">設定値</param>
         protected override void DoDeviceEnabled(bool bDeviceEnabled)
         {
-            string szVersion = CommonProperties.GetUposVersion();
+            string szVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 
             if (bDeviceEnabled)
             {
