@@ -3,6 +3,7 @@ using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001m.check;
@@ -62,7 +63,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
 
                 // The one-time device setup runs only when GetUposVersion returns the string
                 // "false" and the service is not yet initialized.
-                if (CommonProperties.GetUposVersion() == "false")
+                if (jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false")
                 {
                     if (!m_bInitialized)
                     {
@@ -91,7 +92,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
                 {
                 }
 
-                if (CommonProperties.GetUposVersion() == "false")
+                if (jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false")
                 {
                     try
                     {

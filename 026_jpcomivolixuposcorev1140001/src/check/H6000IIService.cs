@@ -1,6 +1,7 @@
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_14_0001m.check.image;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using jp.co.mivolix.uposcommon.util;
 using System;
 using System.Drawing;
 using jp.co.mivolix.upos.core.v1_14_0001m.check.scan;

@@ -4622,6 +4622,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
         }
 
         /// <summary>
+        /// Polling interval (ms) of the check state waits; named by core v1_14_0001's TM-H6000III check scanner.
+        /// </summary>
+        protected const int CheckPollingInterval = 50;
+
+        /// <summary>
         /// Stateが指定したものになるまで待つメソッド
         /// </summary>
         /// <param name="iState">待つ状態</param>

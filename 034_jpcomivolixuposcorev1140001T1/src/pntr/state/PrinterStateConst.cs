@@ -336,6 +336,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state
 		public const int PTR_STATE_POWER_REPORTING_STANDARD = 1;
 		///<summary>電源ステータス報告のレベルに関する定義(2:Advanced)</summary>
 		public const int PTR_STATE_POWER_REPORTING_ADVANCED = 2;
+		// Check scanner states and modes that core v1_14_0001's check scanners name (values: the literals core
+		// v1_12_0001's TM-H6000III check scanner uses at the same places).
+		public const int PTR_CS_IN_PRESCAN = 1131;
+		public const int PTR_CS_SCANNING = 1132;
+		public const int PTR_CS_PRESCANNING = 1133;
+		public const int PTR_CM_PRINTING = 1;
+		public const int PTR_TP_TRANSITION_REVERSE = 2;
 		
 		/// <summary>
 		/// This class has only constants, so an instance carries no state. Every member is a

@@ -23,6 +23,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state
 		public const int POS_PAPER_OK = 25;
 		public const int PTR_PE_FATAL_ERROR_OCCUR = 2;
 		public const int PTR_PE_STATUS_UPDATE = 1;
+		public const int EvtErrorOccured = 2;
 		/// <summary>Event type</summary>
 		protected int m_iEventType;
 		/// <summary>State</summary>

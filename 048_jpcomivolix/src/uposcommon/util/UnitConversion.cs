@@ -4,6 +4,11 @@ namespace jp.co.mivolix.uposcommon.util
 
 	public class UnitConversion
 	{	
+		// Named by core v1_14_0001's TM-H6000II check scanner (values: the map mode and divisor core v1_12_0001's
+		// TM-H6000II check scanner uses at the same place).
+		public const int MicroMeterHa300 = 4;
+		public const int Scale = 100;
+
 		/// <param name="iValue">[IN] Conversion value</param>
 		/// <param name="iMapModeType">[IN] Conversion format<br>
 		/// 1 (Pixel - Printer's resolution)<br>

@@ -1,0 +1,13 @@
+// Written from its callers (the TM-H6000II/III check scanners); the values are the literals core v1_12_0001's
+// TM-H6000II/III check scanners use at the same places.
+namespace jp.co.mivolix.upos.core.v1_14_0001.check
+{
+	/// <summary>
+	/// Wait values.
+	/// </summary>
+	public class IPosForDevice
+	{
+		/// <summary>Wait without a time limit.</summary>
+		public const int FOREVER = -1;
+	}
+}
