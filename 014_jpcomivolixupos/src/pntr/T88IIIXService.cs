@@ -1,6 +1,9 @@
 using System.Drawing;
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.pntr.cmd;
+// The unversioned core holds no T88IIIService: 019's, on core v1_14_0001T1, with that core's font structure.
+using T88IIIService = jp.co.mivolix.upos.T88V.pntr.T88IIIService;
+using CharacterInformationStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.CharacterInformationStruct;
 
 namespace jp.co.mivolix.upos.pntr
 {
