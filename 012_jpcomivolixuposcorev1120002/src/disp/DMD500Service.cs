@@ -4,6 +4,8 @@ using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 
 using Microsoft.PointOfService;
 using ShimBasic;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp
 {

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Microsoft.PointOfService;
 
 using jp.co.mivolix.upos.core.v1_12_0002.drw;
+using jp.co.mivolix.upos.core.v1_14_0001T1.drw;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.drw
 {

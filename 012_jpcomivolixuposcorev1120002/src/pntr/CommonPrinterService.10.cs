@@ -3,16 +3,17 @@ using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.std;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.std.posprinter;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 using StatisticsPrintStruct = jp.co.mivolix.upos.core.v1_12_0002.stat.StatisticsPrintStruct;
-using PrinterCommonProperties = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties;
+using PrinterCommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.PrinterCommonProperties;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using Opos.PointOfService;
 
 #region UnifiedPOS
 using Microsoft.PointOfService;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 #endregion
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
@@ -1618,7 +1619,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 				// station of -1 applies the removal to all stations.
 				m_objPort.RemoveData(iMode, -1, m_objOutputToPrinter);
 			}
-			catch (jp.co.mivolix.pos.comm.v3_0002.CommControlException)
+			catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException)
 			{
 				// No exception occurs with current logic
 				// If an exception occurs "RemoveData" has been called again before returning "PORT_DONE"

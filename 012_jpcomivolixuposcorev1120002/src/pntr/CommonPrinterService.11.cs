@@ -4,7 +4,7 @@ using System.Collections;
 using System.Drawing.Imaging;
 using System.Threading;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.pos.comm.v3_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0002.firm;
@@ -15,6 +15,9 @@ using uposExceptionCreator = jp.co.mivolix.upos.core.v1_12_0002.pntr.UPOSExcepti
 using System.Windows.Forms;
 
 using jp.co.mivolix.uposcommon.util.XML;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {

@@ -19,12 +19,12 @@ using EventListener = jp.co.mivolix.uposcommon.EventListener;
 using EventControl = jp.co.mivolix.uposcommon.EventControl;
 using EventThread = jp.co.mivolix.uposcommon.EventThread;
 using EventParam = jp.co.mivolix.uposcommon.EventParam;
-using jp.co.mivolix.uposcommon.xml;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
     public abstract partial class CommonPrinterService : Opos.PointOfService.BasicShimServiceObjects.PosPrinterShimBasic,
-        jp.co.mivolix.upos.core.v1_12_0002.pntr.io.BaseAccessToService,
+        jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.BaseAccessToService,
         CheckHealthCallback,
         CheckHealthCallbackInteractive,
         jp.co.mivolix.uposcommon.util.BaseConfigProperties,
@@ -78,7 +78,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             {
                 return this.m_objPort.GetConnectedPortName();
             }
-            catch (jp.co.mivolix.pos.comm.v3_0002.CommControlException e)
+            catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException e)
             {
                 throw m_objUPOSExceptionCreator.CreatePosControlException(e);
             }

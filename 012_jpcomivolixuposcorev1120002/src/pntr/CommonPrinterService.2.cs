@@ -6,12 +6,8 @@ using System.Threading;
 using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.core.v1_12_0002.dialog;
-using jp.co.mivolix.uposcommon.core.v1_12_0002.log;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
-using jp.co.mivolix.upos.core.v1_12_0002.common;
 using jp.co.mivolix.upos.core.v1_12_0002.firm;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.common;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
@@ -20,6 +16,12 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using Opos.PointOfService.BasicShimServiceObjects;
 using Service.jp.co.mivolix.upos;
 using System.Collections.Generic;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr

@@ -7,10 +7,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 	using System.Runtime.Remoting;
 	using Microsoft.PointOfService;
 	using Opos.PointOfService.BasicShimServiceObjects;
-	using jp.co.mivolix.pos.comm.v3_0002;
+	using jp.co.mivolix.pos.comm.v3_0001;
 	using jp.co.mivolix.uposcommon;
 	using jp.co.mivolix.uposcommon.util;
-	using jp.co.mivolix.uposcommon.trace;
 	using jp.co.mivolix.upos.core.v1_12_0002.firm;
 	using jp.co.mivolix.upos.core.v1_12_0002.pntr;
 	using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
@@ -19,9 +18,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 	using jp.co.mivolix.upos.core.v1_12_0002.pntr.nv;
 	using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 	using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
-	using jp.co.mivolix.upos.core.v1_12_0002.pntr.state.barcode;
-	using jp.co.mivolix.upos.core.v1_12_0002.pntr.init.barcode;
 	using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 	
 	/// <summary>
 	///  POS printer core driver common class.

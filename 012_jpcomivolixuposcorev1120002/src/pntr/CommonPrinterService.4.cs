@@ -6,26 +6,16 @@ using System.Windows.Forms;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.upos.staterecord.v1_12_0002;
-using jp.co.mivolix.upos.evtlog.v1_12_0002;
-using jp.co.mivolix.upos.bitmap.v1_12_0002;
-using jp.co.mivolix.upos.firm.v1_12_0002;
 
 using Microsoft.PointOfService;
 using Microsoft.PointOfService.BaseServiceObjects;
 using Opos.PointOfService.BasicShimServiceObjects;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr_cap;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr_cmd;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr_img;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr_init;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr_st;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr_barcode;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr_statistics;
 using jp.co.mivolix.upos.core.v1_12_0002.firm;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.setting;
 using Service.jp.co.mivolix.upos;
 using ErrorCode = Microsoft.PointOfService.ErrorCode;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
     public abstract partial class CommonPrinterService :

@@ -17,11 +17,12 @@ using jp.co.mivolix.upos.core.v1_12_0002.firm;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.thread;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.util;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.data;
-using jp.co.mivolix.pos.comm.v3_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {

@@ -8,21 +8,20 @@ using System.Drawing.Imaging ;
 
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.firm;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_12_0002.firm;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.pageMode;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.util.Java;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.uposcommon.util.logger;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util ;
-using jp.co.mivolix.uposcommon.core.v1_12_0002.exec;
 using Opos.PointOfService;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 	/// <summary>

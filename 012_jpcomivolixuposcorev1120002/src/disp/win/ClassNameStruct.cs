@@ -2,14 +2,13 @@ using System;
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_12_0002.disp;
 using jp.co.mivolix.upos.core.v1_12_0002.disp.image;
-using jp.co.mivolix.uposcommon.disp;
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
 {
 	/// <summary>
 	/// Holds, for each display feature, a class name and an assembly name kept in matching pairs;
 	/// all start empty rather than null.
 	/// </summary>
-	public class ClassNameStruct : jp.co.mivolix.uposcommon.core.v1_12_0002.util.CommonStruct
+	public class ClassNameStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
 		/// <summary>
 		/// Each value below pairs with the field of the same name ending in Assem.

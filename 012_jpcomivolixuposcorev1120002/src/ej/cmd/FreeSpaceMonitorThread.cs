@@ -4,6 +4,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
 	using Microsoft.PointOfService;
 	using jp.co.mivolix.upos.core.v1_12_0002.ej.state;
 	using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
     //	Polling class that monitors empty space of a magnetic medium and generates an event.
 	public class FreeSpaceMonitorThread : MivolixCommonThread

@@ -1,7 +1,4 @@
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.log.error;
-using jp.co.mivolix.upos.core.v1_12_0002.micr.basics;
-using jp.co.mivolix.upos.core.v1_12_0002.micr.data;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.micr.decode
 {

@@ -1,7 +1,6 @@
 using System;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.log.error;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
 

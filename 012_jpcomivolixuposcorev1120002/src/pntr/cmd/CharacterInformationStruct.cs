@@ -10,7 +10,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
     /// Holds the metrics of one character in two sets: the normal character and the kanji
     /// character, each with width, height and unit.
     /// </summary>
-    public class CharacterInformationStruct : jp.co.mivolix.uposcommon.core.v1_12_0002.util.CommonStruct
+    public class CharacterInformationStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
     {
         /// <summary>
         /// フォントタイプ

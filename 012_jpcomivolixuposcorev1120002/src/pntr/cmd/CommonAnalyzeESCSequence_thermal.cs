@@ -1,13 +1,13 @@
 using System;
 using System.Text;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_12_0002.devcon.res;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
-using jp.co.mivolix.upos.core.v1_12_0002.dev;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.util;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {

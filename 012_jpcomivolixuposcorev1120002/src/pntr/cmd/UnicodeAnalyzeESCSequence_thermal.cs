@@ -1,18 +1,15 @@
 using System;
-using jp.co.mivolix.upos.pntr.tmesc;
 using jp.co.mivolix.upos.core.v1_12_0002;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.card;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.history;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.imagedata;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using v1_12_0002.jp.co.mivolix.upos.core;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
-using jp.co.mivolix.uposcommon.v1_12_0002.log;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {

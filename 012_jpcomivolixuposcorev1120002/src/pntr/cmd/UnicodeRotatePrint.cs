@@ -2,12 +2,11 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Text;
-using jp.co.mivolix.uposcommon.core.v1_12_0002.logging;
-using jp.co.mivolix.uposcommon.core.v1_12_0002.protocol;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {

@@ -1,8 +1,8 @@
 using System;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.font;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 {

@@ -1,7 +1,5 @@
 using System.Runtime.InteropServices;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.log.error;
-using jp.co.mivolix.uposcommon.log.trace;
 using jp.co.mivolix.uposcommon.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image

@@ -5,7 +5,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 	using System.Threading;
 	using System.IO;
 
-	using jp.co.mivolix.pos.comm.v3_0002;
+	using jp.co.mivolix.pos.comm.v3_0001;
 	using jp.co.mivolix.uposcommon;
 	using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 	using jp.co.mivolix.uposcommon.util;
@@ -14,6 +14,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 	using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 	using Microsoft.PointOfService;
 	using Service.jp.co.mivolix.upos;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 	/// <summary>
 	/// プリンタ初期化の基底クラス.

@@ -1,13 +1,9 @@
 using System;
 using System.Threading;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.setting;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.dle;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.status;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.device;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 {

@@ -1,9 +1,8 @@
 using System;
 using Microsoft.PointOfService;
-using jp.co.mivolix.pos.comm.v3_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.printImage;
 
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init

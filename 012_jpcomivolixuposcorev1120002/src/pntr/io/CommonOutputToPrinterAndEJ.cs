@@ -1,7 +1,7 @@
 using System;
 using Microsoft.PointOfService;
 using System.IO;
-using jp.co.mivolix.pos.comm.v3_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
@@ -11,6 +11,9 @@ using jp.co.mivolix.upos.core.v1_12_0002.stat;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.ej.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 {
 	/// <summary>

@@ -5,7 +5,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state {
 	/// <summary> <p>Holds stateus information per printer type.</p>
 	/// </summary>
 	/// <since> Version 1.00 </since>
-	public class PrinterStateCapStruct : jp.co.mivolix.uposcommon.core.v1_12_0002.util.CommonStruct
+	public class PrinterStateCapStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
 		/// <summary><p>The status of ASB bit.</p> </summary>
 		private int m_iASB_Offline = 0;

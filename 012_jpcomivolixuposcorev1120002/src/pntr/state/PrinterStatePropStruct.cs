@@ -6,7 +6,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 /// their accepted set with IllegalParameterException, which leaves the previous value in place.
 /// Getters read without taking the lock.
 /// </summary>
-public class PrinterStatePropStruct : jp.co.mivolix.uposcommon.core.v1_12_0002.util.CommonStruct
+public class PrinterStatePropStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 {
 	//*************************************************************************
 	//	Member:

@@ -1,11 +1,11 @@
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init.preInit {
 using System;
-using jp.co.mivolix.pos.comm.v3_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.SlipPrinterControl;
 using Microsoft.PointOfService;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
     /// <summary>
     /// <para>事前起動用初期化クラスです。</para>
     /// </summary>

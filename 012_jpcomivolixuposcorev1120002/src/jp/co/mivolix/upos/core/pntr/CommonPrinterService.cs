@@ -6,20 +6,10 @@ using System.IO;
 
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.context;
-using jp.co.mivolix.uposcommon.device;
-using jp.co.mivolix.uposcommon.diagnosis;
-using jp.co.mivolix.uposcommon.errorstatus;
-using jp.co.mivolix.uposcommon.model;
-using jp.co.mivolix.uposcommon.task;
-using jp.co.mivolix.uposcommon.util.USB;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.upos.core.XML;
-using jp.co.mivolix.upos.core.pntr.XML;
-using jp.co.mivolix.upos.core.firm;
 using Service.jp.co.mivolix.upos;
-using jp.co.mivolix.uposcommon.preference;
 using jp.co.mivolix.upos.core;
+using jp.co.mivolix.upos.core.v1_14_0001T1;
 
 namespace jp.co.mivolix.upos.core.pntr
 {
