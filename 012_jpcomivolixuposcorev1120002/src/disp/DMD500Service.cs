@@ -3,9 +3,8 @@ using jp.co.mivolix.upos.core.v1_12_0002.disp.win;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 
 using Microsoft.PointOfService;
-using ShimBasic;
-using jp.co.mivolix.upos.core.v1_14_0001T1.disp;
-using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
+using Opos.PointOfService.BasicShimServiceObjects;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp
 {

@@ -3,8 +3,6 @@ using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0002.ej.io;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
-using jp.co.mivolix.upos.core.v1_14_0001T1.ej;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej
 {

@@ -1,5 +1,4 @@
 using System;
-using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.firm
 {

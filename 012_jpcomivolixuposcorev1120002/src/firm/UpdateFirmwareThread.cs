@@ -1,6 +1,6 @@
 using System;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
-using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 namespace jp.co.mivolix.upos.core.v1_12_0002.firm
 {
 	

@@ -5,15 +5,12 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 using StatisticsPrintStruct = jp.co.mivolix.upos.core.v1_12_0002.stat.StatisticsPrintStruct;
-using PrinterCommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.PrinterCommonProperties;
+using PrinterCommonProperties = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using Opos.PointOfService;
 
 #region UnifiedPOS
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001T1;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 #endregion
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
@@ -21,7 +18,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 	/// <summary>
 	/// Pos Printer Device Common Service Class
 	/// </summary>
-	public abstract partial class CommonPrinterService : BasicShimServiceObjects.PosPrinterShimBasic, BaseAccessToService,
+	public abstract partial class CommonPrinterService : Opos.PointOfService.BasicShimServiceObjects.PosPrinterShimBasic, BaseAccessToService,
 		CheckHealthCallback, CheckHealthCallbackInteractive,
 		jp.co.mivolix.uposcommon.util.BaseConfigProperties,
 		jp.co.mivolix.upos.core.v1_12_0002.firm.BaseNotifyFirmProcess,

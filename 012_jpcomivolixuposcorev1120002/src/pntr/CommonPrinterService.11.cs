@@ -11,13 +11,10 @@ using jp.co.mivolix.upos.core.v1_12_0002.firm;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
-using uposExceptionCreator = jp.co.mivolix.upos.core.v1_12_0002.pntr.UPOSExceptionCreator;
 using System.Windows.Forms;
 
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.upos.core.v1_14_0001T1;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.uposcommon;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {

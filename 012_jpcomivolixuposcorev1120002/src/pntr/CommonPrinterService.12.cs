@@ -16,9 +16,6 @@ using jp.co.mivolix.pos.comm.v3_0001;
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 using Service.jp.co.mivolix.upos;
-using jp.co.mivolix.upos.core.v1_14_0001T1;
-using jp.co.mivolix.upos.core.v1_14_0001T1.firm;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {

@@ -2,29 +2,13 @@ using System;
 using System.Threading;
 
 using Microsoft.PointOfService;
-using Mivolix.OPOS;
-using Mivolix.OPOS.UnifiedPOS;
 
-using UPOSException = jp.co.mivolix.uposcommon.UPOSException;
 using IllegalParameterException = jp.co.mivolix.uposcommon.IllegalParameterException;
-using EposUtility = jp.co.mivolix.uposcommon.util.EposUtility;
-using StringFormatter = jp.co.mivolix.uposcommon.util.StringFormatter;
-using ConfigPropertyType = jp.co.mivolix.uposcommon.util.ConfigPropertyType;
-using AttributeTranslator = jp.co.mivolix.uposcommon.util.AttributeTranslator;
-using IWaitTimer = jp.co.mivolix.pos.util.IWaitTimer;
-using WaitTimer = jp.co.mivolix.pos.util.WaitTimer;
-using DeviceState = jp.co.mivolix.uposcommon.manager.DeviceState;
-using DeviceStateManager = jp.co.mivolix.uposcommon.manager.DeviceStateManager;
-using EventListener = jp.co.mivolix.uposcommon.EventListener;
-using EventControl = jp.co.mivolix.uposcommon.EventControl;
-using EventThread = jp.co.mivolix.uposcommon.EventThread;
-using EventParam = jp.co.mivolix.uposcommon.EventParam;
-using jp.co.mivolix.upos.core.v1_14_0001T1;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
     public abstract partial class CommonPrinterService : Opos.PointOfService.BasicShimServiceObjects.PosPrinterShimBasic,
-        jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.BaseAccessToService,
+        jp.co.mivolix.upos.core.v1_12_0002.pntr.io.BaseAccessToService,
         CheckHealthCallback,
         CheckHealthCallbackInteractive,
         jp.co.mivolix.uposcommon.util.BaseConfigProperties,

@@ -16,12 +16,6 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using Opos.PointOfService.BasicShimServiceObjects;
 using Service.jp.co.mivolix.upos;
 using System.Collections.Generic;
-using jp.co.mivolix.upos.core.v1_14_0001T1;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr

@@ -19,8 +19,6 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 	using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 	using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 	using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
-using jp.co.mivolix.upos.core.v1_14_0001T1;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 	
 	/// <summary>
 	///  POS printer core driver common class.

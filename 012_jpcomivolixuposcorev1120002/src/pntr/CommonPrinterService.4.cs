@@ -14,8 +14,6 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.firm;
 using Service.jp.co.mivolix.upos;
 using ErrorCode = Microsoft.PointOfService.ErrorCode;
-using jp.co.mivolix.upos.core.v1_14_0001T1;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
     public abstract partial class CommonPrinterService :

@@ -18,10 +18,6 @@ using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util ;
 using Opos.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001T1;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 	/// <summary>
@@ -628,7 +624,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 				// 文字セットに従ってByte配列に変換
 				default:
                     try {
-                        string strCharSet = jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageString(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageIndex(this.CharacterSet));
+                        string strCharSet = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageString(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(this.CharacterSet));
                         System.Text.Encoding conv = System.Text.Encoding.GetEncoding(strCharSet);
                         bData = conv.GetBytes(strData);
                     }

@@ -17,8 +17,6 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.nv;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {

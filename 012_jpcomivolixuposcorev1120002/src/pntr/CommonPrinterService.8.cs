@@ -14,9 +14,6 @@ using jp.co.mivolix.upos.core.v1_12_0002.stat;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.upos.core.v1_14_0001T1;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {

@@ -16,8 +16,6 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.upos.core.v1_14_0001T1;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {

@@ -19,15 +19,8 @@ using jp.co.mivolix.upos.core.v1_12_0002.stat;
 using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
-using Common.jp.co.mivolix.upos.core.v1_12_0002.job;
 using jp.co.mivolix.upos.core.v1_12_0002.firm;
 using Service.jp.co.mivolix.upos;
-using jp.co.mivolix.upos.core.v1_14_0001T1;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {

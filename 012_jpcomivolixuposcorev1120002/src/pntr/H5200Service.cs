@@ -1,7 +1,7 @@
 using System;
 using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
-using BasePrinterSetting = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting;
+using BasePrinterSetting = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
 	/// <summary>

@@ -1,6 +1,6 @@
-using ColumnImage = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image.ColumnImage;
-using RasterImage = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image.RasterImage;
-using ImageCommandStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image.ImageCommandStruct;
+using ColumnImage = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ColumnImage;
+using RasterImage = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.RasterImage;
+using ImageCommandStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
 	/// <summary>

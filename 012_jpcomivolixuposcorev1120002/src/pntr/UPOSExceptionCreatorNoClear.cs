@@ -1,7 +1,5 @@
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {

@@ -2,7 +2,6 @@ using jp.co.mivolix.upos.core.v1_12_0002;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {

@@ -37,7 +37,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.scan
 		/// Returns the handler that receives printer responses, so the owning printer code can
 		/// route device replies to this scanner.
 		/// </summary>
-		jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io.NotifyPrinterResponse GetPrinterResponseHandler();
+		jp.co.mivolix.upos.core.v1_12_0002.pntr.io.NotifyPrinterResponse GetPrinterResponseHandler();
 		/// <summary>
 		/// Add an eventhandler for the ScanComplete event.
 		/// </summary>

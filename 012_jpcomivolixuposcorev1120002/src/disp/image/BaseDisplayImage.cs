@@ -1,5 +1,4 @@
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.upos.core.v1_14_0001T1.disp.image;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp.image
 {

@@ -1,7 +1,6 @@
 using System;
 using jp.co.mivolix.upos.core.v1_12_0002.disp;
 using jp.co.mivolix.upos.core.v1_12_0002.disp.image;
-using jp.co.mivolix.upos.core.v1_14_0001T1.disp.image;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io
 {

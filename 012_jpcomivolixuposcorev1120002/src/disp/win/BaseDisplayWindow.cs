@@ -1,8 +1,6 @@
 using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.upos.core.v1_12_0002.disp.image;
 using jp.co.mivolix.upos.core.v1_12_0002.disp.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.disp.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.disp.win;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
 {

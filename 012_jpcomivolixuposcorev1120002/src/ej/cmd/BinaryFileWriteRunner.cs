@@ -1,7 +1,5 @@
 using System;
 using jp.co.mivolix.upos.core.v1_12_0002.ej.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001T1.ej.io;
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
 {
 	
@@ -11,7 +9,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
 		/// <summary> Binary  processing class. </summary>
 		protected jp.co.mivolix.upos.core.v1_12_0002.ej.io.BinaryIO m_objBinaryIO;
 		/// <summary> Marker  control  processing class. </summary>
-		protected jp.co.mivolix.upos.core.v1_14_0001T1.ej.io.MarkerIO m_objMarkerIO;
+		protected jp.co.mivolix.upos.core.v1_12_0002.ej.io.MarkerIO m_objMarkerIO;
 		
 		/// <summary>As for this class, a runner exists from  the creation of a log and continues  until after the creation is completed.Thus, the asynchronous flag is always set to  true.</summary>
 		public BinaryFileWriteRunner()

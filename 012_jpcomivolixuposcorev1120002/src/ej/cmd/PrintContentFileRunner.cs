@@ -1,7 +1,5 @@
 using System;
 using jp.co.mivolix.upos.core.v1_12_0002.ej.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001T1.ej.io;
 
 //**************************************************************
 //* PrintContentFile

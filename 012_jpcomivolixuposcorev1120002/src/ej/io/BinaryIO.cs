@@ -8,8 +8,6 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001T1.ej.io.files;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io
 {

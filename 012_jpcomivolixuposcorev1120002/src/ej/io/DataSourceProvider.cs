@@ -2,7 +2,6 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io
 {

@@ -1,6 +1,4 @@
 using jp.co.mivolix.upos.core.v1_12_0002.ej.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001T1.ej;
-using jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd;
 
 //**************************************************************
 //* EJState

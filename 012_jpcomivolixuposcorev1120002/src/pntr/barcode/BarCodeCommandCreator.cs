@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 {

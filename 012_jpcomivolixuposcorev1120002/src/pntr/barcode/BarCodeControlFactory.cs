@@ -1,5 +1,4 @@
 using System;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 {
 	/// <summary>To acquire the instance of the thing than the bar cord  generates a command.</summary>

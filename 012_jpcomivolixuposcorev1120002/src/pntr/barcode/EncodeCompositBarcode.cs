@@ -1,7 +1,6 @@
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 {
 	using UnmanagedMemory = jp.co.mivolix.uposcommon.util.UnmanagedMemory;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 
 	/// <summary>
 	/// Passes composite barcode input to the native encoder and keeps the size values it returns.

@@ -1,5 +1,5 @@
 using System;
-using ShimBasic;
+using Opos.PointOfService.BasicShimServiceObjects;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 {

@@ -1,4 +1,3 @@
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 {
 	/// <summary>

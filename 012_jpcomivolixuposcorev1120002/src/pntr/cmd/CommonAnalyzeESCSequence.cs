@@ -8,9 +8,7 @@ using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_12_0002;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {
@@ -249,7 +247,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		/// BaseAnalyzeEscSequence.SetImageInstance
 		/// </summary>
 		/// <since>1.2.7</since>
-		public virtual void SetImageInstance( jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image.BaseSetBitmap objSetBitmapImage )
+		public virtual void SetImageInstance( jp.co.mivolix.upos.core.v1_12_0002.pntr.image.BaseSetBitmap objSetBitmapImage )
 		{
 			// Nullチェック
 			if( null == objSetBitmapImage )

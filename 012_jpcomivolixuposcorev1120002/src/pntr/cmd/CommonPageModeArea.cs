@@ -8,11 +8,7 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
-using jp.co.mivolix.upos.core.v1_14_0001T1.disp.util;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {

@@ -1,4 +1,3 @@
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {
 	/// <summary>
@@ -34,7 +33,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		/// <summary>
 		/// プリンタ共通プロパティオブジェクト
 		/// </summary>
-		protected jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.PrinterCommonProperties m_objPrinterCommonProperties;
+		protected jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties m_objPrinterCommonProperties;
 		/// <summary>
 		/// プリンタ制御コマンド発行オブジェクト
 		/// </summary>
@@ -42,15 +41,15 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		/// <summary>
 		/// 印刷設定クラスオブジェクト
 		/// </summary>
-		protected jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting m_objStartPrinterSetting;
+		protected jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting m_objStartPrinterSetting;
 		/// <summary>
 		/// 印刷設定クラスオブジェクト
 		/// </summary>
-		protected jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting m_objCurrentPrinterSetting;
+		protected jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting m_objCurrentPrinterSetting;
 		/// <summary>
 		/// Bitmapイメージ設定クラスインスタンス
 		/// </summary>
-		protected jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image.BaseSetBitmap m_objSetBitmap;
+		protected jp.co.mivolix.upos.core.v1_12_0002.pntr.image.BaseSetBitmap m_objSetBitmap;
 		/// <summary>
 		/// プリンタサービス クラスインスタンス
 		/// </summary>
@@ -147,7 +146,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		/// <summary>
 		/// バッファデータ
 		/// </summary>
-		protected jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray m_objBufferData = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+		protected jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 		/// <summary>
 		/// 回転前データを保存しているリスト
 		/// </summary>
@@ -191,7 +190,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		/// <summary>
 		/// バッファデータ
 		/// </summary>
-		protected jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray m_objCopyBufferData = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+		protected jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray m_objCopyBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 		/// <summary>
 		/// 保存用回転前データを保存しているリスト
 		/// </summary>
@@ -283,7 +282,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		/// <exception cref="jp.co.mivolix.uposcommon.IllegalParameterException">
 		/// 引数objSetBitmapがnullの場合にスローします。
 		/// </exception>
-		public virtual void  SetImageInstance(jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image.BaseSetBitmap objSetBitmap)
+		public virtual void  SetImageInstance(jp.co.mivolix.upos.core.v1_12_0002.pntr.image.BaseSetBitmap objSetBitmap)
 		{
 			if (objSetBitmap == null)
 			{
@@ -368,8 +367,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return new byte[0];
 			}
 
-			jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray returnArray = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
-            jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray areaArray = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
+            jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray areaArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			int lineFeedDots = 0;
 			bool firstFeedFlag = true;
 			int iOldStation = m_objCurrentPrinterSetting.GetStation();
@@ -407,9 +406,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			//印字を行う。
 			for (int i = 0; i < m_listRotateData.Count; i++)
 			{
-				if (m_listRotateData[i] is jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray)
+				if (m_listRotateData[i] is jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray)
 				{
-					areaArray.Append(((jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray)m_listRotateData[i]).GetBytes());
+					areaArray.Append(((jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray)m_listRotateData[i]).GetBytes());
 				}
 				else if (m_listRotateData[i] is RotateLineFeedInfo)
 				{
@@ -444,7 +443,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 						// below the space left by the previous lines.
 						returnArray.Append(m_objCommandCreator.GetCommandUnitFeed(lineFeedDots));
 						returnArray.Append(areaArray.GetBytes());
-						areaArray = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+						areaArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 						lineFeedDots = 0;
 
                         // What is left below the baseline of this line is carried into the next
@@ -522,7 +521,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
         //  戻  り  値：印刷設定
 		//  オブジェクト属性：Public属性。
 		//------------------------------------------------------------------------------
-		public virtual jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting GetStartSetting()
+		public virtual jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting GetStartSetting()
 		{
 			return m_objStartPrinterSetting;
 		}
@@ -535,7 +534,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		//  戻  り  値：なし。
 		//  オブジェクト属性：Public属性。
 		//------------------------------------------------------------------------------
-		public virtual void  SetStartSetting(jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting objPrinterSetting)
+		public virtual void  SetStartSetting(jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting objPrinterSetting)
 		{
 			m_objStartPrinterSetting = objPrinterSetting;
 			
@@ -700,7 +699,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
         //  戻  り  値：  なし。
 		//  オブジェクト属性：Public属性。
 		//------------------------------------------------------------------------------
-		public virtual void AppendPrintData(System.String strData, jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting objPrinterSetting, jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.PrinterCommonProperties objPrinterCommonProperties)
+		public virtual void AppendPrintData(System.String strData, jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting objPrinterSetting, jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties objPrinterCommonProperties)
 		{
             if (strData == null)
             {
@@ -754,7 +753,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			try
 			{
 				SaveRotateData();
-				m_objBufferData.SetCodePage(jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
+				m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
 				ResetCharacterAttributes();
 
 				int length = strData.Length;
@@ -989,8 +988,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				if (m_objBufferData.GetBytes().Length != 0)
 				{
 					m_listRotateData.Add(m_objBufferData);
-					m_objBufferData = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
-					m_objBufferData.SetCodePage(jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
+					m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
+					m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
 
 					//印字文字数の更新
 					m_objPrintStruct.SetCharPrintedCount(iForLength);
@@ -1022,7 +1021,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
         //  戻  り  値：  なし。
 		//  オブジェクト属性：Public属性。
 		//------------------------------------------------------------------------------
-		public virtual void AppendBarcodeData(jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.BarCodeCommandStruct objBarcodeStruct, jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting objPrinterSetting, jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.PrinterCommonProperties objPrinterCommonProperties)
+		public virtual void AppendBarcodeData(jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BarCodeCommandStruct objBarcodeStruct, jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting objPrinterSetting, jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties objPrinterCommonProperties)
 		{
             if (objBarcodeStruct == null)
             {
@@ -1044,7 +1043,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 
             SetPrintSetting(objPrinterSetting);
             int iDevice = m_objCurrentPrinterSetting.GetStation();
-            m_objPrinterCommonProperties = (jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.PrinterCommonProperties)objPrinterCommonProperties.Clone();
+            m_objPrinterCommonProperties = (jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties)objPrinterCommonProperties.Clone();
 
 			m_iPageModeMaxWidth = m_objDeviceCapabilityStruct.GetMaxPageHeight(iDevice);
             m_iPageModeMaxHeight = objPrinterCommonProperties.GetStnLineWidth(iDevice);
@@ -1078,16 +1077,16 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			// Striketrough
 			if (m_objESCStrikeThrough.GetStrikeThroughEnable())
 			{
-				if (m_objBufferData is jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeByteArray)
+				if (m_objBufferData is jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray)
 				{
-					m_objBufferData.Append(m_objESCStrikeThrough.GetStrikeThroughCommand(((jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeByteArray) m_objBufferData).GetCharacterTable()));
+					m_objBufferData.Append(m_objESCStrikeThrough.GetStrikeThroughCommand(((jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray) m_objBufferData).GetCharacterTable()));
 				}
 				m_objBufferData.Append(GetAttributeCommand());
 			}
 			m_objESCStrikeThrough.Initialize();
 			m_objESCStrikeThrough.AddStrikeThroughData(GetAttributeCommand());
 
-			m_objBufferData.SetCodePage(jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
+			m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
 			m_objBufferData.Append(objBarcodeStruct.GetCommand());
 			m_iAboveBaseLineDots = objBarcodeStruct.GetAboveLine();
 			m_iInitialAboveBaseLineDots = m_objCurrentPrinterSetting.GetLineSpacing() - m_objCurrentPrinterSetting.GetCurrentCharAboveBaseLine();
@@ -1113,7 +1112,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
         //  戻  り  値：  なし。
 		//  オブジェクト属性：Public属性。
 		//------------------------------------------------------------------------------
-		public virtual void AppendBitmapData(jp.co.mivolix.upos.core.v1_12_0002.pntr.image.SidewayPrintImageStruct objSidewayPrintImageStruct, jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting objPrinterSetting, jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.PrinterCommonProperties objPrinterCommonProperties)
+		public virtual void AppendBitmapData(jp.co.mivolix.upos.core.v1_12_0002.pntr.image.SidewayPrintImageStruct objSidewayPrintImageStruct, jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting objPrinterSetting, jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties objPrinterCommonProperties)
 		{
             if ((object)objSidewayPrintImageStruct == null)
             {
@@ -1135,7 +1134,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 
             SetPrintSetting(objPrinterSetting);
 			int iDevice = m_objCurrentPrinterSetting.GetStation();
-            m_objPrinterCommonProperties = (jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.PrinterCommonProperties) objPrinterCommonProperties.Clone();
+            m_objPrinterCommonProperties = (jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties) objPrinterCommonProperties.Clone();
 
 			m_iPageModeMaxWidth = m_objDeviceCapabilityStruct.GetMaxPageHeight(iDevice);
             m_iPageModeMaxHeight = objPrinterCommonProperties.GetStnLineWidth(iDevice);
@@ -1161,16 +1160,16 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			// Striketrough
 			if (m_objESCStrikeThrough.GetStrikeThroughEnable())
 			{
-				if (m_objBufferData is jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeByteArray)
+				if (m_objBufferData is jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray)
 				{
-					m_objBufferData.Append(m_objESCStrikeThrough.GetStrikeThroughCommand(((jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeByteArray) m_objBufferData).GetCharacterTable()));
+					m_objBufferData.Append(m_objESCStrikeThrough.GetStrikeThroughCommand(((jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray) m_objBufferData).GetCharacterTable()));
 				}
 				m_objBufferData.Append(GetAttributeCommand());
 			}
 			m_objESCStrikeThrough.Initialize();
 			m_objESCStrikeThrough.AddStrikeThroughData(GetAttributeCommand());
 
-			m_objBufferData.SetCodePage(jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
+			m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
 			switch (iType)
 			{
 				
@@ -1243,7 +1242,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			m_iWidthCharCursor = 0;
 			m_iHeightCursor = 0;
 			m_objBufferData = null;
-			m_objBufferData = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			m_listRotateData.Clear();
 			// The list is replaced and the counters are set to null. A following AppendPrintData
 			// needs SetStartSetting or IncrementPrintData to create them again.
@@ -1268,7 +1267,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			m_ListCopyRotateData = null;
 			m_ListCopyRotateData = new System.Collections.ArrayList();
 			m_objCopyBufferData = null;
-			m_objCopyBufferData = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray(0);
+			m_objCopyBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(0);
 
 			m_objESCStrikeThrough.FlushSavedStrikeThroughData();
 
@@ -1291,7 +1290,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		//  戻  り  値：現在の印刷設定
 		//  オブジェクト属性：Public属性。
 		//------------------------------------------------------------------------------
-		public virtual jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting GetPrintSetting()
+		public virtual jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting GetPrintSetting()
 		{
 			return m_objCurrentPrinterSetting;
 		}
@@ -1382,8 +1381,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			// empty. GetRotateData relies on bytes coming before the feed that follows them.
 			m_listRotateData.Add(m_objBufferData);
 			m_listRotateData.Add(objRow);
-			m_objBufferData = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
-			m_objBufferData.SetCodePage(jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
+			m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
+			m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
 			
 
 			m_iWidthCursor = 0;
@@ -1486,7 +1485,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		protected virtual bool IsTwoByteChar(char cInput)
 		{
 			bool bRet = false;
-			int iCodeType = jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet());
+			int iCodeType = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet());
 
 			System.Text.Encoding objEncoder = null;
             System.Text.Encoder objEncode;
@@ -1503,7 +1502,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 					{
 						char[] objStr = new char[1];
 						objStr[0] = cInput;
-						objEncoder = System.Text.Encoding.GetEncoding(jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray.GetCodePageString(iCodeType));
+						objEncoder = System.Text.Encoding.GetEncoding(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageString(iCodeType));
 						objEncode = objEncoder.GetEncoder();
 						iByteCount = objEncode.GetByteCount(objStr, 0, objStr.Length, false);
 						if (iByteCount == 2)
@@ -1522,7 +1521,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 					{
 						char[] objStr = new char[1];
 						objStr[0] = cInput;
-						objEncoder = System.Text.Encoding.GetEncoding(jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray.GetCodePageString(iCodeType));
+						objEncoder = System.Text.Encoding.GetEncoding(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageString(iCodeType));
 						objEncode = objEncoder.GetEncoder();
 						iByteCount = objEncode.GetByteCount(objStr, 0, objStr.Length, false);
 						if (iByteCount >= 2)
@@ -1570,7 +1569,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		//  戻  り  値：なし。
 		//  オブジェクト属性：Protected属性。
 		//------------------------------------------------------------------------------
-		protected virtual void SetPrintSetting(jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting objPrinterSetting)
+		protected virtual void SetPrintSetting(jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting objPrinterSetting)
 		{
 			long lCompareRet = 0;
 			// On the first call the differences are taken against the start setting, and the
@@ -1673,8 +1672,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			m_ListCopyRotateData.Clear();
 			m_ListCopyRotateData = null;
 			m_ListCopyRotateData = (System.Collections.ArrayList) m_listRotateData.Clone();
-			m_objCopyBufferData = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray(m_objBufferData.GetBytes());
-			m_objCopyBufferData.SetCodePage(jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
+			m_objCopyBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(m_objBufferData.GetBytes());
+			m_objCopyBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
 
 			m_objESCStrikeThrough.SaveStrikeThroughData();
 
@@ -1704,7 +1703,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			m_listRotateData.Clear();
 			m_listRotateData = null;
 			m_listRotateData = (System.Collections.ArrayList) m_ListCopyRotateData.Clone();
-			m_objBufferData = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray(m_objCopyBufferData.GetBytes());
+			m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(m_objCopyBufferData.GetBytes());
 			m_objBufferData.SetCodePage(m_objCopyBufferData.GetCodePage());
 			m_objPrintStruct.ResetCountData();
 
@@ -1748,7 +1747,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return new byte[0];
 			}
 
-			jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray returnArray = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			int iNumber = 0;
 			bool bExtFlg = false;
 			int iAddLength = 1;
@@ -2005,7 +2004,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                        
 						try
 						{
-							encoding = System.Text.Encoding.GetEncoding(jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray.GetCodePageString(jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray.GetCodePageIndex(iCodePage)));
+							encoding = System.Text.Encoding.GetEncoding(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageString(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(iCodePage)));
 							toByte = encoding.GetEncoder();
 							iByteCount = toByte.GetByteCount(charbuffer, 0, charbuffer.Length, false);
 							buffer = new byte[iByteCount];
@@ -2400,7 +2399,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			{
 				return new byte[0];
 			}
-			jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray objBuffer = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 
 			bool isLineSpacingMin = m_objDeviceCapabilityStruct.GetLineSpacingMin(iDevice) == 0;
 			// Center (-2) and right (-3) alignment end a line that already has characters with a
@@ -2433,7 +2432,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		//------------------------------------------------------------------------------
 		protected virtual byte[] CreateNormalCommand()
 		{
-			jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray objBuffer = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 
 			try
 			{
@@ -2615,7 +2614,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
             int iRotationMode = m_objCurrentPrinterSetting.GetRotationMode();
 
             jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BaseBarCodeCommandCreator objCreator = null;
-            jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.BarCodeCommandStruct objBarcodeStruct = null;
+            jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BarCodeCommandStruct objBarcodeStruct = null;
 
             try
             {
@@ -2700,7 +2699,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return new byte[0];
 			}
 			
-			jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray returnArray = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			if (m_iWidthCharCursor != 0)
 			{
 				returnArray.Append("\n");
@@ -2740,7 +2739,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		//------------------------------------------------------------------------------
 		protected virtual byte[] CreateFeedLinesCommand(bool bNumFlag, int iNumber, bool bThrowException)
 		{
-			jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray returnArray = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			
 			if (!bNumFlag)
 			{
@@ -2790,7 +2789,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				iDevice = m_objCurrentPrinterSetting.GetSlipSelection();
 			}
 			
-			jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray returnArray = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			
 			if (!bNumFlag)
 			{
@@ -2848,7 +2847,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return new byte[0];
 			}
 			
-			jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray returnArray = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			if (m_objCurrentPrinterSetting.GetFontTypefaceName().Equals("OCR-B") || (iNumber >= 1 && strFontNames[iNumber - 1].Equals("OCR-B")))
 			{
 				int qualityMode = 0;
@@ -2933,7 +2932,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return new byte[0];
 			}
 			int iIndex = m_objCurrentPrinterSetting.GetFontIndex();
-			jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray objBuffer = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			objBuffer.Append(m_objCommandCreator.GetCommandUnderline(iIndex, m_bBold, iNumber, m_aiFontSize[1], m_aiFontSize[0], iDevice));
 			m_iUnderLineThickness = iNumber;
 			return objBuffer.GetBytes();
@@ -2967,7 +2966,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return new byte[0];
 			}
 
-			jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray objBuffer = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			objBuffer.Append(m_objCommandCreator.GetCommandColor(iNumber, iDevice));
 			m_iColor = iNumber;
 
@@ -3052,7 +3051,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                 }
             }
 
-			jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray objBuffer = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			objBuffer.Append(m_objCommandCreator.GetCommandFontSize(m_objCurrentPrinterSetting.GetFontIndex(), m_bBold, m_iUnderLineThickness, iHeight, iWidth, iDevice));
 			// The stored size changes only when a command was built.
 			m_aiFontSize[0] = iWidth;
@@ -3241,7 +3240,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		/// </summary>
 		protected byte[] GetAttributeCommand()
 		{
-			jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray bufCommand = new jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray bufCommand = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 
 			try
 			{

@@ -5,8 +5,6 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {

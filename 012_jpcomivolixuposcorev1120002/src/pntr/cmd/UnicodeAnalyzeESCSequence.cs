@@ -5,15 +5,15 @@ using System;
 using System.Text;
 
 using IllegalParameterException                 = jp.co.mivolix.uposcommon.IllegalParameterException;
-using ByteArray                                 = jp.co.mivolix.upos.core.v1_14_0001T1.disp.util.ByteArray;
+using ByteArray                                 = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
 using UnicodeByteArray                          = jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray;
 using UnicodeCharacterControl                   = jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeCharacterControl;
-using BarCodeCommandStruct                      = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.BarCodeCommandStruct;
+using BarCodeCommandStruct                      = jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BarCodeCommandStruct;
 using BaseBarCodeCommandCreator                 = jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BaseBarCodeCommandCreator;
-using PrintBarCodeException                     = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.PrintBarCodeException;
-using PrinterCommonProperties                   = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.PrinterCommonProperties;
-using BasePrinterSetting                        = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting;
-using UnicodePrinterSetting                     = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.UnicodePrinterSetting;
+using PrintBarCodeException                     = jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.PrintBarCodeException;
+using PrinterCommonProperties                   = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties;
+using BasePrinterSetting                        = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting;
+using UnicodePrinterSetting                     = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.UnicodePrinterSetting;
 using StatisticsPrintStruct                     = jp.co.mivolix.upos.core.v1_12_0002.stat.StatisticsPrintStruct;
 
 //----------------------------------------------------------------------

@@ -3,12 +3,11 @@ using jp.co.mivolix.upos.core.v1_12_0002;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
-using v1_12_0002.jp.co.mivolix.upos.core;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
+using UnicodeCharacterControl = jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeCharacterControl;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
@@ -142,7 +141,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			// replaces it; iLength is then refreshed to match.
 			String strByteData = strData;			//変換するデータ
 			int iLength = strData.Length;		//変換するデータ長
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeByteArray objCommandData = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray objCommandData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray();
 			
 			//Kanji Mode用設定
 

@@ -3,10 +3,11 @@ using System.Collections;
 using System.Drawing;
 using System.Text;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
+using UnicodeCharacterControl = jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeCharacterControl;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {

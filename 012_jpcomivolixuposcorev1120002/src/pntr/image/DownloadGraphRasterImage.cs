@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 {

@@ -1,7 +1,6 @@
 using System;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 {

@@ -2,7 +2,6 @@ using System;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr;
 using jp.co.mivolix.uposcommon;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image {
     /// <summary>

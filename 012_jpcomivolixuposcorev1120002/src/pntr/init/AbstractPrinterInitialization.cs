@@ -14,8 +14,6 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 	using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 	using Microsoft.PointOfService;
 	using Service.jp.co.mivolix.upos;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 	/// <summary>
 	/// プリンタ初期化の基底クラス.

@@ -4,6 +4,7 @@ using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+using jp.co.mivolix.pos.comm;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 {

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Collections;
 using jp.co.mivolix.upos.core;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 {

@@ -7,10 +7,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 	using CommSendOccurred = jp.co.mivolix.pos.comm.v3_0001.CommSendOccurred;
 	using ErrorCode = Microsoft.PointOfService.ErrorCode;
 	using PosControlException = Microsoft.PointOfService.PosControlException;
-	using PrinterStateException = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateException;
+	using PrinterStateException = jp.co.mivolix.upos.core.v1_12_0002.pntr.state.PrinterStateException;
 	using BaseCommandCreator = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.BaseCommandCreator;
-	using BasePrinterSetting = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+	using BasePrinterSetting = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting;
 
 	/// <summary>
 	/// <p>Title: CommonOutputToPrinter</p>
@@ -596,7 +595,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 					{
 						// When it is parameter error, it does not process it.
 					}
-					catch (jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateException pse)
+					catch (jp.co.mivolix.upos.core.v1_12_0002.pntr.state.PrinterStateException pse)
 					{
 						// It does not assume because of spooler(buffer) do not send at the station errors which does not have error.
 						if (i < aiStationIndex.Length - 1 && pse.GetErrorCode() == 1)

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using Microsoft.PointOfService;
 using jp.co.mivolix.pos.comm.v3_0001;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 {
 	/// <summary>

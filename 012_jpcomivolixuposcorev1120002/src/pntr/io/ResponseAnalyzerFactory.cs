@@ -1,6 +1,5 @@
 using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
-using jp.co.mivolix.upos.pntr;
 using jp.co.mivolix.uposcommon;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
@@ -9,7 +8,6 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 	using System.Collections;
     using System.Reflection;
     using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
 
 	/// <summary>
 	/// Keeps one response analyzer per port object, counting opens until the last DeleteInstance

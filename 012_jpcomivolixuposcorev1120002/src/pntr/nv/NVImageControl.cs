@@ -5,7 +5,6 @@ using System.IO;
 
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.nv
 {

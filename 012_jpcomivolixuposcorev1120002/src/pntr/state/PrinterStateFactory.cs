@@ -6,7 +6,6 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 	using System;
 	using System.Collections;
 	using System.Reflection;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 
 	/// <summary>
 	/// Shares one BaseConfirmState per matching device info and class names, counting users so the

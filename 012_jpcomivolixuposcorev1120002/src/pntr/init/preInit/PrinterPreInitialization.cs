@@ -5,7 +5,6 @@ using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using Microsoft.PointOfService;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
     /// <summary>
     /// <para>事前起動用初期化クラスです。</para>
     /// </summary>

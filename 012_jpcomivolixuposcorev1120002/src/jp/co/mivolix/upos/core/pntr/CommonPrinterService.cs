@@ -9,9 +9,8 @@ using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
 using Service.jp.co.mivolix.upos;
 using jp.co.mivolix.upos.core;
-using jp.co.mivolix.upos.core.v1_14_0001T1;
 
-namespace jp.co.mivolix.upos.core.pntr
+namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
     /// <summary>
     /// <para> 以下のOPOSプリンタデバイスサービスクラスの共通処理を実装するCommonPrinterServiceクラスです。</para>
@@ -19,7 +18,7 @@ namespace jp.co.mivolix.upos.core.pntr
     /// <para>RearPrinter</para>
     /// <para>このクラスでは、OPOSプリンタデバイスサービスとして使用する場合に必要となる共通処理を実装しています。</para>
     /// </summary>
-    public abstract partial class CommonPrinterService : PosPrinterShimBasic, io.BaseAccessToService, CheckHealthCallback, CheckHealthCallbackInteractive, util.BaseConfigProperties, jp.co.mivolix.upos.core.firm.BaseNotifyFirmProcess, jp.co.mivolix.upos.core.firm.BaseFirmEventListener, Service.jp.co.mivolix.upos.BaseGetConfirmState
+    public abstract partial class CommonPrinterService : PosPrinterShimBasic
     {
         #region メソッド
 

@@ -1,0 +1,30 @@
+// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/BaseCheckHealth.cs).
+using System;
+
+namespace jp.co.mivolix.upos.core.v1_12_0002
+{
+	/// <summary>
+	/// Contract for the health-check dialog. Action button clicks are passed to the registered
+	/// callback.
+	/// </summary>
+	public interface BaseCheckHealth
+	{
+		// interface method
+		void SetTitle(string strTitle);
+		void SetActionButtonText(string strTitle);
+		void SetMessage(string strMessage);
+		void SetTextField(string strText);
+		void SetActionButtonVisible(bool bVisible);
+		string GetResultString();
+		Exception GetException();
+		void ShowHealthDialog();
+		void DestroyDialog();
+		void SetComplete();
+		void SetError(Exception objException);
+		/// <summary>
+		/// Registers the object that is called when the action button is pressed.
+		/// </summary>
+		void AddActionCallback(CheckHealthCallback callback);
+		void RemoveActionCallback();
+	}
+}

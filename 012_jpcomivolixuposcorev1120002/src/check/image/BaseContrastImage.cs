@@ -1,0 +1,22 @@
+// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/BaseContrastImage.cs).
+namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
+{
+	//===================================================================
+	// image contrast process interface
+	//===================================================================
+	public interface BaseContrastImage
+	{
+		/// <summary>
+		/// The setting data in the configuration../   Sending to the contrast processing class File
+		/// </summary>
+		void  SetContrastConfig(ContrastConfigStruct objConfig);
+		
+		/// <summary>
+		/// Implements contrast process. 
+		/// </summary>
+		/// <param name="objImage">  Color Image Object</param>
+		/// <param name="iContrast">  Contrast</param>
+		/// <returns> Contrast adjustment </returns>
+		ImageData ExecuteContrast(ImageData objImage, int iContrast);
+	}
+}

@@ -1,0 +1,13 @@
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/cmd/DevicePublic.cs).
+
+namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
+{
+		public class StationType
+		{
+			public const int E_PRINTER_STATION_ID_JOURNAL = 2;
+			public const int E_PRINTER_STATION_ID_RECEIPT = 0;
+			public const int E_PRINTER_STATION_ID_RESERVED = 4;
+			public const int E_PRINTER_STATION_ID_SLIP = 1;
+			public const int E_PRINTER_STATION_ID_VALIDATION = 3;
+		}
+}

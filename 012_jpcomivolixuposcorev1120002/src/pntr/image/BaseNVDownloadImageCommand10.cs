@@ -1,0 +1,13 @@
+// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/image/ImageInterfaces.cs).
+
+namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
+{
+    public interface BaseNVDownloadImageCommand10 : BaseDownloadImageCommand10, BaseImageCommand10
+    {
+        /// <summary>
+        /// Builds the command to print an image already stored in non-volatile memory, described by
+        /// imageCommandStruct.
+        /// </summary>
+        byte[] GetPrintingCommand(ImageCommandStruct imageCommandStruct);
+    }
+}

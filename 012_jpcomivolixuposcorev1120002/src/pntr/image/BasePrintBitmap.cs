@@ -1,0 +1,15 @@
+// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/image/ImageInterfaces.cs).
+
+namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
+{
+    public interface BasePrintBitmap
+    {
+        void SetClassNameStruct(ImageClassNameStruct classNameStruct);
+        SidewayPrintImageStruct GetSidewayPrintImageStruct();
+        byte[] GetImageCommand(string strFileName, int iWidth, int iAlignment, int iRotateMode, ImageDataStruct imageDataStruct, ImageCommandStruct imageCommandStruct);
+        byte[] GetMemoryBitmapImageCommand(System.Drawing.Bitmap objBitmap, Opos.PointOfService.PrintBitmapType type, int iWidth, int iAlignment, int iRotateMode, ImageDataStruct imageDataStruct, ImageCommandStruct imageCommandStruct);
+        void ClearImageData();
+        void CheckPageModeImage(CommonPrinterService.ImageDataType eImageDataType, string strFileName, System.Drawing.Bitmap objBitmap, Opos.PointOfService.PrintBitmapType type, int iWidth, int iAlignment, int iDirection, System.Drawing.Size objPageModeSize, ImageDataStruct imageDataStruct, ImageCommandStruct imageCommandStruct);
+        PageModeImageStruct GetPageModeImageStruct();
+    }
+}

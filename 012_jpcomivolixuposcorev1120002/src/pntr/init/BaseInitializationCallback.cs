@@ -1,0 +1,13 @@
+// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/init/InitInterfaces.cs).
+
+namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
+{
+    public interface BaseInitializationCallback
+    {
+        /// <summary>
+        /// iResetCounter identifies which reset this initialisation follows, so callers can match a
+        /// callback to a reset.
+        /// </summary>
+        void Initialize(int iResetCounter);
+    }
+}
