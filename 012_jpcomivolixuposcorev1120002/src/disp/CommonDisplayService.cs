@@ -1,23 +1,25 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/disp/CommonDisplayService.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/disp/CommonDisplayService.cs).
+using System;
+using System.Reflection;
+using System.Threading;
+using Opos.PointOfService.BasicShimServiceObjects;
+using Microsoft.PointOfService;
+using jp.co.mivolix.upos.core.v1_12_0002;
+using jp.co.mivolix.uposcommon;
+using jp.co.mivolix.uposcommon.util;
+using jp.co.mivolix.uposcommon.util.XML;
+using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+using jp.co.mivolix.upos.core.v1_12_0002.disp.win;
+using jp.co.mivolix.upos.core.v1_12_0002.disp.io;
+using jp.co.mivolix.upos.core.v1_12_0002.disp.image;
+using jp.co.mivolix.upos.core.v1_12_0002.disp.glyph;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper;
+
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp
 {
-	using System;
-	using System.Reflection;
-	using System.Threading;
-	using Opos.PointOfService.BasicShimServiceObjects;
-	using Microsoft.PointOfService;
-	using jp.co.mivolix.upos.core.v1_12_0002;
-	using jp.co.mivolix.uposcommon;
-	using jp.co.mivolix.uposcommon.util;
-	using jp.co.mivolix.uposcommon.util.XML;
-	using jp.co.mivolix.pos.comm.v3_0001;
-	using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
-	using jp.co.mivolix.upos.core.v1_12_0002.disp.win;
-	using jp.co.mivolix.upos.core.v1_12_0002.disp.io;
-	using jp.co.mivolix.upos.core.v1_12_0002.disp.image;
-	using jp.co.mivolix.upos.core.v1_12_0002.disp.glyph;
-	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-	
 	/// <summary>
 	/// LineDisplay共通クラス
 	/// </summary>

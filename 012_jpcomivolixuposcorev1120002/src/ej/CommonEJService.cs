@@ -20,7 +20,7 @@ using init = jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
 using pprop = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using upcom = jp.co.mivolix.uposcommon;
 using pntr_cmd = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
-using pos_comm = jp.co.mivolix.pos.comm.v4_0001;
+using pos_comm = jp.co.mivolix.pos.comm.v3_0001;
 using core_util = jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using upcom_xml = jp.co.mivolix.uposcommon.util.XML;
 

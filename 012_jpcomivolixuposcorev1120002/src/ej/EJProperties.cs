@@ -1,217 +1,315 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/EJProperties.cs).
-using System;
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/EJProperties.cs).
 using System.IO;
 using jp.co.mivolix.upos.core.v1_12_0002.ej.cmd;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-
+using jp.co.mivolix.upos.core.v1_12_0002.ej.state;
+using jp.co.mivolix.uposcommon;
+using Microsoft.PointOfService;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej
 {
     /// <summary>
-    /// デバイスプロパティ管理クラス
+    /// <para>UPOS共通ジャーナルプリンタサービスオブジェクト クラス</para>
+    /// <para>管理プロパティ定義クラス</para>
     /// </summary>
     public class EJProperties : CommonProperties
     {
+        #region メンバ変数
+
         /// <summary>
-        /// 非同期モードフラグ
+        /// 非同期モード ( 能力 )
         /// </summary>
         protected bool m_bAsyncMode;
 
         /// <summary>
-        /// マーカ追加可能
+        /// 任意の位置にマーカーを挿入機能 ( 能力 )
         /// </summary>
         protected bool m_bCapAddMarker;
 
         /// <summary>
-        /// 消去可能媒体の有無
+        /// 消去可能な記憶媒体 ( 能力 )
         /// </summary>
         protected bool m_bCapErasableMedium;
 
         /// <summary>
-        /// 初期化媒体の有無
+        /// 記憶容量を初期化機能 ( 能力 )
         /// </summary>
         protected bool m_bCapInitializeMedium;
 
-        protected bool m_bCapMediumIsAvailable;
-        protected bool m_bCapPrintContent;
-        protected bool m_bCapPrintContentFile;
-        protected bool m_bCapRetrieveCurrentMarker;
-        protected bool m_bCapRetrieveMarker;
-        protected bool m_bCapRetrieveMarkerByDateTime;
-        protected bool m_bCapRetrieveMarkersDateTime;
-        protected int m_bCapStation;
-        protected bool m_bCapStorageEnabled;
-        protected bool m_bCapSuspendPrintContent;
-        protected bool m_bCapSuspendQueryContent;
-        protected bool m_bCapWaterMark;
-        protected bool m_bFlagWhenIdle;
-        protected string m_strMediumID;
-        protected bool m_bMediumIsAvailable;
-        protected decimal m_dMediumSize;
-        protected int m_iStation;
-        protected bool m_bWaterMark;
         /// <summary>
-        /// Created in the constructor and shared with the queue and printer-lock setters, so it
-        /// must exist before those are called.
+        /// 記憶媒体の使用制限を調べる機能 ( 能力 )
         /// </summary>
-        protected jp.co.mivolix.upos.core.v1_12_0002.ej.state.EJState m_EJState;
-        protected CommonEJService m_ServiceObject;
-        protected System.IO.DriveInfo m_objDrive;
+        protected bool m_bCapMediumIsAvailable;
 
         /// <summary>
-        /// サスペンドフラグ
+        /// ジャーナル印刷機能 ( 能力 )
+        /// </summary>
+        protected bool m_bCapPrintContent;
+
+        /// <summary>
+        /// 範囲を指定してジャーナル印刷機能 ( 能力 )
+        /// </summary>
+        protected bool m_bCapPrintContentFile;
+
+        /// <summary>
+        /// 記憶媒体から使用可能な空き容量を調べる機能 ( 能力 )
+        /// </summary>
+        protected bool m_bCapRetrieveMedmFreeSpace;
+
+        /// <summary>
+        /// 記憶媒体の容量を調べる機能 ( 能力 )
+        /// </summary>
+        protected bool m_bCapRetrieveMedmSize;
+
+        /// <summary>
+        /// 現在マーカ取得のサポート ( 能力 )
+        /// </summary>
+        protected bool m_bCapRetrieveCurrentMarker;
+
+        /// <summary>
+        /// マーカー取得のサポート ( 能力 )
+        /// </summary>
+        protected bool m_bCapRetrieveMarker;
+
+        /// <summary>
+        /// 指定した日付と時間のマーカー取得のサポート ( 能力 )
+        /// </summary>
+        protected bool m_bCapRetrieveMarkerByDateTime;
+
+        /// <summary>
+        /// マーカーの日付と時間の取得のサポート ( 能力 )
+        /// </summary>
+        protected bool m_bCapRetrieveMarkersDateTime;
+
+        /// <summary>
+        /// ステーション ( 能力 )
+        /// </summary>
+        protected int m_bCapStation;
+
+        /// <summary>
+        /// 記憶媒体にジャーナルのデータを保存する機能 ( 能力 )
+        /// </summary>
+        protected bool m_bCapStorageEnabled;
+
+        /// <summary>
+        /// 印刷中断機能 ( 能力 )
+        /// </summary>
+        protected bool m_bCapSuspendPrintContent;
+
+        /// <summary>
+        /// 記憶媒体のジャーナルを検索中に中断する機能 ( 能力 )
+        /// </summary>
+        protected bool m_bCapSuspendQueryContent;
+
+        /// <summary>
+        /// 透かしの印刷機能 ( 能力 )
+        /// </summary>
+        protected bool m_bCapWaterMark;
+
+        /// <summary>
+        /// BusyStatus 特性がアイドル状態の場合に使用される
+        /// </summary>
+        protected bool m_bFlagWhenIdle;
+
+        /// <summary>
+        /// 記憶媒体のID
+        /// </summary>
+        protected string m_strMediumID;
+
+        /// <summary>
+        /// 記憶媒体の使用制限
+        /// </summary>
+        protected bool m_bMediumIsAvailable;
+
+        /// <summary>
+        /// 記憶媒体にあるファイルの容量
+        /// </summary>
+        protected decimal m_dMediumSize;
+
+        /// <summary>
+        /// 記録ステーション
+        /// </summary>
+        protected int m_iStation;
+
+        /// <summary>
+        /// 透かしの印刷機能
+        /// </summary>
+        protected bool m_bWaterMark;
+
+        /// <summary>
+        /// プリンタの状態確認を行なうクラス
+        /// </summary>
+        protected EJState m_EJState;
+
+        /// <summary>
+        /// サービス本体
+        /// </summary>
+        protected CommonEJService m_ServiceObject;
+
+        /// <summary>
+        /// 記憶媒体に関する情報
+        /// </summary>
+        protected DriveInfo m_objDrive;
+
+        /// <summary>
+        /// 記憶媒体へのファイルを出力中断しているかを管理
         /// </summary>
         protected bool m_bSuspended;
 
         /// <summary>
-        /// ステータスコマンド発行キュー
+        /// コマンドを管理するキュー
         /// </summary>
-        protected jp.co.mivolix.upos.core.v1_12_0002.ej.cmd.CommandQueue m_CommandQueue;
+        protected CommandQueue m_CommandQueue;
 
         /// <summary>
-        /// ステータス
+        /// 状態
         /// </summary>
         protected int m_iState;
 
         /// <summary>
-        /// 基盤デバイスプロパティオブジェクト
-        /// こいつを使用しての値のやり取りはできるだけ行わないようにしてください
+        /// プリンタの静的情報を管理するクラス
         /// </summary>
         protected Microsoft.PointOfService.BasicServiceObjects.CommonProperties m_CommonProperties;
 
+        #endregion
+
+        #region コンストラクタ・デストラクタ
+
         /// <summary>
-        /// コンストラクタ
+        /// <para>ジャーナルプリンタ管理プロパティ クラス</para>
+        /// <para>コンストラクタ</para>
         /// </summary>
-        /// <param name="driveInfo">媒体のドライブ情報</param>
-        /// <param name="service">デバイスサービスオブジェクト</param>
-        /// <param name="properties">基盤のデバイスプロパティデータを保持しているオブジェクト</param>
+        /// <param name="driveInfo">記憶媒体に関する情報</param>
+        /// <param name="service">本サービスオブジェクトクラス</param>
+        /// <param name="properties">静的情報</param>
         public EJProperties(DriveInfo driveInfo, CommonEJService service, Microsoft.PointOfService.BasicServiceObjects.CommonProperties properties)
         {
-            //Service Objectの設定
             m_ServiceObject = service;
-
-            //各プロパティ群の初期化
-            m_EJState = new jp.co.mivolix.upos.core.v1_12_0002.ej.state.EJState(m_ServiceObject, this);
-
-            // Medium size, free space and ID are read from this drive on each request, not cached.
+            m_EJState = new EJState(m_ServiceObject, this);
             m_objDrive = driveInfo;
-
-            //各種プロパティの初期化が終了した
             m_CommonProperties = properties;
         }
 
+        #endregion
+
+        #region State関連
+
         /// <summary>
-        /// コマンドキューの取得
+        /// <para>プリンタ状態の管理オブジェクトを登録する</para>
         /// </summary>
-        /// <param name="commandQueue">コマンドキューオブジェクト</param>
-        public void SetCommandQueue(jp.co.mivolix.upos.core.v1_12_0002.ej.cmd.CommandQueue commandQueue)
+        /// <param name="commandQueue">コマンド管理するキュー</param>
+        public void SetCommandQueue(CommandQueue commandQueue)
         {
             m_CommandQueue = commandQueue;
-            // The queue is passed on to the state object so both use the same queue.
+            // The queue is handed to the state object as well, so both always refer to the same
+            // queue.
             m_EJState.SetCommandQueue(commandQueue);
         }
 
-        ///<summary>
-        ///プリンタロックオブジェクトの設定
-        ///</summary>
-        ///<param name="printerlock">プリンタロックオブジェクト</param>
-        public void SetPrinterLockObject(jp.co.mivolix.upos.core.v1_12_0002.ej.cmd.PrinterLock printerlock)
+        /// <summary>
+        /// <para>プリンターロックを管理するオブジェクトを登録する</para>
+        /// </summary>
+        /// <param name="printerlock">プリンターロックを管理するクラス</param>
+        public void SetPrinterLockObject(PrinterLock printerlock)
         {
             m_EJState.SetPrinterLock(printerlock);
         }
 
         /// <summary>
-        /// CapPowerReporting設定処理
+        /// <para>CapPowerReporting を設定</para>
         /// </summary>
-        /// <param name="iCapPowerReporting">CapPowerReporting</param>
+        /// <param name="iCapPowerReporting">CommonProperties.CapPowerReporting に設定する値</param>
         public void SetCapPowerReporting(int iCapPowerReporting)
         {
-            // Power reporting is kept in the base service properties, not in this class.
-            m_CommonProperties.CapPowerReporting = (Microsoft.PointOfService.PowerReporting)iCapPowerReporting;
+            m_CommonProperties.CapPowerReporting = (PowerReporting)iCapPowerReporting;
         }
 
         /// <summary>
-        /// CapPowerReporting取得処理
+        /// <para>CommonProperties.CapPowerReporting を取得</para>
         /// </summary>
-        /// <returns>CapPowerReporting</returns>
+        /// <returns>CommonProperties.CapPowerReporting</returns>
         public int GetCapPowerReporting()
         {
             return (int)m_CommonProperties.CapPowerReporting;
         }
 
         /// <summary>
-        /// 状態取得処理
+        /// <para> EJプロパティの State プロパティを取得する</para>
         /// </summary>
-        /// <returns>状態</returns>
+        /// <returns>変更した State</returns>
         public override int GetState()
         {
-            bool bIsIdle;
-            bool bIsError;
-            bIsIdle = m_EJState.GetIsIdle();
-            bIsError = m_EJState.GetIsError();
-            // Error takes priority over idle; a busy result is only set when the stored state is
-            // not already error.
-            if (bIsError)
+            // Error takes priority over idle; a state that is neither keeps the last stored value
+            // if that was error, and otherwise becomes busy.
+            bool bIdle = m_EJState.GetIsIdle();
+            bool bError = m_EJState.GetIsError();
+
+            if (bError)
             {
-                m_iState = PrinterConst.UPOS_S_ERROR;
+                m_iState = UPOSConstants.POS_S_ERROR;
             }
-            else if (bIsIdle)
+            else if (bIdle)
             {
-                m_iState = PrinterConst.UPOS_S_IDLE;
+                m_iState = UPOSConstants.POS_S_IDLE;
             }
-            else if (!bIsIdle && (m_iState != PrinterConst.UPOS_S_ERROR))
+            else if (bIdle == false && m_iState != UPOSConstants.POS_S_ERROR)
             {
-                m_iState = PrinterConst.UPOS_S_BUSY;
+                // Busy Statusのみ
+                m_iState = UPOSConstants.POS_S_BUSY;
             }
-            //サービスの持っているStateを設定する
+            // The result is also written through to the base property, so both readings match.
             base.SetState(m_iState);
-            return this.m_iState;
+
+            return m_iState;
         }
 
         /// <summary>
-        /// 状態設定処理
+        /// <para>EJプロパティのStateプロパティを設定する</para>
         /// </summary>
-        /// <param name="iState">状態</param>
+        /// <param name="iState">変更する State</param>
         public override void SetState(int iState)
         {
-            //共通クラスにも保存しておく
             base.SetState(iState);
-            this.m_iState = iState;
+            // The local copy is updated too, because GetState compares against it when choosing
+            // busy.
+            m_iState = iState;
         }
 
         /// <summary>
-        /// デバイスイネーブルフラグ設定処理
+        /// <para>EJプロパティの DeviceEnabled プロパティを設定する</para>
         /// </summary>
-        /// <param name="bDeviceEnabled">デバイスイネーブルフラグ</param>
-        /// <remarks>e-Journalに対するデバイスイネーブルの状態をバインドする</remarks>
+        /// <param name="bDeviceEnabled">true:デバイスの排他を占有する場合、false:開放する場合</param>
         public override void SetDeviceEnabled(bool bDeviceEnabled)
         {
-            //基盤をセットする
             base.SetDeviceEnabled(bDeviceEnabled);
-            //EJの場合は基盤が動作してもStatusStorageEnableがfalseならデバイスを動作不可能としなければならない
-            if (false == bDeviceEnabled)
+            // Disabling the device also turns journal storage off, so data that was asked to be
+            // written to the medium stops.
+            if (bDeviceEnabled == false)
             {
+                // 記憶媒体へ追加要求されたデータを出力中断する
                 SetStorageEnabled(false);
             }
         }
 
         /// <summary>
-        /// Get State structure
+        /// <para>プリンタの状態クラスを取得する</para>
         /// </summary>
-        /// <returns>State structure</returns>
-        public jp.co.mivolix.upos.core.v1_12_0002.ej.state.EJState GetStateStruct()
+        /// <returns>プリンタクラス</returns>
+        public EJState GetStateStruct()
         {
-            return m_EJState;
+            return this.m_EJState;
         }
 
+        #endregion
 
+        #region  イベント通知関連
 
         /// <summary>
-        /// デバイスプロパティを初期状態にリセットする
+        /// プロパティの初期化
         /// </summary>
         public override void Reset()
         {
             base.Reset();
+
             m_bAsyncMode = false;
             m_bCapAddMarker = false;
             m_bCapErasableMedium = false;
@@ -223,480 +321,477 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej
             m_bCapRetrieveMarker = false;
             m_bCapRetrieveMarkerByDateTime = false;
             m_bCapRetrieveMarkersDateTime = false;
-            // After a reset the station capability and station are 1 and the medium is reported
-            // available, while every other capability is false.
-            m_bCapStation = 1;
+            // Station and capability station go back to the receipt station, not zero.
+            m_bCapStation = (int)JrnConstants.JRN_CAP_STATION_RECEIPT;
             m_bCapStorageEnabled = false;
             m_bCapSuspendPrintContent = false;
             m_bCapSuspendQueryContent = false;
             m_bCapWaterMark = false;
             m_bFlagWhenIdle = false;
             m_strMediumID = "";
+            // The medium is treated as available by default after a reset.
             m_bMediumIsAvailable = true;
             m_dMediumSize = 0;
-            m_iStation = 1;
+            m_iStation = (int)JrnConstants.JRN_CAP_STATION_RECEIPT;
             m_bWaterMark = false;
 
-            // Resets the state object too, so storage and idle flags return to their initial
-            // values.
+            // The state object is reset last, after all the property values have been restored.
             m_EJState.Reset();
         }
 
-        #region ゲッタ/セッタ
-
         /// <summary>
-        /// AsyncMode をセットします
+        /// <para>プロパティ ( 能力 )AsyncMode を設定する</para>
         /// </summary>
-        /// <param name="bvalue">AsyncMode</param>
+        /// <param name="bvalue">true:非同期モードでメソッドを実行, false:非同期モードのサポートの有無</param>
         public void SetAsyncMode(bool bvalue)
         {
             m_bAsyncMode = bvalue;
         }
 
         /// <summary>
-        /// AsyncMode を返します
+        /// <para>プロパティ ( 能力 )AsyncMode を取得する</para>
         /// </summary>
-        /// <returns>AsyncMode</returns>
+        /// <returns> プロパティ ( 能力 )AsyncMode </returns>
         public bool GetAsyncMode()
         {
             return m_bAsyncMode;
         }
 
         /// <summary>
-        /// CapAddMarker をセットします
+        /// <para>プロパティ ( 能力 )CapAddMarker を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapAddMarker</param>
+        /// <param name="bvalue">true:記憶媒体に任意の位置にマーカーを挿入可能のサポート, false:記憶媒体に任意の位置にマーカーを挿入不可能のサポート</param>
         public void SetCapAddMarker(bool bvalue)
         {
             m_bCapAddMarker = bvalue;
         }
 
         /// <summary>
-        /// CapAddMarker を返します
+        /// <para>プロパティ ( 能力 )CapAddMarker を取得する</para>
         /// </summary>
-        /// <returns>CapAddMarker</returns>
+        /// <returns>プロパティ ( 能力 )CapAddMarker </returns>
         public bool GetCapAddMarker()
         {
             return m_bCapAddMarker;
         }
 
         /// <summary>
-        /// CapErasableMedium をセットします
+        /// <para>プロパティ ( 能力 )CapErasableMedium を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapErasableMedium</param>
+        /// <param name="bvalue">true:消去可能な記憶媒体の使用可, false:消去可能な記憶媒体の使用不可</param>
         public void SetCapErasableMedium(bool bvalue)
         {
             m_bCapErasableMedium = bvalue;
         }
 
         /// <summary>
-        /// CapErasableMedium を返します
+        /// <para>プロパティ ( 能力 )CapErasableMedium を取得する</para>
         /// </summary>
-        /// <returns>CapErasableMedium</returns>
+        /// <returns>プロパティ ( 能力 )CapErasableMedium</returns>
         public bool GetCapErasableMedium()
         {
             return m_bCapErasableMedium;
         }
 
         /// <summary>
-        /// CapInitializeMedium をセットします
+        /// <para>プロパティ ( 能力 )CapInitializeMedium を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapInitializeMedium</param>
+        /// <param name="bvalue">true:記憶容量を初期化機能の有, false:記憶容量を初期化機能の無</param>
         public void SetCapInitializeMedium(bool bvalue)
         {
             m_bCapInitializeMedium = bvalue;
         }
 
         /// <summary>
-        /// CapInitializeMedium を返します
+        /// <para>プロパティ ( 能力 )CapInitializeMedium を取得する</para>
         /// </summary>
-        /// <returns>CapInitializeMedium</returns>
+        /// <returns>プロパティ ( 能力 )CapInitializeMedium</returns>
         public bool GetCapInitializeMedium()
         {
             return m_bCapInitializeMedium;
         }
 
         /// <summary>
-        /// CapMediumIsAvailable をセットします
+        /// <para>プロパティ ( 能力 )CapMediumIsAvailable を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapMediumIsAvailable</param>
+        /// <param name="bvalue">true:記憶媒体の使用制限を調べる機能の有, false:記憶媒体の使用制限を調べる機能の無</param>
         public void SetCapMediumIsAvailable(bool bvalue)
         {
             m_bCapMediumIsAvailable = bvalue;
         }
 
         /// <summary>
-        /// CapMediumIsAvailable を返します
+        /// <para>プロパティ ( 能力 )CapMediumIsAvailable を取得する</para>
         /// </summary>
-        /// <returns>CapMediumIsAvailable</returns>
+        /// <returns>プロパティ ( 能力 )CapMediumIsAvailable</returns>
         public bool GetCapMediumIsAvailable()
         {
             return m_bCapMediumIsAvailable;
         }
 
         /// <summary>
-        /// CapPrintContent をセットします
+        /// <para>プロパティ ( 能力 )CapPrintContent を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapPrintContent</param>
+        /// <param name="bvalue">true:ジャーナル印刷機能の有, false:ジャーナル印刷機能の無</param>
         public void SetCapPrintContent(bool bvalue)
         {
             m_bCapPrintContent = bvalue;
         }
 
         /// <summary>
-        /// CapPrintContent を返します
+        /// <para>プロパティ ( 能力 )CapPrintContent を取得する</para>
         /// </summary>
-        /// <returns>CapPrintContent</returns>
+        /// <returns>プロパティ ( 能力 )CapPrintContent</returns>
         public bool GetCapPrintContent()
         {
             return m_bCapPrintContent;
         }
 
         /// <summary>
-        /// CapPrintContentFile をセットします
+        /// <para>プロパティ ( 能力 )CapPrintContentFile を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapPrintContentFile</param>
+        /// <param name="bvalue">true:範囲を指定してジャーナル印刷機能の有, false:範囲を指定してジャーナル印刷機能の無</param>
         public void SetCapPrintContentFile(bool bvalue)
         {
             m_bCapPrintContentFile = bvalue;
         }
 
         /// <summary>
-        /// CapPrintContentFile を返します
+        /// <para>プロパティ ( 能力 )CapPrintContentFile を取得する</para>
         /// </summary>
-        /// <returns>CapPrintContentFile</returns>
+        /// <returns>プロパティ ( 能力 )CapPrintContentFile</returns>
         public bool GetCapPrintContentFile()
         {
             return m_bCapPrintContentFile;
         }
 
         /// <summary>
-        /// CapRetrieveCurrentMarker をセットします
+        /// <para>プロパティ ( 能力 )CapRetrieveCurrentMarker を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapRetrieveCurrentMarker</param>
+        /// <param name="bvalue">true:現在マーカ取得のサポート, false:現在マーカ取得の無サポート</param>
         public void SetCapRetrieveCurrentMarker(bool bvalue)
         {
             m_bCapRetrieveCurrentMarker = bvalue;
         }
 
         /// <summary>
-        /// CapRetrieveCurrentMarker を返します
+        /// <para>プロパティ ( 能力 )CapRetrieveCurrentMarker を取得する</para>
         /// </summary>
-        /// <returns>CapRetrieveCurrentMarker</returns>
+        /// <returns>プロパティ ( 能力 )CapRetrieveCurrentMarker</returns>
         public bool GetCapRetrieveCurrentMarker()
         {
             return m_bCapRetrieveCurrentMarker;
         }
 
         /// <summary>
-        /// CapRetrieveMarker をセットします
+        /// <para>プロパティ ( 能力 )CapRetrieveMarker を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapRetrieveMarker</param>
+        /// <param name="bvalue">true:マーカー取得のサポート, false:マーカー取得の無サポート</param>
         public void SetCapRetrieveMarker(bool bvalue)
         {
             m_bCapRetrieveMarker = bvalue;
         }
 
         /// <summary>
-        /// CapRetrieveMarker を返します
+        /// <para>プロパティ ( 能力 )CapRetrieveMarker を取得する</para>
         /// </summary>
-        /// <returns>CapRetrieveMarker</returns>
+        /// <returns>プロパティ ( 能力 )CapRetrieveMarker</returns>
         public bool GetCapRetrieveMarker()
         {
             return m_bCapRetrieveMarker;
         }
 
         /// <summary>
-        /// CapRetrieveMarkerByDateTime をセットします
+        /// <para>プロパティ ( 能力 )CapRetrieveMarkerByDateTime を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapRetrieveMarkerByDateTime</param>
+        /// <param name="bvalue">true:指定した日付と時間のマーカー取得のサポート,  false:指定した日付と時間のマーカー取得の無サポート</param>
         public void SetCapRetrieveMarkerByDateTime(bool bvalue)
         {
             m_bCapRetrieveMarkerByDateTime = bvalue;
         }
 
         /// <summary>
-        /// CapRetrieveMarkerByDateTime を返します
+        /// <para>プロパティ ( 能力 )CapRetrieveMarkerByDateTime を取得する</para>
         /// </summary>
-        /// <returns>CapRetrieveMarkerByDateTime</returns>
+        /// <returns>プロパティ ( 能力 )CapRetrieveMarkerByDateTime</returns>
         public bool GetCapRetrieveMarkerByDateTime()
         {
             return m_bCapRetrieveMarkerByDateTime;
         }
 
         /// <summary>
-        /// CapRetrieveMarkersDateTime をセットします
+        /// <para>プロパティ ( 能力 )CapRetrieveMarkerDateTime を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapRetrieveMarkerDateTime</param>
+        /// <param name="bvalue">true:マーカーの日付と時間の取得のサポート, false:マーカーの日付と時間の取得の無サポート</param>
         public void SetCapRetrieveMarkerDateTime(bool bvalue)
         {
             m_bCapRetrieveMarkersDateTime = bvalue;
         }
 
         /// <summary>
-        /// CapRetrieveMarkersDateTime を返しします
+        /// <para>プロパティ ( 能力 )CapRetrieveMarkerDateTime を取得する</para>
         /// </summary>
-        /// <returns>CapRetrieveMarkerDateTime</returns>
+        /// <returns>プロパティ ( 能力 )CapRetrieveMarkerDateTime</returns>
         public bool GetCapRetrieveMarkerDateTime()
         {
             return m_bCapRetrieveMarkersDateTime;
         }
 
         /// <summary>
-        /// CapStation をセットします
+        /// <para>プロパティ ( 能力 )CapStation を設定する</para>
         /// </summary>
-        /// <param name="station">CapStation</param>
+        /// <param name="station">印字ステーション</param>
         public void SetCapStation(int station)
         {
+            // The field has a bool-style name but holds an int station value.
             m_bCapStation = station;
         }
 
         /// <summary>
-        /// CapStation を返します
+        /// <para>プロパティ ( 能力 )CapStation を取得する</para>
         /// </summary>
-        /// <returns>CapStation</returns>
+        /// <returns>プロパティ ( 能力 )CapStation</returns>
         public int GetCapStation()
         {
             return m_bCapStation;
         }
 
         /// <summary>
-        /// CapStorageEnabled をセットします
+        /// <para>プロパティ ( 能力 )CapStorageEnabled を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapStorageEnabled</param>
+        /// <param name="bvalue">true:記憶媒体にジャーナルのデータを保存機能の有, false:記憶媒体にジャーナルのデータを保存機能の無</param>
         public void SetCapStorageEnabled(bool bvalue)
         {
             m_bCapStorageEnabled = bvalue;
         }
 
         /// <summary>
-        /// CapStorageEnabled を返します
+        /// <para>プロパティ ( 能力 )CapStorageEnabled を取得する</para>
         /// </summary>
-        /// <returns>CapStorageEnabled</returns>
+        /// <returns>プロパティ ( 能力 )CapStorageEnabled</returns>
         public bool GetCapStorageEnabled()
         {
             return m_bCapStorageEnabled;
         }
 
         /// <summary>
-        /// CapSuspendPrintContent をセットします
+        /// <para>プロパティ ( 能力 )CapSuspendPrintContent を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapSuspendPrintContent</param>
+        /// <param name="bvalue">true:印刷中断機能の有, false:印刷中断機能の無</param>
         public void SetCapSuspendPrintContent(bool bvalue)
         {
             m_bCapSuspendPrintContent = bvalue;
         }
 
         /// <summary>
-        /// CapSuspendPrintContent を返します
+        /// <para>プロパティ ( 能力 )CapSuspendPrintContent を取得する</para>
         /// </summary>
-        /// <returns>CapSuspendPrintContent</returns>
+        /// <returns>プロパティ ( 能力 )CapSuspendPrintContent</returns>
         public bool GetCapSuspendPrintContent()
         {
             return m_bCapSuspendPrintContent;
         }
 
         /// <summary>
-        /// CapSuspendQueryContent をセットします
+        /// <para>プロパティ ( 能力 )CapSuspendQueryContent を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapSuspendQueryContent</param>
+        /// <param name="bvalue">true:記憶媒体のジャーナルを検索中に中断する機能 の有, false:記憶媒体のジャーナルを検索中に中断する機能 の無</param>
         public void SetCapSuspendQueryContent(bool bvalue)
         {
             m_bCapSuspendQueryContent = bvalue;
         }
 
         /// <summary>
-        /// CapSuspendQueryContent を返します
+        /// <para>プロパティ ( 能力 )CapSuspendQueryContent を取得する</para>
         /// </summary>
-        /// <returns>CapSuspendQueryContent</returns>
+        /// <returns>プロパティ ( 能力 )CapSuspendQueryContent</returns>
         public bool GetCapSuspendQueryContent()
         {
             return m_bCapSuspendQueryContent;
         }
 
         /// <summary>
-        /// CapWaterMark をセットします
+        /// <para>プロパティ ( 能力 )CapWaterMark を設定する</para>
         /// </summary>
-        /// <param name="bvalue">CapWaterMark</param>
+        /// <param name="bvalue">true:透かしの印刷機能の有, false:透かしの印刷機能の無</param>
         public void SetCapWaterMark(bool bvalue)
         {
             m_bCapWaterMark = bvalue;
         }
 
         /// <summary>
-        /// CapWaterMark を返します
+        /// <para>プロパティ ( 能力 )CapWaterMark を取得する</para>
         /// </summary>
-        /// <returns>CapWaterMark</returns>
+        /// <returns>プロパティ ( 能力 )CapWaterMark</returns>
         public bool GetCapWaterMark()
         {
             return m_bCapWaterMark;
         }
 
         /// <summary>
-        /// FlagWhenIdle をセットします
+        /// <para>プロパティ FlagWhenIdle を設定する</para>
         /// </summary>
-        /// <param name="bvalue">FlagWhenIdle</param>
+        /// <param name="bvalue">true:アイドル状態のカバーオープンモニタ機能の有, false:アイドル状態のカバーオープンモニタ機能の無 </param>
         public void SetFlagWhenIdle(bool bvalue)
         {
             m_bFlagWhenIdle = bvalue;
         }
 
         /// <summary>
-        /// FlagWhenIdle を返します
+        /// <para>プロパティ FlagWhenIdle を取得する</para>
         /// </summary>
-        /// <returns>FlagWhenIdle</returns>
+        /// <returns>true:有効, false:無効</returns>
         public bool GetFlagWhenIdle()
         {
             return m_bFlagWhenIdle;
         }
 
         /// <summary>
-        /// MediumFreeSpace を返します
+        /// <para>プロパティ MediumFreeSpace を取得する</para>
         /// </summary>
-        /// <returns>MediumFreeSpace</returns>
+        /// <returns>記憶媒体から使用可能な空き容量</returns>
         public decimal GetMediumFreeSpace()
         {
             try
             {
-                // A removed medium or any other error reports 0 free space rather than throwing.
+                // Any failure to read the drive, not only a missing drive, is reported as 0 bytes
+                // free.
                 return m_objDrive.AvailableFreeSpace;
             }
             catch (DriveNotFoundException)
             {
-                // USBメモリが抜けている場合の例外
                 return 0;
             }
-            catch (System.Exception)
+            catch
             {
-                //エラー発生の場合は0を返却する
                 return 0;
             }
         }
 
         /// <summary>
-        /// MediumID を返します
+        /// <para>プロパティ MediumID を取得する</para>
         /// </summary>
-        /// <returns>MediumID</returns>
-        public String GetMediumID()
+        /// <returns>記憶媒体のID</returns>
+        public string GetMediumID()
         {
             try
             {
-                // Only a missing drive is caught here; other errors from reading the label reach
-                // the caller.
+                // Only DriveNotFoundException is caught here; other drive errors reach the caller.
                 return m_objDrive.VolumeLabel;
             }
             catch (DriveNotFoundException)
             {
-                //エラー発生の場合空文字を返却する
                 return "";
             }
         }
 
         /// <summary>
-        /// MediumIsAvailable をセットします
+        /// <para>プロパティ MediumIsAvailable を設定する</para>
         /// </summary>
-        /// <param name="bvalue">MediumIsAvailable</param>
+        /// <param name="bvalue">true:記憶媒体の使用を許可する, false:記憶媒体の使用を許可しない</param>
         public void SetMediumIsAvailable(bool bvalue)
         {
             m_bMediumIsAvailable = bvalue;
         }
 
         /// <summary>
-        /// MediumIsAvailable を返します
+        /// <para>プロパティ MediumIsAvailable を取得する</para>
         /// </summary>
-        /// <returns>MediumIsAvailable</returns>
+        /// <returns>true:記憶媒体の使用を許可, false:記憶媒体の使用を許可しない</returns>
         public bool GetMediumIsAvailable()
         {
             return m_bMediumIsAvailable;
         }
 
         /// <summary>
-        /// MediumSize を返します
+        /// <para>プロパティ MediumSize を取得する</para>
         /// </summary>
-        /// <returns>MediumSize</returns>
+        /// <returns>記憶媒体にあるファイルの容量</returns>
         public decimal GetMediumSize()
         {
             try
             {
-                // Only a missing drive is caught and reported as size 0; other errors reach the
-                // caller.
+                // Returns the total size of the drive, not the size of the journal files; only a
+                // missing drive gives 0.
                 return m_objDrive.TotalSize;
             }
             catch (DriveNotFoundException)
             {
-                //エラー発生の場合0を返却する
                 return 0;
             }
         }
 
         /// <summary>
-        /// Station をセットします
+        /// <para>記憶媒体に出力する記録ステーション を設定する</para>
+        /// <para>※CapStation が true の場合のみ</para>
         /// </summary>
-        /// <param name="ivalue">Station</param>
+        /// <param name="ivalue">記憶媒体に出力する記録ステーション</param>
         public void SetStation(int ivalue)
         {
             m_iStation = ivalue;
         }
 
         /// <summary>
-        /// Station を返します
+        /// <para>記憶媒体に出力する記録ステーション を取得する</para>
+        /// <para>※CapStation が true の場合のみ</para>
         /// </summary>
-        /// <returns>Station</returns>
+        /// <returns>記憶媒体に出力する記録ステーション</returns>
         public int GetStation()
         {
             return m_iStation;
         }
 
         /// <summary>
-        /// StorageEnabled をセットします
+        /// <para>StorageEnabled を設定する</para>
         /// </summary>
-        /// <param name="bvalue">StorageEnabled</param>
+        /// <param name="bvalue">true:記憶媒体へのファイル書き込みを行う, false:記憶媒体へのファイル書き込みを行わない</param>
         public void SetStorageEnabled(bool bvalue)
         {
-            // Storage enabled is stored in the state object, not in a field of this class.
+            // StorageEnabled lives in EJState, not in this class, so it is not among the values
+            // Reset sets here.
             m_EJState.SetIsStorageEnabled(bvalue);
         }
 
         /// <summary>
-        /// StorageEnabled を返します
+        /// <para>StorageEnabled を取得する</para>
         /// </summary>
-        /// <returns>StorageEnabled</returns>
+        /// <returns>true:記憶媒体へのファイル書き込みを行う, false:記憶媒体へのファイル書き込みを行わない</returns>
         public bool GetStorageEnabled()
         {
             return m_EJState.GetIsStorageEnabled();
         }
 
         /// <summary>
-        /// サスペンドフラグを返します。
+        /// <para>Suspended を取得する</para>
         /// </summary>
-        /// <returns>サスペンドフラグ</returns>
+        /// <returns>メソッドによって印刷等を中断しているかを取得する</returns>
         public bool GetSuspended()
         {
             return m_bSuspended;
         }
 
         /// <summary>
-        /// サスペンドフラグを設定します。
+        /// <para>ジャーナル印刷を中止、中止を解除する場合に true</para>
         /// </summary>
-        /// <param name="value">サスペンドフラグ</param>
+        /// <param name="value"> メソッドによって印刷等を中断しているかを表す値</param>
         public void SetSuspended(bool value)
         {
             m_bSuspended = value;
         }
 
         /// <summary>
-        /// WaterMark をセットします
+        /// <para>WaterMark を設定する</para>
         /// </summary>
-        /// <param name="bvalue">WaterMark</param>
+        /// <param name="bvalue">true:透かしの印刷機能の有, false:透かしの印刷機能の無</param>
         public void SetWaterMark(bool bvalue)
         {
             m_bWaterMark = bvalue;
         }
 
         /// <summary>
-        /// WaterMark を返します
+        /// <para>WaterMark を取得する</para>
         /// </summary>
-        /// <returns>WaterMark</returns>
+        /// <returns>true:透かしの印刷機能の有, false:透かしの印刷機能の無</returns>
         public bool GetWaterMark()
         {
             return m_bWaterMark;

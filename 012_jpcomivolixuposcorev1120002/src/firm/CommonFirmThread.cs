@@ -1,53 +1,33 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/firm/CommonFirmThread.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/firm/CommonFirmThread.cs).
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+
 namespace jp.co.mivolix.upos.core.v1_12_0002.firm
 {
-    
-    /// <summary>
-    /// The thread that manage firm update status </summary>
-    /// <seealso cref="MivolixCommonThread"></seealso>
-    public class CommonFirmThread : uposcommon.core.v1_14_0001.util.MivolixCommonThread
-	{
-
-
-        /// <summary>
-        /// The object to manage firm update status </summary>
+	public class CommonFirmThread:MivolixCommonThread
+	{  
 		protected internal BaseNotifyFirmCondition m_objNotifyFirmCondition;
-
         /// <summary>
-        /// Sets the object to manage firm update status. </summary>
-        /// <param name="value"> the object to manage firm update status </param>
-        public void SetNotifyFirmCondition(BaseNotifyFirmCondition value)
-        {
-            // Replaces any earlier condition object; ThreadProcess does not read it.
-            m_objNotifyFirmCondition = value;
-        }
-		
-        /// <summary>
-        /// The flag to indicate if the firm update is suspended
+        /// The thread starts suspended. ThreadProcess does nothing while this flag is true.
         /// </summary>
-		protected internal bool m_bFirmThreadSuspend = true;
-		
-		/// <summary>
-		/// Sets the suspend flag.
-		/// </summary>
-		/// <param name="value">
-        /// flag to indicate if the firm update is suspended</param>
+        protected internal bool m_bFirmThreadSuspend = true;
+
+		public void SetNotifyFirmCondition(BaseNotifyFirmCondition value)
+		{
+			m_objNotifyFirmCondition = value;
+		}
+
 		public void SetFirmThreadSuspend(bool value)
 		{
-			// The flag starts as true, so the thread counts as suspended until this is called with
-			// false.
 			m_bFirmThreadSuspend = value;
 		}
-		
-		/// <summary>
-		/// Runs on each pass of the base thread loop; with the flag set or cleared it takes no
-		/// action.
-		/// </summary>
-		override protected void  ThreadProcess()
+	
+		protected override void ThreadProcess()
 		{
-			if (m_bFirmThreadSuspend)
+			// When suspended, each pass returns at once without doing any firmware work.
+			if(m_bFirmThreadSuspend)
 			{
+				return;
 			}
 		}
-	}
+    }
 }

@@ -1,61 +1,25 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/firm/FirmProcessEndEvent.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/firm/FirmProcessEndEvent.cs).
 using System;
-
-using jp.co.mivolix.upos;
-using jp.co.mivolix.upos.core;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.firm
 {
-	
-	//************************************************************************
-	// Class name: FirmProcessEndEvent
-	// 
-	// Description: Event class for "FirmProcessEndStateChanged"
-	// 
-	// History: Ver1.0.0   2006/08/04
-	//************************************************************************
+    /// <summary>
+    /// Carries a result code, usually one of the FirmwareUpdateAPIConst values. The source argument
+    /// is accepted but not stored.
+    /// </summary>
     [Serializable]
-	public class FirmProcessEndEvent:System.EventArgs
-	{
-		
-		protected internal int m_iResult;
-		
-		//---------------------------------------------------------------
-		// Constructor
-		//---------------------------------------------------------------
-		//************************************************************************
-		// Function nmae: FirmProcessEndEvent(constructor)
-		// 
-		// Description: It is a constructor.
-		// 
-		// Parameter: int iResult:Result of the firmware update processing
-		// object objSource:Source of the event
-		// 
-		// Return: Nothing
-		//************************************************************************
-		public FirmProcessEndEvent(int iResult, System.Object objSource)
-		{
-			// The source argument is not stored, so only the result code reaches the handlers.
-			m_iResult = (int) iResult;
-		}
-		
-		
-		//---------------------------------------------------------------
-		// public
-		//---------------------------------------------------------------
-		//Get methods
-		//************************************************************************
-		// Function nmae: GetResult
-		// 
-		// Description: It returns the value of the firmware update processing.
-		// 
-		// Parameter: Nothing
-		// 
-		// Return: int:Value of the firmware update processing
-		//************************************************************************
-		public int GetResult()
-		{
-			return m_iResult;
-		}
-	}
+    public class FirmProcessEndEvent : EventArgs
+    {
+        protected internal int m_iResult;
+
+        public FirmProcessEndEvent(int iResult, object objSource)
+        {
+            m_iResult = iResult;
+        }
+
+        public int GetResult()
+        {
+            return m_iResult;
+        }
+    }
 }

@@ -1,69 +1,160 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/PrinterConst.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/PrinterConst.cs).
+using Microsoft.PointOfService;
+using jp.co.mivolix.upos;
+using jp.co.mivolix.upos.core.v1_12_0002;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
-	/// <summary>
-	/// Printer Class UPOS Constants.
-	/// </summary>
+	/// <summary> プリンタ定数定義クラス</summary>
+	/// <since> Ver1.0.0 </since>
 	public class PrinterConst
 	{
-
-		#region Structure
-		/// <summary>
-		/// Station for the current operation.
-		/// </summary>
+		// Constants its users name that were missing here (values: the literals other core versions use at the same places, else UPOS values).
+		public const int CMDCTRLIST_BIG_FIVE = 950;
+		public const int PTR_CCS_UNICODE = 997;
+		public const int CMDCTRLIST_GB = 936;
+		public const int CMDCTRLIST_SHIFT_JIS = 932;
+		public const int JPOS_E_EXTENDED = 114;
+		public const int JPOS_E_ILLEGAL = 106;
+		public const int OPOS_BC_NONE = -11;
+		public const int OPOS_E_FAILURE = 111;
+		public const int OPOS_E_ILLEGAL = 106;
+		public const int OPOS_PC_TURN_LEFT_90 = 257;
+		public const int OPOS_PC_TURN_NORMAL = 0;
+		public const int OPOS_PC_TURN_RIGHT_90 = 258;
+		public const int OPOS_RP_NOT_PRINTED = 0;
+		public const int OPOS_RP_SLIP_ORIG_FORWARD = 1;
+		public const int PTR_BC_CENTER = -2;
+		public const int PTR_BC_LEFT = -1;
+		public const int PTR_BC_RIGHT = -3;
+		public const int PTR_BM_ASIS = -11;
+		public const int PTR_BM_CENTER = -2;
+		public const int PTR_BM_LEFT = -1;
+		public const int PTR_BM_RIGHT = -3;
+		public const int PTR_TP_CENTER = -2;
+		public const int PTR_TP_LEFT = -1;
+		public const int PTR_TP_NORMAL = 12;
+		public const int PTR_TP_RIGHT = -3;
+		public const int PTR_TP_TRANSACTION = 11;
+		public const string PTR_TP_TYPEFACE_OCRB = "OCR-B";
+		public const int SCF_PM_CHARACTERSIZE_SINGLE = 1;
+		public const int SCF_PM_COLOR_BLACK = 1;
+		public const int SCF_PM_DENSITY_NORMAL = 0;
+		public const int SCF_PM_DIRECTION_BOTTOM_TO_TOP = 2;
+		public const int SCF_PM_DIRECTION_LEFT_TO_RIGHT = 1;
+		public const int SCF_PM_DIRECTION_RIGHT_TO_LEFT = 3;
+		public const int SCF_PM_DIRECTION_TOP_TO_BOTTOM = 4;
+		public const int SCF_PM_FEED_ABSOLUTE = -1;
+		public const int SCF_PRN_KANJI_MODE_BIG5 = 950;
+		public const int SCF_PRN_KANJI_MODE_GB = 936;
+		public const int SCF_PRN_KANJI_MODE_SELECT = 2;
+		public const int SCF_PRN_KANJI_MODE_SHIFT_JIS = 932;
+		public const int SCF_PRN_KANJI_MODE_UNICODE = 0;
+		public const int SCF_STATION_MICR = 5;
+		public const int SCF_STATION_SLIP = 1;
+		public const int SCF_SUPPORT_UTF8_DEVICE = 8;
+		public const int SCF_TP_TRUE = 1;
+		public const int SGCHAR1 = 0;
+		public const int SGCHAR2 = 1;
+		/// <summary> Receiptステーション</summary>
+		/// <since> Ver1.0.0 </since>
 		public const int PTR_STATION_RECEIPT = 0;
-		/// <summary>
-		/// Station values follow the UPOS numbering. Receipt is 0 and journal is 2, which
-		/// CommonRollState relies on.
-		/// </summary>
+		
+		/// <summary> Slipステーション</summary>
+		/// <since> Ver1.0.0 </since>
 		public const int PTR_STATION_SLIP = 1;
+		
+		/// <summary> ジャーナルステーション</summary>
+		/// <since> Ver1.0.0 </since>
 		public const int PTR_STATION_JOURNAL = 2;
+		
+		/// <summary> Validationステーション</summary>
+		/// <since> Ver1.0.0 </since>
 		public const int PTR_STATION_VALIDATION = 3;
+
+		/// <summary> SlipReverseステーション</summary>
+		/// <since> Ver1.6.0 </since>
 		public const int PTR_STATION_SLIP_REVERSE = 4;
-		public const int PTR_STATION_CHECKSCANNER = 5;
-		public const int PTR_STATION_MICR = 6;
-		public const int PTR_STATION_DISPLAY = 7;
-		public const int PTR_STATION_DRAWER = 8;
-		public const int PTR_STATION_EJ = 9;
-		/// <summary>
-		/// -1 marks that no station is selected.
-		/// </summary>
-		public const int PTR_STATION_NOSELECT = -1;
-		#endregion
 
-		#region International Character
+		/// <summary> チェックスキャナ(POSPrinterではサポートしない)</summary>
+		public const int  PTR_STATION_CHECKSCANNER = 5;
+		/// <summary> MICR(POSPrinterではサポートしない)</summary>
+		public const int  PTR_STATION_MICR = 6;
+		/// <summary> Display(POSPrinterではサポートしない)</summary>
+		public const int  PTR_STATION_DISPLAY = 7;
+		/// <summary> Drawer(POSPrinterではサポートしない)</summary>
+		public const int  PTR_STATION_DRAWER = 8;
+		
+		/// <summary> 電子ジャーナルステーション</summary>
+		/// <since> Ver1.6.0 </since>
+		public const int  PTR_STATION_EJ = 9;
 
-		/// <summary>
-		/// setInternationalCharacter character set.
-		/// </summary>
-		public const int PTR_INTERNATIONAL_CHAR_USA = 0;					//U.S.A.
-		/// <summary>
-		/// These values are passed to the printer's international character setting. 0 is U.S.A.
-		/// and the list runs up to 17, Farsi.
-		/// </summary>
-		public const int PTR_INTERNATIONAL_CHAR_FRANCE = 1;				//France
-		public const int PTR_INTERNATIONAL_CHAR_GERMANY = 2;				//Germany
-		public const int PTR_INTERNATIONAL_CHAR_UK = 3;					//U.K.
-		public const int PTR_INTERNATIONAL_CHAR_DENMARK1 = 4;				//Denmark 1
-		public const int PTR_INTERNATIONAL_CHAR_SWEDEN = 5;				//Sweden
-		public const int PTR_INTERNATIONAL_CHAR_ITALY = 6;				//Italy
-		public const int PTR_INTERNATIONAL_CHAR_SPAIN1 = 7;				//Spain 1
-		public const int PTR_INTERNATIONAL_CHAR_JAPAN = 8;				//Japan
-		public const int PTR_INTERNATIONAL_CHAR_NORWAY = 9;				//Norway
-		public const int PTR_INTERNATIONAL_CHAR_DENMARK2 = 10;			//Denmark II
-		public const int PTR_INTERNATIONAL_CHAR_SPAIN2 = 11;				//Spain II
-		public const int PTR_INTERNATIONAL_CHAR_LATIN_AMERICA = 12;		//Latin America
-		public const int PTR_INTERNATIONAL_CHAR_KOREA = 13;				//Korea
-		public const int PTR_INTERNATIONAL_CHAR_SLOVENIA = 14;			//Slovenia/Croatian
-		public const int PTR_INTERNATIONAL_CHAR_CHINA = 15;				//China
-		public const int PTR_INTERNATIONAL_CHAR_VIETNAMESE = 16;			//Vietnamese
-		public const int PTR_INTERNATIONAL_CHAR_FARSI = 17;				//Farsi
-		#endregion
+		/// <summary> スキャナステーション</summary>
+		/// <since> Ver1.6.0 </since>
+		public const int  PTR_STATION_SCANNER = 10;
+		
+		/// <summary>印刷局面未選択</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_STATION_NOSELECT = - 1;
+		
+		/// <summary>USA</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_USA = 0x00000000;
+		/// <summary>France</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_FRANCE = 0x00000001;
+		/// <summary>Germany</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_GERMANY = 0x00000002;
+		/// <summary>UK</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_UK = 0x00000003;
+		/// <summary>Denmark1</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_DENMARK1 = 0x00000004;
+		/// <summary>Sweden</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_SWEDEN = 0x00000005;
+		/// <summary>Italy</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_ITALY = 0x00000006;
+		/// <summary>Spain1</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_SPAIN1 = 0x00000007;
+		/// <summary>Japan</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_JAPAN = 0x00000008;
+		/// <summary>Norway</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_NORWAY = 0x00000009;
+		/// <summary>Denmark2</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_DENMARK2 = 0x0000000A;
+		/// <summary>Spain2</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_SPAIN2 = 0x0000000B;
+		/// <summary>LatinAmerica</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_LATIN_AMERICA = 0x0000000C;
+		/// <summary>Korea</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_KOREA = 0x0000000D;
+		/// <summary>Slovenia</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_SLOVENIA = 0x0000000E;
+		/// <summary>China</summary>
+		/// <since> Ver1.0.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_CHINA = 0x0000000F;
+		/// <summary>Vietnamese</summary>
+		/// <since> Ver1.5.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_VIETNAMESE = 0x00000010;
+		/// <summary>Farsi</summary>
+		/// <since> Ver1.5.0 </since>
+		public const int PTR_INTERNATIONAL_CHAR_FARSI = 0x00000011;
 
-		/// <summary>
-		/// The extension code of sequence error.
-		/// </summary>
+		// POSPrinter独自の拡張状態
+		/// <summary> デバイスドライバーの復帰を待っている状態。</summary>
+		/// <since> Ver1.9.0 </since>
 		public const int PTRSTATEEXT = 1000;
-
+		
 	}
 }

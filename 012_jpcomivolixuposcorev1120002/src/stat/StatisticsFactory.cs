@@ -1,290 +1,241 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/stat/StatisticsFactory.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/stat/StatisticsFactory.cs).
 using System;
-using System.Collections;
-using System.Text;
 using System.Reflection;
 using jp.co.mivolix.pos.comm.v3_0001;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.stat
 {
-	/// <summary>Generate a statistics (subclass of Statistics) according to the conditions.
-    /// When all the instances are closed and the counter reaches zero,
-    /// the statistics are closed and removed from the table.
-    /// </summary>
-    /// <since>  1.2.7 </since>
-    public class StatisticsFactory
-    {
-        /// <summary>
-        /// This pairs one shared statistics object with the number of open sessions that use it.
-        /// </summary>
-        private class DeviceStatisticsStruct
-        {
-            private int m_iOpenCounter;
-            private BaseStatistics m_objStatistics;
-            private StatisticsFactory m_objFactory;
-
-            /// <summary> 
-            /// Get whether the instance counter is zero.
-            /// </summary>
-            /// <returns>Zero . true , Not Zero . false</returns>
-            /// <since>  1.2.7 </since>
-            public virtual bool IsOpenCounterEmpty()
-            {
-                return m_iOpenCounter == 0;
-            }
-
-            /// <summary> 
-            /// The statistics that are in the structure to return.
-            /// </summary>
-            /// <returns>Statistics</returns>
-            /// <since>  1.2.7 </since>
-            public virtual BaseStatistics GetObject()
-            {
-                return m_objStatistics;
-            }
-
-            /// <summary> 
-            /// Set the statistics that are in the structure.
-            /// </summary>
-            /// <param name = "objStatistics">statistics</param>
-            /// <since>  1.2.7 </since>
-            public virtual void SetObject(BaseStatistics objStatistics)
-            {
-                m_objStatistics = objStatistics;
-            }
-
-            /// <summary> 
-            /// Instance to perform the counter is incremented.
-            /// </summary>
-            /// <since>  1.2.7 </since>
-            public virtual void IncrementOpenCounter()
-            {
-                m_iOpenCounter++;
-            }
-
-            /// <summary> 
-            /// Perform down the counter to an instance close process.
-            /// </summary>
-            /// <since>  1.2.7 </since>
-            public virtual void DecrementOpenCounter()
-            {
-                // The counter is clamped at zero, so extra closes cannot push it below zero.
-                m_iOpenCounter--;
-                if (m_iOpenCounter < 0)
-                {
-                    m_iOpenCounter = 0; 
-                }
-            }
-    
-            /// <summary> 
-            /// Constructor
-			/// </summary>
-			/// <param name = "objFactory">Saving the factory in the value to enable me to access.</param>
-			/// <since>  1.2.7 </since>
-            public DeviceStatisticsStruct(StatisticsFactory objFactory)
-            {
-                m_objFactory    = objFactory;
-            }
-        }
-
+	/// <summary>
+	/// 統計情報ファクトリは、　デバイス情報を保持したクラスを介して、デバイス情報の生成・削除を行います。
+	/// </summary>
+	public class StatisticsFactory
+	{
+		/// <summary>
+		/// デバイス情報を保持したクラスの静的フィールド
+		///  保存ファイル名称に対するオブジェクトのハッシュテーブル
+		/// </summary>
+		static public System.Collections.Hashtable g_objSaveFile; 
+       
+		/// <summary>
+		/// クラスの静的初期化を行います。
+		/// </summary>
+		static StatisticsFactory()
+		{
+			g_objSaveFile = new System.Collections.Hashtable(0);
+		}
 
 		/// <summary>
-		/// The table maps a save file name to its shared statistics entry. It is not locked, so
-		/// callers must serialize access.
+		/// コンストラクタを参照させません。
 		/// </summary>
-		public static Hashtable g_objSaveFile;
+		private StatisticsFactory()
+		{	}
 
-        static StatisticsFactory()
-        {
-            g_objSaveFile = new Hashtable(0);
-        }
+		/// <summary>
+		/// 保存ファイル名称を取得します。
+		/// </summary>
+		/// <param name="strCategoryName">カテゴリ名称</param>
+		/// <param name="objDataStruct">デバイス情報を保持した汎用クラス</param>
+		/// <returns>保存ファイル名称</returns>
+		public static string GetSaveFileName(
+			String strCategoryName, StatisticsDataStruct objDataStruct)
+		{
+			// Save file name is "<group>.<physical name>[.<serial>]", e.g. group "Statistics",
+			// device "PTR01", serial "A12" gives "Statistics.PTR01.A12".
+			string strSaveFileName = "";
+			strSaveFileName = 
+				(new StatisticsCategory(objDataStruct.GetPhysicalName()))
+				.GetCategoryGroup(strCategoryName) + "." + 
+				objDataStruct.GetPhysicalName();
+			if (objDataStruct.GetSerialNumber().Length > 0)
+			{
+				strSaveFileName = strSaveFileName + "." + objDataStruct.GetSerialNumber();
+			}
 
-        private StatisticsFactory()
-        {
-        }
+			return strSaveFileName;
+		}
 
-        /// <summary>
-        /// Generate a statistical dedicated file name.
-        /// </summary>
-        /// <param name = "strCategoryName">The name of the category as specified by the property files.</param>
-        /// <param name = "objDataStruct">Device information structure.</param>
-        /// <returns>file name</returns>
-        /// <since>  1.2.7 </since>
-        public static string GetSaveFileName(string strCategoryName, StatisticsDataStruct objDataStruct)
-        {
-            string strSaveFileName = "";
-            StatisticsCategory Category = new StatisticsCategory(objDataStruct.GetPhysicalName());
-            string strCategoryGroup = Category.GetCategoryGroup(strCategoryName);
+		/// <summary>
+		/// 統計情報生成を生成してオブジェクトを返します。
+		/// </summary>
+		/// <param name="strSaveFileName">保存ファイル名称</param>
+		/// <param name="strCategoryName">カテゴリ統計名称</param>
+		/// <param name="objDataStruct">デバイス情報を保持した汎用クラス</param>
+		/// <param name="objPortControl">ポート制御</param>
+		/// <returns>情報生成クラスのオブジェクト</returns>
+		public static BaseStatistics CreateInstance(string strSaveFileName, 
+			string strCategoryName, 
+			StatisticsDataStruct objDataStruct, BasePortControl objPortControl)
+		{
+			//* 戻り値
+			BaseStatistics retObj = null;
+			//* デバイスの統計情報保持クラス
+			DeviceStatisticsStruct infoStruct = null;
+            
+			// These null returns happen before any counter changes, so a failed call needs no
+			// DeleteInstance.
+			if (objDataStruct == null)
+			{
+				return null;
+			}
+			// クラス名称 又は定義ファイル名称が""の場合はnullを返す
+			if (
+				objDataStruct.GetClassName().Equals("")
+				|| objDataStruct.GetPhysicalName().Equals("")
+				)
+			{
+				return null;
+			}
+			//保持しているデバイス情報があるかどうか探す、無い場合はnull
+			infoStruct = (DeviceStatisticsStruct)g_objSaveFile[strSaveFileName];
+			if (infoStruct == null)
+			{
+				//無い場合は新規に作成・登録する
+				try
+				{
+					StatisticsCategory category = 
+						new StatisticsCategory(objDataStruct.GetPhysicalName());
+					string strCategoryGroup = category.GetCategoryGroup(strCategoryName);
+					string[] categories = category.GetCategories(strCategoryGroup);
 
-            // The name has the form group.physicalName, with .serialNumber added only when a
-            // serial number is present.
-            strSaveFileName = strCategoryGroup + "." + objDataStruct.GetPhysicalName();
-            if (objDataStruct.GetSerialNumber().Length > 0)
-            {
-                strSaveFileName = strSaveFileName + "." + objDataStruct.GetSerialNumber();
-            }
+					//* デバイスの統計情報クラスの生成
+					if (objDataStruct.GetAssemName() == null ||
+						objDataStruct.GetAssemName().Equals(""))
+					{
+						// Without an assembly name, Type.GetType resolves the class only from the
+						// calling assembly or mscorlib, and needs a public parameterless
+						// constructor.
+						retObj = (BaseStatistics)Type.GetType(objDataStruct.GetClassName()).GetConstructor(Type.EmptyTypes).Invoke(null);
+					}
+					else
+					{
+						retObj = (BaseStatistics)System.Activator.CreateInstance(objDataStruct.GetAssemName(), objDataStruct.GetClassName()).Unwrap();
+					}
+					//統計情報の保持オブジェクトを開く。OPEN処理は各統計情報の保持オブジェクトで行います。
+					retObj.Open(objDataStruct, objPortControl, categories, strSaveFileName);
 
-            Category = null;
-            return strSaveFileName;
-        }
+					//* デバイスの統計情報保持クラスに保存
+					infoStruct = new StatisticsFactory().GetStatisticsStruct();
+					infoStruct.SetObject(retObj);
+					//アクセスカウントのインクリメント
+					infoStruct.IncrementOpenCounter();
+				}
+				catch(Exception)
+				{
+					return null;
+				}
+				//ハッシュテーブルに統計情報の保持する構造体を格納し、さらに次回以降のアクセス時に取得してきたインスタンスを返却する
+				g_objSaveFile[strSaveFileName] = infoStruct;
+			}
+			else
+			{
+				//クラス名称の比較
+				retObj = infoStruct.GetObject();
+				// A save file already owned by a different statistics class is refused, and its
+				// count is left unchanged.
+				if (!retObj.GetType().FullName.Equals(objDataStruct.GetClassName()))
+				{
+					return null;
+				}
+				//アクセスカウントのインクリメント
+				infoStruct.IncrementOpenCounter();
+			}
+			//新規作成のオブジェクトまたは登録済みのオブジェクトのいずれかを返す
+			return retObj;
+		}
+        
+		/// <summary>
+		/// 統計情報生成を削除します。
+		/// </summary>
+		/// <param name="strSaveFileName">保存ファイル名称</param>
+		public static void DeleteInstance(string strSaveFileName)
+		{
+			// Each successful CreateInstance must be matched by one DeleteInstance with the same
+			// name. The object is closed and removed only when the count reaches zero.
+			if (strSaveFileName == null || strSaveFileName.Length == 0)
+			{
+				return ;
+			}
+			DeviceStatisticsStruct infoStruct;
+			infoStruct = (DeviceStatisticsStruct)g_objSaveFile[strSaveFileName];
+			if (infoStruct != null)
+			{
+				infoStruct.DecrementOpenCounter();
+				if (infoStruct.IsOpenCounterEmpty())
+				{
+					// Close runs before removal; if Close throws, the entry stays registered with
+					// a zero count.
+					infoStruct.GetObject().Close();
+					infoStruct.SetObject(null);
+					g_objSaveFile.Remove(strSaveFileName);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// デバイス情報結果の取得
+		/// </summary>
+		/// <returns>統計情報</returns>
+		private DeviceStatisticsStruct GetStatisticsStruct()
+		{
+			return new DeviceStatisticsStruct(this);
+		}
+        
+		/// <summary>
+		/// デバイスの統計情報を保持する構造体、クラスのフィールドの代わりに使う
+		/// </summary>
+		private class DeviceStatisticsStruct
+		{
+			/// <summary>　Openを行った数　</summary>
+			private int m_iOpenCounter; 
+			/// <summary>　統計情報　</summary>
+			private BaseStatistics m_objStatistics;
+			/// <summary>　生成元ファクトリ　</summary>
+            private StatisticsFactory m_objFactory;
+			public DeviceStatisticsStruct(StatisticsFactory objFactory) 
+			{
+				m_objFactory = objFactory;
+			}
 
-        /// <summary> 
-        /// See notes below CreateInstance <see cref="CreateInstance" />
-        /// </summary>
-        /// <param name = "strSaveFileName">See notes below method names CreateInstance <see cref="CreateInstance" />.</param>
-        /// <param name = "strCategoryName">See notes below method names CreateInstance <see cref="CreateInstance" />.</param>
-        /// <param name = "objDataStruct">See notes below method names CreateInstance <see cref="CreateInstance" />.</param>
-        /// <param name = "objPortControl">See notes below method names CreateInstance <see cref="CreateInstance" />.</param>
-        /// <returns>Examples of statistics classes</returns>
-        /// <since>  1.2.7 </since>
-        public static BaseStatistics CreateInstance(string strSaveFileName, 
-                                                    string strCategoryName, 
-                                                    StatisticsDataStruct objDataStruct, 
-                                                    BasePortControl objPortControl)
-        {
-            return CreateInstance(strSaveFileName, strCategoryName, objDataStruct, objPortControl, false);
-        }
+			///<summary> Open処理を行った数がゼロか
+			/// </summary>
+			public virtual bool IsOpenCounterEmpty()
+			{
+				return m_iOpenCounter == 0;
+			}
+            
+			///<summary> 保持しているデバイスの統計情報を返す
+			/// </summary>
+			public virtual BaseStatistics GetObject()
+			{
+				return m_objStatistics;
+			}
+            
+			///<summary> 保持しているデバイスの統計情報を設定
+			/// </summary>
+			public virtual void SetObject(BaseStatistics objStatistics)
+			{
+				m_objStatistics = objStatistics;
+			}
+            
+			///<summary> Open処理を行った数 +1
+			/// </summary>
+			public virtual void IncrementOpenCounter()
+			{
+				m_iOpenCounter++;
+			}
+            
+			///<summary> Open処理を行った数 -1
+			/// </summary>
+			public virtual void DecrementOpenCounter()
+			{
+				m_iOpenCounter--;
+				// Extra deletes are absorbed by flooring the count at 0.
+				if (m_iOpenCounter < 0)
+				{
+					m_iOpenCounter = 0;
+				}
+			}
+		}
 
-        /// <summary> 
-        /// See notes below CreateInstance <see cref="CreateInstance" />
-        /// </summary>
-        /// <returns>Examples of statistics classes</returns>
-        /// <since>  1.2.7 </since>
-        public static BaseStatistics CreateInstance(string strSaveFileName, 
-													string strCategoryName, 
-                                                    StatisticsDataStruct objDataStruct, 
-                                                    BasePortControl objPortControl,
-													bool bOfflineCommandExecute)
-        {
-            BaseStatistics objStatistics = null;
-            DeviceStatisticsStruct objInstance = null;
-
-            if (objDataStruct == null)
-            {
-                return null;
-            }
-
-            // An empty class name or physical name produces no instance.
-            if (objDataStruct.GetClassName().Equals("") || objDataStruct.GetPhysicalName().Equals(""))
-            {
-                return null;
-            }
-
-            // Confirm whether the instance is already generated.
-            objInstance = (DeviceStatisticsStruct)g_objSaveFile[strSaveFileName];
-            StringBuilder strClassName = new StringBuilder(objDataStruct.GetClassName());
-            if (bOfflineCommandExecute)
-            {
-                // OfflineControlPort use the only if it is a separate statistical class.
-                strClassName.Append("ForOfflineCommand");
-            }
-
-            if (objInstance == null)
-            {
-                try
-                {
-                    StatisticsCategory Category = new StatisticsCategory(objDataStruct.GetPhysicalName());
-                    string strCategoryGroup = Category.GetCategoryGroup(strCategoryName);
-                    string [] strCategoryData = Category.GetCategories(strCategoryGroup);
-
-                    // Without an assembly name, the type is loaded by name and built through its
-                    // parameterless constructor.
-                    if (objDataStruct.GetAssemName() == null || objDataStruct.GetAssemName().Equals(""))
-                    {
-                        //   If there is no AssemblyName
-                        Type type = System.Type.GetType( objDataStruct.GetClassName() );
-                        ConstructorInfo ctor = type.GetConstructor(System.Type.EmptyTypes);
-                        object[] args = null;
-                        objStatistics = (BaseStatistics)ctor.Invoke(args);
-                    }
-                    else
-                    {
-                        //    If there is AssemblyName
-                        System.Runtime.Remoting.ObjectHandle hObject = null;  
-                        hObject = Activator.CreateInstance( objDataStruct.GetAssemName(), strClassName.ToString() );
-                        Object wrapped = hObject.Unwrap();
-                        objStatistics = (BaseStatistics)wrapped;
-                    }
-                    objStatistics.Open(objDataStruct, objPortControl, strCategoryData, strSaveFileName);
-
-                    // Save the statistics in the structure and set the open count to 1.
-                    objInstance = new StatisticsFactory().GetStatisticsStruct();
-                    objInstance.SetObject(objStatistics);			// Save the statistics
-                    objInstance.IncrementOpenCounter();             // Gets the number of object.
-
-                    Category = null;  
-                }
-                catch (Exception)
-                {
-                    return null;
-                }
-
-                // The table entry is added only after Open succeeds, with a count of 1.
-                g_objSaveFile[strSaveFileName] = objInstance;    // The entry for the Save file
-            }
-            else
-            {
-                // Gets the stored statistical information.
-                objStatistics = objInstance.GetObject();
-                // An existing entry whose class does not match is rejected and its count is left
-                // unchanged.
-                if (!objStatistics.GetType().FullName.Equals( strClassName.ToString() ))
-                {
-                    return null;
-                }
-
-                // Gets the number of object.
-                objInstance.IncrementOpenCounter();
-            }
-
-            return objStatistics;
-        }
-
-
-        /// <summary> 
-        /// Delete the instance.
-        /// </summary>
-        /// <param name="strSaveFileName">See notes below method names CreateInstance. <see cref="CreateInstance"/></param>
-        /// <since>  1.2.7 </since>
-        public static void DeleteInstance(string strSaveFileName)
-        {
-            BaseStatistics objStatistics = null;
-            DeviceStatisticsStruct objInstance = null;
-
-            if (strSaveFileName == null || strSaveFileName.Length == 0)
-            {
-                return;
-            }
-
-            // Close the statistics
-            objInstance = (DeviceStatisticsStruct)g_objSaveFile[strSaveFileName];
-            if (objInstance != null)
-            {
-                // Decrease the number of reference objects 
-                objInstance.DecrementOpenCounter();
-
-                // When the number of objects reaches 0
-                if (objInstance.IsOpenCounterEmpty())                              
-                {
-                    // Close process
-                    objStatistics = objInstance.GetObject();
-                    objStatistics.Close();
-                    objInstance.SetObject(null);
-
-                    // Remove the Save file entry from the table
-                    g_objSaveFile.Remove(strSaveFileName);
-                }
-            }
-        }
-
-        /// <summary> 
-        /// I generate instance of structural body for holding the Save file, statistical information.
-        /// </summary>
-        /// <returns>Instance of a structural body</returns>
-        /// <since>  1.2.7 </since>
-        private DeviceStatisticsStruct GetStatisticsStruct()
-        {
-            return new DeviceStatisticsStruct(this);
-        }
-    }
+	}
 }

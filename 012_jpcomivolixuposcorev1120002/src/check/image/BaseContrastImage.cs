@@ -1,22 +1,25 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/BaseContrastImage.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/BaseContrastImage.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-	//===================================================================
-	// image contrast process interface
-	//===================================================================
+	/// <summary>
+	/// コントラスト変換クラスのインターフェース
+	/// </summary>
 	public interface BaseContrastImage
 	{
 		/// <summary>
-		/// The setting data in the configuration../   Sending to the contrast processing class File
+		/// コントラスト変換設定構造体を設定。
 		/// </summary>
-		void  SetContrastConfig(ContrastConfigStruct objConfig);
-		
+		/// <param name="objConfig">コントラスト変換設定</param>
+		/// <see>BaseContrastImage.SetContrastConfig</see>
+		void SetContrastConfig(
+			ContrastConfigStruct objConfig);
+
 		/// <summary>
-		/// Implements contrast process. 
+		/// 処理対象の画像に対してコントラスト処理を実行
 		/// </summary>
-		/// <param name="objImage">  Color Image Object</param>
-		/// <param name="iContrast">  Contrast</param>
-		/// <returns> Contrast adjustment </returns>
+		/// <param name="objImage">コントラスト変換対象画像データオブジェクト</param>
+		/// <param name="iContrast">コントラスト変換のキーになる値</param>
+		/// <returns>コントラスト変換後の画像データオブジェクト</returns>
 		ImageData ExecuteContrast(ImageData objImage, int iContrast);
 	}
 }

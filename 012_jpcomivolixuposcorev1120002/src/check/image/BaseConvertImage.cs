@@ -1,22 +1,24 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/BaseConvertImage.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/BaseConvertImage.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-	//===================================================================
-	// image data Binarization process interface
-	//===================================================================
+	/// <summary>
+	/// 色深度変換クラスインタフェース
+	/// </summary>
 	public interface BaseConvertImage
 	{
 		/// <summary>
-		/// The setting data in the configuration../   Sending to the binarization processing class File
+		/// 色深度変換設定構造体を設定。
 		/// </summary>
+		/// <param name="objConfig">色深度変換設定</param>
+		/// <see>BaseConvertImage.SetImageConfig</see>
 		void SetImageConfig(ImageConfigStruct objConfig);
 
 		/// <summary>
-		/// Implements binarization process. 
+		/// 処理対象の画像のColor属性を変更する。
 		/// </summary>
-		/// <param name="objImage">  Color Image Object</param>
-		/// <param name="iColor">     Color</param>
-		/// <returns>  Binarization process completion of the image object</returns>
+		/// <param name="objImage">変換対象の画像データオブジェクト</param>
+		/// <param name="iColor">変換対象色</param>
+		/// <returns>変換後の画像データオブジェクト</returns>
 		ImageData ExecuteConvert(ImageData objImage, int iColor);
 	}
 }

@@ -1,18 +1,18 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/BaseImageDecoder.cs).
-using System.Drawing;
-
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/BaseImageDecoder.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-	//===================================================================
-	//  image decoder interface
-	//===================================================================
+	using System.Drawing;
+
+	/// <summary>
+	/// 画像デコードインターフェース
+	/// </summary>
 	public interface BaseImageDecoder
 	{
 		/// <summary>
-		/// Implement the decoding of the image data. 
+		/// デコード処理実行
+		/// <param name="objImage">デコード対象の画像データ(DisplayImage用)データオブジェクト</param>
 		/// </summary>
-		/// <returns>
-		///          Decoding is completed the image object</returns>
+		/// <see>BaseImageDecoder.Decode</see>
 		Bitmap Decode(ImageDataStruct objImage);
 	}
 }

@@ -1,24 +1,27 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/BaseImageEncoder.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/BaseImageEncoder.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-	//===================================================================
-	//  image encoder interface
-	//===================================================================
+	/// <summary>
+	/// 画像エンコードインターフェース
+	/// </summary>
 	public interface BaseImageEncoder
 	{
 		/// <summary>
-		/// Implement the encoding of the image data. 
+		/// 画像変換(ImageData→byte[])。
 		/// </summary>
-		/// <param name="objImage"> The image object</param>
-		/// <param name="iXResolution">X resolution</param>
-		/// <param name="iYResolution">Y Resolution</param>
-		/// <returns>
-		///          Encoding is completed the image data</returns>
+		/// <param name="objImage">変換対象画像データオブジェクト</param>
+		/// <param name="iXResolution">分解能(水平)</param>
+		/// <param name="iYResolution">分解能(垂直)</param>
+		/// <returns>変換後の画像データオブジェクト</returns>
+		/// <see>BaseImageEncoder.Encode</see>
 		ImageDataStruct Encode(ImageData objImage, int iXResolution, int iYResolution);
+
 		/// <summary>
-		/// An overload with no resolution arguments; the resolution it uses is up to the
-		/// implementation.
+		/// 画像変換(ImageData→byte[])。
 		/// </summary>
+		/// <param name="objImage">変換対象画像データオブジェクト</param>
+		/// <returns>変換後の画像データオブジェクト</returns>
+		/// <see>BaseImageEncoder.Encode</see>
 		ImageDataStruct Encode(ImageData objImage);
 	}
 }

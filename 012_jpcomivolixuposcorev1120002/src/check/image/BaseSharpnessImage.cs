@@ -1,23 +1,25 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/BaseSharpnessImage.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/BaseSharpnessImage.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-	//===================================================================
-	// image sharpen process  interface
-	//===================================================================
+	/// <summary>
+	/// シャープネス変換インターフェース
+	/// </summary>
 	public interface BaseSharpnessImage
 	{
 		/// <summary>
-		/// The setting data in the configuration../   Sending to the sharpen processing class File
+		/// シャープネス変換設定構造体を設定。
 		/// </summary>
-		void SetSharpnessConfig(SharpnessConfigStruct objConfig);
+		/// <param name="objConfig">シャープネス変換設定</param>
+		/// <see>BaseSharpnessImage.SetSharpnessConfig</see>
+		void SetSharpnessConfig(
+			SharpnessConfigStruct objConfig);
 
 		/// <summary>
-		/// Implement the shapnessing process. 
+		/// 処理対象の画像に対してシャープネス処理を実行
 		/// </summary>
-		/// <param name="objImage">  Color Image Object</param>
-		/// <param name="iColor">     Color</param>
-		/// <returns> Sharpness completion of the image object
-		/// </returns>
+		/// <param name="objImage">シャープネス変換対象画像データオブジェクト</param>
+		/// <param name="iColor">シャープネス変換対象色</param>
+		/// <returns>シャープネス変換後の画像データオブジェクト</returns>
 		ImageData ExecuteShapness(ImageData objImage, int iColor);
 	}
 }

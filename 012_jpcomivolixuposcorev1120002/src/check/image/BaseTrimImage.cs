@@ -1,20 +1,23 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/BaseTrimImage.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/BaseTrimImage.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-	//===================================================================
-	// image trimming process interface
-	//===================================================================
+	/// <summary>
+	/// 画像トリミングインターフェース
+	/// </summary>
 	public interface BaseTrimImage
 	{
 		/// <summary>
-		/// The setting data in the configuration../   Sending to the trimming processing class File
+		/// 画像トリミング設定構造体を設定します。
 		/// </summary>
+		/// <param name="objConfig">画像トリミング設定</param>
+		/// <see>BaseTrimImage.SetTrimConfig</see>
 		void SetTrimConfig(TrimConfigStruct objConfig);
 
 		/// <summary>
-		/// Implements trimming process. 
+		/// 処理対象の画像の表示範囲のトリミングを実行します。
 		/// </summary>
-		/// <param name="objImage">  Color Image Object</param>
+		/// <param name="objImage">トリミング対象画像データオブジェクト</param>
+		/// <see>BaseTrimImage.ExecuteTrim</see>
 		void ExecuteTrim(ImageData objImage);
 	}
 }

@@ -1,17 +1,17 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/BmpCodec.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/BmpCodec.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-	/// <summary>
-	/// clase decifradora para datos de imagen en formato BMP de Windows 
-	/// </summary>
+	//----
+	//	BMPフォーマットのコーデッククラスの定義
+	//----
 	public class BmpCodec : CommonCodec
 	{
-		/// <summary>
-		/// constructor BmpCodec 
-		/// </summary>
-		public BmpCodec()
+		//----
+		//	コンストラクタ
+		//----
+		public BmpCodec() : base()
 		{
-			// The MIME type names the BMP format. Format code 1 differs from BinaryCodec's 0.
+			// The BMP encoder is found by this MIME type in EncodeImage.
 			m_strFormatString = "image/bmp";
 			m_iFormat = 1;
 		}

@@ -1,255 +1,212 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/CommonCodec.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/CommonCodec.cs).
 using System;
-using System.IO;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Drawing.Printing;
-using System.Diagnostics;
+using System.IO;
+
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
+	//----
+	//	共通コーデッククラスの定義
+	//----
 	public abstract class CommonCodec : BaseImageEncoder, BaseImageDecoder
 	{
-	
-		protected int m_iFormat;
-		protected int m_iImageHeight;
-		protected int m_iImageWidth;
-
-		protected String m_strFormatString = "";
-
-		/**
-		 * X-Axis Resolution
-		 */
+		protected int m_iFormat = 0;
+		protected int m_iImageHeight = 0;
+		protected int m_iImageWidth = 0;
+		protected string m_strFormatString = "";
 		protected int m_iXResolution = 200;
-
-		/**
-		 * Y-Axis Resolution
-		 */
 		protected int m_iYResolution = 200;
 
+		//----
+		//	コンストラクタ
+		//----
 		public CommonCodec()
 		{
 		}
-	
-		/**
-		* Cache data to convert to data BaseImageEncoder can convert.
-		*
-		*/
+
+		//----
+		//	エンコード関数
+		//----
 		public virtual ImageDataStruct Encode(ImageData objImage)
 		{
-			lock(this)
-			{
+			// Encodes the whole image at its own resolution. The area is cleared for the call and
+			// restored after, so no clipping or resizing happens. The lock keeps the shared size
+			// and resolution fields from being overwritten mid-encode.
+			lock (this) {
 				int iXResolution = objImage.GetXResolution();
 				int iYResolution = objImage.GetYResolution();
-				
-				// An Image area is designated from the field value of ImageData and Image is clipped.
-				Rectangle imageArea = objImage.GetImageArea();
+				Rectangle objRectTemp = objImage.GetImageArea();
+
 				objImage.SetImageArea(Rectangle.Empty);
-	
-				ImageDataStruct iStruct = Encode(objImage, iXResolution, iYResolution);
-				objImage.SetImageArea(imageArea);
-				return iStruct;
+				ImageDataStruct objResult = Encode(objImage, iXResolution, iYResolution);
+				objImage.SetImageArea(objRectTemp);
+
+				return objResult;
 			}
 		}
-	
-	
-		/**
-		 * Overload member Function of CacheToDataEx
-		 *
-		 * The argument points the same value toward X-axis of the Image area and Y-axis,
-		 * and differs in calling a function.
-		 *
-		 * Cache data to convert to data BaseImageEncoder can convert.
-		 *
-		 * @param  objImage Image data
-		 *
-		 * @return dimensional array dimensions cache data to convert to data BaseImageEncoder can convert.
-		 *
-		 */
+
+		//----
+		//	エンコード関数
+		//----
 		public virtual ImageDataStruct Encode(ImageData objImage, int iXResolution, int iYResolution)
 		{
-			lock(this)
-			{
-				// Inheritance processing ahead of processing
+			lock (this) {
+				// Source values are stored first. EncodeHelper compares against them and updates
+				// them, so the result reports the final clipped or resized size.
 				m_iXResolution = objImage.GetXResolution();
 				m_iYResolution = objImage.GetYResolution();
 				m_iImageHeight = objImage.GetHeight();
-				m_iImageWidth  = objImage.GetWidth();
-	
-				byte[] abyData = EncodeHelper(objImage, iXResolution, iYResolution);
-				ImageDataStruct objStruct = new ImageDataStruct();
-	
-				objStruct.SetData(abyData);
-				objStruct.SetColor(objImage.GetColor());
-				objStruct.SetFormat(m_iFormat);
-				objStruct.SetHeight(m_iImageHeight);
-				objStruct.SetWidth(m_iImageWidth);
-				objStruct.SetXResolution(m_iXResolution);
-				objStruct.SetYResolution(m_iYResolution);
-	
-				return objStruct;
+				m_iImageWidth = objImage.GetWidth();
+
+				// エンコードイメージデータ作成
+				byte[] abyImageData = EncodeHelper(objImage, iXResolution, iYResolution);
+
+				ImageDataStruct objData = new ImageDataStruct();
+				objData.SetData(abyImageData);
+				objData.SetColor(objImage.GetColor());
+				objData.SetFormat(m_iFormat);
+				objData.SetHeight(m_iImageHeight);
+				objData.SetWidth(m_iImageWidth);
+				objData.SetXResolution(m_iXResolution);
+				objData.SetYResolution(m_iYResolution);
+
+				return objData;
 			}
 		}
-	
-		/**
-		 * Decode processing.
-		 *
-		 * @param objImage Image data.
-		 *
-		 * @return Returns decoded Bitmap image.
-		 */
+
+		//----
+		//	デコード関数
+		//----
 		public virtual Bitmap Decode(ImageDataStruct objImage)
 		{
-			lock(this)
-			{
-				// Returns decoded Bitmap image.
+			lock (this) {
 				return DecodeImage(objImage);
 			}
 		}
 
-		/**
-		 * Decode the data
-		 *
-		 * @param objImage Image data
-		 *
-		 * @return Image
-		 */
-		protected virtual Bitmap DecodeImage(ImageDataStruct objImage)
+		//----
+		//	イメージデコード関数
+		//----
+		virtual protected Bitmap DecodeImage(ImageDataStruct objImage)
 		{
-			byte[] abyData = objImage.GetData();
-			Stream ins = null;
-			Bitmap img = null;
-			try
-			{
-				ins = new MemoryStream(abyData);
-				img = new Bitmap(ins);
-				img.SetResolution(Convert.ToSingle(objImage.GetXResolution()),Convert.ToSingle(objImage.GetYResolution()));
+			byte[] abyImageData = objImage.GetData();
+			Bitmap objBitmap = null;
+
+			try {
+				// If the bytes can't be decoded, null is returned and callers must check.
+				objBitmap = new Bitmap(new MemoryStream(abyImageData));
+				objBitmap.SetResolution(Convert.ToSingle(objImage.GetXResolution()), Convert.ToSingle(objImage.GetYResolution()));
 			}
-			catch (Exception ex) {
-	#if DEBUG
-				Console.Error.WriteLine(ex.StackTrace);
-	#endif
+			catch (Exception) {
 			}
-			return img;
+
+			return objBitmap;
 		}
 
-		/**
-		 * Driver-specific sub-procedure for inheritance class processing when ApOpos.CacheToData is called.
-		 *
-		 * @param objImage Image data
-		 *
-		 * @param iXResolution X-axis resolution of converted image
-		 *
-		 * @param iYResolution Y-axis resolution of converted image
-		 *
-		 * @return Dimensional array dimensions cache data to convert there are no errors
-		 */
-		protected virtual byte[] EncodeHelper(ImageData objImage,int iXResolution,int iYResolution)
+
+		//----
+		//	イメージエンコード関数
+		//----
+		virtual protected byte[] EncodeHelper(ImageData objImage, int iXResolution, int iYResolution)
 		{
+			//----
+			//	イメージの取得
+			//----
 			Bitmap objRendered = objImage.GetImage();
-			
-			// Clip image.
-			Rectangle objImageArea = objImage.GetImageArea();
-			if (objImageArea != Rectangle.Empty)
-			{
-				try
-				{
-					objRendered = ImageHelper.ClipImage(objRendered, objImageArea);
+			Rectangle objRenderArea = objImage.GetImageArea();
+
+			//----
+			//	レンダイメージの作成
+			//----
+			if (objRenderArea != Rectangle.Empty) {
+				// If clipping throws, the unclipped image and its size are kept.
+				try {
+					// レンダイメージの作成
+					objRendered = ImageHelper.ClipImage(objRendered, objRenderArea);
 					m_iImageHeight = objRendered.Height;
-					m_iImageWidth  = objRendered.Width;
+					m_iImageWidth = objRendered.Width;
 				}
-				catch (Exception ex) 
-				{
-	#if DEBUG
-					Console.Error.WriteLine(ex.StackTrace);
-	#endif
+				catch (Exception) {
 				}
 			}
-			
-			// Perform conversion processing of image resolution.
-			if (m_iXResolution != iXResolution || m_iYResolution != iYResolution)
-			{
-				try
-				{
-					float iWidthRatio  = System.Convert.ToSingle(iXResolution)/ System.Convert.ToSingle(m_iXResolution);
-					float iHeightRatio = System.Convert.ToSingle(iYResolution)/ System.Convert.ToSingle(m_iYResolution);
-						
-					int iWidth  = System.Convert.ToInt32(System.Convert.ToSingle(objRendered.Width) * iWidthRatio);
-					int iHeight = System.Convert.ToInt32(System.Convert.ToSingle(objRendered.Height) * iHeightRatio);
-					
+
+			//----
+			//	解像度の変換処理
+			//----
+			if (m_iXResolution != iXResolution || m_iYResolution != iYResolution) {
+				// Scales the pixel size by target over source resolution: 200 dpi to 300 dpi at
+				// 1000 px wide gives a factor of 1.5 and 1500 px. A zero source resolution makes
+				// the factor infinite. The int conversion then throws, and the image is left
+				// unscaled.
+				try {
+					float xTmp = Convert.ToSingle(iXResolution) / Convert.ToSingle(m_iXResolution);
+					float yTmp = Convert.ToSingle(iYResolution) / Convert.ToSingle(m_iYResolution);
+
+					int iWidth = Convert.ToInt32(Convert.ToSingle(objRendered.Width) * xTmp);
+					int iHeight = Convert.ToInt32(Convert.ToSingle(objRendered.Height) * yTmp);
+
+					// レンダイメージの作成
 					objRendered = ImageHelper.ResizeImage(objRendered, iWidth, iHeight);
-					objRendered.SetResolution(System.Convert.ToSingle(iXResolution),System.Convert.ToSingle(iYResolution));
-					
+
+					objRendered.SetResolution(Convert.ToSingle(iXResolution), Convert.ToSingle(iYResolution));
 					m_iXResolution = iXResolution;
 					m_iYResolution = iYResolution;
 					m_iImageHeight = objRendered.Height;
-					m_iImageWidth  = objRendered.Width;
+					m_iImageWidth = objRendered.Width;
 				}
-				catch (Exception ex) 
-				{
-	#if DEBUG
-					Console.Error.WriteLine(ex.StackTrace);
-	#endif
+				catch (Exception) {
 				}
 			}
-						
+
+			//----
+			//	イメージエンコード処理
+			//----
 			return EncodeImage(objImage, objRendered, CreateEncodeParam(objImage));
 		}
 
-		// For Native compatibility.
+		//----
+		//	コールバック関数
+		//----
 		public bool ThumbnailCallback()
 		{
 			return false;
 		}
 
-		/**
-		 * Driver-specific sub-procedure for inheritance class processing when ImageCodec.CacheToData is called.
-		 * 
-		 * This function encodes objRendered.
-		 *
-		 * @param objImage Image data
-		 *
-		 * @param objRendered A region where it renders is displayed.
-		 *
-		 * @return Dimensional array dimensions cache data to convert there are no errors
-		 *
-		 */
-		protected virtual byte[] EncodeImage(ImageData objImage, Bitmap objRendered, EncoderParameters objEncode)
+		//----
+		//	イメージエンコード関数
+		//----
+		virtual protected byte[] EncodeImage(ImageData objImage, Bitmap objRendered, EncoderParameters objEncode)
 		{
-			MemoryStream baos = new MemoryStream();
+			MemoryStream objStream = new MemoryStream();
 
-			ImageCodecInfo encodeInfo = null;
-			ImageCodecInfo[] encoders = ImageCodecInfo.GetImageEncoders();
-			foreach (ImageCodecInfo encoder in encoders)
-			{
-				if (encoder.MimeType.Equals(m_strFormatString))
-				{
-					encodeInfo = encoder;
+			ImageCodecInfo objImageCodec = null;
+			ImageCodecInfo[] objImageCodecList = ImageCodecInfo.GetImageEncoders();
+			// Takes the first installed encoder whose MIME type equals m_strFormatString.
+			for (int i = 0; i < objImageCodecList.Length; i++) {
+				if (objImageCodecList[i].MimeType.Equals(m_strFormatString)) {
+					objImageCodec = objImageCodecList[i];
 					break;
 				}
 			}
 
-			try
-			{
-				objRendered.Save(baos, encodeInfo, objEncode);
+			try {
+				objRendered.Save(objStream, objImageCodec, objEncode);
 			}
-			catch (Exception ex)
-			{
-	#if DEBUG
-					Console.Error.WriteLine(ex.StackTrace);
-	#endif
+			catch (Exception) {
 			}
 
-			return baos.ToArray();
+			// If Save throws, whatever the stream holds is returned, possibly nothing.
+			return objStream.ToArray();
 		}
 
-		/**
-		 * Override this method and create a object of a EncoderParameters structure that you use to callback.
-		 *
-		 * @param objImage This object had data as Encode.
-		 * @return object of a EncoderParameters structure
-		 */
-		protected virtual EncoderParameters CreateEncodeParam(ImageData objImage)
+		//----
+		//	エンコードパラメータ作成
+		//----
+		virtual protected EncoderParameters CreateEncodeParam(ImageData objImage)
 		{
+			// No encoder parameters by default. Subclasses override this to pass quality or
+			// compression.
 			return null;
 		}
 	}

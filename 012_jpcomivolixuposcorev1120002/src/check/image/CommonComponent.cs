@@ -1,31 +1,19 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/CommonComponent.cs).
-namespace jp.co.mivolix.upos.core.v1_12_0002.check.image {
-	/// <summary>
-	/// <p> Printer Image Handler Base Class</p>
-	/// <p> Entry point for image management/printing logo</p>
-	/// </summary>
-	public abstract class CommonComponent {
-
-
-
-
-
-
-
-
-
-
-		/// <summary>
-		/// Set only by the constructor.
-		/// </summary>
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/CommonComponent.cs).
+namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
+{
+	//----
+	//	イメージ処理クラスの共通クラス
+	//----
+	public abstract class CommonComponent
+	{
 		protected ImageComponentFactory m_objFactory;
 
-
-
-		/// <summary>
-		/// <p> The constructor</p>
-		/// </summary>
-		public CommonComponent(ImageComponentFactory objFactory) {
+		//----
+		//	コンストラクタ
+		//----
+		public CommonComponent(ImageComponentFactory objFactory)
+		{
+			// Components keep the factory so they can reach shared parts such as the codec.
 			m_objFactory = objFactory;
 		}
 	}

@@ -1,208 +1,172 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/ConvertImage.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/ConvertImage.cs).
 using System.Drawing;
-using jp.co.mivolix.upos.core.v1_12_0002;
-using jp.co.mivolix.upos.core.v1_12_0002.check.image;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-	/// <summary> 
-	/// 画像処理の画像変換処理（2値変換、カラー変換、トリミング、回転）を実施するクラス
-	/// </summary>
-	public class ConvertImage:CommonComponent, BaseConvertImage
+	//--***--
+	//	コンバートイメージクラスの定義
+	//--***--
+	public class ConvertImage : CommonComponent, BaseConvertImage
 	{
+		//--***--
+		//	メンバ変数定義
+		//--***--
 		protected ImageConfigStruct m_objConfig;
-		/// <summary> 
-		/// 変換処理設定情報を設定する
-		/// </summary>
-		/// <param name="objConfig">変換処理設定情報</param>
-		public virtual void  SetImageConfig(ImageConfigStruct objConfig)
-		{
-			if (objConfig != null)
-			{
-				// A clone is stored, so later changes by the caller do not affect the conversion.
-				m_objConfig = (ImageConfigStruct) objConfig.Clone();
-			}
-			else
-			{
-				m_objConfig = new ImageConfigStruct();
-			}
-		}
-		public ConvertImage(ImageComponentFactory objFactory):base(objFactory)
+
+		//--***--
+		//	コンストラクタ
+		//--***--
+		public ConvertImage(ImageComponentFactory objFactory) : base(objFactory)
 		{
 			m_objConfig = new ImageConfigStruct();
 		}
-		
-		/// <summary> 
-		/// 2値変換、カラー変換、トリミング、回転の実行
-		/// </summary>
-		/// <param name="objImage">変換実行対象画像</param>
-		/// <param name="iColor">変換後カラー区分</param>
-		public virtual ImageData ExecuteConvert(ImageData objImage, int iColor)
+
+		//--***--
+		//	プロパティメソッド
+		//--***--
+		public virtual void SetImageConfig(ImageConfigStruct objConfig)
 		{
-			if (objImage == null)
-			{
-				return null;
+			if (objConfig != null) {
+				// A clone is kept, so later changes to the caller's config don't reach this
+				// converter. Null resets to defaults.
+				m_objConfig = (ImageConfigStruct)(objConfig.Clone());
 			}
-			
-			// 処理後の画像データ
-			ImageData objWork = objImage;
-			// 画像
-			System.Drawing.Bitmap objBitmap = objImage.GetImage();
-			// 画像データ構造体
-			ImageDataStruct objImageData = objImage.GetImageDataStruct();
-			
-			// 2値変換の実施
-			if ((objImage.GetColor() != iColor) && (iColor == CheckScannerConst.SCN_COLOR_MONOCHROME))
-			{
-				// 指定カラーに変更
-				objBitmap = CreateMonoImage(objBitmap, objImage);
-				
-				// トリミング領域を不正とする
-				objImage.SetImageArea(System.Drawing.Rectangle.Empty);
-				
-				// 変換後のビットマップ情報を上書き
-				objImageData.SetWidth(objBitmap.Width);
-				objImageData.SetHeight(objBitmap.Height);
-				objImageData.SetColor(iColor);
-				
-				// 変換を行った場合、画像が変化するので、NULLにしておく
-				objWork = null;
+			else {
+				m_objConfig = new ImageConfigStruct();
 			}
-			
-			// Trimming runs when trim is on and an area exists, or when trim is off and a default
-			// rectangle is set.
-			if ((m_objConfig.GetTrim() && objImage.GetImageArea() != Rectangle.Empty) || ( !m_objConfig.GetTrim() && m_objConfig.GetDefaultRect() != Rectangle.Empty))
-			{
-				// トリミング
-				System.Drawing.Rectangle objRect = objImage.GetImageArea();
-				if (objRect.IsEmpty == true)
-				{
-					// 原寸法取得
-					objRect = m_objConfig.GetDefaultRect();
-					// The default X is measured from the right edge. For example, image width
-					// 1000, rect width 200 and X 10 give X 810.
-					int iX = objImageData.GetWidth() - objRect.Width;
-					int iY = 0;
-					iX += objRect.X;
-					iY += objRect.Y;
-					objRect = new System.Drawing.Rectangle(iX, iY, objRect.Width, objRect.Height);
-				}
-				
-				// 領域補正
-				objRect.Intersect(new System.Drawing.Rectangle(0, 0, objImageData.GetWidth(), objImageData.GetHeight()));
-				
-				// トリミング
-				objBitmap = ImageHelper.ClipImage(objBitmap, objRect);
-				
-				// 変換後のビットマップ情報を上書き
-				objImageData.SetWidth(objBitmap.Width);
-				objImageData.SetHeight(objBitmap.Height);
-				
-				// 変換を行った場合、画像が変化するので、NULLにしておく
-				objWork = null;
-			}
-			
-			if (m_objConfig.GetRotate() != 0)
-			{
-				// 回転
-				System.Drawing.RotateFlipType objFlip = System.Drawing.RotateFlipType.Rotate90FlipNone;
-				
-				// 1, 2 and 3 rotate by 90, 180 and 270 degrees. Any other non-zero value rotates
-				// by 90.
-				switch (m_objConfig.GetRotate())
-				{
-					
-					case 1: 
-						objFlip = System.Drawing.RotateFlipType.Rotate90FlipNone;
-						break;
-					
-					case 2: 
-						objFlip = System.Drawing.RotateFlipType.Rotate180FlipNone;
-						break;
-					
-					case 3: 
-						objFlip = System.Drawing.RotateFlipType.Rotate270FlipNone;
-						break;
-				}
-				
-				// 回転
-				objBitmap.RotateFlip(objFlip);
-				
-				// 変換後のビットマップ情報を上書き
-				objImageData.SetWidth(objBitmap.Width);
-				objImageData.SetHeight(objBitmap.Height);
-				
-				// 変換を行った場合、画像が変化するので、NULLにしておく
-				objWork = null;
-			}
-			
-			// After any change the data is cleared, so the new ImageData is built from the
-			// converted bitmap.
-			if (objWork == null)
-			{
-				objImageData.SetData(null);
-				objWork = new ImageData(m_objFactory.CreateImageCodec(), objImageData, objBitmap);
-			}
-			
-			return objWork;
 		}
 
-
-        /// <summary>
-        /// 画像から2値画像を作成する。
-        /// </summary>
-        /// <param name="objImage">処理対象の画像</param>
-        /// <param name="objSource">変換前のイメージデータ</param>
-        /// <returns>2値化済み画像</returns>
-        protected virtual Bitmap CreateMonoImage(Bitmap objImage, ImageData objSource)
-        {
-			byte[] abyData = null;
-			int iHeight = objImage.Height;
-			int iWidth = objImage.Width;
-            if (m_objConfig.GetTrim() && objSource.GetImageArea() != Rectangle.Empty)
-            {
-                abyData = ImageHelper.GetRasterData(objImage, objSource.GetImageArea());
-                System.Drawing.Rectangle objTempRect = objSource.GetImageArea();
-                iHeight = objTempRect.Height;
-                iWidth = objSource.GetImageArea().Width;
-
-            }
-			else
-			{
-				abyData = ImageHelper.GetRasterData(objImage, new Rectangle(Point.Empty, objImage.Size));
+		//--***--
+		//	変換実行関数
+		//--***--
+		public virtual ImageData ExecuteConvert(ImageData objImage, int iColor)
+		{
+			if (objImage == null) {
+				return null;
 			}
 
-            int iThreshold = m_objConfig.GetThreshold();
-            // The source raster is read as one byte per pixel, but the target packs 8 pixels per
-            // byte.
-            int iRowLength = (iWidth + 7) / 8;
-            byte[] abyRaster32Data = new byte[iRowLength * iHeight];
-            byte[] abyZeroData = { 0x80, 0x40, 0x20, 0x10, 0x08, 0x04, 0x02, 0x01 };
-            for (int iRow = 0; iRow < iHeight; ++ iRow)
-            {
-                for (int iCol = 0; iCol < iWidth; ++ iCol)
-                {
-                    // 閾値より暗い色である場合（黒は０）
-                    if ((abyData[iRow * iWidth + iCol] & 0xFF) < iThreshold)
-                    {
-                        abyRaster32Data[iRow * iRowLength + iCol / 8] |= 
-                            abyZeroData[iCol & 0x07];
-                    }
-                }
-            }
+			ImageData objData = objImage;
+			Bitmap objBitmap = objImage.GetImage();
+			ImageDataStruct objTempImageInfo = objImage.GetImageDataStruct();
 
-            ImageDataStruct objDstData = new ImageDataStruct();
-            objDstData.SetData(abyRaster32Data);
-            objDstData.SetColor(CheckScannerConst.SCN_COLOR_MONOCHROME);
-            objDstData.SetFormat(0);
-            objDstData.SetHeight(iHeight);
-            objDstData.SetWidth(iWidth);
-            objDstData.SetXResolution(objSource.GetXResolution());
-            objDstData.SetYResolution(objSource.GetYResolution());
+			// Only conversion to mono is done. Any other requested color leaves the image as it
+			// is.
+			if (objImage.GetColor() != iColor && iColor == ImageConst.IMAGE_COLOR_MONO) {
+				// モノクロに変換
+				objBitmap = CreateMonoImage(objBitmap, objImage);
+				// With trimming on, CreateMonoImage has already cut to the area. Clearing it keeps
+				// the trim step below from clipping again.
+				objImage.SetImageArea(Rectangle.Empty);
+				objTempImageInfo.SetWidth(objBitmap.Width);
+				objTempImageInfo.SetHeight(objBitmap.Height);
+				objTempImageInfo.SetColor(iColor);
+				objData = null;
+			}
 
-            
-            // デコードの実施
-            return objSource.GetImageCodec().CreateImageDecoder(0).Decode(objDstData);
-        }
+			Rectangle objRect;
+			// Clips when trimming is on and an area is set, or when trimming is off and a default
+			// rectangle is set. A set area always wins over the default.
+			if ((m_objConfig.GetTrim() == true && objImage.GetImageArea() != Rectangle.Empty) || (m_objConfig.GetTrim() == false && m_objConfig.GetDefaultRect() != Rectangle.Empty)) {
+				// トリミング指定ありの場合
+				objRect = objImage.GetImageArea();
+				if (objRect.IsEmpty == true) {
+					objRect = m_objConfig.GetDefaultRect();
+					// The default rectangle's X is counted from the right edge: width 1700 with a
+					// 600-wide rect at X 0 gives X 1100.
+					int x = objTempImageInfo.GetWidth() - objRect.Width;
+					int y = 0;
+					x += objRect.X;
+					y += objRect.Y;
+					objRect = new Rectangle(x, y, objRect.Width, objRect.Height);
+				}
+				// Cut to the image bounds, so an area partly outside still clips.
+				objRect.Intersect(new Rectangle(0, 0, objTempImageInfo.GetWidth(), objTempImageInfo.GetHeight()));
+				objBitmap = ImageHelper.ClipImage(objBitmap, objRect);
+				objTempImageInfo.SetWidth(objBitmap.Width);
+				objTempImageInfo.SetHeight(objBitmap.Height);
+				objData = null;
+			}
+
+			RotateFlipType robationType;
+			if (m_objConfig.GetRotate() != ImageConst.IMAGE_ROTATE_NONE) {
+				// 回転の指定ありの場合
+				robationType = RotateFlipType.Rotate90FlipNone;
+				switch (m_objConfig.GetRotate()) {
+					case ImageConst.IMAGE_ROTATE_90:
+						robationType = RotateFlipType.Rotate90FlipNone;
+						break;
+					case ImageConst.IMAGE_ROTATE_180:
+						robationType = RotateFlipType.Rotate180FlipNone;
+						break;
+					case ImageConst.IMAGE_ROTATE_270:
+						robationType = RotateFlipType.Rotate270FlipNone;
+						break;
+				}
+				objBitmap.RotateFlip(robationType);
+				objTempImageInfo.SetWidth(objBitmap.Width);
+				objTempImageInfo.SetHeight(objBitmap.Height);
+				objData = null;
+			}
+
+			// After any change the encoded bytes are dropped, so they are re-encoded from the new
+			// bitmap on demand.
+			if (objData == null) {
+				objTempImageInfo.SetData(null);
+				objData = new ImageData(m_objFactory.CreateImageCodec(), objTempImageInfo, objBitmap);
+			}
+
+			return objData;
+		}
+		
+		//--***--
+		//	メンバメソッド
+		//--***--
+		virtual protected Bitmap CreateMonoImage(Bitmap objImage, ImageData objSource)
+		{
+			byte[] abyImageArray = null;
+			int iImageHeight, iImageWidth;
+
+			iImageHeight = objImage.Height;
+			iImageWidth = objImage.Width;
+			if (m_objConfig.GetTrim() == true && objSource.GetImageArea() != Rectangle.Empty) {
+				abyImageArray = ImageHelper.GetRasterData(objImage, objSource.GetImageArea());
+				iImageHeight = objSource.GetImageArea().Height;
+				iImageWidth = objSource.GetImageArea().Width;
+			}
+			else {
+				abyImageArray = ImageHelper.GetRasterData(objImage, new Rectangle(Point.Empty, objImage.Size));
+			}
+
+			// モノクロに変換
+			int iThreshold = m_objConfig.GetThreshold();
+			// Packs 8 pixels per byte, leftmost in the high bit, with rows padded to whole bytes:
+			// width 1001 gives 126 bytes per row.
+			int iQuaternionBitWidth = (iImageWidth + 7) / 8;
+			byte[] abyRasterData = new byte[iQuaternionBitWidth * iImageHeight];
+
+			byte[] abyCheckBit = new byte[8] {0x80, 0x40, 0x20, 0x10, 0x8, 0x4, 0x2, 0x1};
+
+			for (int i = 0; i < iImageHeight; ++i) {
+				for (int j = 0; j < iImageWidth; ++j) {
+					// The gray raster is read as one byte per pixel. Values below the threshold
+					// set their bit, and the rest stay 0.
+					if (((byte)abyImageArray[i * iImageWidth + j]) < iThreshold) {
+						abyRasterData[i * iQuaternionBitWidth + j / 8] |= (abyCheckBit[j % 8]);
+					}
+				}
+			}
+
+			ImageDataStruct objData = new ImageDataStruct();
+			objData.SetData(abyRasterData);
+			objData.SetColor(ImageConst.IMAGE_COLOR_MONO);
+			objData.SetFormat(ImageConst.IMAGE_FORMAT_RAW);
+			objData.SetHeight(iImageHeight);
+			objData.SetWidth(iImageWidth);
+			objData.SetXResolution(objSource.GetXResolution());
+			objData.SetYResolution(objSource.GetYResolution());
+
+			// Decoded through the raw codec, which builds a 1-bit bitmap for mono data.
+			return objSource.GetImageCodec().CreateImageDecoder(ImageConst.IMAGE_FORMAT_RAW).Decode(objData);
+		}
 	}
 }

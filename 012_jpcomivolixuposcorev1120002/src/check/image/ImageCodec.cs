@@ -1,67 +1,69 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/ImageCodec.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/ImageCodec.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-	public class ImageCodec:CommonComponent
+	//--***--
+	//	イメージコーデッククラスの定義
+	//--***--
+	public class ImageCodec : CommonComponent
 	{
+		//--***--
+		//	コンストラクタ
+		//--***--
 		public ImageCodec(ImageComponentFactory objFactory) : base(objFactory)
 		{
 		}
-		
-		/// <summary>
-		/// Format 0 is binary, 1 BMP, 2 TIFF, 3 JPEG; any other format returns null, so callers
-		/// must check.
-		/// </summary>
+
+		//--***--
+		//	メンバメソッド
+		//--***--
 		public virtual BaseImageEncoder CreateImageEncoder(int iFormat)
 		{
-			BaseImageEncoder objCodec = null;
-			switch (iFormat)
-			{
-				
-				case 0: 
-					objCodec = new BinaryCodec();
+			// Returns null for an unknown format code, so chained Encode or Decode calls need a
+			// valid code. Each call makes a new codec instance.
+			BaseImageEncoder objEncoder = null;
+			switch (iFormat) {
+				case ImageConst.IMAGE_FORMAT_RAW:
+					objEncoder = new BinaryCodec();
 					break;
-				
-				case 3: 
-					objCodec = new JpegCodec();
+
+				case ImageConst.IMAGE_FORMAT_JPEG:
+					objEncoder = new JpegCodec();
 					break;
-				
-				case 2: 
-					objCodec = new TiffCodec();
+
+				case ImageConst.IMAGE_FORMAT_TIFF:
+					objEncoder = new TiffCodec();
 					break;
-				
-				case 1: 
-					objCodec = new BmpCodec();
+
+
+				case ImageConst.IMAGE_FORMAT_BMP:
+					objEncoder = new BmpCodec();
 					break;
-				}
-			return objCodec;
+			}
+
+			return objEncoder;
 		}
-		
-		/// <summary>
-		/// Uses the same format numbers as CreateImageEncoder and also returns null for an unknown
-		/// format.
-		/// </summary>
+
 		public virtual BaseImageDecoder CreateImageDecoder(int iFormat)
 		{
 			BaseImageDecoder objDecoder = null;
-			switch (iFormat)
-			{
-				
-				case 0: 
+			switch (iFormat) {
+				case ImageConst.IMAGE_FORMAT_RAW:
 					objDecoder = new BinaryCodec();
 					break;
-				
-				case 3: 
+
+				case ImageConst.IMAGE_FORMAT_JPEG:
 					objDecoder = new JpegCodec();
 					break;
-				
-				case 2: 
+
+				case ImageConst.IMAGE_FORMAT_TIFF:
 					objDecoder = new TiffCodec();
 					break;
-				
-				case 1: 
+
+				case ImageConst.IMAGE_FORMAT_BMP:
 					objDecoder = new BmpCodec();
 					break;
-				}
+			}
+
 			return objDecoder;
 		}
 	}

@@ -1,116 +1,125 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/ImageConfigStruct.cs).
-using System;
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/ImageConfigStruct.cs).
 using System.Drawing;
+using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-	/// <summary>
-	/// Holds image processing settings; defaults are normal rotation, trimming on, contrast 50,
-	/// threshold 128, quality 75 and an empty default rectangle.
-	/// </summary>
-	public class ImageConfigStruct:CommonStruct
+	//----
+	//	イメージ設定構造体の定義
+	//----
+	public class ImageConfigStruct : CommonStruct
 	{
+		//----
+		//	メンバ変数定義
+		//----
+		private int m_iRotate = ImageConst.IMAGE_ROTATE_90;
+		/// <summary>
+		/// Unless set, images are rotated 90 degrees and trimming is on.
+		/// </summary>
+		private bool m_bSharpness = false;
+		private bool m_bTrim = true;
+		private string m_strComment = "";
+		/// <summary>
+		/// ConvertImage sets a mono bit for gray values below this threshold.
+		/// </summary>
+		private int m_iThreshold = 128;
+		private int m_iQuality = 75;
+		/// <summary>
+		/// Empty means no default trim. ConvertImage counts this rectangle's X from the image's
+		/// right edge.
+		/// </summary>
+		private Rectangle m_objDefaultRect = Rectangle.Empty;
+		private int m_iContrast = 50;
+
+		//----
+		//	コンストラクタ
+		//----
 		public ImageConfigStruct()
 		{
-			// Rotation is the only default set here; the other defaults come from the field
-			// initializers.
-			m_iRotate = POSPrinterConst.PTR_RP_NORMAL;
-			return ;
 		}
-		
+
+		//----
+		//	メンバメソッド
+		//----
 		public virtual int GetRotate()
 		{
 			return m_iRotate;
 		}
-		
-		public virtual void  SetRotate(int iRotate)
+
+		public virtual void SetRotate(int iRotate)
 		{
 			m_iRotate = iRotate;
-			return ;
 		}
-		
+
 		public virtual bool GetTrim()
 		{
 			return m_bTrim;
 		}
-		
-		public virtual void  SetTrim(bool bTrim)
+
+		public virtual void SetTrim(bool bTrim)
 		{
 			m_bTrim = bTrim;
-			return ;
 		}
-		
+
 		public virtual bool GetSharpness()
 		{
 			return m_bSharpness;
 		}
-		
-		public virtual void  SetSharpness(bool bSharpness)
+
+		public virtual void SetSharpness(bool bSharpness)
 		{
 			m_bSharpness = bSharpness;
-			return ;
 		}
-		
+
 		public virtual string GetComment()
 		{
 			return m_strComment;
 		}
-		
-		public virtual void  SetComment(string strComment)
+
+		public virtual void SetComment(string strComment)
 		{
 			m_strComment = strComment;
-			return ;
 		}
-		
+
 		public virtual int GetThreshold()
 		{
 			return m_iThreshold;
 		}
-		
-		public virtual void  SetThreshold(int iThreshold)
+
+		public virtual void SetThreshold(int iThreshold)
 		{
 			m_iThreshold = iThreshold;
-			return ;
 		}
-		
+
 		public virtual int GetQuality()
 		{
 			return m_iQuality;
 		}
-		
-		public virtual void  SetQuality(int iQuality)
+
+		public virtual void SetQuality(int iQuality)
 		{
 			m_iQuality = iQuality;
-			return ;
 		}
-		
-		public virtual void  SetDefaultRect(System.Drawing.Rectangle objRect)
+
+		public virtual void SetDefaultRect(Rectangle objRect)
 		{
 			m_objDefaultRect = objRect;
-			return ;
 		}
-		
-		public virtual System.Drawing.Rectangle GetDefaultRect()
+
+		public virtual Rectangle GetDefaultRect()
 		{
 			return m_objDefaultRect;
 		}
-		
-		public  void  SetContrast(int iContrast){m_iContrast = iContrast;}
-		public  int GetContrast(){return m_iContrast;}
-		
-		private int m_iRotate;
-		private bool m_bTrim = true;
-		private bool m_bSharpness;
-		/// <summary>
-		/// The default contrast of 50 applies until SetContrast is called.
-		/// </summary>
-		private int	m_iContrast=50;
-		private System.String m_strComment = "";
-		private int m_iThreshold = 128;
-		private int m_iQuality = 75;
-		/// <summary>
-		/// An empty rectangle is the default until SetDefaultRect is called.
-		/// </summary>
-		private System.Drawing.Rectangle m_objDefaultRect = System.Drawing.Rectangle.Empty;
+
+		public void SetContrast(int iContrast)
+		{
+			m_iContrast = iContrast;
+		}
+
+		public int GetContrast()
+		{
+			return m_iContrast;
+		}
 	}
 }

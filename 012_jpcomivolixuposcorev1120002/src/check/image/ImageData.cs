@@ -1,311 +1,157 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/ImageData.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/ImageData.cs).
 using System.Drawing;
-
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-    /// <summary>
-    /// ビットイメージ型イメージデータ実装クラス.
-    /// </summary>
-    /// <version> 1.0 </version>
-    public class ImageData
-    {
-        /// <summary>
-        /// イメージコーデック
-        /// </summary>
-        protected ImageCodec m_objCodec;
+	//--***--
+	//	イメージデータ管理クラスの定義
+	//--***--
+	public class ImageData
+	{
+		//--***--
+		//	メンバ変数定義
+		//--***--
+		protected ImageCodec m_objCodec;
+		protected ImageDataStruct m_objImageData;
+		protected Bitmap m_objRendered;
+		protected byte[] m_abyRawData = null;
+		protected Rectangle m_objImageArea = Rectangle.Empty;
+		protected int m_iCompressQuality = 100;
 
-        /// <summary>
-        /// イメージデータ構造
-        /// </summary>
-        protected ImageDataStruct m_objImageData;
+		//--***--
+		//	コンストラクタ
+		//--***--
+		public ImageData(ImageCodec objCodec, ImageDataStruct objImageData) : this(objCodec, objImageData, null)
+		{
+		}
 
-        /// <summary>
-        /// レンダリングしたイメージ
-        /// </summary>
-        protected Bitmap m_objRendered;
+		public ImageData(ImageCodec objCodec, ImageDataStruct objImageData, Bitmap objImage)
+		{
+			m_objCodec = objCodec;
+			m_objImageData = objImageData;
+			m_objRendered = objImage;
+		}
 
-        /// <summary>
-        /// 生データ
-        /// </summary>
-        protected byte[] m_abyRawData;
+		//--***--
+		//	メンバメソッド
+		//--***--
+		public virtual ImageDataStruct GetImageDataStruct()
+		{
+			// Encoded bytes that were dropped are rebuilt from the bitmap in the stored format.
+			if (m_objImageData.GetData() == null && m_objRendered != null) {
+				ImageData objTemp = new ImageData(m_objCodec, this.GetRawData());
+				ImageDataStruct objTempImageData = m_objCodec.CreateImageEncoder(m_objImageData.GetFormat()).Encode(objTemp);
+				m_objImageData.SetData(objTempImageData.GetData());
+			}
 
-        /// <summary>
-        /// イメージエリア
-        /// </summary>
-        protected Rectangle m_objImageArea = Rectangle.Empty;
+			return m_objImageData;
+		}
 
-        /// <summary>
-        /// 圧縮クオリティ
-        /// </summary>
-        protected int m_iCompressQuality = 100;
+		public virtual ImageCodec GetImageCodec()
+		{
+			return m_objCodec;
+		}
 
-        // ************************************************************************
-        //
-        // 概要   : コンストラクタ.
-        // 引数   : objCodec - コーデック
-        //          objImageData - イメージデータ
-        // 戻り値 : なし
-        //
-        // ------------------------------------------------------------------------
-        public ImageData(ImageCodec objCodec, ImageDataStruct objImageData) : this(objCodec, objImageData, null)
-        {
-        }
+		public virtual ImageDataStruct GetRawData()
+		{
+			// Raw bytes are cached on first use for raw images. Other formats are encoded to raw
+			// on each call.
+			if (m_abyRawData == null && m_objImageData.GetFormat() == ImageConst.IMAGE_FORMAT_RAW) {
+				m_abyRawData = m_objImageData.GetData();
+			}
 
-        // ************************************************************************
-        //
-        // 概要   : コンストラクタ.
-        // 引数   : objCodec - コーデック
-        //          objImageData - イメージデータ
-        //          objImage - レンダリングイメージ
-        // 戻り値 : なし
-        //
-        // ------------------------------------------------------------------------
-        public ImageData(ImageCodec objCodec, ImageDataStruct objImageData, Bitmap objImage)
-        {
-            m_objCodec = objCodec;
-            m_objImageData = objImageData;
-            m_objRendered = objImage;
-        }
+			ImageDataStruct objImageData = null;
+			if (m_abyRawData != null) {
+				// Data is set to null around Clone so the copy starts without the encoded bytes,
+				// then restored. The copy then gets the raw bytes.
+				byte[] abyImageData = m_objImageData.GetData();
+				m_objImageData.SetData(null);
+				objImageData = (ImageDataStruct)(m_objImageData.Clone());
+				m_objImageData.SetData(abyImageData);
+				objImageData.SetData(m_abyRawData);
+				objImageData.SetFormat(ImageConst.IMAGE_FORMAT_RAW);
+			}
+			else {
+				// The single-argument Encode ignores the image area, so raw data covers the whole
+				// image.
+				objImageData = m_objCodec.CreateImageEncoder(ImageConst.IMAGE_FORMAT_RAW).Encode(this);
+			}
 
-        // ************************************************************************
-        //
-        // 概要   : イメージデータ構造を取得する
-        // 引数   : なし
-        //
-        // 戻り値 : ImageDataStruct - イメージデータ構造
-        //
-        // ------------------------------------------------------------------------
-        public virtual ImageDataStruct GetImageDataStruct()
-        {
-            // When only a rendered bitmap exists, it is encoded into the target format on first
-            // access and the result is cached in the struct.
-            if ((object)m_objImageData.GetData() == null && m_objRendered != null)
-            {
-                ImageData objData = new ImageData(m_objCodec, GetRawData());
-                BaseImageEncoder objEncoder = m_objCodec.CreateImageEncoder(m_objImageData.GetFormat());
-                ImageDataStruct objEncoded = objEncoder.Encode(objData);
-                m_objImageData.SetData(objEncoded.GetData());
-            }
-            return m_objImageData;
-        }
+			return objImageData;
+		}
 
-        // ************************************************************************
-        //
-        // 概要   : イメージコーデック取得する
-        // 引数   : なし
-        //
-        // 戻り値 : ImageCodec - イメージコーデック
-        //
-        // ------------------------------------------------------------------------
-        public virtual ImageCodec GetImageCodec()
-        {
-            return m_objCodec;
-        }
+		public virtual int GetFormat()
+		{
+			return m_objImageData.GetFormat();
+		}
 
-        // ************************************************************************
-        //
-        // 概要   : 生データ構造を取得する
-        // 引数   : なし
-        //
-        // 戻り値 : 生データ構造 - イメージ構造
-        //
-        // ------------------------------------------------------------------------
-        public virtual ImageDataStruct GetRawData()
-        {
-            // Format 0 is treated as raw, so the stored bytes are used directly as the raw data.
-            if ((object)m_abyRawData == null && m_objImageData.GetFormat() == 0)
-            {
-                m_abyRawData = m_objImageData.GetData();
-            }
+		public virtual int GetColor()
+		{
+			return m_objImageData.GetColor();
+		}
 
-            ImageDataStruct objData = null;
-            if ((object)m_abyRawData != null)
-            {
-                // The data is detached before cloning so the clone does not copy the encoded
-                // bytes, then put back on the original.
-                byte[] abyImageData = m_objImageData.GetData();
-                m_objImageData.SetData(null);
-                objData = (ImageDataStruct)m_objImageData.Clone();
-                m_objImageData.SetData(abyImageData);
-                objData.SetData(m_abyRawData);
-                objData.SetFormat(0);
-            }
-            else
-            {
-                // With no raw bytes available, the format-0 encoder is run on this object.
-                objData = m_objCodec.CreateImageEncoder(0).Encode(this);
-            }
-            return objData;
-        }
+		public virtual int GetXResolution()
+		{
+			return m_objImageData.GetXResolution();
+		}
 
-        // ************************************************************************
-        //
-        // 概要   : フォーマット
-        // 引数   : なし
-        //
-        // 戻り値 : フォーマット
-        //
-        // ------------------------------------------------------------------------
-        public virtual int GetFormat()
-        {
-            return m_objImageData.GetFormat();
-        }
+		public virtual int GetYResolution()
+		{
+			return m_objImageData.GetYResolution();
+		}
 
-        // ************************************************************************
-        //
-        // 概要   : カラー
-        // 引数   : なし
-        //
-        // 戻り値 : カラー
-        //
-        // ------------------------------------------------------------------------
-        public virtual int GetColor()
-        {
-            return m_objImageData.GetColor();
-        }
+		public virtual int GetWidth()
+		{
+			return m_objImageData.GetWidth();
+		}
 
-        // ************************************************************************
-        //
-        // 概要   : 横線の密度 (dpi).
-        // 引数   : なし
-        //
-        // 戻り値 : 横線の密度 (dpi)
-        //
-        // ------------------------------------------------------------------------
-        public virtual int GetXResolution()
-        {
-            return m_objImageData.GetXResolution();
-        }
+		public virtual int GetHeight()
+		{
+			return m_objImageData.GetHeight();
+		}
 
-        // ************************************************************************
-        //
-        // 概要   : 縦線の密度 (dpi)
-        // 引数   : なし
-        //
-        // 戻り値 : 縦線の密度 (dpi)
-        //
-        // ------------------------------------------------------------------------
-        public virtual int GetYResolution()
-        {
-            return m_objImageData.GetYResolution();
-        }
+		public virtual Bitmap GetImage()
+		{
+			if (m_objRendered == null) {
+				// The decoded bitmap is kept. If decoding returns null, it is retried on the next
+				// call.
+				m_objRendered = m_objCodec.CreateImageDecoder(m_objImageData.GetFormat()).Decode(m_objImageData);
+			}
+			return m_objRendered;
+		}
 
-        // ************************************************************************
-        //
-        // 概要   : 幅
-        // 引数   : なし
-        //
-        // 戻り値 : 幅
-        //
-        // ------------------------------------------------------------------------
-        public virtual int GetWidth()
-        {
-            return m_objImageData.GetWidth();
-        }
+		public virtual Rectangle GetImageArea()
+		{
+			return m_objImageArea;
+		}
 
-        // ************************************************************************
-        //
-        // 概要   : 高さ
-        // 引数   : なし
-        //
-        // 戻り値 : 高さ
-        //
-        // ------------------------------------------------------------------------
-        public virtual int GetHeight()
-        {
-            return m_objImageData.GetHeight();
-        }
+		public virtual void SetImageArea(Rectangle objArea)
+		{
+			if (objArea == Rectangle.Empty) {
+				m_objImageArea = Rectangle.Empty;
+				return;
+			}
 
-        // ************************************************************************
-        //
-        // 概要   : レンダリングイメージ取得する
-        // 引数   : なし
-        //
-        // 戻り値 : Bitmap - 
-        //          レンダリングイメージ
-        //
-        // ------------------------------------------------------------------------
-        public virtual Bitmap GetImage()
-        {
-            if ((object)m_objRendered == null)
-            {
-                // Decoded once and cached. Later changes to the struct data do not refresh the
-                // cached bitmap.
-                m_objRendered = m_objCodec.CreateImageDecoder(m_objImageData.GetFormat()).Decode(m_objImageData);
-            }
+			m_objImageArea = new Rectangle(objArea.Location, objArea.Size);
+		}
 
-            return m_objRendered;
-        }
+		public virtual int GetCompressQuality()
+		{
+			return m_iCompressQuality;
+		}
 
-        // ************************************************************************
-        //
-        // 概要   : 切り出すイメージの矩形エリアを取得する.
-        // 引数   : なし
-        //
-        // 戻り値 : 切り出すイメージの矩形エリア
-        //
-        // ------------------------------------------------------------------------
-        public virtual Rectangle GetImageArea()
-        {
-            return m_objImageArea;
-        }
+		public virtual void SetCompressQuality(int iQuality)
+		{
+			// Clamped to 1..100: 0 or less becomes 1, and 150 becomes 100.
+			int iValue = iQuality;
+			if (iValue <= 0) {
+				iValue = 1;
+			}
+			if (100 < iValue) {
+				iValue = 100;
+			}
 
-        // ************************************************************************
-        //
-        // 概要   : 切り出すイメージの矩形エリアを設定します.
-        // 引数   : Rectangle objArea - 切り出すイメージの矩形エリア
-        //
-        // 戻り値 : なし
-        //
-        // ------------------------------------------------------------------------
-        public virtual void SetImageArea(Rectangle objArea)
-        {
-            if (objArea == Rectangle.Empty)
-            {
-                m_objImageArea = Rectangle.Empty;
-            }
-            else
-            {
-                // Stores a fresh rectangle built from the given location and size.
-                m_objImageArea = new Rectangle(objArea.Location, objArea.Size);
-            }
-        }
-
-        // ************************************************************************
-        //
-        // 概要   : 圧縮クオリティを取得する.
-        // 引数   : なし
-        //
-        // 戻り値 : 圧縮クオリティ
-        //
-        // ------------------------------------------------------------------------
-        public virtual int GetCompressQuality()
-        {
-            return m_iCompressQuality;
-        }
-
-        // ************************************************************************
-        //
-        // 概要   : 圧縮クオリティを設定します.
-        // 引数   : int iQuality - 圧縮クオリティ
-        //
-        // 戻り値 : なし
-        //
-        // ------------------------------------------------------------------------
-        public virtual void SetCompressQuality(int iQuality)
-        {
-            // Clamped to the range 1 to 100. For example, 0 becomes 1 and 150 becomes 100.
-            int iValue = iQuality;
-            if (iValue <= 0)
-            {
-                iValue = 1;
-            }
-            if (100 < iValue)
-            {
-                iValue = 100;
-            }
-            m_iCompressQuality = iValue;
-        }
-    }
+			m_iCompressQuality = iValue;
+		}
+	}
 }

@@ -1,339 +1,271 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/ImageHelper.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/ImageHelper.cs).
 using System;
-using System.Runtime.InteropServices;
-using System.Collections;
-using System.Drawing;
-using System.Drawing.Imaging;
+using Bitmap = System.Drawing.Bitmap;
+using Color = System.Drawing.Color;
+using Image = System.Drawing.Image;
+using Marshal = System.Runtime.InteropServices.Marshal;
+using Point = System.Drawing.Point;
+using Rectangle = System.Drawing.Rectangle;
+using Convert = System.Convert;
+using Hashtable = System.Collections.Hashtable;
+using ColorPalette = System.Drawing.Imaging.ColorPalette;
+using PixelFormat = System.Drawing.Imaging.PixelFormat;
+using ImageLockMode = System.Drawing.Imaging.ImageLockMode;
+using BitmapData = System.Drawing.Imaging.BitmapData;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-    /// <summary>
-    /// イメージ処理に関するユーティリティメソッドを実装する
-    /// </summary>
-    public class ImageHelper
-    {
-        #region メンバ変数
+	/// <summary>
+	/// Static helpers for 1bpp and 8bpp indexed bitmaps and their raw pixel rows.
+	/// </summary>
+	public class ImageHelper
+	{
+		protected static Color[] m_aobjGrayColors;
+		protected static Color[] m_aobjMonoColors;
+		protected static Hashtable m_tblGrayColors;
+		protected static Hashtable m_tblMonoColors;
 
-        /// <summary>
-        /// グレースケール色配列
-        /// </summary>
-        protected static Color[] m_aobjGrayColors;
-        /// <summary>
-        /// 白黒色配列
-        /// </summary>
-        protected static Color[] m_aobjMonoColors;
-        /// <summary>
-        /// グレースケール色テーブル
-        /// </summary>
-        protected static Hashtable m_tblGrayColors;
-        /// <summary>
-        /// 白黒色テーブル
-        /// </summary>
-        protected static Hashtable m_tblMonoColors;
-
-        #endregion
-        #region モジュールコンストラクタ
-
-        /// <summary>
-        /// モジュールコンストラクタ
-        /// </summary>
-        static ImageHelper()
+		/// <summary>
+		/// Builds the 256-level gray palette and the two-entry mono palette, plus reverse maps from
+		/// colour to index used when re-packing pixels.
+		/// </summary>
+		static ImageHelper()
         {
-            // Grayscale
-            m_aobjGrayColors = new Color[256];
-            // Colour-to-index tables for reading pixels back. Lookups match only colours with the
-            // same ARGB values built through FromArgb.
-            m_tblGrayColors = new Hashtable();
-            for (int i = 0; i < 256; ++ i)
-            {
-                m_aobjGrayColors[i] = Color.FromArgb(i, i, i);
-                m_tblGrayColors.Add(m_aobjGrayColors[i], i);
-            }
-
-            // Mono
-            m_aobjMonoColors = new Color[2];
-            // Index 0 is white and index 1 is black, as in the bit values used by the scanner
-            // code.
-            m_aobjMonoColors[0] = Color.FromArgb(255, Color.White);
-            m_aobjMonoColors[1] = Color.FromArgb(255, Color.Black);
-            m_tblMonoColors = new Hashtable();
-            m_tblMonoColors.Add(m_aobjMonoColors[0], 0);
-            m_tblMonoColors.Add(m_aobjMonoColors[1], 1);
+        	m_aobjGrayColors = new Color[256];
+        	m_tblGrayColors = new Hashtable();
+        	for (int x = 0; x < 256; x++) {
+        		m_aobjGrayColors[x] = Color.FromArgb(x, x, x);
+        		m_tblGrayColors.Add(m_aobjGrayColors[x], x);
+        	}
+        	m_aobjMonoColors = new Color[2];
+        	// Index 0 is white and index 1 is black, so a set bit in packed data means black.
+        	m_aobjMonoColors[0] = Color.FromArgb(255, Color.White);
+        	m_aobjMonoColors[1] = Color.FromArgb(255, Color.Black);
+        	m_tblMonoColors = new Hashtable();
+        	m_tblMonoColors.Add(m_aobjMonoColors[0], 0);
+        	m_tblMonoColors.Add(m_aobjMonoColors[1], 1);
         }
-        #endregion
 
-        #region コンストラクタ
-
-        /// <summary>
-        /// コンストラクタ
-        /// </summary>
         protected ImageHelper()
         {
         }
-        #endregion
-		
-        #region 静的メソッド
 
-        /// <summary>
-        /// グレイスケールのカラーパレットを取得する
-        /// </summary>
-        /// <param name="objPalette">カラーパレット</param>
         public static void GetGrayscalePalette(ColorPalette objPalette)
         {
-            CopyPalette(m_aobjGrayColors, objPalette.Entries);
+			CopyPalette(m_aobjGrayColors, objPalette.Entries);
         }
 
-
-        /// <summary>
-        /// 白黒のカラーパレットを取得する
-        /// </summary>
-        /// <param name="objPalette">カラーパレット</param>
         public static void GetMonoPalette(ColorPalette objPalette)
         {
-            CopyPalette(m_aobjMonoColors, objPalette.Entries);
+			CopyPalette(m_aobjMonoColors, objPalette.Entries);
         }
 
         /// <summary>
-        /// カラーパレットをコピーする
+        /// Copies only as many entries as both arrays hold, forcing alpha to 255.
         /// </summary>
-        /// <param name="aobjSourse">コピー元</param>
-        /// <param name="abojDest">コピー先</param>
         protected static void CopyPalette(Color[] aobjSourse, Color[] abojDest)
         {
-            // Copies only as many entries as both palettes hold, and forces each colour to be
-            // opaque.
-            int cnt = aobjSourse.Length;
-            if (abojDest.Length < cnt)
-                cnt = abojDest.Length;
-
-            for (int i = 0; i < cnt; ++ i)
-            {
-				abojDest[i] = Color.FromArgb( 255, aobjSourse[i] );
-            }
+        	int iCount = aobjSourse.Length;
+        	if (abojDest.Length < iCount) {
+        		iCount = abojDest.Length;
+        	}
+        	for (int i = 0; i < iCount; i++) {
+        		abojDest[i] = Color.FromArgb(255, aobjSourse[i]);
+        	}
         }
 
-        /// <summary>
-        /// 画像をリサイズする
-        /// </summary>
-        /// <param name="objImage">リサイズするイメージへのポインタ</param>
-        /// <param name="iWidth">新しい幅ピクセル数</param>
-        /// <param name="iHeight">新しい高さ(ピクセル数)</param>
-        /// <returns>原寸に比例した大きさの新規イメージ</returns>
         public static Bitmap ResizeImage(Bitmap objImage, int iWidth, int iHeight)
         {
-            // The scaled temporary bitmap is read as 4 bytes per pixel in B, G, R, A order and
-            // mapped back to palette indexes.
-            Bitmap objTemp = new Bitmap(objImage, iWidth, iHeight);
-            Bitmap objResult = new Bitmap(iWidth, iHeight, objImage.PixelFormat);
-            ColorPalette pl = objImage.Palette;
-            objResult.Palette = pl;
+        	// The scratch copy is a 32-bit-per-pixel bitmap, which the loop below reads as four
+        	// bytes per pixel in B, G, R, A order.
+        	Bitmap objScratch = new Bitmap(objImage, iWidth, iHeight);
 
-            int dstRowLen = GetRasterRowLength(iWidth, objImage.PixelFormat);
-            byte[] pDstImg = new byte[dstRowLen * iHeight];
-            int col = 0;
-            int row = 0;
-            byte workBits = 0;
-            int offsetDst = 0;
-            int offsetSrc = 0;
-            Color c = Color.Empty;
-        
-            BitmapData srcImageData = objTemp.LockBits(new Rectangle(Point.Empty, objTemp.Size), 
-            	ImageLockMode.ReadOnly, objTemp.PixelFormat);
-            byte[] pSrcImg = new byte[srcImageData.Stride * iHeight];
-            Marshal.Copy(srcImageData.Scan0, pSrcImg, 0, pSrcImg.Length);
-            // The stride counts bytes, so the column loop steps by 4 for each pixel.
-            int srcWidth = srcImageData.Stride;
+            Bitmap objDest = new Bitmap(iWidth, iHeight, objImage.PixelFormat);
+            ColorPalette objPalette = ((Image) objImage).Palette;
+            objDest.Palette = objPalette;
 
-            for (row = 0; row < iHeight; ++ row)
-            {
-                if (workBits <= 4)                              // 下位ビットが整理できているか
-                {
-                    pDstImg[offsetDst] = Convert.ToByte((pDstImg[offsetDst] << 4));   // 下位ビットを整理するための暫定処理
-                }
-                workBits = 0;
-                offsetDst = (row * dstRowLen);
+			// Rows are packed with no padding here; the destination stride is applied during the
+			// final copy.
+			int iRowLength = GetRasterRowLength(iWidth, objImage.PixelFormat);
+        	byte[] abyData = new byte[iRowLength * iHeight];
+			int x;
+			int y = 0;
+        	byte byPos = 0;
+			int iIndex = 0;
+			int iDataIndex = 0;
+			Color objColor = Color.Empty;
 
-                for (col = 0; col < srcWidth; col += 4)
-                {
-                    c = Color.FromArgb(pSrcImg[offsetSrc + 3], pSrcImg[offsetSrc + 2],
-                        pSrcImg[offsetSrc + 1], pSrcImg[offsetSrc]);
-                    if (objImage.PixelFormat == PixelFormat.Format1bppIndexed)
-                    {
-                        // Mono bits are placed starting from the low bit of each byte.
-                        pDstImg[offsetDst] |= Convert.ToByte(Convert.ToByte(m_tblMonoColors[c]) << workBits);
-                        ++ workBits;
+        	BitmapData objCopySrc = objScratch.LockBits(new Rectangle(Point.Empty, objScratch.Size), ImageLockMode.ReadOnly, objScratch.PixelFormat);
+			byte[] abyCopySrc = new byte[objCopySrc.Stride * iHeight];
+			Marshal.Copy(objCopySrc.Scan0, abyCopySrc, 0, abyCopySrc.Length);
+        	
+			int iStride = objCopySrc.Stride;
+        	for (y = 0; y < iHeight; y++) {
+				// Shifts the last byte written in the previous row left by four when it held at
+				// most four pixels.
+				if (byPos <= 4) {
+					abyData[iDataIndex] = Convert.ToByte(abyData[iDataIndex] << 4);
+				}
+        		byPos = 0;
+				iDataIndex = y * iRowLength;
+        		// Steps over the whole stride in four-byte pixels, so any row padding is read as
+        		// pixels too.
+        		for (x = 0; x < iStride; x += 4) {
+        			objColor = Color.FromArgb(abyCopySrc[iIndex+3], abyCopySrc[iIndex+2], abyCopySrc[iIndex+1], abyCopySrc[iIndex]);
+        			if(objImage.PixelFormat == PixelFormat.Format1bppIndexed) {
+        				// Looks up the exact colour in the mono table; a colour that is neither
+        				// pure white nor pure black has no entry and the lookup gives null. The
+        				// bit goes in at position byPos counting from the low bit.
+        				abyData[iDataIndex] |= Convert.ToByte(Convert.ToByte(m_tblMonoColors[objColor]) << byPos);
+        				byPos++;
+        				if(byPos >= 8) {
+        					byPos = 0;
+        					iDataIndex++;
+        				}
+        			} else {
+        				// Same exact-match lookup in the gray table, one byte per pixel.
+        				abyData[iDataIndex] = Convert.ToByte(m_tblGrayColors[objColor]);
+        				iDataIndex++;
+        			}
+        			iIndex += 4;
+        		}
+        	}
+        	objScratch.UnlockBits(objCopySrc);
 
-                        if (workBits >= 8)                  // もし、下位ビットに１バイト分データを設定し終えていたら
-                        {
-                            workBits = 0;
-                            ++ offsetDst;
-                        }
-                    }
-                    else
-                    {
-                        pDstImg[offsetDst] = Convert.ToByte(m_tblGrayColors[c]);
-                        ++ offsetDst;
-                    }
-                
-                    offsetSrc += 4;
-                }
-            } // end for height
+        	BitmapData objCopyDest = objDest.LockBits(new Rectangle(Point.Empty, objDest.Size), ImageLockMode.WriteOnly, objDest.PixelFormat);
+        	// ToInt32 limits these pointers to 32-bit addresses.
+        	IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt32());
+        	y = 0;
+        	iIndex = 0;
+        	while (y < iHeight) {
+        		// Copies one packed row into each destination row, skipping the stride padding.
+        		Marshal.Copy(abyData, iIndex, objPtr, iRowLength);
+        		objPtr = new IntPtr(objPtr.ToInt32() + objCopyDest.Stride);
+        		y++;
+        		iIndex += iRowLength;
+        	}
+        	objDest.UnlockBits(objCopyDest);
 
-            objTemp.UnlockBits(srcImageData);
-
-         
-
-            BitmapData dstImageData = objResult.LockBits(new Rectangle(Point.Empty, 
-            	objResult.Size), ImageLockMode.WriteOnly, objResult.PixelFormat);
-            IntPtr pDstRaster32 = new IntPtr(dstImageData.Scan0.ToInt32());
-            for (row = 0, offsetDst = 0; row < iHeight; ++ row)
-            {
-                // Rows are copied one at a time so the stride padding of the target is skipped.
-                Marshal.Copy(pDstImg, offsetDst, pDstRaster32, dstRowLen);
-                pDstRaster32 = new IntPtr(pDstRaster32.ToInt32() + dstImageData.Stride);
-                offsetDst += dstRowLen;
-            }
-
-            objResult.UnlockBits(dstImageData);
-            return objResult;
+        	return objDest;
         }
 
-        /// <summary>
-        /// 画像をクリッピングする
-        /// </summary>
-        /// <param name="objImage">クリッピングするイメージへのポインタ</param>
-        /// <param name="objRect">クリッピングする矩形領域</param>
-        /// <returns>クリッピング後の画像</returns>
         public static Bitmap ClipImage(Bitmap objImage, Rectangle objRect)
         {
-            Bitmap objResult = new Bitmap(objRect.Width, objRect.Height, objImage.PixelFormat);
+        	// New bitmap keeps the source format, palette and resolution, with the rectangle's
+        	// size.
+        	Bitmap rCanvas = new Bitmap(objRect.Width, objRect.Height, objImage.PixelFormat);
+			if (((Image) objImage).Palette.Entries.Length != 0)
+			{
+				ColorPalette objPalette = ((Image) rCanvas).Palette;
+				CopyPalette(((Image) objImage).Palette.Entries, objPalette.Entries);
+				((Image) rCanvas).Palette = objPalette;
+			}
+			
+			byte[] abyData = GetRasterData(objImage, objRect);
 
-            // カラーパレットをコピー
-            if (objImage.Palette.Entries.Length > 0)
-            {
-                ColorPalette objPalette = objResult.Palette;
-                CopyPalette(objImage.Palette.Entries, objPalette.Entries);
-                objResult.Palette = objPalette;
-            }
+			BitmapData objCopyDest = rCanvas.LockBits(new Rectangle(Point.Empty, rCanvas.Size), ImageLockMode.WriteOnly, rCanvas.PixelFormat);
+			// Must match the row length GetRasterData used, or rows would shift.
+			int iRowLength = GetRasterRowLength(objRect.Width, rCanvas.PixelFormat);
+			IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt32());
+			{
+				int y = 0;
+				{
+					int iIndex = 0;
+					while (y < objCopyDest.Height) {
+						Marshal.Copy(abyData, iIndex, objPtr, iRowLength);
+						objPtr = new IntPtr(objPtr.ToInt32() + objCopyDest.Stride);
+						y++;
+						iIndex += iRowLength;
+					}
+					rCanvas.UnlockBits(objCopyDest);
 
-            byte[] abyData = GetRasterData(objImage, objRect);
+					rCanvas.SetResolution(((Image)objImage).HorizontalResolution, ((Image)objImage).VerticalResolution);
 
-            BitmapData objSrc = objResult.LockBits(new Rectangle(Point.Empty, 
-            	objResult.Size), ImageLockMode.WriteOnly, objResult.PixelFormat);
-            int iLength = GetRasterRowLength(objRect.Width, objResult.PixelFormat);
-            IntPtr ptr = new IntPtr(objSrc.Scan0.ToInt32());
-            for (int row = 0, offset = 0; row < objSrc.Height; ++ row)
-            {
-                Marshal.Copy(abyData, offset, ptr, iLength);
-                ptr = new IntPtr(ptr.ToInt32() + objSrc.Stride);
-                offset += iLength;
-            }
-
-            objResult.UnlockBits(objSrc);
-            // The resolution is kept so the physical size of the clip is kept too.
-            objResult.SetResolution(objImage.HorizontalResolution, objImage.VerticalResolution);
-            return objResult;
+					return rCanvas;
+				}
+			}
         }
 
         /// <summary>
-        /// 画像に指定されたデータを書き込む
+        /// abyData must hold objRect.Height packed rows of GetRasterRowLength bytes each.
         /// </summary>
-        /// <param name="objImage">書き込む画像へのポインタ</param>
-        /// <param name="objRect">書き込む矩形領域</param>
-        /// <param name="abyData">書き込むデータ</param>
         public static void DrawImage(Bitmap objImage, Rectangle objRect, byte[] abyData)
         {
-            // Get image data
-            BitmapData objSrc = objImage.LockBits(objRect, ImageLockMode.WriteOnly, objImage.PixelFormat);
+        	BitmapData objCopyDest = objImage.LockBits(objRect, ImageLockMode.WriteOnly, objImage.PixelFormat);
+        	int iRowLength = GetRasterRowLength(objRect.Width, objImage.PixelFormat);
+        	int iRasterLength = iRowLength * objRect.Height;
 
-            int l1 = GetRasterRowLength(objRect.Width, objImage.PixelFormat);
-            int l2 = l1 * objRect.Height;
+			// Compares width in pixels with stride in bytes; equal only for 8bpp rows with no
+			// padding, which allows one bulk copy.
+			if (objRect.Width != objCopyDest.Stride) {
+				IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt32());
+				{
+					int y = 0;
+					{
+						int iIndex = 0;
+						while (y < objCopyDest.Height) {
+							if (y >= objRect.Height) {
+								break;
+							}
+							Marshal.Copy(abyData, iIndex, objPtr, iRowLength);
+							objPtr = new IntPtr(objPtr.ToInt32() + objCopyDest.Stride);
+							y++;
+							iIndex += iRowLength;
+						}
+					}
 
-            // When the stride equals the width there is no row padding, so one block copy is
-            // enough. Otherwise rows are copied one by one.
-            if (objRect.Width != objSrc.Stride)
-            {
-                IntPtr ptr32 = new IntPtr(objSrc.Scan0.ToInt32());
+				}
+			} else {
+				Marshal.Copy(abyData, 0, objCopyDest.Scan0, iRasterLength);
+			}
 
-                int l3 = 0; 
-                int l4 = 0; 
-                while (l3 < objSrc.Height) 
-                { 
-                    if (l3 >= objRect.Height) 
-                    { 
-                        break; 
-                    } 
-                    Marshal.Copy(abyData, l4, ptr32, l1); 
-                    ptr32 = new IntPtr(ptr32.ToInt32() + objSrc.Stride); 
-                    ++ l3; 
-                    l4 += l1; 
-                }
-            }
-            else
-            {
-                Marshal.Copy(abyData, 0, objSrc.Scan0, l2);
-            }
-
-            objImage.UnlockBits(objSrc);
+			objImage.UnlockBits(objCopyDest);
         }
 
+		/// <summary>
+		/// Returns the rectangle's pixels as packed rows with stride padding removed.
+		/// </summary>
+		public static byte[] GetRasterData(Bitmap objImage, Rectangle objRect)
+		{
+			BitmapData objCopySrc = objImage.LockBits(objRect, ImageLockMode.ReadOnly, objImage.PixelFormat);
+			int iRowLength = GetRasterRowLength(objRect.Width, objImage.PixelFormat);
+			byte[] abyData = new byte[iRowLength * objRect.Height];
+			// Same width-versus-stride test as DrawImage; otherwise rows are copied one at a time.
+			if (objRect.Width != objCopySrc.Stride) {
+				IntPtr objPtr = new IntPtr(objCopySrc.Scan0.ToInt32());
+				{
+					int y = 0;
+					{
+						int iIndex = 0;
+						while (y < objCopySrc.Height) {
+							if (y >= objRect.Height) {
+								break;
+							}
+							Marshal.Copy(objPtr, abyData, iIndex, iRowLength);
+							objPtr = new IntPtr(objPtr.ToInt32() + objCopySrc.Stride);
+							y++;
+							iIndex += iRowLength;
+						}
+					}
+				}
+			} else {
+				Marshal.Copy(objCopySrc.Scan0, abyData, 0, abyData.Length);
+			}
+			objImage.UnlockBits(objCopySrc);
+			return abyData;
+		}
 
-        /// <summary>
-        /// 画像から、指定された矩形のラスターデータを取得する
-        /// </summary>
-        /// <param name="objImage">ラスターデータを取得する画像へのポインタ</param>
-        /// <param name="objRect">取得するラスターデータの矩形領域</param>
-        /// <returns>取得したラスターデータ</returns>
-        public static byte[] GetRasterData(Bitmap objImage, Rectangle objRect)
-        {
-            // Get image data
-            BitmapData objSrc = objImage.LockBits(objRect, ImageLockMode.ReadOnly, objImage.PixelFormat);
-
-            int iLength = GetRasterRowLength(objRect.Width, objImage.PixelFormat);
-            byte[] abyData = new byte[iLength * objRect.Height];
-            // The returned data has no row padding: each row takes exactly GetRasterRowLength
-            // bytes.
-            if (objRect.Width != objSrc.Stride)
-            {
-                IntPtr ptr = new IntPtr(objSrc.Scan0.ToInt32());
-                for (int row = 0, offset = 0; row < objSrc.Height; ++ row)
-                {
-                    if (row >= objRect.Height)
-                        break;
-
-                    Marshal.Copy(ptr, abyData, offset, iLength);
-                    ptr = new IntPtr(ptr.ToInt32() + objSrc.Stride);
-                    offset += iLength;
-                }
-            }
-            else
-            {
-                Marshal.Copy(objSrc.Scan0, abyData, 0, abyData.Length);
-            }
-
-            objImage.UnlockBits(objSrc);
-            return abyData;
-        }
-
-        /// <summary>
-        /// イメージの各ラスター行のバイト数を取得する
-        /// </summary>
-        /// <param name="iWidth">イメージラスターの幅（ピクセル）</param>
-        /// <param name="objPixelFormat">ピクセルフォーマット</param>
-        /// <returns>バイト数</returns>
-        public static int GetRasterRowLength(int iWidth, PixelFormat objPixelFormat)
-        {
-            int iLength = iWidth;
-            // At 1 bit per pixel the row is rounded up to whole bytes. For example, width 13 gives
-            // 2. Every other format is counted as one byte per pixel.
-            if (objPixelFormat == PixelFormat.Format1bppIndexed)
-            {
-                // 8ビットの境界線を揃える
-                iLength = (iLength + 7) / 8;
-            }
-
-            return iLength;
-        }
-        #endregion
+		/// <summary>
+		/// Bytes per packed row: 1bpp rounds up to whole bytes, e.g. width 100 gives 13; all other
+		/// formats count one byte per pixel.
+		/// </summary>
+		public static int GetRasterRowLength(int iWidth, PixelFormat objPixelFormat)
+		{
+			int iRowLength = iWidth;
+			if (objPixelFormat == PixelFormat.Format1bppIndexed) {
+				iRowLength = (iRowLength + 7) / 8;
+			}
+			return iRowLength;
+		}
     }
 }

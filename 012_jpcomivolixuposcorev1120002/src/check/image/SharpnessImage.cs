@@ -1,189 +1,203 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/SharpnessImage.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/SharpnessImage.cs).
 using System;
 using System.Drawing;
-using jp.co.mivolix.upos.core.v1_12_0002;
-using jp.co.mivolix.upos.core.v1_12_0002.check.image;
-namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
-{
-	/// <summary> 
-	/// Sharpens scanned images
-	/// </summary>
-	public class SharpnessImage:CommonComponent, BaseSharpnessImage
-	{
-		/// <summary>
-		/// Applied only on the monochrome path: pixels darker than this become 0 and are not
-		/// filtered.
-		/// </summary>
-		protected int m_iBlackThreshold = 30;
-		/// <summary>
-		/// Applied only on the monochrome path: pixels brighter than this become 255 and are not
-		/// filtered.
-		/// </summary>
-		protected int m_iWhiteThreshold = 180;
-		/// <summary>
-		/// A filtered value at or above this gives a white bit (0); below it gives a black bit (1).
-		/// </summary>
-		protected int m_iThreshold = 15;
+using jp.co.mivolix.uposcommon;
+namespace jp.co.mivolix.upos.core.v1_12_0002.check.image {
+	
+	
+	/// <summary> シャープネス処理を行うクラス。</summary>
+	public class SharpnessImage:CommonComponent, BaseSharpnessImage {
 		
-		/// <summary>
-		/// Only the half size is used. SharpnessPixel samples the pixels this many steps away, not
-		/// a full square matrix.
-		/// </summary>
-		protected int m_iMatrixSize = 9;
-		protected int m_iHalfMatrix = 4;
-		
-		protected float m_fCenter = 3.0f;
-		protected float m_fBorder =   - 0.5f;
-		
+		/// <summary> 画像変換設定情報</summary>
 		protected SharpnessConfigStruct m_objConfig;
+		/// <summary> ゼロ埋め込み用配列</summary>
 		protected byte[] m_abyZeroArray;
+		/// <summary> 上下左右空白拡張無視配列</summary>
 		protected byte[] m_abyOrgImage;
+		/// <summary> 上下左右空白拡張配列</summary>
 		protected static byte[][] m_abyBaseImage;
+		/// <summary> ソルトペッパー用配列</summary>
 		protected byte[][] m_abySaltPapper;
+		/// <summary> 処理用2次元配列</summary>
 		protected byte[][] m_abyNewImage;
-		
+		/// <summary> 元画像の幅</summary>
 		protected int m_iOrgImageWidth;
+		/// <summary> 元画像の高さ</summary>
 		protected int m_iOrgImageHeight;
-		
+		/// <summary> ベース画像の幅</summary>
 		protected int m_iBaseImageWidth;
+		/// <summary> ベース画像の高さ</summary>
 		protected int m_iBaseImageHeight;
-		
+		/// <summary> 切り取り開始箇所（X方向）</summary>
 		protected int m_iCropStartOffsetX;
+		/// <summary> 切り取り開始箇所（Y方向）</summary>
 		protected int m_iCropStartOffsetY;
+		/// <summary> 切り取り画像の長さ</summary>
 		protected int m_iCropLengthX;
+		/// <summary> シャープネス実行画像の高さ</summary>
 		protected int m_iCropLengthY;
 		
 		/// <summary>
-		/// The padded work buffer is static, so every instance shares it. Two sharpenings must not
-		/// run at once.
+		/// The padded work buffer is static, so every SharpnessImage instance shares it. 1848 is
+		/// 1840 plus 4 rows and columns of padding on each side.
 		/// </summary>
 		static SharpnessImage()
 		{
-			// For example, 1840 result columns plus a 4-pixel pad on each side (half matrix 4) fit
-			// in 1848.
-			int iMaxImageSize = 1848;
-			m_abyBaseImage = new byte[iMaxImageSize][];
-			for (int iCount = 0; iCount < iMaxImageSize; iCount++)
-				m_abyBaseImage[iCount] = new byte[iMaxImageSize];
+			int iArrayLength = 1848;
+			m_abyBaseImage = new byte[iArrayLength][];
+			for (int i = 0; i < iArrayLength; i++)
+			{
+				m_abyBaseImage[i] = new byte[iArrayLength];
+			}
 		}
+		/// <summary> 黒閾値</summary>
+		protected int m_iBlackThreshold = 30;
+		/// <summary> 白閾値</summary>
+		protected int m_iWhiteThreshold = 180;
+		/// <summary> 白黒閾値</summary>
+		protected int m_iThreshold = 15;
+		/// <summary> 変換用マトリックスサイズ</summary>
+		protected int m_iMatrixSize = 9;
+		/// <summary> 変換用マトリックスサイズの半分(m_iMatrixSize / 2)</summary>
+		protected int m_iHalfMatrix = 4;
+		/// <summary> 中心の重み付け</summary>
+		protected float m_fCenter = 3.0f;
+		/// <summary> 枠線の重み付け</summary>
+		protected float m_fBorder = - 0.5f;
 		
+		/// <summary> コンストラクタ(SharpnessImage)
+		/// 
+		/// コンストラクタ
+		/// </summary>
 		public SharpnessImage(ImageComponentFactory objFactory):base(objFactory)
 		{
-			// Results are limited to 1840 rows by 1840 columns. A larger crop, or a larger half
-			// matrix, runs past these buffers.
+			// This limits the cropped width and height to 1840. Larger areas go past these rows.
 			m_abyNewImage = new byte[1840][];
-			for (int iCount = 0; iCount < 1840; iCount++)
-				m_abyNewImage[iCount] = new byte[1840];
-			
+			for (int i = 0; i < 1840; i++)
+			{
+				m_abyNewImage[i] = new byte[1840];
+			}
 			m_objConfig = new SharpnessConfigStruct();
 		}
 		
-		/// <summary> 
-		/// Sharpens the image
+		/// <summary> シャープネスを実行する。
+		/// 
 		/// </summary>
-		/// <param name="objImage">Image to sharpen</param>
-		/// <param name="iColor">Color of the result</param>
+		/// <param name="objImage">シャープネスを実行する画像</param>
+		/// <param name="iColor">画像の色</param>
+		/// <returns>シャープネスを実行した画像</returns>
 		public virtual ImageData ExecuteShapness(ImageData objImage, int iColor)
 		{
+			
+			// 引数チェック
 			if (objImage == null)
 			{
 				return null;
 			}
-
-			// Only grayscale input is filtered. Any other input is returned unchanged, whatever
-			// iColor asks for.
-			if (objImage.GetColor() != CheckScannerConst.SCN_COLOR_GRAYSCALE)
+			// シャープネスは白黒２階調の場合は実施しない。
+			if (objImage.GetColor() != 2)
 			{
 				return objImage;
 			}
 			
+			// コンストラクタで初期化ができないため、ここで設定を反映させる。
 			m_iMatrixSize = m_objConfig.GetMatrixSize();
-			// For example, a matrix size of 9 gives a half size of 4, which is also the pad width
-			// and the sample distance.
+			// The half size must keep the crop plus 2 × half within 1848 so the padded image fits
+			// the static buffer.
 			m_iHalfMatrix = m_iMatrixSize / 2;
-			
 			m_fCenter = m_objConfig.GetCenterWeight();
 			m_fBorder = m_objConfig.GetBorderWeight();
 			m_iBlackThreshold = m_objConfig.GetBlackThreshold();
 			m_iWhiteThreshold = m_objConfig.GetWhiteThreshold();
 			m_iThreshold = m_objConfig.GetBiTonalThreshold();
 			
-			ImageData ReturnImageData = null;
+			// 実施判定
+			ImageData objTmp = null;
+			// iColor is the target colour: 1 thresholds the result to a 1bpp packed image, 2 keeps
+			// 8-bit grayscale. Any other value returns the input.
 			switch (iColor)
 			{
-				case CheckScannerConst.SCN_COLOR_MONOCHROME: 
-					ReturnImageData = SharpnessMono(objImage);
+				
+				case 1: 
+					objTmp = SharpnessMono(objImage);
 					break;
 				
-				case CheckScannerConst.SCN_COLOR_GRAYSCALE: 
-					ReturnImageData = SharpnessGrayScale(objImage);
+				case 2: 
+					objTmp = SharpnessGrayScale(objImage);
 					break;
 				
 				default: 
-					ReturnImageData = objImage;
+					objTmp = objImage;
 					break;
+				
 			}
-			
-			return ReturnImageData;
-
+			return objTmp;
 		}
 		
-		/// <summary> 
-		/// Sharpens the image into a grayscale image
+		/// <summary> グレースケールの画像をシャープネス処理する。
+		/// 
 		/// </summary>
-		/// <param name="objImage">Image to sharpen</param>
+		/// <param name="objImage">画像データ</param>
+		/// <returns>シャープネス後の画像データ</returns>
 		protected virtual ImageData SharpnessGrayScale(ImageData objImage)
 		{
-			// The order matters: the crop fields set here size the padded buffer, and the filter
-			// reads that buffer.
+			
 			InitImageInfo(objImage);
+			
 			CreateBaseImageArray();
-			byte[] byImageData = CreateSharpImageGrayscale();
-			ImageDataStruct objImageData = objImage.GetImageDataStruct();
-			objImageData.SetData(byImageData);
-			// The result is raw, uncompressed data sized to the crop, not to the original scan.
-			objImageData.SetFormat(0);
-			objImageData.SetColor(CheckScannerConst.SCN_COLOR_GRAYSCALE);
-			objImageData.SetWidth(m_iCropLengthX);
-			objImageData.SetHeight(m_iCropLengthY);
-			ImageData NewImage = new ImageData(objImage.GetImageCodec(), objImageData);
-			return NewImage;
+			
+			byte[] abyNewImage = CreateSharpImageGrayscale();
+			
+			ImageDataStruct objRawImageData = objImage.GetImageDataStruct();
+			objRawImageData.SetData(abyNewImage);
+			// Format 0 marks the result as raw pixel data rather than an encoded file. Width and
+			// height become the cropped size.
+			objRawImageData.SetFormat(0);
+			objRawImageData.SetColor(2);
+			objRawImageData.SetWidth(m_iCropLengthX);
+			objRawImageData.SetHeight(m_iCropLengthY);
+			
+			return new ImageData(objImage.GetImageCodec(), objRawImageData);
 		}
 		
-		/// <summary> 
-		/// Sharpens the image into a monochrome image
+		/// <summary> モノクロの画像をシャープネス処理する。
+		/// 
 		/// </summary>
-		/// <param name="objImage">Image to sharpen</param>
+		/// <param name="objImage">画像データ</param>
+		/// <returns>シャープネス後の画像データ</returns>
 		protected virtual ImageData SharpnessMono(ImageData objImage)
 		{
 			
 			InitImageInfo(objImage);
+			
 			CreateBaseImageArray();
 			
-			byte[] byImageData = CreateSharpImageMono();
-			ImageDataStruct objImageData = objImage.GetImageDataStruct();
-			objImageData.SetData(byImageData);
-			objImageData.SetFormat(0);
-			objImageData.SetColor(CheckScannerConst.SCN_COLOR_MONOCHROME);
-			objImageData.SetWidth(m_iCropLengthX);
-			objImageData.SetHeight(m_iCropLengthY);
-			ImageData NewImage = new ImageData(objImage.GetImageCodec(), objImageData);
-			return NewImage;
+			byte[] abyNewImage = CreateSharpImageMono();
+			
+			ImageDataStruct objRawImageData = objImage.GetImageDataStruct();
+			objRawImageData.SetData(abyNewImage);
+			objRawImageData.SetFormat(0);
+			objRawImageData.SetColor(1);
+			objRawImageData.SetWidth(m_iCropLengthX);
+			objRawImageData.SetHeight(m_iCropLengthY);
+			
+			return new ImageData(objImage.GetImageCodec(), objRawImageData);
 		}
 		
-		/// <summary> 
-		/// Initializes the image information needed for sharpening
+		/// <summary> 処理に関する情報を初期化する。
+		/// 
 		/// </summary>
-		/// <param name="objImage">Image to sharpen</param>
+		/// <param name="objImage"></param>
 		protected virtual void  InitImageInfo(ImageData objImage)
 		{
-			System.Drawing.Rectangle objImageArea = objImage.GetImageArea();
+			
+			Rectangle objImageArea = objImage.GetImageArea();
 			ImageDataStruct objRawData = objImage.GetRawData();
 			
 			m_iOrgImageWidth = objRawData.GetWidth();
 			m_iOrgImageHeight = objRawData.GetHeight();
 			
-			// An empty area means no crop, so the whole raw image is used.
+			// An empty area means the whole image starting at (0,0).
 			if (objImageArea != Rectangle.Empty)
 			{
 				m_iCropStartOffsetX = objImageArea.X;
@@ -198,343 +212,329 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 				m_iCropLengthX = m_iOrgImageWidth;
 				m_iCropLengthY = m_iOrgImageHeight;
 			}
+			
+			// One byte per pixel is assumed, row stride equal to the original width.
 			m_abyOrgImage = objRawData.GetData();
 		}
 		
-		/// <summary> 
-		/// Creates the padded base image used for sharpening
+		/// <summary> シャープネス処理のためにベース画像を生成する。
+		/// 
 		/// </summary>
 		protected virtual void  CreateBaseImageArray()
 		{
-			// The pad keeps neighbour reads in range at the crop edges. For example, a crop width
-			// of 100 with half size 4 gives a width of 108.
-			m_iBaseImageWidth = m_iCropLengthX + m_iHalfMatrix * 2;
-			m_iBaseImageHeight = m_iCropLengthY + m_iHalfMatrix * 2;
+			
+			// ベースとなる配列を生成
+			m_iBaseImageWidth = (m_iCropLengthX + m_iHalfMatrix * 2);
+			m_iBaseImageHeight = (m_iCropLengthY + m_iHalfMatrix * 2);
 			
 			if (m_abyZeroArray == null)
+			{
 				m_abyZeroArray = new byte[1848];
-			int iCount;
-			// Rows are zeroed first because the buffer is shared and reused. Pixels outside the
-			// source then read as black (0).
-			for (iCount = 0; iCount < m_iBaseImageHeight; iCount++)
-				System.Array.Copy(m_abyZeroArray, 0, m_abyBaseImage[iCount], 0, m_iBaseImageWidth);
+			}
 			
-			int iStartNewX = m_iHalfMatrix - m_iCropStartOffsetX;
-			int iStartNewY = m_iHalfMatrix - m_iCropStartOffsetY;
+			// Lengthの半分移動
+			for (int iTmp = 0; iTmp < m_iBaseImageHeight; iTmp++)
+			{
+				Array.Copy(m_abyZeroArray, 0, m_abyBaseImage[iTmp], 0, m_iBaseImageWidth);
+			}
 			
-			int iStartOrgX = 0;
-			int iStartOrgY = 0;
-			
-			// If the crop starts farther in than the pad, the copy starts half-size pixels before
-			// the crop, so edge neighbours are real pixels. For example, offset 10 and half size 4
-			// give a source start of 6 and a target start of 0.
+			// The original is copied so that the crop's top-left lands at (half, half). Example:
+			// half 1 and offset 0 give destination 1, source 0. Offset 10 gives destination 0,
+			// source 9, so real neighbour pixels fill the border instead of zeros.
+			int iDstX = m_iHalfMatrix - m_iCropStartOffsetX;
+			int iDstY = m_iHalfMatrix - m_iCropStartOffsetY;
+			int iSrcX = 0;
+			int iSrcY = 0;
 			if (m_iCropStartOffsetX > m_iHalfMatrix)
 			{
-				iStartNewX = 0;
+				iDstX = 0;
 			}
-			
 			if (m_iCropStartOffsetY > m_iHalfMatrix)
 			{
-				iStartNewY = 0;
+				iDstY = 0;
 			}
-			
 			if (m_iCropStartOffsetX > m_iHalfMatrix)
 			{
-				iStartOrgX = m_iCropStartOffsetX - m_iHalfMatrix;
+				iSrcX = m_iCropStartOffsetX - m_iHalfMatrix;
 			}
-			
 			if (m_iCropStartOffsetY > m_iHalfMatrix)
 			{
-				iStartOrgY = m_iCropStartOffsetY - m_iHalfMatrix;
+				iSrcY = m_iCropStartOffsetY - m_iHalfMatrix;
 			}
 			
-			// The copy is limited to what is left of the source row and to the padded width.
-			int iCopyWidth = m_iOrgImageWidth - iStartOrgX;
-			int iCopyHeight = m_iOrgImageHeight - iStartOrgY;
+			// The row copy is capped at the padded width, so pixels beyond the crop plus its
+			// border are not copied.
+			int iWidth = m_iOrgImageWidth - iSrcX;
+			int iHeight = m_iOrgImageHeight - iSrcY;
+			if (iWidth > m_iBaseImageWidth)
+			{
+				iWidth = m_iBaseImageWidth;
+			}
+			if (iHeight > m_iBaseImageHeight)
+			{
+				iHeight = m_iBaseImageHeight;
+			}
 			
-			if (iCopyWidth > m_iBaseImageWidth)
+			// The loop runs up to iHeight, with source rows advancing one per destination row.
+			for (int iTmp = iDstY; iTmp < iHeight; iTmp++)
 			{
-				iCopyWidth = m_iBaseImageWidth;
-			}
-			if (iCopyHeight > m_iBaseImageHeight)
-			{
-				iCopyHeight = m_iBaseImageHeight;
+				Array.Copy(m_abyOrgImage, iSrcY * m_iOrgImageWidth + iSrcX, m_abyBaseImage[iTmp], iDstX, iWidth);
+				iSrcY++;
 			}
 			
-			// iStartOrgY moves forward one source row for each target row written.
-			for (int iCount2 = iStartNewY; iCount2 < iCopyHeight; iCount2++)
-			{
-				System.Array.Copy(m_abyOrgImage, iStartOrgY * m_iOrgImageWidth + iStartOrgX, m_abyBaseImage[iCount2], iStartNewX, iCopyWidth);
-				iStartOrgY++;
-			}
-			// The reference is dropped so the raw source array is not kept after padding.
+			// The reference is dropped so the input array is not kept alive by this component.
 			m_abyOrgImage = null;
-			
 		}
 		
-		
-		/// <summary>
-		/// Sharpening (monochrome image)
-		/// </summary>
+		/// <summary> モノクロの画像に対してシャープネスを実行する。</summary>
+		/// <returns> モノクロのbyte配列。</returns>
 		protected virtual byte[] CreateSharpImageMono()
 		{
-			int iTemp;
-			// Holds three rows of 0/1 decisions (previous, current, next) for the cross noise
-			// filter. It is reused between calls.
+			
+			// 新しい配列を生成
 			if (m_abySaltPapper == null)
 			{
 				m_abySaltPapper = new byte[3][];
-				for (iTemp = 0; iTemp < 3; iTemp++)
-					m_abySaltPapper[iTemp] = new Byte[1840];
+				for (int i = 0; i < 3; i++)
+				{
+					m_abySaltPapper[i] = new byte[1840];
+				}
 			}
-			
-			byte byData = 0;
-			
+			// 画像用の変数
 			int iNewImageX = 0;
 			int iNewImageY = 0;
 			
-			int iNewImageWidth = 0;
+			// 作成中の画像
+			byte byNowImg = 0;
 			
-			// Eight pixels are packed per byte with the most significant bit first. For example,
-			// width 100 gives 13 bytes per row.
-			iNewImageWidth = (m_iCropLengthX + 7) / 8;
+			// byte配列サイズ
+			int iWidthLen = (m_iCropLengthX + 7) / 8;
+			int iBaseImgParseX = 0;
 			
-			for (int iOrgY = m_iHalfMatrix; iOrgY < m_iBaseImageHeight - m_iHalfMatrix; iOrgY++)
+			// シャープネス処理を行い、処理した部分を元のbyte配列に変更する
+			for (int iBaseImgParseY = m_iHalfMatrix; iBaseImgParseY < (m_iBaseImageHeight - m_iHalfMatrix); iBaseImgParseY++)
 			{
 				iNewImageX = 0;
-				// The row is cleared because SaltPepperCrossAt only sets bits with OR.
-				System.Array.Copy(m_abyZeroArray, 0, m_abyNewImage[iNewImageY], 0, m_abyNewImage[iNewImageY].Length);
-				
-				for (int iOrgX = m_iHalfMatrix; iOrgX < m_iBaseImageWidth - m_iHalfMatrix; iOrgX++)
+				// Each output row is cleared before use because bits are only ORed in. The
+				// previous row is completed afterwards by SaltPepperCrossAt.
+				Array.Copy(m_abyZeroArray, 0, m_abyNewImage[iNewImageY], 0, m_abyNewImage[iNewImageY].Length);
+				for (int iBaseImgParseX2 = m_iHalfMatrix; iBaseImgParseX2 < (m_iBaseImageWidth - m_iHalfMatrix); iBaseImgParseX2++)
 				{
-					if (SharpnessPixel(m_abyBaseImage, iOrgX, iOrgY, true) >= m_iThreshold)
+					// A result at or above the threshold becomes bit 0, anything below becomes 1.
+					// A set bit therefore marks a dark pixel.
+					if (SharpnessPixel(m_abyBaseImage, iBaseImgParseX2, iBaseImgParseY, true) >= m_iThreshold)
 					{
-						byData = 0;
+						byNowImg = 0;
 					}
 					else
 					{
-						byData = 1;
+						byNowImg = 1;
 					}
-					
-					// The filter decides the pixels of the row above the current one, so each
-					// row's bits are final only after the next row is processed.
-					SaltPepperCrossAt(byData, iNewImageX, iNewImageY, m_abyNewImage, m_abySaltPapper);
-					
+					SaltPepperCrossAt(byNowImg, iNewImageX, iNewImageY, m_abyNewImage, m_abySaltPapper);
 					iNewImageX++;
 				}
-				// Shifts the rolling rows up one step so the next pass sees this row as the
-				// previous row.
-				System.Array.Copy(m_abySaltPapper[1], 0, m_abySaltPapper[0], 0, m_iCropLengthX);
-				System.Array.Copy(m_abySaltPapper[2], 0, m_abySaltPapper[1], 0, m_iCropLengthX);
-				
+				// ソルトペッパー値を変換する
+				Array.Copy(m_abySaltPapper[1], 0, m_abySaltPapper[0], 0, m_iCropLengthX);
+				Array.Copy(m_abySaltPapper[2], 0, m_abySaltPapper[1], 0, m_iCropLengthX);
 				iNewImageY++;
 			}
 			
-			int iTempY = 0;
-			// Only the first iNewImageWidth bytes of each 1840-byte work row are copied, so the
-			// output is tightly packed.
-			byte[] abyTemp = new byte[m_iCropLengthY * iNewImageWidth];
-			for (int iCount = 0; iCount < m_iCropLengthY; iCount++)
+			// 新しい配列を1次元配列に変更する
+			iBaseImgParseX = 0;
+			byte[] abyNewImage = new byte[m_iCropLengthY * iWidthLen];
+			for (int iTmp = 0; iTmp < m_iCropLengthY; iTmp++)
 			{
-				System.Array.Copy(m_abyNewImage[iCount], 0, abyTemp, iTempY, iNewImageWidth);
-				iTempY += iNewImageWidth;
+				Array.Copy(m_abyNewImage[iTmp], 0, abyNewImage, iBaseImgParseX, iWidthLen);
+				iBaseImgParseX += iWidthLen;
 			}
 			
-			return abyTemp;
+			return abyNewImage;
 		}
 		
-		
-		/// <summary>
-		/// Sharpening (grayscale image)
+		/// <summary> グレースケールの画像に対してシャープネスを実行する。
+		/// 
 		/// </summary>
+		/// <returns> グレースケールのbyte配列。</returns>
 		protected virtual byte[] CreateSharpImageGrayscale()
 		{
-			int iNewImageX = 0, m_iNewImageLasetRowNo = 0;
-			int iNewImageWidth = m_iCropLengthX;
 			
-			for (int iOrgY = m_iHalfMatrix; iOrgY < m_iBaseImageHeight - m_iHalfMatrix; iOrgY++)
+			// 画像用の変数
+			int iNewImageX = 0;
+			int iNewImageY = 0;
+			int iWidthLen = m_iCropLengthX;
+			
+			// シャープネス処理を行い、処理した部分を元のbyte配列に変更する
+			for (int iBaseImgParseY = m_iHalfMatrix; iBaseImgParseY < (m_iBaseImageHeight - m_iHalfMatrix); iBaseImgParseY++)
 			{
 				iNewImageX = 0;
+				Array.Copy(m_abyZeroArray, 0, m_abyNewImage[iNewImageY], 0, m_abyNewImage[iNewImageY].Length);
 				
-				// Each output row is cleared before it is filled.
-				System.Array.Copy(m_abyZeroArray, 0, m_abyNewImage[m_iNewImageLasetRowNo], 0, m_abyNewImage[m_iNewImageLasetRowNo].Length);
-				for (int iOrgX = m_iHalfMatrix; iOrgX < m_iBaseImageWidth - m_iHalfMatrix; iOrgX++)
+				for (int iBaseImgParseX2 = m_iHalfMatrix; iBaseImgParseX2 < (m_iBaseImageWidth - m_iHalfMatrix); iBaseImgParseX2++)
 				{
-					// SharpnessPixel clamps its result to 0..255, so the conversion to byte cannot
-					// overflow.
-					m_abyNewImage[m_iNewImageLasetRowNo][iNewImageX] = System.Convert.ToByte(SharpnessPixel(m_abyBaseImage, iOrgX, iOrgY, false));
-					
+					// SharpnessPixel has already clamped the value to 0..255, so ToByte cannot
+					// overflow here.
+					m_abyNewImage[iNewImageY][iNewImageX] = System.Convert.ToByte(SharpnessPixel(m_abyBaseImage, iBaseImgParseX2, iBaseImgParseY, false));
 					iNewImageX++;
 				}
-				
-				m_iNewImageLasetRowNo++;
-				
+				iNewImageY++;
 			}
 			
-			int iTempY = 0;
-			byte[] abyTemp = new byte[m_iCropLengthY * iNewImageWidth];
-			int iCount;
-			for (iCount = 0; iCount < m_iCropLengthY; iCount++)
+			// 新しい配列を1次元配列に変更する
+			int iBaseImgParseX = 0;
+			byte[] abyNewImage = new byte[m_iCropLengthY * iWidthLen];
+			for (int iTmp = 0; iTmp < m_iCropLengthY; iTmp++)
 			{
-				System.Array.Copy(m_abyNewImage[iCount], 0, abyTemp, iTempY, iNewImageWidth);
-				iTempY += iNewImageWidth;
+				Array.Copy(m_abyNewImage[iTmp], 0, abyNewImage, iBaseImgParseX, iWidthLen);
+				iBaseImgParseX += iWidthLen;
 			}
 			
-			return abyTemp;
+			return abyNewImage;
 		}
 		
-		/// <summary> 
-		/// Sharpens one pixel
+		/// <summary> シャープネスを実行する。
+		/// 
 		/// </summary>
-		/// <param name="abyData">Image data</param><param name="iX">Horizontal coordinate</param><param name="iY">Vertical coordinate</param><param name="bUseThreshoold">Whether to apply the black and white thresholds</param>
-		/// <returns>Sharpened value of the pixel (0 to 255)
-		/// </returns>
+		/// <param name="abyData">シャープネス前の画像データのbyte配列</param>
+		/// <param name="iX">現在の処理位置（x座標）</param>
+		/// <param name="iY">現在の処理位置（y座標）</param>
+		/// <param name="bUseThreshoold">白黒閾値判定を行うかどうか</param>
+		/// <returns> int </returns>
 		protected virtual int SharpnessPixel(byte[][] abyData, int iX, int iY, bool bUseThreshoold)
 		{
-			int iReturn = 0;
-			int iOriginal = abyData[iY][iX] & 0xFF;
 			
-			// Thresholds are checked on the original pixel and skip the filter completely.
-			if (    (iOriginal < m_iBlackThreshold) && (bUseThreshoold != false))
+			int iColor = 0;
+			int iTarget = abyData[iY][iX] & 0xFF;
+			// The black and white thresholds apply only when thresholding for mono. Pixels outside
+			// them go straight to 0 or 255 without filtering.
+			if ((iTarget < m_iBlackThreshold) & bUseThreshoold)
 			{
-				iReturn = 0;
+				iColor = 0;
 			}
-			else if ((iOriginal > m_iWhiteThreshold) && (bUseThreshoold != false))
+			else if ((iTarget > m_iWhiteThreshold) & bUseThreshoold)
 			{
-				iReturn = 255;
+				iColor = 255;
 			}
 			else
 			{
-				// The result is the center times the center weight plus the four cross neighbours
-				// (half-size steps away) times the border weight. With 3.0 and -0.5, a flat area
-				// of 100 gives 300 - 200 = 100, so flat areas keep their value.
-				iReturn = (abyData[iY - m_iHalfMatrix][iX] & 0xFF) + (abyData[iY + m_iHalfMatrix][iX] & 0xFF) + (abyData[iY][iX - m_iHalfMatrix] & 0xFF) + (abyData[iY][iX + m_iHalfMatrix] & 0xFF);
-				// Convert.ToInt32 rounds to the nearest even integer.
-				iReturn = System.Convert.ToInt32(iReturn * m_fBorder + iOriginal * m_fCenter);
-				
-				if (iReturn > 255)
+				// マトリックスサイズを、中心の重みと境界線の重みで計算する
+				iColor = (abyData[iY - m_iHalfMatrix][iX] & 0xFF) + (abyData[iY + m_iHalfMatrix][iX] & 0xFF) + (abyData[iY][iX - m_iHalfMatrix] & 0xFF) + (abyData[iY][iX + m_iHalfMatrix] & 0xFF);
+				// Convert.ToInt32 rounds to the nearest even number on .5 ties.
+				iColor = Convert.ToInt32(iColor * m_fBorder + iTarget * m_fCenter);
+				// 色の妥当性チェック
+				if (iColor > 255)
 				{
-					iReturn = 255;
+					iColor = 255;
 				}
-				else if (iReturn < 0)
+				else if (iColor < 0)
 				{
-					iReturn = 0;
+					iColor = 0;
 				}
-				
 			}
-			return iReturn;
+			
+			return iColor;
 		}
 		
-		/// <summary>
-		/// Sets the sharpening configuration
-		/// </summary>
-		/// <param name="objConfig">Sharpening configuration</param>
-		public virtual void SetSharpnessConfig(SharpnessConfigStruct objConfig)
+		/// <summary> シャープネス設定値を設定する。 </summary>
+		/// <param name="objConfig"></param>
+		public virtual void  SetSharpnessConfig(SharpnessConfigStruct objConfig)
 		{
-			
 			if (objConfig != null)
 			{
-				// A clone is stored, so later changes by the caller do not affect this filter.
+				// A clone is kept, so later changes to the caller's object have no effect until
+				// this is called again.
 				m_objConfig = (SharpnessConfigStruct) objConfig.Clone();
 			}
 			else
 			{
 				m_objConfig = new SharpnessConfigStruct();
 			}
-			
 		}
 		
-		/// <summary>
-		/// Removes salt and pepper noise.
+		/// <summary> ソルトペッパー配列に指定された情報を格納する。
+		/// 
 		/// </summary>
-		/// <param name="byColor">Pixel value (0/1)</param>
-		/// <param name="iNewImageX">Horizontal coordinate in the result image</param>
-		/// <param name="iNewImageY">Vertical coordinate in the result image</param>
-		/// <param name="abyNewImage">Result image</param>
-		/// <param name="abySaltPapper">Rows used for noise removal</param>
-		protected virtual void SaltPepperCrossAt(byte byColor, int iNewImageX, int iNewImageY, byte[][] abyNewImage, byte[][] abySaltPapper)
+		/// <param name="byColor">画像の色。</param>
+		/// <param name="iNewImageX">画像のx座標。</param>
+		/// <param name="iNewImageY">画像のy座標。</param>
+		/// <param name="abyNewImage">新画像のbyte配列。</param>
+		/// <param name="abySaltPapper">ソルトペッパーのbyte配列。</param>
+		protected virtual void  SaltPepperCrossAt(byte byColor, int iNewImageX, int iNewImageY, byte[][] abyNewImage, byte[][] abySaltPapper)
 		{
-			int iCount = 0;
-			int iCount2 = 0;
-			int iTemp = 0;
-			int iByteOffset = iNewImageX / 8;
-			// For example, x = 10 gives byte 1 and mask 0x20.
-			int iBitOffset = 0x80 >> (iNewImageX & 7);
 			
+			// 初期化
+			int iVal = 0;
+			int iUpperPos = 0;
+			int iPos = 0;
+			int iTmp = iNewImageX / 8;
+			// Pixels are packed most significant bit first. For x = 10, the target is byte 1 with
+			// mask 0x20.
+			int iBit = (1 << (7 - (iNewImageX & 7)));
+			// 表現させる場合は、bitを立てる
 			if (byColor == 1)
 			{
-				iTemp = iBitOffset;
+				iPos = iBit;
 			}
-			
-			// The raw decision is stored in the "next" row; output bits for the row above are
-			// decided from the cross around it.
+			// 最新行にソルト値を格納する
 			abySaltPapper[2][iNewImageX] = byColor;
-			
-			// The first row and the first and last columns keep their raw value, because they have
-			// no full cross of neighbours.
-			if ((iNewImageY == 0) || (iNewImageX == 0) || (iNewImageX == m_iCropLengthX - 1))
+			// 範囲外はそのまま変更しない。
+			if (iNewImageY == 0 || iNewImageX == 0 || iNewImageX == (m_iCropLengthX - 1))
 			{
-				abyNewImage[iNewImageY][iByteOffset] |= (byte) iTemp;
+				abyNewImage[iNewImageY][iTmp] |= (byte) iPos;
+				return ;
 			}
-			else if (iNewImageY == m_iCropLengthY - 1)
+			else if (iNewImageY == (m_iCropLengthY - 1))
 			{
-				// On the last row the row above is decided as usual, and the last row itself is
-				// written raw, since no row below it will come.
 				if (iNewImageY != 1)
 				{
-					iCount = 0;
-					iCount2 = 0;
+					iVal = 0;
+					iUpperPos = 0;
 					if (abySaltPapper[0][iNewImageX] == 1)
-						iCount++;
+						iVal++;
 					if (abySaltPapper[1][iNewImageX - 1] == 1)
-						iCount++;
+						iVal++;
 					if (abySaltPapper[1][iNewImageX + 1] == 1)
-						iCount++;
+						iVal++;
 					if (abySaltPapper[2][iNewImageX] == 1)
-						iCount++;
-					// A pixel becomes black when at least 3 of its 4 cross neighbours are black,
-					// or when it is black itself and more than one neighbour is black. A lone
-					// black speck or white hole is removed.
-					if (iCount >= 3)
+						iVal++;
+					
+					// The decision is for the pixel one row up. It is dark if at least 3 of its 4
+					// cross neighbours are dark, or if 2 are and it was dark itself. An isolated
+					// dark pixel is dropped and a pixel in a hole is filled.
+					if (iVal >= 3)
 					{
-						iCount2 = iBitOffset;
+						iUpperPos = iBit;
 					}
-					else if ((iCount > 1) && (abySaltPapper[1][iNewImageX] == 1))
+					else if (iVal > 1 && abySaltPapper[1][iNewImageX] == 1)
 					{
-						iCount2 = iBitOffset;
+						iUpperPos = iBit;
 					}
-					abyNewImage[iNewImageY - 1][iByteOffset] |= (byte) iCount2;
+					abyNewImage[iNewImageY - 1][iTmp] |= (byte) iUpperPos;
 				}
-				abyNewImage[iNewImageY][iByteOffset] |= (byte) iTemp;
-				
+				abyNewImage[iNewImageY][iTmp] |= (byte) iPos;
+				return ;
 			}
-			else
+			else if (iNewImageY != 1)
 			{
-				// Row 0 was already written raw, so nothing is decided when the current row is 1.
-				if (iNewImageY == 1)
-					return ;
-				
-				iCount = 0;
-				iCount2 = 0;
+				iVal = 0;
+				iUpperPos = 0;
 				if (abySaltPapper[0][iNewImageX] == 1)
-					iCount++;
+					iVal++;
 				if (abySaltPapper[1][iNewImageX - 1] == 1)
-					iCount++;
+					iVal++;
 				if (abySaltPapper[1][iNewImageX + 1] == 1)
-					iCount++;
+					iVal++;
 				if (abySaltPapper[2][iNewImageX] == 1)
-					iCount++;
+					iVal++;
 				
-				if (iCount >= 3)
+				if (iVal >= 3)
 				{
-					iCount2 = iBitOffset;
+					iUpperPos = iBit;
 				}
-				else if ((iCount > 1) && (abySaltPapper[1][iNewImageX] == 1))
+				else if (iVal > 1 && abySaltPapper[1][iNewImageX] == 1)
 				{
-					iCount2 = iBitOffset;
+					iUpperPos = iBit;
 				}
-				
-				abyNewImage[iNewImageY - 1][iByteOffset] |= (byte) (iCount2);
+				abyNewImage[iNewImageY - 1][iTmp] |= (byte) iUpperPos;
 			}
 		}
 	}

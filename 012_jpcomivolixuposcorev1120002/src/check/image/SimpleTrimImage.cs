@@ -1,687 +1,632 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/image/SimpleTrimImage.cs).
-using System;
-using System.Resources;
-using jp.co.mivolix.upos.core.v1_12_0002;
-using jp.co.mivolix.upos.core.v1_12_0002.check.image;
-using jp.co.mivolix.upos.core.v1_12_0002.firm;
-
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/image/SimpleTrimImage.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 {
-    /// <summary>
-    /// simple trim image
-    /// </summary>
-    public class SimpleTrimImage : CommonComponent, BaseTrimImage
-    {
-        #region Protected member
-
-        /// <summary>
-        /// trim configuration
-        /// </summary>
-        protected TrimConfigStruct m_objConfig;
-
-        /// <summary>
-        /// threshold for whether background color
-        /// </summary>
-        protected int m_iThreshold = 80;
-
-        /// <summary>
-        /// tolerance from bottom
-        /// </summary>
-        protected int m_iBottomLimit = 40;
-
-        /// <summary>
-        /// tolerance from left
-        /// </summary>
-        protected int m_iLeftLimit = 60;
-
-        /// <summary>
-        /// tolerance from top
-        /// </summary>
-        protected int m_iTopLimit;
-
-        /// <summary>
-        /// tolerance from right
-        /// </summary>
-        protected int m_iRightLimit;
-
-        /// <summary>
-        /// bit mask array
-        /// </summary>
-        protected byte[] m_abyMaskBits; 
-
-        #endregion
-
-        /// <summary>
-        /// constructor
-        /// </summary>
-        /// <param name="objFactory">component factory</param>
-        public SimpleTrimImage(ImageComponentFactory objFactory) : base(objFactory)
-        {
-            // The configuration is never null after construction, so ExecuteTrim always takes the
-            // limit-setting branch unless a subclass clears it.
-            m_objConfig = new TrimConfigStruct();
-        }
-
-        /// <summary>
-        /// set trim image configuration 
-        /// </summary>
-        /// <param name="objConfig">trim configuration</param>
-        public virtual void SetTrimConfig(TrimConfigStruct objConfig)
-        {
-            if (null != objConfig)
-            {
-                // A clone is kept so that later changes to the caller's object do not alter the
-                // trim settings already in use.
-                this.m_objConfig = (TrimConfigStruct)objConfig.Clone();
-            }
-            else
-            {
-                this.m_objConfig = new TrimConfigStruct();
-            }
-
-            // The threshold is clamped to 1..254, so a grayscale span of at least 2 always counts
-            // as content and a span of 255 always does.
-            m_iThreshold = m_objConfig.GetThreshold();
-            if (m_iThreshold < 1)
-            {
-                m_iThreshold = 1;
-            }
-            if (m_iThreshold > 0xfe)
-            {
-                m_iThreshold = 0xfe;
-            }
-        }
-
-        /// <summary>
-        /// execute trim
-        /// </summary>
-        /// <param name="objImage">image data</param>
-        public virtual void ExecuteTrim(ImageData objImage)
-        {
-            System.Drawing.Rectangle rectResult = System.Drawing.Rectangle.Empty;
-            int iVMargin = 0;
-            int iHMargin = 0;
-
-            // set trim image configuration
-            if (null != m_objConfig)
-            {
-                // trim area setting
-                this.m_iTopLimit = 0;
-                // The limits are reset from the current image on every call, which overrides the
-                // field defaults of 40 and 60.
-                this.m_iBottomLimit = objImage.GetHeight();
-                this.m_iLeftLimit = 0;
-                this.m_iRightLimit = objImage.GetWidth();
-
-                if (m_objConfig.GetMaxTop() > 0)
-                {
-                    m_iTopLimit = m_objConfig.GetMaxTop();
-                }
-                // A maximum bottom not below the image height leaves the limit at the full height.
-                // For example, height 1000 with max bottom 150 gives a bottom limit of 850.
-                if (m_objConfig.GetMaxBottom() < objImage.GetHeight())
-                {
-                    m_iBottomLimit = objImage.GetHeight() - m_objConfig.GetMaxBottom();
-                }
-                if (m_objConfig.GetMaxLeft() > 0)
-                {
-                    m_iLeftLimit = m_objConfig.GetMaxLeft();
-                }
-                // The right limit is computed the same way from the width. For example, width 1600
-                // with max right 200 gives 1400.
-                if (m_objConfig.GetMaxRight() < objImage.GetWidth())
-                {
-                    m_iRightLimit = objImage.GetWidth() - m_objConfig.GetMaxRight();
-                }
-
-                iVMargin = m_objConfig.GetVMargin();
-                iHMargin = m_objConfig.GetHMargin();
-            }
-
-            // paper color branching
-            switch (objImage.GetColor())
-            {
-                // Color 1 is packed one bit per pixel, color 2 is one byte per pixel, and any
-                // other value keeps the whole image.
-                case 1:
-                    rectResult = TrimImageForMono(objImage);
-                    break;
-                case 2:
-                    rectResult = TrimImageForGrayScale(objImage);
-                    break;
-                default:
-                    rectResult = new System.Drawing.Rectangle(0, 0, objImage.GetWidth(), objImage.GetHeight());
-                    break;
-            }
-
-            // margin adjustment
-            if (iVMargin >= rectResult.Height / 2)
-            {
-                // The margin is held below half the trimmed size so that Inflate with a negative
-                // amount on both sides cannot make the area negative. For example, height 100 with
-                // margin 60 becomes 49, leaving a height of 2.
-                iVMargin = Convert.ToInt32(rectResult.Height / 2 - 1);
-            }
-            if (iHMargin >= rectResult.Width / 2)
-            {
-                iHMargin = Convert.ToInt32(rectResult.Width / 2 - 1);
-            }
-
-            // Inflate moves the origin by the margin and shrinks the size by twice the margin.
-            rectResult.Inflate(-iHMargin, -iVMargin);
-            objImage.SetImageArea(rectResult);
-        }
-
-        /// <summary>
-        /// trim image for monochrome
-        /// </summary>
-        /// <param name="objImage">image data</param>
-        /// <returns>image area</returns>
-        protected virtual System.Drawing.Rectangle TrimImageForMono(ImageData objImage)
-        {
-            // get raw data
-            byte[] abyRaw = objImage.GetRawData().GetData();
-            // TrimSide is a bit set: 1 is top, 2 is bottom, 4 is left and 8 is right.
-            int iSide = m_objConfig.GetTrimSide();
-
-            // get image size
-            int iImageW = objImage.GetWidth();
-            int iImageH = objImage.GetHeight();
-
-            // initial value setting
-            int iImageX = 0;
-            int iImageY = 0;
-            int iImageCX = iImageW;
-            int iImageCY = iImageH;
-
-            // allocate
-            m_abyMaskBits = new byte[8];
-            // The mask picks the pixel within a byte, with the most significant bit as the
-            // leftmost pixel. For example, x = 10 reads byte 1 of the row with mask 0x20.
-            m_abyMaskBits[0] = 0x80;
-            m_abyMaskBits[1] = 0x40;
-            m_abyMaskBits[2] = 0x20;
-            m_abyMaskBits[3] = 0x10;
-            m_abyMaskBits[4] = 0x08;
-            m_abyMaskBits[5] = 0x04;
-            m_abyMaskBits[6] = 0x02;
-            m_abyMaskBits[7] = 0x01;
-
-            // when need trim from the top
-            if ((iSide & 1) != 0)
-            {
-                // Top and bottom are scanned across the full width; left and right are then
-                // scanned only between the rows already found. The order matters for that reason.
-                iImageY = TrimTopForMono(abyRaw, iImageW, iImageH, iImageX, iImageCX);
-            }
-
-            // when need trim from the bottom
-            if ((iSide & 2) != 0)
-            {
-                iImageCY = TrimBottomForMono(abyRaw, iImageW, iImageH, iImageX, iImageCX);
-            }
-
-            // when need trim from the left side
-            if ((iSide & 4) != 0)
-            {
-                iImageX = TrimLeftForMono(abyRaw, iImageW, iImageH, iImageY, iImageCY);
-            }
-
-            // when need trim from the right side
-            if ((iSide & 8) != 0)
-            {
-                iImageCX = TrimRightForMono(abyRaw, iImageW, iImageH, iImageY, iImageCY);
-            }
-
-            // release
-            this.m_abyMaskBits = null;
-
-            // The edges are exclusive ends, so the width and height are their differences.
-            return new System.Drawing.Rectangle(iImageX, iImageY, iImageCX - iImageX, iImageCY - iImageY);
-        }
-
-        /// <summary>
-        /// trim from the top for monochrome
-        /// </summary>
-        /// <param name="abyData">raw data</param>
-        /// <param name="iWidth">image width</param>
-        /// <param name="iHeight">image height</param>
-        /// <param name="iX">x</param>
-        /// <param name="iCX">cx</param>
-        protected virtual int TrimTopForMono(byte[] abyData, int iWidth, int iHeight, int iX, int iCX)
-        {
-            int iLoop1 = 0;
-            int iLoop2 = 0;
-            int iResult = 0;
-            int iTempResult = 0;
-            // Each row is padded to whole bytes. For example, a width of 1001 uses 126 bytes per
-            // row.
-            int iLineBytes = (iWidth + 7) / 8;
-            bool bFind = false;
-
-            for (iLoop1 = 0; iLoop1 < iHeight && bFind == false; iLoop1++)
-            {
-                for (iLoop2 = iX; iLoop2 < iCX && bFind == false; iLoop2++)
-                {
-                    iTempResult = abyData[(iLoop1 * iLineBytes) + (iLoop2 / 8)] & m_abyMaskBits[iLoop2 % 8];
-                    // A cleared bit is taken as content and a set bit as background.
-                    if (iTempResult == 0)
-                    {
-                        bFind = true;
-                        iResult = iLoop1;
-                    }
-                }
-            }
-
-            // when find color, considering tolerance from top
-            if (bFind == true)
-            {
-                // The result never moves past the top limit. When no content is found, the result
-                // stays 0 and the full top is kept.
-                if (iResult > m_iTopLimit)
-                {
-                    iResult = m_iTopLimit;
-                }
-            }
-
-            return iResult;
-        }
-
-        /// <summary>
-        /// trim from the bottom for monochrome
-        /// </summary>
-        /// <param name="abyData">raw data</param>
-        /// <param name="iWidth">image width</param>
-        /// <param name="iHeight">image height</param>
-        /// <param name="iX">x</param>
-        /// <param name="iCX">cx</param>
-        protected virtual int TrimBottomForMono(byte[] abyData, int iWidth, int iHeight, int iX, int iCX)
-        {
-            int iLoop1 = 0;
-            int iLoop2 = 0;
-            // With no content found, the end stays at height - 1.
-            int iResult = iHeight - 1;
-            int iTempResult = 0;
-            int iLineBytes = (iWidth + 7) / 8;
-            bool bFind = false;
-
-            for (iLoop1 = iHeight - 1; iLoop1 >= 0 && bFind == false; iLoop1--)
-            {
-                for (iLoop2 = iX; iLoop2 < iCX && bFind == false; iLoop2++)
-                {
-                    iTempResult = abyData[(iLoop1 * iLineBytes) + (iLoop2 / 8)] & m_abyMaskBits[iLoop2 % 8];
-                    if (iTempResult == 0)
-                    {
-                        bFind = true;
-                        iResult = iLoop1;
-                    }
-                }
-            }
-
-            // when find color, considering tolerance from bottom
-            if (bFind == true)
-            {
-                // The loop variable was decremented once more after the match, so this compares
-                // height minus the row above the hit.
-                if ((iHeight - iLoop1) > m_iBottomLimit)
-                {
-                    iResult = iHeight - m_iBottomLimit;
-                }
-            }
-
-            return iResult;
-        }
-
-        /// <summary>
-        /// trim from the left for monochrome
-        /// </summary>
-        /// <param name="abyData">raw data</param>
-        /// <param name="iWidth">image width</param>
-        /// <param name="iHeight">image height</param>
-        /// <param name="iY">y</param>
-        /// <param name="iCY">cy</param>
-        protected virtual int TrimLeftForMono(byte[] abyData, int iWidth, int iHeight, int iY, int iCY)
-        {
-            int iLoop1 = 0;
-            int iLoop2 = 0;
-            int iResult = 0;
-            int iTempResult = 0;
-            int iLineBytes = (iWidth + 7) / 8;
-            bool bFind = false;
-
-            // Columns are walked outermost, so the first column holding any content row wins.
-            for (iLoop2 = 0; iLoop2 < iWidth && bFind == false; iLoop2++)
-            {
-                for (iLoop1 = iY; iLoop1 < iCY && bFind == false; iLoop1++)
-                {
-                    iTempResult = abyData[(iLoop1 * iLineBytes) + (iLoop2 / 8)] & m_abyMaskBits[iLoop2 % 8];
-                    if (iTempResult == 0)
-                    {
-                        bFind = true;
-                        iResult = iLoop2;
-                    }
-                }
-            }
-
-            // when find color, considering tolerance from left
-            if (bFind == true)
-            {
-                if (iResult > m_iLeftLimit)
-                {
-                    iResult = m_iLeftLimit;
-                }
-            }
-
-            return iResult;
-        }
-
-        /// <summary>
-        /// trim from the right for monochrome
-        /// </summary>
-        /// <param name="abyData">raw data</param>
-        /// <param name="iWidth">image width</param>
-        /// <param name="iHeight">image height</param>
-        /// <param name="iY">y</param>
-        /// <param name="iCY">cy</param>
-        protected virtual int TrimRightForMono(byte[] abyData, int iWidth, int iHeight, int iY, int iCY)
-        {
-            int iLoop1 = 0;
-            int iLoop2 = 0;
-            // With no content found, the right end stays at width - 1.
-            int iResult = iWidth - 1;
-            int iTempResult = 0;
-            int iLineBytes = (iWidth + 7) / 8;
-            bool bFind = false;
-
-            for (iLoop2 = iWidth - 1; iLoop2 >= 0 && bFind == false; iLoop2--)
-            {
-                for (iLoop1 = iY; iLoop1 < iCY && bFind == false; iLoop1++)
-                {
-                    iTempResult = abyData[(iLoop1 * iLineBytes) + (iLoop2 / 8)] & m_abyMaskBits[iLoop2 % 8];
-                    if (iTempResult == 0)
-                    {
-                        bFind = true;
-                        iResult = iLoop2;
-                    }
-                }
-            }
-
-            // when find color, considering tolerance from right
-            if (bFind == true)
-            {
-                // As with the bottom edge, the loop variable has already moved one column past the
-                // hit when this comparison runs.
-                if ((iWidth - iLoop2) > m_iRightLimit)
-                {
-                    iResult = iWidth - m_iRightLimit;
-                }
-            }
-
-            return iResult;
-        }
-
-        /// <summary>
-        /// trim image for gray scale
-        /// </summary>
-        /// <param name="objImage">image data</param>
-        /// <returns>image area</returns>
-        protected virtual System.Drawing.Rectangle TrimImageForGrayScale(ImageData objImage)
-        {
-            // get raw data
-            byte[] abyRaw = objImage.GetRawData().GetData();
-            int iSide = m_objConfig.GetTrimSide();
-
-            // get image size
-            int iImageW = objImage.GetWidth();
-            int iImageH = objImage.GetHeight();
-
-            // initial value setting
-            int iImageX = 0;
-            int iImageY = 0;
-            int iImageCX = iImageW;
-            int iImageCY = iImageH;
-
-            // when need trim from the top
-            if ((iSide & 1) != 0)
-            {
-                iImageY = TrimTopForGrayScale(abyRaw, iImageW, iImageH, iImageX, iImageCX);
-            }
-
-            // when need trim from the bottom
-            if ((iSide & 2) != 0)
-            {
-                iImageCY = TrimBottomForGrayScale(abyRaw, iImageW, iImageH, iImageX, iImageCX);
-            }
-
-            // when need trim from the left side
-            if ((iSide & 4) != 0)
-            {
-                iImageX = TrimLeftForGrayScale(abyRaw, iImageW, iImageH, iImageY, iImageCY);
-            }
-
-            // when need trim from the right side
-            if ((iSide & 8) != 0)
-            {
-                iImageCX = TrimRightForGrayScale(abyRaw, iImageW, iImageH, iImageY, iImageCY);
-            }
-
-            return new System.Drawing.Rectangle(iImageX, iImageY, iImageCX - iImageX, iImageCY - iImageY);
-        }
-
-        /// <summary>
-        /// trim from the top for gray scale
-        /// </summary>
-        /// <param name="abyData">raw data</param>
-        /// <param name="iWidth">image width</param>
-        /// <param name="iHeight">image height</param>
-        /// <param name="iX">x</param>
-        /// <param name="iCX">cx</param>
-        protected virtual int TrimTopForGrayScale(byte[] abyData, int iWidth, int iHeight, int iX, int iCX)
-        {
-            int iLoop1 = 0;
-            int iLoop2 = 0;
-            int iResult = 0;
-            int iTempResult = 0;
-            // The minimum and maximum run across the whole scan so far, not per row. Content is
-            // found once the overall span exceeds the threshold.
-            int iMax = -1;
-            int iMin = 0x100;
-            bool bFind = false;
-
-            for (iLoop1 = 0; iLoop1 < iHeight && bFind == false; iLoop1++)
-            {
-                for (iLoop2 = iX; iLoop2 < iCX && bFind == false; iLoop2++)
-                {
-                    // Grayscale rows are one byte per pixel with no padding, so the row stride
-                    // equals the width.
-                    iTempResult = abyData[(iLoop1 * iWidth) + iLoop2] & 0xff;
-                    if (iMax < iTempResult)
-                    {
-                        iMax = iTempResult;
-                    }
-                    if (iMin > iTempResult)
-                    {
-                        iMin = iTempResult;
-                    }
-                    if ((iMax - iMin) > m_iThreshold)
-                    {
-                        bFind = true;
-                        iResult = iLoop1;
-                    }
-                }
-            }
-
-            // when find color, considering tolerance from bottom
-            if (bFind == true)
-            {
-                // The top result is checked against the bottom limit rather than the top limit.
-                if ((iHeight - iLoop1) > m_iBottomLimit)
-                {
-                    iResult = iHeight - m_iBottomLimit;
-                }
-            }
-
-            return iResult;
-        }
-
-        /// <summary>
-        /// trim from the bottom for gray scale
-        /// </summary>
-        /// <param name="abyData">raw data</param>
-        /// <param name="iWidth">image width</param>
-        /// <param name="iHeight">image height</param>
-        /// <param name="iX">x</param>
-        /// <param name="iCX">cx</param>
-        protected virtual int TrimBottomForGrayScale(byte[] abyData, int iWidth, int iHeight, int iX, int iCX)
-        {
-            int iLoop1 = 0;
-            int iLoop2 = 0;
-            int iResult = iHeight - 1;
-            int iTempResult = 0;
-            int iMax = -1;
-            int iMin = 0x100;
-            bool bFind = false;
-
-            for (iLoop1 = iHeight - 1; iLoop1 >= 0 && bFind == false; iLoop1--)
-            {
-                for (iLoop2 = iX; iLoop2 < iCX && bFind == false; iLoop2++)
-                {
-                    iTempResult = abyData[(iLoop1 * iWidth) + iLoop2] & 0xff;
-                    if (iMax < iTempResult)
-                    {
-                        iMax = iTempResult;
-                    }
-                    if (iMin > iTempResult)
-                    {
-                        iMin = iTempResult;
-                    }
-                    if ((iMax - iMin) > m_iThreshold)
-                    {
-                        bFind = true;
-                        // The value returned here is a distance from the bottom, not a row index,
-                        // yet TrimImageForGrayScale uses it as the lower edge.
-                        iResult = iHeight - iLoop1;
-                    }
-                }
-            }
-
-            // when find color, considering tolerance from bottom
-            if (bFind == true)
-            {
-                // The returned distance is raised to at least the bottom limit.
-                if (iResult < m_iBottomLimit)
-                {
-                    iResult = m_iBottomLimit;
-                }
-            }
-
-            return iResult;
-        }
-
-        /// <summary>
-        /// trim from the left for gray scale
-        /// </summary>
-        /// <param name="abyData">raw data</param>
-        /// <param name="iWidth">image width</param>
-        /// <param name="iHeight">image height</param>
-        /// <param name="iY">y</param>
-        /// <param name="iCY">cy</param>
-        protected virtual int TrimLeftForGrayScale(byte[] abyData, int iWidth, int iHeight, int iY, int iCY)
-        {
-            int iLoop1 = 0;
-            int iLoop2 = 0;
-            int iResult = 0;
-            int iTempResult = 0;
-            int iMax = -1;
-            int iMin = 0x100;
-            bool bFind = false;
-
-            for (iLoop2 = 0; iLoop2 < iWidth && bFind == false; iLoop2++)
-            {
-                for (iLoop1 = iY; iLoop1 < iCY && bFind == false; iLoop1++)
-                {
-                    iTempResult = abyData[(iLoop1 * iWidth) + iLoop2] & 0xff;
-                    if (iMax < iTempResult)
-                    {
-                        iMax = iTempResult;
-                    }
-                    if (iMin > iTempResult)
-                    {
-                        iMin = iTempResult;
-                    }
-                    // As in the other edges, the span spreads across all the columns visited so
-                    // far.
-                    if ((iMax - iMin) > m_iThreshold)
-                    {
-                        bFind = true;
-                        iResult = iLoop2;
-                    }
-                }
-            }
-
-            // when find color, considering tolerance from left
-            if (bFind == true)
-            {
-                if (iResult > m_iLeftLimit)
-                {
-                    iResult = m_iLeftLimit;
-                }
-            }
-
-            return iResult;
-        }
-
-        /// <summary>
-        /// trim from the right for gray scale
-        /// </summary>
-        /// <param name="abyData">raw data</param>
-        /// <param name="iWidth">image width</param>
-        /// <param name="iHeight">image height</param>
-        /// <param name="iY">y</param>
-        /// <param name="iCY">cy</param>
-        protected virtual int TrimRightForGrayScale(byte[] abyData, int iWidth, int iHeight, int iY, int iCY)
-        {
-            int iLoop1 = 0;
-            int iLoop2 = 0;
-            int iResult = iWidth - 1;
-            int iTempResult = 0;
-            int iMax = -1;
-            int iMin = 0x100;
-            bool bFind = false;
-
-            for (iLoop2 = iWidth - 1; iLoop2 >= 0 && bFind == false; iLoop2--)
-            {
-                for (iLoop1 = iY; iLoop1 < iCY && bFind == false; iLoop1++)
-                {
-                    iTempResult = abyData[(iLoop1 * iWidth) + iLoop2] & 0xff;
-                    if (iMax < iTempResult)
-                    {
-                        iMax = iTempResult;
-                    }
-                    if (iMin > iTempResult)
-                    {
-                        iMin = iTempResult;
-                    }
-                    if ((iMax - iMin) > m_iThreshold)
-                    {
-                        bFind = true;
-                        // The value returned here is a distance from the right, not a column
-                        // index, yet it is used as the right edge.
-                        iResult = iWidth - iLoop2;
-                    }
-                }
-            }
-
-            // when find color, considering tolerance from right
-            if (bFind == true)
-            {
-                if ((iWidth - iLoop2) > m_iRightLimit)
-                {
-                    iResult = iWidth - m_iRightLimit;
-                }
-            }
-
-            return iResult;
-        }
-    }
+	using System;
+	using System.Drawing;
+
+	/// <summary>
+	/// トリミングシンプルクラス
+	/// </summary>
+	public class SimpleTrimImage : CommonComponent, BaseTrimImage
+	{
+		/// <summary>画像トリミング設定構造体</summary>
+		protected TrimConfigStruct m_objConfig;
+
+		/// <summary>画像トリミング上端座標</summary>
+		protected int m_iTopLimit;
+
+		/// <summary>画像トリミング下端幅</summary>
+		protected int m_iBottomLimit = 40;
+
+		/// <summary>画像トリミング右端座標</summary>
+		protected int m_iRightLimit;
+
+		/// <summary>画像トリミング左端幅</summary>
+		protected int m_iLeftLimit = 60;
+
+		/// <summary>マスク値リスト</summary>
+		protected byte[] m_abyMaskBits;
+
+		/// <summary>中間調の場合の閾値</summary>
+		protected int m_iThreshold = 80;
+
+		/// <summary>
+		/// コンストラクタ
+		/// </summary>
+		/// <param name="objFactory">拡張コンポーネントファクトリ</param>
+		public SimpleTrimImage(ImageComponentFactory objFactory)
+			: base(objFactory)
+		{
+			m_objConfig = new TrimConfigStruct();
+		}
+
+		//--------------------------------------[public] -------------------
+
+		#region BaseTrimImage メンバ
+
+		/// <summary>
+		/// 画像トリミング設定構造体を設定します。
+		/// </summary>
+		/// <param name="objConfig">画像トリミング設定</param>
+		/// <see>BaseTrimImage.SetTrimConfig</see>
+		public virtual void SetTrimConfig(TrimConfigStruct objConfig)
+		{
+			// A null config falls back to the defaults. A non-null one is cloned, so changes the
+			// caller makes to its object afterwards do not reach this trimmer.
+			if (objConfig != null)
+			{
+				m_objConfig = (TrimConfigStruct)objConfig.Clone();
+			}
+			else
+			{
+				m_objConfig = new TrimConfigStruct();
+			}
+			// The threshold is forced into 1..254 so the grayscale spread test can both fire and
+			// miss. For example, 0 becomes 1 and 300 becomes 254.
+			m_iThreshold = m_objConfig.GetThreshold();
+			if (m_iThreshold < 1)
+			{
+				m_iThreshold = 1;
+			}
+			else if (m_iThreshold > 254)
+			{
+				m_iThreshold = 254;
+			}
+		}
+
+		/// <summary>
+		/// 処理対象の画像の表示範囲のトリミングを実行します。
+		/// </summary>
+		/// <param name="objImage">トリミング対象画像データオブジェクト</param>
+		/// <see>BaseTrimImage.ExecuteTrim</see>
+		public virtual void ExecuteTrim(ImageData objImage)
+		{
+			Rectangle objRectangle = Rectangle.Empty;
+			int iVMargin = 0;
+			int iHMargin = 0;
+
+			// 画像トリミング設定構造体の設定
+			if (m_objConfig != null)
+			{
+				// The limits are reset from each image's own size, so values from an earlier image
+				// never carry over. A config value replaces a default only when it passes the test
+				// below.
+				m_iTopLimit = 0;
+				m_iBottomLimit = objImage.GetHeight();
+				m_iLeftLimit = 0;
+				m_iRightLimit = objImage.GetWidth();
+				if (m_objConfig.GetMaxTop() > 0)
+				{
+					// トリミング領域上部最大値
+					m_iTopLimit = m_objConfig.GetMaxTop();
+				}
+				// The bottom limit is measured from the bottom edge. For example, a height of 1000
+				// with MaxBottom 40 gives 960. If MaxBottom is not below the height, the limit
+				// stays at the full height.
+				if (m_objConfig.GetMaxBottom() < objImage.GetHeight())
+				{
+					// トリミング領域下部最大値
+					m_iBottomLimit = objImage.GetHeight() - m_objConfig.GetMaxBottom();
+				}
+				if (m_objConfig.GetMaxLeft() > 0)
+				{
+					// トリミング領域左側最大値
+					m_iLeftLimit = m_objConfig.GetMaxLeft();
+				}
+				// The right limit is derived the same way from the width. For example, width 1600
+				// with MaxRight 0 gives 1600.
+				if (m_objConfig.GetMaxRight() < objImage.GetWidth())
+				{
+					// トリミング領域右側最大値
+					m_iRightLimit = objImage.GetWidth() - m_objConfig.GetMaxRight();
+				}
+				// トリミング時領域周りの余白
+				iVMargin = m_objConfig.GetVMargin();
+				iHMargin = m_objConfig.GetHMargin();
+			}
+
+			// 色種別ごとのトリミング処理
+			switch (objImage.GetColor())
+			{
+				// Color 1 is 1 bit per pixel and color 2 is 8 bits per pixel. Any other color
+				// keeps the whole image as its area.
+				case 1:
+					objRectangle = TrimImageForMono(objImage);
+					break;
+				case 2:
+					objRectangle = TrimImageForGrayScale(objImage);
+					break;
+				default:
+					objRectangle = new Rectangle(0, 0, objImage.GetWidth(), objImage.GetHeight());
+					break;
+			}
+
+			// 余白の設定
+			if (iVMargin >= objRectangle.Height / 2)
+			{
+				iVMargin = Convert.ToInt32((objRectangle.Height / 2) - 1);
+			}
+			if (iHMargin >= objRectangle.Width / 2)
+			{
+				iHMargin = Convert.ToInt32((objRectangle.Width / 2) - 1);
+			}
+			// Negative values shrink the rectangle by the margin on every side.
+			objRectangle.Inflate(-iHMargin, -iVMargin);
+
+			// 画像トリミングクラスの設定
+			objImage.SetImageArea(objRectangle);
+		}
+
+		#endregion
+
+		//--------------------------------------[protected] -------------------
+
+		/// <summary>
+		/// 白黒画像データのトリミング処理を行います。
+		/// </summary>
+		/// <param name="objImage">トリミング対象画像データ</param>
+		/// <returns>トリミング後の領域</returns>
+		protected virtual Rectangle TrimImageForMono(ImageData objImage)
+		{
+			byte[] abyImage = objImage.GetRawData().GetData();
+			int iTrimSide = m_objConfig.GetTrimSide();
+			int iWidth = objImage.GetWidth();
+			int iHeight = objImage.GetHeight();
+			int iLeft = 0;
+			int iTop = 0;
+			int iRight = iWidth;
+			int iBottom = iHeight;
+
+			// マスクビット設定
+			m_abyMaskBits = new byte[] { 0x80, 0x40, 0x20, 0x10, 0x8, 0x4, 0x2, 0x1 };
+
+			// 天側処理
+			if ((iTrimSide & 1) != 0)
+			{
+				iTop = TrimTopForMono(abyImage, iWidth, iHeight, iLeft, iRight);
+			}
+
+			// 地側処理
+			if ((iTrimSide & 2) != 0)
+			{
+				iBottom = TrimBottomForMono(abyImage, iWidth, iHeight, iLeft, iRight);
+			}
+
+			// 左側処理
+			if ((iTrimSide & 4) != 0)
+			{
+				// Left and right run after top and bottom, so they scan only the rows already
+				// kept. Reordering would let border noise outside that band move the side edges.
+				iLeft = TrimLeftForMono(abyImage, iWidth, iHeight, iTop, iBottom);
+			}
+
+			// 右側処理
+			if ((iTrimSide & 8) != 0)
+			{
+				iRight = TrimRightForMono(abyImage, iWidth, iHeight, iTop, iBottom);
+			}
+
+			// The mask table is only valid during this call and is cleared again before returning.
+			m_abyMaskBits = null;
+
+			return new Rectangle(iLeft, iTop, iRight - iLeft, iBottom - iTop);
+		}
+
+		/// <summary>
+		/// 画像の上側での白黒画像データのトリミング処理を行います。
+		/// </summary>
+		/// <param name="abyData">トリミング対象画像データ</param>
+		/// <param name="iWidth">トリミング対象画像の幅</param>
+		/// <param name="iHeight">トリミング対象画像の高さ</param>
+		/// <param name="iX">トリミング開始X座標</param>
+		/// <param name="iCX">トリミング終了X座標</param>
+		/// <returns>トリミング後の領域のY座標</returns>
+		protected virtual int TrimTopForMono(
+			 byte[] abyData,
+			int iWidth,
+			int iHeight,
+			int iX,
+			int iCX)
+		{
+			int y = 0;
+			int x = 0;
+			int iTop = 0;
+			// Mono rows are padded to whole bytes. For example, a width of 100 gives 13 bytes per
+			// row, so the row offset is y * 13.
+			int iImageWidth = (iWidth + 7) / 8;
+			bool bFind = false;
+			for (y = 0; ((y < iHeight) && (bFind == false)); y++)
+			{
+				for (x = iX; ((x < iCX) && (bFind == false)); x++)
+				{
+					// A 0 bit counts as a content pixel. The first row holding one ends the scan.
+					if ((abyData[(y * iImageWidth) + (x / 8)] &
+						m_abyMaskBits[(x % 8)]) == 0x00)
+					{
+						bFind = true;
+						iTop = y;
+					}
+				}
+			}
+			// The top edge is never placed below the limit row. If no content pixel is found, the
+			// result stays 0.
+			if ((bFind == true) && (iTop > m_iTopLimit))
+			{
+				iTop = m_iTopLimit;
+			}
+			return iTop;
+		}
+
+		/// <summary>
+		/// 画像の下側での白黒画像データのトリミング処理を行います。
+		/// </summary>
+		/// <param name="abyData">トリミング対象画像データ</param>
+		/// <param name="iWidth">トリミング対象画像の幅</param>
+		/// <param name="iHeight">トリミング対象画像の高さ</param>
+		/// <param name="iX">トリミング開始X座標</param>
+		/// <param name="iCX">トリミング終了X座標</param>
+		/// <returns>トリミング後の領域のY座標</returns>
+		protected virtual int TrimBottomForMono(
+			byte[] abyData,
+			int iWidth,
+			int iHeight,
+			int iX,
+			int iCX)
+		{
+			int y = 0;
+			int x = 0;
+			int iBottom = iHeight - 1;
+			int iImageWidth = (iWidth + 7) / 8;
+			bool bFind = false;
+			// This scans upward from the last row, so the first hit is the lowest content row.
+			for (y = (iHeight - 1); ((y >= 0) && (bFind == false)); y--)
+			{
+				for (x = iX; ((x < iCX) && (bFind == false)); x++)
+				{
+					if ((abyData[(y * iImageWidth) + (x / 8)] &
+						m_abyMaskBits[x % 8]) == 0x00)
+					{
+						bFind = true;
+						iBottom = y;
+					}
+				}
+			}
+			if ((bFind == true) && ((iHeight - y) > m_iBottomLimit))
+			{
+				iBottom = iHeight - m_iBottomLimit;
+			}
+			return iBottom;
+		}
+
+		/// <summary>
+		/// 画像の左側での白黒画像データのトリミング処理を行います。
+		/// </summary>
+		/// <param name="abyData">トリミング対象画像データ</param>
+		/// <param name="iWidth">トリミング対象画像の幅</param>
+		/// <param name="iHeight">トリミング対象画像の高さ</param>
+		/// <param name="iY">トリミング開始Y座標</param>
+		/// <param name="iCY">トリミング終了Y座標</param>
+		/// <returns>トリミング後の領域のX座標</returns>
+		protected virtual int TrimLeftForMono(
+			 byte[] abyData,
+			int iWidth,
+			int iHeight,
+			int iY,
+			int iCY)
+		{
+			int y = 0;
+			int x = 0;
+			int iLeft = 0;
+			int iImageWidth = (iWidth + 7) / 8;
+			bool bFind = false;
+			// This scans columns from the left, but only across the rows between iY and iCY.
+			for (x = 0; ((x < iWidth) && (bFind == false)); x++)
+			{
+				for (y = iY; ((y < iCY) && (bFind == false)); y++)
+				{
+					if ((abyData[(y * iImageWidth) + (x / 8)] &
+						m_abyMaskBits[x % 8]) == 0x00)
+					{
+						bFind = true;
+						iLeft = x;
+					}
+				}
+			}
+			if ((bFind == true) && (iLeft > m_iLeftLimit))
+			{
+				iLeft = m_iLeftLimit;
+			}
+			return iLeft;
+		}
+
+		/// <summary>
+		/// 画像の右側での白黒画像データのトリミング処理を行います。
+		/// </summary>
+		/// <param name="abyData">トリミング対象画像データ</param>
+		/// <param name="iWidth">トリミング対象画像の幅</param>
+		/// <param name="iHeight">トリミング対象画像の高さ</param>
+		/// <param name="iY">トリミング開始Y座標</param>
+		/// <param name="iCY">トリミング終了Y座標</param>
+		/// <returns>トリミング後の領域のX座標</returns>
+		protected virtual int TrimRightForMono(
+			 byte[] abyData,
+			int iWidth,
+			int iHeight,
+			int iY,
+			int iCY)
+		{
+			int y = 0;
+			int x = 0;
+			int iRight = iWidth - 1;
+			int iImageWidth = (iWidth + 7) / 8;
+			bool bFind = false;
+			// This scans columns from the right edge inward across the rows that were kept.
+			for (x = iWidth - 1; ((x >= 0) && (bFind == false)); x--)
+			{
+				for (y = iY; ((y < iCY) && (bFind == false)); y++)
+				{
+					if ((abyData[(y * iImageWidth) + (x / 8)] &
+						m_abyMaskBits[x % 8]) == 0x00)
+					{
+						bFind = true;
+						iRight = x;
+					}
+				}
+			}
+			if ((bFind == true) && ((iWidth - x) > m_iRightLimit))
+			{
+				iRight = iWidth - m_iRightLimit;
+			}
+			return iRight;
+		}
+
+		/// <summary>
+		/// グレースケール画像データのトリミング処理を行います。
+		/// </summary>
+		/// <param name="objImage">トリミング対象画像データ</param>
+		/// <returns>トリミング後の領域</returns>
+		protected virtual Rectangle TrimImageForGrayScale(ImageData objImage)
+		{
+			byte[] abyData = objImage.GetRawData().GetData();
+			int iTrimSide = m_objConfig.GetTrimSide();
+			int iWidth = objImage.GetWidth();
+			int iHeight = objImage.GetHeight();
+			int iLeft = 0;
+			int iTop = 0;
+			int iRight = iWidth;
+			int iBottom = iHeight;
+
+			// 天側処理
+			if ((iTrimSide & 1) != 0)
+			{
+				iTop = TrimTopForGrayScale(abyData, iWidth, iHeight, iLeft, iRight);
+			}
+
+			// 地側処理
+			if ((iTrimSide & 2) != 0)
+			{
+				iBottom = TrimBottomForGrayScale(abyData, iWidth, iHeight, iLeft, iRight);
+			}
+
+			// 左側処理
+			if ((iTrimSide & 4) != 0)
+			{
+				iLeft = TrimLeftForGrayScale(abyData, iWidth, iHeight, iTop, iBottom);
+			}
+
+			// 右側処理
+			if ((iTrimSide & 8) != 0)
+			{
+				iRight = TrimRightForGrayScale(abyData, iWidth, iHeight, iTop, iBottom);
+			}
+
+			return new Rectangle(iLeft, iTop, iRight - iLeft, iBottom - iTop);
+		}
+
+		/// <summary>
+		/// 画像の上側でのグレースケール画像データのトリミング処理を行います。
+		/// </summary>
+		/// <param name="abyData">トリミング対象画像データ</param>
+		/// <param name="iWidth">トリミング対象画像の幅</param>
+		/// <param name="iHeight">トリミング対象画像の高さ</param>
+		/// <param name="iX">トリミング開始X座標</param>
+		/// <param name="iCX">トリミング終了X座標</param>
+		/// <returns>トリミング後の領域のY座標</returns>
+		protected virtual int TrimTopForGrayScale(
+			byte[] abyData,
+			int iWidth,
+			int iHeight,
+			int iX,
+			int iCX)
+		{
+			int y = 0;
+			int x = 0;
+			int iTop = 0;
+			int iCur = 0;
+			int iMax = -1;
+			int iMin = 256;
+			bool bFind = false;
+			for (y = 0; ((y < iHeight) && (bFind == false)); y++)
+			{
+				for (x = iX; ((x < iCX) && (bFind == false)); x++)
+				{
+					// Grayscale data is one byte per pixel with a row stride of exactly iWidth and
+					// no padding.
+					iCur = abyData[(y * iWidth) + x] & 0xFF;
+					if (iMax < iCur)
+					{
+						iMax = iCur;
+					}
+					if (iMin > iCur)
+					{
+						iMin = iCur;
+					}
+					// Min and max carry over across the whole scan and are not reset per row.
+					// Content is found once the brightest and darkest pixels seen so far differ by
+					// more than the threshold; with a threshold of 80, values 200 and 110 trigger
+					// it.
+					if ((iMax - iMin) > m_iThreshold)
+					{
+						bFind = true;
+						iTop = y;
+					}
+				}
+			}
+			if ((bFind == true) && ((iHeight - y) > (m_iBottomLimit)))
+			{
+				iTop = iHeight - m_iBottomLimit;
+			}
+			return iTop;
+		}
+
+		/// <summary>
+		/// 画像の下側でのグレースケール画像データのトリミング処理を行います。
+		/// </summary>
+		/// <param name="abyData">トリミング対象画像データ</param>
+		/// <param name="iWidth">トリミング対象画像の幅</param>
+		/// <param name="iHeight">トリミング対象画像の高さ</param>
+		/// <param name="iX">トリミング開始X座標</param>
+		/// <param name="iCX">トリミング終了X座標</param>
+		/// <returns>トリミング後の領域のY座標</returns>
+		protected virtual int TrimBottomForGrayScale(
+			byte[] abyData,
+			int iWidth,
+			int iHeight,
+			int iX,
+			int iCX)
+		{
+			int y = 0;
+			int x = 0;
+			int iBottom = iHeight -1;
+			int iCur = 0;
+			int iMax = -1;
+			int iMin = 256;
+			bool bFind = false;
+			for (y = (iHeight - 1); ((y >= 0) && (bFind == false)); y--)
+			{
+				for (x = iX; ((x < iCX) && (bFind == false)); x++)
+				{
+					iCur = abyData[(y * iWidth) + x] & 0xFF;
+					if (iMax < iCur)
+					{
+						iMax = iCur;
+					}
+					if (iMin > iCur)
+					{
+						iMin = iCur;
+					}
+					if ((iMax - iMin) > m_iThreshold)
+					{
+						bFind = true;
+						iBottom = iHeight - y;
+					}
+				}
+			}
+			if ((bFind == true) && (iBottom < m_iBottomLimit))
+			{
+				iBottom = m_iBottomLimit;
+			}
+			return iBottom;
+		}
+
+		/// <summary>
+		/// 画像の左側でのグレースケール画像データのトリミング処理を行います。
+		/// </summary>
+		/// <param name="abyData">トリミング対象画像データ</param>
+		/// <param name="iWidth">トリミング対象画像の幅</param>
+		/// <param name="iHeight">トリミング対象画像の高さ</param>
+		/// <param name="iY">トリミング開始Y座標</param>
+		/// <param name="iCY">トリミング終了Y座標</param>
+		/// <returns>トリミング後の領域のX座標</returns>
+		protected virtual int TrimLeftForGrayScale(
+			 byte[] abyData,
+			int iWidth,
+			int iHeight,
+			int iY,
+			int iCY)
+		{
+			int y = 0;
+			int x = 0;
+			int iLeft = 0;
+			int iCur = 0;
+			int iMax = -1;
+			int iMin = 256;
+			bool bFind = false;
+			for (x = 0; ((x < iWidth) && (bFind == false)); x++)
+			{
+				for (y = iY; ((y < iCY) && (bFind == false)); y++)
+				{
+					iCur = abyData[(y * iWidth) + x] & 0xFF;
+					if (iMax < iCur)
+					{
+						iMax = iCur;
+					}
+					if (iMin > iCur)
+					{
+						iMin = iCur;
+					}
+					if ((iMax - iMin) > m_iThreshold)
+					{
+						bFind = true;
+						iLeft = x;
+					}
+				}
+			}
+			if ((bFind == true) && (iLeft > m_iLeftLimit))
+			{
+				iLeft = m_iLeftLimit;
+			}
+			return iLeft;
+		}
+
+		/// <summary>
+		/// 画像の右側でのグレースケール画像データのトリミング処理を行います。
+		/// </summary>
+		/// <param name="abyData">トリミング対象画像データ</param>
+		/// <param name="iWidth">トリミング対象画像の幅</param>
+		/// <param name="iHeight">トリミング対象画像の高さ</param>
+		/// <param name="iY">トリミング開始Y座標</param>
+		/// <param name="iCY">トリミング終了Y座標</param>
+		/// <returns>トリミング後の領域のX座標</returns>
+		protected virtual int TrimRightForGrayScale(
+			 byte[] abyData,
+			int iWidth,
+			int iHeight,
+			int iY,
+			int iCY)
+		{
+			int y = 0;
+			int x = 0;
+			int iRight = iWidth -1;
+			int iCur = 0;
+			int iMax = -1;
+			int iMin = 256;
+			bool bFind = false;
+			for (x = iWidth - 1; ((x >= 0) && (bFind == false)); x--)
+			{
+				for (y = iY; ((y < iCY) && (bFind == false)); y++)
+				{
+					iCur = abyData[(y * iWidth) + x] & 0xFF;
+					if (iMax < iCur)
+					{
+						iMax = iCur;
+					}
+					if (iMin > iCur)
+					{
+						iMin = iCur;
+					}
+					if ((iMax - iMin) > m_iThreshold)
+					{
+						bFind = true;
+						iRight = iWidth - x;
+					}
+				}
+			}
+			if ((bFind == true) && ((iWidth - x) > m_iRightLimit))
+			{
+				iRight = iWidth - m_iRightLimit;
+			}
+			return iRight;
+		}
+	}
 }

@@ -1,53 +1,56 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/scan/ScanCompleteEvent.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/scan/ScanCompleteEvent.cs).
 using System;
-
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.scan
 {
-	/// <summary>
-	/// スキャンする画像ボディーからスキャナへ通知するDataイベント
-	/// </summary>
-	public class ScanCompleteEvent : EventArgs
+	
+	//
+	// CompleteEvent of SCANNER
+	//
+	public class ScanCompleteEvent:System.EventArgs
 	{
-		/// <summary>
-		/// スキャンした画像データ
-		/// </summary>
-		private ScanImageDataStruct[] m_aobjImageData;
 		
 		/// <summary>
-		/// スキャンしたオブジェクト
+		/// The array is kept by reference and not copied.
 		/// </summary>
-		private object m_objSource;
-		
-		/// <summary>
-		/// スキャナ処理で実施した結果、ScanCompleteイベントでスキャナへ通知するデータを作成する
-		/// </summary>
-		/// <param name="source">スキャンしたオブジェクト</param>
-		/// <param name="aobjData">スキャンした画像データ</param>
-		public ScanCompleteEvent(object source, ScanImageDataStruct[] aobjData)
+		public ScanCompleteEvent(System.Object source, ScanImageDataStruct[] aobjData):base()
 		{
-			// The array reference is stored as given and not copied, so later changes by the
-			// caller show through GetScanDataArray. A null source or null data is accepted
-			// unchecked.
-			this.m_aobjImageData = aobjData;
-			this.m_objSource = source;
+			m_aobjImageData = aobjData;
+			m_objSource = source;
 		}
 		
-		/// <summary>
-		/// スキャンした画像データを返す。
-		/// </summary>
-		/// <returns>スキャンした画像データ</returns>
+		//--------------------------------------------------------
+		//
+		// Method
+		//
+		//--------------------------------------------------------
+		//
+		// Acquire scanning data
+		//
 		public virtual ScanImageDataStruct[] GetScanDataArray()
 		{
-			return this.m_aobjImageData;
+			return m_aobjImageData;
 		}
 		
-		/// <summary>
-		/// スキャンしたオブジェクトを返す。
-		/// </summary>
-		/// <returns>スキャンしたオブジェクト</returns>
-		public virtual object GetSource()
+		//
+		// Acquire message source
+		//
+		public virtual System.Object GetSource()
 		{
-			return this.m_objSource;
+			return m_objSource;
 		}
+		
+		//--------------------------------------------------------
+		//
+		// Property
+		//
+		//--------------------------------------------------------
+		//
+		// Scanning data storage array
+		//
+		private ScanImageDataStruct[] m_aobjImageData;
+		//
+		// Message source
+		//
+		private System.Object m_objSource;
 	}
 }

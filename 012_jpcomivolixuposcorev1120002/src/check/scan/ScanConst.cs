@@ -1,382 +1,247 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/scan/ScanConst.cs).
-using System.IO;
-
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/scan/ScanConst.cs).
+using System;
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.scan
 {
 	/// <summary>
-	/// clase constante de poll
+	/// Shared codes for scan kind, side, colour, format, results, responses, packet types and sheet
+	/// selection. Values are repeated across groups, so a code only has meaning within its own
+	/// group.
 	/// </summary>
 	public class ScanConst
 	{
-		#region Check Relacionado Constantes
-
-		#region Tipo De Entrada Y Salida Del Check
-
-		/// <summary>
-		/// Constante de Tipo De Entrada Y Salida De Imagen Check
-		/// </summary>
+		
+		//Kind
+		//
+		//Scanning I the kind Kind
+		//
 		public const int CHECK_IO_TYPE_IMAGE_CHECK = 1;
-
-		/// <summary>
-		/// Tipos De Entrada Y Salida Constantes De Imagen De Tarjeta De Check
-		/// </summary>
 		public const int CHECK_IO_TYPE_IMAGE_CARD = 2;
-
-		/// <summary>
-		/// Tipo De Entrada Y Salida Constantes De Imagen De Memoria De Check
-		/// </summary>
 		public const int CHECK_IO_TYPE_IMAGE_MEMORY = 3;
-
-		#endregion
-
-		#region Cara Del Check
-
-		/// <summary>
-		/// Cara De Check Tipo El No Es Claro
-		/// </summary>
+		
+		//
+		//Surface Side
+		//
+		//Scanning I the surface Side
+		//
 		public const int CHECK_IO_SIDE_UNKNOWN = 0;
-
-		/// <summary>
-		/// Tipo de constante de cara de check: anverso
-		/// </summary>
 		public const int CHECK_IO_SIDE_OBVERSE = 1;
-
-		/// <summary>
-		/// Tipo de constante de cara de check: reverso
-		/// </summary>
 		public const int CHECK_IO_SIDE_REVERSE = 2;
-
-		#endregion
-
-		#region Color de análisis (archivo)
-
-		/// <summary>
-		/// Constante de color de análisis de archivo sin identificar.
-		/// </summary>
+		
+		//
+		// Color
+		//
+		//Scanning I Color
+		//
 		public const int CHECK_COLOR_UNKNOWN = 0;
-
-		/// <summary>
-		/// Constante de color de análisis de archivo monocromático.
-		/// </summary>
 		public const int CHECK_COLOR_MONO = 1;
-
-		/// <summary>
-		/// Constante de color de análisis de archivo escala de grises.
-		/// </summary>
 		public const int CHECK_COLOR_GRAYSCALE = 2;
-
-		#endregion
-
-		#region Tipo De Formato Del Análisis (File)
-
-		/// <summary>
-		/// Tipo De Archivo De Análisis Constante Formato Unknown
-		/// </summary>
+		
+		// Format
+		//
+		//Scanning I Format
+		//
 		public const int CHECK_FORMAT_UNKNOWN = 0;
-
-		/// <summary>
-		/// Sin Archivo De Análisis Constante: Formato Ninguno
-		/// </summary>
 		public const int CHECK_FORMAT_NONE = 1;
-
-		/// <summary>
-		/// Formato Constante De Archivo De Análisis: BMP
-		/// </summary>
 		public const int CHECK_FORMAT_BMP = 2;
-
-		/// <summary>
-		/// Formato Constante De Archivo De Análisis: TIFF
-		/// </summary>
 		public const int CHECK_FORMAT_TIFF = 3;
-
-		/// <summary>
-		/// Formato Constante De Archivo De Análisis: JPEG
-		/// </summary>
 		public const int CHECK_FORMAT_JPEG = 4;
-
-		#endregion
-
-		#region Check Escaneo Del Código De Error
-
-		/// <summary>
-		/// Check La Lectura En El Área De Lectura De Imagen (Admisión De Tarjeta Vacía)
-		/// Error Constante
-		/// </summary>
-		public const int CHECK_ERROR_NODATA = 1;
-
-
-		/// <summary>
-		/// Error Constante Debido Al Método De Cancelación. (Antes De Lectura)
-		/// </summary>
-		public const int CHECK_ERROR_CANCEL = 2;
-
-		/// <summary>
-		/// Error Constante Debido A La Apertura De La Tapa De Protección (Antes De Lectura)
-		/// </summary>
-		public const int CHECK_ERROR_COVEROPEN = 3;
-
-		/// <summary>
-		/// Error Constante Debido A Lectura De Comprobación De Error (Antes De Lectura)
-		/// </summary>
-		public const int CHECK_ERROR_PTRERROR = 4;
-
-
-		/// <summary>
-		/// Error Constante Debido Al Tamaño De Comprobación De Error Incorrecto. (Antes De Lectura)
-		/// </summary>
-		public const int CHECK_ERROR_BADSIZE = 5;
-
-		/// <summary>
-		/// Error Constante Debido A La Carga Incorrecta De Check (Antes De Lectura)
-		/// </summary>
-		public const int CHECK_ERROR_INSERTION = 6;
-
-		/// <summary>
-		/// COMPRIMIR COMPROBAR LAS OPERACIONES DE FORMATO
-		/// </summary>
-		public const int CHECK_ERROR_COMPRESS = 7;
-
-		/// <summary>
-		/// FEED COMPROBAR LAS OPERACIONES DE ERROR
-		/// </summary>
-		public const int CHECK_ERROR_FEED = 8;
-
-		/// <summary>
-		/// Método (Cancelar ()) Cancelar
-		/// </summary>
-		public const int CHECK_ERROR_PROCESS_CANCELED = -1;
-
-		/// <summary>
-		/// MEMORIA ESPACIO COMPROBAR LAS OPERACIONES
-		/// </summary>
-		public const int CHECK_ERROR_MEMORY_SPACE = 9;
-
-		/// <summary>
-		/// MEMORIA ESCRIBIR FUNCIONAMIENTO COMPROBACIÓN
-		/// </summary>
-		public const int CHECK_ERROR_MEMORY_WRITE = 10;
-
-		/// <summary>
-		/// Comprobación De Funcionamiento-Borrado De Memoria
-		/// </summary>
-		public const int CHECK_ERROR_MEMORY_DELETE = 11;
-
-		/// <summary>
-		/// MEMORIA COMPROBAR LAS OPERACIONES DE LECTURA
-		/// </summary>
-		public const int CHECK_ERROR_MEMORY_READ = 12;
-
-		/// <summary>
-		/// Método SendRequestScannImage ()
-		/// Tiempo de espera agotado para escanear solicitudes
-		/// Error Constante
-		/// </summary>
-		public const int CHECK_ERROR_TIMEOUT = 101;
-
-		/// <summary>
-		/// Método SendRequestScannImage ()
-		/// Recibir solicitar constante de error de escaneo
-		/// </summary>
-		public const int CHECK_ERROR_RECEIVE = 102;
-		#endregion
-
-		#region Errores Relacionados Con El Estado De La Impresora
-
-		/// <summary>
-		/// Método BreakResponseScanImage ()
-		/// Error Constante Durante El Análisis De Respuesta De Escaneo Durante El Análisis
-		/// </summary>
-		public const int CHECK_EXCEPTION_TIMEOUT = 201;
-
-		/// <summary>
-		/// Método BreakResponseScanImage ()
-		/// Tipo De Solicitud Para Buscar O Escanear Después De Solicitar Los Datos De Imagen
-		/// Error Constante
-		/// </summary>
-		public const int CHECK_EXCEPTION_INVALID_MODE = 202;
-
-		/// <summary>
-		/// Método BreakResponseScanImage ()
-		/// Tipo De Respuesta De Estado De Impresión En El Bloque De Imagen Escaneada Cambiar Y
-		/// Error Constante
-		/// </summary>
-		public const int CHECK_EXCEPTION_RESPONSE_ERROR = 203;
-
-		/// <summary>
-		/// CHECK_EXCEPTION_POWER_OFF
-		/// </summary>
-		public const int CHECK_EXCEPTION_POWER_OFF = 204;
-
-		/// <summary>
-		/// CHECK_EXCEPTION_NOT_INSERT
-		/// </summary>
-		public const int CHECK_EXCEPTION_NOT_INSERT = 205;
-		#endregion
-
-		#region Control De Impresora Errores Relacionados
-
-		/// <summary>
-		/// Control De Impresora
-		/// Error Constante De La Unidad De Impresión De Solicitud Respuesta Inválida
-		/// </summary>
-		public const int CHECK_EXCEPTION_INNER_COMM = 301;
-
-
-		/// <summary>
-		/// Dispositivo De Impresión Durante El Procesamiento De La Impresora
-		/// Error De Estado Constante
-		/// </summary>
-		public const int CHECK_EXCEPTION_INNER_STATE = 302;
-
-		#endregion
-
-		#region Comprobar La Respuesta Del Error Constante
-
-		/// <summary>
-		/// Comprobar Cancelar
-		/// </summary>
-		public const int CHECK_ERROR_RESPONSE_CANCEL = 1;
-
-		/// <summary>
-		/// Comprobar Continuar
-		/// </summary>
-		public const int CHECK_ERROR_RESPONSE_CONTINUE = 2;
-
-		/// <summary>
-		/// Comprobar Reintentar
-		/// </summary>
-		public const int CHECK_ERROR_RESPONSE_RETRY = 3;
-
-		#endregion
-
-
-		#region Comprobar El Tipo De Paquete Recibido Constante
-
-		/// <summary>
-		/// Comprobar El Tipo De Paquete Recibido Tipo Constante Unknown
-		/// </summary>
-		public const int CHECK_PACKET_TYPE_UNKNOWN = 0;
-
-		/// <summary>
-		/// Comprobar El Tipo De Paquete Recibido De Tipo De Archivo Constante
-		/// </summary>
-		public const int CHECK_PACKET_TYPE_FILE = 1;
-
-		/// <summary>
-		/// Constante De Ranura De Tipo De Paquete De Comprobación Recibido Tipo
-		/// </summary>
-		public const int CHECK_PACKET_TYPE_SIZE = 2;
-
-		/// <summary>
-		/// Comprobar El Tipo De Paquete Recibido Tipo DE Datos Contante
-		/// </summary>
-		public const int CHECK_PACKET_TYPE_DATA = 3;
-
-		#endregion
-
-
-		#region Comprueba La Constante De Espera De Respuesta
-
-		/// <summary>
-		/// Comprueba La Precorrida RESPONSE_PRESCAN
-		/// </summary>
-		public const int CHECK_WAIT_RESPONSE_PRESCAN = 1;
-
-		/// <summary>
-		/// Comprueba EL ESPACIO LIBRE DE RESPONSE_FREE_MEMORY
-		/// </summary>
-		public const int CHECK_WAIT_RESPONSE_FREE_MEMORY = 2;
-
-		/// <summary>
-		/// COMPROBAR LA LISTA DE ESPERANZA RESPONSE_LIST
-		/// </summary>
-		public const int CHECK_WAIT_RESPONSE_LIST = 3;
-
-		/// <summary>
-		/// COMPROBAR RESPONSE_SCAN_FEASIBLE VIABLE
-		/// </summary>
-		public const int CHECK_WAIT_RESPONSE_SCAN_FEASIBLE = 4;
-
-		#endregion
-
-		#region Comprueba Analyze () Devolver El Valor De Retorno
-
-		/// <summary>
-		/// Comprobar ANALIZAR Resultados No Válidos
-		/// </summary>
-		public const int CHECK_ANALYZE_INVALID = 0;
-
-		/// <summary>
-		/// Devuelve El Resultado ANALYZE De ANALYZE_NEXT Pegado A Los Datos De La Imagen
-		/// </summary>
-		public const int CHECK_ANALYZE_NEXT = 1;
-
-		/// <summary>
-		/// COMPROBAR ANALIZAR CONTANTANT RESULTADO END
-		/// </summary>
-		public const int CHECK_ANALYZE_END = 2;
-
-		/// <summary>
-		/// Comprobar ANALIZAR CONTANTANT ERROR RESULTADO
-		/// </summary>
-		public const int CHECK_ANALYZE_ERROR = 3;
-
-		/// <summary>
-		/// Comprobar ANALIZAR CONTANTANT RESULTADO STORAGE_SUCCESS
-		/// </summary>
-		public const int CHECK_ANALYZE_STORAGE_SUCCESS = 4;
-
-		#endregion
-
-		#region  Comprobar Constante Del Final De Ajuste De Procesamiento
-
-		/// <summary>
-		/// Comprobar El Final De La Posición Del Procesamiento
-		/// </summary>
-		public const int CHECK_PROCESS_END = 0;
-
-		/// <summary>
-		/// Comprobar La Continuación Del Ajuste De Procesamiento
-		/// </summary>
-		public const int CHECK_PROCESS_CONTINUE = 1;
-
-		/// <summary>
-		/// Checkear El Procesamiento De Los Ajustes Para Cancelar
-		/// </summary>
-		public const int CHECK_PROCESS_CANCEL = 2;
-
-		#endregion
-
-		#region Comprobar Constante Tipo De Hoja De Papel
-
-		/// <summary>
-		/// Comprobar CHECK_SELECT_SHEET_RECEIPT
-		/// </summary>
-		public const int CHECK_SELECT_SHEET_RECEIPT = 0;
-
-		/// <summary>
-		/// Comprobar CHECK_SELECT_SHEET_SLIP_SIDE1
-		/// </summary>
-		public const int CHECK_SELECT_SHEET_SLIP_SIDE1 = 1;
-
-		/// <summary>
-		/// Comprobar CHECK_SELECT_SHEET_SLIP_SIDE2
-		/// </summary>
-		public const int CHECK_SELECT_SHEET_SLIP_SIDE2 = 2;
-
-		/// <summary>
-		/// Comprobar CHECK_SELECT_SHEET_CHECK
-		/// </summary>
-		public const int CHECK_SELECT_SHEET_CHECK = 3;
-
-		/// <summary>
-		/// Comprobar CHECK_SELECT_SHEET_CARD
-		/// </summary>
-		public const int CHECK_SELECT_SHEET_CARD = 4;
-
-		#endregion
-		#endregion //End of #region Check Relacionado Constantes
+		
+		//Normal
+		// Error List both the normal&errors
+		//
+		// Actual error code
+		//
+		// Scanning normal
+		//
+		public const int CHECK_PROCESS_END = 0x00;
+		
+		//
+		//When paper insertion missing ULTRA_NOPAPER
+		//
+		public const int CHECK_ERROR_NODATA = 0x01;
+		//
+		//Cancellation end by the CANCEL cancellation of processing.
+		//
+		public const int CHECK_ERROR_CANCEL = 0x02;
+		//
+		//When cover 
+		//
+		public const int CHECK_ERROR_COVEROPEN = 0x03;
+		//
+		// Org posision error: Document position alignment
+		//
+		public const int CHECK_ERROR_PTRERROR = 0x04;
+		//
+		//The size with CHECK_ERROR_BADSIZE can not be read.
+		//
+		public const int CHECK_ERROR_BADSIZE = 0x05;
+		//
+		//CHECK_ERROR_INSERTION The document transportation jam who is scanning though 
+		//was performed 
+		//
+		public const int CHECK_ERROR_INSERTION = 0x06;
+		//
+		//The data compression error of CHECK_ERROR_COMPRESS does 
+		//
+		public const int CHECK_ERROR_COMPRESS = 0x07;
+		//
+		//CHECK_ERROR_FEED Feeding had trouble paper.
+		//
+		public const int CHECK_ERROR_FEED = 0x08;
+		//
+		//CHECK_ERROR_PROCESS_CANCELED It is the error which used the superscription 
+		//from a customer once to the onCheckComplete.
+		//
+		public const int CHECK_ERROR_PROCESS_CANCELED = - 1;
+		//
+		//when also becoming insufficient excess though CHECK_ERROR_MEMORY_SPACE has 
+		//fixed memory capacity assigned, and is
+		//
+		public const int CHECK_ERROR_MEMORY_SPACE = 0x09;
+		//
+		//if CHECK_ERROR_MEMORY_WRITE can not store card data anyway in the case of 
+		//processing a 
+		//
+		public const int CHECK_ERROR_MEMORY_WRITE = 0x0A;
+		//
+		//when also a CHECK_ERROR_MEMORY_DELETE is impossible to delete card data anyway 
+		//which you was beforehand saved
+		//
+		public const int CHECK_ERROR_MEMORY_DELETE = 0x0B;
+		//
+		//when also a CHECK_ERROR_MEMORY_READ cannot load card data anyway which you was 
+		//beforehand saved
+		//
+		public const int CHECK_ERROR_MEMORY_READ = 0x0C;
+		//
+		//CHECK_ERROR_TIMEOUT The case where a communication time-out error occurs during 
+		//the scanning operation
+		//
+		public const int CHECK_ERROR_TIMEOUT = 0x65;
+		//
+		//CHECK_ERROR_RECEIVE The case where reception data contradicts the specification 
+		//during the scanning operation.
+		//
+		public const int CHECK_ERROR_RECEIVE = 0x66;
+		
+		//
+		// Still, a set which can obtain a result is missing in the with 
+		//CHECK_ERROR_RESPONSE_ERROR background by communication error. 
+		// Since there is the proof is,
+		//
+		public const int CHECK_EXCEPTION_TIMEOUT = 0xC9;
+		//
+		//CHECK_EXCEPTION_INVALID_MODE -- Of the function of the same kind, although it 
+		//is processing in the other function, the processing was demanded
+		//
+		public const int CHECK_EXCEPTION_INVALID_MODE = 0xCA;
+		//
+		//CHECK_EXCEPTION_RESPONSE_ERROR A response error occurred
+		//
+		public const int CHECK_EXCEPTION_RESPONSE_ERROR = 0xCB;
+		//
+		//CHECK_EXCEPTION_POWER_OFF When the power supply of the scanner was turned off
+		//
+		public const int CHECK_EXCEPTION_POWER_OFF = 0xCC;
+		//
+		//CHECK_EXCEPTION_NOT_INSERT Although I wait for other insertions and something 
+		//is demanded after the connection error
+		//
+		public const int CHECK_EXCEPTION_NOT_INSERT = 0xCD;
+		//
+		//CHECK_EXCEPTION_INNER_COMM The error in the internal communication processing
+		//
+		public const int CHECK_EXCEPTION_INNER_COMM = 0x12D;
+		//
+		//CHECK_EXCEPTION_INNER_STATE The error in the internal state
+		//
+		public const int CHECK_EXCEPTION_INNER_STATE = 0x12E;
+		
+		
+		//Response
+		//
+		// Response of the error response Error response
+		//
+		//I stop.
+		//
+		public const int CHECK_ERROR_RESPONSE_CANCEL = 0x01;
+		//I continue.
+		//
+		public const int CHECK_ERROR_RESPONSE_CONTINUE = 0x02;
+		//I challenge again.
+		//
+		public const int CHECK_ERROR_RESPONSE_RETRY = 0x03;
+		//
+		//Confirmation of packet judgement
+		//
+		public const int CHECK_PACKET_TYPE_UNKNOWN = 0x00;
+		//File information
+		public const int CHECK_PACKET_TYPE_FILE = 0x01;
+		//Size information
+		public const int CHECK_PACKET_TYPE_SIZE = 0x02;
+		//Data packet
+		public const int CHECK_PACKET_TYPE_DATA = 0x03;
+		
+		//Response waiting Wait for response understanding
+		//
+		// Pre-reading 
+		//
+		public const int CHECK_WAIT_RESPONSE_PRESCAN = 0x01;
+		
+		// Memory capacity 
+		//
+		public const int CHECK_WAIT_RESPONSE_FREE_MEMORY = 0x02;
+		
+		//Although memory list of the result in which LIST_MEMORY is the list is
+		//
+		public const int CHECK_WAIT_RESPONSE_LIST = 0x03;
+		
+		// Whether the scanner is possible in CHECK_WAIT_RESPONSE_SCAN_FEASIBLE scanning
+		//
+		public const int CHECK_WAIT_RESPONSE_SCAN_FEASIBLE = 0x04;
+
+		// Result of the analysis Analyze result
+		//
+		// Invalid
+		//
+		//Confirmation result is invalid.
+		//
+		public const int CHECK_ANALYZE_INVALID = 0x00;
+		//Confirmation result is the succession of data.
+		public const int CHECK_ANALYZE_NEXT = 0x01;
+		//Confirmation result becomes a final packet.
+		public const int CHECK_ANALYZE_END = 0x02;
+		//Confirmation result becomes being erroneous.
+		public const int CHECK_ANALYZE_ERROR = 0x03;
+		//Confirmation result becomes successful one final packet, and memory storage
+		//.
+		public const int CHECK_ANALYZE_STORAGE_SUCCESS = 0x04;
+		
+		//Processing DataProcessing classification Process result
+		//
+		//Processing of data whether to continue it Data process result
+		// succeeds in processing
+		//
+		//The processing is continued in CHECK_PROCESS_CONTINUE.
+		public const int CHECK_PROCESS_CONTINUE = 0x01;
+		//The processing is canceled in CHECK_PROCESS_CANCEL.
+		public const int CHECK_PROCESS_CANCEL = 0x02;
+		
+		//Selection of IO IO selection
+		//
+		// Voucher
+		public const int CHECK_SELECT_SHEET_RECEIPT = 0x00;
+		
+		// Slip (surface 1)
+		public const int CHECK_SELECT_SHEET_SLIP_SIDE1 = 0x01;
+		
+		// Slip (surface 2)
+		public const int CHECK_SELECT_SHEET_SLIP_SIDE2 = 0x02;
+		
+		// Check
+		public const int CHECK_SELECT_SHEET_CHECK = 0x03;
+		
+		//  Card
+		public const int CHECK_SELECT_SHEET_CARD = 0x04;
 	}
-	//end of class ScanConst
 }
-//end of namespace jp.co.mivolix.upos.core.v1_12_0002.check.scan

@@ -1,63 +1,77 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/scan/ScanErrorEvent.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/scan/ScanErrorEvent.cs).
 using System;
-
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.scan
 {
+	
 	/// <summary>
-	/// スキャンエラーイベント
+	/// Carries an error code and a response. Handlers may change the response through
+	/// SetErrorResponse, so the value read afterwards can differ from the one given at creation.
 	/// </summary>
-	/// <version> 1.0 </version>
-	public class ScanErrorEvent : System.EventArgs
+	public class ScanErrorEvent:System.EventArgs
 	{
-		/// <summary>
-		/// エラーコード
-		/// </summary>
-		private int m_iErrorCode;
 		
-		/// <summary>
-		/// エラーレスポンス
-		/// </summary>
-		private int m_iErrorResponse;
-		/// <summary>
-		/// The event source is kept in a field of its own; the base class has no source.
-		/// </summary>
-		private System.Object m_objSource;
-		
-		/// <summary>
-		/// コンストラクタ
-		/// </summary>
-		/// <param name="source">イベント発生元</param>
-		/// <param name="iErrorCode">エラーコード</param>
-		/// <param name="iErrorResponse">エラーレスポンス</param>
-		public ScanErrorEvent(System.Object source, int iErrorCode, int iErrorResponse)
+		public ScanErrorEvent(System.Object source, int iErrorCode, int iErrorResponse):base()
 		{
-			this.m_iErrorCode = iErrorCode;
-			this.m_iErrorResponse = iErrorResponse;
+			m_iErrorCode = iErrorCode;
+			m_iErrorResponse = iErrorResponse;
 			m_objSource = source;
 		}
 		
-		// --<Get、Set>--
+		//--------------------------------------------------------
+		//		
+		// Method
+		//
+		//--------------------------------------------------------
+		//
+		// Acquire error code
+		//
 		public virtual int GetErrorCode()
 		{
 			return m_iErrorCode;
 		}
 		
+		//
+		// Acquire error response
+		//
 		public virtual int GetErrorResponse()
 		{
 			return m_iErrorResponse;
 		}
 		
-		/// <summary>
-		/// The response is the only value that can change after construction.
-		/// </summary>
-		public virtual void SetErrorResponse(int iErrorResponse)
+		//
+		// Define error response
+		//
+		public virtual void  SetErrorResponse(int iErrorResponse)
 		{
-			this.m_iErrorResponse = iErrorResponse;
+			// This is the only mutable field. It is intended to hold one of the
+			// CHECK_ERROR_RESPONSE_* values.
+			m_iErrorResponse = iErrorResponse;
 		}
-
-        public virtual object GetSource()
+		
+		//
+		// Acquire message source
+		//
+		public virtual System.Object GetSource()
 		{
 			return m_objSource;
 		}
+		
+		//--------------------------------------------------------
+		//
+		// Property
+		//
+		//--------------------------------------------------------
+		//
+		// Error code
+		//
+		private int m_iErrorCode;
+		//
+		// Error response
+		//
+		private int m_iErrorResponse;
+		//
+		// Message source
+		//
+		private System.Object m_objSource;
 	}
 }

@@ -1,182 +1,223 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/check/scan/ScanImageDataStruct.cs).
-using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/check/scan/ScanImageDataStruct.cs).
+using System;
+using CommonStruct = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct;
 namespace jp.co.mivolix.upos.core.v1_12_0002.check.scan
 {
+	
 	/// <summary>
-	/// イメージデータ取り込みクラス
+	/// Result of one scan. The data and comment arrays are stored by reference and not copied.
 	/// </summary>
-	/// <version> 1.0 </version>
-	public class ScanImageDataStruct : CommonStruct
+	public class ScanImageDataStruct:CommonStruct
 	{
-		/// <summary>
-		/// イベント種別
-		/// </summary>
+		
+		//
+		// Type
+		//
 		private int m_iType;
-		
-		/// <summary>
-		/// 取込枚の表裏情報
-		/// </summary>
+		//
+		// Surface
+		//
 		private int m_iSide;
-		
-		/// <summary>
-		/// 取込データ
-		/// </summary>
+		//
+		// Data 
+		//
 		private byte[] m_abyData;
-		
-		/// <summary>
-		/// 取込データのイメージングデータ幅
-		/// </summary>
+		//
+		// Width
+		//
 		private int m_iWidth;
-		
-		/// <summary>
-		/// 取込データのイメージング高さ
-		/// </summary>
+		//
+		// Height
+		//
 		private int m_iHeight;
-		
-		/// <summary>
-		/// 取込データのフォーマット情報
-		/// </summary>
+		//
+		// Format
+		//
 		private int m_iFormat;
-		
-		/// <summary>
-		/// 取込データの色情報
-		/// </summary>
+		//
+		// Color
+		//
 		private int m_iColor;
-		
-		/// <summary>
-		/// 水平方向のdpi
-		/// </summary>
+		//
+		// Horizontal resolution
+		//
 		private int m_iXResolution;
-		
-		/// <summary>
-		/// 垂直方向のdpi
-		/// </summary>
+		//
+		// Vertical resolution
+		//
 		private int m_iYResolution;
-		
-		/// <summary>
-		/// 取込データの付随情報
-		/// </summary>
+		//
+		// COMMENT information 
+		//
 		private byte[] m_abyComment;
 		
-		/// <summary>
-		/// コンストラクタ
-		/// </summary>
-		public ScanImageDataStruct()
+		//
+		// Constructor
+		//
+		public ScanImageDataStruct():base()
 		{
 		}
 		
-		// --<Get、Set>--
-		
+		//
+		// Acquire the value of kind
+		//
 		public virtual int GetType()
 		{
-			// This hides object.GetType(), so a call through an object reference still returns the
-			// runtime Type.
 			return m_iType;
 		}
 		
-		public virtual void SetType(int iType)
+		//
+		// Define the value of kind
+		//
+		public virtual void  SetType(int iType)
 		{
 			this.m_iType = iType;
 		}
 		
+		//
+		// Acquire the value of surface
+		//
 		public virtual int GetSide()
 		{
 			return m_iSide;
 		}
 		
-		public virtual void SetSide(int iSide)
+		//
+		// Define the value of surface
+		//
+		public virtual void  SetSide(int iSide)
 		{
 			this.m_iSide = iSide;
 		}
 		
-		/// <summary>
-		/// The array is returned as stored, with no copy made.
-		/// </summary>
+		//
+		// Acquire the value of data
+		//
 		public virtual byte[] GetData()
 		{
 			return m_abyData;
 		}
 		
-		/// <summary>
-		/// Keeps a reference to the caller's array, so later changes by the caller show up here.
-		/// </summary>
-		public virtual void SetData(byte[] abyData)
+		//
+		// Define the value of data
+		//
+		public virtual void  SetData(byte[] abyData)
 		{
 			this.m_abyData = abyData;
 		}
 		
+		//
+		// Acquire the value of width
+		//
 		public virtual int GetWidth()
 		{
 			return m_iWidth;
 		}
 		
-		public virtual void SetWidth(int iWidth)
+		//
+		// Define the value of width
+		//
+		public virtual void  SetWidth(int iWidth)
 		{
 			this.m_iWidth = iWidth;
 		}
 		
+		//
+		// Acquire the value of height
+		//
 		public virtual int GetHeight()
 		{
 			return m_iHeight;
 		}
 		
-		public virtual void SetHeight(int iHeight)
+		//
+		// Define the value of height
+		//
+		public virtual void  SetHeight(int iHeight)
 		{
 			this.m_iHeight = iHeight;
 		}
-		
+
+		//
+		// Acquire the value of form mat
+		//
 		public virtual int GetFormat()
 		{
 			return m_iFormat;
 		}
 		
-		public virtual void SetFormat(int iFormat)
+		//
+		// Define the value of format
+		//
+		public virtual void  SetFormat(int iFormat)
 		{
 			this.m_iFormat = iFormat;
 		}
 		
+		//
+		// Acquire the value of color
+		//
 		public virtual int GetColor()
 		{
 			return m_iColor;
 		}
 		
-		public virtual void SetColor(int iColor)
+		//
+		// Define the value of color
+		//
+		public virtual void  SetColor(int iColor)
 		{
 			this.m_iColor = iColor;
 		}
 		
+		//
+		// Acquire the value of horizontal resolution
+		//
 		public virtual int GetXResolution()
 		{
 			return m_iXResolution;
 		}
 		
-		public virtual void SetXResolution(int iXResolution)
+		//
+		// Define the value of horizontal resolution
+		//
+		public virtual void  SetXResolution(int iXResolution)
 		{
 			this.m_iXResolution = iXResolution;
 		}
 		
+		//
+		// Acquire the value of vertical resolution
+		//
 		public virtual int GetYResolution()
 		{
 			return m_iYResolution;
 		}
 		
-		public virtual void SetYResolution(int iYResolution)
+		//
+		// Define the value of vertical resolution
+		//
+		public virtual void  SetYResolution(int iYResolution)
 		{
 			this.m_iYResolution = iYResolution;
 		}
 		
+		//
+		// Acquire the value of comment command
+		//
 		public virtual byte[] GetComment()
 		{
 			return m_abyComment;
 		}
 		
-		/// <summary>
-		/// Keeps a reference to the caller's array.
-		/// </summary>
-		public virtual void SetComment(byte[] abyCommand)
+		//
+		// Define the value of comment command 
+		//
+		public virtual void  SetComment(byte[] abyCommand)
 		{
 			this.m_abyComment = abyCommand;
 		}
+
+
 	}
 }

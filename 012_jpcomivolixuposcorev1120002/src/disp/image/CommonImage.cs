@@ -1,299 +1,363 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/disp/image/CommonImage.cs).
-namespace jp.co.mivolix.upos.core.v1_12_0002.disp.image {
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/disp/image/CommonImage.cs).
+namespace jp.co.mivolix.upos.core.v1_12_0002.disp.image
+{
 	using System;
-	using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
+	using System.Collections;
 	using jp.co.mivolix.uposcommon.util.XML;
-	/// <summary>
-	/// <p> Common display image handler class</p>
-	/// </summary>
-	public abstract class CommonImage {
-		protected jp.co.mivolix.upos.core.v1_12_0002.pntr.image.BaseSetBitmap m_objImage;
-		protected RegistrationImageStruct m_objWorkImage;
-		protected System.Collections.ArrayList m_vImage;
-		protected DisplayImageCommand m_objCommand;
-
+	using jp.co.mivolix.upos.core.v1_12_0002;
+	using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
+	using IllegalParameterException = jp.co.mivolix.uposcommon.IllegalParameterException;
+	
+	/// <summary>表示装置ダウンロードデータと表示データを扱う継承クラス</summary>
+	public abstract class CommonImage
+	{
 		/// <summary>
-		/// <p> Defined maximum width</p>
+		/// Converts bitmap files into column data. It is null until InitInstance runs and null
+		/// again after DestroyInstance.
 		/// </summary>
-		protected int m_iMaxWidth = 1024;
-
+		protected internal jp.co.mivolix.upos.core.v1_12_0002.pntr.image.BaseSetBitmap m_objImage;
 		/// <summary>
-		/// <p> Defined maximum height</p>
+		/// The newest registration, held apart from the list until SaveWorkImage moves it there.
 		/// </summary>
-		protected int m_iMaxHeight = 64;
-
-		public CommonImage() {
-		}
-
+		protected internal RegistrationImageStruct m_objWorkImage;
 		/// <summary>
-		/// <p> Create command instance method</p>
-		/// <p> This methods need to be overridden by all subclasses (printer type) that are derived from CommonImage class.</p>
+		/// Created on the first save and set back to null after all images are deleted, so every
+		/// reader must check for null.
 		/// </summary>
-		public virtual void InitInstance(BaseXMLDeviceInfo objDeviceInfo) {
+		protected internal System.Collections.ArrayList m_vImage;
+		protected internal DisplayImageCommand m_objCommand;
+		/// <summary>
+		/// The 1024x64 dot limits are passed to the bitmap check for every registration.
+		/// </summary>
+		protected internal int m_iMaxWidth = 1024;
+		protected internal int m_iMaxHeight = 64;
+		
+		/// <summary>登録画像の表示コマンドを返す。</summary>
+		/// <param name="iImageNumber">登録ビットマップ番号
+		/// </param>
+		/// <param name="iX">横方向の先頭位置
+		/// </param>
+		/// <param name="iY">縦方向の先頭位置
+		/// </param>
+		/// <param name="iWidth">出力する横幅
+		/// </param>
+		/// <param name="iHeight">出力する縦幅
+		/// </param>
+		/// <returns> 表示コマンド
+		/// </returns>
+		public abstract byte[] GetDisplayCommand(int iImageNumber, int iX, int iY, int iWidth, int iHeight);
+		
+		/// <summary>画像登録クラスを作成し、初期化する。</summary>
+		/// <param name="objDeviceInfo">
+		/// </param>
+		/// <since> 1.0
+		/// </since>
+		public virtual void  InitInstance(BaseXMLDeviceInfo objDeviceInfo)
+		{
 			ImageControlFactory objFactory = null;
 			m_objCommand = new DisplayImageCommand();
-
-			objFactory = new ImageControlFactory();
+			objFactory = new jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageControlFactory();
+			// Must run before CreateRegistrationImage, which calls m_objImage without a null
+			// check.
 			m_objImage = objFactory.CreateSetBitmap(objDeviceInfo);
 		}
-
-		/// <summary>
-		/// <p> Destroy command instance method</p>
-		/// <p> This methods need to be overridden by all subclasses (printer type) that are derived from CommonImage class.</p>
-		/// </summary>
-		public virtual void DestroyInstance() {
+		
+		/// <summary>画像登録クラスを破棄する。</summary>
+		/// <since> 1.0
+		/// </since>
+		public virtual void  DestroyInstance()
+		{
+			// The list is emptied first and then the helpers are released; after this,
+			// InitInstance must run again before any new registration.
 			DeleteAllBitmap();
+			
 			m_objImage = null;
 			m_objCommand = null;
 		}
-
-		/// <summary>
-		/// <p> Searching the image list</p>
-		/// <p> If not found, return null</p>
-		/// </summary>
-		/// <param name="iImageNumber"> Image registration number</param>
-		/// <returns> RegistrationImageStruct class</returns>
-		public virtual RegistrationImageStruct SearchImage(int iImageNumber) {
-			RegistrationImageStruct objImage;
-			// Every list method locks this instance, so SaveWorkImage can call DeleteBitmap and
-			// ClearWorkImage while holding the same lock.
-			lock (this) {
-				// The work image is checked before the saved list, so it hides a saved image with
-				// the same number.
-				if (m_objWorkImage != null && m_objWorkImage.GetImageNumber() == iImageNumber) {
+		
+		/// <summary>指定された画像番号と一致する情報を登録情報の中から探す。</summary>
+		/// <param name="iImageNumber">検索する画像番号
+		/// </param>
+		/// <returns> 検索した画像の登録情報
+		/// </returns>
+		/// <since> 1.0
+		/// </since>
+		public virtual RegistrationImageStruct SearchImage(int iImageNumber)
+		{
+			lock (this)
+			{
+				// The work image is checked first, so an unsaved registration hides a saved one
+				// that has the same number.
+				if ((Object) m_objWorkImage != null && m_objWorkImage.GetImageNumber() == iImageNumber)
+				{
 					return m_objWorkImage;
 				}
-
-				if (m_vImage == null) {
+				
+				if (m_vImage == null)
+				{
 					return null;
 				}
-
-				objImage = null;
-				int iCountImage = m_vImage.Count;
-				for (int iPosition = 0; iPosition < iCountImage; iPosition++) {
-					objImage = (RegistrationImageStruct) m_vImage[iPosition];
-					if (objImage.GetImageNumber() == iImageNumber) {
+				
+				RegistrationImageStruct objImage = null;
+				int iCount = m_vImage.Count;
+				for (int i = 0; i < iCount; i++)
+				{
+					objImage = (RegistrationImageStruct) m_vImage[i];
+					if (objImage.GetImageNumber() == iImageNumber)
+					{
 						break;
-					} else {
-						objImage = null;
 					}
+					
+					// Cleared on each miss, so the method returns null when nothing matches, even
+					// with an empty list.
+					objImage = null;
 				}
+				
 				return objImage;
 			}
 		}
-
-		/// <summary>
-		/// <p> Deletes the image list</p>
-		/// </summary>
-		/// <param name="iImageNumber"> Image registration number</param>
-		public virtual void DeleteBitmap(int iImageNumber) {
-			RegistrationImageStruct objImage;
-			lock (this) {
-				if (m_vImage == null) {
-					return;
+		
+		/// <summary>指定された画像番号と一致する情報を登録情報の中から探して削除する。</summary>
+		/// <param name="iImageNumber">削除する画像番号
+		/// </param>
+		/// <since> 1.0
+		/// </since>
+		public virtual void  DeleteBitmap(int iImageNumber)
+		{
+			lock (this)
+			{
+				if (m_vImage == null)
+				{
+					return ;
 				}
-
-				objImage = null;
-				int iCountImage = m_vImage.Count;
-				// Only the first match is removed. SaveWorkImage always deletes before adding, so
-				// numbers stay unique.
-				for (int iPosition = 0; iPosition < iCountImage; iPosition++) {
-					objImage = (RegistrationImageStruct) m_vImage[iPosition];
-					if (objImage.GetImageNumber() == iImageNumber) {
-						//Delete from the arroy list
-						m_vImage.RemoveAt(iPosition);
-						break;
+				
+				int iSize = m_vImage.Count;
+				for (int i = 0; i < iSize; i++)
+				{
+					// Only the first match is removed; SaveWorkImage keeps image numbers unique,
+					// so one removal is enough.
+					if (((RegistrationImageStruct) m_vImage[i]).GetImageNumber() == iImageNumber)
+					{
+						m_vImage.RemoveAt(i);
+						return ;
 					}
 				}
 			}
 		}
-
-		/// <summary>
-		/// <p> Deletes all the image list</p>
-		/// </summary>
-		public virtual void DeleteAllBitmap() {
-			lock (this) {
-				if (m_vImage == null) {
-					return;
+		
+		/// <summary>すべての外字を削除する。</summary>
+		/// <since> 1.0
+		/// </since>
+		public virtual void  DeleteAllBitmap()
+		{
+			lock (this)
+			{
+				if (m_vImage == null)
+				{
+					return ;
 				}
-
+				
+				// After this the list is null, not empty, so the next save creates a new list.
 				m_vImage.RemoveRange(0, m_vImage.Count);
-				// The list is set to null, and SaveWorkImage creates a new one on the next save.
 				m_vImage = null;
 			}
 		}
-
-		/// <summary>
-		/// <p> Register temporary image information.</p>
-		/// <p> If already registered the same image number, delete the registered image and register new image</p>
-		/// </summary>
-		public virtual void SaveWorkImage() {
-			lock (this) {
-				if (m_objWorkImage == null) {
-					return;
+		
+		
+		
+		/// <summary>WorkImageをリストに保管する。</summary>
+		/// <since> 1.0
+		/// </since>
+		public virtual void  SaveWorkImage()
+		{
+			lock (this)
+			{
+				if ((Object) m_objWorkImage == null)
+				{
+					return ;
 				}
-
-				if (m_vImage == null) {
+				
+				if (m_vImage == null)
+				{
 					m_vImage = new System.Collections.ArrayList(10);
 				}
-
-				// An image with the same number is replaced rather than duplicated; the new one
-				// goes to the end of the list.
+				
+				//同じ画像番号の登録情報を置き換える。
 				DeleteBitmap(m_objWorkImage.GetImageNumber());
 				m_vImage.Add(m_objWorkImage);
+				
+				// Cleared only after the add, so the image stays findable through either the field
+				// or the list.
 				ClearWorkImage();
 			}
 		}
-
-		/// <summary>
-		/// <p> Delete the temporary image data</p>
-		/// </summary>
-		public virtual void ClearWorkImage() {
-			lock (this) {
+		
+		/// <summary>WorkImageを削除する</summary>
+		/// <since> 1.0
+		/// </since>
+		public virtual void  ClearWorkImage()
+		{
+			lock (this)
+			{
 				m_objWorkImage = null;
 			}
 		}
-
-		/// <summary>
-		/// <p> Create RegistrationImageStruct class</p>
-		/// </summary>
-		/// <param name="strFileName"> Bitmap file path </param>
-		/// <param name="iWidth"> Bitmap width</param>
-		/// <param name="iAlignmentX"> Horizontal alignment position</param>
-		/// <param name="iAlignmentY"> Vertical alignment position</param>
-		/// <exception cref="jp.co.mivolix.upos.core.v1_12_0002.disp.image.DisplayImageException"> When failed to create RegistrationImageStruct class</exception>
-		protected virtual RegistrationImageStruct CreateRegistrationImage(string strFileName, int iWidth, int iAlignmentX, int iAlignmentY) {
-
-			RegistrationImageStruct objReturn = CreateRegistrationInstance();
-
-			jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageDataStruct objImageDataInfo = null;
-			jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct objSetBitmap = null;
-			int iCheckWidth = iWidth;
-			// A width of -11 is passed through; any other value must be positive.
-			if (iCheckWidth == -11) {
-				iCheckWidth = -11;
-
-			} else if (iCheckWidth <= 0) {
-				throw new jp.co.mivolix.uposcommon.IllegalParameterException(1004, "iWidth");
+		
+		/// <summary>画像ビットマップデータから登録データを生成する。</summary>
+		/// <param name="strFileName">ビットマップファイル名
+		/// </param>
+		/// <param name="iWidth">登録する外字の横幅
+		/// </param>
+		/// <param name="iAlignmentX">拡大縮小後の横方向配置
+		/// </param>
+		/// <param name="iAlignmentY">拡大縮小後の縦方向配置
+		/// </param>
+		/// <returns> 登録データ
+		/// </returns>
+		/// <since> 1.0
+		/// </since>
+		protected internal virtual RegistrationImageStruct CreateRegistrationImage(System.String strFileName, int iWidth, int iAlignmentX, int iAlignmentY)
+		{
+			RegistrationImageStruct objImage = CreateRegistrationInstance();
+			
+			ImageDataStruct objImageSize = null;
+			ImageCommandStruct objImageCommand = null;
+			int iWorkWidth = iWidth;
+			
+			// IMAGE_WIDTH_ASIS (-11) is the only negative width allowed; every other value of zero
+			// or less is rejected.
+			if (iWidth == DisplayImageConst.IMAGE_WIDTH_ASIS)
+			{
+				iWorkWidth = DisplayImageConst.IMAGE_WIDTH_ASIS;
 			}
-
-			if (!CheckAlignmentX(iAlignmentX)) {
-				//An illegal parameter is specified.
-				throw new jp.co.mivolix.uposcommon.IllegalParameterException(1004, "iAlignmentX");
+			else if (iWidth <= 0)
+			{
+				
+				throw new IllegalParameterException(1004, "iWidth");
 			}
-
-			if (!CheckAlignmentY(iAlignmentY)) {
-				//An illegal parameter is specified.
-				throw new jp.co.mivolix.uposcommon.IllegalParameterException(1004, "iAlignmentY");
+			
+			if (!CheckAlignmentX(iAlignmentX))
+			{
+				
+				throw new IllegalParameterException(1004, "iAlignmentX");
 			}
-
-			objImageDataInfo = new ImageDataStruct(m_iMaxWidth, m_iMaxHeight);
-			objSetBitmap = new ImageCommandStruct();
-
-			objSetBitmap.SetCommandType(1);
-
-			byte[] binary = null;
-			try {
-				// The check, set and command steps all use slot 1, so each call overwrites the
-				// image held in that slot.
-				m_objImage.CheckImage(1, strFileName, iCheckWidth, -1, objImageDataInfo, objSetBitmap);
-
-				m_objImage.SetSetBitmap(1, objSetBitmap);
-				binary = m_objImage.GetPrintingCommand(1, 1);
-
-
-			} catch (jp.co.mivolix.upos.core.v1_12_0002.pntr.image.PrinterImageException e) {
-				// Printer error codes become display codes: 109 becomes 1, 106 with extended 1004
-				// becomes 11, extended 207 becomes 3, extended 206 becomes 2, and anything else
-				// becomes 0.
-				if (e.GetErrorCode() == 109) {
-					throw new DisplayImageException(1, e.GetMessage(), e);
-
-				} else if (e.GetErrorCode() == 106
-					&& e.GetErrorCodeExtended() == 1004) {
-					throw new DisplayImageException(11, e.GetMessage(), e);
-
-				} else if (e.GetErrorCodeExtended() == 207) {
-					throw new DisplayImageException(3, e.GetMessage(), e);
-
-				} else if (e.GetErrorCodeExtended() == 206) {
-					throw new DisplayImageException(2, e.GetMessage(), e);
-
-				} else {
-					throw new DisplayImageException(0, e.GetMessage(), e);
+			
+			if (!CheckAlignmentY(iAlignmentY))
+			{
+				
+				throw new IllegalParameterException(1004, "iAlignmentY");
+			}
+			
+			objImageSize = new ImageDataStruct(m_iMaxWidth, m_iMaxHeight);
+			
+			objImageCommand = new ImageCommandStruct();
+			
+			objImageCommand.SetCommandType(1);
+			
+			byte[] abyData = null;
+			
+			try
+			{
+				
+				// Command type 1 and a height of -1 are passed together. The size struct is filled
+				// in by this call with the dimensions it produces, and those are read back at the
+				// end.
+				m_objImage.CheckImage(1, strFileName, iWorkWidth, - 1, objImageSize, objImageCommand);
+				
+				m_objImage.SetSetBitmap(1, objImageCommand);
+				
+				abyData = m_objImage.GetPrintingCommand(1, 1);
+			}
+			catch (jp.co.mivolix.upos.core.v1_12_0002.pntr.image.PrinterImageException e)
+			{
+				// Library error codes are turned into display error codes: 109 becomes no file,
+				// 106 with extended code 1004 becomes a bad width, extended 207 becomes a bad
+				// format, and extended 206 becomes too big. Any other error becomes code 0.
+				if (e.GetErrorCode() == 109)
+				{
+					throw new DisplayImageException(DisplayImageConst.IMAGE_E_NOEXIST, e.GetMessage(), e);
 				}
-			} catch (jp.co.mivolix.uposcommon.IllegalParameterException e) {
-				//Call the IllegalParameter
-				throw e;
-
+				else if (e.GetErrorCode() == 106 && e.GetErrorCodeExtended() == 1004)
+				{
+					throw new DisplayImageException(DisplayImageConst.IMAGE_E_BAD_PARAM_WIDTH, e.GetMessage(), e);
+				}
+				
+				if (e.GetErrorCodeExtended() == 207)
+				{
+					throw new DisplayImageException(DisplayImageConst.IMAGE_E_BADFORMAT, e.GetMessage(), e);
+				}
+				else if (e.GetErrorCodeExtended() == 206)
+				{
+					throw new DisplayImageException(DisplayImageConst.IMAGE_E_TOOBIG, e.GetMessage(), e);
+				}
+				
+				throw new DisplayImageException(0, e.GetMessage(), e);
 			}
-
-			objReturn.SetAlignmentX(iAlignmentX);
-			objReturn.SetAlignmentY(iAlignmentY);
-			objReturn.SetColumnImageData(binary);
-			objReturn.SetImageHeight(objImageDataInfo.GetImageHeight());
-			objReturn.SetImageWidth(objImageDataInfo.GetImageWidth());
-
-			return objReturn;
+			catch (jp.co.mivolix.uposcommon.IllegalParameterException e)
+			{
+				throw e;
+			}
+			// The entry is filled only after the conversion succeeds, so a failed file never
+			// produces a partial entry.
+			objImage.SetAlignmentX(iAlignmentX);
+			objImage.SetAlignmentY(iAlignmentY);
+			objImage.SetColumnImageData(abyData);
+			objImage.SetImageHeight(objImageSize.GetImageHeight());
+			objImage.SetImageWidth(objImageSize.GetImageWidth());
+			
+			return objImage;
 		}
-
+		
 		/// <summary>
-		/// <p> Create RegistrationImageStruct class</p>
+		/// A factory hook; SetImage overrides it to return DownloadImageStruct, which its casts
+		/// depend on.
 		/// </summary>
-		/// <returns>The created RegistrationImageStruct class.</returns>
-		protected virtual RegistrationImageStruct CreateRegistrationInstance() {
+		protected virtual RegistrationImageStruct CreateRegistrationInstance()
+		{
 			return new RegistrationImageStruct();
 		}
-
-		/// <summary>
-		/// <p> Verify horizontal alignment position</p>
-		/// </summary>
-		/// <param name="iAlignment"> Horizontal alignment position</param>
-		/// <returns> <c>true</c> if the horizontal alignment position is valid; <c>false</c> if it's invalid.</returns>
-		protected virtual bool CheckAlignmentX(int iAlignment) {
-			bool isValid = true;
-			// Negative values other than -1, -2 and -3 are rejected; any value of 0 or more
-			// passes.
-			if (iAlignment != -1
-				&& iAlignment != -3
-				&& iAlignment != -2
-				//Useres are allowed to specify values within maximum character size.
-				&& iAlignment < 0
-			) {
-				isValid = false;
+		
+		/// <summary>外字登録クラスの横方向位置パラメタをチェックする。</summary>
+		/// <param name="iAlignment">配置
+		/// </param>
+		/// <returns> true: 正常な値, false: 異常な値
+		/// </returns>
+		/// <since> 1.0
+		/// </since>
+		protected internal virtual bool CheckAlignmentX(int iAlignment)
+		{
+			bool bRet = true;
+			
+			// Because of the final "< 0" test, any value of zero or more passes as well as the
+			// three named constants. Only negative values other than LEFT, CENTER and RIGHT are
+			// rejected.
+			if (iAlignment != DisplayImageConst.IMAGE_ALIGNMENT_LEFT && iAlignment != DisplayImageConst.IMAGE_ALIGNMENT_RIGHT && iAlignment != DisplayImageConst.IMAGE_ALIGNMENT_CENTER && iAlignment < 0)
+			{
+				bRet = false;
 			}
-
-			return isValid;
+			
+			return bRet;
 		}
-
-		/// <summary>
-		/// <p> Verify vertical alignment position</p>
-		/// </summary>
-		/// <param name="iAlignment"> Vertical alignment position</param>
-		/// <returns> <c>true</c> if the vertical alignment position is valid; <c>false</c> if it's invalid.</returns>
-		protected virtual bool CheckAlignmentY(int iAlignment) {
-			bool isValid = true;
-			if (iAlignment != -1
-				&& iAlignment != -3
-				&& iAlignment != -2
-				//Useres are allowed to specify values within maximum character size.
-				&& iAlignment < 0
-			) {
-				isValid = false;
+		
+		
+		/// <summary>外字登録クラスの縦方向位置パラメタをチェックする。</summary>
+		/// <param name="iAlignment">配置
+		/// </param>
+		/// <returns> true: 正常な値, false: 異常な値
+		/// </returns>
+		/// <since> 1.0
+		/// </since>
+		protected internal virtual bool CheckAlignmentY(int iAlignment)
+		{
+			bool bRet = true;
+			
+			// Uses the same rule as X: TOP, CENTER, BOTTOM or any value of zero or more passes.
+			if (iAlignment != DisplayImageConst.IMAGE_ALIGNMENT_TOP && iAlignment != DisplayImageConst.IMAGE_ALIGNMENT_BOTTOM && iAlignment != DisplayImageConst.IMAGE_ALIGNMENT_CENTER && iAlignment < 0)
+			{
+				bRet = false;
 			}
-
-			return isValid;
+			
+			return bRet;
 		}
-
-		/// <summary>
-		/// <p> Sends a command that controls logo image output</p>
-		/// </summary>
-		/// <param name="iImageNumber"> Image number</param>
-		/// <param name="iX"> Horizontal width of the printing area</param>
-		/// <param name="iY"> Vertical width of the printing area</param>
-		/// <param name="iWidth"> Width (Horizontal)</param>
-		/// <param name="iHeight"> Width (Vertical)</param>
-		/// <returns> Command type</returns>
-		public abstract byte[] GetDisplayCommand(int iImageNumber, int iX, int iY, int iWidth, int iHeight);
 	}
 }

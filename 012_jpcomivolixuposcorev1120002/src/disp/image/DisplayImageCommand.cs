@@ -1,178 +1,162 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/disp/image/DisplayImageCommand.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/disp/image/DisplayImageCommand.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp.image
 {
-	/// <summary>
-	/// Summary description for DisplayImageCommand.
-	/// </summary>
+	/// <summary> 表示画像のコマンドを作成するコマンドクラス</summary>
 	public class DisplayImageCommand
 	{
-		/// <summary> Command header of US_F_ </summary>
-		protected byte[] m_abyUS_F_Header = new byte[] {31, 40, 70};
 		
-		/// <summary>
-		/// The image display command is created. 
-		/// </summary>
-		/// <param name="iWidth">int 
-		/// Width of image</param>
-		/// <param name="iHeight">int 
-		/// Height of image</param>
-		/// <param name="abyData">byte[] 
-		/// Print data</param>
-		/// <returns>The image display command is created. 
+		/// <summary> Image処理のコマンド設定値「US ( F」</summary>
+		protected internal byte[] m_abyUS_F_Header = new byte[]{31, 40, 70};
+		
+		/// <summary>表示データの表示コマンドを取得する。</summary>
+		/// <param name="iWidth">横幅
+		/// </param>
+		/// <param name="iHeight">縦高さ
+		/// </param>
+		/// <param name="abyData">設定データ
+		/// </param>
+		/// <returns> 表示コマンド
 		/// </returns>
+		/// <since> 1.0
+		/// </since>
 		public virtual byte[] CreateDisplayImageCommand(int iWidth, int iHeight, byte[] abyData)
 		{
 			
-			// Length field: two bytes, low byte first, then a function byte.
-			byte[] abyNumberOfBytes = new byte[3];
+			// Length low byte, length high byte, then function code 5.
+			byte[] abyUS_LEN_FUNC = new byte[3];
 			
-			byte[] abyImageInformation = new byte[7];
+			byte[] abyCMD = new byte[]{48, 1, 1, (byte) ((iWidth) & (0x00ff)), (byte) ((iWidth >> 8) & (0x00ff)), (byte) ((iHeight) & (0x00ff)), (byte) ((iHeight >> 8) & (0x00ff))};
 			
-			abyImageInformation[0] = (byte) 0x30;
-			abyImageInformation[1] = (byte) 1;
-			abyImageInformation[2] = (byte) 1;
-			abyImageInformation[3] = (byte) (iWidth & 0xFF);
-			// The width and height are sent as 16-bit values, low byte first. Values above 65535
-			// are truncated.
-			abyImageInformation[4] = (byte) ((iWidth >> 8 & 0xFF));
-			abyImageInformation[5] = (byte) (iHeight & 0xFF);
-			abyImageInformation[6] = (byte) ((iHeight >> 8 & 0xFF));
 			
-			//   : Command information (7 bytes) + Print data + 1 byte of margin
+			// The length counts the 7 parameter bytes, the data and one more byte. For example, 3
+			// bytes of data give 7+3+1=11, sent as 0x0B 0x00.
+			int iSize = abyCMD.Length + abyData.Length + 1;
 			
-			int iLength = abyImageInformation.Length + abyData.Length + 1;
-			abyNumberOfBytes[0] = (byte) ( (iLength & 0xFF));
-			abyNumberOfBytes[1] = (byte) ((iLength >> 8 & 0xFF));
-			abyNumberOfBytes[2] = (byte) 0x05;
+			abyUS_LEN_FUNC[0] = (byte) ((iSize) & (0x00ff));
+			abyUS_LEN_FUNC[1] = (byte) ((iSize >> 8) & (0x00ff));
+			// Function 5 is used to show column data; the download command below uses function 2.
+			abyUS_LEN_FUNC[2] = 5;
 			
-			//The transmission data are stored
-			System.IO.MemoryStream objStream = new System.IO.MemoryStream();
+			System.IO.MemoryStream objOutStream = new System.IO.MemoryStream();
 			
-			//US F
-			WriteStream(objStream, m_abyUS_F_Header);
-			WriteStream(objStream, abyNumberOfBytes);
-			//Command information
-			WriteStream(objStream, abyImageInformation);
-			//Print data
-			WriteStream(objStream, abyData);
 			
-			//The transmission data are acquired
-			byte[] abyCommand = DestroyStream(objStream);
+			WriteStream(objOutStream, m_abyUS_F_Header);
+			WriteStream(objOutStream, abyUS_LEN_FUNC);
+			WriteStream(objOutStream, abyCMD);
+			WriteStream(objOutStream, abyData);
 			
-			objStream = null;
 			
+			byte[] abyCommand = DestroyStream(objOutStream);
+			objOutStream = null;
 			return abyCommand;
 		}
 		
-		/// <summary>
-		/// The image download command is created. 
-		/// </summary>
-		/// <param name="iDownloadCount">int 
-		/// Number of download</param>
-		/// <param name="abyDownloadData">byte[] 
-		/// Image data</param>
-		/// <returns>The image download command is created. 
+		/// <summary>指定された外字データのダウンロードコマンドを取得する。</summary>
+		/// <param name="iDownloadCount">ダウンロードする個数
+		/// </param>
+		/// <param name="abyDownloadData">ダウンロード外字データ
+		/// </param>
+		/// <returns> ダウンロードコマンド
 		/// </returns>
+		/// <since> 1.0
+		/// </since>
 		public virtual byte[] CreateDownloadImageCommand(int iDownloadCount, byte[] abyDownloadData)
 		{
 			
-			byte[] abyNumberOfBytes = new byte[4];
+			// Length low byte, length high byte, function code 2, then the image count.
+			byte[] abyUS_LEN_FUNC = new byte[4];
 			
-			//Number of margins FG number of operations Variable bytes 
-            //2 1 Variable bytes
-			int iLength = abyDownloadData.Length + 2;
-			abyNumberOfBytes[0] = (byte) (iLength & 0xFF);
-			abyNumberOfBytes[1] = (byte) ((iLength >> 8 & 0xFF));
+			// The 2 extra bytes are the function byte and the count byte. For example, 100 data
+			// bytes give a length of 102.
+			int iSize = abyDownloadData.Length + 2;
+			abyUS_LEN_FUNC[0] = (byte) ((iSize) & (0x00ff));
+			abyUS_LEN_FUNC[1] = (byte) ((iSize >> 8) & (0x00ff));
+			abyUS_LEN_FUNC[2] = 2;
+			// Only the low byte of the count is sent, so a count above 255 would wrap.
+			abyUS_LEN_FUNC[3] = (byte) ((iDownloadCount) & (0x00ff));
 			
-			abyNumberOfBytes[2] = (byte) 0x02;
-			// Only the low byte of the count is sent, so 256 becomes 0.
-			abyNumberOfBytes[3] = (byte) (iDownloadCount & 0xFF);
+			System.IO.MemoryStream objOutStream = new System.IO.MemoryStream();
 			
-			//The transmission data are stored
-			System.IO.MemoryStream objStream = new System.IO.MemoryStream();
 			
-			//US (F
-			WriteStream(objStream, m_abyUS_F_Header);
-			WriteStream(objStream, abyNumberOfBytes);
-			//Print data
-			WriteStream(objStream, abyDownloadData);
+			WriteStream(objOutStream, m_abyUS_F_Header);
+			WriteStream(objOutStream, abyUS_LEN_FUNC);
+			WriteStream(objOutStream, abyDownloadData);
 			
-			//The transmission data are acquired
-			byte[] abyCommand = DestroyStream(objStream);
-			objStream = null;
 			
+			byte[] abyCommand = DestroyStream(objOutStream);
+			objOutStream = null;
 			return abyCommand;
 		}
 		
-		/// <summary>
-		/// The image display command is created. 
-		/// </summary>
-		/// <param name="iNumber">int 
-		/// Number of macro image</param>
-		/// <param name="iStartX">int 
-		/// Start column of printing</param>
-		/// <param name="iStartY">int 
-		/// Start row of printing</param>
-		/// <param name="iWidth">int 
-		/// Width of image</param>
-		/// <param name="iHeight">int 
-		/// Height of image</param>
-		/// <returns>The image display command is created. 
+		/// <summary>指定された番号で外字データの表示コマンドを取得する。</summary>
+		/// <param name="iNumber">登録外字の外字データ番号
+		/// </param>
+		/// <param name="iStartX">出力領域の左上端に相当する画像の基点をドット単位で指定
+		/// </param>
+		/// <param name="iStartY">出力領域の左上端に相当する画像の基点をドット単位で指定
+		/// </param>
+		/// <param name="iWidth">出力領域のドット数単位で指定
+		/// </param>
+		/// <param name="iHeight">出力領域のドット数単位で指定
+		/// </param>
+		/// <returns> 外字データの表示コマンド
 		/// </returns>
+		/// <since> 1.0
+		/// </since>
 		public virtual byte[] CreateShowImageCommand(int iNumber, int iStartX, int iStartY, int iWidth, int iHeight)
 		{
 			
-			byte[] abyNumberOfBytes = new byte[14];
+			byte[] abyCommand = new byte[14];
 			
-            //Number of margins FG number of operations
-            // 2 1
-			abyNumberOfBytes[0] = 12;
-			abyNumberOfBytes[1] = 0;
+			// This fixed prefix replaces the computed length field: a length of 12 with high byte
+			// 0 matches the 14-byte array minus the 2 length bytes. Function 3 selects show.
+			abyCommand[0] = 12;
+			abyCommand[1] = 0;
+			abyCommand[2] = 3;
+			// Only the low byte of the device number is sent; device numbers stay in the range 1
+			// to 100.
+			abyCommand[3] = (byte) ((iNumber) & (0x00ff));
 			
-			abyNumberOfBytes[2] = 0x03;
-			abyNumberOfBytes[3] = (byte) (iNumber & 0xFF);
-			//Binary image
-			abyNumberOfBytes[4] = 1;
-			//Normal
-			abyNumberOfBytes[5] = 1;
-			//Start of image drawing: Start column
-			abyNumberOfBytes[6] = (byte) (iStartX & 0xFF);
-			abyNumberOfBytes[7] = (byte) ((iStartX >> 8 & 0xFF));
-			//Start of image drawing: Start row
-			abyNumberOfBytes[8] = (byte) (iStartY & 0xFF);
-			abyNumberOfBytes[9] = (byte) ((iStartY >> 8 & 0xFF));
-			//Vertical and horizontal dot print size
-			abyNumberOfBytes[10] = (byte) (iWidth & 0xFF);
-			abyNumberOfBytes[11] = (byte) ((iWidth >> 8 & 0xFF));
-			abyNumberOfBytes[12] = (byte) (iHeight & 0xFF);
-			abyNumberOfBytes[13] = (byte) ((iHeight >> 8 & 0xFF));
+			abyCommand[4] = 1;
+			abyCommand[5] = 1;
 			
-			//The transmission data are stored
-			System.IO.MemoryStream objStream = new System.IO.MemoryStream();
+			abyCommand[6] = (byte) ((iStartX) & (0x00ff));
+			abyCommand[7] = (byte) ((iStartX >> 8) & (0x00ff));
 			
-			//US (F
-			WriteStream(objStream, m_abyUS_F_Header);
-			WriteStream(objStream, abyNumberOfBytes);
+			abyCommand[8] = (byte) ((iStartY) & (0x00ff));
+			abyCommand[9] = (byte) ((iStartY >> 8) & (0x00ff));
 			
-			//The transmission data are acquired
-			byte[] abyCommand = DestroyStream(objStream);
+			abyCommand[10] = (byte) ((iWidth) & (0x00ff));
+			abyCommand[11] = (byte) ((iWidth >> 8) & (0x00ff));
 			
-			objStream = null;
+			abyCommand[12] = (byte) ((iHeight) & (0x00ff));
+			abyCommand[13] = (byte) ((iHeight >> 8) & (0x00ff));
 			
-			return abyCommand;
+			System.IO.MemoryStream objOutStream = new System.IO.MemoryStream();
+			
+			WriteStream(objOutStream, m_abyUS_F_Header);
+			WriteStream(objOutStream, abyCommand);
+			
+			byte[] abyOut = DestroyStream(objOutStream);
+			objOutStream = null;
+			return abyOut;
 		}
 		
-		/// <summary>
-		/// Data are written in the stream. 
-		/// </summary>
-		/// <param name="objStream">MemoryStream 
-		/// Stream to be written to</param>
-		/// <param name="abyData">byte[] 
-		/// Data to be written in the stream</param>
-		protected virtual void  WriteStream(System.IO.MemoryStream objStream, byte[] abyData)
+		/// <summary>ストリームに書き込む。</summary>
+		/// <param name="objStream">出力ストリーム
+		/// </param>
+		/// <param name="abyData">バイナリデータ
+		/// </param>
+		/// <since> 1.0
+		/// </since>
+		protected internal virtual void  WriteStream(System.IO.MemoryStream objStream, byte[] abyData)
 		{
+			
 			try
 			{
+				
+				// MemoryStream writes do not raise IOException here, so the empty catch only keeps
+				// the method signature simple.
 				objStream.Write(abyData, 0, abyData.Length);
 			}
 			catch (System.IO.IOException)
@@ -180,27 +164,30 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.image
 			}
 		}
 		
-		/// <summary>
-		/// The output data are acquired. The stream is closed. 
-		/// </summary>
-		/// <param name="objStream">MemoryStream 
-		/// Stream</param>
-		/// <returns>The output data are acquired. 
+		/// <summary>ストリームを破棄する。</summary>
+		/// <param name="objStream">出力ストリーム
+		/// </param>
+		/// <returns> コマンドデータ
 		/// </returns>
-		protected virtual byte[] DestroyStream(System.IO.MemoryStream objStream)
+		/// <since> 1.0
+		/// </since>
+		protected internal virtual byte[] DestroyStream(System.IO.MemoryStream objStream)
 		{
-			// The bytes are taken before Close, because ToArray still works on a closed
-			// MemoryStream but the stream is not reused.
-			byte[] abyData = objStream.ToArray();
+			
+			// The bytes are copied before Close, because the stream cannot be read after it is
+			// closed.
+			byte[] abyOut = objStream.ToArray();
 			
 			try
 			{
+				
 				objStream.Close();
 			}
 			catch (System.IO.IOException)
 			{
 			}
-			return abyData;
+			
+			return abyOut;
 		}
 	}
 }

@@ -1,201 +1,215 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/disp/io/DisplayIOCommand.cs).
-using jp.co.mivolix.uposcommon.core.v1_14_0001.util;//ByteArray
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/disp/io/DisplayIOCommand.cs).
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io
 {
 	/// <summary>
-	/// 表示器 I/F用Command
+	/// This class is specification command class for customer display device.
 	/// </summary>
-	/// <version> 1.0 </version>
 	public class DisplayIOCommand
 	{
-		// ************************************************************************
-		// 
-		// 概要   : デバイス選択コマンド
-		// 引数   : なし
-		// 戻り値 : なし
-		// 
-		// ------------------------------------------------------------------------
-		protected byte[] m_abySelectDevice = new byte[]{ 0x1B, (byte)0x3D, (byte)0x02 };
-		
-		// ************************************************************************
-		// 
-		// 概要   : Initializeコマンド
-		// 引数   : なし
-		// 戻り値 : なし
-		// 
-		// ------------------------------------------------------------------------
-		protected byte[] m_abyInitialize = new byte[]{ 0x1B, (byte)0x40 };
-		
-		// ************************************************************************
-		// 
-		// 概要   : ブリンク属性照会コマンド(ヘッダー部のみ)
-		// 引数   : なし
-		// 戻り値 : なし
-		// 
-		// ------------------------------------------------------------------------
-		protected byte[] m_abyHeaderBlinkDisplay = new byte[]{ 0x1F, 0x45 };
-		
-		// ************************************************************************
-		// 
-		// 概要   : 輝度設定コマンド(ヘッダーのみ)
-		// 引数   : なし
-		// 戻り値 : なし
-		// 
-		// ------------------------------------------------------------------------
-		protected byte[] m_abyHeaderBrightness = new byte[]{ 0x1F, 0x58 };
-		
-		// ************************************************************************
-		// 
-		// 概要   : 輝度設定コマンド(OFF設定のみ)
-		// 引数   : なし
-		// 戻り値 : なし
-		// 
-		// ------------------------------------------------------------------------
-		protected byte[] m_abyBrightnessOff = new byte[]{ 0x1F, 0x45, 0xFF };
-		
-		// ************************************************************************
-		// 
-		// 概要   : ウィンドウ選択コマンド(ヘッダー部のみ)
-		// 引数   : なし
-		// 戻り値 : なし
-		// 
-		// ------------------------------------------------------------------------
-		protected byte[] m_abyHeaderSelectWindow = new byte[]{ 0x1F, 0x28, 0x44, 0x03, 0x00, 0x04};
-		
-		// ************************************************************************
-		// 
-		// 概要   : デバイス選択コマンドを取得する
-		// 引数   : なし
-		// 
-		// 戻り値 : byte[]                   [NOTNULL]
-		// 
-		// 説明   : なし
-		// ------------------------------------------------------------------------
+		/// <summary>
+		/// Device select command.
+		/// $1B $3D $02
+		/// </summary>
+		protected	byte[]	m_abySelectDevice = {0x1b, 0x3d, 0x02};
+
+		/// <summary>
+		/// Device initialized command.
+		/// $1B $40
+		/// </summary>
+		protected	byte[]	m_abyInitialize = {0x1b, 0x40};
+
+		/// <summary>
+		/// Header of character blink command.
+		/// $1F $45 $XX
+		/// </summary>
+		protected	byte[]	m_abyHeaderBlinkDisplay= {0x1f, 0x45};
+
+		/// <summary>
+		/// Brightness select command.
+		/// $1F $58 $XX
+		/// </summary>
+		protected	byte[]	m_abyHeaderBrightness = {0x1f, 0x58};
+
+		/// <summary>
+		/// Brightness off command.
+		/// $1F $45 $FF
+		/// </summary>
+		protected	byte[]	m_abyBrightnessOff = {0x1f, 0x45, ((byte)0xff)};
+
+		/// <summary>
+		/// Header of window select command.
+		/// $1F $28 $44 $03 $00 $04 $XX $NN
+		/// </summary>
+		protected	byte[]	m_abyHeaderSelectWindow = {0x1f, 0x28, 0x44, 0x03, 0x00, 0x04};
+		/// <summary>
+		/// Header of window select command except.
+		/// $1F $28 $44 $03 $00 $04 $XX $00
+		/// </summary>
+		protected	byte[]	m_abyHeaderSelectWindowForStandardMode = {0x1f, 0x28, 0x44, 0x03, 0x00, 0x04};
+
+		/// <summary>
+		/// It is an acquisition method of the device select command.
+		/// </summary>
+		/// <returns>Device select command</returns>
 		public virtual byte[] GetSelectDeviceCommand()
 		{
-			// The shared field array itself is returned, so a caller that writes into it changes
-			// the command for every later call on this instance.
-			return m_abySelectDevice;
+			// The shared field array is returned directly, so a caller that modifies it changes
+			// the command for every later call.
+			return this.m_abySelectDevice;
 		}
-		
-		// ************************************************************************
-		// 
-		// 概要   : Initializeコマンドを取得する
-		// 引数   : なし
-		// 
-		// 戻り値 : byte[]                   [NOTNULL]
-		// 
-		// 説明   : なし
-		// ------------------------------------------------------------------------
+
+		/// <summary>
+		/// It is an acquisition method of the device initialize command.
+		/// </summary>
+		/// <returns>Device initialize command</returns>
 		public virtual byte[] GetInitializeCommand()
 		{
-			return m_abyInitialize;
+			return this.m_abyInitialize;
 		}
-		
-		// ************************************************************************
-		// 
-		// 概要   : ブリンク属性コマンドを取得する
-		// 引数   : bBlinkAttribute - ブリンク属性
-		//          iBlinkRate - ブリンクレート
-		// 
-		// 戻り値 : byte[]                   [NOTNULL]
-		// 
-		// 説明   : なし
-		// ------------------------------------------------------------------------
+
+		/// <summary>
+		/// It is an acquisition method of the blink attribute command.
+		/// </summary>
+		/// <param name="bBlinkAttribute">
+		///   Flashing attribute(false : blinking attribute is not specified true : blinking attribute is specified)
+		/// </param>
+		/// <param name="iBlinkRate">
+		///   Blink cycle(0x1 ~ 0x63 (when you valid setting at 0x01 ~ 0x63, when 0x19 flash time control commands. Setting value(in seconds)x25 to flash time value.))
+		/// </param>
+		/// <returns>Blink attribute command</returns>
 		public virtual byte[] GetBlinkAttributeCommand(bool bBlinkAttribute, int iBlinkRate)
 		{
-			// Starts from the blink header bytes and appends one rate byte.
-			ByteArray byAry = new ByteArray(m_abyHeaderBlinkDisplay);
-			
-			if (bBlinkAttribute)
-			{
-				// The cast keeps only the low 8 bits of the rate; 300 becomes 44.
-				byAry.Append((byte) iBlinkRate);
+			// Data of flashing attribute
+			ByteArray		abyData;
+
+			abyData = new ByteArray(this.m_abyHeaderBlinkDisplay);
+
+			// A blink rate of 0x00 turns blinking off. Rates are truncated to a single byte, so
+			// only 0x01 to 0x63 are meaningful.
+			if (bBlinkAttribute == true)
+            {
+				// When blinking attribute is specified.
+				abyData.Append((byte)iBlinkRate);
 			}
 			else
-			{
-				// A rate byte of zero is sent when blinking is off.
-				byAry.Append(0);
+            {
+				// When blinking attribute is not specified.
+				abyData.Append(0x00);
 			}
-			
-			return (byAry.GetBytes());
+
+			return (abyData.GetBytes());
 		}
-		
-		// ************************************************************************
-		// 
-		// 概要   : リバース属性コマンドを取得する
-		// 引数   : bReverseAttribute - リバース属性
-		// 
-		// 戻り値 : byte[]                   [NOTNULL]
-		// 
-		// 説明   : なし
-		// ------------------------------------------------------------------------
+
+		/// <summary>
+		/// It is an acquisition method of the reverse attribute command.
+		/// </summary>
+		/// <para>
+		/// DM-D30 can not specify reverse attribute.
+		/// </para>
+		/// <param name="bReverseAttribute">
+		///   The reverse attribute(false : reverse attribute is not specified. true : the reverse attribute is specified.)
+		/// </param>
+		/// <returns>Reverse attribute command</returns>
 		public virtual byte[] GetReverseAttributeCommand(bool bReverseAttribute)
 		{
-			// Returns an empty command, so callers must accept a zero-length result.
-			return (new byte[0]);
+			// Data of the reverse attribute
+			ByteArray		abyData;
+
+			// Always returns an empty array, so a reverse request adds no bytes to the output.
+			abyData = new ByteArray(new byte[0]);
+
+			return (abyData.GetBytes());
 		}
-		
-		// ************************************************************************
-		// 
-		// 概要   : 輝度設定コマンドを取得する
-		// 引数   : iDeviceBrightness - 輝度
-		// 
-		// 戻り値 : byte[]                   [NOTNULL]
-		// 
-		// 説明   : なし
-		// ------------------------------------------------------------------------
+
+		/// <summary>
+		/// It is an acquisition method of the brightness setting command.
+		/// </summary>
+		/// <para>
+		/// To bright the display a device at the same time, so it states converging to the brightness of a device not to extend the range of the device.
+		/// </para>
+		/// <param name="iDeviceBrightness">
+		///   Device brightness(range of use is 0 ~ 4.)
+		/// </param>
+		/// <returns>Brightness setting command</returns>
 		public virtual byte[] GetDeviceBrightnessCommand(int iDeviceBrightness)
 		{
-			ByteArray byAry;
-			byAry = new ByteArray(new byte[0]);
-			
-			// Zero brightness sends the fixed three-byte off sequence instead of the header
-			// followed by a level.
-			if (iDeviceBrightness == 0)
+			// Data of brightness setting
+			ByteArray		abyData;
+
+			abyData = new ByteArray(new byte[0]);
+
+			// Level 0 uses a separate off command instead of the brightness header with a 0
+			// parameter.
+			if (iDeviceBrightness == 0) 
 			{
-				byAry.Append(m_abyBrightnessOff);
+				// Brightness off
+				abyData.Append(this.m_abyBrightnessOff);
 			}
 			else
 			{
-				byAry.Append(m_abyHeaderBrightness);
-				// The level is appended after the two header bytes.
-				byAry.Append(iDeviceBrightness);
+				// Brightness on
+				abyData.Append(this.m_abyHeaderBrightness);
+				// Passes an int to Append. The byte count depends on the ByteArray overload, not
+				// on this class.
+				abyData.Append(iDeviceBrightness);
 			}
-			
-			return byAry.GetBytes();
+			return (abyData.GetBytes());
 		}
-		
-		// ************************************************************************
-		// 
-		// 概要   : ウィンドウ選択を取得する
-		// 引数   : iWindowNumber - ウィンドウ番号
-		//          bForeground - 前面表示
-		// 
-		// 戻り値 : byte[]                   [NOTNULL]
-		// 
-		// 説明   : なし
-		// ------------------------------------------------------------------------
+
+		/// <summary>
+		/// It is an acquisition method of the window select command.
+		/// </summary>
+		/// <param name="iWindowNumber">
+		///   Window number (value from 1 to 16)
+		/// </param>
+		/// <param name="bForeground">
+		///   Display window attribute
+		/// </param>
+		/// <returns>Window select command</returns>
 		public virtual byte[] GetSelectWindowCommand(int iWindowNumber, bool bForeground)
 		{
-			ByteArray byAry = new ByteArray(m_abyHeaderSelectWindow);
-			
-			// The window number is appended right after the six header bytes, before the
-			// foreground flag.
-			byAry.Append(iWindowNumber);
+			// Data of window select
+			ByteArray		abyData;
+
+			abyData = new ByteArray(this.m_abyHeaderSelectWindow);
+			abyData.Append(iWindowNumber);
+
+			// The final parameter byte is 0x31 for foreground and 0x30 for background. The result
+			// is header, window number, then that byte.
 			if (bForeground)
 			{
-				// Foreground is sent as the ASCII digit '1' and background as '0', not as binary 1
-				// and 0.
-				byAry.Append(0x31);
+				abyData.Append(0x31);
 			}
 			else
 			{
-				byAry.Append(0x30);
+				abyData.Append(0x30);
 			}
-			
-			return (byAry.GetBytes());
+			return (abyData.GetBytes());
 		}
-	}
+
+		/// <summary>
+		/// It is an acquisition method of the window select command for standard mode device.
+		/// </summary>
+		/// <param name="iWindowNumber">
+		///   Window number (value from 1 to 16)
+		/// </param>
+		/// <returns>Window select command for standard mode device</returns>
+		public byte[] GetSelectWindowCommandForStandardMode(int iWindowNumber)
+		{
+			// Data of window select
+			ByteArray		abyData;
+
+            // Uses the same header as GetSelectWindowCommand but fixes the final byte at 0x00
+            // instead of a foreground flag.
+            abyData = new ByteArray(this.m_abyHeaderSelectWindowForStandardMode);
+            abyData.Append(iWindowNumber);
+
+            // Specify third byte to 0.
+            abyData.Append(0x00);
+			return (abyData.GetBytes());
+		}
+
+	}  // End Class
 }

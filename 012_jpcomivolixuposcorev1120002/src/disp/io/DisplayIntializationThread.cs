@@ -1,89 +1,96 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/disp/io/DisplayIntializationThread.cs).
-using jp.co.mivolix.uposcommon.core.v1_14_0001;
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/disp/io/DisplayIntializationThread.cs).
+using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io
 {
 	/// <summary>
-	/// This is a thread to send initialize command. "null blank command" is used.
-	/// This will try to send it within 25 msec after the power is turned on.
+	/// This class implements the thread to perform the initialization of a device.
 	/// </summary>
-
-	public class DisplayIntializationThread : MivolixCommonThread 
+	public class DisplayIntializationThread : MivolixCommonThread
 	{
-		#region member variables
-
-		// Display service to initialize.
+		/// <summary>
+		/// The Display object instance
+		/// </summary>
 		private CommonDisplayService m_Init;
 
-		// defaulting to 25 msec.
-		private long m_lTempSleepTime = 25;
+		/// <summary>
+		/// Sleep time of the thread after equipment recovery
+		/// </summary>
+		private	long	m_lTempSleepTime = 25;
 
-		#endregion
-
-		#region methods
-
+		/// <summary>
+		/// Start the thread.
+		/// </summary>
+		/// <param name="init">The Display object instance</param>
 		public virtual void Start(CommonDisplayService init)
 		{
-			// The thread is started and then held suspended until ResumeThread runs, using the
-			// stored sleep time.
-			lock(this)
+			// The thread starts in the suspended state; ThreadProcess does nothing until
+			// ResumeThread clears m_bSuspend.
+			lock (this)
 			{
-				m_Init = init;
-
-				base.Start();
-				m_bSuspend = true;
-				m_lSleepTimeout = m_lTempSleepTime;
+				this.m_Init = init;
+				this.Start();
+				this.m_bSuspend = true;
+				// The recovery sleep time becomes the loop timeout only when Start runs. Later
+				// SetSleepTime calls store it but reset the active timeout to 25.
+				this.m_lSleepTimeout = this.m_lTempSleepTime;
 			}
 		}
-		
-
-		public override void ResumeThread()
+		/// <summary>
+		/// Resume the thread.
+		/// </summary>
+        /// <remarks>
+        /// This Method Support for Virtual Driver. 
+        /// </remarks> 
+        public override void ResumeThread()
 		{
-			lock(this)
+			lock (this)
 			{
-				m_bSuspend = false;
-				Interrupt();
+				this.m_bSuspend = false;
+                // Interrupt wakes the thread from its sleep so re-initialization starts at once
+                // instead of after the timeout.
+                Interrupt();
 			}
 		}
 
-
+		/// <summary>
+		/// Set sleep time.
+		/// </summary>
+		/// <param name="lSleepTime">Sleep time (millisecond)</param>
 		public virtual void SetSleepTime(long lSleepTime)
 		{
-			lock(this) 
+			lock (this)
 			{
-				// A new sleep time is not used right away; it is only applied on the next call to
-				// Start.
-				m_lSleepTimeout = 25;
-				m_lTempSleepTime = lSleepTime;
+				this.m_lSleepTimeout = 25;
+				this.m_lTempSleepTime = lSleepTime;
 			}
 		}
 
-
-        //--- Handling of thread process ---
-
+		/// <summary>
+		/// Perform the thread processing.
+		/// </summary>
 		protected override void ThreadProcess()
 		{
-			// Nothing is sent while the thread is suspended or has no display service.
-			if ((m_Init == null) || (m_bSuspend == true))
-            {
-                //NOP
-				return;
-            }
-
+			// Returns without work when there is no target or the thread is suspended, so an idle
+			// wake-up does nothing.
+			if ((this.m_Init == null) || (this.m_bSuspend))
+			{
+				return ;
+			}
 			try
 			{
-				m_Init.ThreadIntialize_Display();
-				// The thread suspends again only after a successful send; on a PosControlException
-				// it stays active and tries again.
-				m_bSuspend = true;
+				// Regenerate and initialize the device.
+				this.m_Init.ThreadIntialize_Display();
+				// The thread suspends again only on success. After a PosControlException it stays
+				// resumed and retries on the next pass.
+				this.m_bSuspend = true;
+
 			}
-            catch(Microsoft.PointOfService.PosControlException)
+            catch (PosControlException)
 			{
-				//NOP
 			}
 		}
-
-		#endregion
 	}
 }

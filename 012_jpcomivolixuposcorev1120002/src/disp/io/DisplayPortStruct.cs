@@ -1,382 +1,359 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/disp/io/DisplayPortStruct.cs).
-namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io {
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/disp/io/DisplayPortStruct.cs).
+namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io
+{
 	using System;
-	using jp.co.mivolix.pos.comm.v3_0001;
-	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-	/// <summary>
-	/// <p>This class stores the information to initialize the port.</p>
-	/// </summary>
-	/// <remarks>
-	/// <p>The structure of the object for the POS for .NET specification. </p>
-	/// </remarks>
-	/// <since> Common-V1.0.0
-	/// </since>
-	public class DisplayPortStruct : CommonStruct {
-		/// <summary>
-		/// <p>Stores the port type.</p>
-		/// </summary>
-		/// <since> Common-V1.0.0
-		/// </since>
+	using PortInitStruct = jp.co.mivolix.pos.comm.v3_0001.PortInitStruct;
+	using CommonStruct = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct;
+	
+	/// <summary> 表示装置の通信ポート設定情報を格納するクラス</summary>
+	public class DisplayPortStruct:CommonStruct
+	{
+		/// <summary> ポートタイプ</summary>
 		private int m_iPortType;
-
-		/// <summary>
-		/// <p>Stores the connection method</p>
-		/// <p>  DISPLAY_CONNECT_NONE : None</p>
-		/// <p>  DISPLAY_CONNECT_PERMANENT : Permanent (Not support)</p>
-		/// <p>  DISPLAY_CONNECT_DEMAND : On Demand</p>
-		/// </summary>
-		/// <since> Common-V1.0.0</since>
+		/// <summary> 接続タイプ</summary>
 		private int m_iConnectType;
-
-		/// <summary>
-		/// <p>Stores the flow control method</p>
-		/// <p>  DISPLAY_FLOW_CONTROL_NONE : No flow control</p>
-		/// <p>  DISPLAY_FLOW_CONTROL_XONXOFF : XON/XOFF</p>
-		/// <p>  DISPLAY_FLOW_CONTROL_DTRDSR : DTR/DSR</p>
-		/// <p>  DISPLAY_FLOW_CONTROL_RTSCTS : RTS/CTS</p>
-		/// <p>  DISPLAY_FLOW_CONTROL_BIDIRECTION : Bidirectional</p>
-		/// </summary>
-		/// <since> Common-V1.0.0</since>
+		/// <summary>フローサポート</summary>
 		private int m_iFlowType = 1;
-
-		/// <summary>
-		/// <p>Stores the name of the Printer the Display is connected to.</p>
-		/// </summary>
-		/// <since> Common-V1.0.0</since>
-		private string m_strPOSPrinterName = "";
-
-		/// <summary>
-		/// <p>Stores the PortInitStruct object for access port proc.</p>
-		/// </summary>
-		/// <since> Common-V1.0.0</since>
+		/// <summary> POSプリンタ名</summary>
+		private System.String m_strPOSPrinterName = "";
+		
+		/// <summary> ポート初期化情報</summary>
 		private PortInitStruct m_objPortInitStruct;
-
-		/// <summary>
-		/// <p> Specifies whether statistics are supported.</p>
-		/// </summary>
-		/// <since> Common-V1.0.0</since>
+		/// <summary> 統計用バイトカウンタサポート</summary>
 		private bool m_bSupportStatistics;
-
-		/// <summary>
-		/// <p>Switches the availabilty of the printer print memory check process</p>
-		/// </summary>
-		/// <since> Common-V1.0.0</since>
+		/// <summary>プリンタ本体の動作設定</summary>
 		private int m_iPrinterMemorySwitch;
-
-		/// <summary>
-		/// <p>Stores Printer Initialization timeout value that was received from the configuration file.</p>
-		/// </summary>
-		/// <since> Common-V1.0.0</since>
+		/// <summary>プリンタ表示のタイムアウト時間</summary>
 		private int m_iPrinterInitResponseTimeout;
-
-		/// <summary>
-		/// <p>Stores Printer Initialization thread sleep time value that was received from the configuration file.</p>
-		/// </summary>
-		/// <since> Common-V1.0.0</since>
+		/// <summary>プリンタ表示の自動確認間隔</summary>
 		private int m_iPrinterInitThreadInterval;
+		
+		/// <summary>表示装置ダウンロード容量</summary>
+		private int m_iPrinterDisplayMaxImageSize = - 1;
 
-		/// <summary>
-		/// <p>Stores Printer Initialization class name value that was received from the configuration file.</p>
-		/// </summary>
-		/// <since> Common-V1.0.0</since>
-		private string m_strPrinterInitClassName = "";
-
-		/// <summary>
-		/// <p>Stores Printer Initialization assembly name value that was received from the configuration file.</p>
-		/// </summary>
-		/// <since> Common-V1.0.0</since>
-		private string m_strPrinterInitAssemName = "";
-
-		/// <summary>
-		/// <p>Stores Printer Analyzer class name value that was received from the configuration file.</p>
-		/// </summary>
-		/// <since> Common-V1.0.0</since>
-		private string m_strPrinterAnalyzerClassName = "";
-
-		/// <summary>
-		/// <p>Stores Printer Analyzer assembly name value that was received from the configuration file.</p>
-		/// </summary>
-		/// <since> Common-V1.0.0</since>
-		private string m_strPrinterAnalyzerAssemName = "";
-
-		/// <since> Common-V1.0.0</since>
-		public DisplayPortStruct() : base() { }
-
-		/// <summary>
-		/// <p>PortType property (Get)</p>
-		/// </summary>
-		/// <returns> <p>Port Type property's value in Display.</p>
+        /// <summary>プリンタ表示で実行時にロードするプリンタ実装クラス名</summary>
+        private System.String m_strPrinterInitClassName = "";
+        /// <summary>プリンタ表示で実行時にロードするプリンタ実装のアセンブリ名</summary>
+        private System.String m_strPrinterInitAssemName = "";
+        /// <summary>プリンタ表示で実行時にロードするプリンタ応答解析クラス名</summary>
+        private System.String m_strPrinterAnalyzerClassName = "";
+        /// <summary>プリンタ表示で実行時にロードするプリンタ応答解析のアセンブリ名</summary>
+        private System.String m_strPrinterAnalyzerAssemName = "";
+		
+		/// <summary>ポートタイプの値を返す。</summary>
+		/// <returns> ポートタイプの値
 		/// </returns>
-		/// <since> Common-V1.0.0
+		/// <since> 1.0
 		/// </since>
-		public virtual int GetPortType() {
-			// The port type starts at 0 until it is set.
+		public virtual int GetPortType()
+		{
+			// Returns the raw port type code as stored; this class does no range check, so any
+			// value set earlier comes back unchanged.
 			return m_iPortType;
 		}
-
-		/// <summary>
-		/// <p>PortType property (Set)</p>
-		/// </summary>
-		/// <param name="iPortType"> <p>Port Type property's value that from the Display class</p>
+		
+		/// <summary>ポートタイプの値を設定する。</summary>
+		/// <param name="iPortType">設定するポートタイプ
 		/// </param>
-		/// <since> Common-V1.0.0
+		/// <since> 1.0
 		/// </since>
-		public virtual void SetPortType(int iPortType) {
+		public virtual void  SetPortType(int iPortType)
+		{
+			// Any int is accepted; the meaning of each code is decided by the code that reads this
+			// setting.
 			m_iPortType = iPortType;
 		}
-
-		/// <summary>
-		/// <p>Gets the acceess mode</p>
-		/// </summary>
-		/// <returns> <p>Access mode property value on Display.</p>
+		
+		/// <summary>接続タイプの値を返す。</summary>
+		/// <returns> 接続タイプの値
 		/// </returns>
-		/// <since> Common-V1.0.0
+		/// <since> 1.0
 		/// </since>
-		public virtual int GetConnectType() {
-			// The connect type starts at 0 until it is set.
+		public virtual int GetConnectType()
+		{
+			// Returns the connect type code; it stays zero until a setter call or a subclass sets
+			// it.
 			return m_iConnectType;
 		}
-
-		/// <summary>
-		/// <p>Sets the access mode</p>
-		/// </summary>
-		/// <param name="iConnectType"> <p>Access mode property value specified from the Display class</p>
-		/// </param>
-		/// <since> Common-V1.0.0
+		
+		/// <summary>接続タイプの値を設定する。</summary>
+		/// <param name="iConnectType">設定する接続タイプ</param>
+		/// <since> 1.0
 		/// </since>
-		public virtual void SetConnectType(int iConnectType) {
+		public virtual void  SetConnectType(int iConnectType)
+		{
+			// Stored as given, with no validation.
 			m_iConnectType = iConnectType;
 		}
-
-		/// <summary>
-		/// <p>Returns the flow controll method</p>
-		/// </summary>
-		/// <returns> <p>Flow control property value in Display.</p>
+		
+		/// <summary>フローサポートの値を返す。</summary>
+		/// <returns> フローサポートの値
 		/// </returns>
-		/// <since> Common-V1.0.0
+		/// <since> 1.0
 		/// </since>
-		public virtual int GetFlowType() {
-			// The flow type starts at 1 rather than 0.
+		public virtual int GetFlowType()
+		{
+			// Starts at 1 rather than zero, so flow support is on by default unless a caller sets
+			// it otherwise.
 			return m_iFlowType;
 		}
-
-		/// <summary>
-		/// <p>Sets the flow control method</p>
-		/// </summary>
-		/// <param name="iFlowType"> <p>Flow control property value from the Display class</p>
+		
+		/// <summary>フローサポートの値を設定する。</summary>
+		/// <param name="iFlowType">設定するフローサポート
 		/// </param>
-		/// <since> Common-V1.0.0
+		/// <since> 1.0
 		/// </since>
-		public virtual void SetFlowType(int iFlowType) {
+		public virtual void  SetFlowType(int iFlowType)
+		{
+			// Overwrites the default of 1 with no check.
 			m_iFlowType = iFlowType;
 		}
-
-		/// <summary>
-		/// <p>Gets the printer name</p>
-		/// </summary>
-		/// <returns> <p>The printer name that connected to Display.</p>
+		
+		
+		/// <summary>POSプリンタ名の値を返す。</summary>
+		/// <returns> POSプリンタ名の値
 		/// </returns>
-		/// <since> Common-V1.0.0
+		/// <since> 1.0
 		/// </since>
-		public virtual string GetPOSPrinterName() {
-			// The printer name starts as an empty string, not null.
+		public virtual System.String GetPOSPrinterName()
+		{
+			// Starts as an empty string, not null, so callers can compare it without a null check
+			// until a null is set here.
 			return m_strPOSPrinterName;
 		}
-
-		/// <summary>
-		/// <p>Sets the printer name</p>
-		/// </summary>
-		/// <param name="strPOSPrinterName"> <p>The printer name that connected to Display</p>
+		
+		/// <summary>POSプリンタ名の値を設定する。</summary>
+		/// <param name="strPOSPrinterName">設定するPOSプリンタ名
 		/// </param>
-		/// <since> Common-V1.0.0
+		/// <since> 1.0
 		/// </since>
-		public virtual void SetPOSPrinterName(string strPOSPrinterName) {
+		public virtual void  SetPOSPrinterName(System.String strPOSPrinterName)
+		{
+			// A null argument is stored as is and replaces the empty default.
 			m_strPOSPrinterName = strPOSPrinterName;
 		}
-
-		/// <summary>
-		/// <p>Get the port properties used in the POS Comm Library class to initialize the Port.</p>
-		/// </summary>
-		/// <returns> <p>PortInitStruct object.</p>
+		
+		
+		
+		/// <summary>ポート初期化情報を返す。</summary>
+		/// <returns> ポート初期化情報
 		/// </returns>
-		/// <since> Common-V1.0.0
+		/// <since> 1.0
 		/// </since>
-		public virtual jp.co.mivolix.pos.comm.v3_0001.PortInitStruct GetPortInitStruct() {
-			// Returns null until SetPortInitStruct is called; the stored reference is returned as
-			// is.
+		public virtual PortInitStruct GetPortInitStruct()
+		{
+			// May be null when SetPortInitStruct has never been called; the same reference is
+			// returned, so changes made through it affect this setting.
 			return m_objPortInitStruct;
 		}
-
-		/// <summary>
-		/// <p>Sets the Port properties specified to initialize the Port.</p>
-		/// </summary>
-		/// <param name="objPortInitStruct"> <p>A PortInitStruct object to be used.</p>
+		
+		/// <summary>ポート初期化情報を設定する。</summary>
+		/// <param name="objPortInitStruct">設定するポート初期化情報
 		/// </param>
-		/// <since> Common-V1.0.0
+		/// <since> 1.0
 		/// </since>
-		public virtual void SetPortInitStruct(jp.co.mivolix.pos.comm.v3_0001.PortInitStruct objPortInitStruct) {
-			// The reference is stored without copying, so later changes made through it also show
-			// here.
+		public virtual void  SetPortInitStruct(PortInitStruct objPortInitStruct)
+		{
+			// Keeps the reference, not a copy.
 			m_objPortInitStruct = objPortInitStruct;
 		}
-
-		/// <summary>
-		/// <p> Returns whether statistics are supported.</p>
-		/// </summary>
-		/// <returns> <p> Specifies whether statistics are supported.</p>
+		
+		
+		/// <summary>統計用バイトカウンタサポートの値を返す。</summary>
+		/// <returns> 統計用バイトカウンタサポートの値
 		/// </returns>
-		/// <since> Common-V1.0.0
+		/// <since> 1.0
 		/// </since>
-		public virtual bool GetSupportStatistics() {
+		public virtual bool GetSupportStatistics()
+		{
+			// Defaults to false, so statistics byte counting is off until it is set.
 			return m_bSupportStatistics;
 		}
-
-		/// <summary>
-		/// <p>Specifies whether statistics are supported.</p>
-		/// </summary>
-		/// <param name="bSupportStatistics"> <p>Statistics support availability(true available / false unavailale )</p>
+		
+		/// <summary>統計用バイトカウンタサポートの値を設定する。</summary>
+		/// <param name="bSupportStatistics">設定する統計用バイトカウンタサポート
 		/// </param>
-		/// <since> Common-V1.0.0
+		/// <since> 1.0
 		/// </since>
-		public virtual void SetSupportStatistics(bool bSupportStatistics) {
+		public virtual void  SetSupportStatistics(bool bSupportStatistics)
+		{
 			m_bSupportStatistics = bSupportStatistics;
 		}
-
-		/// <summary>
-		/// <p>Gets Printer Memory Switch value that was received from the configuration file.</p>
+		
+		
+		
+		
+		
+		/// <summary> プリンタ本体の動作設定を返す。
+		/// 
 		/// </summary>
-		/// <returns>
-		/// <p> Printer Memory Switch value is returned.</p>
-		/// <p> 0 : Default value</p>
-		/// <p> 1 : The printer object throws an exception which has POSPrinterException and set "ResultCode" property to JPOS_E_NOHARDWARE.</p>
+		/// <returns> プリンタ本体の動作設定
 		/// </returns>
-		/// <since> Common-V1.0.0</since>
-		public virtual int GetPrinterMemorySwitch() {
-			// Per the documented values, 0 is the default and 1 makes the printer object throw
-			// POSPrinterException with JPOS_E_NOHARDWARE.
+		/// <since> 1.0
+		/// </since>
+		public virtual int GetPrinterMemorySwitch()
+		{
+			// Returns the stored device operation setting; it is zero until set.
 			return m_iPrinterMemorySwitch;
 		}
-
-		/// <summary>
-		/// <p>Set the Printer Memory Check Switch.</p>
+		
+		
+		/// <summary> プリンタ本体の動作設定を設定する。 
+		/// 
 		/// </summary>
-		/// <param name="iPrinterMemorySwitch">Printer Memory Check Switch</param>
-		/// <since> Common-V1.0.0</since>
-		public virtual void SetPrinterMemorySwitch(int iPrinterMemorySwitch) {
+		/// <param name="iPrinterMemorySwitch">設定するプリンタ本体の動作設定
+		/// </param>
+		/// <since> 1.0
+		/// </since>
+		public virtual void  SetPrinterMemorySwitch(int iPrinterMemorySwitch)
+		{
+			// Stored without interpretation or masking.
 			m_iPrinterMemorySwitch = iPrinterMemorySwitch;
 		}
-
-		/// <summary>
-		/// <p> Gets set Printer Initialization timeout constant that was received from the configuration (*.xml) file.</p>
+		
+		
+		/// <summary> プリンタ表示のタイムアウト時間を返す。
+		/// 
 		/// </summary>
-		/// <returns>Printer Initialization timeout constant set by the user.</returns>
-		/// <since> Common-V1.0.0</since>
-		public virtual int GetPrinterInitResponseTimeout() {
-			// The timeout starts at 0 until it is set from configuration.
+		/// <returns> プリンタ表示のタイムアウト時間
+		/// </returns>
+		/// <since> 1.0
+		/// </since>
+		public virtual int GetPrinterInitResponseTimeout()
+		{
+			// Zero until set; the unit depends on the caller that uses the value.
 			return m_iPrinterInitResponseTimeout;
 		}
-
-		/// <summary>
-		/// <p> Sets a Printer Initialization Timeout-Specific Constant.</p>
+		
+		
+		/// <summary> プリンタ表示のタイムアウト時間を設定する。 
+		/// 
 		/// </summary>
-		/// <param name="iPrinterInitResponseTimeout">Printer Initialization Timeout-Specific Constant that was specified by the user.</param>
-		/// <since> Common-V1.0.0</since>
-		public virtual void SetPrinterInitResponseTimeout(int iPrinterInitResponseTimeout) {
+		/// <param name="iPrinterInitResponseTimeout">設定するプリンタ表示のタイムアウト時間
+		/// </param>
+		/// <since> 1.0
+		/// </since>
+		public virtual void  SetPrinterInitResponseTimeout(int iPrinterInitResponseTimeout)
+		{
+			// No lower bound is enforced, so zero or a negative value is stored as given.
 			m_iPrinterInitResponseTimeout = iPrinterInitResponseTimeout;
 		}
-
-		/// <summary>
-		/// <p> Gets a Printer Initialization thread sleep time constant that is retrived from 
-		/// 		property settings file.</p>
+		
+		
+		/// <summary> プリンタ表示の自動確認間隔を返す。
+		/// 
 		/// </summary>
-		/// <returns>Printer Initialization sleep time specified by the user.</returns>
-		/// <since> Common-V1.0.0</since>
-		public virtual int GetPrinterInitThreadInterval() {
-			// The interval starts at 0 until it is set from configuration.
+		/// <returns> プリンタ表示の自動確認間隔
+		/// </returns>
+		/// <since> 1.0
+		/// </since>
+		public virtual int GetPrinterInitThreadInterval()
+		{
+			// Zero until set.
 			return m_iPrinterInitThreadInterval;
 		}
-
-		/// <summary>
-		/// <p> Sets the printer initialization thread sleep interval.</p>
+		
+		
+		/// <summary> プリンタ表示の自動確認間隔を設定する。 
+		/// 
 		/// </summary>
-		/// <param name="iPrinterInitThreadInterval">Printer initialization thread sleep interval value 
-		/// 										 that was specified by the user.</param>
-		/// <since> Common-V1.0.0</since>
-		public virtual void SetPrinterInitThreadInterval(int iPrinterInitThreadInterval) {
+		/// <param name="iPrinterInitThreadInterval">設定するプリンタ表示の自動確認間隔
+		/// </param>
+		/// <since> 1.0
+		/// </since>
+		public virtual void  SetPrinterInitThreadInterval(int iPrinterInitThreadInterval)
+		{
+			// Stored as given, with no range check.
 			m_iPrinterInitThreadInterval = iPrinterInitThreadInterval;
 		}
-
-		/// <summary>
-		/// <p> Gets the printer initialization class name</p>
-		/// </summary>
-		/// <returns>Printer initialzation class name value</returns>
-		/// <since> Common-V1.0.0</since>
-		public virtual string GetPrinterInitClassName() {
-			// The class and assembly name fields start as empty strings, not null.
-			return m_strPrinterInitClassName;
+        
+		/// <summary>プリンタ表示ダウンロード容量を返す。</summary>
+		/// <returns> プリンタ表示ダウンロード容量
+		/// </returns>
+		/// <since> 1.0
+		/// </since>
+		public virtual int GetPrinterDisplayMaxImageSize()
+		{
+			// Starts at -1, which marks a capacity that was never configured; callers must treat a
+			// negative value as "not set" and not as a size.
+			return m_iPrinterDisplayMaxImageSize;
+		}
+		
+		/// <summary>プリンタ表示ダウンロード容量を設定する。</summary>
+		/// <param name="iPrinterDisplayMaxImageSize">設定するプリンタ表示ダウンロード容量
+		/// </param>
+		/// <since> 1.0
+		/// </since>
+		public virtual void  SetPrinterDisplayMaxImageSize(int iPrinterDisplayMaxImageSize)
+		{
+			// Replaces the -1 default; no range check is done.
+			m_iPrinterDisplayMaxImageSize = iPrinterDisplayMaxImageSize;
 		}
 
-		/// <summary>
-		/// <p> Sets the printer initialzation class name</p>
-		/// </summary>
-		/// <param name="strPrinterInitClassName">Printer initialzation class name value</param>
-		/// <since> Common-V1.0.0</since>
-		public virtual void SetPrinterInitClassName(string strPrinterInitClassName) {
-			m_strPrinterInitClassName = strPrinterInitClassName;
-		}
+        /// <summary>プリンタ表示で実行時にロードするプリンタ実装クラス名を返す。</summary>
+        /// <returns> プリンタ表示で実行時にロードするプリンタ実装クラス名</returns>
+        public virtual System.String GetPrinterInitClassName()
+        {
+            // Empty string by default, so a caller can test for an empty name before it tries a
+            // runtime load.
+            return m_strPrinterInitClassName;
+        }
 
-		/// <summary>
-		/// <p> Gets the printer initialzation assembly name</p>
-		/// </summary>
-		/// <returns>Printer initialzation assembly name value</returns>
-		/// <since> Common-V1.0.0</since>
-		public virtual string GetPrinterInitAssemName() {
-			return m_strPrinterInitAssemName;
-		}
+        /// <summary>プリンタ表示で実行時にロードするプリンタ実装クラス名を設定する。</summary>
+        /// <param name="strPrinterInitClassName">プリンタ表示で実行時にロードするプリンタ実装クラス名</param>
+        public virtual void SetPrinterInitClassName(System.String strPrinterInitClassName)
+        {
+            // Stored as given; a null argument replaces the empty default.
+            m_strPrinterInitClassName = strPrinterInitClassName;
+        }
 
-		/// <summary>
-		/// <p> Sets the printer initialzation assembly name</p>
-		/// </summary>
-		/// <param name="strPrinterInitAssemName">Printer initialzation assembly name value</param>
-		/// <since> Common-V1.0.0</since>
-		public virtual void SetPrinterInitAssemName(string strPrinterInitAssemName) {
-			m_strPrinterInitAssemName = strPrinterInitAssemName;
-		}
+        /// <summary>プリンタ表示で実行時にロードするプリンタ実装のアセンブリ名を返す。</summary>
+        /// <returns> プリンタ表示で実行時にロードするプリンタ実装のアセンブリ名</returns>
+        public virtual System.String GetPrinterInitAssemName()
+        {
+            // Empty by default and kept apart from the class name, so the class and its assembly
+            // are set separately.
+            return m_strPrinterInitAssemName;
+        }
 
-		/// <summary>
-		/// <p> Gets the printer analysis class name</p>
-		/// </summary>
-		/// <returns>Printer print data analysis class name value</returns>
-		/// <since> Common-V1.0.0</since>
-		public virtual string GetPrinterAnalyzerClassName() {
-			return m_strPrinterAnalyzerClassName;
-		}
+        /// <summary>プリンタ表示で実行時にロードするプリンタ実装のアセンブリ名を設定する。</summary>
+        /// <param name="strPrinterInitAssemName">プリンタ表示で実行時にロードするプリンタ実装のアセンブリ名</param>
+        public virtual void SetPrinterInitAssemName(System.String strPrinterInitAssemName)
+        {
+            // Stored as given.
+            m_strPrinterInitAssemName = strPrinterInitAssemName;
+        }
 
-		/// <summary>
-		/// <p> Sets the printer analysis class name</p>
-		/// </summary>
-		/// <param name="strPrinterAnalyzerClassName">Printer print data analysis class name value</param>
-		/// <since> Common-V1.0.0</since>
-		public virtual void SetPrinterAnalyzerClassName(string strPrinterAnalyzerClassName) {
-			m_strPrinterAnalyzerClassName = strPrinterAnalyzerClassName;
-		}
+        /// <summary>プリンタ表示で実行時にロードするプリンタ応答解析クラス名を返す。</summary>
+        /// <returns> プリンタ表示で実行時にロードするプリンタ応答解析クラス名</returns>
+        public virtual System.String GetPrinterAnalyzerClassName()
+        {
+            // Empty by default.
+            return m_strPrinterAnalyzerClassName;
+        }
 
-		/// <summary>
-		/// <p> Gets the printer analysis assembly name</p>
-		/// </summary>
-		/// <returns>Printer print data analysis assembly name value</returns>
-		/// <since> Common-V1.0.0</since>
-		public virtual string GetPrinterAnalyzerAssemName() {
-			return m_strPrinterAnalyzerAssemName;
-		}
+        /// <summary>プリンタ表示で実行時にロードするプリンタ応答解析クラス名を設定する。</summary>
+        /// <param name="strPrinterAnalyzerClassName">プリンタ表示で実行時にロードするプリンタ応答解析クラス名</param>
+        public virtual void SetPrinterAnalyzerClassName(System.String strPrinterAnalyzerClassName)
+        {
+            // Stored as given.
+            m_strPrinterAnalyzerClassName = strPrinterAnalyzerClassName;
+        }
 
-		/// <summary>
-		/// <p> Sets the printer analysis assembly name</p>
-		/// </summary>
-		/// <param name="strPrinterAnalyzerAssemName">Printer print data analysis assembly name value</param>
-		/// <since> Common-V1.0.0</since>
-		public virtual void SetPrinterAnalyzerAssemName(string strPrinterAnalyzerAssemName) {
-			m_strPrinterAnalyzerAssemName = strPrinterAnalyzerAssemName;
-		}
-	}
+        /// <summary>プリンタ表示で実行時にロードするプリンタ応答解析のアセンブリ名を返す。</summary>
+        /// <returns> プリンタ表示で実行時にロードするプリンタ応答解析のアセンブリ名</returns>
+        public virtual System.String GetPrinterAnalyzerAssemName()
+        {
+            // Empty by default.
+            return m_strPrinterAnalyzerAssemName;
+        }
+
+        /// <summary>プリンタ表示で実行時にロードするプリンタ応答解析のアセンブリ名を設定する。</summary>
+        /// <param name="strPrinterAnalyzerAssemName">プリンタ表示で実行時にロードするプリンタ応答解析のアセンブリ名</param>
+        public virtual void SetPrinterAnalyzerAssemName(System.String strPrinterAnalyzerAssemName)
+        {
+            // Stored as given.
+            m_strPrinterAnalyzerAssemName = strPrinterAnalyzerAssemName;
+        }
+    }
 }

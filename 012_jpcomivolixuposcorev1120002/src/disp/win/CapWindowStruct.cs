@@ -1,194 +1,285 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/disp/win/CapWindowStruct.cs).
-using Microsoft.PointOfService;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/disp/win/CapWindowStruct.cs).
+using System;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
 {
-	/// <summary>
-	/// VFD拡張属性 ビットマップ操作項目管理構造体 ウィンドウスタイル
-	/// </summary>
-	public class CapWindowStruct : CommonStruct
+	//**********************************************************
+	// File Function :  Struct class stored the window information. 
+	// 
+	//**********************************************************
+
+	public class CapWindowStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
-		/// <summary>VFD拡張属性StartRow</summary>
-		private int		m_iStartRow;
-		/// <summary>VFD拡張属性StartColumn</summary>
-		private int		m_iStartColumn;
-		/// <summary>VFD拡張属性ViewportRows</summary>
-		private int		m_iViewportRows;
-		/// <summary>VFD拡張属性ViewportColumns</summary>
-		private int		m_iViewportColumns;
-		/// <summary>VFD拡張属性LogicalRows</summary>
-		private int		m_iLogicalRows;
-		/// <summary>VFD拡張属性LogicalColumns</summary>
-		private int		m_iLogicalColumns;
-		/// <summary>VFD拡張属性CapBlinkAttribute</summary>
-		private int		m_iCapBlinkAttribute;
-		/// <summary>VFD拡張属性CapReverseAttribute</summary>
-		private int		m_iCapReverseAttribute;
-		/// <summary>VFD拡張属性WindowNumber</summary>
-		private int		m_iWindowNumber;
-		/// <summary>VFD拡張属性Transparent</summary>
-		private bool	m_bTransparent;
+		#region メンバー変数
+
+		//---------------------------------------
+		//メンバー変数
+		//---------------------------------------
 
 		/// <summary>
-		/// VFD拡張属性StartRow
+		/// Start row of viewport.
 		/// </summary>
-		/// <returns>VFD拡張属性StartRow</returns>
-		public virtual int GetStartRow()
+		private int m_iStartRow;	
+	
+		/// <summary>
+		/// Start column of viewport.
+		/// </summary>
+		private int m_iStartColumn;
+
+		/// <summary>
+		/// Number of rows that can be displayed by viewport.
+		/// </summary>
+		private int m_iViewportRows;
+
+		/// <summary>
+		/// Number of columns that can be displayed by viewport.
+		/// </summary>
+		private int m_iViewportColumns;
+
+		/// <summary>
+		/// Number of rows on video RAM.
+		/// </summary>
+		private int m_iLogicalRows;
+
+		/// <summary>
+		/// Number of columns on video RAM.
+		/// </summary>
+		private int m_iLogicalColumns;
+
+		/// <summary>
+		/// Attribute for flashing character.
+		/// </summary>
+		private int m_iCapBlinkAttribute;
+
+		/// <summary>
+		/// Attribute for reverse character.
+		/// </summary>
+		private int m_iCapReverseAttribute;
+
+        /// <summary>
+        /// The number of created window. 
+        /// </summary>
+        private int m_iWindowNumber;
+
+        /// <summary>
+        /// Indicate if standard mode or not.
+        /// </summary>
+        private int m_iStandardMode;
+
+		/// <summary>
+		/// Whether the background of the window is transparent or not.
+		/// </summary>
+		private bool m_bTransparent;
+
+		#endregion
+
+		#region ●Getter・Setter
+
+		#region Getter/Setter
+
+		/// <summary>
+		/// Get the x(first) value of start point.
+		/// </summary>
+		/// <returns>The x(first) value of start point.</returns>
+		public virtual int GetStartRow() 
 		{
+			// The summary refers to this value as x, but the value is the start row.
 			return m_iStartRow;
 		}
+
 		/// <summary>
-		/// VFD拡張属性StartRow
+		/// Set the x(first) value of start point.
 		/// </summary>
-		/// <param name="iStartRow">VFD拡張属性StartRow</param>
-		public virtual void SetStartRow(int iStartRow)
+		/// <param name="iStartRow">The x(first) value of start point.</param>
+		public virtual void SetStartRow(int iStartRow) 
 		{
-			this.m_iStartRow = iStartRow;
+			m_iStartRow = iStartRow;
 		}
+
 		/// <summary>
-		/// VFD拡張属性StartColumn
+		/// Get the y(second) value of start point.
 		/// </summary>
-		/// <returns>VFD拡張属性StartColumn</returns>
-		public virtual int GetStartColumn()
+		/// <returns>The y(second) value of start point.</returns>
+		public virtual int GetStartColumn() 
 		{
+			// The summary refers to this value as y, but the value is the start column.
 			return m_iStartColumn;
 		}
+
 		/// <summary>
-		/// VFD拡張属性StartColumn
+		/// Set the y(second) value of start point.
 		/// </summary>
-		/// <param name="iStartColumn">VFD拡張属性StartColumn</param>
-		public virtual void SetStartColumn(int iStartColumn)
+		/// <param name="iStartColumn">The y(second) value of start point.</param>
+		public virtual void SetStartColumn(int iStartColumn) 
 		{
-			this.m_iStartColumn = iStartColumn;
+			m_iStartColumn = iStartColumn;
 		}
+
 		/// <summary>
-		/// VFD拡張属性ViewportRows
+		/// Get Viewport Rows
 		/// </summary>
-		/// <returns>VFD拡張属性ViewportRows</returns>
-		public virtual int GetViewportRows()
+		/// <returns>Viewport Rows.</returns>
+		public virtual int GetViewportRows() 
 		{
 			return m_iViewportRows;
 		}
+
 		/// <summary>
-		/// VFD拡張属性ViewportRows
+		/// Set Viewport Rows.
 		/// </summary>
-		/// <param name="iViewportRows">VFD拡張属性ViewportRows</param>
-		public virtual void SetViewportRows(int iViewportRows)
+		/// <param name="iViewportRows">Viewport Rows.</param>
+		public virtual void SetViewportRows(int iViewportRows) 
 		{
-			this.m_iViewportRows = iViewportRows;
+			m_iViewportRows = iViewportRows;
 		}
+
 		/// <summary>
-		/// VFD拡張属性ViewportColumns
+		/// Get Viewport Columns
 		/// </summary>
-		/// <returns>VFD拡張属性ViewportColumns</returns>
-		public virtual int GetViewportColumns()
+		/// <returns>Viewport Columns.</returns>
+		public virtual int GetViewportColumns() 
 		{
 			return m_iViewportColumns;
 		}
+
 		/// <summary>
-		/// VFD拡張属性ViewportColumns
+		/// Set Viewport Columns.
 		/// </summary>
-		/// <param name="iViewportColumns">VFD拡張属性ViewportColumns</param>
-		public virtual void SetViewportColumns(int iViewportColumns)
+		/// <param name="iViewportColumns">Viewport Columns.</param>
+		public virtual void SetViewportColumns(int iViewportColumns) 
 		{
-			this.m_iViewportColumns = iViewportColumns;
+			m_iViewportColumns = iViewportColumns;
 		}
+
 		/// <summary>
-		/// VFD拡張属性LogicalRows
+		/// Get Logical Rows
 		/// </summary>
-		/// <returns>VFD拡張属性LogicalRows</returns>
-		public virtual int GetLogicalRows()
+		/// <returns>Logical Rows.</returns>
+		public virtual int GetLogicalRows() 
 		{
 			return m_iLogicalRows;
 		}
+
 		/// <summary>
-		/// VFD拡張属性LogicalRows
+		/// Set Logical Rows.
 		/// </summary>
-		/// <param name="iLogicalRows">VFD拡張属性LogicalRows</param>
-		public virtual void SetLogicalRows(int iLogicalRows)
+		/// <param name="iLogicalRows">Logical Rows.</param>
+		public virtual void SetLogicalRows(int iLogicalRows) 
 		{
-			this.m_iLogicalRows = iLogicalRows;
+			m_iLogicalRows = iLogicalRows;
 		}
+
 		/// <summary>
-		/// VFD拡張属性LogicalColumns
+		/// Get Logical Columns
 		/// </summary>
-		/// <returns>VFD拡張属性LogicalColumns</returns>
-		public virtual int GetLogicalColumns()
+		/// <returns>Logical Columns.</returns>
+		public virtual int GetLogicalColumns() 
 		{
 			return m_iLogicalColumns;
 		}
+
 		/// <summary>
-		/// VFD拡張属性LogicalColumns
+		/// Set Logical Columns.
 		/// </summary>
-		/// <param name="iLogicalColumns">VFD拡張属性LogicalColumns</param>
-		public virtual void SetLogicalColumns(int iLogicalColumns)
+		/// <param name="iLogicalColumns">Logical Columns.</param>
+		public virtual void SetLogicalColumns(int iLogicalColumns) 
 		{
-			this.m_iLogicalColumns = iLogicalColumns;
+			m_iLogicalColumns = iLogicalColumns;
 		}
+
 		/// <summary>
-		/// VFD拡張属性CapBlinkAttribute
+		/// Get Cap Blink Attribute.
 		/// </summary>
-		/// <returns>VFD拡張属性CapBlinkAttribute</returns>
-		public virtual int GetCapBlinkAttribute()
+		/// <returns>Cap Blink Attribute.</returns>
+		public virtual int GetCapBlinkAttribute() 
 		{
 			return m_iCapBlinkAttribute;
 		}
+
 		/// <summary>
-		/// VFD拡張属性CapBlinkAttribute
+		/// Set Cap Blink Attribute.
 		/// </summary>
-		/// <param name="iCapBlinkAttribute">VFD拡張属性CapBlinkAttribute</param>
-		public virtual void SetCapBlinkAttribute(int iCapBlinkAttribute)
+		/// <param name="iCapBlinkAttribute">Cap Blink Attribute.</param>
+		public virtual void SetCapBlinkAttribute(int iCapBlinkAttribute) 
 		{
-			this.m_iCapBlinkAttribute = iCapBlinkAttribute;
+			m_iCapBlinkAttribute = iCapBlinkAttribute;
 		}
+
 		/// <summary>
-		/// VFD拡張属性CapReverseAttribute
+		/// Get Cap Reverse Attribute.
 		/// </summary>
-		/// <returns>VFD拡張属性CapReverseAttribute</returns>
-		public virtual int GetCapReverseAttribute()
+		/// <returns>Cap Reverse Attribute.</returns>
+		public virtual int GetCapReverseAttribute() 
 		{
 			return m_iCapReverseAttribute;
 		}
+
 		/// <summary>
-		/// VFD拡張属性CapReverseAttribute
+		/// Set Cap Reverse Attribute.
 		/// </summary>
-		/// <param name="iCapReverseAttribute">VFD拡張属性CapReverseAttribute</param>
-		public virtual void SetCapReverseAttribute(int iCapReverseAttribute)
+		/// <param name="iCapReverseAttribute">Cap Reverse Attribute.</param>
+		public virtual void SetCapReverseAttribute(int iCapReverseAttribute) 
 		{
-			this.m_iCapReverseAttribute = iCapReverseAttribute;
+			m_iCapReverseAttribute = iCapReverseAttribute;
 		}
+
+        /// <summary>
+        /// Get the window number. 
+        /// </summary>
+        /// <returns>The window number.</returns>
+        public virtual int GetWindowNumber()
+        {
+            return m_iWindowNumber;
+        }
+
+        /// <summary>
+        /// Set the window number.
+        /// </summary>
+        /// <param name="iWindowNumber">The window number.</param>
+        public virtual void SetWindowNumber(int iWindowNumber)
+        {
+            m_iWindowNumber = iWindowNumber;
+        }
+
 		/// <summary>
-		/// VFD拡張属性WindowNumber
+		/// Get  whether the background of the window is transparent or not.
 		/// </summary>
-		/// <returns>VFD拡張属性WindowNumber</returns>
-		public virtual int GetWindowNumber()
-		{
-			return m_iWindowNumber;
-		}
-		/// <summary>
-		/// VFD拡張属性WindowNumber
-		/// </summary>
-		/// <param name="iWindowNumber">VFD拡張属性WindowNumber</param>
-		public virtual void SetWindowNumber(int iWindowNumber)
-		{
-			this.m_iWindowNumber = iWindowNumber;
-		}
-		/// <summary>
-		/// VFD拡張属性Transparent
-		/// </summary>
-		/// <returns>VFD拡張属性Transparent</returns>
-		public virtual bool GetTransparent()
+		/// <returns> whether the background of the window is transparent or not.</returns>
+		public virtual bool GetTransparent() 
 		{
 			return m_bTransparent;
 		}
+
 		/// <summary>
-		/// VFD拡張属性Transparent
+		/// Set  whether the background of the window is transparent or not.
 		/// </summary>
-		/// <param name="bTransparent">VFD拡張属性Transparent</param>
-		public virtual void SetTransparent(bool bTransparent)
+		/// <param name="bTransparent">Whether the background of the window is transparent or not.</param>
+		public virtual void SetTransparent(bool bTransparent) 
 		{
-			this.m_bTransparent = bTransparent;
+			m_bTransparent = bTransparent;
 		}
+
+        /// <summary>
+        /// Set Standard Mode.
+        /// </summary>
+        /// <param name="iStandardMode">Standard Mode.</param>
+        public void SetStandardMode(int iStandardMode) 
+        {
+            // Unlike the other accessors, this pair is not virtual, so a subclass cannot override
+            // it.
+            m_iStandardMode = iStandardMode;
+        }
+        /// <summary>
+        /// Get Standard Mode.
+        /// </summary>
+        /// <returns>Standard Mode.</returns>
+        public int GetStandardMode() 
+        {
+            return m_iStandardMode;
+        }
+
+		#endregion
+
+		#endregion
 	}
 }

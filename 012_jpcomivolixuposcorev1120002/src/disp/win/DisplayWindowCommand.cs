@@ -1,4 +1,4 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/disp/win/DisplayWindowCommand.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/disp/win/DisplayWindowCommand.cs).
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
@@ -8,6 +8,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
 	/// </summary>
 	public class DisplayWindowCommand
 	{
+		// Constants its users name that were missing here (values: the literals other core versions use at the same places, else UPOS values).
+		public const int WINDOW_ID_BASE = 0;
 
 		/// <summary>
 		/// ヘッダー(リバースONコマンド)。
@@ -269,6 +271,14 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
 		/// 変更無しの場合：-1
 		/// </param>
 		/// <returns>指定した位置へカーソルを移動するコマンド</returns>
+		/// <summary>
+		/// Moves the cursor back to the base (first) character position of the window.
+		/// </summary>
+		public virtual byte[] GetBasePositionCommand()
+		{
+			return GetPositionCommand( 0, 0 );
+		}
+
 		public virtual byte[] GetGraphicPositionCommand( int iRowPosition, int iColumnPosition )
 		{
 			// Starts empty so that a -1 ("no change") on both axes yields an empty command.

@@ -1,176 +1,65 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/disp/win/TextDisplayData.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/disp/win/TextDisplayData.cs).
 using System;
-using System.Collections;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
+using System.Collections;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
 {
 	/// <summary>
-	/// テキストディスプレイデータクラス。
+	/// TextDisplayData の概要の説明です。
 	/// </summary>
 	public class TextDisplayData
 	{
-		/// <summary>
-		/// ビュー行開始位置。
-		/// </summary>
-		protected int m_iViewRow;
+		protected  int						m_iViewRow;
+		protected  int						m_iViewColumn;
+		protected  int						m_iCursorRow;
+		protected  int						m_iCursorColumn;
+		protected  int						m_iLineSpacing = 1;
+		protected  bool						m_bOneCharacter;
+		protected  bool						m_bSupportMultibyteCommand;
+		protected  CharacterDataStruct[][]	m_aobjCharacterData;
+		protected  CapWindowStruct			m_objCapWindowStruct;
+		protected  CapEscapeSequenceStruct	m_objCapEscapeSequenceStruct;
+		protected  CharacterDataStruct		m_objCurrentAttribute			= new CharacterDataStruct();
+		protected  CharacterDataStruct		m_objInitializeAttribute		= new CharacterDataStruct();
+		protected  CharacterDataStruct		m_objInternalAttribute;
+		protected  CharacterDataStruct		m_objNoChar;
+		protected  CharacterDataStruct		m_objBlankCharacter				= new CharacterDataStruct();
+		protected  CharacterDataStruct[]	m_aobjSpaceLine;
+		protected  DisplayWindowCommand		m_objDisplayWindowCommand		= new DisplayWindowCommand();
+		protected  int						m_iCurrentStartRow;
+		protected  int						m_iCurrentStartColumn;
+		protected  int						m_iCurrentEndRow;
+		protected  int						m_iCurrentEndColumn;
+		protected  int						m_iOldStartRow;
+		protected  int						m_iOldStartColumn;
+		protected  int						m_iOldEndRow;
+		protected  int						m_iOldEndColumn;
+		protected  int						m_iOldViewRow;
+		protected  int						m_iOldViewColumn;
 
-		/// <summary>
-		/// ビュー列開始位置。
-		/// </summary>
-		protected int m_iViewColumn;
-
-		/// <summary>
-		/// カーソル行位置。
-		/// </summary>
-		protected int m_iCursorRow;
-
-		/// <summary>
-		/// カーソル列位置。
-		/// </summary>
-		protected int m_iCursorColumn;
-
-		/// <summary>
-		/// 行間。
-		/// </summary>
-		protected int m_iLineSpacing = 1;
-
-		/// <summary>
-		/// 一文字のみ出力するか?
-		/// </summary>
-		protected bool m_bOneCharacter;
-
-		/// <summary>
-		/// 複数バイトのエスケープシーケンスをサポートするか?
-		/// </summary>
-		protected bool m_bSupportMultibyteCommand;
-
-		/// <summary>
-		/// 現在の属性（カレント）。
-		/// </summary>
-		protected CharacterDataStruct m_objCurrentAttribute = new CharacterDataStruct();
-
-		/// <summary>
-		/// 現在の属性（初期化時）。
-		/// </summary>
-		protected CharacterDataStruct m_objInitializeAttribute = new CharacterDataStruct();
-
-		/// <summary>
-		/// 現在の属性（内部キャラクター文字用）。
-		/// </summary>
-		protected CharacterDataStruct m_objInternalAttribute;
-
-		/// <summary>
-		/// 空行キャラクター文字。
-		/// </summary>
-		protected CharacterDataStruct m_objBlankCharacter = new CharacterDataStruct();
-
-		/// <summary>
-		/// 文字なし文字。
-		/// </summary>
-		protected CharacterDataStruct m_objNoChar;
-
-		/// <summary>
-		/// スクロール行データ。
-		/// </summary>
-		protected CharacterDataStruct[] m_aobjSpaceLine;
-
-		/// <summary>
-		/// キャラクターデータ。
-		/// </summary>
-		protected CharacterDataStruct[][] m_aobjCharacterData;
-
-		/// <summary>
-		/// ウィンドウプロパティクラス。
-		/// </summary>
-		protected CapWindowStruct m_objCapWindowStruct;
-
-		/// <summary>
-		/// エスケーププロパティクラス。
-		/// </summary>
-		protected CapEscapeSequenceStruct m_objCapEscapeSequenceStruct;
-
-		/// <summary>
-		/// ディスプレイコントロールコマンドクラス。
-		/// </summary>
-		protected DisplayWindowCommand m_objDisplayWindowCommand = new DisplayWindowCommand();
-
-		/// <summary>
-		/// 現在文字列出力先頭行。
-		/// </summary>
-		protected int m_iCurrentStartRow;
-
-		/// <summary>
-		/// 現在文字列出力先頭列。
-		/// </summary>
-		protected int m_iCurrentStartColumn;
-
-		/// <summary>
-		/// 現在文字列出力最終行。
-		/// </summary>
-		protected int m_iCurrentEndRow;
-
-		/// <summary>
-		/// 現在文字列出力最終列。
-		/// </summary>
-		protected int m_iCurrentEndColumn;
-
-		/// <summary>
-		/// 前回文字列出力先頭行。
-		/// </summary>
-		protected int m_iOldStartRow;
-
-		/// <summary>
-		/// 前回文字列出力先頭列。
-		/// </summary>
-		protected int m_iOldStartColumn;
-
-		/// <summary>
-		/// 前回文字列出力最終行。
-		/// </summary>
-		protected int m_iOldEndRow;
-
-		/// <summary>
-		/// 前回文字列出力最終列。
-		/// </summary>
-		protected int m_iOldEndColumn;
-
-		/// <summary>
-		/// 前回文字列出力ビュー先頭行。
-		/// </summary>
-		protected int m_iOldViewRow;
-
-		/// <summary>
-		/// 前回文字列出力ビュー先頭列。
-		/// </summary>
-		protected int m_iOldViewColumn;
-
-		/// <summary>
-		/// このクラスのリソースの解放を行います。
-		/// </summary>
 		public virtual void FinalizeTextDisplayData()
 		{
-			// All references are dropped. Any later call other than the setters throws
-			// NullReferenceException until the object is set up again.
-			m_iOldStartRow = 0;
-			m_iOldEndRow = 0;
-			m_iOldStartColumn = 0;
-			m_iOldEndColumn = 0;
-			m_iOldViewRow = 0;
-			m_iOldViewColumn = 0;
-			m_iCurrentStartRow = 0;
-			m_iCurrentEndRow = 0;
-			m_iCurrentStartColumn = 0;
-			m_iCurrentEndColumn = 0;
-			m_iViewRow = 0;
-			m_iViewColumn = 0;
-			m_iCursorRow = 0;
-			m_iCursorColumn = 0;
-			m_iLineSpacing = 0;
+			//field의 초기화
+			m_iOldStartRow		= 0;
+			m_iOldEndRow		= 0;
+			m_iOldStartColumn	= 0;
+			m_iOldEndColumn		= 0;
+			m_iOldViewRow		= 0;
+			m_iOldViewColumn	= 0;
+			m_iCurrentStartRow		= 0;
+			m_iCurrentEndRow		= 0;
+			m_iCurrentStartColumn	= 0;
+			m_iCurrentEndColumn		= 0;
+			m_iViewRow		= 0;
+			m_iViewColumn	= 0;
+			m_iCursorRow	= 0;
+			m_iCursorColumn	= 0;
+			m_iLineSpacing  = 0;
+
+			//기억장소 해방
 			m_objNoChar = null;
 			m_aobjSpaceLine = null;
 			m_aobjCharacterData = null;
@@ -183,2317 +72,2627 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
 		}
 
 		/// <summary>
-		/// キャラクターデータの取得を行います。
+		/// 캐릭터 데이터재취득.
 		/// </summary>
-		/// <param name="bCreateClone">データのコピーを作成するか?</param>
-		/// <returns>キャラクターデータ。</returns>
-		/// <since>1.8</since>
+		/// <param name="bCreateClone">객체의 복제를 넘겨줄때는 true지정. false지정...속한한 복제를 반납</param>
+		/// <returns>비율에 있어서의 캐릭터 데이터</returns>
 		public virtual CharacterDataStruct[][] GetCharacterDataStruct(bool bCreateClone)
 		{
-			//　文字列データ作成。
-			if (bCreateClone)
+			if(bCreateClone)
 			{
-				// Without a clone the caller shares the live grid, and its changes show up in
-				// later output.
 				return CloneCharacterField(m_aobjCharacterData);
 			}
-			return m_aobjCharacterData;
+			return (m_aobjCharacterData);
 		}
 
 		/// <summary>
-		/// キャラクターデータの設定を行います。
+		/// 캐릭터 데이터 설정.
 		/// </summary>
-		/// <param name="aobjCharacterDataStruct">キャラクターデータ。</param>
-		/// <param name="bCreateClone">データのコピーを作成するか?</param>
-		/// <exception cref="IllegalParameterException">
-		/// aobjCharacterDataStruct は null です。
-		/// </exception>
-		/// <since>1.8</since>
+		/// <param name="aobjCharacterDataStruct">넣어줄 캐릭터 데이터</param>
+		/// <param name="bCreateClone">캐릭터 데이터의 내용을 받아들일 것으로 저장하기만을 희망할 경우 true지정</param>
 		public virtual void SetCharacterDataStruct(CharacterDataStruct[][] aobjCharacterDataStruct, bool bCreateClone)
 		{
-			//　パラメータ確認
-			if (aobjCharacterDataStruct == null)
-			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
-											   "aobjCharacterDataStruct");
+			if(aobjCharacterDataStruct == null){
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"aobjCharacterDataStruct");
 			}
-
-			if (bCreateClone)
+			if(bCreateClone)
 			{
 				m_aobjCharacterData = CloneCharacterField(aobjCharacterDataStruct);
+				return;
 			}
-			else
-			{
-				// Without a clone the caller's array becomes the live grid.
-				m_aobjCharacterData = aobjCharacterDataStruct;
-			}
+			m_aobjCharacterData = aobjCharacterDataStruct;
+			return;
 		}
 
-		#region Device共通プロパティ
-
 		/// <summary>
-		/// ViewColumn を返します。<br>
-		/// （ビューウィンドウの現在の列開始位置）
+		/// 열의 서 있는 자리 획득.
 		/// </summary>
-		/// <returns>ビューウィンドウの現在の列開始位置。</returns>
-		/// <since>1.8</since>
+		/// <returns>해당 열의 서 있는 자리</returns>
 		public virtual int GetViewColumn()
 		{
-			return m_iViewColumn;
+			return(m_iViewColumn);
 		}
 
 		/// <summary>
-		/// ビューウィンドウの現在の列開始位置設定を行います。<br>
+		/// 열의 서 있는 자리 설정.
 		/// </summary>
-		/// <param name="iViewColumn">列開始位置。</param>
-		/// <since>1.8</since>
+		/// <param name="iViewColumn">표시 개시 가로 자리</param>
 		public virtual void SetViewColumn(int iViewColumn)
 		{
 			m_iViewColumn = iViewColumn;
+			return;
 		}
 
-
 		/// <summary>
-		/// ViewRow を返します。<br>
-		/// （ビューウィンドウの現在の行開始位置）
+		/// 행의 서 있는 자리 획득.
 		/// </summary>
-		/// <returns>ビューウィンドウの現在の行開始位置。</returns>
-		/// <since>1.8</since>
+		/// <returns>해당 행의 서 있는 자리</returns>
 		public virtual int GetViewRow()
 		{
-			return m_iViewRow;
+			return(m_iViewRow);
 		}
 
 		/// <summary>
-		/// ビューウィンドウの現在の行開始位置設定を行います。<br>
+		/// 행의 위치를 넣어줌.
 		/// </summary>
-		/// <param name="iViewRow">行開始位置。</param>
-		/// <since>1.8</since>
+		/// <param name="iViewRow">행의 서 있는 자리</param>
 		public virtual void SetViewRow(int iViewRow)
 		{
 			m_iViewRow = iViewRow;
+			return;
 		}
 
 		/// <summary>
-		/// CursorColumn を返します。<br>
+		/// 열 위치의 획득.
 		/// </summary>
-		/// <returns>カーソルの現在の列位置。</returns>
-		/// <since>1.8</since>
+		/// <returns>해당 열 위치</returns>
 		public virtual int GetCursorColumn()
 		{
-			return m_iCursorColumn;
+			return(m_iCursorColumn);
 		}
 
 		/// <summary>
-		/// カーソルの現在の列開始設定を行います。<br>
+		/// 열 위치의 설정.
 		/// </summary>
-		/// <param name="iCursorColumn">列開始位置。</param>
-		/// <since>1.8</since>
+		/// <param name="iCursorColumn">열 위치</param>
 		public virtual void SetCursorColumn(int iCursorColumn)
 		{
 			m_iCursorColumn = iCursorColumn;
+			return;
 		}
 
-
 		/// <summary>
-		/// CursorRow を返します。<br>
+		/// 행 위치의 획득.
 		/// </summary>
-		/// <returns>カーソルの現在の行位置。</returns>
-		/// <since>1.8</since>
+		/// <returns>해당 행 위치</returns>
 		public virtual int GetCursorRow()
 		{
-			return m_iCursorRow;
+			return(m_iCursorRow);
 		}
 
 		/// <summary>
-		/// カーソルの現在の行開始設定を行います。<br>
+		/// 행 위치의 설정.
 		/// </summary>
-		/// <param name="iCursorRow">行開始位置。</param>
-		/// <since>1.8</since>
+		/// <param name="iCursorRow"></param>
 		public virtual void SetCursorRow(int iCursorRow)
 		{
 			m_iCursorRow = iCursorRow;
+			return;
 		}
 
-		#endregion
-
-		#region 内部データ操作メソッド
-
 		/// <summary>
-		/// 空文字データを設定します。
+		/// 노 캐릭터 설정.
 		/// </summary>
-		/// <param name="objNoCharacter">空文字キャラクターデータ。</param>
-		/// <exception cref="IllegalParameterException">
-		/// 空文字キャラクターの文字長が 1 以外です。
-		/// 空文字キャラクターの MultiByte 位置が 1 以外です。
-		/// </exception>
-		/// <since>1.8</since>
+		/// <param name="objNoCharacter">노 캐릭터</param>
 		public virtual void SetNoCharacter(CharacterDataStruct objNoCharacter)
 		{
-			// チェック
-			if (objNoCharacter != null)
+			if(objNoCharacter != null)
 			{
-				// The no-char must be one byte long and sit at head position, because it is copied
-				// into single cells.
-				if (objNoCharacter.GetCharLength() != 1)
+				if(objNoCharacter.GetCharLength() != 1)
 				{
-					throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
-						"objNoCharacter");
+					throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"objNoCharacter");
 				}
-				if (objNoCharacter.GetMultiBytePosition() != 1)
+				if(objNoCharacter.GetMultiBytePosition() != 1)
 				{
-					throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
-						"objNoCharacter");
+					throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"objNoCharacter");
 				}
 			}
-
-			// 値の保持
+			// The no-character marker must be a single-byte, first-position character, or null.
+			// The blank line template is rebuilt from it, so SetCapWindowStruct must have been
+			// called first.
 			m_objNoChar = CloneCharacter(objNoCharacter);
-
-			// メンバ変数の初期化
-			m_aobjSpaceLine = CreateAllBlankCharacter(); ;
+			m_aobjSpaceLine = CreateAllBlankCharacter();
+			return;
 		}
 
 		/// <summary>
-		/// 内部キャラクター文字用属性を設定します。
+		/// 표시 실시중의 상태 설정.
 		/// </summary>
-		/// <param name="objAttribute">キャラクター文字用属性。</param>
-		/// <exception cref="IllegalParameterException">
-		/// 内部キャラクター文字用属性が null です。
-		/// </exception>
-		/// <since>1.8</since>
+		/// <param name="objAttribute">캐릭터 데이터</param>
 		public virtual void SetInternalAttribute(CharacterDataStruct objAttribute)
 		{
-			// チェック
-			if (objAttribute == null)
+			if(objAttribute == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
-					"objAttribute");
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"objAttribute");
 			}
-
-			// 値の保持
 			m_objInternalAttribute = CloneCharacter(objAttribute);
+			return;
 		}
 
 		/// <summary>
-		/// ウィンドウの Capabilities プロパティを設定します。
+		/// 캐릭터를 나타내는 하드웨어의 성능의 설정.
 		/// </summary>
-		/// <param name="objCapWindowStruct">ウィンドウ Capabilities プロパティクラス。</param>
-		/// <exception cref="IllegalParameterException">
-		/// ウィンドウの Capabilities プロパティが null です。
-		/// </exception>
-		/// <since>1.8</since>
+		/// <param name="objCapWindowStruct">캐릭터를 표시하는 창 문자의 구조체</param>
 		public virtual void SetCapWindowStruct(CapWindowStruct objCapWindowStruct)
 		{
-			// チェック
-			if (objCapWindowStruct == null)
+			if(objCapWindowStruct == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
-					"objCapWindowStruct");
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"objCapWindowStruct");
 			}
-
-			// 値の保持
 			m_objCapWindowStruct = objCapWindowStruct;
-			// Until an output is made, the previous area covers the whole viewport.
+			// The previous field starts out as the whole viewport.
 			m_iOldEndRow = m_objCapWindowStruct.GetViewportRows() - 1;
 			m_iOldEndColumn = m_objCapWindowStruct.GetViewportColumns() - 1;
+			return;
 		}
 
 		/// <summary>
-		/// エスケープシーケンスの Capabilities プロパティを設定します。
+		/// 제어 명령에 관한 성능 설치.
 		/// </summary>
-		/// <param name="objCapEscapeSequenceStruct">
-		/// エスケープシーケンス Capabilities プロパティクラス。
-		/// </param>
-		/// <exception cref="IllegalParameterException">
-		/// エスケープシーケンスの Capabilities プロパティが null です。
-		/// </exception>
-		/// <since>1.8</since>
-		public virtual void SetCapEscapeSequenceStruct(
-			CapEscapeSequenceStruct objCapEscapeSequenceStruct)
+		/// <param name="objCapEscapeSequenceStruct">표시장치에 대하여의 제어 명령 성능</param>
+		public virtual void SetCapEscapeSequenceStruct(CapEscapeSequenceStruct objCapEscapeSequenceStruct)
 		{
-			// チェック
-			if (objCapEscapeSequenceStruct == null)
+			if(objCapEscapeSequenceStruct == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
-						"objCapEscapeSequenceStruct");
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"objCapEscapeSequenceStruct");
 			}
-
-			// 値の保持
 			m_objCapEscapeSequenceStruct = objCapEscapeSequenceStruct;
+			return;
 		}
 
 		/// <summary>
-		/// 複数バイトのエスケープシーケンスをサポートするかを設定します。
+		/// 멀티 바이트 대응.
 		/// </summary>
-		/// <param name="bSupportMultibyteCommand">複数バイトのエスケープシーケンスをサポートするか。</param>
-		/// <since>1.8</since>
+		/// <param name="bSupportMultibyteCommand">멀티 바이트 대응 여부</param>
 		public virtual void SetSupportMultibyteCommand(bool bSupportMultibyteCommand)
 		{
 			m_bSupportMultibyteCommand = bSupportMultibyteCommand;
+			return;
 		}
 
 		/// <summary>
-		/// デバイス制御用キャラダーサータテーブル作成。
+		/// 캐릭터 데이터 말소.
 		/// </summary>
-		/// <param name="iLogicalRows">デバイス制御テーブル用行数。</param>
-		/// <param name="iLogicalColumns">デバイス制御テーブル用列数。</param>
-		/// <exception cref="IllegalParameterException">
-		/// デバイス制御テーブル用の行数か列数が 1 未満か、
-		/// Capabilities.LogicalRows 又は Capabilities.LogicalColumns より大きいです。
-		/// </exception>
-		/// <since>1.8</since>
+		/// <param name="iLogicalRows">논리 행수(行數)</param>
+		/// <param name="iLogicalColumns">논리 열수(列數)</param>
 		public virtual void CreateCharacterDataStruct(int iLogicalRows, int iLogicalColumns)
 		{
-			CreateCharacterDataStruct(iLogicalRows, iLogicalColumns, true);
+			CreateCharacterDataStruct(iLogicalRows,iLogicalColumns,true);
+			return;
 		}
 
 		/// <summary>
-		/// デバイス制御用キャラダーサータテーブル作成。
+		/// 캐릭터 데이터 말소.
 		/// </summary>
-		/// <param name="iLogicalRows">デバイス制御テーブル用行数。</param>
-		/// <param name="iLogicalColumns">デバイス制御テーブル用列数。</param>
-		/// <param name="bCreateAllElements">全行列の配列要素を生成するか?</param>
-		/// <exception cref="IllegalParameterException">
-		/// デバイス制御テーブル用の行数か列数が 1 未満か、
-		/// Capabilities.LogicalRows 又は Capabilities.LogicalColumns より大きいです。
-		/// </exception>
-		/// <since>1.8</since>
+		/// <param name="iLogicalRows">논리 행 수</param>
+		/// <param name="iLogicalColumns">논리 열 수</param>
+		/// <param name="bCreateAllElements"></param>
 		protected virtual void CreateCharacterDataStruct(int iLogicalRows, int iLogicalColumns, bool bCreateAllElements)
 		{
-			// 行数、列数をあわせて配列を生成
-			// パラメータチェック
-			if ((iLogicalRows < 1) || (iLogicalRows > m_objCapWindowStruct.GetLogicalRows()))
+			// The sizes must be between 1 and the logical size of the window.
+			if(iLogicalRows < 1 || iLogicalRows > m_objCapWindowStruct.GetLogicalRows())
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
-												"iLogicalRows");
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"iLogicalRows");
 			}
-			// The grid may be smaller than the capabilities but never larger, and must be at least
-			// 1x1.
-			if ((iLogicalColumns < 1) || (iLogicalColumns > m_objCapWindowStruct.GetLogicalColumns()))
+			if(iLogicalColumns < 1 || iLogicalColumns > m_objCapWindowStruct.GetLogicalColumns())
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
-												"iLogicalColumns");
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"iLogicalColumns");
 			}
-			// 指定行数の配列を作成
 			m_aobjCharacterData = new CharacterDataStruct[iLogicalRows][];
-			int iIndex = 0;
-
-			// 指定行数分の配列に指定列数の配列を生成
-			for (iIndex = 0; iIndex < iLogicalRows; iIndex++)
-			{
-				// Cells stay null unless bCreateAllElements is true.
-				m_aobjCharacterData[iIndex] = new CharacterDataStruct[iLogicalColumns];
+			for(int i = 0; i < iLogicalRows ; i++){
+				m_aobjCharacterData[i] = new CharacterDataStruct[iLogicalColumns];
 			}
-
-			//　CharacterDataStructを新規作成
-			if (bCreateAllElements)
+			if(bCreateAllElements)
 			{
-				int i = 0;
-				int j = 0;
-				for (i = 0; i < iLogicalRows; i++)
-				{
-					for (j = 0; j < iLogicalColumns; j++)
-					{
+				for(int i = 0; i < iLogicalRows; i++){
+					for(int j = 0; j < iLogicalColumns; j++){
 						m_aobjCharacterData[i][j] = new CharacterDataStruct();
 					}
 				}
 			}
+			return;
 		}
 
 		/// <summary>
-		/// CharacterDataStruct 型のインスタンスの clone を生成。<br>
+		/// 캐릭터(文字) 데이터 복제.
 		/// </summary>
-		/// <param name="objCharacter">キャラクターデータ。</param>
-		/// <returns>キャラクターデータ。</returns>
-		/// <since>1.8</since>
+		/// <param name="objCharacter">캐릭터 데이터</param>
+		/// <returns>복제한 캐릭터(文字) 데이터</returns>
 		protected virtual CharacterDataStruct CloneCharacter(CharacterDataStruct objCharacter)
 		{
-			CharacterDataStruct objCloneCharacterStruct = null;
-			if (objCharacter != null)
+			CharacterDataStruct copyObject = null;
+			if(objCharacter != null)
 			{
-				// Null stays null. Otherwise the object's own Clone decides how deep the copy
-				// goes.
-				objCloneCharacterStruct = (CharacterDataStruct)objCharacter.Clone();
+				copyObject = (CharacterDataStruct)objCharacter.Clone();
 			}
-			return objCloneCharacterStruct;
+			return(copyObject);
 		}
 
 		/// <summary>
-		/// CharacterDataStruct 型の配列のインスタンスの clone を生成。<br>
+		/// 캐릭터 데이터 배열의 복제.
 		/// </summary>
-		/// <param name="aobjCharacter">キャラクターデータ配列。</param>
-		/// <returns>キャラクターデータ。</returns>
-		/// <since>1.8</since>
+		/// <param name="aobjCharacter">캐릭터 데이터 배열</param>
+		/// <returns>복제한 캐릭터 데이터</returns>
 		protected virtual CharacterDataStruct[] CloneCharacterArray(CharacterDataStruct[] aobjCharacter)
 		{
-			int iArrayLength = aobjCharacter.Length;
-			CharacterDataStruct[] aobjCloneCharacterDataStruct = new CharacterDataStruct[iArrayLength];
-			for (int i = 0; i < iArrayLength; i++)
+			int iNum = aobjCharacter.Length;
+			CharacterDataStruct[] aobjCloneObject = new CharacterDataStruct[iNum];
+			for(int i = 0; i < iNum; i++)
 			{
-				aobjCloneCharacterDataStruct[i] = CloneCharacter(aobjCharacter[i]);
+				aobjCloneObject[i] = CloneCharacter(aobjCharacter[i]);
 			}
-
-			return aobjCloneCharacterDataStruct;
+			return(aobjCloneObject);
 		}
 
 		/// <summary>
-		/// CharacterDataStruct 型の２次元配列の全インスタンスの clone を配置したものを返却します。<br>
+		/// 캐릭터 데이터 2차원 배열의 복제.
 		/// </summary>
-		/// <param name="aobjCharacter">キャラクターデータ配列。</param>
-		/// <returns>キャラクターデータの clone。</returns>
-		/// <since>1.8</since>
+		/// <param name="aobjCharacter">캐릭터 데이터 2차원 배열</param>
+		/// <returns>작성한 캐릭터 데이터 2차원 배열</returns>
 		protected virtual CharacterDataStruct[][] CloneCharacterField(CharacterDataStruct[][] aobjCharacter)
 		{
-			int iArrayLength = aobjCharacter.Length;
-			// Every row is assumed to be as wide as row 0. An empty outer array throws
-			// IndexOutOfRangeException here.
-			int jArrayLength = aobjCharacter[0].Length;
-			CharacterDataStruct[][] aobjCloneCharacterDataStruct = new CharacterDataStruct[iArrayLength][];
-			for (int i = 0; i < iArrayLength; i++)
-			{
-				aobjCloneCharacterDataStruct[i] = new CharacterDataStruct[jArrayLength];
+			int iFild1 = aobjCharacter.Length;
+			// Every row is assumed to have the length of row 0.
+			int iFild2 = aobjCharacter[0].Length;
+			CharacterDataStruct[][] aobjCloneObject = new CharacterDataStruct[iFild1][];
+			for(int i = 0; i < iFild1; i++){
+				aobjCloneObject[i] = new CharacterDataStruct[iFild2];
 			}
 
-			for (int i = 0; i < iArrayLength; i++)
+			for(int i = 0; i < iFild1; i++)
 			{
-				aobjCloneCharacterDataStruct[i] = CloneCharacterArray(aobjCharacter[i]);
+				aobjCloneObject[i] = CloneCharacterArray(aobjCharacter[i]);
 			}
-
-			return aobjCloneCharacterDataStruct;
+			return(aobjCloneObject);
 		}
 
 		/// <summary>
-		/// 開始位置から終点位置まで空文字データを挿入します。<br>
+		/// 캐릭터(文字) 데이터 클리어.
 		/// </summary>
-		/// <param name="iStartRow">開始行。</param>
-		/// <param name="iStartColumn">開始列。</param>
-		/// <param name="iEndRow">終了行。</param>
-		/// <param name="iEndColumn">終了列。</param>
-		/// <since>1.8</since>
-		protected virtual void ClearCharacterData(int iStartRow, int iStartColumn,
-													int iEndRow, int iEndColumn)
+		/// <param name="iStartRow">행의 시작 행</param>
+		/// <param name="iStartColumn">행의 처음부터 위치</param>
+		/// <param name="iEndRow">행의 최후의 위치</param>
+		/// <param name="iEndColumn">행의 최후의 위치</param>
+		protected virtual void ClearCharacterData(int iStartRow, int iStartColumn, int iEndRow, int iEndColumn)
 		{
-			// 開始列、終了列が配列サイズをオーバーしているか
-			int iIndexRow = 0;
-			int iIndexColumn = 0;
-			for (iIndexRow = iStartRow; iIndexRow <= iEndRow; iIndexRow++)
+			for(int i = iStartRow; i <= iEndRow; i++)
 			{
-				// 安全を取って行列チェックを行う
-				if (m_aobjCharacterData.Length <= iIndexRow)
+				// Coordinates outside the grid are ignored instead of raising an error.
+				if(i >= m_aobjCharacterData.Length)
 				{
-					// Rows past the grid end the clear. Columns past a row's end are skipped.
-					return;
+					break;
 				}
-				for (iIndexColumn = iStartColumn; iIndexColumn <= iEndColumn; iIndexColumn++)
+				for(int j = iStartColumn; j <= iEndColumn; j++)
 				{
-					// 安全を取って行列チェックを行う
-					if (m_aobjCharacterData[iIndexRow].Length > iIndexColumn)
+					if(j < m_aobjCharacterData[i].Length)
 					{
-						m_aobjCharacterData[iIndexRow][iIndexColumn] = CloneCharacter(m_objNoChar);
+						m_aobjCharacterData[i][j] = CloneCharacter(m_objNoChar);
 					}
 				}
 			}
+			return;
 		}
 
 		/// <summary>
-		/// 空文字データを全行列に挿入した配列を作成し、返却します。<br>
+		/// 스페이스의 배열.
 		/// </summary>
-		/// <returns>全行列を空文字データで挿入されたキャラクターデータ。</returns>
-		/// <since>1.8</since>
+		/// <returns>비어있는 캐릭터 배열</returns>
 		protected virtual CharacterDataStruct[] CreateAllBlankCharacter()
 		{
-			CharacterDataStruct[] aobjSpaceLine = null;
-
-			aobjSpaceLine = new CharacterDataStruct[m_objCapWindowStruct.GetLogicalColumns()];
-			if (m_objNoChar != null)
+			CharacterDataStruct[] l_objBlank;
+			l_objBlank = new CharacterDataStruct[m_objCapWindowStruct.GetLogicalColumns()];
+			if(m_objNoChar != null)
 			{
-				for (int column = 0; column < aobjSpaceLine.Length; column++)
+				for(int i= 0; i < l_objBlank.Length; i++)
 				{
-					aobjSpaceLine[column] = CloneCharacter(m_objNoChar);
+					l_objBlank[i] = CloneCharacter(m_objNoChar);
 				}
 			}
-
-			// 新しいスクロール行データを作成
-			// キャラクター情報の clone を渡すと、clone が取れないような型であった場合、
-			// 同じ参照を格納してしまうため clone した物を解析後用に格納しておく。
-			m_aobjSpaceLine = CloneCharacterArray(aobjSpaceLine);
-
-			return aobjSpaceLine;
+			m_aobjSpaceLine = CloneCharacterArray(l_objBlank);
+			return l_objBlank;
 		}
 
 		/// <summary>
-		/// 次行の行データを返します。<br>
-		/// 次行が存在しない場合は０要素のデータを返却します。<br>
+		/// 다음의 캐릭터 정보(情報) 행 획득.
 		/// </summary>
-		/// <returns>次行データ。</returns>
-		/// <since>1.8</since>
+		/// <returns>다음의 캐릭터 정보(情報) 행</returns>
 		protected virtual CharacterDataStruct[] GetNextRowData()
 		{
-			return GetNextRowData(m_iLineSpacing);
+			return(GetNextRowData(m_iLineSpacing));
 		}
 
 		/// <summary>
-		/// 次行の行データを返します。<br>
-		/// 次行が存在しない場合は０要素のデータを返却します。<br>
+		/// 다음의 캐릭터 정보(情報) 행 획득.
 		/// </summary>
-		/// <param name="iScrollRows">スクロールする行数。</param>
-		/// <returns>次行データ。</returns>
-		/// <since>1.8</since>
+		/// <param name="iScrollRows">스크롤 행수</param>
+		/// <returns>다음의 캐릭터 정보(情報) 행</returns>
 		protected virtual CharacterDataStruct[] GetNextRowData(int iScrollRows)
 		{
-			CharacterDataStruct[] aobjCharacterData = new CharacterDataStruct[0];
-
-			// The row that scrolls into view is the one just below the viewport, shifted by the
-			// extra rows beyond the first. For example, with view row 0, 2 viewport rows and 1
-			// scroll row, the index is 0 + 2 + 1 - 1 = 2, the first row under the viewport. If
-			// that index falls outside the grid, an empty array is returned and callers send
-			// nothing for it.
-			int iNextStartRow = m_iViewRow + m_objCapWindowStruct.GetViewportRows() + iScrollRows - 1;
-			if (iNextStartRow < m_aobjCharacterData.Length)
+			CharacterDataStruct[] aobjNextRowsCharacterData = new CharacterDataStruct[0];
+			// This is the logical row that enters at the viewport bottom after scrolling. Past the
+			// grid end, an empty array is returned.
+			int iNextRows = m_iViewRow + m_objCapWindowStruct.GetViewportRows() + iScrollRows - 1;
+			if(iNextRows < m_aobjCharacterData.Length)
 			{
-				aobjCharacterData = m_aobjCharacterData[iNextStartRow];
+				aobjNextRowsCharacterData = m_aobjCharacterData[iNextRows];
 			}
-
-			return aobjCharacterData;
+			return(aobjNextRowsCharacterData);
 		}
 
 		/// <summary>
-		/// キャラクターデータの論理行データの更新を行います。<br>
+		/// 캐릭터 정보(情報) 갱신.
 		/// </summary>
-		/// <param name="iStartColumnPosition">追加開始カラム位置。</param>
-		/// <param name="aobjCharacterData">マージ文字配列。</param>
-		/// <param name="bLastData">キャラクターデータの最終データか?</param>
-		/// <since>1.8</since>
-		protected virtual void UpdateLogicalRowData(int iStartColumnPosition,
-			CharacterDataStruct[] aobjCharacterData, bool bLastData)
+		/// <param name="iStartColumnPosition">행의 처음부터 데이터 표시</param>
+		/// <param name="aobjCharacterData">캐릭터 데이터</param>
+		/// <param name="bLastData">최종 행 여부</param>
+		protected virtual void UpdateLogicalRowData(int iStartColumnPosition, CharacterDataStruct[] aobjCharacterData, bool bLastData)
 		{
-			// マージ
-			CharacterDataStruct[] aobjMergeCharacterData = GetMergeLogicalRowData(m_iCursorRow,
-										iStartColumnPosition, aobjCharacterData);
-			// キャラクターデータ格納
-			int iArrayLength;
-			iArrayLength = aobjMergeCharacterData.Length;
-			for (int i = 0; i < iArrayLength; i++)
+			CharacterDataStruct[] aobjMergeCharacterData = GetMergeLogicalRowData(m_iCursorRow,iStartColumnPosition,aobjCharacterData);
+			for(int i = 0, iNum = aobjMergeCharacterData.Length; i < iNum; i++)
 			{
 				m_aobjCharacterData[m_iCursorRow][i] = aobjMergeCharacterData[i];
 			}
+			return;
 		}
 
 		/// <summary>
-		/// 論理行データのマージを行います。<br>
+		/// UTF-8를 적용한 캐릭터 정보(情報) 갱신.
 		/// </summary>
-		/// <param name="iLogicalRow">論理行。</param>
-		/// <param name="iStartColumn">開始カラム位置。</param>
-		/// <param name="aobjMergeCharacterData">マージ文字配列。</param>
-		/// <returns>マージされたキャラクター配列。</returns>
-		/// <since>1.8</since>
-		protected virtual CharacterDataStruct[] GetMergeLogicalRowData(int iLogicalRow,
-			int iStartColumn,
-			CharacterDataStruct[] aobjMergeCharacterData)
+		/// <param name="iStartColumnPosition">행의 처음부터 데이터 표시</param>
+		/// <param name="aobjCharacterData">캐릭터 데이터</param>
+		/// <param name="bLastData">최종 행 여부</param>
+		protected virtual void UpdateLogicalRowData_UTF8(int iStartColumnPosition, CharacterDataStruct[] aobjCharacterData, bool bLastData)
 		{
-			// マージ対象の行データを clone して受け取る
-			CharacterDataStruct[] aobjMergeData = CloneCharacterArray(m_aobjCharacterData[iLogicalRow]);
-			int iCursorColumn = iStartColumn;
-			int iCursorEndColumn = iStartColumn;
-			int iSpaceFill = 0;
-			for (int j = 0; j < aobjMergeCharacterData.Length; j++)
+			CharacterDataStruct[] aobjMergeCharacterData = GetMergeLogicalRowData_UTF8(m_iCursorRow, iStartColumnPosition, aobjCharacterData);
+			for(int i = 0, iNum = aobjMergeCharacterData.Length; i < iNum; i++)
 			{
-				// A CR only moves the column back to 0 and is not stored in the grid.
-				if (aobjMergeCharacterData[j].GetCharData() == (int)ControlCharacter.CR_CHAR)
-				{
-					// 復帰コードが来たら、行の先頭へ戻す
-					iCursorColumn = 0;
-					continue;
-				}
-				// スペースフィルを行う際に改めて x の値を参照するため
-				// 文字の書かれた位置を記憶しておく
-				aobjMergeData[iCursorColumn] = aobjMergeCharacterData[j];
-				// The end column advances by the full displayed width, so a wide character takes
-				// several cells.
-				iCursorEndColumn = iCursorColumn + GetCharacterWidth(aobjMergeCharacterData[j]);
-				// スペースフィルを行う
-				for (iSpaceFill = iCursorColumn + 1; iSpaceFill < iCursorEndColumn; iSpaceFill++)
-				{
-					aobjMergeData[iSpaceFill] = CloneCharacter(m_objNoChar);
-				}
-				// 文字幅を足してカーソルをセットする
-				iCursorColumn = iCursorEndColumn;
+				m_aobjCharacterData[m_iCursorRow][i] = aobjMergeCharacterData[i];
 			}
-			// The cursor column is left just after the last written cell, for the next merge.
-			m_iCursorColumn = iCursorColumn;
-			// Characters after the written text whose bytes cross the new text's end are blanked.
-			// When the cursor sits exactly at the row end, nothing follows and the call is
-			// skipped.
-			if (iCursorColumn != aobjMergeData.Length)
-			{
-				try
-				{
-					aobjMergeData = CheckHorizontalBorder(iCursorColumn, aobjMergeData.Length - 1, aobjMergeData);
-				}
-				catch (IllegalParameterException)
-				{
-					// 通常このパスは通らない
-					;
-				}
-			}
-			// Characters before the start column whose bytes run into the written text are blanked
-			// in the same way.
-			if (iStartColumn != 0)
-			{
-				try
-				{
-					aobjMergeData = CheckHorizontalBorder(0, iStartColumn - 1, aobjMergeData);
-				}
-				catch (IllegalParameterException)
-				{
-					// 通常このパスは通らない
-					;
-				}
-			}
-			return aobjMergeData;
+			return;
 		}
 
 		/// <summary>
-		/// キャラクターデータを上方向へスクロールします。<br>
+		/// UTF-8를 적용한 인코드 캐릭터 정보(情報) 획득.
 		/// </summary>
-		/// <since>1.8</since>
+		/// <param name="strData">비교하는 캐릭터 데이터의 문자열</param>
+		/// <returns>인코드 후의 캐릭터 정보(情報)</returns>
+		protected virtual byte[] GetEncodedData_UTF8(string strData)
+		{
+			byte[] encData = new byte[0];
+			try
+			{
+				encData = Encoding.UTF8.GetBytes(strData);
+			}
+			catch(IllegalParameterException)
+			{
+				encData = Encoding.UTF8.GetBytes(strData);
+			}
+			return(encData);
+		}
+
+		/// <summary>
+		/// 합치는 캐릭터 정보(情報) 획득.
+		/// </summary>
+		/// <param name="iLogicalRow">논리 행 수</param>
+		/// <param name="iStartColumn">행의 시작 열</param>
+		/// <param name="aobjMergeCharacterData">캐릭터 데이터</param>
+		/// <returns>병합 후의 캐릭터 정보(情報)</returns>
+		protected virtual CharacterDataStruct[] GetMergeLogicalRowData(int iLogicalRow, int iStartColumn, CharacterDataStruct[] aobjMergeCharacterData)
+		{
+			CharacterDataStruct[] aobjMergeLogicalRowData = CloneCharacterArray(m_aobjCharacterData[iLogicalRow]);
+			int iLogicalColumn = iStartColumn;
+			int iTempLogicalColumn = iStartColumn;
+			int iTempLoopNum = 0;
+			for(int i = 0; i < aobjMergeCharacterData.Length; i++)
+			{
+				// CR returns to column 0 without changing the row, so later characters overwrite
+				// from the left.
+				if(aobjMergeCharacterData[i].GetCharData() == 13)
+				{
+					iLogicalColumn = 0;
+				}
+				else
+				{
+					aobjMergeLogicalRowData[iLogicalColumn] = aobjMergeCharacterData[i];
+					// A character occupies width cells. The cells it covers after the first are
+					// filled with the no-character marker, e.g. a width-2 character at column 3
+					// sets column 4 to NoChar.
+					iTempLogicalColumn = iLogicalColumn + GetCharacterWidth(aobjMergeCharacterData[i]);
+					iTempLoopNum = iLogicalColumn + 1;
+					for(; iTempLoopNum < iTempLogicalColumn ; iTempLoopNum++)
+					{
+						aobjMergeLogicalRowData[iTempLoopNum] = CloneCharacter(m_objNoChar);
+					}
+					iLogicalColumn = iTempLogicalColumn;
+				}
+			}
+			// The cursor is left just past the last merged character.
+			m_iCursorColumn = iLogicalColumn;
+
+			// 오른쪽 테두리의 초기화를 실시한다
+			if(iLogicalColumn != aobjMergeLogicalRowData.Length)
+			{
+				try
+				{
+					aobjMergeLogicalRowData = CheckHorizontalBorder(iLogicalColumn , aobjMergeLogicalRowData.Length - 1,aobjMergeLogicalRowData);
+				}
+				catch (IllegalParameterException)
+				{
+				}
+			}
+
+			// 왼쪽 테두리의 초기화를 실시한다
+			if(iStartColumn != 0)
+			{
+				try
+				{
+					aobjMergeLogicalRowData = CheckHorizontalBorder(0 , iStartColumn - 1 , aobjMergeLogicalRowData);
+				}
+				catch (IllegalParameterException)
+				{
+				}
+			}
+
+			return(aobjMergeLogicalRowData);
+		}
+
+		/// <summary>
+		/// UTF-8를 적용한 합치는 캐릭터 정보(情報) 획득.
+		/// </summary>
+		/// <param name="iLogicalRow">논리 행 수</param>
+		/// <param name="iStartColumn">행의 시작 열</param>
+		/// <param name="aobjMergeCharacterData">캐릭터 데이터</param>
+		/// <returns>병합 후의 캐릭터 정보(情報)</returns>
+		protected virtual CharacterDataStruct[] GetMergeLogicalRowData_UTF8(int iLogicalRow, int iStartColumn, CharacterDataStruct[] aobjMergeCharacterData)
+		{
+			CharacterDataStruct[] aobjMergeLogicalRowData = CloneCharacterArray(m_aobjCharacterData[iLogicalRow]);
+			int iLogicalColumn = iStartColumn;
+			int iTempLogicalColumn = iStartColumn;
+			int iTempLoopNum = 0;
+			for(int i = 0; i < aobjMergeCharacterData.Length; i++)
+			{
+				if(aobjMergeCharacterData[i].GetCharData_UTF8()[0] == 13)
+				{
+					iLogicalColumn = 0;
+				}
+				else
+				{
+					// The cell keeps the caller's object, not a copy. The following setters
+					// therefore also change the element of the input row.
+					aobjMergeLogicalRowData[iLogicalColumn] = aobjMergeCharacterData[i];
+					//UTF-8용 캐릭터 족수를 얻는다
+					byte[] encData = new byte[0];
+					int cnt = 0;
+					encData = aobjMergeLogicalRowData[iLogicalColumn].GetCharData_UTF8();
+					cnt = encData.Length;
+					byte[] tmpData = new byte[cnt];
+					for(int k = 0 ; k < cnt ; k++){
+						tmpData[k] = encData[k];
+					}
+					aobjMergeLogicalRowData[iLogicalColumn].SetCharData_UTF8(tmpData);
+					aobjMergeLogicalRowData[iLogicalColumn].SetIsFullChar(aobjMergeLogicalRowData[iLogicalColumn].GetIsFullChar());
+					aobjMergeLogicalRowData[iLogicalColumn].SetInternalStringLength(cnt);
+					iTempLogicalColumn = iLogicalColumn + GetCharacterWidth(aobjMergeCharacterData[i]);
+					iTempLoopNum = iLogicalColumn + 1;
+					for(; iTempLoopNum < iTempLogicalColumn ; iTempLoopNum++)
+					{
+						aobjMergeLogicalRowData[iTempLoopNum] = CloneCharacter(m_objNoChar);
+					}
+					iLogicalColumn = iTempLogicalColumn;
+				}
+			}
+			m_iCursorColumn = iLogicalColumn;
+
+			// 오른쪽 테두리의 초기화를 실시한다
+			if(iLogicalColumn != aobjMergeLogicalRowData.Length)
+			{
+				try
+				{
+					aobjMergeLogicalRowData = CheckHorizontalBorder_UTF8(iLogicalColumn , aobjMergeLogicalRowData.Length - 1, aobjMergeLogicalRowData);
+				}
+				catch (IllegalParameterException)
+				{
+				}
+			}
+
+			// 왼쪽 테두리의 초기화를 실시한다
+			if(iStartColumn != 0)
+			{
+				try
+				{
+					aobjMergeLogicalRowData = CheckHorizontalBorder_UTF8(0 , iStartColumn - 1, aobjMergeLogicalRowData);
+				}
+				catch (IllegalParameterException)
+				{
+				}
+			}
+
+			return(aobjMergeLogicalRowData);
+		}
+		/// <summary>
+		/// 캐릭터(文字) 데이터를 스크롤 업.
+		/// </summary>
 		protected virtual void ScrollUpAllCharacterData()
 		{
 			ScrollUpAllCharacterData(m_iLineSpacing);
 		}
 
 		/// <summary>
-		/// キャラクターデータを上方向へスクロールします。<br>
+		/// 캐릭터(文字) 데이터를 스크롤 업.
 		/// </summary>
-		/// <param name="iScrollRows">Scrollする行数。</param>
-		/// <since>1.8</since>
+		/// <param name="iScrollRows">스크롤 행수</param>
 		protected virtual void ScrollUpAllCharacterData(int iScrollRows)
 		{
-			// Rows are taken from a clone, so each moved row is a separate copy and not a shared
-			// reference to an old row.
-			CharacterDataStruct[][] aobjClone = CloneCharacterField(m_aobjCharacterData);
-
-			// ２次元配列を置き換える。
-			// スクロール行数分下の行をコピーし、
-			// 末尾の行には空行を挿入する。
-			int iArrayLength = m_aobjCharacterData.Length;
-			for (int i = 0; i < iArrayLength; i++)
+			CharacterDataStruct[][] aobjCloneCharacterData = CloneCharacterField(m_aobjCharacterData);
+			int iLogicalRows = m_aobjCharacterData.Length;
+			for(int i = 0; i < iLogicalRows; i++)
 			{
-				// Row i takes the contents of row i + iScrollRows. The bottom iScrollRows rows
-				// become blank. For example, with 4 rows and 1 scroll row, rows 1..3 move up to
-				// 0..2 and row 3 is blank.
-				if (i < (iArrayLength - iScrollRows))
+				// Rows move up by iScrollRows and the bottom rows are refilled from the blank line
+				// template. The copy made first keeps the source rows unchanged while the array is
+				// being shifted.
+				if(i < iLogicalRows - iScrollRows)
 				{
-					m_aobjCharacterData[i] = aobjClone[i + iScrollRows];
+					m_aobjCharacterData[i] = aobjCloneCharacterData[i+iScrollRows];
 				}
 				else
 				{
-					// A fresh copy is made each time so that no two blank rows share
-					// CharacterDataStruct instances.
 					m_aobjCharacterData[i] = CloneCharacterArray(m_aobjSpaceLine);
 				}
 			}
+			return;
 		}
 
 		/// <summary>
-		/// 改行命令を検査。<br>
+		/// 줄간격의 체크.
 		/// </summary>
-		/// <param name="vAnalyzedData">キャラクターデータ。</param>
-		/// <returns>行間。</returns>
-		/// <since>1.8</since>
+		/// <param name="vAnalyzedData">배열 내용 데이터</param>
+		/// <returns>줄간격 수</returns>
 		protected virtual int CheckLineSpacing(ArrayList vAnalyzedData)
 		{
-			return CheckLineSpacing(vAnalyzedData, 0);
+			return CheckLineSpacing(vAnalyzedData,0);
 		}
 
 		/// <summary>
-		/// 改行命令を検査。<br>
+		/// 줄간격의 체크.
 		/// </summary>
-		/// <param name="vAnalyzedData">キャラクターデータ。</param>
-		/// <param name="iDataPosition">解析済みデータ位置。</param>
-		/// <returns>行間。</returns>
-		/// <since>1.8</since>
+		/// <param name="vAnalyzedData">배열 내용 데이터</param>
+		/// <param name="iDataPosition">문자열의 처음</param>
+		/// <returns>줄간격 수</returns>
 		protected virtual int CheckLineSpacing(ArrayList vAnalyzedData, int iDataPosition)
 		{
-			int iLineSpacing = m_iLineSpacing;
-			// 解析済みデータが存在する場合
-			if (vAnalyzedData.Count > iDataPosition)
+			int lineSpacing = m_iLineSpacing;
+			// The line spacing of the first character applies to the whole call. If there is no
+			// data, the current spacing is kept.
+			if(vAnalyzedData.Count > iDataPosition)
 			{
-				CharacterDataStruct objAnalyzedData = (CharacterDataStruct)vAnalyzedData[iDataPosition];
-				iLineSpacing = objAnalyzedData.GetLineSpacing();
+				lineSpacing = ((CharacterDataStruct)vAnalyzedData[iDataPosition]).GetLineSpacing();
 			}
-
-			return iLineSpacing;
+			return(lineSpacing);
 		}
 
 		/// <summary>
-		/// キャラクターデータから文字列サイズを作成する。
+		/// 캐릭터 폭의 획득.
 		/// </summary>
-		/// <param name="objCharacterData">キャラクターデータ。</param>
-		/// <returns>文字列のサイズ（表示単位）。</returns>
-		/// <since>1.8</since>
+		/// <param name="objCharacterData">캐릭터 데이터</param>
+		/// <returns>캐릭터 폭</returns>
 		protected virtual int GetCharacterWidth(CharacterDataStruct objCharacterData)
 		{
-			int iCharacterWidth = 0;
-
-			if (objCharacterData != null)
+			int width = 0;
+			if(objCharacterData != null)
 			{
-				// The displayed width is the base width times the rate. For example, width 1 at
-				// rate 2 takes 2 columns. Null takes 0.
-				iCharacterWidth = objCharacterData.GetCharWidth() * objCharacterData.GetWidthRate();
+				width = objCharacterData.GetCharWidth() * objCharacterData.GetWidthRate();
 			}
-
-			return iCharacterWidth;
+			return(width);
 		}
 
 		/// <summary>
-		/// キャラクターデータから文字列の高さを作成する。
+		/// 캐릭터 높이 획득.
 		/// </summary>
-		/// <param name="objCharacterData">キャラクターデータ。</param>
-		/// <returns>文字列の高さ（表示単位）。</returns>
-		/// <since>1.8</since>
+		/// <param name="objCharacterData">캐릭터 데이터</param>
+		/// <returns>캐릭터 높이</returns>
 		protected virtual int GetCharacterHeight(CharacterDataStruct objCharacterData)
 		{
-			int iCharacterHeight = 0;
-
-			if (objCharacterData != null)
+			int height = 0;
+			if(objCharacterData != null)
 			{
-				iCharacterHeight = objCharacterData.GetCharHeight() * objCharacterData.GetHeightRate();
+				height = objCharacterData.GetCharHeight() * objCharacterData.GetHeightRate();
 			}
-
-			return iCharacterHeight;
+			return(height);
 		}
 
 		/// <summary>
-		/// キャラクターデータから行間を取得する。
+		/// 줄간격 획득.
 		/// </summary>
-		/// <param name="objCharacterData">キャラクターデータ。</param>
-		/// <returns>文字列の行間（表示単位）。</returns>
-		/// <since>1.8</since>
+		/// <param name="objCharacterData">캐릭터 데이터</param>
+		/// <returns>줄간격</returns>
 		protected virtual int GetCharacterLineSpace(CharacterDataStruct objCharacterData)
 		{
-			int iCharacterLineSpace = 0;
-
-			if (objCharacterData != null)
+			int lineSpace = 0;
+			if(objCharacterData != null)
 			{
-				iCharacterLineSpace = objCharacterData.GetLineSpacing();
+				lineSpace = objCharacterData.GetLineSpacing();
 			}
-
-			return iCharacterLineSpace;
+			return(lineSpace);
 		}
-		#endregion
-
-		#region オーバライドメソッド
 
 		/// <summary>
-		/// コマンドと印字データの組み合わせの出力を作成し、返却します。
+		/// DDU커맨드와 캐릭터 정보(情報) 획득.
 		/// </summary>
-		/// <param name="iStartRow">解析した文字列開始行位置。</param>
-		/// <param name="iStartColumn">解析した文字列開始列位置。</param>
-		/// <param name="vAnalyzedCharacterData">解析された文字データ。</param>
-		/// <param name="bOneCharacter">一文字のみ出力するか?</param>
-		/// <returns>作成されたコマンド配列。</returns>
-		/// <since>1.8</since>
-		public virtual byte[] CreateCommandAndData(int iStartRow, int iStartColumn,
-			ArrayList vAnalyzedCharacterData, bool bOneCharacter)
+		/// <param name="iStartRow">행의 시작점</param>
+		/// <param name="iStartColumn">열의 개시 위치</param>
+		/// <param name="vAnalyzedCharacterData">배열 내용 캐릭터 데이터</param>
+		/// <param name="bOneCharacter">캐릭터 표시와 다른 커맨드를 넣을 경우 false. 표시하는 캐릭터 개별 설치.</param>
+		/// <returns>송신 데이터</returns>
+		public virtual byte[] CreateCommandAndData(int iStartRow, int iStartColumn, ArrayList vAnalyzedCharacterData, bool bOneCharacter)
 		{
-			ByteArray baCommandList = new ByteArray(new byte[0]);
-			byte[] aobjCommand = null;
-			bool bFirstScrollUp = true;
-			bool bShortRow = false;
-			bool bLastScrollUp = false;
+			ByteArray wCommand = new ByteArray(new byte[0]);
+			byte[] bCommand = null;
+			bool bFirstWrite = true;
+			bool bOverColumnBorder = false;
+			bool bIsLastLine = false;
+ 
+			// The attributes in effect at entry are snapshotted here. Later AttributeChangeCommand
+			// calls mutate m_objCurrentAttribute while the output is being built.
+			m_objInitializeAttribute = CharacterDataStructHelper.Clone(m_objInitializeAttribute,m_objCurrentAttribute);
 
-			// Initialize コマンド送信前に、初期化時の文字属性情報を更新する
-			m_objInitializeAttribute = CharacterDataStructHelper.Clone(m_objInitializeAttribute,
-								m_objCurrentAttribute);
-
-			// Display用現行領域を示す座標を設定。
 			SetDisplayCurrentField();
-
-			// 先頭データの行間を取得する
 			m_iLineSpacing = CheckLineSpacing(vAnalyzedCharacterData);
 			m_bOneCharacter = bOneCharacter;
-
-			ArrayList vAnalyzedData = null;
-			// 行末ごとに改行を挿入して取得
-			vAnalyzedData = InsertScrollUpPosition(iStartRow, iStartColumn, vAnalyzedCharacterData);
-			// 解析した文字のキャラクターデータを行ごとに切り分けする
-			vAnalyzedData = ConvertCharacterData(vAnalyzedData);
-
-			bool bFirstRow = true;
-
-			int iAnalyzedDataCount = vAnalyzedData.Count;
-
-			CharacterDataStruct[] aobjLineCharacterData = null;
-			int iDisplayRow = 0;
-			int iDisplayColumn = 0;
-
-			bool bLastData = false;
-
+			ArrayList aobjAnalyzedCharacterData = null;
+			// Line feeds are inserted where a character would cross the right border, and the
+			// result is then split into rows at each line feed. This order is required because the
+			// splitting only looks for LF.
+			aobjAnalyzedCharacterData = InsertScrollUpPosition(iStartRow,iStartColumn,vAnalyzedCharacterData);
+			aobjAnalyzedCharacterData = ConvertCharacterData(aobjAnalyzedCharacterData);
+			bool scrollUp = true;
+			int loopNum = aobjAnalyzedCharacterData.Count;
+			CharacterDataStruct[] aobjCharacterData = null;
+			int displayRow = 0;
+			int displayColumn = 0;
+			bool lastData = false;
 			m_iCursorRow = iStartRow;
 			m_iCursorColumn = iStartColumn;
-
-			// 指定インデックス行を出力
-			for (int i = 0; i < iAnalyzedDataCount; i++)
+			for(int i = 0; i < loopNum; i++)
 			{
-				bShortRow = false;
-				// 最終データのチェック
-				if (i >= (iAnalyzedDataCount-1))
+				bOverColumnBorder = false;
+				if(i >= loopNum - 1)
 				{
-					bLastData = true;
+					lastData = true;
+				}
+				// bIsLastLine is set near the end of the data, at the last two rows, when the row
+				// after the cursor is outside the viewport. It tells the scroll command to restore
+				// overwrite mode.
+				if(i >= loopNum - 2 && loopNum >= 2 && GetDisplayRowPosition(m_iCursorRow + m_iLineSpacing) < 0)
+				{
+					bIsLastLine = true;
 				}
 
-				// 最終行付近で次の行が表示範囲外となる場合、最後のスクロール動作とする
-				if (i >= (iAnalyzedDataCount - 2) && iAnalyzedDataCount >= 2 &&
-						GetDisplayRowPosition(m_iCursorRow + m_iLineSpacing) < 0)
+				aobjCharacterData = (CharacterDataStruct[])aobjAnalyzedCharacterData[i];
+				displayRow = GetDisplayRowPosition(m_iCursorRow);
+				displayColumn = GetDisplayColumnPosition(m_iCursorColumn);
+
+				//CheckDisplayRowPosition
+				if(displayRow >= 0)
 				{
-					bLastScrollUp = true;
-				}
-
-				//指定行から指定列文字列を出力。
-				aobjLineCharacterData = (CharacterDataStruct[])vAnalyzedData[i];
-
-				// 出力すべき表示用行位置（改行などコントロールコードは除く）。
-				iDisplayRow = GetDisplayRowPosition(m_iCursorRow);
-
-				// 出力すべき表示用列位置。
-				iDisplayColumn = GetDisplayColumnPosition(m_iCursorColumn);
-
-				// Rows outside the viewport are merged into the grid but send nothing.
-				if (iDisplayRow >= 0)
-				{
-					// 現行表示領域外は送信を行わない
-					aobjCommand = CreateAllCommand(m_iCursorColumn, aobjLineCharacterData);
-					// A row shorter than the logical width is followed by a LF or ends the data.
-					// The next row then needs its own position command (see below).
-					if (aobjLineCharacterData.Length != m_objCapWindowStruct.GetLogicalColumns())
+					bCommand = CreateAllCommand(m_iCursorColumn,aobjCharacterData);
+					// A row shorter than the logical width did not wrap at the border. The next
+					// row therefore needs its own position command, which is why bFirstWrite is
+					// reset at the bottom of the loop.
+					if(aobjCharacterData.Length != m_objCapWindowStruct.GetLogicalColumns())
 					{
-						// 論理列数に満たない行
-						bShortRow = true;
+						bOverColumnBorder = true;
 					}
-					if (aobjCommand.Length != 0)
+					if(bCommand.Length != 0)
 					{
-						if (bFirstRow)
+						// Only the first written segment, or the first one after a short row, is
+						// preceded by an absolute cursor position command.
+						if(bFirstWrite)
 						{
-							// 表示文字列開始座標コマンドを取得する
-							baCommandList.Append(GetPositionCommand(iDisplayRow, iDisplayColumn));
-							bFirstRow = false;
+							// (Logical - Viewport) + Standard-Mode
+							//   Logical       : write start position
+							//   Viewport      : display window
+							//   Standard-Mode : Viewport standard position
+							if(m_objCapWindowStruct.GetStandardMode() == 1)
+							{
+								wCommand.Append(GetPositionCommand(displayRow-m_objCapWindowStruct.GetStartRow(),displayColumn-m_objCapWindowStruct.GetStartColumn()));
+							}
+							else
+							{
+								wCommand.Append(GetPositionCommand(displayRow,displayColumn));
+							}
+							bFirstWrite = false;
 						}
-						// Overwrite mode goes in before the last row's data.
-						if (bLastData)
+						if(lastData)
 						{
-							// 上書きモードコマンドを追加する
-							baCommandList.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());
+							wCommand.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());
 						}
-						baCommandList.Append(aobjCommand);
+						wCommand.Append(bCommand);
 					}
 				}
-				// 論理行データにマージを行う
-				UpdateLogicalRowData(m_iCursorColumn, aobjLineCharacterData, bLastData);
-				// 終了行＋指定行が内部論理行数に収まれば、カーソルをインクリメントさせる。
-				if ((m_iCursorRow + m_iLineSpacing) < m_objCapWindowStruct.GetLogicalRows())
+				// The grid is updated even when the row is off screen, so that a later refresh
+				// shows it.
+				UpdateLogicalRowData(m_iCursorColumn, aobjCharacterData, lastData);
+
+				// 스크롤 체크
+				if(m_iCursorRow + m_iLineSpacing < m_objCapWindowStruct.GetLogicalRows())
 				{
-					if (!bLastData)
+					if(!lastData)
 					{
-						// 次行へのインクリメントを行う
-						m_iCursorRow += m_iLineSpacing;
+						m_iCursorRow = m_iCursorRow + m_iLineSpacing;
 						m_iCursorColumn = 0;
 					}
 				}
-				else
+				else if(!lastData)
 				{
-					// After the last row, neither a move nor a scroll happens, so the cursor stays
-					// after the text.
-					if (!bLastData)
+					wCommand.Append(GetScrollUpCommand(scrollUp, bIsLastLine, !bOverColumnBorder, m_iLineSpacing));
+					// Only the first scroll of a call refreshes the viewport and enters scroll
+					// mode. Later scrolls in the same call reuse that mode.
+					if(scrollUp)
 					{
-						// 指定行分スクロールアップコマンドを送信
-						baCommandList.Append(GetScrollUpCommand(bFirstScrollUp, bLastScrollUp,
-							!bShortRow, m_iLineSpacing));
-						// 最初のスクロール動作が発生したら Falseにする
-						if (bFirstScrollUp)
-						{
-							bFirstScrollUp = false;
-						}
-						// iCurrentRow は移行せず、常に最終行を指し示す
-						m_iCursorColumn = 0;
+						scrollUp = false;
 					}
+					m_iCursorColumn = 0;
 				}
-
-				// 次行は表示開始座標コマンドから出力する
-				if (bShortRow)
+				if(bOverColumnBorder)
 				{
-					bFirstRow = true;
+					bFirstWrite = true;
 				}
 			}
-
-			// The initialize command is only inserted when something was built. Empty output stays
-			// empty.
-			if (baCommandList.Length() != 0)
+			// The attribute reset goes in front of the output and overwrite mode is restored at
+			// the end. Both are added only when something was emitted, so empty input yields an
+			// empty array.
+			if(wCommand.Length() != 0)
 			{
-				// 初期化コマンドを先頭に付け足す
-				baCommandList.Insert(0, GetInitializeCommand(false));
-				// 最後に書き込みモードを書き込み文字列の出力モードに戻す
-				baCommandList.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());
+				// m_objInitializeAttribute holds the attributes as they were at entry, copied at
+				// the top of this method. Because AttributeChangeCommand updates
+				// m_objCurrentAttribute as it goes, this first restores the device to the state
+				// that the following change commands assume.
+				wCommand.Insert(0, GetInitializeCommand(false));
+				wCommand.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());//オーバライトで戻す
 			}
-
-			// 複数文字出力に戻す
 			m_bOneCharacter = false;
-
-			return baCommandList.GetBytes();
+			return(wCommand.GetBytes());
 		}
 
 		/// <summary>
-		/// 印字文字列の出力を実施します。<br>
-		/// 指定領域の印字文字列を出力するコマンドを作成します。
+		/// UTF-8를 적용한 DDU커맨드와 캐릭터 정보(情報) 획득 . 
 		/// </summary>
-		/// <param name="iStartRow">対象物内開始行。</param>
-		/// <param name="iStartColumn">対象物内開始列位置。</param>
-		/// <param name="iEndRow">対象物内終了行。</param>
-		/// <param name="iEndColumn">対象物内終了列位置。</param>
-		/// <param name="bRefresh">リフレッシュ指示有無。</param>
-		/// <returns>出力コマンド配列。</returns>
-		/// <since>1.8</since>
-		public virtual byte[] GetOutputCommand(int iStartRow, int iStartColumn,
-										int iEndRow, int iEndColumn, bool bRefresh)
+		/// <param name="iStartRow">행의 시작점</param>
+		/// <param name="iStartColumn">열의 개시 위치</param>
+		/// <param name="vAnalyzedCharacterData">배열 내용 캐릭터 데이터 리스트</param>
+		/// <param name="bOneCharacter">캐릭터 표시와 다른 커맨드를 넣을 경우 false. 표시하는 캐릭터 개별 설치.</param>
+		/// <param name="strData">문자열 데이터</param>
+		/// <returns></returns>
+		public virtual byte[] CreateCommandAndData_UTF8(int iStartRow, int iStartColumn, ArrayList vAnalyzedCharacterData, bool bOneCharacter, string strData)
 		{
-			// パラメータチェック
-			CheckIllegalArea(iStartRow, iStartColumn, iEndRow, iEndColumn,
-												m_objCapWindowStruct.GetLogicalRows(),
-												m_objCapWindowStruct.GetLogicalColumns());
+			ByteArray wCommand = new ByteArray(new byte[0]);
+			byte[] bCommand = null;
+			bool bFirstWrite = true;
+			bool bOverColumnBorder = false;
+			bool bIsLastLine = false;
+ 
+			m_objInitializeAttribute = CharacterDataStructHelper.Clone(m_objInitializeAttribute,m_objCurrentAttribute);
 
-			byte[] aobjCommand = null;
+			SetDisplayCurrentField();
+			m_iLineSpacing = CheckLineSpacing(vAnalyzedCharacterData);
+			m_bOneCharacter = bOneCharacter;
+			ArrayList aobjAnalyzedCharacterData = null;
+			aobjAnalyzedCharacterData = InsertScrollUpPosition_UTF8(iStartRow,iStartColumn,vAnalyzedCharacterData);
+			aobjAnalyzedCharacterData = ConvertCharacterData_UTF8(aobjAnalyzedCharacterData);
+			bool scrollUp = true;
+			int loopNum = aobjAnalyzedCharacterData.Count;
+			CharacterDataStruct[] aobjCharacterData = null;
+			int displayRow = 0;
+			int displayColumn = 0;
+			bool lastData = false;
+			m_iCursorRow = iStartRow;
+			m_iCursorColumn = iStartColumn;
+			for(int i = 0; i < loopNum; i++)
+			{
+				bOverColumnBorder = false;
+				if(i >= loopNum - 1)
+				{
+					lastData = true;
+				}
+				if(i >= loopNum - 2 && loopNum >= 2 && GetDisplayRowPosition(m_iCursorRow + m_iLineSpacing) < 0)
+				{
+					bIsLastLine = true;
+				}
 
-			// Display用現行領域を示す座標を取得する
-			SetDisplayCurrentField(iStartRow, iStartColumn, iEndRow, iEndColumn);
-			aobjCommand = CreateOutputFieldCommand(iStartRow, iStartColumn, iEndRow, iEndColumn, bRefresh);
-			// Display用前回領域を示す座標を今回の値を使用して更新する
-			SetDisplayOldField(iStartRow, iStartColumn, iEndRow, iEndColumn);
-			// The view as it stood for this output is recorded next to the area.
+				aobjCharacterData = (CharacterDataStruct[])aobjAnalyzedCharacterData[i];
+				displayRow = GetDisplayRowPosition(m_iCursorRow);
+				displayColumn = GetDisplayColumnPosition(m_iCursorColumn);
+
+				//CheckDisplayRowPosition
+				if(displayRow >= 0)
+				{
+					bCommand = CreateAllCommand_UTF8(m_iCursorColumn,aobjCharacterData);
+
+
+					// 표시 유무가 Full캐릭터 정보로로 판단 될 경우 대책을 실시
+					int cnt = 0;
+					int fullCnt = 0;
+					CharacterDataStruct tmpData = null;
+					// The width of the row is recounted in cells: a full-width character counts 2
+					// and any other character counts 1. A run of four 0x7F bytes directly after a
+					// full-width character is its second half and is not counted again. If the
+					// total differs from the logical column count, the row did not reach the
+					// border and the next row needs a new position command.
+					for(int j = 0 ; j < aobjCharacterData.Length ; j++){
+						if(tmpData != null){
+							cnt = 0;
+							for(;cnt < 4; cnt++){
+								if(aobjCharacterData[j].GetCharData_UTF8()[cnt] != 0x7F){
+									break;
+								}
+							}
+							if(tmpData.GetIsFullChar() && cnt == 4){
+								tmpData = aobjCharacterData[j];
+								continue;
+							}else if(aobjCharacterData[j].GetIsFullChar()){
+								fullCnt += 2;
+							}else{
+								fullCnt ++;
+							}
+						}else if(aobjCharacterData[j].GetIsFullChar()){
+							fullCnt += 2;
+						}else{
+							fullCnt ++;
+						}
+						tmpData = aobjCharacterData[j];
+					}
+					// The row is treated as ending short of the right border when this count
+					// differs from the logical column count.
+					if(fullCnt != m_objCapWindowStruct.GetLogicalColumns())
+					{
+						bOverColumnBorder = true;
+					}
+					if(bCommand.Length != 0)
+					{
+						if(bFirstWrite)
+						{
+							// (Logical - Viewport) + Standard-Mode
+							//   Logical       : write start position
+							//   Viewport      : display window
+							//   Standard-Mode : Viewport standard position
+							if(m_objCapWindowStruct.GetStandardMode() == 1)
+							{
+								wCommand.Append(GetPositionCommand(displayRow-m_objCapWindowStruct.GetStartRow(),displayColumn-m_objCapWindowStruct.GetStartColumn()));
+							}
+							else
+							{
+								wCommand.Append(GetPositionCommand(displayRow,displayColumn));
+							}
+							bFirstWrite = false;
+						}
+						if(lastData)
+						{
+							wCommand.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());
+						}
+						wCommand.Append(bCommand);
+					}
+				}
+				UpdateLogicalRowData_UTF8(m_iCursorColumn, aobjCharacterData, lastData);
+
+				// 스크롤 체크
+				if(m_iCursorRow + m_iLineSpacing < m_objCapWindowStruct.GetLogicalRows())
+				{
+					if(!lastData)
+					{
+						m_iCursorRow = m_iCursorRow + m_iLineSpacing;
+						m_iCursorColumn = 0;
+					}
+				}
+				else if(!lastData)
+				{
+					wCommand.Append(GetScrollUpCommand_UTF8(scrollUp, bIsLastLine, !bOverColumnBorder, m_iLineSpacing));
+					if(scrollUp)
+					{
+						scrollUp = false;
+					}
+					m_iCursorColumn = 0;
+				}
+				if(bOverColumnBorder)
+				{
+					bFirstWrite = true;
+				}
+			}
+			if(wCommand.Length() != 0)
+			{
+				wCommand.Insert(0, GetInitializeCommand(false));
+				wCommand.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());//오버라이트로 되돌린다
+			}
+			m_bOneCharacter = false;
+			return(wCommand.GetBytes());
+		}
+
+		/// <summary>
+		/// 출력 커맨드 획득.
+		/// </summary>
+		/// <param name="iStartRow">행의 시작 행</param>
+		/// <param name="iStartColumn">행의 처음부터 위치</param>
+		/// <param name="iEndRow">행의 최후의 위치</param>
+		/// <param name="iEndColumn">행의 최후의 위치</param>
+		/// <param name="bRefresh">리프레쉬 사용 여부</param>
+		/// <returns>송신 데이터</returns>
+		public virtual byte[] GetOutputCommand(int iStartRow, int iStartColumn, int iEndRow, int iEndColumn, bool bRefresh)
+		{
+			CheckIllegalArea(iStartRow,iStartColumn,iEndRow,iEndColumn,m_objCapWindowStruct.GetLogicalRows(),m_objCapWindowStruct.GetLogicalColumns());
+			SetDisplayCurrentField(iStartRow,iStartColumn,iEndRow,iEndColumn);
+			byte[] l_bCommand = CreateOutputFieldCommand(iStartRow,iStartColumn,iEndRow,iEndColumn,bRefresh);
+			SetDisplayOldField(iStartRow,iStartColumn,iEndRow,iEndColumn);
 			m_iOldViewRow = m_iViewRow;
 			m_iOldViewColumn = m_iViewColumn;
-
-			return aobjCommand;
+			return(l_bCommand);
 		}
 
 		/// <summary>
-		///  印字文字列の出力を実施します。<br>
-		///  ビューウィンドウ用に解析を行った印字文字列出力のコマンドを生成します。<br>
+		/// UTF-8를 적용한 출력 커맨드 획득.
 		/// </summary>
-		/// <param name="iNewStartRow">論理行開始行指定。</param>
-		/// <param name="iNewStartColumn">論理列開始位置。</param>
-		/// <param name="iNewEndRow">論理行終了行指定。</param>
-		/// <param name="iNewEndColumn">論理列終了位置。</param>
-		/// <param name="bRefresh">リフレッシュ指示有無。</param>
-		/// <returns>出力コマンド配列。</returns>
-		/// <since>1.8</since>
-		protected virtual byte[] CreateOutputFieldCommand(int iNewStartRow, int iNewStartColumn,
-												int iNewEndRow, int iNewEndColumn, bool bRefresh)
+		/// <param name="iStartRow">행의 시작 행</param>
+		/// <param name="iStartColumn">행의 처음부터 위치</param>
+		/// <param name="iEndRow">행의 최후의 위치</param>
+		/// <param name="iEndColumn">행의 최후의 위치</param>
+		/// <param name="bRefresh">리프레쉬 사용 여부</param>
+		/// <returns>송신 데이터</returns>
+		public virtual byte[] GetOutputCommand_UTF8(int iStartRow, int iStartColumn, int iEndRow, int iEndColumn, bool bRefresh)
 		{
-			ByteArray baCommandList = new ByteArray(new byte[0]);
-			byte[] aobjCommand = null;
+			CheckIllegalArea(iStartRow,iStartColumn,iEndRow,iEndColumn,m_objCapWindowStruct.GetLogicalRows(),m_objCapWindowStruct.GetLogicalColumns());
+			SetDisplayCurrentField(iStartRow,iStartColumn,iEndRow,iEndColumn);
+			byte[] l_bCommand = CreateOutputFieldCommand_UTF8(iStartRow,iStartColumn,iEndRow,iEndColumn,bRefresh);
+			SetDisplayOldField(iStartRow,iStartColumn,iEndRow,iEndColumn);
+			m_iOldViewRow = m_iViewRow;
+			m_iOldViewColumn = m_iViewColumn;
+			return(l_bCommand);
+		}
 
-			int iViewRows = m_objCapWindowStruct.GetViewportRows();
-			int iRowPosition = m_iViewRow;
+		/// <summary>
+		/// 출력 필드 커맨드 획득.
+		/// </summary>
+		/// <param name="iNewStartRow">행의 시작 행</param>
+		/// <param name="iNewStartColumn">행의 처음부터 위치</param>
+		/// <param name="iNewEndRow">행의 최후의 위치</param>
+		/// <param name="iNewEndColumn">행의 최후의 위치</param>
+		/// <param name="bRefresh">리프레쉬 사용 여부</param>
+		/// <returns>송신 데이터</returns>
+		protected virtual byte[] CreateOutputFieldCommand(int iNewStartRow, int iNewStartColumn, int iNewEndRow, int iNewEndColumn, bool bRefresh)
+		{
+			ByteArray l_objbCommandUsedOutputField = new ByteArray(new byte[0]);
+			byte[] l_bCommand = null;
+			int l_iWindowRows = m_objCapWindowStruct.GetViewportRows();
+			int l_iLogicalRow = m_iViewRow;
+			CharacterDataStruct[] l_aobjCharacterData = null;
 
-			// 初期化コマンド挿入
-			baCommandList.Append(GetInitializeCommand(true));
-
-			CharacterDataStruct[] aobjTargetData = null;
-
-			//　最初の出力行には表示開始位置コマンドを付ける
-			bool bFirstViewRow = true;
-			for (int i = 0; i < iViewRows; i++)
+			l_objbCommandUsedOutputField.Append(GetInitializeCommand(true));
+			bool bFirstWrite = true;
+			for(int i = 0 ; i < l_iWindowRows ; i++)
 			{
-				// Rows outside the grid or outside the requested rows are drawn as a blank line,
-				// so the area is fully overwritten.
-				aobjTargetData = CloneCharacterArray(m_aobjSpaceLine);
-
-				iRowPosition = m_iViewRow + i;
-				if ((iRowPosition >= 0) &&
-					(iRowPosition < m_objCapWindowStruct.GetLogicalRows()) &&
-					(iRowPosition >= iNewStartRow) && (iRowPosition <= iNewEndRow))
+				l_aobjCharacterData = CloneCharacterArray(m_aobjSpaceLine);
+				l_iLogicalRow = m_iViewRow + i;
+				// Rows outside the requested range or outside the grid are drawn from the blank
+				// line template, so stale content is cleared.
+				if(l_iLogicalRow >= 0 && l_iLogicalRow < m_objCapWindowStruct.GetLogicalRows() && l_iLogicalRow >= iNewStartRow && l_iLogicalRow <= iNewEndRow)
 				{
-					// This row is used directly without a copy. CreateCommand only reads it.
-					aobjTargetData = (CharacterDataStruct[])m_aobjCharacterData[iRowPosition];
+					l_aobjCharacterData = m_aobjCharacterData[l_iLogicalRow];
 				}
-				aobjCommand = CreateCommand(iNewStartColumn, iNewEndColumn,
-												iRowPosition, 0, bFirstViewRow, aobjTargetData);
-				// Only the first non-empty row carries the leading position command; later rows
-				// get theirs from column jumps.
-				if (aobjCommand.Length != 0)
+				l_bCommand = CreateCommand(iNewStartColumn,iNewEndColumn,l_iLogicalRow,0,bFirstWrite,l_aobjCharacterData);
+				if(l_bCommand.Length != 0)
 				{
-					baCommandList.Append(aobjCommand);
-					aobjCommand = null;
-					bFirstViewRow = false;
-				}
-			}
-
-			return baCommandList.GetBytes();
-		}
-
-		/// <summary>
-		/// 画面内の論理行部分出力コマンドを作成し、返却します。
-		/// </summary>
-		/// <param name="iStartLogicalColumn">論理列開始位置。</param>
-		/// <param name="iEndLogicalColumn">論理列終了位置。</param>
-		/// <param name="iCurrentLogicalRow">論理行行位置。</param>
-		/// <param name="iBackSearch">逆行検索するか?</param>
-		/// <param name="aobjCharacterDataStruct">解析された文字データ。</param>
-		/// <returns>行単位のコマンド配列。</returns>
-		/// <since>1.8</since>
-		protected virtual byte[] CreateCommand(int iStartLogicalColumn, int iEndLogicalColumn,
-					int iCurrentLogicalRow, int iBackSearch,
-					CharacterDataStruct[] aobjCharacterDataStruct)
-		{
-			return CreateCommand(iStartLogicalColumn, iEndLogicalColumn, iCurrentLogicalRow,
-									iBackSearch, true, aobjCharacterDataStruct);
-		}
-
-		/// <summary>
-		/// 画面内の論理行部分出力コマンドを作成し、返却します。
-		/// </summary>
-		/// <param name="iStartLogicalColumn">論理列開始位置。</param>
-		/// <param name="iEndLogicalColumn">論理列終了位置。</param>
-		/// <param name="iCurrentLogicalRow">論理行行位置。</param>
-		/// <param name="iBackSearch">逆行検索するか?</param>
-		/// <param name="bAddPositionCommand">印字位置コマンドを追加するか?</param>
-		/// <param name="aobjCharacterDataStruct">解析された文字データ。</param>
-		/// <returns>行単位のコマンド配列。</returns>
-		/// <since>1.8</since>
-		protected virtual byte[] CreateCommand(int iStartLogicalColumn, int iEndLogicalColumn,
-					int iCurrentLogicalRow, int iBackSearch, bool bAddPositionCommand,
-					CharacterDataStruct[] aobjCharacterDataStruct)
-		{
-			ByteArray baCommandList = new ByteArray(new byte[0]);
-			CharacterDataStruct objCharacterData = null;
-			// This is an exclusive end, one past the last visible logical column.
-			int iCurrentLogicalColumn = m_iViewColumn + m_objCapWindowStruct.GetViewportColumns();
-
-			// 直前文字が空文字かどうかを判定
-			bool bDisplayNoChar = false;
-
-			// 行先頭文字参照
-			int iStartColumn = iStartLogicalColumn;
-			int iBackSearchLeft = 0;
-
-			// エスケープシーケンスでの位置情報生成判定
-			int iPrevColumn = int.MinValue;
-
-			int iColumnPosition = 0;
-			int iRowPosition = 0;
-			// Display縮小領域
-			int iDisplayWidth = m_iCurrentEndColumn - m_iCurrentStartColumn + 1;
-			int iDisplayHeight = m_iCurrentEndRow - m_iCurrentStartRow + 1;
-
-			//　キャラクター高さチェックの論理位置処理
-			int iLogicalHeightPosition = iCurrentLogicalRow - m_iCurrentStartRow + 1;
-			// Rows left to the bottom of the field, counting the current row. For example, in a
-			// 4-row field the second row gives 4 - 2 + 1 = 3.
-			int iHeightCounter = iDisplayHeight - iLogicalHeightPosition + 1;
-
-			int iLogicalPosition = 0;
-			int iWidthCounter = iDisplayWidth - iLogicalPosition + 1;
-
-			// バックサーチ
-			if (iBackSearch == (int)ResultCode.COMPLETIONYES)
-			{
-				// 空文字にぶつかった場合のプロポーショナルフォント対応
-				iBackSearchLeft = CheckBackSearchLeftPosition(iStartLogicalColumn,
-																	aobjCharacterDataStruct);
-				// 論理列開始位置の再設定
-				if (iStartColumn != iBackSearchLeft)
-				{
-					iStartColumn = iBackSearchLeft;
+					l_objbCommandUsedOutputField.Append(l_bCommand);
+					l_bCommand = null;
+					bFirstWrite = false;
 				}
 			}
+			return(l_objbCommandUsedOutputField.GetBytes());
+		}
 
-			// 表示範囲内でキャラクター文字列の解析を行う
-			for (int iIndex = m_iViewColumn; iIndex < iCurrentLogicalColumn; iIndex++)
+		/// <summary>
+		/// UTF-8 코드 정리를 실시한 출력 필드 커맨드 획득.
+		/// </summary>
+		/// <param name="iNewStartRow">행의 시작 행</param>
+		/// <param name="iNewStartColumn">행의 처음부터 위치</param>
+		/// <param name="iNewEndRow">행의 최후의 위치</param>
+		/// <param name="iNewEndColumn">행의 최후의 위치</param>
+		/// <param name="bRefresh">리프레쉬 사용 여부</param>
+		/// <returns>송신 데이터</returns>
+		protected virtual byte[] CreateOutputFieldCommand_UTF8(int iNewStartRow, int iNewStartColumn, int iNewEndRow, int iNewEndColumn, bool bRefresh)
+		{
+			ByteArray l_objbCommandUsedOutputField = new ByteArray(new byte[0]);
+			byte[] l_bCommand = null;
+			int l_iWindowRows = m_objCapWindowStruct.GetViewportRows();
+			int l_iLogicalRow = m_iViewRow;
+			CharacterDataStruct[] l_aobjCharacterData = null;
+
+			l_objbCommandUsedOutputField.Append(GetInitializeCommand(true));
+			bool bFirstWrite = true;
+			for(int i = 0 ; i < l_iWindowRows ; i++)
 			{
-				bDisplayNoChar = false;
-				// Columns of the viewport outside the current field are drawn as no-char, keeping
-				// the device row in step with the viewport.
-				if ((iIndex < m_iCurrentStartColumn) || (iIndex > m_iCurrentEndColumn))
+				l_aobjCharacterData = CloneCharacterArray(m_aobjSpaceLine);
+				l_iLogicalRow = m_iViewRow + i;
+				if(l_iLogicalRow >= 0 && l_iLogicalRow < m_objCapWindowStruct.GetLogicalRows() && l_iLogicalRow >= iNewStartRow && l_iLogicalRow <= iNewEndRow)
 				{
-					// Display内座標外
-					objCharacterData = m_objNoChar;
-					bDisplayNoChar = true;
+					l_aobjCharacterData = m_aobjCharacterData[l_iLogicalRow];
+				}
+				l_bCommand = CreateCommand_UTF8(iNewStartColumn,iNewEndColumn,l_iLogicalRow,0,bFirstWrite,l_aobjCharacterData);
+				if(l_bCommand.Length != 0)
+				{
+					l_objbCommandUsedOutputField.Append(l_bCommand);
+					l_bCommand = null;
+					bFirstWrite = false;
+				}
+			}
+			return(l_objbCommandUsedOutputField.GetBytes());
+		}
+
+		/// <summary>
+		/// 백 서치 플래그가 보관(保管)되지 있지 않을 경우 DDU커맨드 획득.
+		/// </summary>
+		/// <param name="iStartLogicalColumn">행의 시작 행</param>
+		/// <param name="iEndLogicalColumn">행의 최후의 위치</param>
+		/// <param name="iCurrentLogicalRow">행의 현재 위치</param>
+		/// <param name="iBackSearch">백 서치 플래그</param>
+		/// <param name="aobjCharacterDataStruct"></param>
+		/// <returns>송신 데이터</returns>
+		protected virtual byte[] CreateCommand(int iStartLogicalColumn, int iEndLogicalColumn, int iCurrentLogicalRow, int iBackSearch, CharacterDataStruct[] aobjCharacterDataStruct)
+		{
+			return CreateCommand(iStartLogicalColumn,iEndLogicalColumn,iCurrentLogicalRow,iBackSearch,true,aobjCharacterDataStruct);
+		}
+
+		/// <summary>
+		/// 백 서치 플래그가 보관(保管)되지 있지 않을 경우 DDU커맨드 획득.
+		/// </summary>
+		/// <param name="iStartLogicalColumn">행의 시작 행</param>
+		/// <param name="iEndLogicalColumn">행의 최후의 위치</param>
+		/// <param name="iCurrentLogicalRow">행의 현재 위치</param>
+		/// <param name="iBackSearch">백 서치 플래그</param>
+		/// <param name="bAddPositionCommand">행 커맨드 부가 플래그</param>
+		/// <param name="aobjCharacterDataStruct">캐릭터 데이터 구조체</param>
+		/// <returns>송신 데이터</returns>
+		protected virtual byte[] CreateCommand(int iStartLogicalColumn, int iEndLogicalColumn, int iCurrentLogicalRow, int iBackSearch, bool bAddPositionCommand, CharacterDataStruct[] aobjCharacterDataStruct)
+		{
+			ByteArray l_objbCommandUsedCreateField = new ByteArray(new byte[0]);
+			CharacterDataStruct l_objCharacterData = null;
+			int l_iViewColumn = m_iViewColumn + m_objCapWindowStruct.GetViewportColumns();
+			bool l_bIsBlank = false;
+			int l_iStartColumn = iStartLogicalColumn;
+ 
+			int l_iTempDisplayBackSearchColumnPosition = 0;
+			int l_iBeforeWritePosition = Int32.MinValue;
+			int l_iColumnPosition = 0;
+			int l_iRowPosition = 0;
+
+			// Sizes of the current display field in cells, e.g. columns 2..9 give curColLogNum =
+			// 8, and counts from the left and right edges of the field for this row. These counts
+			// feed the border checks that blank out characters crossing the field edge.
+			int curColLogNum = m_iCurrentEndColumn - m_iCurrentStartColumn + 1;
+			int curRowLogNum = m_iCurrentEndRow - m_iCurrentStartRow + 1;
+			int curColLogLeftNum = iCurrentLogicalRow - m_iCurrentStartRow + 1;
+			int curColLogRightNum = curRowLogNum - curColLogLeftNum + 1;
+			int curRowLogTopNum = 0;
+			int curRowLogBottomNum = curColLogNum - curRowLogTopNum + 1;
+
+			if(iBackSearch == 1)
+			{
+				l_iTempDisplayBackSearchColumnPosition = CheckBackSearchLeftPosition(iStartLogicalColumn,aobjCharacterDataStruct);
+				if(l_iStartColumn != l_iTempDisplayBackSearchColumnPosition)
+				{
+					l_iStartColumn = l_iTempDisplayBackSearchColumnPosition;
+				}
+			}
+			for(int i = m_iViewColumn; i < l_iViewColumn; i++)
+			{
+				l_bIsBlank = false;
+				if(i < m_iCurrentStartColumn || i > m_iCurrentEndColumn)
+				{
+					l_objCharacterData = m_objNoChar;
+					l_bIsBlank = true;
 				}
 				else
 				{
-					// Display内座標
-					iLogicalPosition++;
-					// Columns left to the right edge of the field, counting the current one, in
-					// the same 1-based form.
-					iWidthCounter = iDisplayWidth - iLogicalPosition + 1;
-
-					// 出力範囲外の列は出力しない
-					if ((iIndex < iStartColumn) || (iIndex > iEndLogicalColumn))
+					curRowLogTopNum++;
+					curRowLogBottomNum = curColLogNum - curRowLogTopNum + 1;
+					if(i < l_iStartColumn || i > iEndLogicalColumn)
 					{
-						// This skip does not advance iPrevColumn, so the next character sent gets
-						// its own position command.
 						continue;
 					}
-					objCharacterData = aobjCharacterDataStruct[iIndex];
-					// 内部行（Display枠外）にははみ出てくる文字は書かない
-					//	（プロポーショナルフォント対応）
-					// 現在キャラクターが文字高さ内かチェックを行う
-					if (!(CheckHorizontalChar(objCharacterData, iLogicalPosition, iWidthCounter) &&
-							CheckVerticalChar(objCharacterData, iLogicalHeightPosition, iHeightCounter)))
+					l_objCharacterData = aobjCharacterDataStruct[i];
+					if(!CheckHorizontalChar(l_objCharacterData,curRowLogTopNum,curRowLogBottomNum) ||
+						!CheckVerticalChar(l_objCharacterData,curColLogLeftNum,curColLogRightNum))
 					{
-						// 空文字に置き換え
-						objCharacterData = m_objNoChar;
-						bDisplayNoChar = true;
+						l_objCharacterData = m_objNoChar;
+						l_bIsBlank = true;
 					}
 				}
-				if (objCharacterData != null)
+				if(l_objCharacterData != null)
 				{
-					// A position command is sent when the column jumps away from where the
-					// previous character ended. This happens after skipped or out-of-range
-					// columns. It is also sent for the first character when bAddPositionCommand is
-					// set. iPrevColumn holds the expected next column, with MinValue meaning
-					// nothing has been sent yet.
-					if ((iIndex != iPrevColumn && iPrevColumn != int.MinValue) ||
-						(bAddPositionCommand && iPrevColumn == int.MinValue))
+					// A position command is emitted when the next cell is not where the last write
+					// ended, e.g. after a skipped or clipped cell. The first write also gets one
+					// when bAddPositionCommand is true. Int32.MinValue marks "nothing written yet
+					// on this row".
+					if(i != l_iBeforeWritePosition && l_iBeforeWritePosition != Int32.MinValue  || bAddPositionCommand && l_iBeforeWritePosition == Int32.MinValue)
 					{
-						// 現列位置と解析済みの位置が変わるか
-						iRowPosition = GetDisplayRowPosition(iCurrentLogicalRow);
-
-						// 指定列の表示座標
-						iColumnPosition = GetDisplayColumnPosition(iIndex);
-
-						// 描画開始位置コマンド取得
-						baCommandList.Append(GetPositionCommand(iRowPosition, iColumnPosition));
+						// (Logical - Viewport) + Standard-Mode
+						//   Logical       : write start position
+						//   Viewport      : display window
+						//   Standard-Mode : Viewport standard position
+						if(m_objCapWindowStruct.GetStandardMode() == 1)
+						{
+							l_iRowPosition = 0;
+							l_iColumnPosition = 0;
+						}
+						else
+						{
+							l_iRowPosition = GetDisplayRowPosition(iCurrentLogicalRow);
+							l_iColumnPosition = GetDisplayColumnPosition(i);
+						}
+						l_objbCommandUsedCreateField.Append(GetPositionCommand(l_iRowPosition,l_iColumnPosition));
 					}
-
-					// 文字属性の変更に伴うコマンドを取得する
-					baCommandList.Append(AttributeChangeCommand(objCharacterData));
-					// 現在解析中の文字のコマンド
-					baCommandList.Append(objCharacterData.GetCharData());
-					iPrevColumn = iIndex + GetCharacterWidth(objCharacterData);
-
-					// 一文字出力の場合は一文字出力後に終了する
-					if (m_bOneCharacter && (!bDisplayNoChar) &&
-							(objCharacterData.GetCharLength() == objCharacterData.GetMultiBytePosition()))
+					l_objbCommandUsedCreateField.Append(AttributeChangeCommand(l_objCharacterData));
+					l_objbCommandUsedCreateField.Append(l_objCharacterData.GetCharData());
+					// The next expected write position is the cell after this character, e.g.
+					// column 4 plus a width of 2 gives 6. A gap in the column sequence triggers a
+					// new position command.
+					l_iBeforeWritePosition = i + GetCharacterWidth(l_objCharacterData);
+					// In one-character mode, output stops after the last byte of the first real
+					// character, where the char length equals the multibyte position. Blank fill
+					// does not count toward that stop.
+					if(m_bOneCharacter && !l_bIsBlank && l_objCharacterData.GetCharLength() == l_objCharacterData.GetMultiBytePosition())
 					{
 						break;
 					}
 				}
 			}
-
-			return baCommandList.GetBytes();
+			return(l_objbCommandUsedCreateField.GetBytes());
 		}
 
 		/// <summary>
-		/// バックサーチ処理を行い、バックサーチ文字列の画面出力コマンドを返します。
+		/// UTF-8 처리를 실시할 경우 정보(情報) 획득.
 		/// </summary>
-		/// <param name="iCurrentRow">現在の行位置。</param>
-		/// <param name="iCurrentColumn">現在の列位置。</param>
-		/// <returns>バックサーチで出力されるコマンド配列。</returns>
-		/// <since>1.8</since>
+		/// <param name="iStartLogicalColumn">행의 시작 행</param>
+		/// <param name="iEndLogicalColumn">행의 최후의 위치</param>
+		/// <param name="iCurrentLogicalRow">행의 현재 위치</param>
+		/// <param name="iBackSearch">백 서치 플래그</param>
+		/// <param name="bAddPositionCommand">행 커맨드 부가 플래그</param>
+		/// <param name="aobjCharacterDataStruct">캐릭터 데이터 구조체</param>
+		/// <returns>UTF-8 처리를 실시한 캐릭터 정보(情報) 획득</returns>
+		protected virtual byte[] CreateCommand_UTF8(int iStartLogicalColumn, int iEndLogicalColumn, int iCurrentLogicalRow, int iBackSearch, bool bAddPositionCommand, CharacterDataStruct[] aobjCharacterDataStruct)
+		{
+			ByteArray l_objbCommandUsedCreateField = new ByteArray(new byte[0]);
+			CharacterDataStruct l_objCharacterData = null;
+			int l_iViewColumn = m_iViewColumn + m_objCapWindowStruct.GetViewportColumns();
+			bool l_bIsBlank = false;
+			int l_iStartColumn = iStartLogicalColumn;
+ 
+			int l_iTempDisplayBackSearchColumnPosition = 0;
+			int l_iBeforeWritePosition = Int32.MinValue;
+			int l_iColumnPosition = 0;
+			int l_iRowPosition = 0;
+
+			int curColLogNum = m_iCurrentEndColumn - m_iCurrentStartColumn + 1;
+			int curRowLogNum = m_iCurrentEndRow - m_iCurrentStartRow + 1;
+			int curColLogLeftNum = iCurrentLogicalRow - m_iCurrentStartRow + 1;
+			int curColLogRightNum = curRowLogNum - curColLogLeftNum + 1;
+			int curRowLogTopNum = 0;
+			int curRowLogBottomNum = curColLogNum - curRowLogTopNum + 1;
+
+			if(iBackSearch == 1)
+			{
+				l_iTempDisplayBackSearchColumnPosition = CheckBackSearchLeftPosition_UTF8(iStartLogicalColumn,aobjCharacterDataStruct);
+				if(l_iStartColumn != l_iTempDisplayBackSearchColumnPosition)
+				{
+					l_iStartColumn = l_iTempDisplayBackSearchColumnPosition;
+				}
+			}
+			CharacterDataStruct tmpData = null;
+			for(int i = m_iViewColumn; i < l_iViewColumn; i++)
+			{
+				l_bIsBlank = false;
+				if(i < m_iCurrentStartColumn || i > m_iCurrentEndColumn)
+				{
+					l_objCharacterData = m_objNoChar;
+					l_bIsBlank = true;
+				}
+				else
+				{
+					curRowLogTopNum++;
+					curRowLogBottomNum = curColLogNum - curRowLogTopNum + 1;
+					if(i < l_iStartColumn || i > iEndLogicalColumn)
+					{
+						continue;
+					}
+					l_objCharacterData = aobjCharacterDataStruct[i];
+					if(!CheckHorizontalChar_UTF8(l_objCharacterData,curRowLogTopNum,curRowLogBottomNum) ||
+						!CheckVerticalChar(l_objCharacterData,curColLogLeftNum,curColLogRightNum))
+					{
+						l_objCharacterData = m_objNoChar;
+						l_bIsBlank = true;
+					}
+				}
+				//화면 표시 범위인지 판정( 캐릭터 표시가 안되그나 Hide될 경우를 대비) 
+				int ckLcnt= 0;
+				if(l_objCharacterData != null){
+					// A cell made of four 0x7F bytes directly after a full-width character is the
+					// right half of that character. It is skipped so that the wide glyph is not
+					// overwritten by a filler.
+					if(tmpData != null){
+						ckLcnt= 0;
+						for(;ckLcnt < 4; ckLcnt++){
+							if(l_objCharacterData.GetCharData_UTF8()[ckLcnt] != 0x7F){
+								break;
+							}
+						}
+						if(tmpData.GetIsFullChar() && ckLcnt== 4){
+							tmpData =  (CharacterDataStruct)l_objCharacterData.Clone();
+							continue;
+						}
+					}
+					if(i != l_iBeforeWritePosition && l_iBeforeWritePosition != Int32.MinValue  || bAddPositionCommand && l_iBeforeWritePosition == Int32.MinValue)
+					{
+						// (Logical - Viewport) + Standard-Mode
+						//   Logical       : write start position
+						//   Viewport      : display window
+						//   Standard-Mode : Viewport standard position
+						if(m_objCapWindowStruct.GetStandardMode() == 1)
+						{
+							l_iRowPosition = 0;
+							l_iColumnPosition = 0;
+						}
+						else
+						{
+							l_iRowPosition = GetDisplayRowPosition(iCurrentLogicalRow);
+							l_iColumnPosition = GetDisplayColumnPosition(i);
+						}
+						l_objbCommandUsedCreateField.Append(GetPositionCommand(l_iRowPosition,l_iColumnPosition));
+					}
+					l_objbCommandUsedCreateField.Append(AttributeChangeCommand(l_objCharacterData));
+
+					// 캐릭터 데이터가 NoChar일 경우 공란으로 아닐 경우에는 문자열 표시
+					ckLcnt = 0;
+					for(;ckLcnt < 4; ckLcnt++){
+						if(l_objCharacterData.GetCharData_UTF8()[ckLcnt] != 0x7F){
+							break;
+						}
+					}
+					// A cell of four 0x7F bytes is sent as a single 0x7F byte, not as four.
+					if(ckLcnt == 4){
+						l_objbCommandUsedCreateField.Append((byte)0x7F);
+					}else{
+						l_objbCommandUsedCreateField.Append(l_objCharacterData.GetCharData_UTF8());
+					}
+					// The next expected write position is column i plus this character's width. A
+					// later cell that does not start there gets a fresh position command.
+					l_iBeforeWritePosition = i + GetCharacterWidth(l_objCharacterData);
+					if(m_bOneCharacter && !l_bIsBlank && l_objCharacterData.GetCharLength() == l_objCharacterData.GetMultiBytePosition())
+					{
+						break;
+					}
+					tmpData = (CharacterDataStruct)l_objCharacterData.Clone();
+				}
+			}
+			return(l_objbCommandUsedCreateField.GetBytes());
+		}
+
+		/// <summary>
+		/// 백 서치 업 커맨드의 획득.
+		/// </summary>
+		/// <param name="iCurrentRow">행의 현재 행</param>
+		/// <param name="iCurrentColumn">행의 현재열</param>
+		/// <returns>백 서치 업 커맨드</returns>
 		protected virtual byte[] CreateBackSearchUpCommand(int iCurrentRow, int iCurrentColumn)
 		{
-			ByteArray baCommandList = new ByteArray(new byte[0]);
-			int iRowPosition = 0;
-			int iColumnPosition = 0;
-			// バックサーチで必要な縮小ビューの座標プロパティの初期値を作成する
-			int iCheckTopLine = 1;
-			int iDisplayWidth = m_iCurrentEndColumn - m_iCurrentStartColumn + 1;
-			int iDisplayHeight = m_iCurrentEndRow - m_iCurrentStartRow + 1;
-			int iLogicalPosition = iCurrentColumn + 1;
+			ByteArray l_objBackSearchCommand = new ByteArray(new byte[0]);
+			int l_iRowPosition = 0;
+			int l_iColumnPosition = 0;
 
-			//　キャラクター高さチェックの論理位置処理
-			int iLogicalWidthPosition = iDisplayWidth - iLogicalPosition + 1;
+			int l_iUpLoopNum = 1;
+			int curColLogNum = m_iCurrentEndColumn - m_iCurrentStartColumn + 1;
+			int curRowLogNum = m_iCurrentEndRow - m_iCurrentStartRow + 1;
+			int curColLogLeftNum = iCurrentColumn + 1;
+			int curColLogRightNum = curColLogNum - curColLogLeftNum + 1;
+			int curRowLogTopNum = iCurrentRow - m_iCurrentStartRow + 1;
+			int curRowLogBottomNum = curRowLogNum - curRowLogTopNum + 1;
+			CharacterDataStruct l_objBackCharacter = null;
+			int l_iTempCurrentColumn = iCurrentColumn;
+			int l_iLoopNum = 1;
+			int l_iTempLoopNum = 1;
+			CharacterDataStruct l_objTempCharacter = null;
 
-			int iLogicalHeightPosition = iCurrentRow - m_iCurrentStartRow + 1;
-			int iHeightCounter = iDisplayHeight - iLogicalHeightPosition + 1;
-
-			// 記憶用
-			CharacterDataStruct objCharacterData = null;
-			int iMultiPosition = iCurrentColumn;
-			int iCheckMultiPosition = 1;
-			int iPositionCounter = 1;
-			CharacterDataStruct objBackCharacterData = null;
-			// The search walks upward from the row above, looking for a taller character from an
-			// earlier row whose line spacing reaches down to the current row.
-			for (int iIndex = (iCurrentRow - 1); 0 <= iIndex; iIndex--)
+			// The scan looks upward for a taller character whose line spacing still covers the
+			// current row. Such a character is redrawn, and the cursor is then moved back to the
+			// current position.
+			for(int i = iCurrentRow-1; i >= 0;i--)
 			{
-				// バックサーチ時に使用する上下ボーダーチェック
-				iLogicalHeightPosition--;
-				iHeightCounter = iDisplayHeight - iLogicalHeightPosition + 1;
-				objCharacterData = m_aobjCharacterData[iIndex][iCurrentColumn];
-				// 現在キャラクターの多バイト位置が先頭文字か
-				if (objCharacterData != null)
+				curRowLogTopNum--;
+				curRowLogBottomNum = curRowLogNum - curRowLogTopNum + 1;
+				l_objBackCharacter = m_aobjCharacterData[i][iCurrentColumn];
+				if(l_objBackCharacter != null)
 				{
-					// Only head bytes start a character. Trailing bytes are skipped, and the row
-					// count still goes up.
-					if (objCharacterData.GetMultiBytePosition() == iCheckMultiPosition)
+					if(l_objBackCharacter.GetMultiBytePosition() == 1)
 					{
-						//　文字の行間が検索した行数以下の場合、バックサーチ終了
-						if (objCharacterData.GetLineSpacing() <= iCheckTopLine)
+						// A character whose line spacing does not reach down to the current row
+						// ends the search.
+						if(l_objBackCharacter.GetLineSpacing() <= l_iUpLoopNum)
 						{
 							break;
 						}
-						// 高さ幅が文字高さ内かチェックを行う
-						if (CheckBottomBorder(objCharacterData, iHeightCounter) &&
-								CheckRightBorder(objCharacterData, iLogicalWidthPosition))
+						if(CheckBottomBorder(l_objBackCharacter,curRowLogBottomNum) &&
+							CheckRightBorder(l_objBackCharacter,curColLogRightNum))
 						{
-							// 表示文字列開始座標コマンドを取得する
-							iRowPosition = GetDisplayRowPosition(iIndex);
-							iColumnPosition = GetDisplayColumnPosition(iCurrentColumn);
-							// 先行描画位置コマンド取得
-							baCommandList.Append(GetPositionCommand(iRowPosition, iColumnPosition));
-
-							// 文字属性の変更に伴うコマンドを取得する
-							baCommandList.Append(AttributeChangeCommand(objCharacterData));
-
-							objBackCharacterData = objCharacterData;
-							// 直前キャラクター配列を取得
-							iMultiPosition = iCurrentColumn;
-							for (iPositionCounter = 1;
-									iPositionCounter <= objCharacterData.GetCharLength();
-									iPositionCounter++)
+							l_iRowPosition = GetDisplayRowPosition(i);
+							l_iColumnPosition = GetDisplayColumnPosition(iCurrentColumn);
+							l_objBackSearchCommand.Append(GetPositionCommand(l_iRowPosition,l_iColumnPosition));
+							l_objBackSearchCommand.Append(AttributeChangeCommand(l_objBackCharacter));
+							l_objTempCharacter = l_objBackCharacter;
+							l_iTempCurrentColumn = iCurrentColumn;
+							l_iLoopNum = l_objBackCharacter.GetCharLength();
+							l_iTempLoopNum = 1;
+							for(; l_iTempLoopNum <= l_iLoopNum ; l_iTempLoopNum++)
 							{
-								objBackCharacterData = m_aobjCharacterData[iIndex][iMultiPosition];
-								baCommandList.Append(objBackCharacterData.GetCharData());
-								// The column advances by the head character's width for each byte.
-								iMultiPosition += GetCharacterWidth(objCharacterData);
+								l_objTempCharacter = m_aobjCharacterData[i][l_iTempCurrentColumn];
+								l_objBackSearchCommand.Append(l_objTempCharacter.GetCharData());
+								l_iTempCurrentColumn = l_iTempCurrentColumn + GetCharacterWidth(l_objBackCharacter);
 							}
-							// 先行描画した行横位置を元に戻す。
-							iRowPosition = GetDisplayRowPosition(iCurrentRow);
-							iColumnPosition = GetDisplayColumnPosition(iCurrentColumn);
-							// 先行描画位置コマンド取得
-
-							baCommandList.Append(GetPositionCommand(iRowPosition, iColumnPosition));
+							l_iRowPosition = GetDisplayRowPosition(iCurrentRow);
+							l_iColumnPosition = GetDisplayColumnPosition(iCurrentColumn);
+							l_objBackSearchCommand.Append(GetPositionCommand(l_iRowPosition,l_iColumnPosition));
 							break;
 						}
 					}
 				}
-				// バックサーチ行数をカウントする
-				iCheckTopLine++;
+				l_iUpLoopNum++;
 			}
-
-			return baCommandList.GetBytes();
+			return(l_objBackSearchCommand.GetBytes());
 		}
 
 		/// <summary>
-		/// バックサーチの空文字にぶつかった場合の対応する列位置を返す。
+		/// UTF-8를 적용한 백 서치 업 커맨드의 획득.
 		/// </summary>
-		/// <param name="iStartPosition">検索開始列位置。</param>
-		/// <param name="aobjCheckCharacter">検索対象のキャラクターデータ配列。</param>
-		/// <returns>補正後の列位置。</returns>
-		/// <since>1.8</since>
-		protected virtual int CheckBackSearchLeftPosition(int iStartPosition,
-					CharacterDataStruct[] aobjCheckCharacter)
+		/// <param name="iCurrentRow">행의 현재 행</param>
+		/// <param name="iCurrentColumn">행의 현재열</param>
+		/// <returns>백 서치 업 커맨드</returns>
+		protected virtual byte[] CreateBackSearchUpCommand_UTF8(int iCurrentRow, int iCurrentColumn)
 		{
-			int iIndex = 0;
-			int iSpaceCounter = 0;
+			ByteArray l_objBackSearchCommand = new ByteArray(new byte[0]);
+			int l_iRowPosition = 0;
+			int l_iColumnPosition = 0;
 
-			// バックサーチで必要な縮小ビューの座標プロパティの初期値を作成する
-			int iDisplayWidth = m_iCurrentEndColumn - m_iCurrentStartColumn + 1;
+			int l_iUpLoopNum = 1;
+			int curColLogNum = m_iCurrentEndColumn - m_iCurrentStartColumn + 1;
+			int curRowLogNum = m_iCurrentEndRow - m_iCurrentStartRow + 1;
+			int curColLogLeftNum = iCurrentColumn + 1;
+			int curColLogRightNum = curColLogNum - curColLogLeftNum + 1;
+			int curRowLogTopNum = iCurrentRow - m_iCurrentStartRow + 1;
+			int curRowLogBottomNum = curRowLogNum - curRowLogTopNum + 1;
+			CharacterDataStruct l_objBackCharacter = null;
+			int l_iTempCurrentColumn = iCurrentColumn;
+			int l_iLoopNum = 1;
+			int l_iTempLoopNum = 1;
+			CharacterDataStruct l_objTempCharacter = null;
 
-			int iLogicalPosition = 0;
-			int iLogicalWidthPosition = 0;
-			CharacterDataStruct objTmpCharacter = null;
-
-			int iCorrectPosition = iStartPosition;
-
-			iLogicalPosition = iStartPosition - m_iCurrentStartColumn + 1;
-
-			//　１文字分ずらす。
-			/* (例) HOGE　バックサーチ中に字体小文字を使用してOを幅++とした場合、
-						 HOG　に縮小してきて、枠外と判定してしまう */
-			iLogicalPosition++;
-			iLogicalWidthPosition = iDisplayWidth - iLogicalPosition + 1;
-
-			for (iIndex = iStartPosition; (0 <= iIndex); iIndex--)
+			for(int i = iCurrentRow-1; i >= 0;i--)
 			{
-				// Display左端を越えたら終了
-				if (iIndex < m_iCurrentStartColumn)
+				curRowLogTopNum--;
+				curRowLogBottomNum = curRowLogNum - curRowLogTopNum + 1;
+				l_objBackCharacter = m_aobjCharacterData[i][iCurrentColumn];
+				if(l_objBackCharacter != null)
+				{
+					if(l_objBackCharacter.GetMultiBytePosition() == 1)
+					{
+						if(l_objBackCharacter.GetLineSpacing() <= l_iUpLoopNum)
+						{
+							break;
+						}
+						if(CheckBottomBorder(l_objBackCharacter,curRowLogBottomNum) &&
+							CheckRightBorder_UTF8(l_objBackCharacter,curColLogRightNum))
+						{
+							l_iRowPosition = GetDisplayRowPosition(i);
+							l_iColumnPosition = GetDisplayColumnPosition(iCurrentColumn);
+							l_objBackSearchCommand.Append(GetPositionCommand(l_iRowPosition,l_iColumnPosition));
+							l_objBackSearchCommand.Append(AttributeChangeCommand(l_objBackCharacter));
+							l_objTempCharacter = l_objBackCharacter;
+							l_iTempCurrentColumn = iCurrentColumn;
+							l_iLoopNum = l_objBackCharacter.GetCharLength();
+							l_iTempLoopNum = 1;
+							for(; l_iTempLoopNum <= l_iLoopNum ; l_iTempLoopNum++)
+							{
+								l_objTempCharacter = m_aobjCharacterData[i][l_iTempCurrentColumn];
+								l_objBackSearchCommand.Append(l_objTempCharacter.GetCharData());
+								l_iTempCurrentColumn = l_iTempCurrentColumn + GetCharacterWidth(l_objBackCharacter);
+							}
+							l_iRowPosition = GetDisplayRowPosition(iCurrentRow);
+							l_iColumnPosition = GetDisplayColumnPosition(iCurrentColumn);
+							l_objBackSearchCommand.Append(GetPositionCommand(l_iRowPosition,l_iColumnPosition));
+							break;
+						}
+					}
+				}
+				l_iUpLoopNum++;
+			}
+			return(l_objBackSearchCommand.GetBytes());
+		}
+
+		/// <summary>
+		/// 좌측의 캐릭터 터미널의 확인.
+		/// </summary>
+		/// <param name="iStartPosition">백 서치 행의 시작 행</param>
+		/// <param name="aobjCheckCharacter">캐릭터 데이터 배열</param>
+		/// <returns>왼쪽의 캐릭터 터미널</returns>
+		protected virtual int CheckBackSearchLeftPosition(int iStartPosition, CharacterDataStruct[] aobjCheckCharacter)
+		{
+			int i = 0;
+			int l_iWidthCount = 0;
+			int l_iBorderCount = 0;
+			int l_iCurrentCharacterWidth = 0;
+			CharacterDataStruct l_objCharacterData = null;
+			int returnColumn = iStartPosition;
+
+			int curColLogNum = m_iCurrentEndColumn - m_iCurrentStartColumn + 1;
+			l_iCurrentCharacterWidth = iStartPosition - m_iCurrentStartColumn + 1;
+			l_iCurrentCharacterWidth ++;
+			l_iBorderCount = curColLogNum - l_iCurrentCharacterWidth + 1;
+
+			for(i = iStartPosition; i >= 0; i--)
+			{
+				if(i < m_iCurrentStartColumn)
 				{
 					break;
 				}
-				// バックサーチ時に使用する左右ボーダーチェック
-				iLogicalPosition--;
-				iLogicalWidthPosition = iDisplayWidth - iLogicalPosition + 1;
-
-				objTmpCharacter = aobjCheckCharacter[iIndex];
-				// 現在キャラクターが多バイト位置が先頭文字でかつ、Displayサイズ制限に引っかからない
-				if (objTmpCharacter != null)
+				l_iCurrentCharacterWidth--;
+				l_iBorderCount = curColLogNum - l_iCurrentCharacterWidth + 1;
+				l_objCharacterData = aobjCheckCharacter[i];
+				if(l_objCharacterData != null)
 				{
-					if (objTmpCharacter.GetMultiBytePosition() == (int)MultiByteState.HeadCharacter)
+					if(l_objCharacterData.GetMultiBytePosition() == 1)
 					{
-						// 左境界チェック
-						if (GetCharacterWidth(objTmpCharacter) * objTmpCharacter.GetCharLength() <= iSpaceCounter)
+						// The scan walks left from the start column to the first byte of a
+						// multibyte character. That start is used only if the character is wide
+						// enough to still cover the start column and it fits inside the right
+						// border. Otherwise the original start is kept.
+						if((GetCharacterWidth(l_objCharacterData) * l_objCharacterData.GetCharLength()) <= l_iWidthCount || !CheckRightBorder(l_objCharacterData,l_iBorderCount))
 						{
 							break;
 						}
-						// Display右側に文字がかかるかどうかのチェック
-						if (!CheckRightBorder(objTmpCharacter, iLogicalWidthPosition))
-						{
-							break;
-						}
-						// The start moves back to this head only when its whole character fits
-						// before the right edge.
-						iCorrectPosition = iIndex;
+						returnColumn = i;
 						break;
 					}
 				}
-				// プロポーショナルフォントを見るため
-				iSpaceCounter++;
+				l_iWidthCount++;
 			}
-
-			// With no matching head, the requested start is returned unchanged.
-			return iCorrectPosition;
+			return returnColumn;
 		}
 
 		/// <summary>
-		/// 一行分の文字データの表示処理コマンドを作成する。
+		/// UTF-8를 적용 유무가 보관(保管)되지 있지 않을 경우 좌측의 캐릭터 터미널의 확인.
 		/// </summary>
-		/// <param name="iStartColumn">開始列位置。</param>
-		/// <param name="aobjCharacterDataStruct">一行分のキャラクターデータ。</param>
-		/// <returns>コマンド配列。</returns>
-		/// <since>1.8</since>
-		protected virtual byte[] CreateAllCommand(int iStartColumn,
-				CharacterDataStruct[] aobjCharacterDataStruct)
+		/// <param name="iStartPosition">백 서치 행의 시작 행</param>
+		/// <param name="aobjCheckCharacter">캐릭터 데이터 배열</param>
+		/// <returns>왼쪽의 캐릭터 터미널</returns>
+		protected virtual int CheckBackSearchLeftPosition_UTF8(int iStartPosition, CharacterDataStruct[] aobjCheckCharacter)
 		{
-			ByteArray baCommandList = new ByteArray(new byte[0]);
-			CharacterDataStruct objCharacterData = null;
+			int i = 0;
+			int l_iWidthCount = 0;
+			int l_iBorderCount = 0;
+			int l_iCurrentCharacterWidth = 0;
+			CharacterDataStruct l_objCharacterData = null;
+			int returnColumn = iStartPosition;
 
-			// 行先頭文字参照
-			int iCurrentColumn = iStartColumn;
-			// 論理位置
-			int iMaxLogicalWidth = m_iCurrentEndColumn - m_iCurrentStartColumn + 1;
-			int iLogicalWidth = 0;
-			int iRemainingWidth = 0;
-			for (int i = 0; i < aobjCharacterDataStruct.Length; i++)
+			int curColLogNum = m_iCurrentEndColumn - m_iCurrentStartColumn + 1;
+			l_iCurrentCharacterWidth = iStartPosition - m_iCurrentStartColumn + 1;
+			l_iCurrentCharacterWidth ++;
+			l_iBorderCount = curColLogNum - l_iCurrentCharacterWidth + 1;
+
+			for(i = iStartPosition; i >= 0; i--)
 			{
-				objCharacterData = aobjCharacterDataStruct[i];
-				// A CR moves the column back to 0 and then goes through the same checks as any
-				// other entry.
-				if (objCharacterData.GetCharData() == (int)ControlCharacter.CR_CHAR)
+				if(i < m_iCurrentStartColumn)
 				{
-					// 復帰コードの場合は先頭文字位置まで戻す
-					iCurrentColumn = (int)LogicalPosition.ZERO;
-				}
-				// Text past the right end of the view is not sent at all.
-				if (iCurrentColumn >= (m_iViewColumn + m_objCapWindowStruct.GetViewportColumns()))
-				{
-					// 最終座標をオーバーしてしまったら処理を抜ける
 					break;
 				}
-				// Text before the view only advances the column, so later characters keep their
-				// true positions.
-				if (iCurrentColumn < m_iViewColumn)
+				l_iCurrentCharacterWidth--;
+				l_iBorderCount = curColLogNum - l_iCurrentCharacterWidth + 1;
+				l_objCharacterData = aobjCheckCharacter[i];
+				if(l_objCharacterData != null)
 				{
-					// 表示範囲前の文字は出力位置を進めるのみ
-					iCurrentColumn += GetCharacterWidth(objCharacterData);
-					continue;
-				}
-				// Display印字領域処理
-				//　- Display左側の位置計算
-				iLogicalWidth = iCurrentColumn - m_iCurrentStartColumn + 1;
-				//　- Display右側の位置計算
-				iRemainingWidth = iMaxLogicalWidth - iLogicalWidth + 1;
-				// Stops at the first character whose remaining bytes would cross the right edge of
-				// the field.
-				if (!CheckRightBorder(objCharacterData, iRemainingWidth))
-				{
-					// Display右側に文字がかかる場合は出力しない
-					break;
-				}
-
-				// 文字属性の変更に伴うコマンドを取得する
-				baCommandList.Append(AttributeChangeCommand(objCharacterData));
-
-				// 現在解析中の文字のコマンド
-				baCommandList.Append(objCharacterData.GetCharData());
-				// 次の文字の出力位置へ、文字列の論理幅位置へ移動
-				iCurrentColumn += GetCharacterWidth(objCharacterData);
-
-			}
-			return baCommandList.GetBytes();
-		}
-
-
-		/// <summary>
-		/// 指定行数分のスクロールアップを実行するコマンドを作成し、
-		/// 返却します。<br>
-		///
-		/// </summary>
-		/// <param name="bFirstScrollUp">最初のスクロール動作を送るか?</param>
-		/// <param name="bLastScrollUp">最後のスクロール動作を送るか?</param>
-		/// <param name="bOverColumnScrollUp">
-		///				論理列を超えるスクロールアップの挙動を送るか?
-		/// </param>
-		/// <param name="iScrollRows">スクロールアップする行数。</param>
-		/// <returns>スクロールアップするコマンド。</returns>
-		/// <since>1.8</since>
-		protected virtual byte[] GetScrollUpCommand(bool bFirstScrollUp, bool bLastScrollUp,
-											bool bOverColumnScrollUp, int iScrollRows)
-		{
-			ByteArray baCommandList = new ByteArray(new byte[0]);
-
-			// キャラクター配列の全行をスクロールアップし、
-			// 最終行から指定行数までをスペースデータの挿入とする
-
-
-			if (bFirstScrollUp)
-			{
-				// 最初のスクロール動作を送る場合にのみ
-				// 直前のスクロールで送られなかったキャラクターデータがあるかもしれないので
-				// スクロールアップコマンドが出力される予定の領域を出力しておく
-				// パラメータ例外は無視させる
-				try
-				{
-					// 一文字出力モードの場合は一時的に解除して出力する
-					if (m_bOneCharacter)
+					if(l_objCharacterData.GetMultiBytePosition() == 1)
 					{
-						// swap
+						if((GetCharacterWidth(l_objCharacterData) * l_objCharacterData.GetCharLength()) <= l_iWidthCount || !CheckRightBorder_UTF8(l_objCharacterData,l_iBorderCount))
+						{
+							break;
+						}
+						returnColumn = i;
+						break;
+					}
+				}
+				l_iWidthCount++;
+			}
+			return returnColumn;
+		}
+
+		/// <summary>
+		/// 일괄 커맨드의 획득.
+		/// </summary>
+		/// <param name="iStartColumn">행의 시작 행</param>
+		/// <param name="aobjCharacterDataStruct">캐릭터 데이터 배열</param>
+		/// <returns>일괄 커맨드</returns>
+		protected virtual byte[] CreateAllCommand(int iStartColumn, CharacterDataStruct[] aobjCharacterDataStruct)
+		{
+			ByteArray wCommand = new ByteArray(new byte[0]);
+			CharacterDataStruct p_objCharacterData = null;
+			int iNowColumn = iStartColumn;
+			int curColLogNum = m_iCurrentEndColumn - m_iCurrentStartColumn + 1;
+			int curColLogLeftNum = 0;
+			int curColLogRightNum = 0;
+
+			for(int i = 0; i < aobjCharacterDataStruct.Length; i++)
+			{
+				p_objCharacterData = aobjCharacterDataStruct[i];
+				if(p_objCharacterData.GetCharData() == 13)
+				{
+					iNowColumn = 0;
+				}
+				if(iNowColumn >= m_iViewColumn + m_objCapWindowStruct.GetViewportColumns())
+				{
+					break;
+				}
+				if(iNowColumn < m_iViewColumn)
+				{
+					iNowColumn = iNowColumn + GetCharacterWidth(p_objCharacterData);
+				}
+				else
+				{
+					curColLogLeftNum = iNowColumn - m_iCurrentStartColumn + 1;
+					curColLogRightNum = curColLogNum - curColLogLeftNum + 1;
+					if(!CheckRightBorder(p_objCharacterData,curColLogRightNum))
+					{
+						break;
+					}
+					wCommand.Append(AttributeChangeCommand(p_objCharacterData));
+					wCommand.Append(p_objCharacterData.GetCharData());
+					iNowColumn = iNowColumn + GetCharacterWidth(p_objCharacterData);
+				}
+			}
+			return wCommand.GetBytes();
+		}
+
+		/// <summary>
+		/// UTF-8를 적용 유무가 보관(保管)되지 않았을 경우 일괄 커맨드 획득.
+		/// </summary>
+		/// <param name="iStartColumn">행의 시작 행</param>
+		/// <param name="aobjCharacterDataStruct">캐릭터 데이터 배열</param>
+		/// <returns>일괄 커맨드</returns>
+		protected virtual byte[] CreateAllCommand_UTF8(int iStartColumn, CharacterDataStruct[] aobjCharacterDataStruct)
+		{
+			ByteArray wCommand = new ByteArray(new byte[0]);
+			CharacterDataStruct p_objCharacterData = null;
+			int iNowColumn = iStartColumn;
+			int curColLogNum = m_iCurrentEndColumn - m_iCurrentStartColumn + 1;
+			int curColLogLeftNum = 0;
+			int curColLogRightNum = 0;
+
+			for(int i = 0; i < aobjCharacterDataStruct.Length; i++)
+			{
+				p_objCharacterData = aobjCharacterDataStruct[i];
+				if(p_objCharacterData.GetCharData_UTF8()[0] == 13)
+				{
+					iNowColumn = 0;
+				}
+				if(iNowColumn >= m_iViewColumn + m_objCapWindowStruct.GetViewportColumns())
+				{
+					break;
+				}
+				if(iNowColumn < m_iViewColumn)
+				{
+					iNowColumn = iNowColumn + GetCharacterWidth(p_objCharacterData);
+				}
+				else
+				{
+					curColLogLeftNum = iNowColumn - m_iCurrentStartColumn + 1;
+					curColLogRightNum = curColLogNum - curColLogLeftNum + 1;
+					if(!CheckRightBorder_UTF8(p_objCharacterData,curColLogRightNum))
+					{
+						break;
+					}
+					wCommand.Append(AttributeChangeCommand(p_objCharacterData));
+					wCommand.Append(p_objCharacterData.GetCharData_UTF8());
+					iNowColumn = iNowColumn + GetCharacterWidth(p_objCharacterData);
+				}
+			}
+			return wCommand.GetBytes();
+		}
+
+		/// <summary>
+		/// 스크롤 업 커맨드의 획득.
+		/// </summary>
+		/// <param name="bFirstScrollUp">처음 스크롤</param>
+		/// <param name="bLastScrollUp">마지막 스크롤</param>
+		/// <param name="bOverColumnScrollUp">열의 최대치를 초과한 스크롤</param>
+		/// <param name="iScrollRows">스크롤 행수</param>
+		/// <returns>스크롤하는 커맨드</returns>
+		protected virtual byte[] GetScrollUpCommand(bool bFirstScrollUp, bool bLastScrollUp, bool bOverColumnScrollUp, int iScrollRows)
+		{
+			ByteArray wCommand = new ByteArray(new byte[0]);
+			if(bFirstScrollUp)
+			{
+				try{
+					// m_bOneCharacter is cleared for the full refresh so that CreateCommand does
+					// not stop after one character. It is set back to true afterwards.
+					if(m_bOneCharacter)
+					{
 						m_bOneCharacter = false;
-						baCommandList.Append(GetOutputCommand(m_iViewRow, m_iViewColumn,
-											m_iViewRow + (m_objCapWindowStruct.GetViewportRows() - 1),
-											m_iViewColumn + (m_objCapWindowStruct.GetViewportColumns() - 1),
-											true));
+						wCommand.Append(GetOutputCommand(m_iViewRow,m_iViewColumn,m_iViewRow+(m_objCapWindowStruct.GetViewportRows()-1),m_iViewColumn+(m_objCapWindowStruct.GetViewportColumns()-1),true));
 						m_bOneCharacter = true;
 					}
 					else
 					{
-						baCommandList.Append(GetOutputCommand(m_iViewRow, m_iViewColumn,
-											m_iViewRow + (m_objCapWindowStruct.GetViewportRows() - 1),
-											m_iViewColumn + (m_objCapWindowStruct.GetViewportColumns() - 1),
-											true));
+						wCommand.Append(GetOutputCommand(m_iViewRow,m_iViewColumn,m_iViewRow+(m_objCapWindowStruct.GetViewportRows()-1),m_iViewColumn+(m_objCapWindowStruct.GetViewportColumns()-1),true));
 					}
 				}
-				catch (IllegalParameterException)
+				catch(IllegalParameterException)
 				{
-					;
 				}
-				baCommandList.Append(m_objDisplayWindowCommand.GetScrollUpCommand(true));
+				wCommand.Append(m_objDisplayWindowCommand.GetScrollUpCommand(true));
 			}
-
-			// スクロールアップコマンド挿入回数を計算
-			int vScrollUpCounter = 0;
-			// The first scroll has already sent one scroll command with the true flag, and a
-			// full-width row counts one line as scrolled too, so one fewer plain command is
-			// needed. For example, iScrollRows 2 on the first scroll gives 1 extra command;
-			// otherwise it gives 2.
-			if (bFirstScrollUp || bOverColumnScrollUp)
+			int region = 0;
+			// When entering scroll mode, or after a row that ended short of the border, the first
+			// scroll command already moves one row, so one fewer plain scroll is needed. For
+			// example, a spacing of 2 gives 1 extra scroll. Otherwise all iScrollRows scrolls are
+			// sent.
+			if(bFirstScrollUp | bOverColumnScrollUp)
 			{
-				// 最初のスクロールアップ分のコマンドを減算する
-				vScrollUpCounter = iScrollRows - 1;
+				region = iScrollRows - 1;
 			}
 			else
 			{
-				vScrollUpCounter = iScrollRows;
+				region = iScrollRows;
 			}
-
-			// 指定行数分挿入
-			for (int i = 0; i < vScrollUpCounter; i++)
+			for(int i = 0; i < region ; i++)
 			{
-				// Scroll up command
-				baCommandList.Append(m_objDisplayWindowCommand.GetScrollUpCommand(false));
+				wCommand.Append(m_objDisplayWindowCommand.GetScrollUpCommand(false));
 			}
-			// 最後のスクロール動作を送る
-			if (bLastScrollUp)
+			if(bLastScrollUp)
 			{
-				// Overwriteモードコマンド
-				baCommandList.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());
+				wCommand.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());//オーバライトに設定
 			}
-
-			// スクロールアップで表示領域に入る行の印字を送る
-			CharacterDataStruct[] aobjNextRowData = GetNextRowData(iScrollRows);
-
-			if (aobjNextRowData.Length != 0)
+			// The row that scrolls into view is drawn at the viewport bottom row. The expression
+			// reduces to m_iViewRow + viewport rows - 1.
+			CharacterDataStruct[] l_objNextRowData = GetNextRowData(iScrollRows);
+			if(l_objNextRowData.Length != 0)
 			{
-				// This is computed as in GetNextRowData and then the scroll rows are taken off
-				// again (next line). The data is then drawn on the last visible row, which is
-				// where it lands once the device has scrolled. For example, view row 0, 2 viewport
-				// rows and 1 scroll row give 2, then 1.
-				int rowPosition = m_iViewRow + m_objCapWindowStruct.GetViewportRows() + iScrollRows - 1;
-				rowPosition -= iScrollRows;
-				baCommandList.Append(CreateCommand(m_iViewColumn,
-												   m_iViewColumn + m_objCapWindowStruct.GetViewportColumns(),
-												   rowPosition,
-												   0,
-												   false,
-												   aobjNextRowData));
+				int l_iPrintRow = m_iViewRow + m_objCapWindowStruct.GetViewportRows() + iScrollRows - 1;
+				l_iPrintRow = l_iPrintRow - iScrollRows;
+				wCommand.Append(CreateCommand(m_iViewColumn,(m_iViewColumn + m_objCapWindowStruct.GetViewportColumns()),l_iPrintRow,0,false,l_objNextRowData));
 			}
-
-			// キャラクターデータを上にスクロール
+			// The grid is shifted only after the incoming row has been read from it. Reversing the
+			// order would draw the wrong row.
 			ScrollUpAllCharacterData(iScrollRows);
-
-			// This only applies when more than one row was scrolled. It sends one true-flag scroll
-			// and then iScrollRows - 2 plain ones, iScrollRows - 1 commands in all. For example, 3
-			// scroll rows give 1 + 1 = 2 commands.
-			if (bLastScrollUp && ((iScrollRows - 1) >= 1))
+			// For a multi-row line spacing on the last line, scroll mode is re-entered for the
+			// remaining spacing - 1 rows, e.g. spacing 3 gives 1 mode scroll plus 1 plain scroll.
+			if(bLastScrollUp && iScrollRows-1 >= 1)
 			{
-				// 最後のスクロール動作を送った際に外部行の終点行と内部行が同期しない部分を直す
-				baCommandList.Append(m_objDisplayWindowCommand.GetScrollUpCommand(true));
-
-				for (int i = 0; i < (iScrollRows - 2); i++)
+				wCommand.Append(m_objDisplayWindowCommand.GetScrollUpCommand(true));
+				for(int i = 0; i < iScrollRows-2 ; i++)
 				{
-					// Scroll up command
-					baCommandList.Append(m_objDisplayWindowCommand.GetScrollUpCommand(false));
+					wCommand.Append(m_objDisplayWindowCommand.GetScrollUpCommand(false));
 				}
-
-				// WriteModeを OverWriteModeにしておく
-				baCommandList.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());
+				wCommand.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());//じ更にオーバライトで戻す
 			}
-
-			return baCommandList.GetBytes();
+			return(wCommand.GetBytes());
 		}
 
 		/// <summary>
-		/// 描画開始位置コマンドを作成し、返却します。<br>
+		/// UTF-8 처리를 실시한 스크롤 업 커맨드의 획득.
 		/// </summary>
-		/// <param name="iRowPosition">表示開始行。</param>
-		/// <param name="iColumnPosition">表示開始列。</param>
-		/// <returns>表示開始位置コマンド配列。</returns>
-		/// <since>1.8</since>
+		/// <param name="bFirstScrollUp">처음 스크롤</param>
+		/// <param name="bLastScrollUp">마지막 스크롤</param>
+		/// <param name="bOverColumnScrollUp">열의 최대치를 초과한 스크롤</param>
+		/// <param name="iScrollRows">스크롤 행수</param>
+		/// <returns>스크롤하는 커맨드</returns>
+		protected virtual byte[] GetScrollUpCommand_UTF8(bool bFirstScrollUp, bool bLastScrollUp, bool bOverColumnScrollUp, int iScrollRows)
+		{
+			ByteArray wCommand = new ByteArray(new byte[0]);
+			if(bFirstScrollUp)
+			{
+				try{
+					if(m_bOneCharacter)
+					{
+						m_bOneCharacter = false;
+						wCommand.Append(GetOutputCommand_UTF8(m_iViewRow,m_iViewColumn,m_iViewRow+(m_objCapWindowStruct.GetViewportRows()-1),m_iViewColumn+(m_objCapWindowStruct.GetViewportColumns()-1),true));
+						m_bOneCharacter = true;
+					}
+					else
+					{
+						wCommand.Append(GetOutputCommand_UTF8(m_iViewRow,m_iViewColumn,m_iViewRow+(m_objCapWindowStruct.GetViewportRows()-1),m_iViewColumn+(m_objCapWindowStruct.GetViewportColumns()-1),true));
+					}
+				}
+				catch(IllegalParameterException)
+				{
+				}
+				wCommand.Append(m_objDisplayWindowCommand.GetScrollUpCommand(true));
+			}
+			int region = 0;
+			if(bFirstScrollUp | bOverColumnScrollUp)
+			{
+				region = iScrollRows - 1;
+			}
+			else
+			{
+				region = iScrollRows;
+			}
+			for(int i = 0; i < region ; i++)
+			{
+				wCommand.Append(m_objDisplayWindowCommand.GetScrollUpCommand(false));
+			}
+			if(bLastScrollUp)
+			{
+				wCommand.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());//オーバライトに設定
+			}
+			CharacterDataStruct[] l_objNextRowData = GetNextRowData(iScrollRows);
+			if(l_objNextRowData.Length != 0)
+			{
+				int l_iPrintRow = m_iViewRow + m_objCapWindowStruct.GetViewportRows() + iScrollRows - 1;
+				l_iPrintRow = l_iPrintRow - iScrollRows;
+				wCommand.Append(CreateCommand(m_iViewColumn,(m_iViewColumn + m_objCapWindowStruct.GetViewportColumns()),l_iPrintRow,0,false,l_objNextRowData));
+			}
+			ScrollUpAllCharacterData(iScrollRows);
+			if(bLastScrollUp && iScrollRows-1 >= 1)
+			{
+				wCommand.Append(m_objDisplayWindowCommand.GetScrollUpCommand(true));
+				for(int i = 0; i < iScrollRows-2 ; i++)
+				{
+					wCommand.Append(m_objDisplayWindowCommand.GetScrollUpCommand(false));
+				}
+				wCommand.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());//じ更にオーバライトで戻す
+			}
+			return(wCommand.GetBytes());
+		}
+
+		/// <summary>
+		/// 행 커맨드 획득.
+		/// </summary>
+		/// <param name="iRowPosition">행의 위치</param>
+		/// <param name="iColumnPosition">위치의 행</param>
+		/// <returns></returns>
 		protected virtual byte[] GetPositionCommand(int iRowPosition, int iColumnPosition)
 		{
-			return m_objDisplayWindowCommand.GetPositionCommand(iRowPosition, iColumnPosition);
+			return m_objDisplayWindowCommand.GetPositionCommand(iRowPosition,iColumnPosition);
 		}
 
 		/// <summary>
-		/// 初期化データを作成し、返却します。<br>
+		/// 초기화 취소 커맨드 획득.
 		/// </summary>
-		/// <param name="bCurrentAttribute">現状の属性で初期化するか?</param>
-		/// <returns>初期化コマンド配列。</returns>
-		/// <since>1.8</since>
+		/// <param name="bCurrentAttribute">현재 설정</param>
+		/// <returns></returns>
 		protected virtual byte[] GetInitializeCommand(bool bCurrentAttribute)
 		{
-			ByteArray baCommandList = new ByteArray(new byte[0]);
-			CharacterDataStruct objCharacterData = null;
-
-			// 文字属性の変更に伴うコマンドを取得する
+			ByteArray wCommand = new ByteArray(new byte[0]);
+			CharacterDataStruct wDataStruct = null;
 			try
 			{
-				// True sends the attributes currently in effect. False sends the snapshot taken at
-				// the start of CreateCommandAndData.
-				if (bCurrentAttribute)
+				if(bCurrentAttribute)
 				{
-					objCharacterData = (CharacterDataStruct)m_objCurrentAttribute;
+					wDataStruct = m_objCurrentAttribute;
 				}
 				else
 				{
-					objCharacterData = (CharacterDataStruct)m_objInitializeAttribute;
+					wDataStruct = m_objInitializeAttribute;
 				}
-				baCommandList.Append(GetAttributeCommand(objCharacterData));
+				// A null attribute results in an empty command instead of an exception.
+				wCommand.Append(GetAttributeCommand(wDataStruct));
 			}
-			catch (IllegalParameterException)
+			catch(IllegalParameterException)
 			{
-				// 実行時例外処理
-				return new byte[0];
+				return(new byte[0]);
 			}
-
-			// 上書きモードコマンドを追加する
-			baCommandList.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand()); // Overwrite
-
-			return baCommandList.GetBytes();
+			wCommand.Append(m_objDisplayWindowCommand.GetOverWriteModeCommand());
+			return (wCommand.GetBytes());
 		}
 
 		/// <summary>
-		/// 属性設定のコマンドを作成し、返却します。<br>
+		/// 캐릭터 정보(情報)에 해당하는 커맨드 획득.
 		/// </summary>
-		/// <param name="objCurrentCharacterData">現在の解析済みキャラクター文字。</param>
-		/// <returns>属性コマンド配列。</returns>
-		/// <since>1.8</since>
+		/// <param name="objCurrentCharacterData"></param>
+		/// <returns></returns>
 		public virtual byte[] GetAttributeCommand(CharacterDataStruct objCurrentCharacterData)
 		{
 			if(objCurrentCharacterData == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,"objChrrentCharacterData");
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"objChrrentCharacterData");
 			}
-
-
-			ByteArray baCommand = new ByteArray(new byte[0]);
-			// Blink, reverse and bold are sent only when the device reports them. The character
-			// set command is always added.
+			ByteArray wCommand = new ByteArray(new byte[0]);
 			if(m_objCapEscapeSequenceStruct.GetESCBlink())
 			{
-				baCommand.Append(m_objDisplayWindowCommand.GetBlinkAttributeCommand(objCurrentCharacterData.GetBlinkAttribute()));
+				wCommand.Append(m_objDisplayWindowCommand.GetBlinkAttributeCommand(objCurrentCharacterData.GetBlinkAttribute()));
 			}
 			if(m_objCapEscapeSequenceStruct.GetESCReverse())
 			{
-				baCommand.Append(m_objDisplayWindowCommand.GetReverseAttributeCommand(objCurrentCharacterData.GetReverseAttribute()));
+				wCommand.Append(m_objDisplayWindowCommand.GetReverseAttributeCommand(objCurrentCharacterData.GetReverseAttribute()));
 			}
 			if(m_objCapEscapeSequenceStruct.GetESCBold())
 			{
-				baCommand.Append(m_objDisplayWindowCommand.GetBoldAttributeCommand(objCurrentCharacterData.GetBoldAttribute()));
+				wCommand.Append(m_objDisplayWindowCommand.GetBoldAttributeCommand(objCurrentCharacterData.GetBoldAttribute()));
 			}
-			baCommand.Append(m_objDisplayWindowCommand.GetCharacterSetCommand(objCurrentCharacterData.GetCharacterSet(), m_bSupportMultibyteCommand));
-
-			return baCommand.GetBytes();
+			wCommand.Append(m_objDisplayWindowCommand.GetCharacterSetCommand(objCurrentCharacterData.GetCharacterSet(),m_bSupportMultibyteCommand));
+			return(wCommand.GetBytes());
 		}
 
 		/// <summary>
-		/// 属性変更に伴うコマンドを作成し、返却します。<br>
+		/// 속성 전환.
 		/// </summary>
-		/// <param name="objCurrentCharacterData">現在の解析済みキャラクター文字。</param>
-		/// <returns>属性コマンド配列。</returns>
-		/// <since>1.8</since>
-		protected virtual byte[] AttributeChangeCommand(
-			CharacterDataStruct objCurrentCharacterData)
+		/// <param name="objCurrentCharacterData">캐릭터 데이터</param>
+		/// <returns></returns>
+		protected virtual byte[] AttributeChangeCommand(CharacterDataStruct objCurrentCharacterData)
 		{
-			ByteArray baCommandList = new ByteArray(new byte[0]);
-
-			// 文字属性の変更に伴うコマンドを取得する
-			// 一つでも違う属性を持った場合はコマンドを作り出す
-
-			// 1. blinking
-			if ((objCurrentCharacterData.GetBlinkAttribute() !=
-					m_objCurrentAttribute.GetBlinkAttribute()) &&
-					m_objCapEscapeSequenceStruct.GetESCBlink())
+			ByteArray wCommand = new ByteArray(new byte[0]);
+			// An attribute command is sent only when the attribute differs from the tracked
+			// current state. The state is then updated, so a following identical character costs
+			// no bytes. Blink, reverse and bold are also skipped when the device lacks the
+			// matching escape capability.
+			if(objCurrentCharacterData.GetBlinkAttribute() != m_objCurrentAttribute.GetBlinkAttribute() && m_objCapEscapeSequenceStruct.GetESCBlink())
 			{
-				baCommandList.Append(m_objDisplayWindowCommand.GetBlinkAttributeCommand(
-					objCurrentCharacterData.GetBlinkAttribute()));
-				m_objCurrentAttribute.SetBlinkAttribute(
-					objCurrentCharacterData.GetBlinkAttribute());
+				wCommand.Append(m_objDisplayWindowCommand.GetBlinkAttributeCommand(objCurrentCharacterData.GetBlinkAttribute()));
+				m_objCurrentAttribute.SetBlinkAttribute(objCurrentCharacterData.GetBlinkAttribute());
 			}
-			// 2. 反転文字列
-			if ((objCurrentCharacterData.GetReverseAttribute() !=
-					m_objCurrentAttribute.GetReverseAttribute()) && m_objCapEscapeSequenceStruct.GetESCReverse())
+			if(objCurrentCharacterData.GetReverseAttribute() != m_objCurrentAttribute.GetReverseAttribute() && m_objCapEscapeSequenceStruct.GetESCReverse())
 			{
-				baCommandList.Append(m_objDisplayWindowCommand.GetReverseAttributeCommand(
-					objCurrentCharacterData.GetReverseAttribute()));
-				m_objCurrentAttribute.SetReverseAttribute(
-					objCurrentCharacterData.GetReverseAttribute());
+				wCommand.Append(m_objDisplayWindowCommand.GetReverseAttributeCommand(objCurrentCharacterData.GetReverseAttribute()));
+				m_objCurrentAttribute.SetReverseAttribute(objCurrentCharacterData.GetReverseAttribute());
 			}
-
-			// 3. 強調文字
-			if ((objCurrentCharacterData.GetBoldAttribute() !=
-					m_objCurrentAttribute.GetBoldAttribute()) && m_objCapEscapeSequenceStruct.GetESCBold())
+			if(objCurrentCharacterData.GetBoldAttribute() != m_objCurrentAttribute.GetBoldAttribute() && m_objCapEscapeSequenceStruct.GetESCBold())
 			{
-				baCommandList.Append(m_objDisplayWindowCommand.GetBoldAttributeCommand(
-					objCurrentCharacterData.GetBoldAttribute()));
+				wCommand.Append(m_objDisplayWindowCommand.GetBoldAttributeCommand(objCurrentCharacterData.GetBoldAttribute()));
 				m_objCurrentAttribute.SetBoldAttribute(objCurrentCharacterData.GetBoldAttribute());
 			}
-
-			// 4. 多言語文字（日本語、中国語、中国語（繁体字）、韓国語）
-			if (objCurrentCharacterData.GetCharacterSet() != m_objCurrentAttribute.GetCharacterSet())
+			if(objCurrentCharacterData.GetCharacterSet() != m_objCurrentAttribute.GetCharacterSet())
 			{
-				baCommandList.Append(m_objDisplayWindowCommand.GetCharacterSetCommand(
-					objCurrentCharacterData.GetCharacterSet(), m_bSupportMultibyteCommand));
+				wCommand.Append(m_objDisplayWindowCommand.GetCharacterSetCommand(objCurrentCharacterData.GetCharacterSet(),m_bSupportMultibyteCommand));
 				m_objCurrentAttribute.SetCharacterSet(objCurrentCharacterData.GetCharacterSet());
 			}
-
-			return baCommandList.GetBytes();
+			return wCommand.GetBytes();
 		}
 
 		/// <summary>
-		/// 送られた文字列の行末を判定を行い、論理列数に収まらない文字の前に
-		/// 改行コード差し込みを行い、データを返します。<br>
+		/// 스크롤 정보(情報) 배열 획득.
 		/// </summary>
-		/// <param name="iStartRow">解析を始める文字列開始行位置。</param>
-		/// <param name="iStartColumn">解析を始める文字列開始列位置。</param>
-		/// <param name="vAnalyzedCharacterData">
-		///	Textコントロールから送られた解析済み文字列データ。
-		/// </param>
-		/// <returns>改行コードを挿入したキャラクターデータ。</returns>
-		/// <since>1.8</since>
-		protected virtual ArrayList InsertScrollUpPosition(int iStartRow, int iStartColumn,
-			ArrayList vAnalyzedCharacterData)
+		/// <param name="iStartRow">스크롤 개시 시 행 위치</param>
+		/// <param name="iStartColumn">스크롤 개시 시 열 위치</param>
+		/// <param name="vAnalyzedCharacterData">표시 내용</param>
+		/// <returns></returns>
+		protected virtual ArrayList InsertScrollUpPosition(int iStartRow, int iStartColumn, ArrayList vAnalyzedCharacterData)
 		{
-			ArrayList vCorrectData = new ArrayList(0);
-
-			int iLogicalColumnWidth = m_objCapWindowStruct.GetLogicalColumns();
-			int iLogicalRowHeight = m_objCapWindowStruct.GetLogicalRows();
-
-			int iCheckColumn = 0;
-			int iCheckRow = 0;
-
-			iCheckColumn = iStartColumn;
-			iCheckRow = iStartRow;
-
-			CharacterDataStruct objCheckCharacter = null;
-			CharacterDataStruct objInsertCharacter = new CharacterDataStruct();
-			objInsertCharacter.SetDataType((int)DataType.CONTROL_CHARACTER);
-			objInsertCharacter.SetCharData((int)ControlCharacter.LF_CHAR);
-
-			// This is the count of columns left on the current row. It is recomputed after every
-			// character.
-			int iLogicalScanRange = iLogicalColumnWidth - iCheckColumn;
-
-			int vAnalyzedCharacterDataCount = vAnalyzedCharacterData.Count;
-			for (int i = 0; i < vAnalyzedCharacterDataCount; i++)
+			ArrayList aobjNewCharacterData = new ArrayList(0);
+			int iLogicalColumns = m_objCapWindowStruct.GetLogicalColumns();
+			int iLogicalRows = m_objCapWindowStruct.GetLogicalRows();
+			int iColumnsCount = iStartColumn;
+			int iRowsCount = iStartRow;
+			CharacterDataStruct objChrData = null;
+			CharacterDataStruct objChrLF = new CharacterDataStruct();
+			objChrLF.SetDataType(1);
+			objChrLF.SetCharData(10);
+			int iBorderCount = iLogicalColumns - iColumnsCount;
+ 			int loopNum = 0;
+			int loopMax = vAnalyzedCharacterData.Count;
+			for(loopNum = 0 ; loopNum < loopMax; loopNum++)
 			{
-				if (iCheckRow >= iLogicalRowHeight)
+				if(iRowsCount >= iLogicalRows)
 				{
-					// Once the counted row passes the last logical row, it is pinned to the last
-					// line that a LF can still reach. This matches CreateCommandAndData, where the
-					// cursor row stays put while scrolling.
-					iCheckRow = iLogicalRowHeight - m_iLineSpacing;
+					// Once past the bottom, row counting is clamped to the last position, matching
+					// how the display scrolls instead of growing.
+					iRowsCount = iLogicalRows - m_iLineSpacing;
 				}
-				objCheckCharacter = (CharacterDataStruct)
-									vAnalyzedCharacterData[i];
-
-				if (objCheckCharacter.GetCharData() == (int)ControlCharacter.LF_CHAR ||
-					objCheckCharacter.GetCharData() == (int)ControlCharacter.CR_CHAR)
+				objChrData = (CharacterDataStruct)vAnalyzedCharacterData[loopNum];
+				if(objChrData.GetCharData() == 10 || objChrData.GetCharData() == 13)
 				{
-					iCheckColumn = (int)LogicalPosition.ZERO;
-					if (objCheckCharacter.GetCharData() == (int)ControlCharacter.LF_CHAR)
+					iColumnsCount = 0;
+					if(objChrData.GetCharData() == 10)
 					{
-						iCheckRow += m_iLineSpacing;
+						iRowsCount = iRowsCount + m_iLineSpacing;
 					}
 				}
 				else
 				{
-					// Only the head byte of a multibyte character is tested, against all of its
-					// remaining bytes. A wrap LF is therefore always inserted before the whole
-					// character and never splits it.
-					if ((objCheckCharacter.GetMultiBytePosition() == 1) &&
-							!CheckRightBorder(objCheckCharacter, iLogicalScanRange))
+					// Only the first byte of a multibyte character is checked. If the full
+					// character does not fit in the remaining columns, an LF is inserted before it
+					// so it moves whole to the next line.
+					if(objChrData.GetMultiBytePosition() == 1 && !CheckRightBorder(objChrData,iBorderCount))
 					{
-						// Set after inspection.
-						// 流し込みが起こった場合は解析データ追加で行送りが発生するので
-						// 書き込み位置も表示カラムの１行目に置かないとならない。
-						iCheckColumn = (int)LogicalPosition.ZERO;
-						iCheckRow += m_iLineSpacing;
-						// The same LF instance is added at every wrap point. ConvertCharacterData
-						// only compares its char data.
-						vCorrectData.Add(objInsertCharacter);
-
+						iColumnsCount = 0;
+						iRowsCount = iRowsCount + m_iLineSpacing;
+						aobjNewCharacterData.Add(objChrLF);
 					}
-					iCheckColumn += GetCharacterWidth(objCheckCharacter);
+					iColumnsCount = iColumnsCount + GetCharacterWidth(objChrData);
 				}
-				vCorrectData.Add(objCheckCharacter);
-
-				iLogicalScanRange = iLogicalColumnWidth - iCheckColumn;
+				// The original character is always kept, including an LF or CR, so that the later
+				// split and merge see it.
+				aobjNewCharacterData.Add(objChrData);
+				iBorderCount = iLogicalColumns - iColumnsCount;
 			}
-
-			return vCorrectData;
+			return(aobjNewCharacterData);
 		}
 
 		/// <summary>
-		/// 送られた文字列に対して改行命令を探し、改行で区切った
-		/// キャラクター文字の配列を作成して返却を行います。
+		/// 스태틱 라인 정보(情報) 배열 획득.
 		/// </summary>
-		/// <param name="vAnalyzedCharacterData"> 送られた文字データ。 </param>
-		/// <returns> 行ごとに区切ったキャラクターデータ配列のリスト。 </returns>
-		/// <since>1.8</since>
+		/// <param name="iStartRow">스태틱 라인의 개시 행 위치</param>
+		/// <param name="iStartColumn">스태틱 라인의 개시 열 위치</param>
+		/// <param name="vAnalyzedCharacterData">표시 내용</param>
+		/// <returns></returns>
+		protected virtual ArrayList InsertScrollUpPosition_UTF8(int iStartRow, int iStartColumn, ArrayList vAnalyzedCharacterData)
+		{
+			ArrayList aobjNewCharacterData = new ArrayList(0);
+			int iLogicalColumns = m_objCapWindowStruct.GetLogicalColumns();
+			int iLogicalRows = m_objCapWindowStruct.GetLogicalRows();
+			int iColumnsCount = iStartColumn;
+			int iRowsCount = iStartRow;
+			CharacterDataStruct objChrData = null;
+			CharacterDataStruct objChrLF = new CharacterDataStruct();
+			objChrLF.SetDataType(1);
+			byte[] buff = new byte[1];
+			buff[0] = 10;
+			objChrLF.SetCharData_UTF8(buff);
+			objChrLF.SetCharStringData("\n");
+			int iBorderCount = iLogicalColumns - iColumnsCount;
+ 			int loopNum = 0;
+			int loopMax = vAnalyzedCharacterData.Count;
+			for(loopNum = 0 ; loopNum < loopMax; loopNum++)
+			{
+				if(iRowsCount >= iLogicalRows)
+				{
+					iRowsCount = iLogicalRows - m_iLineSpacing;
+				}
+				objChrData = (CharacterDataStruct)vAnalyzedCharacterData[loopNum];
+				if( objChrData.GetCharData_UTF8()[0] == 10 || objChrData.GetCharData_UTF8()[0] == 13)
+				{
+					iColumnsCount = 0;
+					if(objChrData.GetCharData_UTF8()[0] == 10)
+					{
+						iRowsCount = iRowsCount + m_iLineSpacing;
+					}
+				}
+				else
+				{
+					if(objChrData.GetMultiBytePosition() == 1 && !CheckRightBorder_UTF8(objChrData,iBorderCount))
+					{
+						iColumnsCount = 0;
+						iRowsCount = iRowsCount + m_iLineSpacing;
+						aobjNewCharacterData.Add(objChrLF);
+					}
+
+					iColumnsCount = iColumnsCount + GetCharacterWidth(objChrData);
+				}
+				aobjNewCharacterData.Add(objChrData);
+				iBorderCount = iLogicalColumns - iColumnsCount;
+			}
+			return(aobjNewCharacterData);
+		}
+
+		/// <summary>
+		/// 2차원 캐릭터 배열의 취득.
+		/// </summary>
+		/// <param name="vAnalyzedCharacterData">표시 내용</param>
+		/// <returns></returns>
 		protected virtual ArrayList ConvertCharacterData(ArrayList vAnalyzedCharacterData)
 		{
-			ArrayList LineAnalyzedData = new ArrayList(0);
-
-			int iTotalCharacterCounter = vAnalyzedCharacterData.Count;
-			int iSplitFromCounter = 0;
-			int iSplitLine = -1;
-			CharacterDataStruct objAnalyzedData = null;
-			CharacterDataStruct objTmpAnalyzedData = null;
-			CharacterDataStruct[] aobjLineData = null;
-
-			if (iTotalCharacterCounter != 0)
+			ArrayList aobjNewCharacterData = new ArrayList(0);
+			int arrayMax = vAnalyzedCharacterData.Count;
+			int start = 0;
+			int length = -1;
+			CharacterDataStruct objchr = null;
+			CharacterDataStruct gch = null;
+			CharacterDataStruct[] aobjCharacterField = null;
+			if(arrayMax != 0)
 			{
-				for (int i = 0; i < iTotalCharacterCounter; i++)
+				for(int i = 0;i < arrayMax; i++)
 				{
-					objAnalyzedData = (CharacterDataStruct)vAnalyzedCharacterData[i];
-					if (objAnalyzedData.GetCharData() == (int)ControlCharacter.LF_CHAR)
+					objchr = (CharacterDataStruct)vAnalyzedCharacterData[i];
+					if(objchr.GetCharData() == 10)
 					{
-						// The LF itself is left out of the row. Two LFs in a row give a
-						// zero-length row.
-						iSplitLine = i - iSplitFromCounter;
-						// 現在の行のコード配列を 行配列に格納
-						aobjLineData = new CharacterDataStruct[iSplitLine];
-						for (int j = 0; j < iSplitLine; j++)
+						// The row holds the characters between the previous LF and this one. The
+						// LF itself is dropped.
+						length = i - start;
+						aobjCharacterField = new CharacterDataStruct[length];
+						for(int j = 0; j <  length ; j++)
 						{
-							objTmpAnalyzedData = (CharacterDataStruct)vAnalyzedCharacterData[iSplitFromCounter + j];
-							aobjLineData[j] = objTmpAnalyzedData;
+							gch = (CharacterDataStruct)vAnalyzedCharacterData[start + j];
+							aobjCharacterField[j] = gch;
 						}
-						LineAnalyzedData.Add(aobjLineData);
-						// 次行の始点記憶（LINE_FEED を除く）
-						iSplitFromCounter = i + 1;
-						// 次行分のデータ格納処理
-						iSplitLine = -1;
+						aobjNewCharacterData.Add(aobjCharacterField);
+						start = i + 1;
+						length = -1;
 					}
 				}
-				// This adds the text after the last LF. When the data ends with LF, it also adds
-				// an empty trailing row. For example, "AB" LF gives ["AB"] and []. Empty input
-				// gives an empty list.
-				if (iSplitFromCounter != iTotalCharacterCounter || objAnalyzedData.GetCharData() == (int)ControlCharacter.LF_CHAR)
+				// The final segment is added if data follows the last LF, or if the data ends in
+				// LF, which gives an empty last row. For example, "AB\n" yields the rows ["AB"]
+				// and [].
+				if(start != arrayMax || objchr.GetCharData() == 10)
 				{
-					iSplitLine = iTotalCharacterCounter - iSplitFromCounter;
-					// 現在の行のコード配列を 行配列に格納
-					aobjLineData = new CharacterDataStruct[iSplitLine];
-					for (int j = 0; j < iSplitLine; j++)
+					length = arrayMax - start;
+					aobjCharacterField = new CharacterDataStruct[length];
+					for(int j = 0; j <  length ; j++)
 					{
-						objTmpAnalyzedData = (CharacterDataStruct)vAnalyzedCharacterData[iSplitFromCounter + j];
-						aobjLineData[j] = objTmpAnalyzedData;
+						gch = (CharacterDataStruct)vAnalyzedCharacterData[start + j];
+						aobjCharacterField[j] = gch;
 					}
-					LineAnalyzedData.Add(aobjLineData);
+					aobjNewCharacterData.Add(aobjCharacterField);
 				}
 			}
-
-			return LineAnalyzedData;
+			return aobjNewCharacterData;
 		}
-		#endregion
-
-		#region プロパティ関連メソッド
 
 		/// <summary>
-		///　指定行列座標が表示座標を超えているかを判定し、超えている場合は例外を送出します。<br>
+		/// Utf-8 처리 유무를 확인한 2차원 캐릭터 배열 획득.
 		/// </summary>
-		/// <param name="iStartRow">表示開始行位置。</param>
-		/// <param name="iStartColumn">表示開始列位置。</param>
-		/// <param name="iEndRow">表示終了行位置。</param>
-		/// <param name="iEndColumn">表示終了列位置。</param>
-		/// <param name="iRows">行。</param>
-		/// <param name="iColumns">列。</param>
-		/// <exception cref="IllegalParameterException">
-		///　指示された領域の開始位置が 0 未満です。
-		/// </exception>
-		/// <exception cref="IllegalParameterException">
-		///　指示された領域の終了位置が 行数 or 列数 以上です。
-		/// </exception>
-		/// <exception cref="IllegalParameterException">
-		///　指示された領域の開始位置が終了位置より大きいです。
-		/// </exception>
-		/// <since>1.8</since>
-		protected virtual void CheckIllegalArea(int iStartRow, int iStartColumn, int iEndRow,
-			int iEndColumn, int iRows, int iColumns)
+		/// <param name="vAnalyzedCharacterData">표시 내용</param>
+		/// <returns></returns>
+		protected virtual ArrayList ConvertCharacterData_UTF8(ArrayList vAnalyzedCharacterData)
 		{
-
-			// 行列のチェック
-			CheckIllegalRow(iStartRow, iEndRow, iRows);
-			CheckIllegalColumn(iStartColumn, iEndColumn, iColumns);
+			ArrayList aobjNewCharacterData = new ArrayList(0);
+			int arrayMax = vAnalyzedCharacterData.Count;
+			int start = 0;
+			int length = -1;
+			CharacterDataStruct objchr = null;
+			CharacterDataStruct gch = null;
+			CharacterDataStruct[] aobjCharacterField = null;
+			if(arrayMax != 0)
+			{
+				for(int i = 0;i < arrayMax; i++)
+				{
+					objchr = (CharacterDataStruct)vAnalyzedCharacterData[i];
+					if(objchr.GetCharData_UTF8()[0] == 10)
+					{
+						length = i - start;
+						aobjCharacterField = new CharacterDataStruct[length];
+						for(int j = 0; j <  length ; j++)
+						{
+							gch = (CharacterDataStruct)vAnalyzedCharacterData[start + j];
+							aobjCharacterField[j] = gch;
+						}
+						aobjNewCharacterData.Add(aobjCharacterField);
+						start = i + 1;
+						length = -1;
+					}
+				}
+				if(start != arrayMax || objchr.GetCharData_UTF8()[0] == 10)
+				{
+					length = arrayMax - start;
+					aobjCharacterField = new CharacterDataStruct[length];
+					for(int j = 0; j <  length ; j++)
+					{
+						gch = (CharacterDataStruct)vAnalyzedCharacterData[start + j];
+						aobjCharacterField[j] = gch;
+					}
+					aobjNewCharacterData.Add(aobjCharacterField);
+				}
+			}
+			return aobjNewCharacterData;
 		}
 
 		/// <summary>
-		/// 行の存在チェックを行う
+		/// 시작점, 상한점 확인.
 		/// </summary>
-		/// <param name="iStartRow">表示開始行位置。</param>
-		/// <param name="iEndRow">表示終了行位置。</param>
-		/// <param name="iRows">行数。</param>
-		/// <exception cref="IllegalParameterException">
-		///　指示された領域の開始位置が 0 未満です。
-		/// </exception>
-		/// <exception cref="IllegalParameterException">
-		///　指示された領域の終了位置が 行数 以上です。
-		/// </exception>
-		/// <exception cref="IllegalParameterException">
-		///　指示された領域の開始位置が終了位置より大きいです。
-		/// </exception>
-		/// <since>1.8</since>
-		protected virtual void CheckIllegalRow(int iStartRow,int iEndRow, int iRows)
+		/// <param name="iStartRow">행의 시작 행</param>
+		/// <param name="iStartColumn">행의 처음부터 위치</param>
+		/// <param name="iEndRow">행의 최후의 위치</param>
+		/// <param name="iEndColumn">행의 최후의 위치</param>
+		/// <param name="iRows">논리 행 수</param>
+		/// <param name="iColumns">논리 열수</param>
+		protected virtual void CheckIllegalArea(int iStartRow, int iStartColumn, int iEndRow, int iEndColumn, int iRows, int iColumns)
 		{
-			// 行のチェック
-			if (iStartRow < 0)
-			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL, "iStartRow");
-			}
-			if (iEndRow >= iRows)
-			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL, "iEndRow");
-			}
-			if (iStartRow > iEndRow)
-			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
-											   "iStartRow または iEndRow");
-			}
+			CheckIllegalRow(iStartRow,iEndRow,iRows);
+			CheckIllegalColumn(iStartColumn,iEndColumn,iColumns);
+			return;
 		}
 
 		/// <summary>
-		///　列の存在チェックを行う
+		/// 가로 영역 시작점·상한점의 확인.
 		/// </summary>
-		/// <param name="iStartColumn">表示開始列位置。</param>
-		/// <param name="iEndColumn">表示終了列位置。</param>
-		/// <param name="iColumns">列。</param>
-		/// <exception cref="IllegalParameterException">
-		///　指示された領域の開始位置が 0 未満です。
-		/// </exception>
-		/// <exception cref="IllegalParameterException">
-		///　指示された領域の終了位置が 列数 以上です。
-		/// </exception>
-		/// <exception cref="IllegalParameterException">
-		///　指示された領域の開始位置が終了位置より大きいです。
-		/// </exception>
-		/// <since>1.8</since>
+		/// <param name="iStartRow">행의 시작 행</param>
+		/// <param name="iEndRow">행의 최후의 위치</param>
+		/// <param name="iRows">논리 행 수</param>
+		protected virtual void CheckIllegalRow(int iStartRow, int iEndRow, int iRows)
+		{
+			if(iStartRow < 0)
+			{
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"iStartRow");
+			}
+			if(iEndRow >= iRows)
+			{
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"iEndRow");
+			}
+			if(iStartRow > iEndRow)
+			{
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"iStartRow または iEndRow");
+			}
+			return;
+		}
+
+		/// <summary>
+		/// 세로 영역 시작점·상한점의 확인.
+		/// </summary>
+		/// <param name="iStartColumn">행의 시작 행</param>
+		/// <param name="iEndColumn">행의 최후의 위치</param>
+		/// <param name="iColumns">논리 열수</param>
 		protected virtual void CheckIllegalColumn(int iStartColumn, int iEndColumn, int iColumns)
 		{
-			// 列のチェック
-			if (iStartColumn < 0)
+			if(iStartColumn < 0)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL, "iStartColumn");
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"iStartColumn");
 			}
-			if (iEndColumn >= iColumns)
+			if(iEndColumn >= iColumns)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL, "iEndColumn");
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"iEndColumn");
 			}
-			if (iStartColumn > iEndColumn)
+			if(iStartColumn > iEndColumn)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
-											   "iStartColumn または iEndColumn");
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"iStartColumn または iEndColumn");
 			}
+			return;
 		}
 
 		/// <summary>
-		/// 画面上の行位置が表示範囲内であるかを判定し、指定行数を元に表示画面上の
-		/// Display位置を返却します。<br>
+		/// 표시 폭의 행 위치 산출.
 		/// </summary>
-		/// <param name="iCursorRow">指定行位置。</param>
-		/// <returns>表示座標行（ない場合は int.MinValue）。</returns>
-		/// <since>1.8</since>
+		/// <param name="iCursorRow">행의 현재 행 위치</param>
+		/// <returns></returns>
 		protected virtual int GetDisplayRowPosition(int iCursorRow)
 		{
-			return GetDisplayRowPosition(iCursorRow, m_iViewRow,
-											m_objCapWindowStruct.GetStartRow());
+			return GetDisplayRowPosition(iCursorRow,m_iViewRow,m_objCapWindowStruct.GetStartRow());
 		}
 
 		/// <summary>
-		/// 画面上の行位置が表示範囲内であるかを判定し、指定行数を元に表示画面上の
-		/// Display位置を返却します。<br>
+		/// 표시 폭의 행 위치 산출.
 		/// </summary>
-		/// <param name="iCursorRow">指定行位置。</param>
-		/// <param name="iViewRow">ビューウィンドウの行位置。</param>
-		/// <param name="iOffset">行表示オフセット。</param>
-		/// <returns>表示座標行（ない場合は int.MinValue）。</returns>
-		/// <since>1.8</since>
-		protected virtual int GetDisplayRowPosition(int iCursorRow, int iViewRow, int iOffset)
-		{
-			int iDisplayRow = int.MinValue;
-
-			// Viewport単位で表示可能範囲かを判定
-			// 表示可能範囲内の場合は、表示座標の指定行位置返却
-			if ((iCursorRow >= iViewRow) &&
-				(iCursorRow < (iViewRow + m_objCapWindowStruct.GetViewportRows())))
-			{
-				// Maps a logical row to a device row. For example, row 5 with view row 3 and start
-				// row 1 gives 3. Rows outside the viewport give int.MinValue, which callers test
-				// with < 0.
-				iDisplayRow =
-					(iCursorRow - iViewRow) + iOffset;
+		/// <param name="iCursorRow">행의 현재 행 위치</param>
+		/// <param name="iViewRow">표시 폭의 현재 행 위치</param>
+		/// <param name="iOffset">자리 벗어나기</param>
+		/// <returns></returns>
+		protected virtual int GetDisplayRowPosition(int iCursorRow, int iViewRow, int iOffset){
+			int returnPosition = Int32.MinValue;
+			// A row outside the viewport returns Int32.MinValue, which callers test with "< 0" to
+			// skip output.
+			if(iCursorRow >= iViewRow && iCursorRow < iViewRow + m_objCapWindowStruct.GetViewportRows())
+			{	
+				returnPosition = iCursorRow - iViewRow + iOffset;
 			}
-
-			return iDisplayRow;
+			return returnPosition;
 		}
 
 		/// <summary>
-		/// 画面上の列位置が表示範囲内であるかを判定し、指定列数を元に表示画面上の
-		/// Display位置を返却します。<br>
-		/// 表示範囲前に存在する場合は、表示開始位置。表示範囲内に存在する場合は表示位置。<br>
-		///    それ以外の場合は、int.MinValue。
+		/// 표시 행의 열 위치 산출.
 		/// </summary>
-		/// <param name="iCursorColumn">指定列位置。</param>
-		/// <returns>表示座標列。</returns>
-		/// <since>1.8</since>
+		/// <param name="iCursorColumn">표시 행의 현재 열 위치</param>
+		/// <returns></returns>
 		protected virtual int GetDisplayColumnPosition(int iCursorColumn)
 		{
-			return GetDisplayColumnPosition(iCursorColumn, m_iViewColumn,
-											m_objCapWindowStruct.GetStartColumn());
+			return GetDisplayColumnPosition(iCursorColumn,m_iViewColumn,m_objCapWindowStruct.GetStartColumn());
 		}
 
 		/// <summary>
-		/// 画面上の列位置が表示範囲内であるかを判定し、指定列数を元に表示画面上の
-		/// Display位置を返却します。<br>
-		/// 表示範囲前に存在する場合は、表示開始位置。表示範囲内に存在する場合は表示位置。<br>
-		///    それ以外の場合は、int.MinValue。
+		/// 표시 행의 열 위치 산출.
 		/// </summary>
-		/// <param name="iCursorColumn">指定列位置。</param>
-		/// <param name="iViewColumn">ビューウィンドウの列位置。</param>
-		/// <param name="iOffset">列表示オフセット。</param>
-		/// <returns>表示座標列（ない場合は int.MinValue）。</returns>
-		/// <since>1.8</since>
+		/// <param name="iCursorColumn">표시 행의 현재 열 위치</param>
+		/// <param name="iViewColumn">표시 행의 현재 열 위치</param>
+		/// <param name="iOffset">열 이동</param>
+		/// <returns></returns>
 		protected virtual int GetDisplayColumnPosition(int iCursorColumn, int iViewColumn, int iOffset)
 		{
-			int iDisplayColumn = int.MinValue;
-
-			// Viewport単位で表示可能範囲かを判定
-			// 表示可能範囲内の場合は、表示座標の指定列位置返却
-			if (iCursorColumn < iViewColumn)
+			int returnPosition = Int32.MinValue;
+			// Columns left of the view are clamped to the window start column. Columns past the
+			// right edge return Int32.MinValue.
+			if(iCursorColumn < iViewColumn)
 			{
-				// Columns left of the view are clamped to the device start column, not rejected.
-				// Columns right of the view give int.MinValue.
-				iDisplayColumn = m_objCapWindowStruct.GetStartColumn();
+				returnPosition = m_objCapWindowStruct.GetStartColumn();
 			}
-			else if (iCursorColumn < (iViewColumn + m_objCapWindowStruct.GetViewportColumns()))
+			else if(iCursorColumn < iViewColumn + m_objCapWindowStruct.GetViewportColumns())
 			{
-				iDisplayColumn =
-					(iCursorColumn - iViewColumn) + iOffset;
+				returnPosition = iCursorColumn - iViewColumn + iOffset;
 			}
-			return iDisplayColumn;
+			return returnPosition;
 		}
 
 		/// <summary>
-		/// 指定された始点位置の計算を行い始点位置を返却します。<br>
-		/// 一文字分のスペースを調整する
+		/// 서있는 자리의 문제.
 		/// </summary>
-		/// <param name="iStartPosition">出力すべき始点位置。</param>
-		/// <param name="iCharacterSize">出力すべき文字列サイズ。</param>
-		/// <returns>出力すべき適切な始点位置。</returns>
-		/// <since>1.8</since>
+		/// <param name="iStartPosition">행의 시작 행</param>
+		/// <param name="iCharacterSize">캐릭터 사이즈</param>
+		/// <returns></returns>
 		protected virtual int GetAjustStartPosition(int iStartPosition, int iCharacterSize)
 		{
-			int iAjustSize = 0;
+			// Rounds down to a multiple of the character size, e.g. 7 with size 2 gives 6.
+			int ajustPosition = (iStartPosition / iCharacterSize) * iCharacterSize;
 
-			// Rounds down to a multiple of the size. For example, 7 with size 2 gives 6. A size of
-			// 0 throws DivideByZeroException.
-			iAjustSize = ((int)(iStartPosition / iCharacterSize)) * iCharacterSize;
-
-			return iAjustSize;
+			return ajustPosition;
 		}
 
-
 		/// <summary>
-		/// Display用前回領域を示す座標を初期化する。<br>
+		/// 전회의 표시 필드를 초기화.
 		/// </summary>
 		public void ResetOldArea()
 		{
-			// The area is reset to the full viewport from the origin.
-			SetDisplayOldField((int)LogicalPosition.ZERO, (int)LogicalPosition.ZERO, m_objCapWindowStruct.GetViewportRows() - 1,
-					m_objCapWindowStruct.GetViewportColumns() - 1);
+			SetDisplayOldField(0,0,m_objCapWindowStruct.GetViewportRows()-1,m_objCapWindowStruct.GetViewportColumns()-1);
 		}
 
 		/// <summary>
-		/// 指定された終点位置の計算を行い終点位置を返却します。<br>
-		/// 一文字分のスペースを調整する
+		/// 종료점의 문제.
 		/// </summary>
-		/// <param name="iEndPosition">出力すべき終点位置。</param>
-		/// <param name="iCharacterSize">出力すべき文字列サイズ。</param>
-		/// <returns>出力すべき終点位置。</returns>
-		/// <since>1.8</since>
+		/// <param name="iEndPosition">행의 최후의 위치</param>
+		/// <param name="iCharacterSize">캐릭터 사이즈</param>
+		/// <returns></returns>
 		protected virtual int GetAjustEndPosition(int iEndPosition, int iCharacterSize)
 		{
-			int iAjustSize = 0;
-
-			// Rounds up to the last cell of the block. For example, 7 with size 2 gives 7, and 6
-			// gives 5.
-			if (((int)(iEndPosition % iCharacterSize)) == 0)
+			int ajustPosition = 0;
+			// Gives the last cell before the next multiple of the size, e.g. 7 with size 2 gives 7
+			// and 6 with size 2 gives 5.
+			if((iEndPosition % iCharacterSize) == 0)
 			{
-				//割り切れたら
-				iAjustSize = ((int)(iEndPosition / iCharacterSize)) * iCharacterSize - 1;
-
+				ajustPosition = (iEndPosition / iCharacterSize) * iCharacterSize - 1;
 			}
 			else
 			{
-				// 割り切れない場合
-				iAjustSize = ((int)((iEndPosition / iCharacterSize) + 1)) * iCharacterSize - 1;
+				ajustPosition = ((iEndPosition / iCharacterSize) + 1) * iCharacterSize - 1;
 			}
-
-			return iAjustSize;
+			return ajustPosition;
 		}
 
 		/// <summary>
-		/// Display用現行領域を示す座標を設定する。<br>
+		/// 이번의 표시 필드를 설정.
 		/// </summary>
 		protected virtual void SetDisplayCurrentField()
 		{
-			// The current field is the whole viewport at the present view position.
-			SetDisplayCurrentField(m_iViewRow, m_iViewColumn, m_iViewRow + (m_objCapWindowStruct.GetViewportRows() - 1), m_iViewColumn + (m_objCapWindowStruct.GetViewportColumns() - 1));
+			SetDisplayCurrentField(m_iViewRow,m_iViewColumn,m_iViewRow+m_objCapWindowStruct.GetViewportRows()-1,m_iViewColumn+m_objCapWindowStruct.GetViewportColumns()-1);
 		}
 
 		/// <summary>
-		/// Display用現行領域を示す座標を設定する。<br>
+		/// 이번의 표시 필드를 설정.
 		/// </summary>
-		/// <param name="iStartRow"> 開始行。 </param>
-		/// <param name="iStartColumn">開始列。</param>
-		/// <param name="iEndRow">終了行。</param>
-		/// <param name="iEndColumn">終了列。</param>
-		/// <since>1.8</since>
-		protected virtual void SetDisplayCurrentField(int iStartRow, int iStartColumn,
-												int iEndRow, int iEndColumn)
+		/// <param name="iStartRow">행의 시작 행</param>
+		/// <param name="iStartColumn">행의 처음부터 위치</param>
+		/// <param name="iEndRow">행의 최후의 위치</param>
+		/// <param name="iEndColumn">행의 최후의 위치</param>
+		protected virtual void SetDisplayCurrentField(int iStartRow, int iStartColumn, int iEndRow, int iEndColumn)
 		{
 			m_iCurrentStartRow = iStartRow;
 			m_iCurrentStartColumn = iStartColumn;
 			m_iCurrentEndRow = iEndRow;
 			m_iCurrentEndColumn = iEndColumn;
+			return;
 		}
 
 		/// <summary>
-		/// Display用前回領域を示す座標を設定する。<br>
+		/// 전회의 표시 필드를 설정.
 		/// </summary>
-		/// <param name="iStartRow">開始行。</param>
-		/// <param name="iStartColumn">開始列。</param>
-		/// <param name="iEndRow">終了行。</param>
-		/// <param name="iEndColumn">終了列。</param>
-		/// <since>1.8</since>
-		protected virtual void SetDisplayOldField(int iStartRow, int iStartColumn,
-												int iEndRow, int iEndColumn)
+		/// <param name="iStartRow">행의 시작 행</param>
+		/// <param name="iStartColumn">행의 처음부터 위치</param>
+		/// <param name="iEndRow">행의 최후의 위치</param>
+		/// <param name="iEndColumn">행의 최후의 위치</param>
+		protected virtual void SetDisplayOldField(int iStartRow, int iStartColumn, int iEndRow, int iEndColumn)
 		{
 			m_iOldStartRow = iStartRow;
 			m_iOldStartColumn = iStartColumn;
 			m_iOldEndRow = iEndRow;
 			m_iOldEndColumn = iEndColumn;
+			return;
 		}
 
 		/// <summary>
-		/// 行のすべての列に対して左右のボーダーチェックを行う。<br>
+		/// 가로 테두리 설정.
 		/// </summary>
-		/// <param name="aobjCharacterData"> キャラクターデータ。 </param>
-		/// <returns>キャラクターデータ。</returns>
-		/// <since>1.8</since>
+		/// <param name="aobjCharacterData">캐릭터 데이터</param>
+		/// <returns></returns>
 		public virtual CharacterDataStruct[] CheckHorizontalBorder(CharacterDataStruct[] aobjCharacterData)
 		{
-			// パラメータ確認
-			if (aobjCharacterData == null)
+			if(aobjCharacterData == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
-														"aobjCharacterData");
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"aobjCharacterData");
 			}
-
 			int iStartColumn = 0;
-			int iEndColumn = aobjCharacterData.Length - 1;
-			return CheckHorizontalBorder(iStartColumn, iEndColumn, aobjCharacterData);
+			int iEndColumn = aobjCharacterData.Length-1;
+
+			return CheckHorizontalBorder(iStartColumn,iEndColumn,aobjCharacterData);
 		}
 
 		/// <summary>
-		/// 行の指定された列（始点列から終点列まで）に対して左右のボーダーチェックを行う。<br>
+		/// 가로 테두리 설정.
 		/// </summary>
-		/// <param name="iStartColumn">始点列。</param>
-		/// <param name="iEndColumn">終点列。</param>
-		/// <param name="aobjCharacterData">キャラクターデータ。</param>
-		/// <returns>キャラクターデータ。</returns>
-		/// <since>1.8</since>
-		public virtual CharacterDataStruct[] CheckHorizontalBorder(int iStartColumn, int iEndColumn,
-			CharacterDataStruct[] aobjCharacterData)
+		/// <param name="iStartColumn">행의 시작 행</param>
+		/// <param name="iEndColumn">행의 최후의 위치</param>
+		/// <param name="aobjCharacterData">캐릭터 데이터</param>
+		/// <returns></returns>
+		public virtual CharacterDataStruct[] CheckHorizontalBorder(int iStartColumn, int iEndColumn, CharacterDataStruct[] aobjCharacterData)
 		{
-			// パラメータ確認
-			if (aobjCharacterData == null)
+			if(aobjCharacterData == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
-														"aobjCharacterData");
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"aobjCharacterData");
 			}
-
-			// ボーダーチェック
-			int iDisplayColumn = aobjCharacterData.Length;
-			int iDisplayWidth = iEndColumn - iStartColumn + 1;
-
-			// パラメータチェック
-			CheckIllegalColumn(iStartColumn, iEndColumn, iDisplayColumn);
-
-			// チェック位置
-			int iLeftUpPosition = iStartColumn;      // 左-上
-			int iLeftUpCounter = 0;
-			int iRightDownCounter = 0;
-			bool bIsClear = false;
-			CharacterDataStruct objTmpCharacter = null;
-			for (iLeftUpPosition = iStartColumn; iLeftUpPosition <= iEndColumn; iLeftUpPosition++)
+			int l_iColumns = aobjCharacterData.Length;
+			int l_iColumnNum = iEndColumn - iStartColumn + 1;
+			CheckIllegalColumn(iStartColumn,iEndColumn,l_iColumns);
+			int loopNum = iStartColumn;
+			int completeWriteRowsNum = 0;
+			int rest = 0;
+			CharacterDataStruct wCharacterData = null;
+			for(loopNum = iStartColumn ; loopNum <= iEndColumn; loopNum++)
 			{
-				bIsClear = false;
-				iLeftUpCounter++;
-				// Both counters are 1-based from their own edge. For example, in a 5-column range
-				// the third column has left 3 and right 5 - 3 + 1 = 3.
-				iRightDownCounter = iDisplayWidth - iLeftUpCounter + 1;
-				objTmpCharacter = aobjCharacterData[iLeftUpPosition];
-				if (objTmpCharacter != null)
+				// 1文字ずつ写出しチェック
+				completeWriteRowsNum++;
+				rest = l_iColumnNum - completeWriteRowsNum + 1;
+				wCharacterData = aobjCharacterData[loopNum];
+				if(wCharacterData != null)
 				{
-					// 文字列のはみ出し対応
-					bIsClear = CheckHorizontalChar(objTmpCharacter, iLeftUpCounter, iRightDownCounter);
-					if (bIsClear == false)
+					if(!CheckHorizontalChar(wCharacterData,completeWriteRowsNum,rest))
 					{
-						// 残像が残る不具合の対応
-						// はみ出した文字は空文字に置き換える
-						aobjCharacterData[iLeftUpPosition] = CloneCharacter(m_objNoChar);
+						aobjCharacterData[loopNum] = CloneCharacter(m_objNoChar);
 					}
 				}
 			}
-
-			return aobjCharacterData;
+			return(aobjCharacterData);
 		}
 
 		/// <summary>
-		/// 左右の垂直ボーダーチェックを行う。<br>
+		/// 가로 테두리 설정.
 		/// </summary>
-		/// <param name="objCharacterData"> キャラクターデータ。 </param>
-		/// <param name="iCountFromLeftSide"> 左からのカウント数。 </param>
-		/// <param name="iCountFromRightSide"> 右からのカウント数。 </param>
-		/// <returns>表示が可能か?</returns>
-		/// <since>1.8</since>
-		protected virtual bool CheckHorizontalChar(CharacterDataStruct objCharacterData,
-			int iCountFromLeftSide, int iCountFromRightSide)
+		/// <param name="iStartColumn">행의 시작 행</param>
+		/// <param name="iEndColumn">행의 최후의 위치</param>
+		/// <param name="aobjCharacterData">캐릭터 데이터</param>
+		/// <returns></returns>
+		public virtual CharacterDataStruct[] CheckHorizontalBorder_UTF8(int iStartColumn, int iEndColumn, CharacterDataStruct[] aobjCharacterData)
 		{
-			bool bCheck = false;
-			// 多バイトエリアが正しく後続文字の領域を含めて幅に収まるかどうか
-			bCheck = CheckLeftBorder(objCharacterData, iCountFromLeftSide) &&
-						CheckRightBorder(objCharacterData, iCountFromRightSide);
-
-			return bCheck;
+			if(aobjCharacterData == null)
+			{
+				throw new IllegalParameterException(IllegalParameterException.Code.IllegalParameter,"aobjCharacterData");
+			}
+			int l_iColumns = aobjCharacterData.Length;
+			int l_iColumnNum = iEndColumn - iStartColumn + 1;
+			CheckIllegalColumn(iStartColumn,iEndColumn,l_iColumns);
+			int loopNum = iStartColumn;
+			int completeWriteRowsNum = 0;
+			int rest = 0;
+			CharacterDataStruct wCharacterData = null;
+			for(loopNum = iStartColumn ; loopNum <= iEndColumn; loopNum++)
+			{
+				// 1文字ずつ写出しチェック
+				completeWriteRowsNum++;
+				rest = l_iColumnNum - completeWriteRowsNum + 1;
+				wCharacterData = aobjCharacterData[loopNum];
+				if(wCharacterData != null)
+				{
+					if(!CheckHorizontalChar_UTF8(wCharacterData,completeWriteRowsNum,rest))
+					{
+						aobjCharacterData[loopNum] = CloneCharacter(m_objNoChar);
+					}
+				}
+			}
+			return(aobjCharacterData);
 		}
 
 		/// <summary>
-		/// 左との垂直ボーダーチェックを行う。<br>
+		/// 표시 캐릭터의 가로 위치 체크.
 		/// </summary>
-		/// <param name="objCharacterData">キャラクターデータ。</param>
-		/// <param name="iCountFromLeftSide">左からのカウント数。</param>
-		/// <returns>表示が可能か?</returns>
-		/// <since>1.8</since>
+		/// <param name="objCharacterData">캐릭터 데이터</param>
+		/// <param name="iCountFromLeftSide">왼쪽 변의 가로 위치</param>
+		/// <param name="iCountFromRightSide">오른쪽 변의 가로 위치</param>
+		/// <returns></returns>
+		protected virtual bool CheckHorizontalChar(CharacterDataStruct objCharacterData, int iCountFromLeftSide, int iCountFromRightSide)
+		{
+			return CheckLeftBorder(objCharacterData,iCountFromLeftSide) && CheckRightBorder(objCharacterData,iCountFromRightSide);
+		}
+
+		/// <summary>
+		/// 표시 캐릭터의 가로 위치 체크.
+		/// </summary>
+		/// <param name="objCharacterData">캐릭터 데이터</param>
+		/// <param name="iCountFromLeftSide">왼쪽 변의 가로 위치</param>
+		/// <param name="iCountFromRightSide">오른쪽 변의 가로 위치</param>
+		/// <returns></returns>
+		protected virtual bool CheckHorizontalChar_UTF8(CharacterDataStruct objCharacterData, int iCountFromLeftSide, int iCountFromRightSide)
+		{
+			return CheckLeftBorder_UTF8(objCharacterData,iCountFromLeftSide) && CheckRightBorder_UTF8(objCharacterData,iCountFromRightSide);
+		}
+
+		/// <summary>
+		/// 좌측 테두리 체크.
+		/// </summary>
+		/// <param name="objCharacterData">캐릭터 데이터</param>
+		/// <param name="iCountFromLeftSide">왼쪽 변의 가로 위치</param>
+		/// <returns></returns>
 		protected virtual bool CheckLeftBorder(CharacterDataStruct objCharacterData, int iCountFromLeftSide)
 		{
-			bool bCheck = false;
-
-			if (objCharacterData != null)
+			bool returnCheck = false;
+			if(objCharacterData != null)
 			{
-				int iCharacterWidth = 0;
-				// The bytes that come before this one must lie strictly inside the left count. For
-				// example, the second byte (position 2) of width 1 with a left count of 1 gives 1
-				// < 1, which is false, so a trailing byte alone at the left edge is rejected.
-				int iHeadCharPosWidth = objCharacterData.GetMultiBytePosition() - 1;
-				iCharacterWidth = iHeadCharPosWidth * GetCharacterWidth(objCharacterData);
-
-				// ボーダー内であれば
-				if (iCharacterWidth < iCountFromLeftSide)
+				// A multibyte fragment passes only if its leading bytes fit left of it inside the
+				// field. For example, byte 2 of a width-1 character needs at least 2 cells counted
+				// from the left edge.
+				if((objCharacterData.GetMultiBytePosition() -1 ) * GetCharacterWidth(objCharacterData) < iCountFromLeftSide)
 				{
-					bCheck = true;
+					returnCheck = true;
 				}
 			}
-
-			return bCheck;
+			return returnCheck;
 		}
 
 		/// <summary>
-		/// 右との垂直ボーダーチェックを行う。<br>
+		/// Utf-8를 적용한 경우 왼쪽 테두리 체크를 체크한다.
 		/// </summary>
-		/// <param name="objCharacterData">キャラクターデータ。</param>
-		/// <param name="iCountFromRightSide">右からのカウント数。</param>
-		/// <returns>表示が可能か?</returns>
-		/// <since>1.8</since>
+		/// <param name="objCharacterData">캐릭터 데이터</param>
+		/// <param name="iCountFromLeftSide">왼쪽 변의 가로 위치</param>
+		/// <returns></returns>
+		protected virtual bool CheckLeftBorder_UTF8(CharacterDataStruct objCharacterData, int iCountFromLeftSide)
+		{
+			bool returnCheck = false;
+			if(objCharacterData != null)
+			{
+				int multiByte = 0;
+				int pos = objCharacterData.GetMultiBytePosition() - 1;
+				// A full-width UTF-8 character is always treated as starting at its own cell.
+				if(objCharacterData.GetIsFullChar())
+				{
+					multiByte = 0;
+				}
+				else
+				{
+					multiByte = pos * GetCharacterWidth(objCharacterData);
+				}
+				if(multiByte < iCountFromLeftSide)
+				{
+					returnCheck = true;
+				}
+			}
+			return returnCheck;
+		}
+
+		/// <summary>
+		/// 오른쪽 테두리 체크.
+		/// </summary>
+		/// <param name="objCharacterData">캐릭터 데이터</param>
+		/// <param name="iCountFromRightSide">오른쪽 변의 가로 위치</param>
+		/// <returns></returns>
 		protected virtual bool CheckRightBorder(CharacterDataStruct objCharacterData, int iCountFromRightSide)
 		{
-			bool bCheck = false;
-
-			if (objCharacterData != null)
+			bool returnCheck = false;
+			if(objCharacterData != null)
 			{
-				int iCharacterWidth = 0;
-				// The rule is: remaining bytes, including this one, times the character width must
-				// fit into the columns counted from the right edge. For example, a 2-byte head
-				// (position 1) of width 1 needs 2 columns, so a count of 1 fails.
-				int iRemainingCharPosWidth = objCharacterData.GetCharLength() - objCharacterData.GetMultiBytePosition();
-
-				iRemainingCharPosWidth++;
-				iCharacterWidth = iRemainingCharPosWidth * GetCharacterWidth(objCharacterData);
-				// 残りの文字幅が右からのカウント数以下であれば表示可能
-				if (iCharacterWidth <= iCountFromRightSide)
+				// The remaining bytes, including this one, times the width must fit in the cells
+				// left before the right edge. For example, byte 1 of a 2-byte width-1 character
+				// needs 2 cells.
+				if((objCharacterData.GetCharLength()-objCharacterData.GetMultiBytePosition()+1) * GetCharacterWidth(objCharacterData) <= iCountFromRightSide)
 				{
-					bCheck = true;
+					returnCheck = true;
 				}
 			}
-
-			return bCheck;
+			return returnCheck;
 		}
 
 		/// <summary>
-		/// 上下の垂直ボーダーチェックを行う。
+		/// Utf-8를 적용한 경우 오른쪽 테두리 체크를 체크한다.
 		/// </summary>
-		/// <param name="objCharacterData">キャラクターデータ。</param>
-		/// <param name="iCountFromTopSide">上からのカウント数。</param>
-		/// <param name="iCountFromBottomSide">下からのカウント数。</param>
-		/// <returns>表示が可能か?</returns>
-		/// <since>1.8</since>
-		protected virtual bool CheckVerticalChar(CharacterDataStruct objCharacterData,
-			int iCountFromTopSide, int iCountFromBottomSide)
+		/// <param name="objCharacterData">캐릭터 데이터</param>
+		/// <param name="iCountFromRightSide">오른쪽 변의 가로 위치</param>
+		/// <returns></returns>
+		protected virtual bool CheckRightBorder_UTF8(CharacterDataStruct objCharacterData, int iCountFromRightSide)
 		{
-			bool bCheck = false;
-
-			// 行位置に依存している（Displayの中と外）
-			bCheck = CheckTopBorder(objCharacterData, iCountFromTopSide) &&
-						   CheckBottomBorder(objCharacterData, iCountFromBottomSide);
-
-			return bCheck;
+			bool returnCheck = false;
+			if(objCharacterData != null)
+			{
+				int multiByte = 0;
+				int pos = (objCharacterData.GetCharLength()-objCharacterData.GetMultiBytePosition());
+				pos++;
+				// A full-width UTF-8 character always needs 2 cells to its right, whatever its
+				// byte position.
+				if(objCharacterData.GetIsFullChar())
+				{
+					multiByte = 2;
+				}
+				else
+				{
+					multiByte = pos * GetCharacterWidth(objCharacterData);
+				}
+				if(multiByte <= iCountFromRightSide)
+				{
+					returnCheck = true;
+				}
+			}
+			return returnCheck;
 		}
 
 		/// <summary>
-		/// 上の垂直ボーダーチェックを行う。<br>
+		/// 표시 캐릭터의 세로 위치 체크.
 		/// </summary>
-		/// <param name="objCharacterData">キャラクターデータ。</param>
-		/// <param name="iCountFromTopSide">上からのチェック点。</param>
-		/// <returns>表示が可能か?</returns>
-		/// <since>1.8</since>
+		/// <param name="objCharacterData"></param>
+		/// <param name="iCountFromTopSide"></param>
+		/// <param name="iCountFromBottomSide">하변 행수</param>
+		/// <returns></returns>
+		protected virtual bool CheckVerticalChar(CharacterDataStruct objCharacterData, int iCountFromTopSide, int iCountFromBottomSide)
+		{
+			return CheckTopBorder(objCharacterData,iCountFromTopSide) && CheckBottomBorder(objCharacterData,iCountFromBottomSide);
+		}
+
+		/// <summary>
+		/// 상변 체크.
+		/// </summary>
+		/// <param name="objCharacterData">캐릭터 데이터</param>
+		/// <param name="iCountFromTopSide">상변 행수</param>
+		/// <returns></returns>
 		protected virtual bool CheckTopBorder(CharacterDataStruct objCharacterData, int iCountFromTopSide)
 		{
-			bool bCheck = false;
-
-			if (objCharacterData != null)
+			bool returnCheck = false;
+			if(objCharacterData != null)
 			{
-				bCheck = true;
+				returnCheck = true;
 			}
-
-			return bCheck;
+			return returnCheck;
 		}
 
 		/// <summary>
-		/// 下の垂直ボーダーチェックを行う。
+		/// 하변 체크.
 		/// </summary>
-		/// <param name="objCharacterData">キャラクターデータ。</param>
-		/// <param name="iCountFromBottomSide">下からのチェック点。</param>
-		/// <returns>表示が可能か?</returns>
-		/// <since>1.8</since>
-		protected virtual bool CheckBottomBorder(CharacterDataStruct objCharacterData,
-			int iCountFromBottomSide)
+		/// <param name="objCharacterData">캐릭터 데이터</param>
+		/// <param name="iCountFromBottomSide">하변 행수</param>
+		/// <returns></returns>
+		protected virtual bool CheckBottomBorder(CharacterDataStruct objCharacterData, int iCountFromBottomSide)
 		{
-			bool bCheck = false;
-
-			if (objCharacterData != null)
+			bool returnCheck = false;
+			if(objCharacterData != null)
 			{
-				// キャラクター文字の行間の取得
-				int iCharacterHeight = GetCharacterLineSpace(objCharacterData);
-
-				//キャラクター文字の高さで判定
-				if (iCharacterHeight <= iCountFromBottomSide)
+				// A character passes only if its line spacing fits in the rows left before the
+				// bottom edge.
+				if(GetCharacterLineSpace(objCharacterData) <= iCountFromBottomSide)
 				{
-					bCheck = true;
+					returnCheck = true;
 				}
 			}
-
-			return bCheck;
+			return returnCheck;
 		}
-		#endregion
-
-		#region メソッド
 
 		/// <summary>
-		/// クローンを返します。
+		/// Clone 생성.
 		/// </summary>
-		/// <returns>このオブジェクトの複製。</returns>
-		/// <since>1.8</since>
+		/// <returns></returns>
 		public virtual object Clone()
 		{
-			object cloneObject;
-			ConstructorInfo consurtor;
-
-			try
-			{
-				// このオブジェクトが属するクラスのTypeを返す。
-				Type type = this.GetType();
-				// 指定されたシグネチャに一致するパブリック コンストラクタを検索する。
-				consurtor = type.GetConstructor(Type.EmptyTypes);
-				// 指定された引数でこのコンストラクタによって表されたコンストラクタを呼び出す。
-				cloneObject = consurtor.Invoke(null);
+			object returnObject = null;
+			try{
+				// This requires a public parameterless constructor. If construction fails, null is
+				// returned instead of an exception.
+				returnObject = this.GetType().GetConstructor(Type.EmptyTypes).Invoke(null);
 			}
-			catch (Exception)
-			{
+			catch(Exception){
 				return null;
 			}
-
-			// クローンのメンバ変数に値をコピーしていく
-			((TextDisplayData)cloneObject).m_iViewRow = m_iViewRow;
-			((TextDisplayData)cloneObject).m_iViewColumn = m_iViewColumn;
-			((TextDisplayData)cloneObject).m_iCursorRow = m_iCursorRow;
-			((TextDisplayData)cloneObject).m_iCursorColumn = m_iCursorColumn;
-			((TextDisplayData)cloneObject).m_iLineSpacing = m_iLineSpacing;
-			((TextDisplayData)cloneObject).m_bSupportMultibyteCommand = m_bSupportMultibyteCommand;
-			((TextDisplayData)cloneObject).m_aobjCharacterData = CloneCharacterField(this.m_aobjCharacterData);
-			((TextDisplayData)cloneObject).m_objCapWindowStruct = (CapWindowStruct)this.m_objCapWindowStruct.Clone();
-			((TextDisplayData)cloneObject).m_objCapEscapeSequenceStruct = (CapEscapeSequenceStruct)this.m_objCapEscapeSequenceStruct.Clone();
-			((TextDisplayData)cloneObject).m_objCurrentAttribute = CloneCharacter(this.m_objCurrentAttribute);
-			((TextDisplayData)cloneObject).m_objInitializeAttribute = CloneCharacter(this.m_objInitializeAttribute);
-			((TextDisplayData)cloneObject).m_objInternalAttribute = CloneCharacter(this.m_objInternalAttribute);
-			((TextDisplayData)cloneObject).m_objNoChar = CloneCharacter(this.m_objNoChar);
-			((TextDisplayData)cloneObject).m_aobjSpaceLine = CloneCharacterArray(this.m_aobjSpaceLine);
-			((TextDisplayData)cloneObject).m_iOldViewRow = m_iOldViewRow;
-			((TextDisplayData)cloneObject).m_iOldViewColumn = m_iOldViewColumn;
-			((TextDisplayData)cloneObject).m_iOldStartRow = this.m_iOldStartRow;
-			((TextDisplayData)cloneObject).m_iOldEndRow = this.m_iOldEndRow;
-			((TextDisplayData)cloneObject).m_iOldStartColumn = this.m_iOldStartColumn;
-			((TextDisplayData)cloneObject).m_iOldEndColumn = this.m_iOldEndColumn;
-			((TextDisplayData)cloneObject).m_iCurrentStartRow = this.m_iCurrentStartRow;
-			((TextDisplayData)cloneObject).m_iCurrentEndRow = this.m_iCurrentEndRow;
-			((TextDisplayData)cloneObject).m_iCurrentStartColumn = this.m_iCurrentStartColumn;
-			((TextDisplayData)cloneObject).m_iCurrentEndColumn = this.m_iCurrentEndColumn;
-
-			// クローンのメンバ変数に値をコピー後、返却
-			return cloneObject;
+			//Copy member field
+			((TextDisplayData)returnObject).m_iViewRow = m_iViewRow;
+			((TextDisplayData)returnObject).m_iViewColumn = m_iViewColumn;
+			((TextDisplayData)returnObject).m_iCursorRow = m_iCursorRow;
+			((TextDisplayData)returnObject).m_iCursorColumn = m_iCursorColumn;
+			((TextDisplayData)returnObject).m_iLineSpacing = m_iLineSpacing;
+			((TextDisplayData)returnObject).m_bSupportMultibyteCommand = m_bSupportMultibyteCommand;
+			((TextDisplayData)returnObject).m_aobjCharacterData = CloneCharacterField(m_aobjCharacterData);
+			((TextDisplayData)returnObject).m_objCapWindowStruct = (CapWindowStruct)m_objCapWindowStruct.Clone();
+			((TextDisplayData)returnObject).m_objCapEscapeSequenceStruct = (CapEscapeSequenceStruct)m_objCapEscapeSequenceStruct.Clone();
+			((TextDisplayData)returnObject).m_objCurrentAttribute = CloneCharacter(m_objCurrentAttribute);
+			((TextDisplayData)returnObject).m_objInitializeAttribute = CloneCharacter(m_objInitializeAttribute);
+			((TextDisplayData)returnObject).m_objInternalAttribute = CloneCharacter(m_objInternalAttribute);
+			((TextDisplayData)returnObject).m_objNoChar = CloneCharacter(m_objNoChar);
+			((TextDisplayData)returnObject).m_aobjSpaceLine = CloneCharacterArray(m_aobjSpaceLine);
+			((TextDisplayData)returnObject).m_iOldViewRow = m_iOldViewRow;
+			((TextDisplayData)returnObject).m_iOldViewColumn = m_iOldViewColumn;
+			((TextDisplayData)returnObject).m_iOldStartRow = m_iOldStartRow;
+			((TextDisplayData)returnObject).m_iOldEndRow = m_iOldEndRow;
+			((TextDisplayData)returnObject).m_iOldStartColumn = m_iOldStartColumn;
+			((TextDisplayData)returnObject).m_iOldEndColumn = m_iOldEndColumn;
+			((TextDisplayData)returnObject).m_iCurrentStartRow = m_iCurrentStartRow;
+			((TextDisplayData)returnObject).m_iCurrentEndRow = m_iCurrentEndRow;
+			((TextDisplayData)returnObject).m_iCurrentStartColumn = m_iCurrentStartColumn;
+			((TextDisplayData)returnObject).m_iCurrentEndColumn = m_iCurrentEndColumn;
+			return (returnObject);
 		}
-		#endregion
 	}
 }

@@ -1,91 +1,110 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/cmd/PrintContentRunner.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/cmd/PrintContentRunner.cs).
 using System;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_12_0002.ej.io;
 
+
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
 {
-	/// <summary>
-	/// Describes the PrintContent Runner which is used for printing contents of the Log
-	/// </summary>
-	public class PrintContentRunner:OutputRunner
-	{
-		/// <summary>member variable</summary>
-		protected BinaryIO	m_objBinaryIO;
-		/// <summary>Start point for Log</summary>
-		protected int		m_iStartLog;
-		/// <summary>End Point for Log</summary>
-		protected int		m_iEndLog;
-		/// <summary>Start Position of Log to be queried</summary>
-		protected long		m_iStartPos;
-		/// <summary>End Position of Log to be queried</summary>
-		protected long		m_iEndPos;
-		/// <summary>Endpoint ID for the Log to be queried</summary>
-		protected int		m_OutputID;
+    /// <summary>
+    /// Used to print a file from the EJ Storage.
+    /// </summary>
+    public class PrintContentRunner : OutputRunner
+    {
+        /// <summary>
+        /// BinaryIO used to load the file.
+        /// </summary>
+        protected BinaryIO m_objBinaryIO;
+        /// <summary>
+        /// Reference to first log to start printing from.
+        /// </summary>
+        protected int m_iStartLog;
+        /// <summary>
+        /// Reference to last log to print.
+        /// </summary>
+        protected int m_iEndLog;
+        /// <summary>
+        /// iStartByte in file.
+        /// </summary>
+        protected long m_iStartPos;
+        /// <summary>
+        /// iStartEnd in file.
+        /// </summary>
+        protected long m_iEndPos;
+        /// <summary>
+        /// The job ID of the job. (events use this to fire with proper ID)
+        /// </summary>
+        protected int m_OutputID;
+        
+        /// <summary>
+        /// Sets the implementor and io classes to be used for processing and loading.
+        /// </summary>
+        /// <param name="implementor"></param>
+        /// <param name="binaryIO"></param>
+        public virtual void InitializeInstance(PrintLogImplementor implementor, BinaryIO binaryIO)
+        {
+            m_RunnerImplementor = implementor;
+            m_objBinaryIO = binaryIO;
+        }
 
-		/// <summary>member variable to hold PrintContentImplementor</summary>
-		/// <param name="implementor">PrintContentImplementor</param>
-		/// <param name="binaryIO">BinaryIO class to improve logs</param>
-		public virtual void InitializeInstance(PrintLogImplementor implementor, BinaryIO binaryIO)
-		{
-			m_RunnerImplementor			= implementor;
-			m_objBinaryIO				= binaryIO;
-		}
-		/// <param name="iStartLog">Start point for Log</param>
-		/// <param name="iEndLog">End point for Log</param>
-		/// <param name="iStartPos">Start Position of Log to be queried</param>
-		/// <param name="iEndPos">End Position of Log to be queried</param>
-		/// <param name="bAsync">Async property of POS</param>
-		/// <param name="OutputID">For Creating Output EventArgs</param>
-		public virtual void SetRunnerSpecifics(int iStartLog,int iEndLog,long iStartPos,long iEndPos,bool bAsync,int OutputID)
-		{
-			m_iStartLog		= iStartLog;
-			m_iEndLog		= iEndLog;
-			m_iStartPos		= iStartPos;
-			m_iEndPos		= iEndPos;
+        /// <summary>
+        /// Sets the specific options to use when starting the job.
+        /// </summary>
+        /// <param name="iStartLog"></param>
+        /// <param name="iEndLog"></param>
+        /// <param name="iStartPos"></param>
+        /// <param name="iEndPos"></param>
+        /// <param name="bAsync"></param>
+        /// <param name="OutputID"></param>
+        public virtual void SetRunnerSpecifics(int iStartLog, int iEndLog, long iStartPos, long iEndPos, bool bAsync, int OutputID)
+        {
+            m_iStartLog = iStartLog;
+            m_iEndLog = iEndLog;
+            m_iStartPos = iStartPos;
+            m_iEndPos = iEndPos;
             m_bAsync = bAsync;
-			m_OutputID		= OutputID;
-		}
-		/// <summary>
-		/// Since this is a outputrunner...
-		/// calls SetAsync on its Implementer
-		/// if m_bAsync is true...starts Implemeter as thread...else calls its run method
-		/// m_bAsync is passed by setting it in SetRunnerSpecifics 
-		/// </summary>
-		public override void Run()
-		{
-			try
-			{
-				// Load failures are raised only in sync mode; in async mode they go to the
-				// implementor's error event.
-				m_objBinaryIO.LoadFiles(m_iStartLog,m_iEndLog,m_iStartPos,m_iEndPos);
-			}
-			catch(Exception e)
-			{
-				if(m_bAsync)
-				{
-					((PrintLogImplementor)m_RunnerImplementor).AnalyzeandFireErrorEvent(e);
-					return;
-				}
-				else
-				{
-					throw;
-				}
-			}
-			
-			((PrintLogImplementor)m_RunnerImplementor).SetAsync(m_bAsync,this.m_OutputID);
+            m_OutputID = OutputID;
+        }
+
+        /// <summary>
+        /// Starts the job.
+        /// </summary>
+        public override void Run()
+        {
+            try
+            {
+                // The range is loaded on the calling thread, so load errors reach a sync caller as
+                // exceptions and an async caller as error events.
+                m_objBinaryIO.LoadFiles(m_iStartLog, m_iEndLog, m_iStartPos, m_iEndPos);
+            }
+            catch(Exception e)
+            {
+                if(m_bAsync)
+                {
+                    ((PrintLogImplementor)m_RunnerImplementor).AnalyzeandFireErrorEvent(e);
+                    return;
+                }
+                else
+                {
+                    throw;
+                }
+            }
+            
+            ((PrintLogImplementor)m_RunnerImplementor).SetAsync(m_bAsync, m_OutputID);
+
             if(m_bAsync)
             {
-				m_RunnerImplementor.Start();
+                m_RunnerImplementor.Start();
             }
             else
-			{
-				// The lock serialises inline runs of the same implementor.
-				lock(m_RunnerImplementor)
-				{
-					m_RunnerImplementor.Run();
-				}
-			}
-		}
-	}
+            {
+                // A sync print holds the implementor's monitor for the whole run, so a second sync
+                // print on the same implementor waits for it.
+                lock(m_RunnerImplementor)
+                {
+                    m_RunnerImplementor.Run();
+                }
+            }
+        }
+    }
 }

@@ -1,334 +1,359 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/cmd/PrintLogImplementor.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/cmd/PrintLogImplementor.cs).
 using System;
+
 using Microsoft.PointOfService;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr;
 using jp.co.mivolix.upos.core.v1_12_0002.ej.io;
-using jp.co.mivolix.upos.core.v1_12_0002.ej.state;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-namespace  jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
+using jp.co.mivolix.upos.core.v1_12_0002.ej.state;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+
+namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd 
 {
-	
 	/// <summary>
-	/// Reprints a range of stored transactions, either inline in the caller's thread or as a
-	/// background thread that suspends on errors and is resumed to retry.
+	/// EJ file printing thread.
 	/// </summary>
-	public class PrintLogImplementor:MivolixCommonThread
+	public class PrintLogImplementor : MivolixCommonThread
 	{
+		protected string m_strQueryFileName = "";
+
 		protected DataSourceProvider m_DataIO;
+
 		protected AccessToEJService m_EJService;
+
 		protected LogDataPrinter m_OutputToPrinter;
+
 		protected bool m_IsInit;
+
 		protected bool m_bAsync;
+
 		protected int m_OutputID;
+
 		protected long m_CurrentTrans;
+
 		protected bool m_bCloseDataSourceProvider;
-		
-		public virtual void  SetInstance(DataSourceProvider DataIO,AccessToEJService ejService, LogDataPrinter outputToPrinter,bool bCloseDataSourceProvider)
+
+		/// <summary>
+		/// 初期化のために継承クラスSetInstaceメソッドをOverrideすること
+		/// </summary>
+		/// <param name="DataIO"></param>
+		/// <param name="outputToPrinter"></param>
+		/// <param name="bCloseDataSourceProvider"></param>
+		public virtual void SetInstance( DataSourceProvider DataIO , AccessToEJService ejService
+			, LogDataPrinter outputToPrinter , bool bCloseDataSourceProvider )
 		{
-			
-			m_DataIO=DataIO;
-			m_EJService=ejService;
-			m_OutputToPrinter=outputToPrinter;
-			m_IsInit=true;
-			m_bCloseDataSourceProvider=bCloseDataSourceProvider;
+			m_DataIO = DataIO;
+			m_EJService = ejService;
+			m_OutputToPrinter = outputToPrinter;
+			m_IsInit = true;
+			m_bCloseDataSourceProvider = bCloseDataSourceProvider;
 		}
-		public virtual void  SetAsync(bool Async,int OutputID)
+
+		/// <summary>
+		/// In sync mode the sleep timeout is cleared so the loop runs without pausing between
+		/// records.
+		/// </summary>
+		public virtual void SetAsync(bool Async, int OutputID)
 		{
-			if(m_IsInit==false)
-				throw new EJException((int) EJException.EJErrors.ERR_ILLEGAL,"Thread not initialized");
-			m_bAsync=Async;
-			if(Async==true)
-				m_OutputID=OutputID;
+			if ( ! m_IsInit )
+				throw new EJException(POSError.E_FAILURE, "Thread not initialized");
+
+			m_bAsync = Async;
+			if (Async)
+			{
+				m_OutputID = OutputID;
+			}
 			else
-				m_lSleepTimeout=0;
+			{
+				m_lSleepTimeout = 0;
+			}
 		}
-		
-		public override void  Start()
+
+		public override void Start()
 		{
-			// Only async mode runs on a thread; sync callers call the processing directly.
-			if(m_bAsync==false)
-				throw new EJException((int) EJException.EJErrors.ERR_ILLEGAL,"Cannot start thread in Sync Mode");
-			base.Start();
+			// Sync mode runs on the caller's thread through Run, so starting a separate thread is
+			// refused.
+			if (!m_bAsync)
+			{
+				throw new EJException(POSError.E_FAILURE, "Cannot start thread in Sync Mode");
+			}
+			base.Start ();
 		}
-		
-		
-		//-----------------------------------------------------------------------------
-		public override void  Run()
+
+		/// <summary>
+		/// スレッド関数
+		/// </summary>
+		public override void Run()
 		{
 			m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_BUSY);
-			if(m_bAsync==true)
+			if (m_bAsync)
 			{
-				int iState = m_EJService.GetEJProperties().GetState();
-				m_EJService.SetCommonState(iState);
+				int iEJPeripheralState = m_EJService.GetEJProperties().GetState();
+				m_EJService.SetCommonState(iEJPeripheralState);
 			}
-			m_bStop=false;
-			m_bSuspend=false;
-			while (m_bStop == false)
+
+			m_bStop = false;
+			m_bSuspend = false;
+			while ( ! m_bStop )
 			{
-                if (m_bSuspend == true)
-                {
-                    try
-                    {
-                        lock (this)
-                        {
-                            m_bSuspendedThread = true;
-                            // Waits up to one second at a time so a stop request is noticed even
-                            // without a resume.
-                            System.Threading.Monitor.Wait(this, 1000);
-                        }//lock (this)
-                    }
-                    catch
-                    {
-                    }
-                }
-                else
-                {
-                    m_bSuspendedThread = false;
-                    try
-                    {
-                        ThreadProcess();
-                    }
-                    catch (System.Threading.ThreadInterruptedException)
-                    {
-                    }
-                }
-			}//while
+				//休止中は何もしない
+				if ( m_bSuspend )
+				{
+					try
+					{
+						lock(this)
+						{
+							m_bSuspendedThread = true;
+							System.Threading.Monitor.Wait(this, 1000);
+						}
+					}
+					catch
+					{
+					}
+				}
+				else
+				{
+					m_bSuspendedThread = false;
+					try 
+					{
+						this.ThreadProcess();
+					}
+					catch (System.Threading.ThreadInterruptedException)
+					{
+					}
+					catch (NullReferenceException)
+					{
+					}
+				}
+			}
 		}
 
-        //-----------------------------------------------------------------------------
-        public override void ResumeThread()
-        {
-            base.ResumeThread();
-            m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_BUSY);
-            if (m_bAsync == true)
-            {
-                int iState = m_EJService.GetEJProperties().GetState();
-                m_EJService.SetCommonState(iState);
-            }
-        }
-
-        //-----------------------------------------------------------------------------
-        public override void SuspendThread()
-        {
-            m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_SUSPENDED);
-            base.SuspendThread();
-        }
-
-        //-----------------------------------------------------------------------------
-        public override void  StopThread()
-        {
-            m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_IDLE);
-            try
-            {
-                base.StopThread();
-            }
-            catch
-            {
-            }
-        }
-            
-        //-----------------------------------------------------------------------------
-        public override bool IsAlive()
+		public override void ResumeThread()
 		{
-			if(m_objThread==null)return false;
-			return base.IsAlive();
+			base.ResumeThread();
+			m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_BUSY);
+			if (m_bAsync)
+			{
+				int iEJPeripheralState = m_EJService.GetEJProperties().GetState();
+				m_EJService.SetCommonState(iEJPeripheralState);
+			}
 		}
 
-        //-----------------------------------------------------------------------------
-        protected override void  ThreadProcess()
+		public override void SuspendThread()
 		{
-			if(m_IsInit==false)
-				throw new EJException((int) EJException.EJErrors.ERR_ILLEGAL,"Thread not initialized");
-			if(m_bSuspend==true)
+			m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_SUSPENDED);
+			base.SuspendThread();
+		}
+
+		/// <summary>
+		/// スレッドの停止処理
+		/// </summary>
+		public override void StopThread()
+		{
+			m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_IDLE);
+
+			try 
 			{
-				// Hands control back to Run, which then waits in the suspended branch.
-				Interrupt();
-				return ;
+				base.StopThread();
+			} 
+			catch 
+			{
 			}
-			OutputDataStruct outData;
-			//First Read the nxt Transactn data
-			
+		}
+
+		/// <summary>
+		/// スレッドの状態確認 
+		/// </summary>
+		/// <returns> スレッドが実行可能状態にある場合： true  </returns>
+		public override bool IsAlive()
+		{
+			if (m_objThread != null)
+			{
+				return base.IsAlive();
+			}
+			return false;
+		}
+		
+		/// <summary>
+		/// スレッドの実処理 
+		/// </summary>
+		protected override void ThreadProcess()
+		{
+			if ( ! m_IsInit )
+				throw new EJException(POSError.E_FAILURE, "Thread not initialized");
+
+			//休止中は実行しない
+			if ( m_bSuspend )
+			{
+				this.Interrupt();
+				return;
+			}
+
+			jp.co.mivolix.upos.core.v1_12_0002.pntr.io.OutputDataStruct objData = null;
 			try
 			{
 				lock(m_DataIO)
 				{
-					// The position is saved before reading so a failed transaction can be retried
-					// from the same place after resume.
-					m_CurrentTrans=m_DataIO.GetCurrentTransaction();
-					outData=m_DataIO.ReadDataSimple();
+					// The transaction position is saved before the read so that a failure can
+					// rewind to it.
+					m_CurrentTrans = m_DataIO.GetCurrentTransaction();
+					objData = m_DataIO.ReadDataSimple();
 				}
 			}
-			catch (Exception Exp)
+			catch (Exception ex)
 			{
-				
-				if(m_bAsync==false)
+				if (!m_bAsync)
 				{
 					m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_IDLE);
 					throw;
 				}
-				else
-				{
-					m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_ERROR);
-					AnalyzeandFireErrorEvent(Exp);
-					// Rewinds to the failed transaction and suspends, so resuming retries it
-					// rather than skipping it.
-					m_DataIO.SetCurrentTransaction(m_CurrentTrans);
-					m_bSuspend=true;
-					return ;
-				}
+
+				m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_ERROR);
+				this.AnalyzeandFireErrorEvent(ex);
+				m_DataIO.SetCurrentTransaction(m_CurrentTrans);
+				m_bSuspend = true;
+				return;
 			}
-			//check if transmission completed
-			if(outData==null)
+
+			// A null record means end of data: the file is closed if asked, the state goes idle
+			// and async callers get output complete.
+			if (objData == null)
 			{
-				// The data source is closed only when this reprint owns it.
-				if(m_bCloseDataSourceProvider==true)
+				if ( m_bCloseDataSourceProvider == true )
 					m_DataIO.CloseCurrentFile();
+
 				m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_IDLE);
-				if(m_bAsync==true)
+				if (m_bAsync)
 				{
-					OutputCompleteEventArgs outEvent=new OutputCompleteEventArgs(m_OutputID);
-					m_EJService.FireOposEvent(outEvent,this);
+					OutputCompleteEventArgs objOutputCompleteEventArgs = 
+						new OutputCompleteEventArgs(m_OutputID);
+					m_EJService.FireOposEvent(objOutputCompleteEventArgs, this);
 				}
-				m_bStop=true;
-				return ;
+
+				m_bStop = true;
+				return;
 			}
-			//Send the output data to the TM-XXX
-			try
+
+			try 
 			{
 				lock(m_OutputToPrinter)
 				{
 					try
 					{
+						// The printer condition is checked under the printer lock, so no other
+						// output can come between the check and the send.
 						m_EJService.ConfirmCondition();
-					}//try
-					catch (PrinterStateException pse)
+					}
+					catch(PrinterStateException ex)
 					{
-						if(m_bAsync==false)
+						if (!m_bAsync)
 						{
-							// Extended code 1024 is passed through unchanged, since
-							// CreateUPOSException is not used for it.
-							if(pse.GetErrorCodeExtended() == 1024)
+							if (ex.GetErrorCodeExtended() == POSErrorEx.EPTR_RECEIPTSELECTED)
 							{
-								throw new Microsoft.PointOfService.PosControlException(pse.Message, ErrorCode.Failure, 1024, pse);
+								throw new PosControlException(ex.Message, ErrorCode.Failure, POSErrorEx.EPTR_RECEIPTSELECTED, ex);
 							}
 							else
 							{
-								throw m_EJService.CreateUPOSException(pse);
-							}//if
-						}//if
-						else //m_bAsync==true
+								throw m_EJService.CreateUPOSException(ex);
+							}
+						}
+						else
 						{
-							try
+							try 
 							{
-								if(pse.GetErrorCodeExtended() == 1024)
+								if (ex.GetErrorCodeExtended() == POSErrorEx.EPTR_RECEIPTSELECTED)
 								{
-									throw new Microsoft.PointOfService.PosControlException(pse.Message, ErrorCode.Failure, 1024, pse);
+									throw new PosControlException(ex.Message, ErrorCode.Failure, POSErrorEx.EPTR_RECEIPTSELECTED, ex);
 								}
 								else
 								{
-									throw m_EJService.CreateUPOSException(pse);
-								}//if
-							}//try
-							catch (Microsoft.PointOfService.PosControlException pose)
+									throw m_EJService.CreateUPOSException(ex);
+								}
+							}
+							catch (PosControlException posex)
 							{
-								DeviceErrorEventArgs deEvent = new DeviceErrorEventArgs(pose.ErrorCode,pose.ErrorCodeExtended,Microsoft.PointOfService.ErrorLocus.Output,Microsoft.PointOfService.ErrorResponse.Retry);
-								m_EJService.FireOposEvent(deEvent,this);
-							}//catch
-							// In async mode a printer-state failure only fires an error event and
-							// returns; the position was not advanced by a print, and the loop
-							// keeps running without suspending.
-							return ;
-						}//if
-					}//catch
-					m_OutputToPrinter.EJOutputToPrinter(outData);
-				}//lock
-			}//try
-			catch (PosControlException pce)
+								DeviceErrorEventArgs deviceEx = new DeviceErrorEventArgs(posex.ErrorCode, posex.ErrorCodeExtended,
+									ErrorLocus.Output, ErrorResponse.Retry);
+								m_EJService.FireOposEvent(deviceEx, this);
+								return;
+							}
+						}
+					}
+
+					m_OutputToPrinter.EJOutputToPrinter(objData);
+				}
+			} 
+			catch (PosControlException ex)
 			{
-				// Set in both modes so the service knows the dummy data length of the transaction
-				// that failed.
-				m_EJService.SetSizeDummyDataToSend(m_DataIO.GetDummyDataLength());
-				if(m_bAsync==false)
+				m_EJService.SetSizeDummyDataToSend( m_DataIO.GetDummyDataLength() ); 
+				if (!m_bAsync)
 				{
 					m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_IDLE);
 					throw;
 				}
-				else
-				{
-					m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_ERROR);
-					DeviceErrorEventArgs deEvent = new DeviceErrorEventArgs(pce.ErrorCode,pce.ErrorCodeExtended,Microsoft.PointOfService.ErrorLocus.Output,Microsoft.PointOfService.ErrorResponse.Retry);
-					m_EJService.FireOposEvent(deEvent,this);
-					m_DataIO.SetCurrentTransaction(m_CurrentTrans);
-					m_bSuspend=true;
-					return ;
-				}//if
-			}//catch
+				m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_ERROR);
+				DeviceErrorEventArgs objDE = new DeviceErrorEventArgs(ex.ErrorCode, ex.ErrorCodeExtended
+					, ErrorLocus.Output, ErrorResponse.Retry);
+				m_EJService.FireOposEvent(objDE, this);
+				// Rewinds so the failed record is sent again after resume.
+				m_DataIO.SetCurrentTransaction(m_CurrentTrans);
+				m_bSuspend = true;
+			}
 		}
+
 		/// <summary>
-		/// Maps an EJ error to a POS error code and extended code for the device error event; any
-		/// other exception becomes a plain failure with extended code 0.
+		/// 例外エラーの解析とプロパティの変更
+		/// DeviceServiceクラス等が実装
 		/// </summary>
-		public void  AnalyzeandFireErrorEvent(System.Exception ex)
+		/// <param name="ex">発行頂くコントロールのメソッド・プロパティ等で発生した例外のオブジェクト</param>
+		public void AnalyzeandFireErrorEvent(Exception ex)
 		{
-			
-			int  iUposErrorCodeExtend = 0;
-			ErrorCode uposErrorCode = ErrorCode.Failure;
-			if( ex is EJException )
+			int iErrorExtend = 0;
+			ErrorCode  iErrorType = ErrorCode.Failure;
+			if (ex is EJException)
 			{
-				EJException exEj = (EJException)ex;
-				switch(exEj.GetErrorCode())
+				switch (((EJException)ex).GetErrorCode())
 				{
-					case (int)EJException.EJErrors.ERR_FILE_LOCKED	:
-						uposErrorCode = Microsoft.PointOfService.ErrorCode.Failure;
-						iUposErrorCodeExtend = 1011;
+					case POSError.E_MONITERINGFAILURE:
+						iErrorType = ErrorCode.Failure;
+						iErrorExtend = POSErrorEx.EPTR_WRITING_EJ;
 						break;
-					
-					case (int)EJException.EJErrors.ERR_PERMISSION :
-					case (int)EJException.EJErrors.ERR_WRITE:
-						uposErrorCode = Microsoft.PointOfService.ErrorCode.Illegal;
-						iUposErrorCodeExtend = 12005;
+					case POSError.E_FILENOTFOUND:
+					case POSError.E_FILENOTOPEN:
+						iErrorType = ErrorCode.Illegal;
+						iErrorExtend = POSErrorEx.EPTR_FILE_NOT_FOUND;
 						break;
-					
-					case (int)EJException.EJErrors.ERR_UNDER_READ	:
-						uposErrorCode = Microsoft.PointOfService.ErrorCode.Extended;
-						iUposErrorCodeExtend = 202;
+					case POSError.E_ALREADYENABLED:
+						iErrorType = ErrorCode.Extended;
+						iErrorExtend = POSErrorEx.EPTR_COVER_OPEN;
 						break;
-					
-					case (int)EJException.EJErrors.ERR_DEVICE_FULL :
-						uposErrorCode = Microsoft.PointOfService.ErrorCode.Extended;
-						iUposErrorCodeExtend = 207;
+					case POSError.E_INVALIDDATA:
+						iErrorType = ErrorCode.Extended;
+						iErrorExtend = POSErrorEx.EPTR_OUTPUT_RANGE;
 						break;
-					
-					case (int)EJException.EJErrors.ERR_EXCEEDS_FILE_SIZE_LIMIT	:
-						uposErrorCode = Microsoft.PointOfService.ErrorCode.Extended;
-						iUposErrorCodeExtend = 1012;
+					case POSError.E_OVERRUN:
+						iErrorType = ErrorCode.Extended;
+						iErrorExtend = 1012;
 						break;
-					
-					case (int)EJException.EJErrors.ERR_ABORT		:
-						uposErrorCode = Microsoft.PointOfService.ErrorCode.NoExist;
-						iUposErrorCodeExtend = 0;
+					case POSError.E_FILEREADFAULT:
+						iErrorType = ErrorCode.NoExist;
+						iErrorExtend = 0;
 						break;
-					
-					default :
-						uposErrorCode = Microsoft.PointOfService.ErrorCode.Failure;
-						iUposErrorCodeExtend = 0;
+					default:
+						iErrorType = ErrorCode.Failure;
+						iErrorExtend = 0;
 						break;
 				}
 			}
-			else//normal exception
+			else
 			{
-				uposErrorCode = Microsoft.PointOfService.ErrorCode.Failure;
-				iUposErrorCodeExtend = 0;
+				iErrorType = ErrorCode.Failure;
+				iErrorExtend = 0;
 			}
-			
-			DeviceErrorEventArgs deEvent = new DeviceErrorEventArgs(uposErrorCode,iUposErrorCodeExtend,Microsoft.PointOfService.ErrorLocus.Output,Microsoft.PointOfService.ErrorResponse.Retry);
-			m_EJService.FireOposEvent(deEvent,this);
+
+			DeviceErrorEventArgs objDE = new DeviceErrorEventArgs(iErrorType, iErrorExtend
+				, ErrorLocus.Output, ErrorResponse.Retry);
+			m_EJService.FireOposEvent(objDE, this);
 		}
-		
-		//______________________________________________________________
-		protected string m_strQueryFileName="";
-		
 	}
-	
 }

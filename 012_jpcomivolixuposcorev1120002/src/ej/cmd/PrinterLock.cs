@@ -1,269 +1,243 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/cmd/PrinterLock.cs).
-using System;
-using System.Threading;
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/cmd/PrinterLock.cs).
 using System.Collections;
-using jp.co.mivolix.uposcommon;
+using jp.co.mivolix.pos.comm.v3_0001;
+
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
 {
-	public class PrinterLock
-	{
-		/// <summary>
-		///Returned by TestLock. <br />
-		///Printer is usable from any AP. <br />
-		///Only Temporarily suspend can be executed.
-		/// </summary>
-		public const int PRINTER_LOCK_FREE = 0;
+    /// <summary>
+    /// Class for holding locks for a printer.
+    /// </summary>
+    public class PrinterLock
+    {
+        /// <summary>
+        /// Locks with hashtable for multiple services.
+        /// </summary>
+        protected Hashtable ht_LockTable;
+        
+        //printer locks to be used when polled.
+        /// <summary>
+        /// Constant whether or not to the printer is locked.
+        /// </summary>
+        public const int PRINTER_LOCK_FREE = 0;
+        /// <summary>
+        /// Printer has a lock.
+        /// </summary>
+        public const int PRINTER_LOCK_SELF = 1;
+        /// <summary>
+        /// Other services using the printer.
+        /// </summary>
+        public const int PRINTER_LOCK_OTHER = 2;
 
-		/// <summary>
-		/// Returned by TestLock. <br />
-		/// Process by the Lock that is having its own value(Service Object Reference)at ej Lock.<br />
-		/// Printer is initiated by its own and not usable from other AP. <br />
-		/// It does not become PRINTER_LOCK_FREE unless it releases it's own monopoly.
-		/// </summary>
-		public const int PRINTER_LOCK_SELF = 1;
+        /// <summary>
+        /// total number of locks of all instances.
+        /// </summary>
+        protected int m_TotalLocks = 0;
 
-		/// <summary>
-		/// Returned by TestLock. <br />
-		/// Process by the AP different from Lock that is having its own value(Service Object Reference) at ej Lock.<br />
-		/// Printer is initiated by some other AP and not usable from its own AP. <br />
-		/// It does not become PRINTER_LOCK_FREE unless they release the monopoly.
-		/// </summary>
-		public const int PRINTER_LOCK_OTHER = 2;
+        //printer lock suspension variables.
+        /// <summary>
+        /// Integer to hold the lock while we suspend one service's locks.
+        /// </summary>
+        protected int m_suspendTempLocks = 0;
+        /// <summary>
+        /// Service being suspended.
+        /// </summary>
+        protected object m_suspendedService = null;
 
-		/// <summary>
-		///Hashtable that stores total value of ej Lock for each AP (Service Object). <br />
-		/// 
-		///If ej Lock is obtained by AP, AP and necessary information are set to this Hashtable. <br />
-		///When ej Lock is obtained by AP of service object with the AP (service object), the ej lock count value is incremented by 1.<br />
-		///When ej Lock is released by an AP (service object) holding ej Lock, ej Lock count value is decremented by 1. <br />
-		///
-		///When a Service Object holding ej Lock is released, Service Object corresponding to ej Lock is also removed at the same time. <br />
-		/// </summary>
-		protected Hashtable ht_LockTable;
+        /// <summary>
+        /// Instantiates the object.
+        /// </summary>
+        public PrinterLock()
+        {
+            ht_LockTable = new Hashtable();
+        }
+        
+        //where synchronization is needed for duration,
+        //acquire lock simply updates a counter and does not incure a wait.
+        //hence polling by multiple services can be more frequent.
 
-		/// <summary>
-		///Total value of ej Lock. <br />
-		///The total value of all Service Objects actually holding ej Lock is set.
-		/// </summary>
-		protected int m_TotalLocks;
+        /// <summary>
+        /// Increases the number of locks held by the printer.
+        /// </summary>
+        /// <param name="service"></param>
+        public void IncrementLockCount(object service)
+        {
+            // Rule: the caller's count must equal the total count, so only the service already
+            // holding every lock can nest another one.
+            lock (this)
+            {
+                //get the lock count
+                object objCountPrinterLock = ht_LockTable[service];
+                int thisSrvLockCount = 0;
+                
+                //if this is the first lock for this service, then set to 0
+                if(objCountPrinterLock == null)
+                {
+                    thisSrvLockCount = 0;
+                }
+                else
+                {
+                    thisSrvLockCount = (int)objCountPrinterLock;
+                }
+            
+            
+                // While a service is suspended, its new locks go into the temporary counter; it
+                // must hold zero recorded locks at that point.
+                if(service !=null && service.Equals(m_suspendedService))
+                {
+                    //if suspended service is acquiring the lock, it
+                    //cannot already have any lock for that service
+                    if(thisSrvLockCount != 0)
+                    {
+                    		throw new jp.co.mivolix.uposcommon.IllegalParameterException(-1,"Illegal Lock Count");
+                    }
 
-		/// <summary>
-		/// Hold ej Lock value when EJ Lock is Suspended. 
-		///Set 0 for nothing is Suspended. <br />
-		///When ej Lock Suspend is executed, current m_TotalLocks value is substituted for this value. <br />
-		///After this, ej Lock is released temporarily (substitute 0 for m_TotalLocks).
-		/// </summary>
-		protected int m_suspendTempLocks;
+                    m_suspendTempLocks++;
+                    return;
+                }
 
-		/// <summary>
-		///When ej Lock is suspended, the service object which hold the ej Lock is set to this value.
-		/// </summary>
-		protected object m_suspendedService;
+                //at any point, calling service count should
+                //be same as total count
+                if(thisSrvLockCount != m_TotalLocks)
+                {
+                		throw new jp.co.mivolix.uposcommon.IllegalParameterException(-1,"Illegal Lock Count");
+                }
 
-		/// <summary>
-		/// Constructor.
-		/// </summary>
-		public PrinterLock()
-		{
-			ht_LockTable = new Hashtable();
-		}
+                thisSrvLockCount++;
+                m_TotalLocks++;
+                if(objCountPrinterLock == null)
+                {
+                    ht_LockTable.Add(service, thisSrvLockCount);
+                }
+                else
+                {
+                    ht_LockTable[service] = (object)thisSrvLockCount;
+                }
+            }
+        }
 
-		/// <summary>
-		/// This method is a increment number of locks for Printer SP monopolize.
-		/// </summary>
-		/// <param name="service">specify instance of UPOSPRinter</param>
-		public void IncrementLockCount(Object service)
-		{
-			Monitor.Enter(this);
+        /// <summary>
+        /// Decreases the number of locks held by the printer.
+        /// </summary>
+        /// <param name="service"></param>
+        public void DecrementLockCount(object service)
+        {
+            lock (this)
+            {
+                //get the lock count
+                object objCountPrinterLock = ht_LockTable[service];
+            
+                
+                if(service != null && service.Equals(m_suspendedService))
+                {
+                    if((int)objCountPrinterLock != 0)
+                    {
+                    		throw new jp.co.mivolix.uposcommon.IllegalParameterException(-1,"Illegal Lock Count");
+                    }
+                    
+                    ht_LockTable[service] = m_suspendTempLocks-1;
+                    m_TotalLocks = m_suspendTempLocks-1;
 
-			try
-			{
-				Object objCount = ht_LockTable[service];
-				int iCount = 0;
-				if(objCount == null)
-				{
-					iCount = 0;
-				}
-				else
-				{
-					iCount = (int)objCount;
-				}
-	
-				// While suspended, the suspended service must show zero in the table; its new
-				// locks are counted only in the saved total.
-				if(service != null && service.Equals(m_suspendedService)) 
-				{
-					if(iCount != 0)
-					{
-						throw new IllegalParameterException(-1, "Illegal Lock Count");
-					}
-					m_suspendTempLocks++;
-				}
-				else 
-				{
-					// A service may add a lock only when it already holds every lock, or when none
-					// are held, so two services can never hold locks together.
-					if(iCount != m_TotalLocks)
-					{
-						throw new IllegalParameterException(-1, "Illegal Lock Count");
-					}
-		
-					iCount++;
-					m_TotalLocks++;
-	
-					if(objCount == null)
-					{
-						ht_LockTable.Add(service, iCount);
-					}
-					else
-					{
-						ht_LockTable[service] = iCount;
-					}
-				}
-			}
-			finally
-			{
-				Monitor.Exit(this);
-			}
-		}
+                    m_suspendTempLocks = 0;
+                    m_suspendedService = null;
+                    return;
+                }
 
-		/// <summary>
-		/// This method is a decrement number of locks for Printer SP monopolize.
-		/// </summary>
-		/// <param name="service">specify instance of UPOSPRinter</param>
-		public void DecrementLockCount(Object service)
-		{
-			Monitor.Enter(this);
+                if(objCountPrinterLock == null)
+                {
+                    	throw new jp.co.mivolix.uposcommon.IllegalParameterException(-1,"Illegal Lock Count");
+                }
 
-			try
-			{
-				Object objCount = ht_LockTable[service];
-	
-				if(service != null && service.Equals(m_suspendedService)) 
-				{
-					if((int)objCount != 0)
-					{
-						throw new IllegalParameterException(-1, "Illegal Lock Count");
-					}
-					// Releasing a lock while suspended also ends the suspension: the saved total
-					// minus one becomes the live count for this service.
-					ht_LockTable[service] = m_suspendTempLocks - 1;
-					m_TotalLocks = m_suspendTempLocks - 1;
-					m_suspendTempLocks = 0;
-					m_suspendedService = null;
-				}
-				else 
-				{
-					if(objCount == null)
-					{
-						throw new IllegalParameterException(-1, "Illegal Lock Count");
-					}
-					int iCount = (int)objCount;
-					if(iCount < 1)
-					{
-						throw new IllegalParameterException(-1, "Illegal Lock Count");
-					}
-					ht_LockTable[service] = iCount - 1;
-					m_TotalLocks--;
-				}
-			}
-			finally
-			{
-				Monitor.Exit(this);
-			}
-		}		
+                // A count of zero or less resets the service and the total to 0 instead of going
+                // negative.
+                if((int)objCountPrinterLock < 1)
+                {
+                    ht_LockTable[service] = 0;
+                    m_TotalLocks = 0;
+                    return;
+                }
 
-		/// <summary>
-		/// This method suspends the exclusive control of Printer SP temporarily. <br />
-		/// </summary>
-		/// <param name="service">specify instance of UPOSPRinter</param>
-		public void SuspendLock(Object service)
-		{
-			Monitor.Enter(this);
+                ht_LockTable[service] = (int)objCountPrinterLock - 1;
+                m_TotalLocks--;
+            
+            }
+            
+        }
 
-			try
-			{
-				Object objCount = ht_LockTable[service];
-				if(objCount == null || (int)objCount < 1)
-				{
-					throw new IllegalParameterException(-1, "Illegal Lock Count");
-				}
-				// The whole total is saved and the live count set to zero, so TestLock reports
-				// free until the lock is unsuspended.
-				m_suspendTempLocks = m_TotalLocks;
-				m_suspendedService = service;
-				ht_LockTable[service] = 0;
-				m_TotalLocks = 0;
-			}
-			finally
-			{
-				Monitor.Exit(this);
-			}
-		}
+        /// <summary>
+        /// Suspends right to access printer for a service.
+        /// </summary>
+        /// <param name="service"></param>
+        public void SuspendLock(object service)
+        {
+            lock (this)
+            {
+                object objCountPrinterLock = ht_LockTable[service];
 
-		/// <summary>
-		/// This method is unsuspendlock after low-level processing of detect printer.
-		/// </summary>
-		/// <param name="service">service</param>
-		public void UnsuspendLock(Object service)
-		{
-			Monitor.Enter(this);
+                if(objCountPrinterLock == null || (int)objCountPrinterLock < 1)
+                {
+                    	throw new jp.co.mivolix.uposcommon.IllegalParameterException(-1,"Illegal Lock Count");
+                }
 
-			try
-			{
-				Object objCount = ht_LockTable[service];
-				if(objCount == null || (int)objCount < 0)
-				{
-					throw new IllegalParameterException(-1, "Illegal Lock Count");
-				}
-				m_suspendedService = null;
-				// The saved total is given back to this service alone, restoring its ownership of
-				// the lock.
-				ht_LockTable[service] = m_suspendTempLocks;
-				m_TotalLocks = m_suspendTempLocks;
-				m_suspendTempLocks = 0;
-			}
-			finally
-			{
-				Monitor.Exit(this);
-			}
-		}
+                // The total is saved and then zeroed, so TestLock reports the printer free while
+                // this service is suspended.
+                m_suspendTempLocks = m_TotalLocks;
+                m_suspendedService = service;
+                ht_LockTable[service] = 0;
+                m_TotalLocks = 0;
+            }
+        }
 
-		/// <summary>
-		/// This method is to test exclusive control of Printer SP. <br />
-		/// </summary>
-		/// <param name="service">specify instance of UPOSPRinter</param>
-		/// <returns>Printer SP exclusive state</returns>
-		public int TestLock(Object service)
-		{
-			// This method does not take the monitor, so its read can interleave with updates made
-			// by the other methods.
-			if(ht_LockTable[service] == null)
-			{
-				ht_LockTable.Add(service, 0);
-			}
-			if(m_TotalLocks == 0)
-			{
-				return PrinterLock.PRINTER_LOCK_FREE;
-			}
-			else if(m_TotalLocks > 0)
-			{
-				// A service owns the lock only when its own count equals the total; any other
-				// positive total belongs to another service.
-				if(m_TotalLocks == (int)ht_LockTable[service])
-				{
-					return PrinterLock.PRINTER_LOCK_SELF;
-				}
-				else
-				{
-					return PrinterLock.PRINTER_LOCK_OTHER;
-				}
-			}
-			else
-			{
-				throw new IllegalParameterException(-1, "Illegal Lock Count");
-			}
-		}
-	}
+        /// <summary>
+        /// Release suspension of printer lock that was held suspended for a particular service.
+        /// </summary>
+        /// <param name="service"></param>
+        public void UnsuspendLock(object service)
+        {
+            lock (this)
+            {
+                object objCountPrinterLock = ht_LockTable[service];
+
+                if(objCountPrinterLock == null || (int)objCountPrinterLock < 0)
+                {
+                    	throw new jp.co.mivolix.uposcommon.IllegalParameterException(-1,"Illegal Lock Count");
+                    
+                }
+
+                m_suspendedService = null;
+                // The saved total is given back to the service and becomes the total again.
+                ht_LockTable[service] = m_suspendTempLocks;
+                m_TotalLocks = m_suspendTempLocks;
+                m_suspendTempLocks = 0;
+            }
+        }
+        
+        /// <summary>
+        /// Returns whether the service can use the printer based on lock counters.
+        /// </summary>
+        /// <param name="service"></param>
+        /// <returns></returns>
+        public int TestLock(object service)
+        {
+            if (ht_LockTable[service] == null)
+            {
+                ht_LockTable.Add(service, 0);
+            }
+
+            if(m_TotalLocks == 0)
+            {
+                return PRINTER_LOCK_FREE;
+            }
+
+            if(m_TotalLocks > 0)
+            {
+                if(m_TotalLocks == (int)ht_LockTable[service])
+                {
+                    return PRINTER_LOCK_SELF;
+                }
+                return PRINTER_LOCK_OTHER;
+            }
+		throw new jp.co.mivolix.uposcommon.IllegalParameterException(-1,"Illegal Lock Count");
+        }
+    }
 }

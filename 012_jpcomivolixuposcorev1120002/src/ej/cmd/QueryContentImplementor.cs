@@ -1,281 +1,283 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/cmd/QueryContentImplementor.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/cmd/QueryContentImplementor.cs).
 using System;
-using System.Threading;
-using jp.co.mivolix.upos.core.v1_12_0002.ej.io;
-using jp.co.mivolix.upos.core.v1_12_0002.ej.state;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+
 using Microsoft.PointOfService;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+using jp.co.mivolix.upos.core.v1_12_0002.ej.io;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using jp.co.mivolix.upos.core.v1_12_0002.ej.state;
 
-namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
+namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd 
 {
+	/// <summary>
+	/// EJ file printing thread.
+	/// </summary>
+	public class QueryContentImplementor : MivolixCommonThread
+	{
+		protected QueryIO m_QueryIO;
 
-    /// <summary> EJQueryの各種設定情報をEJに保存を実装するインナ型のクラスです。
-    /// 
-    /// </summary>
-    public class QueryContentImplementor : MivolixCommonThread
-    {
-    	
-    	protected QueryIO m_QueryIO;
-    	
-    	protected DataSourceProvider m_BinaryIO;
-    	
-    	protected AccessToEJService m_EJService;
-    	
-    	protected int m_OutputID;
-    	protected bool m_bAsync;
-    	protected bool m_IsInit;
-    	
-    	protected string m_fileNameFullPath;
-    	
-    	protected long m_CurrentTrans;
-    	
-    	public virtual void  SetInstance(QueryIO queryIO, DataSourceProvider binaryIO, AccessToEJService ejService)
-    	{
-    		m_QueryIO = queryIO;
-    		m_BinaryIO = binaryIO;
-    		m_EJService = ejService;
-    		m_IsInit = true;
-    	}
-    	
-    	public virtual void  SetAsync(bool Async, int OutputID)
-    	{
-    		// SetInstance must be called first; the references it sets are used by every later
-    		// step.
-    		if (!m_IsInit)
-    			throw new EJException(19, "Thread not initialized");
-    		
-    		m_bAsync = Async;
-    		if (Async)
-    		{
-    			m_OutputID = OutputID;
-    		}
-    		else
-    		{
-    			// Sync mode runs on the caller's thread, so no sleep between passes.
-    			m_lSleepTimeout = 0;
-    		}
-    	}
-    	
-    	public override void  Start()
-    	{
-    		// Only async mode owns a thread; sync callers invoke Run directly.
-    		if (!m_bAsync)
-    			throw new EJException(19, "Cannot start thread in Sync Mode");
-    		
-    		base.Start();
-    	}
-    	
-    	public override void  ResumeThread()
-    	{
-    		base.ResumeThread();
-    		// Resuming marks querying busy again; in async mode the combined state is pushed so
-    		// the error state set on failure is cleared.
-    		m_EJService.GetEJProperties().GetStateStruct().SetQueryingState(EJState.EJ_BUSY);
-    		if (m_bAsync)
-    		{
-    			int iState = m_EJService.GetEJProperties().GetState();
-    			m_EJService.SetCommonState(iState);
-    		}
-    	}
-    	
-    	public override void  SuspendThread()
-    	{
-    	}
+		protected DataSourceProvider m_BinaryIO;
 
-    	public override void  Run()
-    	{
-    		m_EJService.GetEJProperties().GetStateStruct().SetQueryingState(EJState.EJ_BUSY);
-    		
-    		m_bStop = false;
-    		m_bSuspend = false;
-    		
-    		if (m_bAsync)
-    		{
-    			int iState = m_EJService.GetEJProperties().GetState();
-    			m_EJService.SetCommonState(iState);
-    		}
-    		
-    		while (!m_bStop)
-    		{
-    			if (m_bSuspend)
-    			{
-    				try
-    				{
-    				 lock (this)
-    				 {
-    				 	m_bSuspendedThread = true;
-    				    // Waits at most one second per pass so a stop or resume is seen without a
-    				    // pulse.
-    				    System.Threading.Monitor.Wait(this, 1000);
-    				  }
-    				}
-    				catch
-    				{
-    				}
-    			}
-    			else
-    			{
-    				m_bSuspendedThread = false;
-    				try
-    				{
-    					ThreadProcess();
-    				}
-    				catch (ThreadInterruptedException)
-    				{
-    				}
-    			}
-    		}
-    	}
-    	
-    	public override void  StopThread()
-    	{
-    		try
-    		{
-    			m_QueryIO.CloseCurrentFile();
-    			base.StopThread();
-    		}
-    		catch
-    		{
-    		}
-    		
-    		m_EJService.GetEJProperties().GetStateStruct().SetQueryingState(EJState.EJ_IDLE);
-    	}
-    	
-    	public override bool IsAlive()
-    	{
-    		if (m_objThread == null)
-    			return false;
+		protected AccessToEJService m_EJService;
 
-    		return base.IsAlive();
-    	}
-    	
-    	protected override void  ThreadProcess()
-    	{
-    		if (!m_IsInit)
-    			throw new EJException(19, "Thread is run before initialized");
-    		
-    		// A suspend set between loop passes is honoured here before any read, so no data is
-    		// consumed while suspended.
-    		if (m_bSuspend)
-    		{
-    			Interrupt();
-    			return ;
-    		}
-    		
-    		try
-    		{
-    			byte[] result;
-    			lock (m_BinaryIO)
-    			{
-    				// The transaction position is captured together with the read under the same
-    				// lock so a failed write can rewind to it and retry the same data.
-    				m_CurrentTrans = m_BinaryIO.GetCurrentTransaction();
-    				result = m_BinaryIO.ReadDataAsIsSimple();
-    			}
-    			
-    			// A null read means no more journal data: the query file is closed, state returns
-    			// to idle, and an async caller gets a data event with status 0.
-    			if (result == null)
-    			{
-    				m_QueryIO.CloseCurrentFile();
-    				m_EJService.GetEJProperties().GetStateStruct().SetQueryingState(EJState.EJ_IDLE);
-    				if (m_bAsync)
-    				{
-    					DataEventArgs objEvent = new DataEventArgs(0);
-    					m_EJService.FireOposEvent(objEvent, this);
-    				}
-    				m_bStop = true;
-    				return ;
-    			}
-    			lock (m_QueryIO)
-    			{
-    				m_QueryIO.WriteQuery(result);
-    			}
-    		}
-    		catch (System.Exception ex)
-    		{
-    			// In sync mode the file is closed and state reset before rethrowing, so the caller
-    			// gets the error and no busy state is left behind.
-    			if (!m_bAsync)
-    			{
-    				m_QueryIO.CloseCurrentFile();
-    				m_EJService.GetEJProperties().GetStateStruct().SetQueryingState(EJState.EJ_IDLE);
-    				throw;
-    			}
-    			else
-    			{
-    				m_EJService.GetEJProperties().GetStateStruct().SetQueryingState(EJState.EJ_ERROR);
-    				
-    				AnalyzeandFireErrorEvent(ex);
-    				// Rewinds the reader to the position captured before the failed read, so the
-    				// data is read again after the thread is resumed.
-    				m_BinaryIO.SetCurrentTransaction(m_CurrentTrans);
-    				// Async failures do not end the loop; the thread parks until resumed, leaving
-    				// the querying state at error.
-    				m_bSuspend = true;
-    			}
-    		}
-    	}
-    	
-    	public void  AnalyzeandFireErrorEvent(System.Exception ex)
-    	{
-    		int iErrorCode = 0;
-    		ErrorCode ECode = ErrorCode.Failure;
-    		// Maps known journal error codes to a device error code and extended code; anything
-    		// else becomes a plain failure with code 0.
-    		if (ex is EJException)
-    		{
-    			switch (((EJException) ex).GetErrorCode())
-    			{
-    				
-    				case EJException.ERR_LOG_FILE_INVALID: 
-    					ECode = ErrorCode.Failure;
-    					iErrorCode = 1011;
-    					break;
-    				
-    				case EJException.ERR_NULL_DATA: 
-    				case EJException.ERR_LOG_FILE_NULL: 
-    					ECode = ErrorCode.Illegal;
-    					iErrorCode = 12005;
-    					break;
-    				
-    				case EJException.ERR_THREAD_INVALID: 
-    					ECode = ErrorCode.Extended;
-    					iErrorCode = 202;
-    					break;
+		protected int m_OutputID;
 
-				case EJException.ERR_FUNCTION_START_NOT_READY: 
-					ECode = ErrorCode.Extended;
-					iErrorCode = 207;
-					break;
+		protected bool m_bAsync;
 
-    				
-    				case EJException.ERR_CURRENT_FAILING: 
-    					ECode = ErrorCode.Extended;
-    					iErrorCode = 1012;
-    					break;
-    				
-    				case EJException.ERR_FAILURE: 
-    					ECode = ErrorCode.NoExist;
-    					iErrorCode = 0;
-    					break;
-    				
-    				default: 
-    					ECode = ErrorCode.Failure;
-    					iErrorCode = 0;
-    					break;
-    				
-    			}
-    		}
-    		else
-    		{
-    			ECode = ErrorCode.Failure;
-    			iErrorCode = 0;
-    		}
-    		
-    		// Always reported with input locus and clear response.
-    		DeviceErrorEventArgs objEvent = new DeviceErrorEventArgs(ECode, iErrorCode, ErrorLocus.Input, ErrorResponse.Clear);
-    		m_EJService.FireOposEvent(objEvent, this);
-    	}
-    } //End of Class
+		protected bool m_IsInit;
+
+		protected string m_fileNameFullPath;
+		
+		protected long m_CurrentTrans;
+
+		public virtual void SetInstance( QueryIO queryIO , DataSourceProvider binaryIO , AccessToEJService ejService  )
+		{
+			m_QueryIO = queryIO;
+			m_BinaryIO = binaryIO;
+			m_EJService = ejService;
+			m_IsInit = true;
+		}
+
+		public virtual void SetAsync(bool Async, int OutputID)
+		{
+			if ( ! m_IsInit )
+				throw new EJException(POSError.E_FAILURE, "Thread not initialized");
+
+			m_bAsync = Async;
+			if (Async)
+			{
+				m_OutputID = OutputID;
+			}
+			else
+			{
+				m_lSleepTimeout = 0;
+			}
+		}
+
+		public override void Start()
+		{
+			if (!m_bAsync)
+			{
+				throw new EJException(POSError.E_FAILURE, "Cannot start thread in Sync Mode");
+			}
+			base.Start ();
+		}
+
+		public override void ResumeThread()
+		{
+			base.ResumeThread();
+			m_EJService.GetEJProperties().GetStateStruct().SetQueryingState(EJState.EJ_BUSY);
+			if (m_bAsync)
+			{
+				int iEJPeripheralState = m_EJService.GetEJProperties().GetState();
+				m_EJService.SetCommonState(iEJPeripheralState);
+			}
+		}
+
+		/// <summary>
+		/// Deliberately does nothing; suspension here only happens through m_bSuspend when an error
+		/// occurs.
+		/// </summary>
+		public override void SuspendThread()
+		{
+		}
+
+		/// <summary>
+		/// スレッド関数
+		/// </summary>
+		public override void Run()
+		{
+			m_EJService.GetEJProperties().GetStateStruct().SetQueryingState(EJState.EJ_BUSY);
+			m_bStop = false;
+			m_bSuspend = false;
+			if (m_bAsync)
+			{
+				int iEJPeripheralState = m_EJService.GetEJProperties().GetState();
+				m_EJService.SetCommonState(iEJPeripheralState);
+			}
+
+			while ( ! m_bStop )
+			{
+				//休止中は何もしない
+				if ( m_bSuspend )
+				{
+					try
+					{
+						lock(this)
+						{
+							m_bSuspendedThread = true;
+							System.Threading.Monitor.Wait(this, 1000);
+						}
+					}
+					catch
+					{
+					}
+				}
+				else
+				{
+					m_bSuspendedThread = false;
+					try 
+					{
+						this.ThreadProcess();
+					}
+					catch (System.Threading.ThreadInterruptedException)
+					{
+					}
+					catch (NullReferenceException)
+					{
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// スレッドの停止処理
+		/// </summary>
+		public override void StopThread()
+		{
+			// Closing the file comes first; if it throws, base.StopThread is skipped, but the
+			// state is still set to idle.
+			try 
+			{
+				m_QueryIO.CloseCurrentFile();
+				base.StopThread();
+			} 
+			catch 
+			{
+			}
+			m_EJService.GetEJProperties().GetStateStruct().SetQueryingState(EJState.EJ_IDLE);
+		}
+
+		/// <summary>
+		/// スレッドの状態確認 
+		/// </summary>
+		/// <returns> スレッドが実行可能状態にある場合： true  </returns>
+		public override bool IsAlive()
+		{
+			if (m_objThread != null)
+			{
+				return base.IsAlive();
+			}
+			return false;
+		}
+		
+		/// <summary>
+		/// スレッドの実処理 
+		/// </summary>
+		protected override void ThreadProcess()
+		{
+			if ( ! m_IsInit )
+				throw new EJException(POSError.E_FAILURE, "Thread is run before initialized");
+
+			//休止中は何もしない
+			if ( m_bSuspend )
+			{
+				this.Interrupt();
+				return;
+			}
+
+			try
+			{
+				byte[] greading;
+				lock(m_BinaryIO)
+				{
+					m_CurrentTrans = m_BinaryIO.GetCurrentTransaction();
+					greading = m_BinaryIO.ReadDataAsIsSimple();
+				}
+
+				// End of the source data: closes the query file and, in async mode, fires a
+				// DataEvent with SUCCESS.
+				if (greading == null)
+				{
+					m_QueryIO.CloseCurrentFile();
+					m_EJService.GetEJProperties().GetStateStruct().SetQueryingState(EJState.EJ_IDLE);
+					if (m_bAsync)
+					{
+						DataEventArgs objDataEventArgs = new DataEventArgs(POSError.SUCCESS);
+						m_EJService.FireOposEvent(objDataEventArgs, this);
+					}
+
+					m_bStop = true;
+					return;
+				}
+
+				lock(m_QueryIO)
+				{
+					m_QueryIO.WriteQuery(greading);
+				}
+			}
+			catch (Exception ex)
+			{
+				if (!m_bAsync)
+				{
+					m_QueryIO.CloseCurrentFile();
+					m_EJService.GetEJProperties().GetStateStruct().SetQueryingState(EJState.EJ_IDLE);
+					throw;
+				}
+
+				m_EJService.GetEJProperties().GetStateStruct().SetQueryingState(EJState.EJ_ERROR);
+				this.AnalyzeandFireErrorEvent(ex);
+				// Rewinds so the block that failed is read again after resume.
+				m_BinaryIO.SetCurrentTransaction(m_CurrentTrans);
+				m_bSuspend = true;
+			}
+		}
+
+		/// <summary>
+		/// 例外エラーの解析とプロパティの変更
+		/// DeviceServiceクラス等が実装
+		/// </summary>
+		/// <param name="ex">発行頂くコントロールのメソッド・プロパティ等で発生した例外のオブジェクト</param>
+		public void AnalyzeandFireErrorEvent(Exception ex)
+		{
+			int iErrorExtend = 0;
+			ErrorCode  iErrorType = ErrorCode.Failure;
+			if (ex is EJException)
+			{
+				switch (((EJException)ex).GetErrorCode())
+				{
+					case POSError.E_MONITERINGFAILURE:
+						iErrorType = ErrorCode.Failure;
+						iErrorExtend = POSErrorEx.EPTR_WRITING_EJ;
+						break;
+					case POSError.E_FILENOTFOUND:
+					case POSError.E_FILENOTOPEN:
+						iErrorType = ErrorCode.Illegal;
+						iErrorExtend = POSErrorEx.EPTR_FILE_NOT_FOUND;
+						break;
+					case POSError.E_ALREADYENABLED:
+						iErrorType = ErrorCode.Extended;
+						iErrorExtend = POSErrorEx.EPTR_COVER_OPEN;
+						break;
+					case POSError.E_INVALIDDATA:
+						iErrorType = ErrorCode.Extended;
+						iErrorExtend = POSErrorEx.EPTR_OUTPUT_RANGE;
+						break;
+					case POSError.E_OVERRUN:
+						iErrorType = ErrorCode.Extended;
+						iErrorExtend = 1012;
+						break;
+					case POSError.E_FILEREADFAULT:
+						iErrorType = ErrorCode.NoExist;
+						iErrorExtend = 0;
+						break;
+					default:
+						iErrorType = ErrorCode.Failure;
+						iErrorExtend = 0;
+						break;
+				}
+			}
+			else
+			{
+				iErrorType = ErrorCode.Failure;
+				iErrorExtend = 0;
+			}
+
+			// Unlike the printing worker, query errors are reported as input errors with Clear as
+			// the response.
+			DeviceErrorEventArgs objDE = new DeviceErrorEventArgs(iErrorType, iErrorExtend
+				, ErrorLocus.Input, ErrorResponse.Clear);
+			m_EJService.FireOposEvent(objDE, this);
+		}
+	}
 }

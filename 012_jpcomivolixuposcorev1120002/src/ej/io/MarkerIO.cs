@@ -1,324 +1,285 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/io/MarkerIO.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/io/MarkerIO.cs).
 using System;
-using System.Text.RegularExpressions;
-using System.Collections;
 using System.IO;
+using System.Collections;
 using jp.co.mivolix.upos.core.v1_12_0002.ej.io.files;
-using MarkerContentStruct = jp.co.mivolix.upos.core.v1_12_0002.ej.io.parsers.MarkerContentStruct;
+using jp.co.mivolix.upos.core.v1_12_0002.ej.io.parsers;
 
-namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io
+namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io 
 {
-    
     /// <summary>
-    /// The class that manage marker file access </summary>
+    /// MarkerIO controls the markerfile
+    /// </summary>
 	public class MarkerIO
 	{
-		
-		protected MarkerFile m_objMarkerFile;
-		
-		protected string m_strMarkerFilePath;
-		
-		protected Hashtable m_htAllMarkers;
-
-		//Used to verify proper order of entry:
-		protected MarkerContentStruct m_lastContentStruct;
-		
-		protected AccessToEJService m_EJService;
-		
-		protected string m_strDirectory;
-		protected string m_strLogicalName;
-		protected string m_strDeviceName;
-		protected string m_strPortName;
-		
-		protected bool IsLoaded;
-		
-		/// <summary>
-		/// The trailing backslash added here lets file names be built by plain concatenation.
-		/// </summary>
+        /// <summary>
+        /// Set only by LoadMarkerContents; null until then, and kept after UnLoadMarkerContents
+        /// deletes the file.
+        /// </summary>
+        protected MarkerFile m_objMarkerFile;
+        protected String m_strMarkerFilePath;
+        /// <summary>
+        /// Most recently read or added marker; AddMarkerContent uses it to refuse a log number or
+        /// position that goes backwards.
+        /// </summary>
+        protected MarkerContentStruct m_lastContentStruct;
+        protected AccessToEJService m_EJService;
+        /// <summary>
+        /// Marker name to MarkerContentStruct; keys are unique because Hashtable.Add throws on a
+        /// duplicate name.
+        /// </summary>
+        protected Hashtable m_htAllMarkers;
+        protected String m_strDirectory;
+        protected String m_strLogicalName;
+        protected String m_strDeviceName;
+        protected String m_strPortName;
+        protected bool IsLoaded;
+        /// <summary>
+        /// constructor 
+        /// </summary>
+        /// <param name="EJservice"></param>
 		public MarkerIO(AccessToEJService EJservice)
 		{
-			m_EJService = EJservice;
-			EJservice.GetHeaderVeriSpecifics(out m_strLogicalName, out m_strDeviceName, out m_strPortName, out m_strDirectory);
-			m_strDirectory += (m_strDirectory.EndsWith("\\"))? "":"\\";
+			this.m_EJService = EJservice;
+			// Directory, device and logical names here build every marker and log file path
+			// checked below.
+			EJservice.GetHeaderVeriSpecifics(out m_strLogicalName,out m_strDeviceName,out m_strPortName,
+				out m_strDirectory);   
+            // append file seperator if not present
+			m_strDirectory += (m_strDirectory.EndsWith("\\")?"":"\\");
 		}
-
-        //Method called if Close is missed by app
-
-        public virtual void UnLoadMarkerContents()
+        /// <summary>
+        /// Reset the contents of the marker file
+        /// and delete the marker file
+        /// </summary>
+		public virtual void UnLoadMarkerContents()
 		{
-			// Closes the file and then deletes it, and also drops all in-memory markers, so a
-			// later load starts from an empty marker set.
-			CloseCurrentFile();
-			if (m_objMarkerFile != null)
+			// The file is closed before Delete so that the handle is released first.
+			this.CloseCurrentFile();
+			if (this.m_objMarkerFile !=null)
 			{
-				m_objMarkerFile.Delete();
+				this.m_objMarkerFile.Delete();
 			}
-			if (m_htAllMarkers != null)
+			if (this.m_htAllMarkers !=null)
 			{
-				m_htAllMarkers.Clear();
+				this.m_htAllMarkers.Clear();
 			}
-			
-			m_lastContentStruct = null;
-			
-			IsLoaded = false;
+			// Clearing the last marker lets the next load or add start without an ordering
+			// constraint.
+			this.m_lastContentStruct=null;
+			IsLoaded=false;
 		}
-		
-		public virtual bool GetIsLoaded()
+        /// <summary>
+        /// Indicates if marker contents are loaded into memory
+        /// </summary>
+        /// <returns></returns>
+		public virtual bool GetIsLoaded() 
 		{
-			return IsLoaded;
+			return this.IsLoaded;
 		}
-		
-		/// <summary>
-		/// Loading twice without unloading is refused, so markers already in memory are never
-		/// merged with a second read.
-		/// </summary>
+        /// <summary>
+        /// Load Marker contents into memory. This includes creating
+        /// the marker file if it doesnt exist. All existing markers
+        /// are created into the memory
+        /// </summary>
 		public virtual void LoadMarkerContents()
 		{
-			if (IsLoaded)
-			{
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_12_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "The Marker contents are already loaded");
-			}
-			
+			//marker information is updated only once
+			if (this.IsLoaded) 
+				throw new EJException(19,"The Marker contents are already loaded");
+			// Closes any handle from an earlier file object before it is replaced.
 			Reset();
-			m_objMarkerFile = new MarkerFile(m_strLogicalName, m_strDeviceName, m_strPortName, m_strDirectory, m_EJService.GetMaxMarkerFileSize());
-			bool fileExists = m_objMarkerFile.InitializeInstance();
-			m_strMarkerFilePath = m_objMarkerFile.GetFullPath();
-			
-			Hashtable tempTable = new Hashtable();
-			//Load existing markers into memory:
-			if (fileExists)
+			this.m_objMarkerFile=new MarkerFile(m_strLogicalName,m_strDeviceName,m_strPortName,
+				m_strDirectory,
+				m_EJService.GetMaxMarkerFileSize());
+			// True when the marker file is already on disk; false means it must be created.
+			bool bMarkerFilePresent=m_objMarkerFile.InitializeInstance();
+			this.m_strMarkerFilePath=m_objMarkerFile.GetFullPath();
+			Hashtable htLoadedMarkers=new Hashtable();
+			if (bMarkerFilePresent)
 			{
-				m_objMarkerFile.Open(m_strMarkerFilePath);
-				MarkerContentStruct markercontentstruct = null;
-				
-				// Reading starts just past the header; records are read until ReadContent returns
-				// null.
-				m_objMarkerFile.SetAbsolutePosition(m_objMarkerFile.GetHeaderSize());
-				m_objMarkerFile.GetFileSize();
-				while (true)
+				m_objMarkerFile.Open(this.m_strMarkerFilePath);
+				MarkerContentStruct objContentStruct=null;
+				// Reading starts past the text header, so only "name:log:position" entries reach
+				// ReadContent.
+				this.m_objMarkerFile.SetAbsolutePosition(this.m_objMarkerFile.GetHeaderSize());
+				this.m_objMarkerFile.GetFileSize();
+				while(true)
 				{
-					markercontentstruct = (MarkerContentStruct) m_objMarkerFile.ReadContent();
-					if (markercontentstruct == null)
-					{
+					// ReadContent returns null at the end of the file, which is the only way out
+					// of this loop.
+					objContentStruct=this.m_objMarkerFile.ReadContent();
+					if (objContentStruct==null) 
 						break;
-					}
-					// Hashtable.Add throws if the file holds the same marker name twice, and the
-					// load then fails before IsLoaded is set.
-					tempTable.Add(markercontentstruct.GetMarkerName(), markercontentstruct);
-					//Last struct that was written and stored in memory, assumes its last one in file:
-					m_lastContentStruct = markercontentstruct;
-				}
-			}
+					// A duplicate name in the file makes Add throw, so loading stops and IsLoaded
+					// stays false.
+					htLoadedMarkers.Add(objContentStruct.GetMarkerName(),objContentStruct);
+					this.m_lastContentStruct=objContentStruct;
+				}//eofor
+			}//if file is already present
 			else
 			{
-				try
+				try 
 				{
+					// If Create fails partway, the half-written file is removed so the next load
+					// does not see it as present.
 					m_objMarkerFile.Create(m_strMarkerFilePath);
 				}
-				catch (System.Exception)
+				catch (Exception) 
 				{
-					if (System.IO.File.Exists(m_strMarkerFilePath))
-					{
-						System.IO.File.Delete(m_strMarkerFilePath);
-					}
+					if (System.IO.File.Exists(m_strMarkerFilePath)) 
+							System.IO.File.Delete(m_strMarkerFilePath);
 					throw;
 				}
-			}
-
-			// The table is published only after a full read, so a failed load leaves the earlier
+			}// eof else
+			// The table is swapped in only after a full read, so a failed load leaves the previous
 			// table in place.
-			m_htAllMarkers = tempTable;
-			IsLoaded = true;
+			this.m_htAllMarkers=htLoadedMarkers;
+			IsLoaded=true;
 		}
-
-		
-		/// <summary>
-		/// Checks run before the write, so a marker that is rejected leaves the file and the table
-		/// unchanged.
-		/// </summary>
-		public virtual void AddMarkerContent(string markerString, int logNumber, long markerposition)
+        /// <summary>
+        /// Add the given marker text to all the existing markers in the memory
+        /// forst we add to the memory list and then append it to marker file
+        /// </summary>
+        /// <param name="markerString"></param>
+        /// <param name="logNumber"></param>
+        /// <param name="markerposition"></param>
+		public virtual void AddMarkerContent(String markerString,int logNumber,long markerposition)
 		{
-			//Check if this marker already exists:
-			if (m_htAllMarkers.ContainsKey(markerString))
-			{
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_12_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_MARKER_ALREADY_EXIST, "One of the Marker Strings already exists");
-			}
-			//Check for chronological order of entry:
-			if (m_lastContentStruct != null)
-			{
-				// Entries must not go backwards: a lower log number fails, and an equal log number
-				// with a lower position fails. Equal log number and equal position is allowed.
-				if (logNumber < m_lastContentStruct.GetLogNumber())
-				{
-					throw new EJException((int) jp.co.mivolix.upos.core.v1_12_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_INVALID_LOG_POS, "Illegal Log Number and/or position");
-				}
-					else if (logNumber == m_lastContentStruct.GetLogNumber() && markerposition < m_lastContentStruct.GetMarkerPosition())
-					{
-						throw new EJException((int) jp.co.mivolix.upos.core.v1_12_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_INVALID_LOG_POS, "Illegal Log Number and/or position");
-					}
-			}
+			// Uniqueness is checked before any write so that the file and the table stay in step.
+			if (this.m_htAllMarkers.ContainsKey(markerString)) 
+				throw new EJException(14,"One of the Marker Strings already exists");
 			
-			MarkerContentStruct contentStruct = new MarkerContentStruct();
-			contentStruct.SetMarkerName(markerString);
-			contentStruct.SetLogNumber(logNumber);
-			contentStruct.SetMarkerPosition(markerposition);
-
-			if (m_objMarkerFile == null)
+			if (this.m_lastContentStruct!=null)
 			{
-				throw new EJException(1, "File name not found");
+				// Markers must be in non-decreasing (log number, position) order; for example
+				// after (3, 500), (3, 400) and (2, 900) are refused but (3, 500) is accepted.
+				if (logNumber<this.m_lastContentStruct.GetLogNumber())
+					throw new EJException(23,"Illegal Log Number and/or position");
+				if (logNumber==this.m_lastContentStruct.GetLogNumber())
+				{
+					if (markerposition< this.m_lastContentStruct.GetMarkerPosition())
+						throw new EJException(23,"Illegal Log Number and/or position");
+				}
 			}
-			m_strMarkerFilePath = m_objMarkerFile.GetFullPath();
-			m_objMarkerFile.Open(m_strMarkerFilePath);
-			// New records are always appended at the end, which keeps file order equal to entry
-			// order.
-			m_objMarkerFile.SetAbsolutePosition(m_objMarkerFile.GetFileSize());
-			m_objMarkerFile.WriteContent(contentStruct);
-			// The in-memory table and the last marker change only after WriteContent returns
-			// without throwing.
-			m_htAllMarkers.Add(contentStruct.GetMarkerName(), contentStruct);
-			m_lastContentStruct = contentStruct;
+			MarkerContentStruct objMarkerContent=new MarkerContentStruct();
+			objMarkerContent.SetMarkerName(markerString);
+			objMarkerContent.SetLogNumber(logNumber);
+			objMarkerContent.SetMarkerPosition(markerposition);
+			if 	(this.m_objMarkerFile==null)//just a check - should never hit this line
+				throw new EJException(1,"File name not found");
+			this.m_strMarkerFilePath=m_objMarkerFile.GetFullPath();
+			this.m_objMarkerFile.Open(this.m_strMarkerFilePath);
+			// Seeks to the end so the new entry is appended and existing entries are kept.
+			this.m_objMarkerFile.SetAbsolutePosition(this.m_objMarkerFile.GetFileSize());
+			this.m_objMarkerFile.WriteContent(objMarkerContent);
+			// The table is updated only after WriteContent returns, so a failed write adds nothing
+			// in memory.
+			this.m_htAllMarkers.Add(objMarkerContent.GetMarkerName(),objMarkerContent);
+			this.m_lastContentStruct=objMarkerContent;
 		}
-		
-		public virtual bool CheckMarkerOrder(string Marker1, string Marker2)
+        /// <summary>
+        /// Check if the order of the two markers are correct
+        /// </summary>
+        /// <param name="Marker1"></param>
+        /// <param name="Marker2"></param>
+        /// <returns></returns>
+		public virtual bool CheckMarkerOrder(String Marker1,String Marker2)
 		{
-			//Return false if either Marker is empty string, signals to play from the beggining or to the end respectively:
-			if ((Marker1 == "") || (Marker2 == ""))
+			// An empty name yields false and not an exception; null is not handled here and throws
+			// at Equals.
+			if (Marker1=="" || Marker2=="") 
+						return false;
+			if (Marker1.Equals(Marker2)) 
+				throw new EJException(10,"The two markers have identical text");
+			
+			// Both names are expected to exist already, for example from CheckMarker with
+			// ExistingMarker true; otherwise the lookup is null and the next line throws.
+			MarkerContentStruct objFirstStruct=(MarkerContentStruct)this.m_htAllMarkers[Marker1];
+			MarkerContentStruct objSecondStruct=(MarkerContentStruct)this.m_htAllMarkers[Marker2];
+			if (objSecondStruct.GetLogNumber()<objFirstStruct.GetLogNumber())
+				throw new EJException(10,"File Markers are not in the correct order");
+			if (objSecondStruct.GetLogNumber()==objFirstStruct.GetLogNumber())
 			{
-				return false;
-			}
-			
-			if (Marker1.Equals(Marker2))
-			{
-				throw new EJException(10, "The two markers have identical text");
-			}
-			
-			// Both markers are expected to be present already; a missing name yields null and the
-			// call below fails.
-			MarkerContentStruct contentStruct1 = (MarkerContentStruct) m_htAllMarkers[Marker1];
-			MarkerContentStruct contentStruct2 = (MarkerContentStruct) m_htAllMarkers[Marker2];
-			
-			#region checking the chronological order
-			
-			if (contentStruct2.GetLogNumber() < contentStruct1.GetLogNumber())
-			{
-				throw new EJException(10, "File Markers are not in the correct order");
-			}
-			else if (contentStruct2.GetLogNumber() == contentStruct1.GetLogNumber() && contentStruct2.GetMarkerPosition() < contentStruct1.GetMarkerPosition())
-				{
-					throw new EJException(10, "File Markers are not in the correct order");
-				}
-				else if (contentStruct2.GetLogNumber() == contentStruct1.GetLogNumber() && contentStruct2.GetMarkerPosition() == contentStruct1.GetMarkerPosition())
-				{
-					// True only when both markers point at the same log number and position;
-					// markers in proper order return false.
+				// Returns true only when both markers point to the same log and position; a
+				// correct strict order returns false.
+				if (objSecondStruct.GetMarkerPosition()<objFirstStruct.GetMarkerPosition())
+					throw new EJException(10,"File Markers are not in the correct order");
+				else if(objSecondStruct.GetMarkerPosition()==objFirstStruct.GetMarkerPosition())
 					return true;
-				}
+			}
 			return false;
-
-			#endregion
 		}
-		
-		public virtual void CheckMarker(string Marker, bool ExistingMarker)
+        /// <summary>
+        /// Checks to see if the marker string is a valid one
+        /// </summary>
+        /// <param name="Marker"></param>
+		public virtual void CheckMarker(String Marker,bool ExistingMarker)
 		{
-			if (Marker == null || Marker == "")
-			{
-				throw new EJException(15, "One of the Markers contains empty string");
-			}
+			if (Marker==null || Marker=="") 
+				throw new EJException(15,"One of the Markers contains empty string");
+			// Names are limited to 512 characters.
 			if (Marker.Length > 512)
+				throw new EJException(12,"Illegal length of the characters are used");
+			System.Text.RegularExpressions.Regex objRegex=new System.Text.RegularExpressions.Regex(
+				"[" + "\x0000-\x001F" + "\x003A" + "\x007F" + "]");
+			if (objRegex.Match(Marker).Length > 0) 
+				throw new EJException(11,"Illegal characters are used for Marker");
+			if (ExistingMarker && !this.m_htAllMarkers.ContainsKey(Marker))
+				throw new EJException(13,"One of the Marker Strings does not exist");
+			if (!ExistingMarker && this.m_htAllMarkers.ContainsKey(Marker)) 
+				throw new EJException(14,"One of the Marker Strings already exists");
+			if (ExistingMarker)//further check if the log file where the marker points to is present or not
 			{
-				//Marker too long:
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_12_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_INVALID_LENGTH, "Illegal length of the characters are used");
-			}
-			// Rejects control characters U+0000 to U+001F, U+007F and the colon.
-			Regex regex = new Regex("[\u0000-\u001F:\u007F]");
-			Match match = regex.Match(Marker);
-			if (match.Length > 0)
-			{
-				//Illegal Characters:
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_12_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_ILLEGAL_CHARACTER, "Illegal characters are used for Marker");
-			}
-			if (ExistingMarker && (!m_htAllMarkers.ContainsKey(Marker)))
-			{
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_12_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_MARKER_DOES_NOT_EXIST, "One of the Marker Strings does not exist");
-			}
-			if ((!ExistingMarker) && m_htAllMarkers.ContainsKey(Marker))
-			{
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_12_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_MARKER_ALREADY_EXIST, "One of the Marker Strings already exists");
-			}
-			
-			if (ExistingMarker)
-			{
-				//Get the file name which contains this marker based upon where this marker is supposed to be found:
-				MarkerContentStruct contentstruct = (MarkerContentStruct) m_htAllMarkers[Marker];
-				// The EJ file name follows the pattern directory + device_logical_N.ejl; for
-				// example, log 7 gives "...\Dev_Log_7.ejl".
-				string basicEJName = m_strDirectory + m_strDeviceName + "_" + m_strLogicalName + "_";
-				if (!File.Exists(basicEJName + contentstruct.GetLogNumber().ToString() + ".ejl"))
-				{
-					//Actual EJ file does not exist
-					throw new EJException(16, "File name not found");
-				}
+				MarkerContentStruct objStruct=(MarkerContentStruct)this.m_htAllMarkers[Marker];
+				// Log file path is <dir><device>_<logical>_<logNumber>.ejl, for example
+				// "C:\ej\Dev_Log_3.ejl" for log 3.
+				if (!System.IO.File.Exists(m_strDirectory + this.m_strDeviceName +"_" + this.m_strLogicalName + "_" +
+					objStruct.GetLogNumber() + ".ejl")) 
+					throw new EJException(16,"File name not found");
 			}
 		}
-		
-		/// <summary>
-		/// Returns normally only when both the .ejm file and the .ejl file for the log number
-		/// exist; otherwise code 16 is thrown.
-		/// </summary>
-		public virtual void FileExists(int logNumber)
+        /// <summary>
+        /// Checks if the binary file with the given log number exists or not
+        /// </summary>
+        /// <param name="logNumber"></param>
+        public virtual void FileExists(int logNumber)
+        {
+            // Needs both the .ejm file and the .ejl file for the log number; either one missing
+            // throws error 16.
+            String fileName=this.m_strDirectory + this.m_strDeviceName + "_" + this.m_strLogicalName;
+            if (!System.IO.File.Exists(fileName + ".ejm") || !System.IO.File.Exists(fileName + "_" +
+                logNumber + ".ejl")) 
+                throw new EJException(16,"File name not found");
+        }
+        /// <summary>
+        /// Gets the struct of the marker whose text is given as a parameter
+        /// This call does nothing but calls the checkmarker with a paramecter
+        /// of existingmarker set to true
+        /// </summary>
+        /// <param name="markerText"></param>
+        /// <returns></returns>
+		public virtual MarkerContentStruct GetMarkerContentStruct(String markerText)
 		{
-			//Get the file name which contains this marker based upon where this marker is supposed to be found:
-			string basicEJName = m_strDirectory + m_strDeviceName + "_" + m_strLogicalName;
-			//Check if master marker file exists:
-			if (File.Exists(basicEJName + ".ejm"))
-			{
-				//Check if individual transaction files exist:
-				if (File.Exists(basicEJName + "_" + logNumber + ".ejl"))
-				{
-					//Everything exists, no need to throw exceptions
-					return ;
-				}
-			}
-			
-			//Cannot open file as something is missing:
-			throw new EJException(16, "File name not found");
+			// Null gives null with no exception; an empty or unknown name throws through
+			// CheckMarker.
+			if  (markerText == null)	return null;
+			CheckMarker(markerText,true);
+			return (MarkerContentStruct)this.m_htAllMarkers[markerText];
 		}
-		
-		/// <summary>
-		/// Get MarkerContentStruct of the specified marker text
-		/// </summary>
-		/// <param name="markerText">The marker text</param>
-		/// <returns>The MarkerContentStruct</returns>
-		public virtual MarkerContentStruct GetMarkerContentStruct(string markerText)
-		{
-			// A null name returns null, while an empty name throws in CheckMarker.
-			if (markerText == null)
-			{
-				return null;
-			}
-			
-			//Check if marker exists:
-			CheckMarker(markerText, true);
-			
-			return (MarkerContentStruct) m_htAllMarkers[markerText];
-		}
-		
-		
-		/// <summary>
-		/// This function resets the marker file instance.
-		/// </summary>
-		protected virtual void Reset()
-		{
-			// Only closes the file; the reference is kept so AddMarkerContent can reopen it.
-			if (m_objMarkerFile != null)
-			{
-				m_objMarkerFile.Close();
-			}
-		}
-		
-		public virtual void CloseCurrentFile()
-		{
-			Reset();
-		}
+        /// <summary>
+        /// Closes the current marker file.
+        /// </summary>
+        protected virtual void Reset()
+        {
+            if (this.m_objMarkerFile!=null) this.m_objMarkerFile.Close();
+        }
+        /// <summary>
+        /// closes the "marker file" for access from another process
+        /// </summary>
+        public virtual void CloseCurrentFile()
+        {
+            this.Reset();
+        }
 	}
 }

@@ -1,178 +1,123 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/io/TransactionDataQueue.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/io/TransactionDataQueue.cs).
 using System;
 using System.Collections;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io
 {
-    
-    /// <summary>
-    /// The class that manage transaction data queue </summary>
-	public class TransactionDataQueue
+	/// <summary>
+	/// The inputoutputprinter keeps transaction data to be written in a background thread environment
+	/// The scenario includes locking the represented queue with the required exclusion mechanisms to
+	/// Make sure that the request is not lost.
+	/// </summary>
+	public class TransactionDataQueue 
 	{
-
-        /// <summary>
-        /// The queue</summary>
-		protected Queue m_Queue;//Buffer
-		
 		/// <summary>
-        /// The lock target object for the queue</summary>
-		protected object m_SyncRoot;
-		
-		/// <summary>
-        /// The object of EJ service</summary>
-		protected AccessToEJService m_EJService;
-		
-		/// <summary>
-        /// The flag to indicate if the queue is stored</summary>
-		protected bool m_bStorageEnabled;
-		
-		/// <summary>
-		/// Constructs a new TransactionDataQueue object with specified 
-		/// parameter.
+		/// All access goes through m_SyncRoot so producers and the writer thread see a consistent
+		/// queue.
 		/// </summary>
-		/// <param name="EJService">The object of <code>AccessToEJService</code> 
-		/// class which is used to control access to EJ and for getting
-		/// various properties from the EJService.</param>
+		protected Queue		m_Queue;
+		protected object	m_SyncRoot;
+		protected AccessToEJService m_EJService;
+		protected bool m_bStorageEnabled;
+	
+		/// <summary>
+		/// Construct a queue for storing transactions data.
+		/// Also get a hold of the EJ instance so that the dispatch request to start the thread
+		/// could be easily made
+		/// </summary>
 		public TransactionDataQueue(AccessToEJService EJService)
 		{
-			// A fresh queue per instance; every access below goes through its SyncRoot so that
-			// Offer, Poll and Clear from different threads do not interleave.
-			m_Queue = new Queue();
-			// Callers that get this object from GetSyncRoot lock the same monitor as this class.
-			m_SyncRoot = m_Queue.SyncRoot;
-			m_EJService = EJService;
+            this.m_Queue = new Queue();
+			// Exposes the queue's own SyncRoot so callers of GetSyncRoot can lock across several
+			// calls.
+			this.m_SyncRoot = this.m_Queue.SyncRoot;
+			this.m_EJService=EJService;
 		}
-		
-		/// <summary>
-		/// Sets the storage flag.
-		/// </summary>
-		/// <param name="value">
-        /// if <code>true</code>,  when a new set of data is passed to the service object, 
-		/// it will be written to EJ;<BR/> if <code>false</code>,  when a new
-		/// set of data is passed, it will not be written to EJ .</param>
-		public void  SetStorageEnable(bool value)
-		{
-			m_bStorageEnabled = value;
-		}
-		
-		/// <summary>
-		/// Offers the given OutputToEJStruct object to the data queue.
-		/// </summary>
-		/// <param name="toEJstruct">The object of <code>OutputToEJStruct</code> 
-		/// class which contains the data to be written to the EJ 
-		/// file.</param>
-		public virtual void  Offer(OutputToEJStruct toEJstruct)
-		{
-			lock (m_SyncRoot)
-			{
-				// With storage disabled the data is dropped, not kept for later, and a later
-				// enable does not recover it.
-				if (!m_bStorageEnabled)
-				{
-					return ;
-				}
 
-                // The writer is started only on the move from empty to non-empty; a queue that
-                // already holds items already has one scheduled.
-                if (m_Queue.Count == 0)
+        /// <summary>
+        /// Not locked; Offer reads the flag inside the lock and drops data while it is false.
+        /// </summary>
+        public void SetStorageEnable(bool value)
+        {
+            this.m_bStorageEnabled = value;
+        }
+       
+        /// <summary>
+		/// Offers a new data to be enqueued for later writing to the file
+		/// If the Queue is empty then the m_EJService.SetBinaryWriteRunnerToQueue();
+		/// method is called which would set the writerrunner in the queue and start processing
+		/// </summary>
+		/// <param name="toEJstruct"></param>
+		public virtual void Offer(OutputToEJStruct toEJstruct)
+		{
+			lock(m_SyncRoot) 
+			{
+                // While storage is disabled, offered data is dropped without any notice.
+                if (!m_bStorageEnabled) return;
+                // The writer is started only on the empty-to-non-empty change, so one runner
+                // serves a batch; this test and the enqueue sit in one lock.
+                if (this.m_Queue.Count==0)
                 {
-					m_EJService.SetBinaryWriteRunnerToQueue();
-				}
-				// The item is added after the writer is scheduled, and both happen under the lock,
-				// so the writer cannot see the queue as empty while it is being filled.
-				m_Queue.Enqueue(toEJstruct);
+                    m_EJService.SetBinaryWriteRunnerToQueue();
+                }
+				this.m_Queue.Enqueue(toEJstruct);
 			}
 		}
-		
+
 		/// <summary>
-		/// Returns the OutputToEJStruct of the data queue without removing it.
+		/// Peeks the queue. This operation is safe,since the transactiondata queue is exclusively locked
+		/// Shouldnt be used by clients
 		/// </summary>
-		/// <returns>The object which contains the data to be written to the EJ 
-		/// file. </returns>
+		/// <returns></returns>
 		public virtual OutputToEJStruct Peek()
 		{
-			OutputToEJStruct ret_Renamed;
-			lock (m_SyncRoot)
+			lock(m_SyncRoot) 
 			{
-				object tempObject;
-				// Returns null on an empty queue, where Queue.Peek would throw.
-				if (m_Queue.Count > 0)
-				{
-					tempObject = m_Queue.Peek();
-				}
-				else
-				{
-					tempObject = null;
-				}
-				ret_Renamed = (OutputToEJStruct) tempObject;
+				return (this.m_Queue.Count>0?(OutputToEJStruct)this.m_Queue.Peek():null);
 			}
-			
-			return ret_Renamed;
 		}
-		
-		/// <summary>
-		/// Gets the OutputToEJStruct of the data queue by removing it.
+        
+        /// <summary>
+        /// Polls the queue. 
+        /// </summary>
+        /// <returns></returns>
+        public virtual OutputToEJStruct Poll()
+        {
+            lock (m_SyncRoot)
+            {
+                // Returns null when the queue is empty instead of throwing, as Queue.Dequeue
+                // would.
+                return (this.m_Queue.Count > 0 ? (OutputToEJStruct)this.m_Queue.Dequeue() : null);
+            }
+        }
+        
+        /// <summary>
+		/// Returns the lock representing the synchronized Queue
 		/// </summary>
-		/// <returns>The object which contains the data to be written to the EJ 
-		/// file. </returns>
-		public virtual OutputToEJStruct Poll()
+		/// <returns></returns>
+		public virtual Object GetSyncRoot()
 		{
-			OutputToEJStruct ret_Renamed;
-			lock (m_SyncRoot)
-			{
-				object tempObject;
-				// Returns null on an empty queue, where Dequeue would throw; a null item that was
-				// offered reads the same as an empty queue.
-				if (m_Queue.Count > 0)
-				{
-					tempObject = m_Queue.Dequeue();
-				}
-				else
-				{
-					tempObject = null;
-				}
-				ret_Renamed = (OutputToEJStruct) tempObject;
-			}
-			
-			return ret_Renamed;
+			return this.m_SyncRoot;
 		}
-		
 		/// <summary>
-		/// Lets callers hold the queue lock across several calls, such as a Peek followed by a
-		/// Poll.
+		/// Returns the number of items in the queue
 		/// </summary>
-		public virtual object GetSyncRoot()
-		{
-			return m_SyncRoot;
-		}
-		
-		/// <summary>
-		/// Gets the size of the data queue, that is, the amount of OutputToEJStruct 
-		/// objects within the queue awaiting being written to the EJ 
-		/// file.
-		/// </summary>
-		/// <returns> The size of the data queue. </returns>
+		/// <returns></returns>
 		public virtual int GetCount()
 		{
-			int ret_Renamed;
-			lock (m_SyncRoot)
+			lock(this.m_SyncRoot)
 			{
-				// The count can change as soon as the lock is released, so treat it only as a
-				// snapshot.
-				ret_Renamed = m_Queue.Count;
+				return this.m_Queue.Count;
 			}
-			
-			return ret_Renamed;
 		}
-		
 		/// <summary>
-		/// Clears the data queue.
+		/// Clear all the objects from the queue
 		/// </summary>
-		public virtual void  Clear()
+		public virtual void Clear()
 		{
-			lock (m_SyncRoot)
+			lock (this.m_SyncRoot)
 			{
-				m_Queue.Clear();
+				this.m_Queue.Clear();
 			}
 		}
 	}

@@ -1,36 +1,25 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/barcode/BarcodeOutputStruct.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/barcode/BarcodeOutputStruct.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 {
-	/// <summary>
-	/// 
-	/// <P>Title:BarcodeOutputStruct</P> 
-	/// 
-	/// </summary>
-	public class BarcodeOutputStruct
-	{
-		//-----------------------
-		//	字 段
-		//-----------------------
-		public int iBarcodeModuleSize ;
-		/// <summary>
-		/// Width and height of the computed barcode.
-		/// </summary>
-		public int iBarcodeSizeX ;
-		public int iBarcodeSizeY ;
-		
-		//-----------------------
-		//	コンストラクタ
-		//-----------------------
-		/// <summary>
-		/// コンストラクタ
-		/// </summary>
-		public BarcodeOutputStruct()
-		{
-			// All sizes start at zero until a barcode size is computed, so zero means not yet
-			// computed.
-			iBarcodeModuleSize = 0 ;
-			iBarcodeSizeX = 0 ;
-			iBarcodeSizeY = 0 ;
-		}
-	}
+    /// <summary> Bar Code Output Information CLASS
+    /// 
+    /// </summary>
+    public class BarcodeOutputStruct
+    {
+        public int iBarcodeModuleSize;
+        public int iBarcodeSizeX;
+        public int iBarcodeSizeY;
+
+        /// <summary> Constructor.
+        /// 
+        /// </summary>
+        public BarcodeOutputStruct()
+        {
+            // All sizes start at 0, so a zero value means the size has not been filled in yet.
+            iBarcodeModuleSize = 0;
+            iBarcodeSizeX = 0;
+            iBarcodeSizeY = 0;
+            return;
+        }
+    }
 }

@@ -1,7 +1,11 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/cmd/CmdInterfaces.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/cmd/BaseTransactionPrint.cs).
+
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {
+    /// <summary>
+    /// トランザクション印字
+    /// </summary>
     public interface BaseTransactionPrint
     {
         /// <summary>

@@ -1,326 +1,155 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/cmd/CommonCharacterCode.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/cmd/CommonCharacterCode.cs).
 using System;
-using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-using jp.co.mivolix.uposcommon;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {
 	/// <summary>
-	/// 文字コードに関する共通クラス
+	/// Each command string is held as a setting, and an empty setting makes the matching Get method
+	/// return no bytes.
 	/// </summary>
 	public class CommonCharacterCode
 	{
-		/// <summary>
-		/// 文字コードなどのデータ
-		/// </summary>
-		protected String m_strCodePage = "";
-
-		/// <summary>
-		/// 国際文字のデータ
-		/// </summary>
-		protected String m_strInternationalChar = "";
-
-
-		/// <summary>
-		/// コンストラクタ
-		/// </summary>
+		protected string m_strCodePage = "";
+		protected string m_strInternationalChar = "";
 		public CommonCharacterCode()
 		{
 		}
-
-
 		/// <summary>
-		/// 文字コード系のコマンドを所得する。
+		/// Accepts only an empty string or ESC t. Null counts as empty, and any other value throws
+		/// IllegalParameterException.
 		/// </summary>
-		/// <param name="strNewCommand"></param>
-		public virtual void SetCommandCodepage(String strNewCommand)
+		public virtual void  SetCommandCodepage(string strNewCommand)
 		{
-			// Only an empty string or ESC t is accepted, and null counts as empty. Anything else
-			// clears the stored value and then throws.
 			if (strNewCommand == null)
 			{
 				strNewCommand = "";
 			}
+			// The setting is cleared first, so a rejected value leaves it empty and later Get
+			// calls return nothing.
 			m_strCodePage = "";
-			if (strNewCommand.Equals("") ||
-				strNewCommand.Equals("\u001Bt"))
+			if (strNewCommand.Equals("") || strNewCommand.Equals("\u001Bt"))
 			{
 				m_strCodePage = strNewCommand;
-				return;
+				return ;
 			}
-
-			throw new IllegalParameterException(
-				-1,
-				"Illegal value was set in setCommandCodepage.");
+			else
+			{
+				throw new jp.co.mivolix.uposcommon.IllegalParameterException(-1, "Illegal value was set in setCommandCodepage.");
+			}
 		}
-
-
 		/// <summary>
-		/// 文字コードに関するコードを所得する。
+		/// Returns an empty array unless SetCommandCodepage stored ESC t. The output is ESC t, the
+		/// table number, the international-set command, and the double-byte command when bKanjiFont
+		/// is set, in that order.
 		/// </summary>
-		/// <param name="iCodepage">文字コード</param>
-		/// <param name="bKanjiFont">漢字フォントであるか否か</param>
-		/// <param name="bInternationalCharSet">国際文字コードなどのコマンドを使用するか否か</param>
-		/// <returns>文字コードに関するコマンド</returns>
 		public virtual byte[] GetCommandCodepage(int iCodepage, bool bKanjiFont, bool bInternationalCharSet)
 		{
-			byte[] just_return = new byte[0];
-			ByteArray byteArray = new ByteArray();
-
-			// If ESC t is not configured, this always returns an empty array.
+			byte[] bytesCommand = new byte[0];
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray byteData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			if (m_strCodePage.Equals("\u001Bt"))
 			{
-				byte n = 0x00;
-				int iInternational = 0;
-				int iKanjiCommand = 0;
-				String strKanjiCommand = "";
-				String strCommand1 = "\u001CC\0\u001C.";
-				String strCommand2 = "\u001CC\u0001";
-				String strCommand3 = "\u001C&";
-
-
-				// 漢字未設定の場合には常にtを送る
+				byte iTableNo = 0;
+				int iInternationalCharNo = 0;
+				int iWIZARDCharNo = 0;
+				string strKanjiCmnd = "";
+				string selectKanjiCmndAsStgTP = "\u001CC\0\u001C.";
+				string selectKanjiCmndAsStgEUC = "\u001CC\u0001";
+				string selectHanziCmndAsStg = "\u001C&";
 				switch (iCodepage)
 				{
-					// Each case sets the ESC t table number, the default national set, the set
-					// used when national sets are requested, and which kanji command to send.
-					case 254:
-						n = 254;
-						iInternational = 0;
-						iKanjiCommand = 0;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand1;
-						}
-						break;
-
-					case 255:
-						n = 255;
-						iInternational = 0;
-						iKanjiCommand = 0;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand1;
-						}
-						break;
-
-					case 437:
-					case 998:
-						n = 0;
-						iInternational = 0;
-						iKanjiCommand = 0;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand1;
-						}
-						break;
-
-					case 932:
-						n = 1;
-						iInternational = 8;
-						iKanjiCommand = 8;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand2;
-						}
-						break;
-
-					case 949:
-						n = 0;
-						iInternational = 0;
-						iKanjiCommand = 13;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand3;
-						}
-						break;
-
-					case 936:
-					case 18030:
-						n = 0;
-						iInternational = 0;
-						iKanjiCommand = 15;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand3;
-						}
-						break;
-
-					case 950:
-						n = 0;
-						iInternational = 0;
-						iKanjiCommand = 0;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand3;
-						}
-						break;
-
-					case 999:
-					case 1252:
-						n = 16;
-						iInternational = 0;
-						iKanjiCommand = 0;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand1;
-						}
-						break;
-
-					case 850:
-						n = 2;
-						iInternational = 0;
-						iKanjiCommand = 0;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand1;
-						}
-						break;
-
-					case 858:
-						n = 19;
-						iInternational = 0;
-						iKanjiCommand = 0;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand1;
-						}
-						break;
-
-					case 852:
-						n = 18;
-						iInternational = 0;
-						iKanjiCommand = 0;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand1;
-						}
-						break;
-
-					case 860:
-						n = 3;
-						iInternational = 0;
-						iKanjiCommand = 0;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand1;
-						}
-						break;
-
-					case 863:
-						n = 4;
-						iInternational = 0;
-						iKanjiCommand = 1;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand1;
-						}
-						break;
-
-					case 865:
-						n = 5;
-						iInternational = 0;
-						iKanjiCommand = 9;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand1;
-						}
-						break;
-
-					case 866:
-						n = 17;
-						iInternational = 0;
-						iKanjiCommand = 0;
-						if (bKanjiFont)
-						{
-							strKanjiCommand = strCommand1;
-						}
-						break;
-
-					// 874 sends ESC t 0 with national set 0 and no kanji command. Any code page
-					// not listed returns nothing.
-					case 874:
-						break;
-
-					default:
-						return just_return;
+					
+					case 254:  iTableNo = 254;  iInternationalCharNo = 0;  iWIZARDCharNo = 0;  if (bKanjiFont) strKanjiCmnd = selectKanjiCmndAsStgTP;  break;
+					
+					case 255:  iTableNo = 255;  iInternationalCharNo = 0;  iWIZARDCharNo = 0;  if (bKanjiFont) strKanjiCmnd = selectKanjiCmndAsStgTP;  break;
+					
+					case 437:  case 998:  iTableNo = 0;  iInternationalCharNo = 0;  iWIZARDCharNo = 0;  if (bKanjiFont) strKanjiCmnd = selectKanjiCmndAsStgTP;  break;
+					
+					case 932:  iTableNo = 1;  iInternationalCharNo = 8;  iWIZARDCharNo = 8;  if (bKanjiFont) strKanjiCmnd = selectKanjiCmndAsStgEUC;  break;
+					
+					case 949:  iTableNo = 0;  iInternationalCharNo = 0;  iWIZARDCharNo = 13;  if (bKanjiFont) strKanjiCmnd = selectHanziCmndAsStg;  break;
+					
+					case 936:  case 18030:  iTableNo = 0;  iInternationalCharNo = 0;  iWIZARDCharNo = 15;  if (bKanjiFont) strKanjiCmnd = selectHanziCmndAsStg;  break;
+					
+					case 950:  iTableNo = 0;  iInternationalCharNo = 0;  iWIZARDCharNo = 0;  if (bKanjiFont) strKanjiCmnd = selectHanziCmndAsStg;  break;
+					
+					case 850:  iTableNo = 2;  iInternationalCharNo = 0;  iWIZARDCharNo = 0;  if (bKanjiFont) strKanjiCmnd = selectKanjiCmndAsStgTP;  break;
+					
+					case 858:  iTableNo = 19;  iInternationalCharNo = 0;  iWIZARDCharNo = 0;  if (bKanjiFont) strKanjiCmnd = selectKanjiCmndAsStgTP;  break;
+					
+					case 860:  iTableNo = 3;  iInternationalCharNo = 0;  iWIZARDCharNo = 0;  if (bKanjiFont) strKanjiCmnd = selectKanjiCmndAsStgTP;  break;
+					
+					case 863:  iTableNo = 4;  iInternationalCharNo = 0;  iWIZARDCharNo = 1;  if (bKanjiFont) strKanjiCmnd = selectKanjiCmndAsStgTP;  break;
+					
+					case 865:  iTableNo = 5;  iInternationalCharNo = 0;  iWIZARDCharNo = 9;  if (bKanjiFont) strKanjiCmnd = selectKanjiCmndAsStgTP;  break;
+					
+					case 999:  case 1252:  iTableNo = 16;  iInternationalCharNo = 0;  iWIZARDCharNo = 0;  if (bKanjiFont) strKanjiCmnd = selectKanjiCmndAsStgTP;  break;
+					
+					case 866:  iTableNo = 17;  iInternationalCharNo = 0;  iWIZARDCharNo = 0;  if (bKanjiFont) strKanjiCmnd = selectKanjiCmndAsStgTP;  break;
+					
+					case 852:  iTableNo = 18;  iInternationalCharNo = 0;  iWIZARDCharNo = 0;  if (bKanjiFont) strKanjiCmnd = selectKanjiCmndAsStgTP;  break;
+					
+					// Code page 874 leaves every value at its default, so it still emits ESC t
+					// with table 0, the international command with 0, and no double-byte command
+					// even when bKanjiFont is set.
+					case 874:  break;
+					
+					// An unsupported code page returns the empty array without writing anything.
+					default: 
+						return bytesCommand;
+					
 				}
-
-				// 何を送信しているのか．
-				// (1)codepageに関するコマンド(固定)
-				// (2)文字コード
-				// (3)指定されれば国際文字コード
-				// (4)指定されれば漢字コード
-
-				String strCommand = "\u001Bt";
-
-				byteArray.Append(strCommand);
-				byteArray.Append(n);
-
-				// When national sets are requested, the kanji-side value replaces the default. For
-				// example, 932 sends 8 either way and 949 switches from 0 to 13.
+				string strCommand = "\u001Bt";
+				byteData.Append(strCommand);
+				byteData.Append(iTableNo);
 				if (bInternationalCharSet)
 				{
-					iInternational = iKanjiCommand;
+					// When a national set is requested, the second mapping replaces the first. For
+					// 932 both are 8, so the flag makes no difference there.
+					iInternationalCharNo = iWIZARDCharNo;
 				}
-				// This adds bytes only if ESC R was configured through
-				// SetCommandInternationalChar.
-				byteArray.Append(GetCommandInternationalChar(iInternational));
-
+				// Sends an international-set command even when none was requested: with number 0
+				// in the default branch, or the mapped number from the switch otherwise. It yields
+				// no bytes unless SetCommandInternationalChar stored ESC R.
+				byteData.Append(GetCommandInternationalChar(iInternationalCharNo));
 				if (bKanjiFont)
 				{
-					byteArray.Append(strKanjiCommand);
+					byteData.Append(strKanjiCmnd);
 				}
-
-				just_return = byteArray.GetBytes();
+				bytesCommand = byteData.GetBytes();
 			}
-			return just_return;
+			return bytesCommand;
 		}
-
-
 		/// <summary>
-		/// 国際文字コードなどの所得処理
+		/// Accepts only an empty string or ESC R. Null counts as empty, and any other value throws.
 		/// </summary>
-		/// <param name="strNewCommand">国際文字コード</param>
-		public virtual void SetCommandInternationalChar(String strNewCommand)
+		public virtual void  SetCommandInternationalChar(string strNewCommand)
 		{
-			// Only an empty string or ESC R is accepted, and null counts as empty. Anything else
-			// clears the stored value and then throws.
 			if (strNewCommand == null)
 			{
 				strNewCommand = "";
 			}
 			m_strInternationalChar = "";
-			if (strNewCommand.Equals("") ||
-				strNewCommand.Equals("\u001BR"))
+			if (strNewCommand.Equals("") || strNewCommand.Equals("\u001BR"))
 			{
 				m_strInternationalChar = strNewCommand;
-				return;
+				return ;
 			}
-
-			throw new IllegalParameterException(
-				-1,
-				"Illegal value was set in setCommandCutter.");
+			else
+			{
+				throw new jp.co.mivolix.uposcommon.IllegalParameterException(-1, "Illegal value was set in setCommandCutter.");
+			}
 		}
-
-
-		/// <summary>
-		/// 国際文字コードなどのコマンドを所得する処理
-		/// </summary>
-		/// <param name="iCountryCode">国際文字コード</param>
-		/// <returns>国際文字コードなどのコマンド</returns>
 		public virtual byte[] GetCommandInternationalChar(int iCountryCode)
 		{
-			byte[] just_return = new byte[0];
-			ByteArray byteArray = new ByteArray();
-
+			byte[] bytesCommand = new byte[0];
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray byteData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			if (m_strInternationalChar.Equals("\u001BR"))
 			{
-				byteArray.Append(m_strInternationalChar);
-				byteArray.Append(iCountryCode);
-				just_return = byteArray.GetBytes();
+				byteData.Append(m_strInternationalChar);
+				byteData.Append(iCountryCode);
+				bytesCommand = byteData.GetBytes();
 			}
-			return just_return;
+			return bytesCommand;
 		}
 	}
 }

@@ -1,731 +1,751 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/cmd/CommonPageModeManager.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/cmd/CommonPageModeManager.cs).
+using System;
+using System.Collections;
+using System.Drawing;
+
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
+using jp.co.mivolix.upos.core.v1_12_0002.stat;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
+
+using jp.co.mivolix.uposcommon;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {
-	using System;
-	using System.Collections;
-	using System.Drawing;
-	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-	using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
-	using jp.co.mivolix.upos.core.v1_12_0002.stat;
-	using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
-	using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
-	using jp.co.mivolix.uposcommon;
-
-	/// <summary>
-	/// ページモード管理クラス
-	/// </summary>
+	//--------------------------------------------------------------------
+	// コマンド生成関連処理を行う管理者クラスの基底クラス
+	// <BR>機能: コマンド生成関連処理を行うクラスの実装用基底クラス</P>
+	//--------------------------------------------------------------------
 	public class CommonPageModeManager : BasePageMode
 	{
-		/// <summary>
-		/// デバイス性能情報オブジェクト
-		/// </summary>
-		protected DeviceCapabilityStruct m_objDeviceCapabilityStruct	= null;
-		/// <summary>
-		/// コマンド作成クラスのインターフェイスオブジェクト
-		/// </summary>
-		protected BaseCommandCreator		m_objCommandCreator		= null;
-		/// <summary>
-		/// ビットマップ設定クラスのインターフェイスオブジェクト
-		/// </summary>
-		protected BaseSetBitmap				m_objSetBitmap			= null;
-		/// <summary>
-		/// プリンタサービス
-		/// </summary>
-		protected CommonPrinterService		m_objCommonPrinterService = null;
-		/// <summary>
-		/// 統計情報クラスのオブジェクト
-		/// </summary>
-		protected StatisticsPrintStruct		m_objPrintStruct		= null;
-		/// <summary>
-		/// ページモード開始時プリンタ設定
-		/// </summary>
-		protected BasePrinterSetting		m_objStartPrinterSetting= null;
-		/// <summary>
-		/// ページモード終了時プリンタ設定
-		/// </summary>
-		protected BasePrinterSetting		m_objEndPrinterSetting	= null;
-		/// <summary>
-		/// ページモード印字済みプリンタ設定
-		/// </summary>
-		protected BasePrinterSetting		m_objCurrentPrinterSetting	= null;
-		/// <summary>
-		/// ページモードフラグ
-		/// </summary>
-		protected bool						m_bPageMode				= false;
-		/// <summary>
-		///　印刷対象のステーション
-		/// </summary>
-		protected int						m_iTargetStationIndex	= 0;
-		/// <summary>
-		/// ページモードプリントエリアテーブル
-		/// </summary>
-		protected Hashtable					m_objPrintAreaTable		= null;
-		/// <summary>
-		/// ページモード方向性設定
-		/// </summary>
-		protected int						m_iPageModeDescriptor	= 0;
-		/// <summary>
-		/// ページモード印字密度
-		/// </summary>
-		protected int						m_iPageModeDensity		= 0;
-		/// <summary>
-		/// 最大ページモード印字領域
-		/// </summary>
-		protected Size						m_objMaxPageModeSize	= new Size(0,0);
-		/// <summary>
-		/// コマンドのバッファ
-		/// </summary>
-		protected ByteArray					m_objCommandBuffer		= new ByteArray();
-		/// <summary>
-		/// コマンドを作成したエリア
-		/// </summary>
-		protected Rectangle					m_objCreateCommandArea	= new Rectangle();
-		/// <summary>
-		/// 強調印刷
-		/// </summary>
-		protected int						m_iEmphasis				= 0;
+		//----------------------------------------------------------
+		// 外部にて設定される変数
+		//----------------------------------------------------------
+		//--------------------------------------------------------------------
+		// デバイスケーパビリティ情報
+		//--------------------------------------------------------------------
+		protected DeviceCapabilityStruct m_objDeviceCapabilityStruct;
+		//--------------------------------------------------------------------
+		// コマンドクリエイタークラス
+		//--------------------------------------------------------------------
+		protected BaseCommandCreator m_objCommandCreator;
+		//--------------------------------------------------------------------
+		// 画像生成管理クラス
+		//--------------------------------------------------------------------
+		protected BaseSetBitmap m_objSetBitmap;
+		//--------------------------------------------------------------------
+		// サービスクラス
+		//--------------------------------------------------------------------
+		protected CommonPrinterService m_objCommonPrinterService;
+		//--------------------------------------------------------------------
+		// 印字統計情報
+		//--------------------------------------------------------------------
+		protected StatisticsPrintStruct m_objPrintStruct;
+		//--------------------------------------------------------------------
+		// プリンタ設定情報（ページモード開始時点）
+		//--------------------------------------------------------------------
+		protected BasePrinterSetting m_objStartPrinterSetting;
+		//--------------------------------------------------------------------
+		// プリンタ設定情報（ページモード終了時点）
+		//--------------------------------------------------------------------
+		protected BasePrinterSetting m_objEndPrinterSetting;
+		//--------------------------------------------------------------------
+		// プリンタ設定情報
+		//--------------------------------------------------------------------
+		protected BasePrinterSetting m_objCurrentPrinterSetting;
+		//--------------------------------------------------------------------
+		// PageMode状態フラグ(true:PageMode false:通常)
+		//--------------------------------------------------------------------
+		protected bool m_bPageMode;
+		//--------------------------------------------------------------------
+		// 対象ステーション
+		//--------------------------------------------------------------------
+		protected int m_iTargetStationIndex;
+		//--------------------------------------------------------------------
+		// 印字データのHash管理オブジェクト
+		//--------------------------------------------------------------------
+		protected Hashtable m_objPrintAreaTable;
+		//--------------------------------------------------------------------
+		// ページモード領域の最大サイズ
+		//--------------------------------------------------------------------
+		protected Size m_objMaxPageModeSize = new Size( 0, 0 );//MaxPageModeArea
+		//--------------------------------------------------------------------
+		// ページモード有無
+		//--------------------------------------------------------------------
+		protected int m_iPageModeDescriptor;//PageModeDescriptor
+		//--------------------------------------------------------------------
+		// ページモード印字濃度
+		//--------------------------------------------------------------------
+		protected int m_iPageModeDensity;
 
-		/// <summary>
-		/// ページモードの印字密度を得るメソッド
-		/// </summary>
-		/// <returns>ページモードの印字密度</returns>
+		//---------- 外部変更なし ----------
+		//--------------------------------------------------------------------
+		// コマンドバッファ
+		//--------------------------------------------------------------------
+		protected ByteArray m_objCommandBuffer;
+		//--------------------------------------------------------------------
+		// 印字データ生成エリア
+		//--------------------------------------------------------------------
+		protected Rectangle m_objCreateCommandArea;
+		//--------------------------------------------------------------------
+		// 強調モード情報
+		//--------------------------------------------------------------------
+		protected int m_iEmphasis;
+
+		//--------------------------------------------------------------------
+		// コンストラクタ
+		//--------------------------------------------------------------------
+		public CommonPageModeManager()
+		{
+			m_objCommandBuffer = new ByteArray();
+			m_objCreateCommandArea = new Rectangle();
+			m_iEmphasis = 0;
+		}
+
+		//--------------------------------------------------------------------
+		// 印刷濃度の取得
+		//--------------------------------------------------------------------
 		public virtual int GetDensity()
 		{
 			return m_iPageModeDensity;
 		}
 
-		/// <summary>
-		/// ページモードの印字密度を設定するメソッド
-		/// </summary>
-		/// <param name="iPageModeDensity">ページモードの印字密度</param>
-		/// <exception cref="PrinterCommandException">ページモード中</exception>
+		//--------------------------------------------------------------------
+		// 印刷濃度の設定
+		//--------------------------------------------------------------------
 		public virtual void SetDensity(int iPageModeDensity)
 		{
-			lock(this)
+			lock (this)
 			{
-				// Density is fixed for areas and for the begin command, so it may only change
-				// outside page mode.
-				if(m_bPageMode)
+				// Density is read when page mode begins and when areas are created, so changing it
+				// during page mode is refused.
+				if (m_bPageMode)
 				{
-					// ページモード中にページモードの印字密度を設定しようとしています。
-					throw new PrinterCommandException(
-						-1, 
+					throw new PrinterCommandException(-1,
 						"setDensity function called in PageMode");
 				}
+
 				m_iPageModeDensity = iPageModeDensity;
 			}
 		}
-		/// <summary>
-		/// 印刷対象のステーションを返すメソッド
-		/// </summary>
-		/// <returns>印刷対象のステーション</returns>
+
+		//--------------------------------------------------------------------
+		// 印字ステーション情報の取得
+		//--------------------------------------------------------------------
 		public virtual int GetStation()
 		{
 			return m_iTargetStationIndex;
 		}
-	
-		/// <summary>
-		/// ビットマップ設定クラスのインターフェイスオブジェクトを設定するメソッド
-		/// </summary>
-		/// <param name="objSetBitmap">ビットマップ設定クラスのインターフェイスオブジェクト</param>
-		/// <exception cref="IllegalParameterException">objSetBitmapがnullの場合</exception>
+
+		//--------------------------------------------------------------------
+		// 画像生成管理クラスのインスタンスを設定
+		//--------------------------------------------------------------------
 		public virtual void SetImageInstance(BaseSetBitmap objSetBitmap)
 		{
 			lock (this)
 			{
 				if (objSetBitmap == null)
 				{
-					// objSetBitmap_Property_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objSetBitmap");
 				}
+
 				m_objSetBitmap = objSetBitmap;
 			}
 		}
 
-		/// <summary>
-		/// プリンタサービスの参照を設定するメソッド
-		/// </summary>
-		/// <param name="objCommonPrinterService">プリンタサービス</param>
-		/// <exception cref="IllegalParameterException">プリンタサービスがnullの場合</exception>
+		//--------------------------------------------------------------------
+		// サービスクラスのインスタンスを設定
+		//--------------------------------------------------------------------
 		public virtual void SetPrinterService(CommonPrinterService objCommonPrinterService)
 		{
 			lock (this)
 			{
 				if (objCommonPrinterService == null)
 				{
-					// Driver_Property_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objCommonPrinterService");
 				}
+
 				m_objCommonPrinterService = objCommonPrinterService;
 			}
 		}
 
-		/// <summary>
-		/// デバイス性能情報オブジェクトを設定するメソッド
-		/// </summary>
-		/// <param name="objDeviceCapabilityStruct">デバイス性能クラスのオブジェクト</param>
-		/// <exception cref="IllegalParameterException">objDeviceCapabilityStructがnullの場合</exception>
+		//--------------------------------------------------------------------
+		// デバイスケーパビリティクラスのインスタンスを設定
+		//--------------------------------------------------------------------
 		public virtual void SetDeviceCapability(DeviceCapabilityStruct objDeviceCapabilityStruct)
 		{
 			lock (this)
 			{
 				if (objDeviceCapabilityStruct == null)
 				{
-					// objDeviceCapability_Property_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objDeviceCapability");
 				}
+
 				m_objDeviceCapabilityStruct = objDeviceCapabilityStruct;
 			}
 		}
 
-		/// <summary>
-		/// コマンド作成クラスのインターフェイスオブジェクトを設定するメソッド
-		/// </summary>
-		/// <param name="objCommandCreator">コマンド作成クラスのインターフェイスオブジェクト</param>
-		/// <exception cref="IllegalParameterException">objCommandCreatorがnullの場合</exception>
+		//--------------------------------------------------------------------
+		// コマンド生成管理クラスのインスタンスを設定
+		//--------------------------------------------------------------------
 		public virtual void SetCommandCreator(BaseCommandCreator objCommandCreator)
 		{
 			lock (this)
 			{
 				if (objCommandCreator == null)
 				{
-					//objCommandCreator_Property_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objCommandCreator");
 				}
+
 				m_objCommandCreator = objCommandCreator;
 			}
 		}
-		/// <summary>
-		/// 強調印刷を設定するメソッド
-		/// </summary>
-		/// <param name="iEmphasis">強調印刷</param>
+
+		//--------------------------------------------------------------------
+		// 強調モードの設定
+		//--------------------------------------------------------------------
 		public virtual void SetEmphasis(int iEmphasis)
 		{
 			m_iEmphasis = iEmphasis;
 		}
 
-		/// <summary>
-		/// 統計情報クラスのオブジェクトを返すメソッド<br />
-		/// 呼び出されたタイミングで、保存している情報をリセットする。
-		/// </summary>
-		/// <returns>統計情報クラスのオブジェクト</returns>
+		//--------------------------------------------------------------------
+		// 印字統計情報の取得
+		//--------------------------------------------------------------------
 		public virtual StatisticsPrintStruct GetStatisticsPrintStruct()
 		{
-			StatisticsPrintStruct objClone = null;
-			lock(this)
+			lock (this)
 			{
-				if(m_objPrintStruct == null)
+				if (m_objPrintStruct == null)
 				{
 					return null;
 				}
-				// The caller gets a copy and the stored counts are reset, so each call returns
-				// only what was counted since the previous call. It returns null before
-				// initialization.
-				objClone = (StatisticsPrintStruct)m_objPrintStruct.Clone();
+
+				// The caller gets a copy, and the live counters are reset, so each call reports
+				// only what was printed since the previous call.
+				StatisticsPrintStruct objReturnStruct = (StatisticsPrintStruct)m_objPrintStruct.Clone();
+
+				// Returns null before initialization or after DeleteInstance.
 				m_objPrintStruct.ResetCountData();
+
+				return objReturnStruct;
 			}
-			return objClone;
 		}
 
-		/// <summary>
-		/// ページモード処理中かどうかを返す。
-		/// </summary>
-		/// <returns>ページモードフラグ</returns>
+		//--------------------------------------------------------------------
+		// ページモード状態の取得
+		//--------------------------------------------------------------------
 		public virtual bool IsPageMode()
 		{
 			return m_bPageMode;
 		}
 
-		/// <summary>
-		/// ページモード終了時のプリンタ設定を返す。
-		/// </summary>
-		/// <returns>ページモード終了時のプリンタ設定</returns>
+		//--------------------------------------------------------------------
+		// プリンタ設定情報（ページモード終了時点）の取得
+		//--------------------------------------------------------------------
 		public virtual BasePrinterSetting GetEndSetting()
 		{
 			return m_objEndPrinterSetting;
 		}
 
-		/// <summary>
-		/// ページモード開始時のプリンタ設定を返す。
-		/// </summary>
-		/// <returns>ページモード開始時のプリンタ設定</returns>
+		//--------------------------------------------------------------------
+		// プリンタ設定情報（ページモード開始時点）の取得
+		//--------------------------------------------------------------------
 		public virtual BasePrinterSetting GetStartSetting()
 		{
 			return m_objStartPrinterSetting;
 		}
 
-		/// <summary>
-		/// ページモード開始時のプリンタ設定を設定する。
-		/// </summary>
-		/// <param name="objStartPrinterSetting">ページモード開始時のプリンタ設定</param>
+		//--------------------------------------------------------------------
+		// プリンタ設定情報（ページモード開始時点）の設定
+		//--------------------------------------------------------------------
 		public virtual void SetStartSetting(BasePrinterSetting objStartPrinterSetting)
 		{
-			// A null argument leaves the previous start setting in place. A copy is stored so
-			// later changes by the caller have no effect.
-			if(objStartPrinterSetting == null)
+			// A null start setting is ignored, so the previous start setting stays.
+			if (objStartPrinterSetting == null)
 			{
 				return;
 			}
-            m_objStartPrinterSetting = (BasePrinterSetting)objStartPrinterSetting.Clone();
+
+			// Stored as a clone, so later changes by the caller do not affect page mode areas.
+			m_objStartPrinterSetting = (BasePrinterSetting)objStartPrinterSetting.Clone();
 		}
 
-		/// <summary>
-		///　コマンドバッファを返す
-		/// </summary>
-		/// <returns>コマンドバッファ</returns>
+		//--------------------------------------------------------------------
+		// コマンドバッファの取得
+		//--------------------------------------------------------------------
 		protected virtual ByteArray GetCommandBuffer()
 		{
-			if(m_objCommandBuffer == null)
+			if (m_objCommandBuffer == null)
 			{
 				m_objCommandBuffer = new ByteArray();
 			}
+
 			return m_objCommandBuffer;
 		}
 
-		/// <summary>
-		/// ページモードのデータを初期化します。
-		/// </summary>
-		/// <param name="iStationIndex">ターゲットステーション</param>
-		/// <param name="objPrinterCommonProperties">印刷共通プロパティ管理クラスのオブジェクト</param>
+		//----------------------------------------------------------
+		// 以下、状態管理の処理
+		//----------------------------------------------------------
+		//--------------------------------------------------------------------
+		// ページモード管理クラスを初期化
+		//--------------------------------------------------------------------
 		public virtual void InitializePageModeInstance(int iStationIndex, PrinterCommonProperties objPrinterCommonProperties)
 		{
-			lock(this)
+			lock (this)
 			{
-				// The station must be stored before UpdateProperties, which reads the page mode
-				// area and descriptor for that station.
 				m_iTargetStationIndex = iStationIndex;
+
 				UpdateProperties(objPrinterCommonProperties);
+
 				m_objPrintStruct = new StatisticsPrintStruct(iStationIndex);
 			}
 		}
 
-		/// <summary>
-		/// ページモードのデータを削除します。
-		/// </summary>
+		//--------------------------------------------------------------------
+		// 全てのプロパティ、データを初期化
+		//--------------------------------------------------------------------
 		public virtual void DeleteInstance()
 		{
 			lock (this)
 			{
+				//---------- 印字データのXY座標情報を初期化 ----------
 				DeleteAllPrintArea();
+
+				//---------- コマンドバッファを初期化 ----------
 				ClearCommandBuffer();
+
+				//---------- プリンタサポート情報を初期化 ----------
 				m_objDeviceCapabilityStruct = null;
+
+				//---------- コマンドクリエイタークラスを初期化 ----------
 				m_objCommandCreator = null;
+
+				//---------- 画像生成処理を行うクラスを初期化 ----------
 				m_objSetBitmap = null;
+
+				//---------- 印字統計情報を初期化 ----------
 				m_objPrintStruct = null;
+
+
+				//---------- プリンター設定情報を初期化 ----------
 				m_objStartPrinterSetting = null;
 				m_objEndPrinterSetting = null;
 				m_objCurrentPrinterSetting = null;
 			}
 		}
 
-		/// <summary>
-		/// 印刷共通プロパティの内容でプロパティを更新する。
-		/// </summary>
-		/// <param name="objPrinterCommonProperties">印刷共通プロパティ管理クラスのオブジェクト</param>
+		//--------------------------------------------------------------------
+		// 必要なプロパティの更新
+		//--------------------------------------------------------------------
 		public virtual void UpdateProperties(PrinterCommonProperties objPrinterCommonProperties)
 		{
 			lock (this)
 			{
 				if (objPrinterCommonProperties == null)
 				{
-					// objPrinterCommonProperties_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objPrinterCommonProperties");
 				}
 
-				Size objPageModePrintableSize;
-				 // ページモードの印刷可能エリアの大きさを取得する
-				objPageModePrintableSize = objPrinterCommonProperties.GetPageModeArea(m_iTargetStationIndex);
-				m_objMaxPageModeSize = new Size(objPageModePrintableSize.Width, objPageModePrintableSize.Height);
-				m_iPageModeDescriptor = objPrinterCommonProperties.GetPageModeDescriptor(m_iTargetStationIndex);		
+				// Copies the size, so later changes to the properties object do not move this
+				// limit.
+				Size objAreaSize = objPrinterCommonProperties.GetPageModeArea(m_iTargetStationIndex);
+
+				m_objMaxPageModeSize = new Size(objAreaSize.Width, objAreaSize.Height);
+				m_iPageModeDescriptor = objPrinterCommonProperties.GetPageModeDescriptor(m_iTargetStationIndex);
 			}
 		}
 
-		/// <summary>
-		/// AppendPrintData()が呼ばれたときにプリントデータを作成する。
-		/// </summary>
-		/// <param name="strData">印字データ</param>
-		/// <param name="objPrinterSetting">プリンタ設定オブジェクト</param>
-		/// <param name="objPrinterCommonProperties">印刷共通プロパティ管理クラスのオブジェクト</param>
-		/// <exception cref="PrinterCommandException">ページモードでは無い</exception>
-		public virtual void AppendPrintData(
-			string strData, 
-			BasePrinterSetting objPrinterSetting, 
-			PrinterCommonProperties objPrinterCommonProperties)
+		//--------------------------------------------------------------------
+		// (Jorunal EmulationのInterpreterのprintNormal対応)
+		// printPageModeData対応
+		// 文字列データが設定された文字列コマンド要素管理クラスのインスタンスを作成し、
+		// 生成エリアのオブジェクトへ追加
+		//--------------------------------------------------------------------
+		public virtual void AppendPrintData(string strData, BasePrinterSetting objPrinterSetting, PrinterCommonProperties objPrinterCommonProperties)
 		{
 			lock (this)
 			{
+				//---------- パラメータチェック ----------
 				if (strData == null)
 				{
-					// strData_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "strData");
 				}
+
 				if (objPrinterSetting == null)
 				{
-					// objPrinterSetting_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objPrinterSetting");
 				}
+
 				if (objPrinterCommonProperties == null)
 				{
-					// objPrinterCommonProperties_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objPrinterCommonProperties");
 				}
-				if (!m_bPageMode)
+
+				//---------- PageMode状態チェック ----------
+				if (m_bPageMode == false)
 				{
-					// PageModeでは無い場合
-					throw new PrinterCommandException(-1, "appendPrintData not in PageMode");
+					throw new PrinterCommandException(-1,
+						"appendPrintData not in PageMode");
 				}
-				Rectangle objPageModePrintRect;
-				BasePageModeArea objPageModeArea;
-				// ページモードプリントエリアの属性を取得
-				objPageModePrintRect = objPrinterCommonProperties.GetPageModePrintArea(m_iTargetStationIndex);
-				// ページモードエリアを取得する
-				objPageModeArea = GetPageModeArea(objPageModePrintRect);
-				// ページモードエリアのプロパティを更新
+
+				// Data always goes to the area keyed by the current print area rectangle, so a
+				// rectangle seen for the first time gets a new area.
+				Rectangle objArea = objPrinterCommonProperties.GetPageModePrintArea(m_iTargetStationIndex);
+
+				BasePageModeArea objPageModeArea = GetPageModeArea(objArea);
+
 				UpdateAreaProperties(objPageModeArea, objPrinterCommonProperties);
-				// プリントエリアにプリンタサービスの参照を設定
+
+				// Only text appends pass the printer service to the area.
 				objPageModeArea.SetPrinterService(m_objCommonPrinterService);
-				// ページモードエリアでプリントデータを作成
 				objPageModeArea.AppendPrintData(strData, objPrinterSetting, objPrinterCommonProperties);
 			}
 		}
 
-		/// <summary>
-		/// AppendBarcodeData()が呼ばれたときにバーコードデータを作成する。
-		/// </summary>
-		/// <param name="objBarcodeStruct">バーコードの情報構造体</param>
-		/// <param name="objPrinterSetting">プリンタ設定オブジェクト</param>
-		/// <param name="objPrinterCommonProperties">印刷共通プロパティ管理クラスのオブジェクト</param>
-		/// <exception cref="PrinterCommandException">ページモードでは無い</exception>
-		public virtual void AppendBarcodeData(
-			BarCodeCommandStruct objBarcodeStruct, 
-			BasePrinterSetting objPrinterSetting, 
-			PrinterCommonProperties objPrinterCommonProperties)
+		//--------------------------------------------------------------------
+		// バーコードが設定されたバーコードコマンド要素管理クラスのインスタンスを作成し、
+		// 生成エリアのオブジェクトへ追加
+		//--------------------------------------------------------------------
+		public virtual void AppendBarcodeData(BarCodeCommandStruct objBarcodeStruct, BasePrinterSetting objPrinterSetting, PrinterCommonProperties objPrinterCommonProperties)
 		{
 			lock (this)
 			{
+				//---------- パラメータチェック ----------
 				if (objBarcodeStruct == null)
 				{
-					// objBarcodeStruct_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objBarcodeStruct");
 				}
+
 				if (objPrinterSetting == null)
 				{
-					// objPrinterSetting_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objPrinterSetting");
 				}
+
 				if (objPrinterCommonProperties == null)
 				{
-					// objPrinterCommonProperties_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objPrinterCommonProperties");
 				}
-				if (!m_bPageMode)
+
+				//---------- PageMode状態チェック ----------
+				if (m_bPageMode == false)
 				{
-					// PageModeでは無い場合
-					throw new PrinterCommandException(-1, "appendBarcodeData not in PageMode");
+					throw new PrinterCommandException(-1,
+						"appendBarcodeData not in PageMode");
 				}
-				Rectangle objPageModePrintRect;
-				BasePageModeArea objPageModeArea;
-				// ページモードプリントエリアの属性を取得
-				objPageModePrintRect = objPrinterCommonProperties.GetPageModePrintArea(m_iTargetStationIndex);
-				// ページモードエリアを取得する
-				objPageModeArea = GetPageModeArea(objPageModePrintRect);
-				// ページモードエリアのプロパティを更新
+
+				Rectangle objArea = objPrinterCommonProperties.GetPageModePrintArea(m_iTargetStationIndex);
+
+				BasePageModeArea objPageModeArea = GetPageModeArea(objArea);
+
 				UpdateAreaProperties(objPageModeArea, objPrinterCommonProperties);
-				// ページモードエリアでプリントデータを作成
+
 				objPageModeArea.AppendBarcodeData(objBarcodeStruct, objPrinterSetting, objPrinterCommonProperties);
 			}
 		}
 
-
-		/// <summary>
-		/// AppendBitmapData()が呼ばれたときにビットマップデータを作成する。
-		/// </summary>
-		/// <param name="objPageModeImageStruct">イメージ情報</param>
-		/// <param name="objPrinterSetting">プリンタ設定オブジェクト</param>
-		/// <param name="objPrinterCommonProperties">共通プロパティオブジェクト</param>
-		public virtual void AppendBitmapData(
-			PageModeImageStruct objPageModeImageStruct, 
-			BasePrinterSetting objPrinterSetting, 
-			PrinterCommonProperties objPrinterCommonProperties)
+		//--------------------------------------------------------------------
+		// 印刷する為のPageModeImageStructとBasePrinterSettingを
+		// 元に印刷データを作成する
+		//--------------------------------------------------------------------
+		public virtual void AppendBitmapData(PageModeImageStruct objPageModeImageStruct, BasePrinterSetting objPrinterSetting, PrinterCommonProperties objPrinterCommonProperties)
 		{
 			lock (this)
 			{
+				//---------- パラメータチェック ----------
 				if (objPageModeImageStruct == null)
 				{
-					// Driver_Property_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objSidewayPrintImageStruct");
 				}
+
 				if (objPrinterSetting == null)
 				{
-					// objPrinterSetting_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objPrinterSetting");
 				}
+
 				if (objPrinterCommonProperties == null)
 				{
-					// objPrinterCommonProperties_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objPrinterCommonProperties");
 				}
-				if (!m_bPageMode)
+
+				//---------- PageMode状態チェック ----------
+				if (m_bPageMode == false)
 				{
-					// PageModeでは無い場合
-					throw new PrinterCommandException(-1, "appendBitmapData not in PageMode");
+					throw new PrinterCommandException(-1,
+						"appendBitmapData not in PageMode");
 				}
-				Rectangle objPageModePrintRect;
-				BasePageModeArea objPageModeArea;
-				// ページモードプリントエリアの属性を取得
-				objPageModePrintRect = objPrinterCommonProperties.GetPageModePrintArea(m_iTargetStationIndex);
-				// ページモードエリアを取得する
-				objPageModeArea = GetPageModeArea(objPageModePrintRect);
-				// ページモードエリアのプロパティを更新
+
+				Rectangle objArea = objPrinterCommonProperties.GetPageModePrintArea(m_iTargetStationIndex);
+
+				BasePageModeArea objPageModeArea = GetPageModeArea(objArea);
+
 				UpdateAreaProperties(objPageModeArea, objPrinterCommonProperties);
-				// ページモードエリアでプリントデータを作成
+
 				objPageModeArea.AppendBitmapData(objPageModeImageStruct, objPrinterSetting, objPrinterCommonProperties);
 			}
 		}
 
-		/// <summary>
-		/// ページモードのデータを連接して返すメソッド
-		/// </summary>
-		/// <param name="objPrinterCommonProperties">印刷共通プロパティ管理クラスのオブジェクト</param>
-		/// <returns>ページモードデータ</returns>
+		//--------------------------------------------------------------------
+		// 印字指示
+		//--------------------------------------------------------------------
 		public virtual byte[] GetPageModeData(PrinterCommonProperties objPrinterCommonProperties)
 		{
-			// The output wraps the buffered commands and every pending area in this order:
-			// printable area size, page mode begin, data, bold on, page print, bold off.
 			lock (this)
 			{
-				Rectangle objPageModePrintRect;
-				ByteArray objPageModeData;
-				BasePrinterSetting objTempPrinterSetting;
-				byte[] pageModeData;
+				//---------- Standard Mode ----------
 				if (m_bPageMode == false)
 				{
 					return new byte[0];
 				}
-				// ページモードプリントエリアの属性を取得
-				objPageModePrintRect = objPrinterCommonProperties.GetPageModePrintArea(m_iTargetStationIndex);
 
-				// ページモードエリアを取得する
-				GetPageModeArea(objPageModePrintRect);
-				// 新しくデータ連接用のByteArrayを生成（変数へ割り当て）
-				objPageModeData = new ByteArray();
-				// The buffer holds commands already written by ClearPrintArea when an area was
-				// split or cleared. They must come before the pending areas.
-				if(m_objCommandBuffer != null)
+				//---------- 生成エリアのデータ作成 ----------
+				Rectangle objArea = objPrinterCommonProperties.GetPageModePrintArea(m_iTargetStationIndex);
+
+				// 存在しない場合は実行されないと思われる
+				// もし、されたら
+				// 印刷するものがないコマンド文字列を出力する。
+				GetPageModeArea(objArea);
+
+				ByteArray objBuffer = new ByteArray();
+
+				//---------- CommandBufferとPageMode内の生成分を格納 ----------
+				if (m_objCommandBuffer != null)
 				{
-					objPageModeData.Append(m_objCommandBuffer.GetBytes());
+					objBuffer.Append(m_objCommandBuffer.GetBytes());
 				}
 
-				// AppendPageModePrintCommand moves m_objCurrentPrinterSetting forward. The old
-				// value is saved here and put back after the end setting is copied, so a repeated
-				// call builds the same stream from the same starting state.
-				objTempPrinterSetting = m_objCurrentPrinterSetting;
-				AppendPageModePrintCommand(objPageModeData);
+				// AppendPageModePrintCommand overwrites m_objCurrentPrinterSetting with the last
+				// area's setting; the value saved here is restored afterwards, so building the
+				// print data leaves the running setting as it was before.
+				BasePrinterSetting objPrinterSetting = m_objCurrentPrinterSetting;
+
+				AppendPageModePrintCommand(objBuffer);
+
+				// The end-of-page setting is cloned before restoring the current setting, so later
+				// changes to the current setting never alter what GetEndSetting returns.
 				m_objEndPrinterSetting = (BasePrinterSetting)m_objCurrentPrinterSetting.Clone();
-				m_objCurrentPrinterSetting = objTempPrinterSetting;
-				pageModeData = objPageModeData.GetBytes();
-				// When no area and no buffered command produced bytes, an empty array is returned
-				// without the begin or print wrapper.
-				if(pageModeData.Length == 0)
+
+				m_objCurrentPrinterSetting = objPrinterSetting;
+
+				//---------- 生成コマンドの反映 ----------
+				byte[] tmpCommands = objBuffer.GetBytes();
+
+				// Returns the empty array without the area-size, begin and print commands, so a
+				// page with no buffered commands and no area data sends nothing to the printer.
+				if (tmpCommands.Length == 0)
 				{
-					return pageModeData;
+					// 何もデータがないならば出力しない
+					return tmpCommands;
 				}
 
-				ByteArray objTransactionData = new ByteArray();
-				//ページモードで印字する印字可能エリアと、プロパティに設定されている印字可能エリアが異なることがあります。
-				//ページモードで印字する印字可能エリアに、プロパティに設定されている印字可能エリアを適応する
-                objTransactionData.Append(m_objCommandCreator.GetCommandPagePrintableAreaSize(objPageModePrintRect.Width, objPageModePrintRect.Height, 0, 1));
-				// ページモードの開始コマンド
-				objTransactionData.Append(m_objCommandCreator.GetCommandPageModeBegin(m_iPageModeDensity));
-				//　コマンド連接
-				objTransactionData.Append(pageModeData);
-				// Bold is switched on only around the page print command and off again right after
-				// it. The font comes from the setting in effect at the end of the page.
-				if(m_iEmphasis == 1)
+				//---------- ページモードにおける印字エリアの大きさ設定（強調の為）----------
+				// 1は水平,0は垂直
+				ByteArray objCreateBuffer = new ByteArray();
+
+				// 出力させるように追加部分
+				// 最初に生成エリア情報をセット
+				objCreateBuffer.Append(m_objCommandCreator.GetCommandPagePrintableAreaSize(objArea.Width, objArea.Height, 0, 1));
+				// ページモード開始
+				objCreateBuffer.Append(m_objCommandCreator.GetCommandPageModeBegin(m_iPageModeDensity));
+				// 生成コマンドの反映
+				objCreateBuffer.Append(tmpCommands);
+
+				if (m_iEmphasis == 1)
 				{
 					int iFontIndex = m_objEndPrinterSetting.GetFontIndex();
-                    objTransactionData.Append(m_objCommandCreator.GetCommandBold(iFontIndex, true, 0, 0, 0, m_iTargetStationIndex));
-				}
-				// ページモードの印刷コマンド
-				objTransactionData.Append(m_objCommandCreator.GetCommandPagePrint());
-				if(m_iEmphasis == 1)
-				{
-					int iFontIndex = m_objEndPrinterSetting.GetFontIndex();
-                    objTransactionData.Append(m_objCommandCreator.GetCommandBold(iFontIndex, false, 0, 0, 0, m_iTargetStationIndex));
+					objCreateBuffer.Append(
+						m_objCommandCreator.GetCommandBold(iFontIndex, true, 0, 0, 0, m_iTargetStationIndex));
 				}
 
-				pageModeData = objTransactionData.GetBytes();
+				// ページモードの印刷
+				objCreateBuffer.Append(m_objCommandCreator.GetCommandPagePrint());
+
+				if (m_iEmphasis == 1)
+				{
+					int iFontIndex = m_objEndPrinterSetting.GetFontIndex();
+					objCreateBuffer.Append(
+						m_objCommandCreator.GetCommandBold(iFontIndex, false, 0, 0, 0, m_iTargetStationIndex));
+				}
+
+				return objCreateBuffer.GetBytes();
 			}
-			return pageModeData;
 		}
 
-		/// <summary>
-		/// 印刷モードを設定する
-		/// </summary>
-		/// <param name="objPrinterCommonProperties">印刷共通プロパティ管理クラスのオブジェクト</param>
-		/// <param name="iControl">ページモードの制御値</param>
-		/// <exception cref="IllegalParameterException">無効な値が指定された場合</exception>
+		//--------------------------------------------------------------------
+		// ページモード情報の設定
+		//--------------------------------------------------------------------
 		public virtual void SetMode(int iControl, PrinterCommonProperties objPrinterCommonProperties)
 		{
 			lock (this)
 			{
-				bool bChkPageMode = false;
-				Rectangle objPrintArea;
-
-				// Values 1 and 2 enter page mode and 3 and 4 leave it. Leaving discards all areas
-				// and buffered commands. Any other value throws before the state changes.
+				bool bPageModeState = false;
 				switch (iControl)
 				{
-					case 0x03: 
-						bChkPageMode = false;
+					// 3 and 4 both leave page mode and discard all areas and buffered commands; 1
+					// and 2 enter it. Any other value throws before the state changes.
+					case 3:
+						//ExitPageModeの処理が同等だったため
+					case 4:
+						bPageModeState = false;
 						break;
-					case 0x01: 
-						bChkPageMode = true;	// TRUE=PageMode
+					//PageModeに入る
+					case 1:
+					case 2:
+						bPageModeState = true;
 						break;
-					case 0x02: 
-						bChkPageMode = true;	// TRUE=PageMode
-						break;
-					case 0x04: 
-						bChkPageMode = false;
-						break;
-					default: 
-						throw new IllegalParameterException(1004, "iControl");
+					default:
+						throw new IllegalParameterException(1004,
+							"iControl");
 				}
 
-				if(bChkPageMode == false)
+				if (bPageModeState == false)
 				{
 					DeleteAllPrintArea();
+
 					ClearCommandBuffer();
 				}
 				else
-				{ 
-					// ページモードの印刷領域を取得
-					objPrintArea = objPrinterCommonProperties.GetPageModePrintArea(m_iTargetStationIndex);
-					// ページモードエリアを取得する
-					GetPageModeArea(objPrintArea);
+				{
+					//---------- この時点で初期化の確認 ----------
+					//---------- プロパティface値のため、ここで各エリア初期化は不要
+					Rectangle objArea = objPrinterCommonProperties.GetPageModePrintArea(m_iTargetStationIndex);
+					// Creates the entry for the current print area up front so it exists when data
+					// is appended or printed.
+					GetPageModeArea(objArea);
 				}
-				// The flag is set last, so a failed area lookup leaves the previous mode in place.
-				m_bPageMode = bChkPageMode;
+
+				m_bPageMode = bPageModeState;
 			}
 		}
 
-		/// <summary>
-		/// ClearPrintAreaメソッド
-		/// </summary>
-		/// <param name="objPrinterCommonProperties">印刷共通プロパティ管理クラスのオブジェクト</param>
+		//--------------------------------------------------------------------
+		// 印刷データのリセット処理
+		//--------------------------------------------------------------------
 		public virtual void ClearPrintArea(PrinterCommonProperties objPrinterCommonProperties)
 		{
 			lock (this)
 			{
 				if (objPrinterCommonProperties == null)
 				{
-					// objPrinterCommonProperties_PageMode_nullion_Exception
 					throw new IllegalParameterException(1004, "objPrinterCommonProperties");
 				}
-				Rectangle objPrintArea;
-				objPrintArea = objPrinterCommonProperties.GetPageModePrintArea(m_iTargetStationIndex);
 
-				Size objPageModeSize;
-				objPageModeSize = objPrinterCommonProperties.GetPageModeArea(m_iTargetStationIndex);
-		
-				// When the print area covers the whole page mode size, all buffered commands and
-				// areas are discarded. One empty area for the rectangle is then recreated, so
-				// later appends still find it.
-				if (objPageModeSize.Equals(objPrintArea.Size))
+				Rectangle objArea = objPrinterCommonProperties.GetPageModePrintArea(m_iTargetStationIndex);
+				Size objPageModeSize = objPrinterCommonProperties.GetPageModeArea(m_iTargetStationIndex);
+
+				// ページモード領域をクリアする場合、印刷エリア全体を対象にする場合は高速処理
+				//例外：値が同じでも、ID_TYPEで違いがあったりした場合の対応は
+				//PageModeの中で全てのオブジェクトを比較すれば対応可能
+				if (objPageModeSize.Equals(objArea.Size))
 				{
 					ClearCommandBuffer();
 					DeleteAllPrintArea();
-					GetPageModeArea(objPrintArea);
+
+					// ページモード領域は印字領域に対応するオブジェクトを事前に生成しておく
+					// オブジェクト一覧取得で処理を行う為、ここでオブジェクトを取得しておく
+					GetPageModeArea(objArea);
 					return;
 				}
-				// Clearing a smaller area first drops the area with exactly that rectangle. The
-				// key list is copied into an ArrayList because DeletePrintArea removes entries
-				// from the table during the loop.
-				DeletePrintArea(objPrintArea);
-				IEnumerator enm = new ArrayList(m_objPrintAreaTable.Keys).GetEnumerator();
-				Rectangle objAreaWork = new Rectangle(0,0,0,0);
-				// This union starts from the region already turned into commands. It then grows by
-				// every non-empty remaining area, so afterwards it covers everything written to
-				// the buffer.
-				Rectangle objSumClearArea = new Rectangle(m_objCreateCommandArea.Location,m_objCreateCommandArea.Size);
-				bool	IsSplit   = false;
-				while (enm.MoveNext())
+
+				DeletePrintArea(objArea);
+
+				// Keys are copied into an ArrayList first, because DeletePrintArea removes entries
+				// and a Hashtable enumerator would fail once the table changes.
+				IEnumerator tmpIEnum = new ArrayList(m_objPrintAreaTable.Keys).GetEnumerator();
+				// 数個以上を個別に保持しているのであれば
+				// その制御を行うクラスを作成して置き換えた方がよい
+				Rectangle tmpKeyArea = new Rectangle(0, 0, 0, 0);
+				Rectangle tmpCreateArea = new Rectangle(m_objCreateCommandArea.Location, m_objCreateCommandArea.Size);
+				bool bDeleted = false;
+
+				// 全体ループ
+				while (tmpIEnum.MoveNext())
 				{
-					objAreaWork = (Rectangle)new Rectangle(((Rectangle)enm.Current).Location,((Rectangle)enm.Current).Size);
-					if (objAreaWork.IsEmpty == false)
+					tmpKeyArea = (Rectangle)tmpIEnum.Current;
+
+					if (tmpKeyArea.IsEmpty == false)
 					{
-						// Areas lying wholly inside the cleared rectangle are simply discarded. An
-						// area that only partly overlaps it cannot be dropped, so it marks the
-						// page as split.
-						if (objPrintArea.Contains(objAreaWork))
+						// Areas fully inside the cleared rectangle are discarded. An area that
+						// only overlaps it cannot be trimmed, so bDeleted forces the pending data
+						// to be flushed into the command buffer, followed by a printer-side clear
+						// of the rectangle.
+						if (objArea.Contains(tmpKeyArea))
 						{
-							DeletePrintArea(objAreaWork);
+							DeletePrintArea(tmpKeyArea);
 						}
-						else if (objAreaWork.IntersectsWith(objPrintArea))
+						else if (tmpKeyArea.IntersectsWith(objArea))
 						{
-							IsSplit = true;
+							bDeleted = true;
 						}
-						if (objSumClearArea.IsEmpty)
+
+						// tmpCreateArea grows to the union of every non-empty key, starting from
+						// the existing create area, and becomes the new create area when data is
+						// flushed.
+						if (tmpCreateArea.IsEmpty)
 						{
-							objSumClearArea = objAreaWork;
+							tmpCreateArea = tmpKeyArea;
 						}
 						else
 						{
-							objSumClearArea = Rectangle.Union(objSumClearArea,objAreaWork);
+							tmpCreateArea = Rectangle.Union(tmpCreateArea, tmpKeyArea);
 						}
 					}
-				}
-				// On a split, every pending area is first rendered into the buffer and a clear
-				// command for the rectangle follows. The table is then emptied, and the union is
-				// remembered as already emitted. Reversing the order would let the clear miss the
-				// data it must erase.
-				if (IsSplit)
+				} // end while
+
+				// 印刷済みデータを上書きしているエリアが存在する場合
+				if (bDeleted)
 				{
-					ByteArray objByteArray = GetCommandBuffer();
-					AppendPageModePrintCommand(objByteArray);
-					AppendClearAreaCommand(objByteArray,objPrintArea);
+					//---------- CommandBufferにまで及んでいるので初期化
+					ByteArray objCmdBuffer = GetCommandBuffer();
+
+					// PageMode印刷コマンドを付加
+					AppendPageModePrintCommand(objCmdBuffer);
+					// エリアクリアのコマンドを付加
+					AppendClearAreaCommand(objCmdBuffer, objArea);
+
+					// PageMode内の全オブジェクトを削除
 					DeleteAllPrintArea();
-					m_objCreateCommandArea = objSumClearArea;
+
+					m_objCreateCommandArea = tmpCreateArea;
+					return;
 				}
-				else
+
+				// 生成中のデータが印字データ領域に及んでいる場合
+				if (m_objCreateCommandArea.IntersectsWith(objArea))
 				{
-					// With no split, a clear command is needed only when the rectangle touches
-					// output already in the buffer. Otherwise a fresh empty area for the rectangle
-					// is registered instead.
-					if(m_objCreateCommandArea.IntersectsWith(objPrintArea))
-					{
-						ByteArray objByteArray2 = GetCommandBuffer();
-						AppendClearAreaCommand(objByteArray2,objPrintArea);
-					}
-					else
-					{
-						GetPageModeArea(objPrintArea);
-					}
+					ByteArray objCmdBuffer = GetCommandBuffer();
+					AppendClearAreaCommand(objCmdBuffer, objArea);
+					return;
 				}
+
+				// 上書き対象ではない時
+				GetPageModeArea(objArea);
 			}
 		}
 
-		/// <summary>
-		/// ページモードエリアのインスタンスを作成して返すメソッド
-		/// </summary>
-		/// <param name="objArea">ページモードエリア</param>
-		/// <returns>作成したインスタンス</returns>
+		//----------------------------------------------------------
+		// 以下に内部メソッドを記述
+		//----------------------------------------------------------
+		//--------------------------------------------------------------------
+		// ページモード印字領域管理クラスのインスタンスを生成
+		//--------------------------------------------------------------------
 		protected virtual BasePageModeArea CreatePageModeAreaInstance(Rectangle objArea)
 		{
 			BasePageModeArea objPageModeArea = null;
-			
+
+			// MivolixCommonが利用しているクラスを生成
 			objPageModeArea = new CommonPageModeArea();
 
-			// Each area takes the station, maximum size and density current at the moment it is
-			// created. It also gets its own copy of the start setting, so m_objStartPrinterSetting
-			// must not be null here.
-			objPageModeArea.InitializePageMode(
-				m_iTargetStationIndex, 
-				m_objMaxPageModeSize,
-				m_iPageModeDensity);
-			try 
+			// ページモード制御に必要な情報を基底クラスで必要な情報を初期化
+			objPageModeArea.InitializePageMode(m_iTargetStationIndex, m_objMaxPageModeSize, m_iPageModeDensity);
+
+			// Any IllegalParameterException from the setters is swallowed, so the area is returned
+			// even if some collaborator was null. m_objStartPrinterSetting.Clone() throws on null,
+			// though, so SetStartSetting must be called before any area is created.
+			try
 			{
-				objPageModeArea.SetCommandCreator(m_objCommandCreator);
+				objPageModeArea.SetCommandCreator((BaseCommandCreator)m_objCommandCreator);
 				objPageModeArea.SetDeviceCapability(m_objDeviceCapabilityStruct);
 				objPageModeArea.SetImageInstance(m_objSetBitmap);
 				objPageModeArea.SetStartSetting((BasePrinterSetting)m_objStartPrinterSetting.Clone());
@@ -734,37 +754,36 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			catch (IllegalParameterException)
 			{
 			}
+
 			return objPageModeArea;
 		}
-		/// <summary>
-		/// 印刷共通プロパティで設定されている内容でページモードエリアのプロパティを更新
-		/// </summary>
-		/// <param name="objPageModeArea">ページモードエリア</param>
-		/// <param name="objPrinterCommonProperties">印刷共通プロパティ管理クラスのオブジェクト</param>
-		protected virtual void UpdateAreaProperties(
-			BasePageModeArea objPageModeArea,
-			PrinterCommonProperties objPrinterCommonProperties)
+
+		//--------------------------------------------------------------------
+		// プリンタの共通プロパティから印字データ生成処理で必要な情報を取得後、
+		// PageModeAreaに反映
+		//--------------------------------------------------------------------
+		protected virtual void UpdateAreaProperties(BasePageModeArea objPageModeArea, PrinterCommonProperties objPrinterCommonProperties)
 		{
-			// Position, direction and emphasis are copied on every append, so each piece of data
-			// uses the property values current at that moment.
 			objPageModeArea.SetHorizontalPosition(objPrinterCommonProperties.GetPageModeHorizontalPosition(m_iTargetStationIndex));
 			objPageModeArea.SetVerticalPosition(objPrinterCommonProperties.GetPageModeVerticalPosition(m_iTargetStationIndex));
+
 			objPageModeArea.SetPrintDirection(objPrinterCommonProperties.GetPageModePrintDirection(m_iTargetStationIndex));
+
 			objPageModeArea.SetEmphasis(m_iEmphasis);
 		}
 
-		/// <summary>
-		/// ページモードエリアを返すメソッド
-		/// </summary>
-		/// <param name="objArea">ページモードプリントエリア</param>
-		/// <returns>ページモードエリア</returns>
+		//--------------------------------------------------------------------
+		// 印刷データのHash管理オブジェクトから印刷データ生成領域に対応する
+		// PageModeAreaを生成、又は取得する。
+		//--------------------------------------------------------------------
 		protected BasePageModeArea GetPageModeArea(Rectangle objArea)
 		{
 			BasePageModeArea objPageModeArea = null;
+
 			if (m_objPrintAreaTable != null)
 			{
-				// Areas are keyed by Rectangle value. The same rectangle always returns the same
-				// area, and a new rectangle creates and registers a new one.
+				// Rectangle is a value type with value equality, so areas with the same location
+				// and size share one entry.
 				if (m_objPrintAreaTable.ContainsKey(objArea))
 				{
 					objPageModeArea = (BasePageModeArea)m_objPrintAreaTable[objArea];
@@ -777,164 +796,173 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 
 			if (objPageModeArea == null)
 			{
-				// ページモードエリアのインスタンスが無かったら作成する
+				// 印字データの格納先を生成エリアが存在しない場合は生成し
+				// Hashエリア情報管理へ登録
 				objPageModeArea = CreatePageModeAreaInstance(objArea);
-				// 作成したページモードエリアをテーブルへ挿入
+
 				m_objPrintAreaTable.Add(objArea, objPageModeArea);
 			}
+
 			return objPageModeArea;
 		}
 
-		/// <summary>
-		/// 指定したプリントエリアを削除処理
-		/// </summary>
-		/// <param name="objArea">ページモードプリントエリア</param>
+		//--------------------------------------------------------------------
+		// 指定された印刷データ生成エリアに対応するPageModeAreaを削除
+		//--------------------------------------------------------------------
 		protected virtual void DeletePrintArea(Rectangle objArea)
 		{
-			if (m_objPrintAreaTable == null)
+			if (m_objPrintAreaTable != null)
 			{
-				return;
+				if (m_objPrintAreaTable.ContainsKey(objArea))
+				{
+					BasePageModeArea objPageModeArea = (BasePageModeArea)m_objPrintAreaTable[objArea];
+
+					// Hashのオブジェクトから削除
+					m_objPrintAreaTable.Remove(objArea);
+
+					objPageModeArea.SetPageModeArea(objArea);
+					m_objPrintAreaTable.Remove(objArea);
+					objPageModeArea.FlushPageModeData();
+				}
 			}
-			if (!m_objPrintAreaTable.ContainsKey(objArea))
-			{
-				return;
-			}
-			BasePageModeArea objPageModeArea = null;
-			objPageModeArea = (BasePageModeArea)m_objPrintAreaTable[objArea];
-			m_objPrintAreaTable.Remove(objArea);
-			objPageModeArea.SetPageModeArea(objArea);
-			m_objPrintAreaTable.Remove(objArea);
-			objPageModeArea.FlushPageModeData();
-			objPageModeArea = null;
 		}
 
-		/// <summary>
-		///  全ページモードプリントエリアを削除処理
-		/// </summary>
-		/// <remarks>
-		/// 設定されているすべてのページモードプリントエリアを削除し、
-		/// テーブルの中身をクリアします。
-		/// </remarks>
+		//--------------------------------------------------------------------
+		// 指定された印刷データ生成エリアに対応するPageModeAreaを全て削除
+		//--------------------------------------------------------------------
 		protected virtual void DeleteAllPrintArea()
 		{
 			if (m_objPrintAreaTable != null)
 			{
-				// The enumerator is fetched again after each delete because removing a key
-				// invalidates the previous one. The loop ends once the table is empty.
-				IEnumerator enm = m_objPrintAreaTable.Keys.GetEnumerator();
-				while (enm.MoveNext())
+				IEnumerator objKeys = m_objPrintAreaTable.Keys.GetEnumerator();
+
+				// The enumerator is rebuilt after each delete because the table has changed; the
+				// loop ends only when DeletePrintArea leaves the table empty.
+				while (objKeys.MoveNext())
 				{
-					DeletePrintArea((Rectangle)enm.Current);
-					enm = m_objPrintAreaTable.Keys.GetEnumerator();
+					//---------- DeletePrintAreaが印刷エリアを削除し、同じ領域を生成して戻す仕様を反映 ----------
+					DeletePrintArea((Rectangle)objKeys.Current);
+					objKeys = m_objPrintAreaTable.Keys.GetEnumerator();
 				}
+
+				// Clears anything left in the table so no area survives this call.
 				m_objPrintAreaTable.Clear();
 			}
 		}
 
-		/// <summary>
-		/// 各ページモードエリアの印字コマンドを連接する。
-		/// </summary>
-		/// <param name="objBuffer">ページモードコマンドのバッファ</param>
+		//--------------------------------------------------------------------
+		// ページモード印刷コマンドの付加
+		//--------------------------------------------------------------------
 		protected virtual void AppendPageModePrintCommand(ByteArray objBuffer)
 		{
-			BasePageModeArea objPageModeArea	= null;
-			// The table must already exist here. Areas are visited in Hashtable order, which is
-			// not the order they were added.
-			IEnumerator enm						= m_objPrintAreaTable.Keys.GetEnumerator();
-			BasePrinterSetting objCurrentPrinterSetting = m_objCurrentPrinterSetting;
-			BasePrinterSetting objPrevPrinterSetting = null;
-			BasePrinterSetting objStartPrinterSetting = null; 
-			Rectangle objPageModePrintArea	= new Rectangle(0,0,0,0);
-			long	lIndependentProperties	= 0;
+			BasePageModeArea objPageModeArea = null;
+			// The table keys are read in Hashtable order, which is not insertion order, so areas
+			// are emitted in no fixed sequence. A setting command is inserted only when the
+			// previous area's setting differs from the next area's start setting.
+			IEnumerator objKeys = m_objPrintAreaTable.Keys.GetEnumerator();
 
-			// When nothing has been rendered since the buffer was cleared, the comparison starts
-			// from the start setting, so that setting must be set.
-			if (objCurrentPrinterSetting == null)
+			BasePrinterSetting objPrinterSetting = m_objCurrentPrinterSetting;
+			BasePrinterSetting objCurrentSetting;
+			BasePrinterSetting objStartPrinterSetting = null;
+
+			Rectangle objArea = new Rectangle(0, 0, 0, 0);
+
+			long lDiffType = 0;
+
+			// Until a page has been printed or after the buffer is cleared the current setting is
+			// null, so the start setting serves as the baseline. If both are null the next line
+			// throws.
+			if (objPrinterSetting == null)
 			{
-				objCurrentPrinterSetting = m_objStartPrinterSetting;
+				objPrinterSetting = m_objStartPrinterSetting;
+
 			}
-			
-			// 印字していないプロパティを保持する
-			lIndependentProperties = objCurrentPrinterSetting.GetIndependentProperties();
 
-			while (enm.MoveNext())
+			// Independent properties are always re-sent for the first area that has data; after a
+			// setting command is emitted the flags reset to 0.
+			lDiffType = objPrinterSetting.GetIndependentProperties();
+
+			while (objKeys.MoveNext())
 			{
-				// ページモードエリア情報
-				objPageModeArea = (BasePageModeArea)m_objPrintAreaTable[enm.Current];
+				objPageModeArea = (BasePageModeArea)m_objPrintAreaTable[objKeys.Current];
+				objArea = objPageModeArea.GetPageModeArea();
 
-				// 印刷済みでなければ作成、印刷をすませていればスキップする
-				objPageModePrintArea = objPageModeArea.GetPageModeArea();
-				// Areas whose rectangle is empty are skipped.
-				if (!objPageModePrintArea.IsEmpty)
+				if (objArea.IsEmpty == false)
 				{
-					// 直前のスタート設定
 					objStartPrinterSetting = objPageModeArea.GetStartSetting();
-			
-					// プロパティ、フォント印字は最初のページモードデータ印字時のみ連接する
-					lIndependentProperties = objCurrentPrinterSetting.CompareProperties(objStartPrinterSetting) |lIndependentProperties;
 
-					if (lIndependentProperties != 0)
+					// 前印字エリアで使用したプリンタ設定情報と、現在の(次)印刷エリアの
+					// プリンタ設定情報が異なる場合は、設定コマンドを挿入する。
+					lDiffType |= objPrinterSetting.CompareProperties(objStartPrinterSetting);
+
+					if (lDiffType != 0)
 					{
-						objBuffer.Append(m_objCommandCreator.GetAppendedCommand(lIndependentProperties, objStartPrinterSetting));
-						lIndependentProperties = 0;
+						objBuffer.Append(
+							m_objCommandCreator.GetAppendedCommand(lDiffType, objStartPrinterSetting));
+
+						lDiffType = 0;
 					}
-					// ページモードコマンド連接
+
 					objBuffer.Append(objPageModeArea.GetPageModeData());
 
-					// 統計情報
+
 					UpdateStatisticsCount(objPageModeArea.GetStatisticsPrintStruct());
-					// ページモードで印字決定されたプリンタ設定
-					objPrevPrinterSetting = objPageModeArea.GetPrintSetting();
-					if (objPrevPrinterSetting != null)
+
+					objCurrentSetting = objPageModeArea.GetPrintSetting();
+
+					// 設定が行われていなくても次のエリアで更に設定される
+					// 初期値は属性毎に保持しておいた方が良いかも
+					if (objCurrentSetting != null)
 					{
-						objCurrentPrinterSetting = objPrevPrinterSetting;
+						objPrinterSetting = objCurrentSetting;
 					}
 				}
 			}
-			
-			// A copy is kept so later changes to an area's setting object do not alter the state
-			// recorded here.
-			m_objCurrentPrinterSetting = (BasePrinterSetting)objCurrentPrinterSetting.Clone();
+
+			// Stored as a clone so that later changes made by an area do not reach into the
+			// manager's current setting.
+			m_objCurrentPrinterSetting = (BasePrinterSetting)objPrinterSetting.Clone();
 		}
 
-		/// <summary>
-		/// コマンドバッファをクリア
-		/// </summary>
-		protected virtual void ClearCommandBuffer()
+		//--------------------------------------------------------------------
+		// PageMode管理クラスのコマンドバッファを初期化
+		//--------------------------------------------------------------------
+		protected virtual void  ClearCommandBuffer()
 		{
-			// Forgetting the current setting makes the next output start again from the start
-			// setting. The buffer itself is recreated lazily by GetCommandBuffer.
-			m_objCurrentPrinterSetting	= null;
-			m_objCommandBuffer			= null;
-			m_objCreateCommandArea		= new Rectangle();
+			// Resetting the current setting to null makes the next print fall back to the start
+			// setting, and a null buffer is recreated lazily by GetCommandBuffer.
+			m_objCurrentPrinterSetting = null;
+			m_objCommandBuffer = null;
+			m_objCreateCommandArea = new Rectangle();
 		}
-		/// <summary>
-		/// 印刷エリアをクリアするコマンドを追加する
-		/// </summary>
-		protected virtual void AppendClearAreaCommand(ByteArray objBuffer,Rectangle objArea)
+
+		//--------------------------------------------------------------------
+		// エリアのクリアコマンドをコマンドバッファに追加
+		//--------------------------------------------------------------------
+		protected virtual void AppendClearAreaCommand(ByteArray objBuffer, Rectangle objArea)
 		{
 			objBuffer.Append(m_objCommandCreator.GetCommandPageModePrintArea(objArea));
 			objBuffer.Append(m_objCommandCreator.GetCommandPageModeClear());
 		}
 
-		/// <summary>
-		/// 統計情報加算
-		/// </summary>
-		/// <param name="objStatistics">統計情報</param>
+		//--------------------------------------------------------------------
+		// 印刷済みの印刷統計情報を加算
+		//--------------------------------------------------------------------
 		protected virtual void UpdateStatisticsCount(StatisticsPrintStruct objStatistics)
 		{
-			// A null result from an area adds nothing.
 			if (objStatistics == null)
 			{
 				return;
 			}
 
+			// Each count from the area is handed to the setter as is; whether it adds to or
+			// replaces the running count depends on StatisticsPrintStruct.
 			m_objPrintStruct.SetBarCodePrintedCount(objStatistics.GetBarCodePrintedCount());
 			m_objPrintStruct.SetCharPrintedCount(objStatistics.GetCharPrintedCount());
 			m_objPrintStruct.SetLineFeedCount(objStatistics.GetLineFeedCount());
 			m_objPrintStruct.SetLinePrintedCount(objStatistics.GetLinePrintedCount());
 			m_objPrintStruct.SetRecPaperCutCount(objStatistics.GetRecPaperCutCount());
-			m_objPrintStruct.SetStampFireCount(objStatistics.GetStampFireCount());	
+			m_objPrintStruct.SetStampFireCount(objStatistics.GetStampFireCount());
 		}
 	}
 }

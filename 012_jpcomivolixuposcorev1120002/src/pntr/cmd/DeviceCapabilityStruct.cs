@@ -1,5 +1,6 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/cmd/DeviceCapabilityStruct.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/cmd/DeviceCapabilityStruct.cs).
 using System;
+
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {
 	/// <summary>
@@ -33,6 +34,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 
 		private bool[] m_abCapReverseVideo = new bool[5];
 
+		private bool[] m_abStrikeThrough = new bool[5];
+		private int[] m_aiARPFunction = new int[5];
 		private bool[] m_abCapShading = new bool[5];
 
 		private bool[] m_abCapAlignment = new bool[5];
@@ -221,6 +224,42 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return false;
 			}
 			return m_abCapReverseVideo[iStationIndex];
+		}
+
+		public virtual void SetStrikeThrough(bool bStrikeThrough, int iStationIndex)
+		{
+			if (iStationIndex >= m_abStrikeThrough.Length)
+			{
+				return;
+			}
+			m_abStrikeThrough[iStationIndex] = bStrikeThrough;
+		}
+
+		public virtual bool GetStrikeThrough(int iStationIndex)
+		{
+			if (iStationIndex >= m_abStrikeThrough.Length)
+			{
+				return false;
+			}
+			return m_abStrikeThrough[iStationIndex];
+		}
+
+		public virtual void SetARPInstall(int iARPFunction, int iStationIndex)
+		{
+			if (iStationIndex >= m_aiARPFunction.Length)
+			{
+				return;
+			}
+			m_aiARPFunction[iStationIndex] = iARPFunction;
+		}
+
+		public virtual int GetARPFunction(int iStationIndex)
+		{
+			if (iStationIndex >= m_aiARPFunction.Length)
+			{
+				return 0;
+			}
+			return m_aiARPFunction[iStationIndex];
 		}
 
 		public virtual void SetCapShading(bool bCapShading, int iStationIndex)

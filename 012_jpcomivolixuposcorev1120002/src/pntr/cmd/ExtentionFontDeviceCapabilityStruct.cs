@@ -1,153 +1,118 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/cmd/ExtentionFontDeviceCapabilityStruct.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/cmd/ExtentionFontDeviceCapabilityStruct.cs).
 using System;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {
-	/// <summary>
-	/// 拡張された文字情報を管理するクラス。
-	/// </summary>
-	public class ExtentionFontDeviceCapabilityStruct : DeviceCapabilityStruct
+    /// <summary>
+    /// Per-station printer capabilities extended with per-font information and flexible font code
+    /// pages.
+    /// </summary>
+    public class ExtentionFontDeviceCapabilityStruct : DeviceCapabilityStruct
 	{
         /// <summary>
-        /// ステーションの数。
+        /// Each per-station array has this length; a station index must be below 5 and a font index
+        /// below 7.
         /// </summary>
         public static int STATION_INDEX_MAX = 5;
-
-        /// <summary>
-        /// 拡張する文字コードの数。
-        /// </summary>
         public static int FONT_INDEX_MAX = 7;
 
-
-        /// <summary>
-        /// All per-station arrays are sized by STATION_INDEX_MAX when the object is built, so later
-        /// changes to that static field do not resize them.
-        /// </summary>
-        bool[] m_abPresent = new bool[STATION_INDEX_MAX];
-        int[] m_aiLineSpacingMax = new int[STATION_INDEX_MAX];
-        int[] m_aiLineSpacingMin = new int[STATION_INDEX_MAX];
-        int[] m_aiUnderLineThicknessMax = new int[STATION_INDEX_MAX];
-        int[] m_aiReverseFeedMax = new int[STATION_INDEX_MAX];
-        bool[] m_abCapReverseVideo = new bool[STATION_INDEX_MAX];
-        bool[] m_abCapShading = new bool[STATION_INDEX_MAX];
-        bool[] m_abCapAlignment = new bool[STATION_INDEX_MAX];
-        bool[] m_abCapLeftMargin = new bool[STATION_INDEX_MAX];
-        int[] m_aiHeadType = new int[STATION_INDEX_MAX];
-        int[] m_aiDistanceHeadToCutter = new int[STATION_INDEX_MAX];
-        int[] m_aiDistanceStampToCutter = new int[STATION_INDEX_MAX];
-        int[] m_aiPrintDpiX = new int[STATION_INDEX_MAX];
-        int[] m_aiPrintDpiY = new int[STATION_INDEX_MAX];
-        int[] m_aiCutterType = new int[STATION_INDEX_MAX];
-        int[] m_aiKanjiFontNumber = new int[STATION_INDEX_MAX];
-        int[] m_aiFixedKanjiFont = new int[STATION_INDEX_MAX];
-        int[] m_aiMaxTimesFontHeight = new int[STATION_INDEX_MAX];
-        int[] m_aiMaxTimesFontWidth = new int[STATION_INDEX_MAX];
-        int[] m_aiMaxPageHeight = new int[STATION_INDEX_MAX];
-        int[] m_aiBaseLineDots = new int[STATION_INDEX_MAX];
-
-        /// <summary>
-        /// サポートする個別の文字コードにおける情報を持たせる。
-        /// </summary>
-        CharacterInformationStruct[][] m_aobjFontInfo = new CharacterInformationStruct[5][];
-
-        /// <summary>
-        /// 文字コード変更値を個別にサポートするプリンタについて、写像する文字コードの情報を保存する。
-        /// 引数はCharacterInfomationStruct.FONT_INDEX_*を参照
-        /// </summary>
-        int[][] m_aiFlexibleFontCodePage = new int[STATION_INDEX_MAX][];
-
-		/// <summary>
-		/// 拡張された文字情報を管理するクラスのコンストラクタ。<BR>
-		/// 用紙情報と文字情報を管理するクラスを初期化の後、<BR>
-		/// フォント情報初期化値、文字コード写像を初期化する。
-		/// </summary>
-		public ExtentionFontDeviceCapabilityStruct()
+		public ExtentionFontDeviceCapabilityStruct(): base()
 		{
-            //初期化処理
-            Array.Clear(m_abPresent, 0, m_abPresent.Length);
-            Array.Clear(m_aiLineSpacingMax, 0, m_aiLineSpacingMax.Length);
-            Array.Clear(m_aiLineSpacingMin, 0, m_aiLineSpacingMin.Length);
-            Array.Clear(m_aiUnderLineThicknessMax, 0, m_aiUnderLineThicknessMax.Length);
-            Array.Clear(m_aiReverseFeedMax, 0, m_aiReverseFeedMax.Length);
-            Array.Clear(m_abCapReverseVideo, 0, m_abCapReverseVideo.Length);
-            Array.Clear(m_abCapShading, 0, m_abCapShading.Length);
-            Array.Clear(m_abCapAlignment, 0, m_abCapAlignment.Length);
-            Array.Clear(m_abCapLeftMargin, 0, m_abCapLeftMargin.Length);
-            Array.Clear(m_aiHeadType, 0, m_aiHeadType.Length);
-            Array.Clear(m_aiDistanceHeadToCutter, 0, m_aiDistanceHeadToCutter.Length);
-            Array.Clear(m_aiDistanceStampToCutter, 0, m_aiDistanceStampToCutter.Length);
-            Array.Clear(m_aiPrintDpiX, 0, m_aiPrintDpiX.Length);
-            Array.Clear(m_aiPrintDpiY, 0, m_aiPrintDpiY.Length);
-            Array.Clear(m_aiCutterType, 0, m_aiCutterType.Length);
-            Array.Clear(m_aiKanjiFontNumber, 0, m_aiKanjiFontNumber.Length);
-            Array.Clear(m_aiFixedKanjiFont, 0, m_aiFixedKanjiFont.Length);
-            Array.Clear(m_aiMaxTimesFontHeight, 0, m_aiMaxTimesFontHeight.Length);
-            Array.Clear(m_aiMaxTimesFontWidth, 0, m_aiMaxTimesFontWidth.Length);
-            Array.Clear(m_aiMaxPageHeight, 0, m_aiMaxPageHeight.Length);
-            Array.Clear(m_aiBaseLineDots, 0, m_aiBaseLineDots.Length);
+			// Redundant after new-array zeroing, but it leaves every capability at zero or false
+			// until it is filled.
+			System.Array.Clear(m_abPresent, 0, m_abPresent.Length);
+			System.Array.Clear(m_aiLineSpacingMax, 0, m_aiLineSpacingMax.Length);
+			System.Array.Clear(m_aiLineSpacingMin, 0, m_aiLineSpacingMin.Length);
+			System.Array.Clear(m_aiUnderLineThicknessMax, 0, m_aiUnderLineThicknessMax.Length);
+			System.Array.Clear(m_aiReverseFeedMax, 0, m_aiReverseFeedMax.Length);
+			System.Array.Clear(m_abCapReverseVideo, 0, m_abCapReverseVideo.Length);
+			System.Array.Clear(m_abCapShading, 0, m_abCapShading.Length);
+			System.Array.Clear(m_abCapAlignment, 0, m_abCapAlignment.Length);
+			System.Array.Clear(m_abCapLeftMargin, 0, m_abCapLeftMargin.Length);
+			System.Array.Clear(m_aiHeadType, 0, m_aiHeadType.Length);
+			System.Array.Clear(m_aiDistanceHeadToCutter, 0, m_aiDistanceHeadToCutter.Length);
+			System.Array.Clear(m_aiDistanceStampToCutter, 0, m_aiDistanceStampToCutter.Length);
+			System.Array.Clear(m_aiPrintDpiX, 0, m_aiPrintDpiX.Length);
+			System.Array.Clear(m_aiPrintDpiY, 0, m_aiPrintDpiY.Length);
+			System.Array.Clear(m_aiCutterType, 0, m_aiCutterType.Length);
+			System.Array.Clear(m_aiKanjiFontNumber, 0, m_aiKanjiFontNumber.Length);
+			System.Array.Clear(m_aiFixedKanjiFont, 0, m_aiFixedKanjiFont.Length);
+			System.Array.Clear(m_aiMaxTimesFontHeight, 0, m_aiMaxTimesFontHeight.Length);
+			System.Array.Clear(m_aiMaxTimesFontWidth, 0, m_aiMaxTimesFontWidth.Length);
+			System.Array.Clear(m_aiMaxPageHeight, 0, m_aiMaxPageHeight.Length);
+			System.Array.Clear(m_aiBaseLineDots, 0, m_aiBaseLineDots.Length);
 
-            // Each station gets FONT_INDEX_MAX empty font slots; the entries stay null until set.
-            for (int i = 0; i < STATION_INDEX_MAX; i++)
-            {
-                this.m_aobjFontInfo[i] = new CharacterInformationStruct[FONT_INDEX_MAX];
-            }
+			for (int i = 0; i < STATION_INDEX_MAX; i++)
+			{
+				m_aobjFontInfo[i] = new CharacterInformationStruct[FONT_INDEX_MAX];
+			}
 
-            for(int i = 0; i < m_aiFlexibleFontCodePage.Length; i++)
-            {
-                // Only 3 font-index slots exist per station, fewer than FONT_INDEX_MAX, and each
-                // starts at -1, the same value the getter returns for an index out of range.
-                this.m_aiFlexibleFontCodePage[i] = new int[3];
-                for (int j = 0; j < m_aiFlexibleFontCodePage[i].Length; j++)
-                {
-                    this.m_aiFlexibleFontCodePage[i][j] = -1;
-                }
-            }
+			// Each station gets three flexible-font slots, and -1 marks a slot with no code page.
+			for (int i = 0; i < m_aiFlexibleFontCodePage.Length; i++)
+			{
+				m_aiFlexibleFontCodePage[i] = new int[3];
+				for (int j = 0; j < m_aiFlexibleFontCodePage[i].Length; j++)
+				{
+					m_aiFlexibleFontCodePage[i][j] = -1;
+				}
+			}
 		}
 
-		/// <summary>
-		/// 文字コード変更値を個別にサポートするプリンタの場合に、<BR>
-		/// 写像する文字コードを決めるプロパティへのセット処理。
-		/// </summary>
-		/// <param name="iStationIndex">ステーションインデックス</param>
-		/// <param name="iFontIndex">文字コード</param>
-		/// <param name="iCodePage">文字コード変更値</param>
-		public virtual void SetFlexibleFontCodePage(int iStationIndex, int iFontIndex, int iCodePage)
+        public virtual void  SetFlexibleFontCodePage(int iStationIndex, int iFontIndex, int iCodePage)
 		{
-            // Only upper bounds are checked; a negative station or font index throws
-            // IndexOutOfRangeException.
-            if (iStationIndex >= this.m_aiFlexibleFontCodePage.Length)
-            {
-                return;
-            }
-            if (iFontIndex >= this.m_aiFlexibleFontCodePage[iStationIndex].Length)
-            {
-                return;
-            }
-
-			this.m_aiFlexibleFontCodePage[iStationIndex][iFontIndex] = iCodePage;
-        }
-
-		/// <summary>
-		/// 文字コード変更値を個別にサポートするプリンタの場合に、<BR>
-		/// 写像する文字コードを決めるプロパティへのゲット処理。
-		/// </summary>
-		/// <param name="iStationIndex">ステーションインデックス</param>
-		/// <param name="iFontIndex">文字コード</param>
-		/// <returns>文字コード変更値</returns>
-		public virtual int GetFlexibleFontCodePage(int iStationIndex, int iFontIndex)
-		{
-            // Out-of-range indices above the array return -1 instead of throwing; negative ones
-            // still throw.
-            if (iStationIndex >= this.m_aiFlexibleFontCodePage.Length)
-            {
-                return -1;
-            }
-            if (iFontIndex >= this.m_aiFlexibleFontCodePage[iStationIndex].Length)
-            {
-                return -1;
-            }
-
-			return this.m_aiFlexibleFontCodePage[iStationIndex][iFontIndex];
+			// Indexes that are too large are ignored on set and read back as -1; negative indexes
+			// are not checked and throw.
+			if (iStationIndex >= m_aiFlexibleFontCodePage.Length)
+			{
+				return ;
+			}
+			if (iFontIndex >= m_aiFlexibleFontCodePage[iStationIndex].Length)
+			{
+				return ;
+			}
+			m_aiFlexibleFontCodePage[iStationIndex][iFontIndex] = iCodePage;
 		}
-    }
+
+        public virtual int GetFlexibleFontCodePage(int iStationIndex, int iFontIndex)
+		{
+			if (iStationIndex >= m_aiFlexibleFontCodePage.Length)
+			{
+				return - 1;
+			}
+			if (iFontIndex >= m_aiFlexibleFontCodePage[iStationIndex].Length)
+			{
+				return - 1;
+			}
+			return m_aiFlexibleFontCodePage[iStationIndex][iFontIndex];
+		}
+
+        private bool[] m_abPresent = new bool[STATION_INDEX_MAX];
+		private int[] m_aiLineSpacingMax = new int[STATION_INDEX_MAX];
+		private int[] m_aiLineSpacingMin = new int[STATION_INDEX_MAX];
+		private int[] m_aiUnderLineThicknessMax = new int[STATION_INDEX_MAX];
+		private int[] m_aiReverseFeedMax = new int[STATION_INDEX_MAX];
+		private bool[] m_abCapReverseVideo = new bool[STATION_INDEX_MAX];
+		private bool[] m_abCapShading = new bool[STATION_INDEX_MAX];
+		private bool[] m_abCapAlignment = new bool[STATION_INDEX_MAX];
+		private bool[] m_abCapLeftMargin = new bool[STATION_INDEX_MAX];
+		private int[] m_aiHeadType = new int[STATION_INDEX_MAX];
+		private int[] m_aiDistanceHeadToCutter = new int[STATION_INDEX_MAX];
+		private int[] m_aiDistanceStampToCutter = new int[STATION_INDEX_MAX];
+		private int[] m_aiPrintDpiX = new int[STATION_INDEX_MAX];
+		private int[] m_aiPrintDpiY = new int[STATION_INDEX_MAX];
+		private int[] m_aiCutterType = new int[STATION_INDEX_MAX];
+		private int[] m_aiKanjiFontNumber = new int[STATION_INDEX_MAX];
+		private int[] m_aiFixedKanjiFont = new int[STATION_INDEX_MAX];
+		private int[] m_aiMaxTimesFontHeight = new int[STATION_INDEX_MAX];
+		private int[] m_aiMaxTimesFontWidth = new int[STATION_INDEX_MAX];
+		private int[] m_aiMaxPageHeight = new int[STATION_INDEX_MAX];
+		private int[] m_aiBaseLineDots = new int[STATION_INDEX_MAX];
+
+		/// <summary>
+		/// The literal 5 must match STATION_INDEX_MAX, since the constructor fills exactly that
+		/// many rows.
+		/// </summary>
+		private CharacterInformationStruct[][] m_aobjFontInfo = new CharacterInformationStruct[5][];
+		private int[][] m_aiFlexibleFontCodePage = new int[STATION_INDEX_MAX][];
+	}
 }

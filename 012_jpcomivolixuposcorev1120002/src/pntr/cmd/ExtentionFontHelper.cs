@@ -1,72 +1,148 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/cmd/ExtentionFontHelper.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/cmd/ExtentionFontHelper.cs).
 using System;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {
     /// <summary>
-    /// Keeps the configured user-registered fonts as a table of 5 station rows by 7 font slots and
-    /// merges them into the device capability data.
+    /// ????????????????????????????????????????????????????????????
     /// </summary>
     public class ExtentionFontHelper
     {
+        /// <summary>
+        /// ?????????????????
+        /// </summary>
         private int m_iFontCount;
+
+        /// <summary>
+        /// ????????????????????????????
+        /// </summary>
         private int[] m_iaFontHeight;
+        /// <summary>
+        /// ????????????????????
+        /// </summary>
         private int[] m_iaFontWidth;
+        /// <summary>
+        /// ??????????????????????????????
+        /// </summary>
         private int[] m_iaFontBaseLine;
+        /// <summary>
+        /// ????????????????????????????
+        /// </summary>
         private int[] m_iaFontLineFeed;
+        /// <summary>
+        /// ????????????????????????????
+        /// </summary>
         private int[] m_iaFontCodePage;
+        /// <summary>
+        /// ??????????????????????
+        /// </summary>
         private int[] m_iaFontRegisterd;
+        /// <summary>
+        /// ????????????????????
+        /// </summary>
         private int[] m_iaFontStation;
+        /// <summary>
+        /// ??????????????????????
+        /// </summary>
         private int[] m_iaDeviceOriginalCharacterSet;
+        /// <summary>
+        /// ??????????????????????
+        /// </summary>
         private int m_ibOriginalFontCont;
-        private int m_iReplacedFontCount;
-        private ExtentionCharacterStruct[][] m_aobjStrcuts;
-        private ExtentionFontDeviceCapabilityStruct m_aobjNewStrcuts;
-        private int[] m_iaDefaultFontIndex;
-        private bool m_bMultiStation;
+
+        /// <summary>
+        /// ???????????????5*7????
+        /// </summary>
         private int[] m_iaExtendedCharSet = new int[0];
+
+        /// <summary>
+        /// ????????0x80
+        /// </summary>
         private int[] m_iaExtendedPlankPage = new int[0];
 
         /// <summary>
-        /// Constructor
+        /// ?????????????????????
+        /// </summary>
+        private int m_iReplacedFontCount;
+
+        /// <summary>
+        /// ????????????
+        /// </summary>
+        private ExtentionCharacterStruct[][] m_aobjStrcuts;
+
+        /// <summary>
+        /// ???????????????
+        /// </summary>
+        private ExtentionFontDeviceCapabilityStruct m_aobjNewStrcuts;
+
+        /// <summary>
+        /// ???????????????????
+        /// </summary>
+        private int[] m_iaDefaultFontIndex;
+
+        /// <summary>
+        /// ???????????????????
+        /// </summary>
+        private bool m_bMultiStation;
+
+        /// <summary>
+        /// ????????????
         /// </summary>
         public ExtentionFontHelper()
         {
         }
-
         /// <summary>
-        /// Each string is a comma list with one entry per font, and each list must have exactly
-        /// strExFontCount entries; any null, count or parse failure sets the font count to 0, so
-        /// every query below reports no fonts.
+        /// ?????????
         /// </summary>
-        public virtual void InitInstance(string strExFontCount, string strExFontHeight
-            , string strExFontWidth, string strExFontBaseLine, string strExFontLineFeed
-            , string strExFontCodePage, string strExFontRegisterd, string strExFontStation
-            , int[] iaCharacterSetList)
+        /// <param name="strExFontCount">?????????????????</param>
+        /// <param name="strExFontHeight">?????????????????</param>
+        /// <param name="strExFontWidth">?????????????????</param>
+        /// <param name="strExFontBaseLine">????????????????????</param>
+        /// <param name="strExFontLineFeed">??????????????????</param>
+        /// <param name="strExFontCodePage">?????????????</param>
+        /// <param name="strExFontRegisterd">?????????????????</param>
+        /// <param name="strExFontStation">?????????????????</param>
+        /// <param name="iaCharacterSetList">?????????????????????</param>
+        public virtual void InitInstance(
+            string strExFontCount,
+            string strExFontHeight,
+            string strExFontWidth,
+            string strExFontBaseLine,
+            string strExFontLineFeed,
+            string strExFontCodePage,
+            string strExFontRegisterd,
+            string strExFontStation,
+            int[] iaCharacterSetList)
         {
-
-            // A null list keeps the character set stored earlier.
+            //?????????????????????????
             if (iaCharacterSetList != null)
             {
+                // A null list leaves any device character set list stored earlier in place.
                 m_iaDeviceOriginalCharacterSet = iaCharacterSetList;
             }
 
-            if (strExFontCount == null
+            // If any one setting is missing, every extended font is turned off. A font count of 0
+            // is the single signal that every query method below checks before it touches the font
+            // tables.
+            if (     strExFontCount == null
                 || strExFontHeight == null
                 || strExFontWidth == null
                 || strExFontBaseLine == null
                 || strExFontLineFeed == null
                 || strExFontCodePage == null
                 || strExFontRegisterd == null
-                || strExFontStation == null)
+                || strExFontStation == null )
             {
-                //フォント数0.
                 m_iFontCount = 0;
                 return;
             }
 
+            //?????????
             try
             {
+                // int.Parse throws on text that is not a number or does not fit in an int. Either
+                // case turns all extended fonts off.
                 m_iFontCount = int.Parse(strExFontCount);
             }
             catch
@@ -75,238 +151,228 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                 return;
             }
 
-            // A count of zero or less means no fonts are configured.
+            //???1???????????????
             if (m_iFontCount <= 0)
             {
                 m_iFontCount = 0;
                 return;
             }
 
-            //----------------------------------------
-            // 引数を数値に変換
-            //----------------------------------------
-            string[] strTemp;
-            int[] iHeight;
-            int[] iWidth;
-            int[] iBaseLine;
-            int[] iLineFeed;
-            int[] iCodepage;
-            int[] iFontRegistlevel;
-            int[] iStationBit;
-            bool[] baParseOk;
+            //??????????????????????????????????
+            //,??????????
+            string[] saHeights = strExFontHeight.Split(',');
+            // Split never returns null. A doubled comma such as "8,,16" yields an empty entry,
+            // which later fails to parse and marks that font invalid.
+            string[] saWidth = strExFontWidth.Split(',');
+            string[] saBaseLine = strExFontBaseLine.Split(',');
+            string[] saLineFeed = strExFontLineFeed.Split(',');
+            string[] saCodePage = strExFontCodePage.Split(',');
+            string[] saRegisterd = strExFontRegisterd.Split(',');
+            string[] saStation = strExFontStation.Split(',');
 
-            int i, j, l, m, n;
-            ExtentionCharacterStruct objFontStructSub;
-            ExtentionCharacterStruct objFontStructJournal;
-            ExtentionCharacterStruct objFontStructReceipt;
-            ExtentionCharacterStruct objFontStructSlip;
-
-            //Height
-            strTemp = strExFontHeight.Split(new char[] { ',' });
-            //Width
-            string[] temp1 = strExFontWidth.Split(new char[] { ',' });
-            //BaseLine
-            string[] strTemp2 = strExFontBaseLine.Split(new char[] { ',' });
-            //LineFeed
-            string[] iTemp2 = strExFontLineFeed.Split(new char[] { ',' });
-            //Codepage
-            string[] strTemp3 = strExFontCodePage.Split(new char[] { ',' });
-            //フォント種別
-            string[] strTemp4 = strExFontRegisterd.Split(new char[] { ',' });
-            //ステーション
-            string[] strTemp5 = strExFontStation.Split(new char[] { ',' });
-
-            // String.Split never returns null, so in practice only the length checks can fail.
-            if (strTemp == null
-                || strTemp.Length != m_iFontCount
-                || temp1 == null
-                || temp1.Length != m_iFontCount
-                || strTemp2 == null
-                || strTemp2.Length != m_iFontCount
-                || iTemp2 == null
-                || iTemp2.Length != m_iFontCount
-                || strTemp3 == null
-                || strTemp3.Length != m_iFontCount
-                || strTemp4 == null
-                || strTemp4.Length != m_iFontCount
-                || strTemp5 == null
-                || strTemp5.Length != m_iFontCount)
+            //?????FontCount??
+            if (    saHeights == null || saHeights.Length != m_iFontCount
+                 || saWidth == null || saWidth.Length != m_iFontCount
+                 || saBaseLine == null || saBaseLine.Length != m_iFontCount
+                 || saLineFeed == null || saLineFeed.Length != m_iFontCount
+                 || saCodePage == null || saCodePage.Length != m_iFontCount
+                 || saRegisterd == null || saRegisterd.Length != m_iFontCount
+                 || saStation == null || saStation.Length != m_iFontCount
+            )
             {
                 m_iFontCount = 0;
                 return;
             }
 
-            iHeight = new int[m_iFontCount];
-            iWidth = new int[m_iFontCount];
-            iBaseLine = new int[m_iFontCount];
-            iLineFeed = new int[m_iFontCount];
-            iCodepage = new int[m_iFontCount];
-            iFontRegistlevel = new int[m_iFontCount];
-            iStationBit = new int[m_iFontCount];
+            //?????int?????
+            int[] iaFontHeight = new int[m_iFontCount];
+            int[] iaFontWidth = new int[m_iFontCount];
+            int[] iaFontBaseLine = new int[m_iFontCount];
+            int[] iaFontLineFeed = new int[m_iFontCount];
+            int[] iaFontCodePage = new int[m_iFontCount];
+            int[] iaFontRegisterd = new int[m_iFontCount];
+            int[] iaFontStation = new int[m_iFontCount];
 
-            baParseOk = new bool[m_iFontCount];
-            for (i = 0; i < baParseOk.Length; i++)
+            //??????????????
+            bool[] blChecked = new bool[m_iFontCount];
+
+            //??????????true
+            for (int i = 0; i < blChecked.Length; i++)
             {
-                baParseOk[i] = true;
+                // Every font starts valid. Each check below can only clear its flag and never sets
+                // it back, so one failing field is enough to reject a font.
+                blChecked[i] = true;
             }
 
-            j = 0;
-            //Height
-            j = 0;
-            for (; j < m_iFontCount; j++)
+            //????????
+            int ix = 0;
+
+            //??????
+            for (ix = 0; ix < m_iFontCount; ix++)
             {
                 try
                 {
-                    iHeight[j] = int.Parse(strTemp[j]);
-                    // Height and width must both be in 8 to 32 dots.
-                    if (iHeight[j] < 8 || iHeight[j] > 32)
+                    // Heights are accepted from 8 to 32 dots inclusive.
+                    iaFontHeight[ix] = int.Parse(saHeights[ix]);
+
+                    //?????????? 8-32??????
+                    if (iaFontHeight[ix] < 8
+                        || iaFontHeight[ix] > 32)
                     {
-                        baParseOk[j] = false;
+                        blChecked[ix] = false;
                     }
                 }
                 catch
                 {
-                    baParseOk[j] = false;
-                    continue;
+                    blChecked[ix] = false;
                 }
             }
 
-            //Width
-            j = 0;
-            for (; j < m_iFontCount; j++)
+            //?????
+            for (ix = 0; ix < m_iFontCount; ix++)
             {
                 try
                 {
-                    iWidth[j] = int.Parse(temp1[j]);
-                    if (iWidth[j] < 8 || iWidth[j] > 32)
+                    // Widths use the same 8 to 32 dot range as heights.
+                    iaFontWidth[ix] = int.Parse(saWidth[ix]);
+
+                    //?????? 8-32??????
+                    if (iaFontWidth[ix] < 8
+                        || iaFontWidth[ix] > 32)
                     {
-                        baParseOk[j] = false;
+                        blChecked[ix] = false;
                     }
                 }
                 catch
                 {
-                    baParseOk[j] = false;
-                    continue;
+                    blChecked[ix] = false;
                 }
             }
 
-            //BaseLine
-            j = 0;
-            for (; j < m_iFontCount; j++)
+            //??????
+            for (ix = 0; ix < m_iFontCount; ix++)
             {
                 try
                 {
-                    iBaseLine[j] = int.Parse(strTemp2[j]);
-                    if (iBaseLine[j] < 1 || iBaseLine[j] > 32)
+                    // The base line must be between 1 and 32 dots inclusive.
+                    iaFontBaseLine[ix] = int.Parse(saBaseLine[ix]);
+
+                    //??????1-32??????
+                    if (iaFontBaseLine[ix] < 1
+                        || iaFontBaseLine[ix] > 32)
                     {
-                        baParseOk[j] = false;
+                        blChecked[ix] = false;
                     }
                 }
                 catch
                 {
-                    baParseOk[j] = false;
-                    continue;
+                    blChecked[ix] = false;
                 }
             }
 
-            //LineFeed
-            j = 0;
-            for (; j < m_iFontCount; j++)
+            //??????
+            for (ix = 0; ix < m_iFontCount; ix++)
             {
                 try
                 {
-                    iLineFeed[j] = int.Parse(iTemp2[j]);
-                    // The line feed must be at least the font height and at most 255; this check
-                    // uses the parsed height even when the height failed its own range check.
-                    if (iHeight[j] > iLineFeed[j]
-                        || iLineFeed[j] > 255)
+                    // The line feed must be at least the font height and at most 255. For example,
+                    // height 24 with line feed 20 is rejected. This depends on heights having been
+                    // parsed in the earlier loop; a height that failed to parse stays 0, but its
+                    // font is already invalid.
+                    iaFontLineFeed[ix] = int.Parse(saLineFeed[ix]);
+
+                    //?????? ???????????? 255????
+                    if (iaFontHeight[ix] > iaFontLineFeed[ix] || iaFontLineFeed[ix] > 255)
                     {
-                        baParseOk[j] = false;
+                        blChecked[ix] = false;
                     }
                 }
                 catch
                 {
-                    baParseOk[j] = false;
-                    continue;
+                    blChecked[ix] = false;
                 }
             }
 
-            //Codepage
-            j = 0;
-            for (; j < m_iFontCount; j++)
+            //????????
+            for (ix = 0; ix < m_iFontCount; ix++)
             {
                 try
                 {
-                    iCodepage[j] = int.Parse(strTemp3[j]);
-                    if (iCodepage[j] < 0
-                        || iCodepage[j] > 65535)
+                    // The code page only has to fall within 0 to 65535. It is not checked against
+                    // any list of known pages.
+                    iaFontCodePage[ix] = int.Parse(saCodePage[ix]);
+
+                    //?????????? 0-65535????
+                    if (iaFontCodePage[ix] < 0 || iaFontCodePage[ix] > 65535)
                     {
-                        baParseOk[j] = false;
+                        blChecked[ix] = false;
                     }
                 }
                 catch
                 {
-                    baParseOk[j] = false;
-                    continue;
+                    blChecked[ix] = false;
                 }
             }
 
-            //フォント種別
-            j = 0;
-            for (; j < m_iFontCount; j++)
+            //??????
+            for (ix = 0; ix < m_iFontCount; ix++)
             {
                 try
                 {
-                    iFontRegistlevel[j] = int.Parse(strTemp4[j]);
-                    // Only registration types 1, 2, 3, 64, 65, 128 and 129 are accepted;
-                    // ConvertFontTypeToFontIndex maps them to slots 0 to 6.
-                    if (iFontRegistlevel[j] != 1
-                        && iFontRegistlevel[j] != 2
-                        && iFontRegistlevel[j] != 3
-                        && iFontRegistlevel[j] != 64
-                        && iFontRegistlevel[j] != 65
-                        && iFontRegistlevel[j] != 128
-                        && iFontRegistlevel[j] != 129)
+                    // Only the registered types 1, 2, 3, 64, 65, 128 and 129 pass. These are
+                    // exactly the cases that ConvertFontTypeToFontIndex maps, so every stored font
+                    // has a real slot index.
+                    iaFontRegisterd[ix] = int.Parse(saRegisterd[ix]);
+
+                    // ?????? 1-3?64-65?128-129 ????
+                    if (iaFontRegisterd[ix] != 1
+                        && iaFontRegisterd[ix] != 2
+                        && iaFontRegisterd[ix] != 3
+                        && iaFontRegisterd[ix] != 64
+                        && iaFontRegisterd[ix] != 65
+                        && iaFontRegisterd[ix] != 128
+                        && iaFontRegisterd[ix] != 129)
                     {
-                        baParseOk[j] = false;
+                        blChecked[ix] = false;
                     }
                 }
                 catch
                 {
-                    baParseOk[j] = false;
-                    continue;
+                    blChecked[ix] = false;
                 }
             }
 
-            //Station
-            j = 0;
-            for (; j < m_iFontCount; j++)
+            //???????
+            for (ix = 0; ix < m_iFontCount; ix++)
             {
                 try
                 {
-                    iStationBit[j] = int.Parse(strTemp5[j]);
-                    // A negative value is rejected before the bit test, since it would set bits 1
-                    // to 8.
-                    if (iStationBit[j] < 0)
+                    // The station value is a bit mask of 1, 2, 4 and 8, and one font may serve
+                    // several stations.
+                    iaFontStation[ix] = int.Parse(saStation[ix]);
+
+                    //????????
+                    if (iaFontStation[ix] < 0)
                     {
-                        baParseOk[j] = false;
-                        continue;
+                        blChecked[ix] = false;
                     }
-                    // At least one of bits 1, 2, 4 and 8 must be set; other bits are ignored.
-                    if ((iStationBit[j] & 1) != 1
-                        && (iStationBit[j] & 2) != 2
-                        && (iStationBit[j] & 4) != 4
-                            && (iStationBit[j] & 8) != 8)
+                    // At least one of the four low bits must be set. A value of 16 alone is
+                    // rejected, while 6 is accepted and files the font under two stations.
+                    if ((iaFontStation[ix] & 1) != 1
+                        && (iaFontStation[ix] & 2) != 2
+                        && (iaFontStation[ix] & 4) != 4
+                        && (iaFontStation[ix] & 8) != 8)
                     {
-                        baParseOk[j] = false;
+                        blChecked[ix] = false;
                     }
                 }
                 catch
                 {
-                    baParseOk[j] = false;
-                    continue;
+                    blChecked[ix] = false;
                 }
             }
+
+            //???????????????????
             m_iaFontHeight = new int[m_iFontCount];
             m_iaFontWidth = new int[m_iFontCount];
             m_iaFontBaseLine = new int[m_iFontCount];
@@ -315,179 +381,217 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
             m_iaFontRegisterd = new int[m_iFontCount];
             m_iaFontStation = new int[m_iFontCount];
 
-            //ステーション毎に、ExtentionCharacterStructの配列を作成する。
+            //?????????????
+            //???????0????????1?2?????3
+            //??????5*7,10*10,10*15
+            //????????2????,? 3,4??,5??,6??,7??,8??,9??,10??,11??,12
+            //????????????????
+            //???0????0??
             m_aobjStrcuts = new ExtentionCharacterStruct[5][];
-            for (m = 0; m < 5; m++)
+            m_aobjStrcuts[0] = new ExtentionCharacterStruct[7];
+            m_aobjStrcuts[1] = new ExtentionCharacterStruct[7];
+            m_aobjStrcuts[2] = new ExtentionCharacterStruct[7];
+            m_aobjStrcuts[3] = new ExtentionCharacterStruct[7];
+            m_aobjStrcuts[4] = new ExtentionCharacterStruct[7];
+
+            //?????????
+            ix = 0;
+
+            //???
+            int n = 0;
+
+            //??
+            int m = 0;
+
+            //????????
+            for (n = 0; n < m_iFontCount; n++)
             {
-                m_aobjStrcuts[m] = new ExtentionCharacterStruct[7];
-            }
-            j = 0;
-            // A font whose bits name several stations is copied into each station row; a later
-            // font with the same type on a station replaces the earlier one.
-            for (i = 0; i < m_iFontCount; i++)
-            {
-                // One bad font rejects the whole set, but the code pages added for earlier fonts
-                // stay in m_iaExtendedCharSet and m_iaExtendedPlankPage.
-                if (!baParseOk[i])
+                //???????????
+                if (blChecked[n] == false)
                 {
+                    // A single invalid font turns off every extended font, not just that one. The
+                    // count drops to 0 even though the tables above were already allocated.
                     m_iFontCount = 0;
                     return;
                 }
 
-                m_iaFontHeight[j] = iHeight[i];
-                m_iaFontWidth[j] = iWidth[i];
-                m_iaFontBaseLine[j] = iBaseLine[i];
-                m_iaFontLineFeed[j] = iLineFeed[i];
-                m_iaFontCodePage[j] = iCodepage[i];
-                m_iaFontRegisterd[j] = iFontRegistlevel[i];
-                m_iaFontStation[j] = iStationBit[i];
+                //????????
+                m_iaFontHeight[ix] = iaFontHeight[n];
+                m_iaFontWidth[ix] = iaFontWidth[n];
+                m_iaFontBaseLine[ix] = iaFontBaseLine[n];
+                m_iaFontLineFeed[ix] = iaFontLineFeed[n];
+                m_iaFontCodePage[ix] = iaFontCodePage[n];
+                m_iaFontRegisterd[ix] = iaFontRegisterd[n];
+                m_iaFontStation[ix] = iaFontStation[n];
 
-                n = 0;
-                l = 0;
-                //station 1
-                if ((m_iaFontStation[j] & 1) == 1)
+                //??????????????????????????
+                int stationIndex = 0;
+                int fontType = 0;
+
+                //???????????????
+                if ((m_iaFontStation[ix] & 1) == 1)
                 {
-                    objFontStructJournal = new ExtentionCharacterStruct();
-                    //station index is 2
-                    n = 2;
-                    l = ConvertFontTypeToFontIndex(iFontRegistlevel[i]);
-                    // Only slots 0 to 3, types 1, 2, 3 and 128, are stored in the table; types
-                    // 129, 64 and 65 only add code pages.
-                    if (l < 4)
-                    {
-                        objFontStructJournal.SetBaseLine(m_iaFontBaseLine[i]);
-                        objFontStructJournal.SetCodePage(m_iaFontCodePage[i]);
-                        objFontStructJournal.SetFontType(l);
-                        objFontStructJournal.SetHeight(m_iaFontHeight[i]);
-                        objFontStructJournal.SetLineFeed(m_iaFontLineFeed[i]);
-                        objFontStructJournal.SetNumber(i);
-                        objFontStructJournal.SetRegisterd(iFontRegistlevel[i]);
-                        objFontStructJournal.SetStation(2);
-                        objFontStructJournal.SetUnit(0);
-                        objFontStructJournal.SetWidth(m_iaFontWidth[i]);
+                    ExtentionCharacterStruct objStruct = new ExtentionCharacterStruct();
+                    // Station bit 1 is filed under station index 2. Bits 2, 4 and 8 use indexes 0,
+                    // 1 and 3, so index 4 is never filled by this method.
+                    stationIndex = 2;
 
-                        m_aobjStrcuts[n][l] = objFontStructJournal;
+                    //???????????????5*7????????????
+                    fontType = ConvertFontTypeToFontIndex(iaFontRegisterd[n]);
+                    // Only slots 0 to 3 (types 1, 2, 3 and 128) are stored in the table. If two
+                    // fonts share a station and a type, the later one overwrites the earlier.
+                    if (fontType < 4)
+                    {
+                        objStruct.SetBaseLine(m_iaFontBaseLine[n]);
+                        objStruct.SetCodePage(m_iaFontCodePage[n]);
+                        objStruct.SetFontType(fontType);
+                        objStruct.SetHeight(m_iaFontHeight[n]);
+                        objStruct.SetLineFeed(m_iaFontLineFeed[n]);
+                        objStruct.SetNumber(n);
+                        objStruct.SetRegisterd(iaFontRegisterd[n]);
+                        objStruct.SetStation(2);
+                        objStruct.SetUnit(0);
+                        objStruct.SetWidth(m_iaFontWidth[n]);
+
+                        m_aobjStrcuts[stationIndex][fontType] = objStruct;
                     }
 
-                    // Types 64 and 65 also record their code page as a blank page.
-                    if (l == 5 || l == 6)
+                    // Types 64 and 65 get no table slot. Their code page is instead recorded as a
+                    // blank page, which later keeps it out of some character set lists.
+                    if (fontType == 5 || fontType == 6)
                     {
-                        this.AddExtendedBlankPage(m_iaFontCodePage[i]);
+                        //???????0?????
+                        AddExtendedBlankPage(m_iaFontCodePage[n]);
                     }
-
-                    // Every accepted font adds its code page to the extended list, whatever its
-                    // type.
-                    this.AddExtendedCodepage(m_iaFontCodePage[i]);
+                    //??????
+                    AddExtendedCodepage(m_iaFontCodePage[n]);
                 }
 
-                //station 2
-                if ((m_iaFontStation[j] & 2) == 2)
+                //???????MICR???
+                if ((m_iaFontStation[ix] & 2) == 2)
                 {
-                    objFontStructReceipt = new ExtentionCharacterStruct();
-                    //station index is 0
-                    n = 0;
-                    l = ConvertFontTypeToFontIndex(iFontRegistlevel[i]);
-                    if (l < 4)
+                    ExtentionCharacterStruct objStruct = new ExtentionCharacterStruct();
+                    // Station bit 2 maps to station index 0; the rest of this block repeats the
+                    // bit 1 block.
+                    stationIndex = 0;
+
+                    //???????????????5*7????????????
+                    fontType = ConvertFontTypeToFontIndex(iaFontRegisterd[n]);
+                    if (fontType < 4)
                     {
-                        objFontStructReceipt.SetBaseLine(m_iaFontBaseLine[i]);
-                        objFontStructReceipt.SetCodePage(m_iaFontCodePage[i]);
-                        objFontStructReceipt.SetFontType(l);
-                        objFontStructReceipt.SetHeight(m_iaFontHeight[i]);
-                        objFontStructReceipt.SetLineFeed(m_iaFontLineFeed[i]);
-                        objFontStructReceipt.SetNumber(i);
-                        objFontStructReceipt.SetRegisterd(iFontRegistlevel[i]);
-                        objFontStructReceipt.SetStation(0);
-                        objFontStructReceipt.SetUnit(0);
-                        objFontStructReceipt.SetWidth(m_iaFontWidth[i]);
-                        m_aobjStrcuts[n][l] = objFontStructReceipt;
+                        objStruct.SetBaseLine(m_iaFontBaseLine[n]);
+                        objStruct.SetCodePage(m_iaFontCodePage[n]);
+                        objStruct.SetFontType(fontType);
+                        objStruct.SetHeight(m_iaFontHeight[n]);
+                        objStruct.SetLineFeed(m_iaFontLineFeed[n]);
+                        objStruct.SetNumber(n);
+                        objStruct.SetRegisterd(iaFontRegisterd[n]);
+                        objStruct.SetStation(0);
+                        objStruct.SetUnit(0);
+                        objStruct.SetWidth(m_iaFontWidth[n]);
+
+                        m_aobjStrcuts[stationIndex][fontType] = objStruct;
                     }
 
-                    if (l == 5 || l == 6)
+                    if (fontType == 5 || fontType ==6)
                     {
-                        this.AddExtendedBlankPage(m_iaFontCodePage[i]);
+                        //???????0?????
+                        AddExtendedBlankPage(m_iaFontCodePage[n]);
                     }
-
-                    this.AddExtendedCodepage(m_iaFontCodePage[i]);
+                    //??????
+                    AddExtendedCodepage(m_iaFontCodePage[n]);
                 }
 
-                //station 3
-                if ((m_iaFontStation[j] & 4) == 4)
+                //???????????
+                if ((m_iaFontStation[ix] & 4) == 4)
                 {
-                    objFontStructSlip = new ExtentionCharacterStruct();
-                    //station index is 1
-                    n = 1;
-                    l = ConvertFontTypeToFontIndex(iFontRegistlevel[i]);
-                    if (l < 4)
+                    ExtentionCharacterStruct objStruct = new ExtentionCharacterStruct();
+                    // Station bit 4 maps to station index 1.
+                    stationIndex = 1;
+
+                    //???????????????5*7????????????
+                    fontType = ConvertFontTypeToFontIndex(iaFontRegisterd[n]);
+                    if (fontType < 4)
                     {
-                        objFontStructSlip.SetBaseLine(m_iaFontBaseLine[i]);
-                        objFontStructSlip.SetCodePage(m_iaFontCodePage[i]);
-                        objFontStructSlip.SetFontType(l);
-                        objFontStructSlip.SetHeight(m_iaFontHeight[i]);
-                        objFontStructSlip.SetLineFeed(m_iaFontLineFeed[i]);
-                        objFontStructSlip.SetNumber(i);
-                        objFontStructSlip.SetRegisterd(iFontRegistlevel[i]);
-                        objFontStructSlip.SetStation(1);
-                        objFontStructSlip.SetUnit(0);
-                        objFontStructSlip.SetWidth(m_iaFontWidth[i]);
-                        m_aobjStrcuts[n][l] = objFontStructSlip;
+                        objStruct.SetBaseLine(m_iaFontBaseLine[n]);
+                        objStruct.SetCodePage(m_iaFontCodePage[n]);
+                        objStruct.SetFontType(fontType);
+                        objStruct.SetHeight(m_iaFontHeight[n]);
+                        objStruct.SetLineFeed(m_iaFontLineFeed[n]);
+                        objStruct.SetNumber(n);
+                        objStruct.SetRegisterd(iaFontRegisterd[n]);
+                        objStruct.SetStation(1);
+                        objStruct.SetUnit(0);
+                        objStruct.SetWidth(m_iaFontWidth[n]);
+
+                        m_aobjStrcuts[stationIndex][fontType] = objStruct;
                     }
 
-                    if (l == 5 || l == 6)
+                    if (fontType == 5 || fontType == 6)
                     {
-                        this.AddExtendedBlankPage(m_iaFontCodePage[i]);
+                        //???????0?????
+                        AddExtendedBlankPage(m_iaFontCodePage[n]);
                     }
-
-                    this.AddExtendedCodepage(m_iaFontCodePage[i]);
+                    //??????
+                    AddExtendedCodepage(m_iaFontCodePage[n]);
                 }
 
-                //station 4
-                if ((m_iaFontStation[j] & 8) == 8)
+                //?????????????
+                if ((m_iaFontStation[ix] & 8) == 8)
                 {
-                    objFontStructSub = new ExtentionCharacterStruct();
-                    //station index is 3
-                    n = 3;
-                    l = ConvertFontTypeToFontIndex(iFontRegistlevel[i]);
-                    if (l < 4)
+                    ExtentionCharacterStruct objStruct = new ExtentionCharacterStruct();
+                    // Station bit 8 maps to station index 3.
+                    stationIndex = 3;
+
+                    //???????????????5*7????????????
+                    fontType = ConvertFontTypeToFontIndex(iaFontRegisterd[n]);
+                    if (fontType < 4)
                     {
-                        objFontStructSub.SetBaseLine(m_iaFontBaseLine[i]);
-                        objFontStructSub.SetCodePage(m_iaFontCodePage[i]);
-                        objFontStructSub.SetFontType(l);
-                        objFontStructSub.SetHeight(m_iaFontHeight[i]);
-                        objFontStructSub.SetLineFeed(m_iaFontLineFeed[i]);
-                        objFontStructSub.SetNumber(i);
-                        objFontStructSub.SetRegisterd(iFontRegistlevel[i]);
-                        objFontStructSub.SetStation(3);
-                        objFontStructSub.SetUnit(0);
-                        objFontStructSub.SetWidth(m_iaFontWidth[i]);
-                        m_aobjStrcuts[n][l] = objFontStructSub;
+                        objStruct.SetBaseLine(m_iaFontBaseLine[n]);
+                        objStruct.SetCodePage(m_iaFontCodePage[n]);
+                        objStruct.SetFontType(fontType);
+                        objStruct.SetHeight(m_iaFontHeight[n]);
+                        objStruct.SetLineFeed(m_iaFontLineFeed[n]);
+                        objStruct.SetNumber(n);
+                        objStruct.SetRegisterd(iaFontRegisterd[n]);
+                        objStruct.SetStation(3);
+                        objStruct.SetUnit(0);
+                        objStruct.SetWidth(m_iaFontWidth[n]);
+
+                        m_aobjStrcuts[stationIndex][fontType] = objStruct;
                     }
 
-                    if (l == 5 || l == 6)
+                    if (fontType == 5 || fontType == 6)
                     {
-                        this.AddExtendedBlankPage(m_iaFontCodePage[i]);
+                        //???????0?????
+                        AddExtendedBlankPage(m_iaFontCodePage[n]);
                     }
-
-                    this.AddExtendedCodepage(m_iaFontCodePage[i]);
+                    //??????
+                    AddExtendedCodepage(m_iaFontCodePage[n]);
                 }
-                j++;
+                //???
+                ix++;
             }
-
         }
-
+        /// <summary>
+        /// ??????????
+        /// </summary>
+        /// <param name="iaCharacterSetList">?????????????</param>
         public virtual void SetCharacterSetList(int[] iaCharacterSetList)
         {
+            //?????????????????
             m_iaDeviceOriginalCharacterSet = iaCharacterSetList;
         }
-
         /// <summary>
-        /// It changes from an intensity setting in RM-FN index.
+        /// ???????????????
         /// </summary>
-        /// <param name="iFontRegisterd">Value of the intensity setting</param>
-        /// <returns>Index value</returns>
+        /// <param name="iFontRegisterd">?????</param>
+        /// <returns>???</returns>
         private int ConvertFontTypeToFontIndex(int iFontRegisterd)
         {
-            // An unknown type falls to slot 0, the same slot as type 1.
+            // A value that matches no case returns 0, the same result as type 1.
             int iIndex = 0;
+
             switch (iFontRegisterd)
             {
                 case 1:
@@ -511,310 +615,482 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                 case 65:
                     iIndex = 6;
                     break;
-                default:
-                    break;
             }
             return iIndex;
         }
 
         /// <summary>
-        /// It changes from an intensity setting in RM-FN index.
+        /// ???????????
         /// </summary>
-        /// <param name="iIndex">index val</param>
-        /// <returns>font registed val</returns>
+        /// <param name="iIndex">???</param>
+        /// <returns>??????</returns>
         private int ConvertFontIndexToFontType(int iIndex)
         {
-            // An unknown index gives 0, which is not a valid type.
-            int iRegisterd = 0;
+            // An index outside 0 to 6 returns 0, which is not a valid registered type.
+            int iFontRegisterd = 0;
+
             switch (iIndex)
             {
                 case 0:
-                    iRegisterd = 1;
+                    iFontRegisterd = 1;
                     break;
                 case 1:
-                    iRegisterd = 2;
+                    iFontRegisterd = 2;
                     break;
                 case 2:
-                    iRegisterd = 3;
+                    iFontRegisterd = 3;
                     break;
                 case 3:
-                    iRegisterd = 128;
+                    iFontRegisterd = 128;
                     break;
                 case 4:
-                    iRegisterd = 129;
+                    iFontRegisterd = 129;
                     break;
                 case 5:
-                    iRegisterd = 64;
+                    iFontRegisterd = 64;
                     break;
                 case 6:
-                    iRegisterd = 65;
-                    break;
-                default:
+                    iFontRegisterd = 65;
                     break;
             }
-            return iRegisterd;
+            return iFontRegisterd;
         }
 
         /// <summary>
-        /// Appends the code page only when it is not already listed, so the list keeps the order of
-        /// first use with no duplicates; each add copies the whole array.
+        /// ????????????????????
         /// </summary>
+        /// <param name="iCodePage">?????????????</param>
         private void AddExtendedCodepage(int iCodePage)
         {
-            int iArryBefore = m_iaExtendedCharSet.Length;
-            bool bIsExist = false;
+            //??????
+            int len = m_iaExtendedCharSet.Length;
 
-            for (int i = 0; i < iArryBefore; i++)
+            //??????
+            bool bMachd = false;
+
+            //????????
+            for (int i = 0; i < len; i++)
             {
-                if (m_iaExtendedCharSet[i] == iCodePage)
+                //???????????
+                if(m_iaExtendedCharSet[i] == iCodePage)
                 {
-                    bIsExist = true;
+                    //????????
+                    bMachd = true;
+                    //?????????
                     break;
                 }
             }
 
-            if (!bIsExist)
+            //???????????
+            if (!bMachd)
             {
-                int[] iArryAfter = new int[iArryBefore + 1];
+                //???????????
+                int[] extentionCharsets = new int[len + 1];
 
-                for (int i = 0; i < iArryBefore; i++)
+                //?????????????
+                //?????????????????
+                for (int i = 0; i < len; i++)
                 {
-                    iArryAfter[i] = m_iaExtendedCharSet[i];
+                    // Insertion order is kept, and the array grows by one entry for each new code
+                    // page.
+                    extentionCharsets[i] = m_iaExtendedCharSet[i];
                 }
 
-                iArryAfter[iArryBefore] = iCodePage;
+                //?????????????????????
+                //???????????????
+                extentionCharsets[len] = iCodePage;
 
-                m_iaExtendedCharSet = iArryAfter;
+                //???????????????
+                m_iaExtendedCharSet = extentionCharsets;
             }
         }
 
         /// <summary>
-        /// Same append-if-missing rule as AddExtendedCodepage, for the blank-page list.
+        /// ???l??0x80??????????
         /// </summary>
+        /// <param name="iBlankPage">??????????</param>
         private void AddExtendedBlankPage(int iBlankPage)
         {
-            int iArryBefore = m_iaExtendedPlankPage.Length;
-            bool bIsExist = false;
+            //??????
+            int len = m_iaExtendedPlankPage.Length;
 
-            for (int i = 0; i < iArryBefore; i++)
+            //??????
+            bool bMachd = false;
+
+            //????????
+            for (int i = 0; i < len; i++)
             {
+                //???????????
                 if (m_iaExtendedPlankPage[i] == iBlankPage)
                 {
-                    bIsExist = true;
+                    //????????
+                    bMachd = true;
+                    //?????????
                     break;
                 }
             }
 
-            if (!bIsExist)
+            //???????????
+            if (!bMachd)
             {
-                int[] iArryAfter = new int[iArryBefore + 1];
+                //???????????
+                int[] extentionCharsets = new int[len + 1];
 
-                for (int i = 0; i < iArryBefore; i++)
+                //?????????????
+                //?????????????????
+                for (int i = 0; i < len; i++)
                 {
-                    iArryAfter[i] = m_iaExtendedPlankPage[i];
+                    // This list grows the same way as the extended code page list: no duplicates,
+                    // insertion order kept.
+                    extentionCharsets[i] = m_iaExtendedPlankPage[i];
                 }
 
-                iArryAfter[iArryBefore] = iBlankPage;
+                //?????????????????????
+                //???????????????
+                extentionCharsets[len] = iBlankPage;
 
-                m_iaExtendedPlankPage = iArryAfter;
+                //???????????????
+                m_iaExtendedPlankPage = extentionCharsets;
             }
         }
 
-
+        /// <summary>
+        /// ??????????
+        /// ???whitespace????????????3??????????
+        /// </summary>
+        /// <param name="objStruct">DeviceCapabilityStruct</param>
+        /// <returns>??????? </returns>
         public virtual ExtentionFontDeviceCapabilityStruct UpdateCapabilityStruct(DeviceCapabilityStruct objStruct)
         {
-
-            ExtentionCharacterStruct objNewStruct = null;
-            CharacterInformationStruct objOriStruct = null;
-            // The clone takes its per-station code pages from m_aobjStrcuts, so InitInstance must
-            // run before this method.
+            //?????????????
             m_aobjNewStrcuts = CloneDeviceCapabilityStruct(objStruct);
 
-            int iMinWith = 8;
-            int iPrintCommand = 0;
+            //????
+            int tempWidth = 8;
+
+            //?????????
+            //?0????1????2??????,3??????...,5???,6??????
+            int iStationIndex = 0;
+
+            //???????????
             m_iaDefaultFontIndex = new int[5];
-            for (int i = 0; i < m_aobjStrcuts.Length; i++)
+
+            //??????2????????
+            for (int j = 0; j < m_aobjStrcuts.Length; j++)
             {
-                for (int j = 0; j < m_aobjStrcuts[i].Length; j++)
+                //????????????
+                for (int i = 0; i < m_aobjStrcuts[j].Length; i++)
                 {
-                    objOriStruct = objStruct.GetFontInfo(j, i);
-                    if (objOriStruct != null)
+                    //??????????
+                    CharacterInformationStruct  objTempStruct = objStruct.GetFontInfo(i, j);
+
+                    // This counter is added to on every call and is not reset in this class, so
+                    // calling UpdateCapabilityStruct again keeps raising it.
+                    if (objTempStruct != null)
                     {
-                        // This counter and m_iReplacedFontCount only grow and are never cleared,
-                        // so each call adds to the totals left by earlier calls.
+                        //???????????1
                         m_ibOriginalFontCont++;
                     }
-                    objNewStruct = null;
-                    switch (j)
+
+                    //??????AA???????
+                    ExtentionCharacterStruct objExtentionStruct = null;
+
+                    //??????2???
+                    switch (i)
                     {
+                        // Only device slots 0 to 2 can be replaced, by extension types 1 to 3 in
+                        // that order. Slots 3 and above stay as copied by
+                        // CloneDeviceCapabilityStruct.
                         case 0:
-                            // GetCharacterStruct searches every station and ignores its station
-                            // argument, so the first font found with registration 1, 2 or 3 on any
-                            // station fills slot j of every station.
-                            objNewStruct = (ExtentionCharacterStruct)this.GetCharacterStruct(i, 1);
-                            iPrintCommand = 0;
+                            objExtentionStruct = GetCharacterStruct(j, 1);
+                            iStationIndex = 0;
                             break;
                         case 1:
-                            objNewStruct = (ExtentionCharacterStruct)this.GetCharacterStruct(i, 2);
-                            iPrintCommand = 1;
+                            objExtentionStruct = GetCharacterStruct(j, 2);
+                            iStationIndex = 1;
                             break;
                         case 2:
-                            objNewStruct = (ExtentionCharacterStruct)this.GetCharacterStruct(i, 3);
-                            iPrintCommand = 2;
-                            break;
-                        default:
+                            objExtentionStruct = GetCharacterStruct(j, 3);
+                            iStationIndex = 2;
                             break;
                     }
 
-                    if (objNewStruct != null)
+                    //NULL???????????????
+                    if (objExtentionStruct != null)
                     {
-                        objNewStruct.SetPrintCommand(iPrintCommand);
-                        if (objOriStruct != null)
+                        //?????????
+                        objExtentionStruct.SetPrintCommand(iStationIndex);
+
+                        // The device font's kanji metrics carry over to the extension font that
+                        // replaces it. When the device has no font in this slot, the kanji values
+                        // are left unset.
+                        if (objTempStruct != null)
                         {
-                            objNewStruct.SetKanjiHeight(objOriStruct.GetKanjiHeight());
-                            objNewStruct.SetKanjiUnit(objOriStruct.GetKanjiUnit());
-                            objNewStruct.SetKanjiWidth(objOriStruct.GetKanjiWidth());
+                            //?????????
+                            //???
+                            objExtentionStruct.SetKanjiHeight(objTempStruct.GetKanjiHeight());
+
+                            //????
+                            objExtentionStruct.SetKanjiUnit(objTempStruct.GetKanjiUnit());
+
+                            //???
+                            objExtentionStruct.SetKanjiWidth(objTempStruct.GetKanjiWidth());
                         }
-                        m_aobjNewStrcuts.SetFontInfo(objNewStruct, j, i);
-                        if (objOriStruct != null)
+
+                        //???????????
+                        m_aobjNewStrcuts.SetFontInfo(objExtentionStruct,i , j);
+
+                        // The replaced count only rises where an extension font takes the place of
+                        // an existing device font. Filling an empty slot does not count.
+                        if (objTempStruct != null)
                         {
+                            //????????????
                             m_iReplacedFontCount++;
                         }
 
-                        //FontIndex 0 is defalt.
-                        if (j == 0)
+                        // Slot 0 always sets the station's default height, width and base line.
+                        // Later slots take over the default height and width when they are at
+                        // least as wide as the widest so far, so the widest font wins and ties go
+                        // to the later slot. For example, widths 12, 24 and 16 make slot 1 the
+                        // default. The base line is only ever taken from slot 0.
+                        if (i == 0)
                         {
-                            m_iaDefaultFontIndex[i] = j;
-                            m_aobjNewStrcuts.SetDefaultCharHeight(objNewStruct.GetHeight(), i);
-                            m_aobjNewStrcuts.SetDefaultCharWidth(objNewStruct.GetWidth(), i);
-                            m_aobjNewStrcuts.SetBaseLineDots(objNewStruct.GetBaseLine(), i);
-                            // This width seeds the comparison for slots 1 and 2; if slot 0 has no
-                            // new font it stays at 8, the smallest width the parser accepts.
-                            iMinWith = objNewStruct.GetWidth();
+                            //???????????
+                            m_iaDefaultFontIndex[j] = i;
+
+                            //????????????
+                            m_aobjNewStrcuts.SetDefaultCharHeight(objExtentionStruct.GetHeight(), j);
+                            m_aobjNewStrcuts.SetDefaultCharWidth(objExtentionStruct.GetWidth(), j);
+                            m_aobjNewStrcuts.SetBaseLineDots(objExtentionStruct.GetBaseLine(), j);
+
+                            //??????????????????????
+                            tempWidth = objExtentionStruct.GetWidth();
                         }
                         else
                         {
-                            // A later slot becomes the default only when it is at least as wide as
-                            // the widest one taken so far; widths 12, 10, 24 in slots 0 to 2 leave
-                            // slot 2 as the default.
-                            if (iMinWith <= objNewStruct.GetWidth())
+                            //???????????????
+                            if (tempWidth <= objExtentionStruct.GetWidth())
                             {
-                                m_iaDefaultFontIndex[i] = j;
-                                m_aobjNewStrcuts.SetDefaultCharHeight(objNewStruct.GetHeight(), i);
-                                m_aobjNewStrcuts.SetDefaultCharWidth(objNewStruct.GetWidth(), i);
-                                iMinWith = objNewStruct.GetWidth();
+                                //???????????
+                                m_iaDefaultFontIndex[j] = i;
+
+                                //??????
+                                m_aobjNewStrcuts.SetDefaultCharHeight(objExtentionStruct.GetHeight(), j);
+                                //??????
+                                m_aobjNewStrcuts.SetDefaultCharWidth(objExtentionStruct.GetWidth(), j);
+
+                                //????
+                                tempWidth = objExtentionStruct.GetWidth();
                             }
                         }
                     }
-                    else if (objOriStruct != null)
+                    else  //??????NULL???????
                     {
-                        // A slot with no configured font keeps the device's own font, with its
-                        // print command set to the slot index.
-                        objNewStruct = this.CloneCharacterStruct(objOriStruct);
-                        objNewStruct.SetPrintCommand(j);
-                        m_aobjNewStrcuts.SetFontInfo(objNewStruct, j, i);
-                        //FontIndex 0 is defalt.
-                        if (j == 0)
+                        //???2???
+                        if (objTempStruct != null)
                         {
-                            m_iaDefaultFontIndex[i] = j;
-                            m_aobjNewStrcuts.SetDefaultCharHeight(objNewStruct.GetHeight(), i);
-                            m_aobjNewStrcuts.SetDefaultCharWidth(objNewStruct.GetWidth(), i);
+                            // With no extension font for this slot, the device font is copied so
+                            // that the new struct carries a print command for the slot.
+                            ExtentionCharacterStruct  clone =
+                                CloneCharacterStruct(objTempStruct);
+
+                            //?????????
+                            clone.SetPrintCommand(i);
+
+                            //?????????
+                            m_aobjNewStrcuts.SetFontInfo(clone, i, j);
+
+                            // A device font only sets the defaults when it sits in slot 0; it
+                            // never competes on width.
+                            if (i == 0)
+                            {
+                                //???????????
+                                m_iaDefaultFontIndex[j] = i;
+
+                                //???????????
+                                m_aobjNewStrcuts.SetDefaultCharHeight(clone.GetHeight(), j);
+                                m_aobjNewStrcuts.SetDefaultCharWidth(clone.GetWidth(), j);
+                            }
+                           
                         }
                     }
                 }
-                /* If code page interception having taken place, since it initializes, it is reset. */
-                if (0 == m_iReplacedFontCount)
+
+                //????????????
+                if (m_iReplacedFontCount == 0)
                 {
-                    m_iaDefaultFontIndex[i] = 0;
+                    // While nothing has replaced a device font, the default index is forced back
+                    // to 0.
+                    m_iaDefaultFontIndex[j] = 0;
                 }
             }
-            return m_aobjNewStrcuts;
 
+            return m_aobjNewStrcuts;
         }
 
         /// <summary>
-        /// Code page, base line, line feed and registration are not copied and keep the values a
-        /// new ExtentionCharacterStruct starts with.
+        /// ??????????????????
         /// </summary>
+        /// <param name="objStruct">?????????</param>
+        /// <returns>??????????</returns>
         public virtual ExtentionCharacterStruct CloneCharacterStruct(CharacterInformationStruct objStruct)
         {
             if (objStruct == null)
             {
                 return null;
             }
-            ExtentionCharacterStruct objCharStruct = new ExtentionCharacterStruct();
-            objCharStruct.SetFontType(objStruct.GetFontType());
-            objCharStruct.SetHeight(objStruct.GetHeight());
-            objCharStruct.SetKanjiHeight(objStruct.GetKanjiHeight());
-            objCharStruct.SetKanjiUnit(objStruct.GetKanjiUnit());
-            objCharStruct.SetKanjiWidth(objStruct.GetKanjiWidth());
-            objCharStruct.SetUnit(objStruct.GetUnit());
-            objCharStruct.SetWidth(objStruct.GetWidth());
 
-            return objCharStruct;
+            ExtentionCharacterStruct objResult = new ExtentionCharacterStruct();
+
+            //???
+            objResult.SetFontType(objStruct.GetFontType());
+
+            //????
+            objResult.SetHeight(objStruct.GetHeight());
+
+            //???
+            objResult.SetKanjiHeight(objStruct.GetKanjiHeight());
+
+            //????
+            objResult.SetKanjiUnit(objStruct.GetKanjiUnit());
+
+            //???
+            objResult.SetKanjiWidth(objStruct.GetKanjiWidth());
+
+            //????
+            objResult.SetUnit(objStruct.GetUnit());
+
+            //????
+            objResult.SetWidth(objStruct.GetWidth());
+
+            return objResult;
         }
 
-        public virtual ExtentionFontDeviceCapabilityStruct CloneDeviceCapabilityStruct(DeviceCapabilityStruct objStruct)
+        /// <summary>
+        /// ????????????
+        /// </summary>
+        /// <param name="objStruct">????????</param>
+        /// <returns>?????????</returns>
+        public virtual ExtentionFontDeviceCapabilityStruct  CloneDeviceCapabilityStruct(DeviceCapabilityStruct objStruct)
         {
-            ExtentionFontDeviceCapabilityStruct objClStruct = new ExtentionFontDeviceCapabilityStruct();
-            // Five stations are copied, matching the five station rows of m_aobjStrcuts.
-            for (int i = 0; i < 5; i++)
+            ExtentionFontDeviceCapabilityStruct objResult = new ExtentionFontDeviceCapabilityStruct();
+
+            // Five stations and three font slots are copied. This matches the outer size of the
+            // extension table and the three replaceable slots.
+            int iStationCont = 5;
+            int iFontCont = 3;
+
+            //?????????????????
+            for (int j = 0; j < iStationCont; j++)
             {
-                objClStruct.SetBaseLineDots(objStruct.GetBaseLineDots(i), i);
-                objClStruct.SetCapAlignment(objStruct.GetCapAlignment(i), i);
-                objClStruct.SetCapLeftMargin(objStruct.GetCapLeftMargin(i), i);
-                objClStruct.SetCapReverseVideo(objStruct.GetCapReverseVideo(i), i);
-                objClStruct.SetCapShading(objStruct.GetCapShading(i), i);
-                objClStruct.SetCutterType(objStruct.GetCutterType(i), i);
-                objClStruct.SetDefaultCharHeight(objStruct.GetDefaultCharHeight(i), i);
-                objClStruct.SetDefaultCharWidth(objStruct.GetDefaultCharWidth(i), i);
-                objClStruct.SetDistanceHeadToCutter(objStruct.GetDistanceHeadToCutter(i), i);
-                objClStruct.SetDistanceStampToCutter(objStruct.GetDistanceStampToCutter(i), i);
-                objClStruct.SetFixedKanjiFont(objStruct.GetFixedKanjiFont(i), i);
-                objClStruct.SetHeadType(objStruct.GetHeadType(i), i);
-                objClStruct.SetKanjiFontNumber(objStruct.GetKanjiFontNumber(i), i);
-                objClStruct.SetLineSpacingMax(objStruct.GetLineSpacingMax(i), i);
-                objClStruct.SetLineSpacingMin(objStruct.GetLineSpacingMin(i), i);
-                objClStruct.SetMaxPageHeight(objStruct.GetMaxPageHeight(i), i);
-                objClStruct.SetMaxTimesFontHeight(objStruct.GetMaxTimesFontHeight(i), i);
-                objClStruct.SetMaxTimesFontWidth(objStruct.GetMaxTimesFontWidth(i), i);
-                objClStruct.SetPrintDpiX(objStruct.GetPrintDpiX(i), i);
-                objClStruct.SetPrintDpiY(objStruct.GetPrintDpiY(i), i);
-                objClStruct.SetReverseFeedMax(objStruct.GetReverseFeedMax(i), i);
-                objClStruct.SetStationPresent(objStruct.GetStationPresent(i), i);
-                objClStruct.SetUnderLineThicknessMax(objStruct.GetUnderLineThicknessMax(i), i);
-                //Set Codepage.
-                for (int j = 0; j < 3; j++)
+                //??????
+                objResult.SetBaseLineDots(objStruct.GetBaseLineDots(j), j);
+
+
+                //????
+                objResult.SetCapAlignment(objStruct.GetCapAlignment(j), j);
+
+                //?????
+                objResult.SetCapLeftMargin(objStruct.GetCapLeftMargin(j), j);
+
+                //????????
+                objResult.SetCapReverseVideo(objStruct.GetCapReverseVideo(j), j);
+
+                //?????????
+                objResult.SetCapShading(objStruct.GetCapShading(j), j);
+
+                //???????
+                objResult.SetCutterType(objStruct.GetCutterType(j), j);
+
+                //?????????
+                objResult.SetDefaultCharHeight(objStruct.GetDefaultCharHeight(j), j);
+
+                //?????????
+                objResult.SetDefaultCharWidth(objStruct.GetDefaultCharWidth(j), j);
+
+                //?????カッタ?????????
+                objResult.SetDistanceHeadToCutter(objStruct.GetDistanceHeadToCutter(j), j);
+
+                // ???????カッタ?????????
+                objResult.SetDistanceStampToCutter(objStruct.GetDistanceStampToCutter(j), j);
+
+                //????
+                objResult.SetFixedKanjiFont(objStruct.GetFixedKanjiFont(j), j);
+
+                //?????????
+                objResult.SetHeadType(objStruct.GetHeadType(j), j);
+
+                //?????????
+                objResult.SetKanjiFontNumber(objStruct.GetKanjiFontNumber(j), j);
+
+                //???????
+                objResult.SetLineSpacingMax(objStruct.GetLineSpacingMax(j), j);
+
+                //????????
+                objResult.SetLineSpacingMin(objStruct.GetLineSpacingMin(j), j);
+
+                //??????????
+                objResult.SetMaxPageHeight(objStruct.GetMaxPageHeight(j), j);
+
+                //??????
+                objResult.SetMaxTimesFontHeight(objStruct.GetMaxTimesFontHeight(j), j);
+
+                //??????
+                objResult.SetMaxTimesFontWidth(objStruct.GetMaxTimesFontWidth(j), j);
+
+                //X????
+                objResult.SetPrintDpiX(objStruct.GetPrintDpiX(j), j);
+
+                //Y????
+                objResult.SetPrintDpiY(objStruct.GetPrintDpiY(j), j);
+
+                //????????
+                objResult.SetReverseFeedMax(objStruct.GetReverseFeedMax(j), j);
+
+                //???????
+                objResult.SetStationPresent(objStruct.GetStationPresent(j), j);
+
+                //?????
+                objResult.SetUnderLineThicknessMax(objStruct.GetUnderLineThicknessMax(j), j);
+
+                //?????????????
+                for(int i = 0; i < iFontCont; i++)
                 {
-                    // Only slots 0 to 2, the fonts registered as 1, 2 and 3, pass a code page into
-                    // the capability data; InitInstance must have filled m_aobjStrcuts before this
-                    // runs.
-                    if (m_aobjStrcuts[i][j] != null)
+                    // This reads the extension table, so InitInstance must have built it before
+                    // this runs. Only slots that hold an extension font get a flexible code page.
+                    if (m_aobjStrcuts[j][i] != null)
                     {
-                        objClStruct.SetFlexibleFontCodePage(i, j, m_aobjStrcuts[i][j].GetCodePage());
+                        //??????
+                        objResult.SetFlexibleFontCodePage(j, i, m_aobjStrcuts[j][i].GetCodePage());
                     }
                 }
             }
-            // The two-byte character setting is device wide, so it is copied once after the
-            // station loop.
-            objClStruct.SetTwoByteCharacter(objStruct.GetTwoByteCharacter());
-            return objClStruct;
+            //??8??
+            objResult.SetTwoByteCharacter(objStruct.GetTwoByteCharacter());
+
+            return objResult;
         }
 
-        /* get ExtentionCharacterStruct */
-        public virtual ExtentionCharacterStruct GetCharacterStruct(
-            int iStationIndex, int iFontType)
+        /// <summary>
+        /// ????????
+        /// </summary>
+        /// <param name="iStationIndex">???????</param>
+        /// <param name="iFontType">???</param>
+        /// <returns>??????</returns>
+        public virtual ExtentionCharacterStruct GetCharacterStruct(int iStationIndex, int iFontType)
         {
-            // The search runs station by station and then slot by slot, so the lowest station
-            // index that holds the registration wins; iStationIndex is never read.
+            // The scan runs through stations 0 to 4 and slots 0 to 6, and returns the first struct
+            // whose registered type matches. It returns null when none matches.
             for (int i = 0; i < m_aobjStrcuts.Length; i++)
             {
                 for (int j = 0; j < m_aobjStrcuts[i].Length; j++)
                 {
-                    if (m_aobjStrcuts[i][j] != null
-                        && m_aobjStrcuts[i][j].GetRegisterd() == iFontType)
+                    if (m_aobjStrcuts[i][j] != null)
                     {
-                        return m_aobjStrcuts[i][j];
+                        if (m_aobjStrcuts[i][j].GetRegisterd() == iFontType)
+                        {
+                            return m_aobjStrcuts[i][j];
+                        }
                     }
                 }
             }
@@ -822,556 +1098,768 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
             return null;
         }
 
+        /// <summary>
+        /// ???????????????(2?4?8?16??????)
+        /// </summary>
+        /// <param name="iStationIndex">?????</param>
+        /// <returns>????</returns>
         public virtual bool IsFlexibleFontAvailableReplaced(int iStationIndex)
         {
-            // The stations table exists only after InitInstance reached validation, so a count of
-            // 0 is checked first to avoid reading a null table.
+            // When no fonts are configured the slot table may never have been built, so this check
+            // must come before any indexing.
             if (0 == m_iFontCount)
             {
+                //??????????????
                 return false;
             }
-            for (int i = 0; i < m_aobjStrcuts[iStationIndex].Length; i++)
+            //2?4?8?16????1?2?3?? ??????
+            for (int i = 0; i < m_aobjStrcuts[iStationIndex].Length; i ++)
             {
-                if ((m_aobjStrcuts[iStationIndex][i] != null
-                    && (m_aobjStrcuts[iStationIndex][i].GetRegisterd() == 1
-                    || m_aobjStrcuts[iStationIndex][i].GetRegisterd() == 2
-                    || m_aobjStrcuts[iStationIndex][i].GetRegisterd() == 3)))
+                // && binds tighter than ||, so each pair reads as "slot present and of type n".
+                if (m_aobjStrcuts[iStationIndex][i] != null
+                    && m_aobjStrcuts[iStationIndex][i].GetRegisterd() == 1
+                    || m_aobjStrcuts[iStationIndex][i] != null
+                    && m_aobjStrcuts[iStationIndex][i].GetRegisterd() == 2
+                    || m_aobjStrcuts[iStationIndex][i] != null
+                    && m_aobjStrcuts[iStationIndex][i].GetRegisterd() == 3)
                 {
                     return true;
                 }
             }
+
             return false;
         }
 
+        /// <summary>
+        /// ???????????????(2?4?8?16???????)
+        /// </summary>
+        /// <param name="iStation">????????</param>
+        /// <returns>????</returns>
         public virtual int GetFlexibleFontAvailableReplaced(int iStation)
         {
-            int iIndex = 0;
-
+            int iResult = 0;
             if (0 == m_iFontCount)
             {
-                return iIndex;
+                //????????????
+                return iResult;
             }
-
+            //2?4?8?16????1?2?3?? ??????
             for (int i = 0; i < m_aobjStrcuts[iStation].Length; i++)
             {
-                if ((m_aobjStrcuts[iStation][i] != null
-                    && (m_aobjStrcuts[iStation][i].GetRegisterd() == 1
-                    || m_aobjStrcuts[iStation][i].GetRegisterd() == 2
-                    || m_aobjStrcuts[iStation][i].GetRegisterd() == 3)))
+                // The count covers slots of types 1 to 3 only, so it lies between 0 and 7.
+                if (m_aobjStrcuts[iStation][i] != null
+                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 1
+                    || m_aobjStrcuts[iStation][i] != null
+                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 2
+                    || m_aobjStrcuts[iStation][i] != null
+                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 3)
                 {
-                    iIndex++;
+                    iResult++;
                 }
             }
-            return iIndex;
+
+            return iResult;
         }
 
+        /// <summary>
+        /// ???????????????(KATAKANA)
+        /// </summary>
+        /// <param name="iStation">?????</param>
+        /// <returns>????</returns>
         public virtual bool IsFlexibleFontAvailableExtended(int iStation)
         {
             if (0 == m_iFontCount)
             {
+                //??????????????
                 return false;
             }
+
+            //128,129(KATAKANA1,KATAKANA2)
             for (int i = 0; i < m_aobjStrcuts[iStation].Length; i++)
             {
-                if ((m_aobjStrcuts[iStation][i] != null
-                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 128)
-                    || (m_aobjStrcuts[iStation][i] != null
-                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 129))
+                // Type 129 is never stored by InitInstance, so in practice only type 128 can match
+                // here.
+                if (m_aobjStrcuts[iStation][i] != null
+                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 128
+                    || m_aobjStrcuts[iStation][i] != null
+                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 129)
                 {
                     return true;
                 }
             }
+
             return false;
         }
 
+        /// <summary>
+        /// ?????????????????(KATAKANA)
+        /// </summary>
+        /// <param name="iStation">????????</param>
+        /// <returns>????</returns>
         public virtual int GetFlexibleFontAvailableExtended(int iStation)
         {
-            int iIndex = 0;
+            int iResult = 0;
             if (0 == m_iFontCount)
             {
-                return iIndex;
+                //????????????
+                return iResult;
             }
+
+            //128,129(KATAKANA1,KATAKANA2)
             for (int i = 0; i < m_aobjStrcuts[iStation].Length; i++)
             {
-                if ((m_aobjStrcuts[iStation][i] != null
-                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 128)
-                    || (m_aobjStrcuts[iStation][i] != null
-                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 129))
+                if (m_aobjStrcuts[iStation][i] != null
+                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 128
+                    || m_aobjStrcuts[iStation][i] != null
+                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 129)
                 {
-                    iIndex++;
+                    iResult++;
                 }
             }
-            return iIndex;
+
+            return iResult;
         }
 
+        /// <summary>
+        /// ???????????????
+        /// </summary>
+        /// <param name="iStation">?????</param>
+        /// <returns>???????</returns>
         public virtual int[] GetFlexibleOnlyCodepage(int iStation)
         {
+            // 35 entries is more than the 7 slots this loop can fill.
+            int iAryCharSetchCount = 35;
+              
+            //????????????????????
             if (0 == m_iFontCount)
             {
+                //???????????????????
                 return null;
             }
-            int[] listSub = new int[35];
-            int j = 0;
 
+            //?????????????????????
+            int[] iNew = new int[iAryCharSetchCount];
+
+            //??
+            int n = 0;
+
+            //??1-2-4-8-16??
+            //??????????????
             for (int i = 0; i < m_aobjStrcuts[iStation].Length; i++)
             {
-                if ((m_aobjStrcuts[iStation][i] != null
-                    && (m_aobjStrcuts[iStation][i].GetRegisterd() == 1
-                    || m_aobjStrcuts[iStation][i].GetRegisterd() == 2
-                    || m_aobjStrcuts[iStation][i].GetRegisterd() == 3)))
+                // Entries are indexed by slot, so gaps are filled with 0 and squeezed out below.
+                if (m_aobjStrcuts[iStation][i] != null
+                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 1
+                    || m_aobjStrcuts[iStation][i] != null
+                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 2
+                    || m_aobjStrcuts[iStation][i] != null
+                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 3)
                 {
-                    // listSub is indexed by slot, so at most 7 of its 35 entries are used; code
-                    // page 0 is treated as empty and dropped, which makes listAfter end with
-                    // zeros.
-                    listSub[i] = m_aobjStrcuts[iStation][i].GetCodePage();
-                    j++;
+                    //?????????????????
+                    iNew[i] = m_aobjStrcuts[iStation][i].GetCodePage();
+
+                    //???
+                    n++;
                 }
                 else
                 {
-                    listSub[i] = 0;
+                    //0?????????????
+
+                    iNew[i] = 0;
                 }
             }
 
-            int[] listAfter = new int[j];
-            int k = 0;
-            for (int i = 0; i < listSub.Length; i++)
+            //???????????????
+            int[] resultCharacterSet = new int[n];
+
+            //???
+            n = 0;
+
+            //????????????????????
+            for (int i = 0; i < iNew.Length; i ++)
             {
-                if (listSub[i] != 0)
+                // Zero marks an empty slot, so a type 1 to 3 font configured with code page 0 is
+                // left out of the result. This also leaves n larger than the number of entries
+                // copied.
+                if (iNew[i] != 0)
                 {
-                    listAfter[k] = listSub[i];
-                    k++;
+                    //???????????????
+                    resultCharacterSet[n] = iNew[i];
+                    //???
+                    n ++;
                 }
             }
 
-            return listAfter;
+            return resultCharacterSet;
         }
 
+        /// <summary>
+        /// ???????????????(4?8?16???code page???)
+        /// </summary>
+        /// <returns></returns>
         public virtual bool IsExtendCodepageAvailable()
         {
+            //????????????????????
             if (0 == m_iFontCount)
             {
+                //????????
                 return false;
             }
-            // This checks all configured fonts whatever their station.
-            for (int i = 0; i < m_iaFontRegisterd.Length; i++)
+
+            //???4?8?16????(????????)
+            for (int i = 0; i < m_iaFontRegisterd.Length; i ++)
             {
+                //???8?16
                 if (m_iaFontRegisterd[i] == 64
                     || m_iaFontRegisterd[i] == 65)
                 {
+                    //????????????
                     return true;
                 }
             }
+
+            //????????
             return false;
         }
 
+        /// <summary>
+        /// ???????????????(4?8?16???code page???)
+        /// </summary>
+        /// <param name="iStation">?????</param>
+        /// <returns>????</returns>
         public virtual int GetExtendCodepageAvailable(int iStation)
         {
-            int iIndex = 0;
+            int iResult = 0;
+
+            //????????????????????
             if (0 == m_iFontCount)
             {
-                return iIndex;
+                //?????????????
+                return iResult;
             }
+
+            //???8?16????
             for (int i = 0; i < m_aobjStrcuts[iStation].Length; i++)
             {
-                // Slots 5 and 6 are never filled by InitInstance, so this count is always 0 when
-                // fonts are configured.
+                // Types 64 and 65 are never stored in the table by InitInstance.
                 if (m_aobjStrcuts[iStation][i] != null
-                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 64)
-                {
-                    iIndex++;
-                }
-                else if (m_aobjStrcuts[iStation][i] != null
+                    && m_aobjStrcuts[iStation][i].GetRegisterd() == 64
+                    || m_aobjStrcuts[iStation][i] != null
                     && m_aobjStrcuts[iStation][i].GetRegisterd() == 65)
                 {
-                    iIndex++;
+                    iResult++;
                 }
             }
 
-            return iIndex;
+            return iResult;
         }
 
-        public virtual int GetPrintableCharacterSet(
-            int iStationIndex, int iFontIndex)
+        /// <summary>
+        /// ??????????????
+        /// </summary>
+        /// <param name="iStationIndex">?????</param>
+        /// <param name="iFontIndex">????????(0:5*7,1:10*10,2:10*15)</param>
+        /// <returns>?????????</returns>
+        public virtual int GetPrintableCharacterSet(int iStationIndex, int iFontIndex)
         {
+            //?????????
             if (0 == m_iFontCount)
             {
+                // -1 means no font in all three cases here. A real code page is never negative, so
+                // callers can tell the cases apart.
                 return -1;
             }
-            // Only the station row is checked; a station index outside 0 to 4 or a slot outside 0
-            // to 6 throws.
-            if (m_aobjStrcuts[iStationIndex] == null)
+
+            //????????
+            if(m_aobjStrcuts[iStationIndex] == null)
             {
                 return -1;
             }
-            if (m_aobjStrcuts[iStationIndex][iFontIndex] == null)
+
+            //????????
+            if(m_aobjStrcuts[iStationIndex][iFontIndex] == null)
             {
                 return -1;
             }
+
+            // The font index is not range checked; values outside 0 to 6 throw
+            // IndexOutOfRangeException.
             return m_aobjStrcuts[iStationIndex][iFontIndex].GetCodePage();
         }
 
+        /// <summary>
+        /// ?????????????
+        /// </summary>
+        /// <returns>????</returns>
         public virtual int[] GetPrintableCharacterSet()
         {
-            int[] iArry = null;
-            int j;
+            //????????????????
             if (0 == m_iFontCount)
             {
-                iArry = m_iaDeviceOriginalCharacterSet;
+                //???????????????
+                System.Array.Sort(m_iaDeviceOriginalCharacterSet);
+                // Array.Sort sorts the caller's own device list in place, and that same array is
+                // returned.
+                return m_iaDeviceOriginalCharacterSet;
             }
-            else
-            {
-                // The short list is built only when every original font slot was replaced and the
-                // device is not multi-station; otherwise the merged list below is used.
-                if (0 != m_iReplacedFontCount
-                    && m_iReplacedFontCount == m_ibOriginalFontCont
-                    && !m_bMultiStation)
-                {
-                    int iRet = 0;
-                    int iCountMax = 35;
-                    // The list holds 35 entries and its last entry is kept for 997, so at most 34
-                    // other code pages fit; one that finds no -1 slot is dropped but still counted
-                    // in iRet.
-                    int[] iaCharactersetList = new int[iCountMax];
-                    for (int i = 0; i < iaCharactersetList.Length; i++)
-                    {
-                        iaCharactersetList[i] = -1;
-                    }
-                    for (int i = 0; i < m_iaExtendedCharSet.Length; i++)
-                    {
-                        /* If a duplicate value exists, it does not add to the codepagelist. */
-                        bool bIsContinue = false;
-                        for (j = 0; j < iaCharactersetList.Length; j++)
-                        {
-                            if (m_iaExtendedCharSet[i] == iaCharactersetList[j])
-                            {
-                                bIsContinue = true;
-                                break;
-                            }
-                        }
-                        if (bIsContinue)
-                        {
-                            continue;
-                        }
 
-                        /* If blank page and the same value exists, continue. */
-                        for (j = 0; j < m_iaExtendedPlankPage.Length; j++)
+            //???????????8 ????????????=True ? ????????????????=?
+            if (m_iReplacedFontCount != 0 && m_iReplacedFontCount == m_ibOriginalFontCont
+                && !m_bMultiStation)
+            {
+                //--???????????--
+                //?????
+                int n = 0;
+
+                //35???????????
+                int[] nCharSet = new int[35];
+                for (int i = 0; i < nCharSet.Length; i++)
+                {
+                    // -1 marks a free entry, so a code page can never be -1.
+                    nCharSet[i] = -1;
+                }
+
+                //?????????????????
+                for (int i = 0; i < m_iaExtendedCharSet.Length; i++)
+                {
+                    //????????
+                    bool bMachd = false;
+
+                    //?????INT??
+                    for (int j = 0; j < nCharSet.Length; j++)
+                    {
+                        // A page already in the list is skipped, and so is any page recorded as a
+                        // blank page.
+                        if (m_iaExtendedCharSet[i] == nCharSet[j])
+                        {
+                            //???????
+                            bMachd = true;
+                            break;
+                        }
+                    }
+
+                    if (!bMachd)
+                    {
+                        //35??????????????
+                        for (int j = 0; j < m_iaExtendedPlankPage.Length; j++)
                         {
                             if (m_iaExtendedPlankPage[j] == m_iaExtendedCharSet[i])
                             {
-                                bIsContinue = true;
+                                //???????
+                                bMachd = true;
                                 break;
                             }
                         }
-                        if (bIsContinue)
-                        {
-                            continue;
-                        }
 
-                        /* Save to the codepagelist. */
-                        for (j = 0; j < iaCharactersetList.Length; j++)
+                        if (!bMachd)
                         {
-                            if (iaCharactersetList[j] == -1)
+                            //INT??????????? -1????????????
+                            for (int j = 0; j < nCharSet.Length; j++)
                             {
-                                iaCharactersetList[j] = m_iaExtendedCharSet[i];
-                                break;
-                            }
-                        }
-                        iRet++;
-                    }
-
-                    for (int i = 0; i < m_iaDeviceOriginalCharacterSet.Length; i++)
-                    {
-                        /* Only the codepages 932, 936 and 950 of the device original are added. */
-                        if (m_iaDeviceOriginalCharacterSet[i] != 932
-                            && m_iaDeviceOriginalCharacterSet[i] != 936
-                            && m_iaDeviceOriginalCharacterSet[i] != 950)
-                        {
-                            continue;
-                        }
-
-                        /* Add the codepagelist of Device original. */
-                        for (int j2 = 0; j2 < iaCharactersetList.Length; j2++)
-                        {
-                            if (iaCharactersetList[j2] == -1)
-                            {
-                                iaCharactersetList[j2] = m_iaDeviceOriginalCharacterSet[i];
-                                break;
-                            }
-                        }
-                        iRet++;
-                    }
-
-                    /* Add Unicode. */
-                    iaCharactersetList[iaCharactersetList.Length - 1] = 997;
-                    iRet++;
-                    // iRet counts every added code page plus 997, so it can be larger than the
-                    // number of non -1 entries and leave zeros at the end of the array, which the
-                    // sort then moves to the front.
-                    iArry = new int[iRet];
-                    iRet = 0;
-                    for (int i = 0; i < iaCharactersetList.Length; i++)
-                    {
-                        if (iaCharactersetList[i] != -1)
-                        {
-                            iArry[iRet] = iaCharactersetList[i];
-                            iRet++;
-                        }
-
-                    }
-                    
-                }
-                else
-                {
-                    int[] iaExtendedBlankSet = GetExtendedCharacterSetBlank();
-                    // GetExtendedCharacterSetBlank returns null when no fonts are configured, but
-                    // this branch is reached only when m_iFontCount is not 0.
-                    int[] iaExtendedBlankSet_multi = new int[m_iaDeviceOriginalCharacterSet.Length + m_iaExtendedCharSet.Length + iaExtendedBlankSet.Length];
-                    int m = 0;
-                    for (int i = 0; i < iaExtendedBlankSet.Length; i++)
-                    {
-                        iaExtendedBlankSet_multi[i] = iaExtendedBlankSet[i];
-                        ++m;
-                    }
-                    for (int i = 0; i < m_iaDeviceOriginalCharacterSet.Length; i++)
-                    {
-                        // This loop starts writing at index 0 again, so the device code pages
-                        // overwrite the blank-page code pages copied above, while m still counts
-                        // both.
-                        iaExtendedBlankSet_multi[i] = m_iaDeviceOriginalCharacterSet[i];
-                        ++m;
-                    }
-                    for (int i = 0; i < m_iaExtendedCharSet.Length; i++)
-                    {
-                        bool flag = false;
-                        // The duplicate check runs over the whole array, including unfilled zero
-                        // entries, so a code page of 0 always counts as present.
-                        for (int j3 = 0; j3 < iaExtendedBlankSet_multi.Length; j3++)
-                        {
-                            if (m_iaExtendedCharSet[i] == iaExtendedBlankSet_multi[j3])
-                            {
-                                flag = true;
-                                break;
-                            }
-                        }
-                        // On a multi-station device where all original fonts were replaced,
-                        // blank-page code pages are also kept out of the merged list.
-                        if (this.m_iReplacedFontCount != 0
-                            && this.m_iReplacedFontCount == this.m_ibOriginalFontCont
-                            && (this.m_bMultiStation && !flag))
-                        {
-                            for (int k = 0; k < this.m_iaExtendedPlankPage.Length; k++)
-                            {
-                                if (this.m_iaExtendedPlankPage[k] == this.m_iaExtendedCharSet[i])
+                                if (nCharSet[j] == -1)
                                 {
-                                    flag = true;
+                                    //????????
+                                    nCharSet[j] = m_iaExtendedCharSet[i];
                                     break;
                                 }
                             }
-                        }
-                        if (!flag)
-                        {
-                            iaExtendedBlankSet_multi[m] = this.m_iaExtendedCharSet[i];
-                            m++;
-                        }
-                    }
 
-                    int[] subCharacels = new int[m];
-                    j = 0;
-                    while (j < m)
-                    {
-                        subCharacels[j] = iaExtendedBlankSet_multi[j];
-                        j++;
+                            n ++;
+                        }
                     }
-                    iArry = subCharacels;
                 }
+
+                //++ ???????????
+                //???????????????
+                for (int i = 0; i < m_iaDeviceOriginalCharacterSet.Length; i++)
+                {
+                    int iPage = m_iaDeviceOriginalCharacterSet[i];
+
+                    // The double-byte pages 932, 936 and 950 are kept from the device list even
+                    // though every single-byte font was replaced.
+                    if (iPage == 932 || iPage == 936 || iPage == 950)
+                    {
+                        //INT??????????? -1????????????
+                        for (int j = 0; j < nCharSet.Length; j++)
+                        {
+                            if (nCharSet[j] == -1)
+                            {
+                                //?????????
+                                nCharSet[j] = m_iaDeviceOriginalCharacterSet[i];
+                                break;
+                            }
+                        }
+                        n ++;
+                    }
+                }
+
+                //**???????????????????buffer???????????****
+                //????????(????????!!)
+                nCharSet[nCharSet.Length - 1] = 997;
+                n ++;
+
+                //?????n??????????
+                int[] iResult = new int[n];
+
+                //???
+                n = 0;
+
+                //?????????????????? -1 ?????
+                for (int i = 0; i < nCharSet.Length; i ++)
+                {
+                    if (nCharSet[i] != -1)
+                    {
+                        //?????????????????
+                        iResult[n] = nCharSet[i];
+                        //???
+                        n ++;
+                    }
+                }
+
+                // The output is sorted ascending whatever order the pages were added in.
+                System.Array.Sort(iResult);
+                return iResult;
             }
+            else
+            {
+                //????????
+                int[] iaBlankChar = GetExtendedCharacterSetBlank();
 
-            // Array.Sort throws on null, so when no fonts are configured
-            // m_iaDeviceOriginalCharacterSet must have been set by InitInstance or
-            // SetCharacterSetList first.
-            System.Array.Sort<int>(iArry);
-            return iArry;
+                //???????????(?CodePage??????iaBlankChar????????)
+                //?2?*???+??????(iaBlankChar)+?????????(iaExtendedCharsets)
+                int[] iResult = new int[m_iaDeviceOriginalCharacterSet.Length
+                    + m_iaExtendedCharSet.Length + iaBlankChar.Length];
+
+                //??????????????????
+                int countResult = 0;
+
+                //?CodePage??????iaBlankChar????????
+                for (int i = 0; i < iaBlankChar.Length; i++)
+                {
+                    iResult[i] = iaBlankChar[i];
+                    countResult++;
+                }
+
+                //????????????????
+                //?????????????????
+                for (int i = 0; i < m_iaDeviceOriginalCharacterSet.Length; i++)
+                {
+                    iResult[i] = m_iaDeviceOriginalCharacterSet[i];
+                    countResult++;
+                }
+
+                //?????????????
+                for (int i = 0; i < m_iaExtendedCharSet.Length; i++)
+                {
+                    //??????(?????????????????????????)
+                    bool match = false;
+
+                    //?????????????????????????????????
+                    for (int j = 0; j < iResult.Length; j++)
+                    {
+                        if (m_iaExtendedCharSet[i] == iResult[j])
+                        {
+                            match = true;
+                            break;
+                        }
+                    }
+
+                    //????????? & ????????????????? & ????????? & ????0x80(CP437)??????????
+                    if (m_iReplacedFontCount != 0 && m_iReplacedFontCount == m_ibOriginalFontCont
+                        && m_bMultiStation && match == false)
+                    {
+                        //????????
+                        for (int j = 0; j < m_iaExtendedPlankPage.Length; j++)
+                        {
+                            if (m_iaExtendedPlankPage[j] == m_iaExtendedCharSet[i])
+                            {
+                                //???????
+                                match = true;
+                                break;
+                            }
+                        }
+                    }
+
+                    // Pages already present are not added twice.
+                    if (match == false)
+                    {
+                        iResult[countResult] = m_iaExtendedCharSet[i];
+                        countResult++;
+                    }
+                }
+
+                //??????????????INT??
+                int[] result = new int[countResult];
+                //??????????????INT???
+                for (int i = 0; i < countResult; i++)
+                {
+                    result[i] = iResult[i];
+                }
+
+                iResult = result;
+                System.Array.Sort(iResult);
+                return iResult;
+            }
         }
-
+        /// <summary>
+        /// ????????
+        /// </summary>
+        /// <returns>???????</returns>
         public virtual int[] GetExtendedCharacterSetBlank()
         {
+            //?????????????
             if (0 == m_iFontCount)
             {
+                // Returning null here is never reached from GetPrintableCharacterSet, because that
+                // method returns earlier when no fonts are configured.
                 return null;
             }
 
-            int[] iArry1 = new int[35];
-            int j = 0;
+            //??????????? 7*5????????????35?
+            int specificCodePageCont = 35;
 
+            //????????????????????????????
+            int[] allCodePage = new int[specificCodePageCont];
+            //????
+            int count = 0;
+
+            //1-2-4-8-16??
             for (int i = 0; i < m_aobjStrcuts.Length; i++)
             {
+                //?????????????
                 if (m_aobjStrcuts[i] != null)
                 {
-                    for (int k = 0; k < m_aobjStrcuts[i].Length; k++)
+                    //??????
+                    for (int j = 0; j < m_aobjStrcuts[i].Length; j++)
                     {
-                        if (m_aobjStrcuts[i][k] != null)
+                        //??????
+                        if (m_aobjStrcuts[i][j] != null)
                         {
-                            if (m_aobjStrcuts[i][k].GetRegisterd() == 64
-                                || m_aobjStrcuts[i][k].GetRegisterd() == 65)
+                            //??????4?8?16?? ?????????
+                            if (m_aobjStrcuts[i][j].GetRegisterd() == 64
+                                || m_aobjStrcuts[i][j].GetRegisterd() == 65)
                             {
-                                // The code page is stored at the station index i, not at j, so
-                                // only one value per station is kept, and the copy of the first j
-                                // entries can pick up zeros or miss values.
-                                iArry1[i] = m_aobjStrcuts[i][k].GetCodePage();
-                                j++;
+                                //1-2-4-8-16????????CodePage????????????????
+                                allCodePage[i] = m_aobjStrcuts[i][j].GetCodePage();
+
+                                //???
+                                count++;
                             }
                         }
                     }
                 }
             }
-            int[] iArry2 = new int[j];
-            for (int i = 0; i <  j; i++)
+
+            //?????????????CodePage???????
+            int[] resultCharacterSet = new int[count];
+            //55???
+            for (int i = 0; i < count; i ++)
             {
-                iArry2[i] = iArry1[i];
+                // Only the first count entries are copied out.
+                resultCharacterSet[i] = allCodePage[i];
             }
-            System.Array.Sort<int>(iArry2);
-            return iArry2;
+
+            //??
+            System.Array.Sort(resultCharacterSet);
+
+            return resultCharacterSet;
         }
 
         /// <summary>
-        /// Returns the live array, not a copy.
+        /// ????0x80??????????
         /// </summary>
+        /// <returns>?????????</returns>
         public int[] GetExtendedBlankSet()
         {
-            return this.m_iaExtendedPlankPage;
+            // This returns the helper's own array, so any change a caller makes to it is seen by
+            // the helper.
+            return m_iaExtendedPlankPage;
         }
 
-        public virtual int[] GetLineCharsList(int iStationIndex,
-            int iLineWidth)
+        /// <summary>
+        /// ???????????????
+        /// </summary>
+        /// <param name="iStationIndex">?????</param>
+        /// <param name="iLineWidth">???????(dots)</param>
+        /// <returns>???????</returns>
+        public virtual int[] GetLineCharsList(int iStationIndex, int iLineWidth)
         {
-            int[] iPageCharCount = new int[5];
-            int iLineWidthTemp = 0;
-            int k = 0;
-            // Only font slots 0 to 4 of the capability data are checked here.
+            // Five slots are read per station.
+            int[] Array = new int[5];
+
+            //???
+            int n = 0;
+
+            //??????
             for (int i = 0; i < 5; i++)
             {
+                //?????????????????????
                 if (m_aobjNewStrcuts.GetFontInfo(i, iStationIndex) != null)
                 {
-                    iLineWidthTemp = m_aobjNewStrcuts.GetFontInfo(i, iStationIndex).GetWidth();
-
-                    // Widths of 0 or less are skipped, which keeps the division below from
-                    // dividing by zero.
-                    if (iLineWidthTemp > 0)
+                    //??????????
+                    int iCharWidth = m_aobjNewStrcuts.GetFontInfo(i, iStationIndex).GetWidth();
+                    // Zero widths are skipped, which also prevents division by zero below.
+                    if (iCharWidth > 0)
                     {
-                        iPageCharCount[k] = iLineWidthTemp;
-                        k++;
+                        Array[n] = iCharWidth;
+                        n++;
                     }
                 }
             }
-            int[] iArry = new int[k];
-            for (int i = 0; i < k; i++)
+
+            //?????????n???????
+            int[] resultCharacterSet = new int[n];
+
+            //???
+            for (int i = 0; i < n; i++)
             {
-
-                // Characters per line is the line width divided by the font width with the
-                // remainder dropped; a line of 576 with font width 12 gives 48.
-                iArry[i] = iLineWidth / iPageCharCount[i];
+                //?????????????
+                resultCharacterSet[i] = iLineWidth / Array[i];
             }
-            System.Array.Sort<int>(iArry);
 
-            return iArry;
-        }
-
-        public virtual int GetDefaultFontValue(int iStationIndex, int iValueType)
-        {
-            int iRet = 0;
-            CharacterInformationStruct objFont = null;
-            switch (iValueType)
-            {
-                case 1:
-                    // Width and height read the capability slot at m_iaDefaultFontIndex directly,
-                    // while cases 3 to 6 first pass that index through ConvertFontTypeToFontIndex,
-                    // so the two groups can read different slots; an index of 1 reads slot 1 here
-                    // but slot 0 below.
-                    iRet = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex).GetWidth();
-                    break;
-                case 2:
-                    iRet = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex).GetHeight();
-                    break;
-                case 3:
-                    // ConvertFontTypeToFontIndex maps an index of 0 to 0 through its default
-                    // branch, so for a default index of 0 both groups read slot 0.
-                    objFont = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
-                    if (objFont != null && objFont is ExtentionCharacterStruct)
-                    {
-                        iRet = ((ExtentionCharacterStruct)objFont).GetBaseLine();
-                    }
-                    break;
-                case 4:
-                    objFont = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
-                    if (objFont != null && objFont is ExtentionCharacterStruct)
-                    {
-                        iRet = ((ExtentionCharacterStruct)objFont).GetLineFeed();
-                    }
-                    break;
-                case 5:
-                    objFont = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
-                    if (objFont != null && objFont is ExtentionCharacterStruct)
-                    {
-                        iRet = ((ExtentionCharacterStruct)objFont).GetRegisterd();
-                    }
-                    break;
-                case 6:
-                    objFont = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
-                    if (objFont != null && objFont is ExtentionCharacterStruct)
-                    {
-                        iRet = ((ExtentionCharacterStruct)objFont).GetCodePage();
-                    }
-                    break;
-                default:
-                    //Nothing to do
-                    break;
-            }
-            return iRet;
-        }
-
-        public virtual int GetRegistFontValue(int iStationIndex, int iRegistType, int iValueType)
-        {
-            int iRet = 0;
-            switch (iValueType)
-            {
-                case 1:
-                    // This indexes m_aobjStrcuts with no null check, so it throws when the station
-                    // has no font in the converted slot; iRegistType is not read.
-                    iRet = m_aobjStrcuts[iStationIndex][ConvertFontTypeToFontIndex(
-                        m_iaDefaultFontIndex[iStationIndex])].GetWidth();
-                    break;
-                case 2:
-                    iRet = m_aobjStrcuts[iStationIndex][
-                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetHeight();
-                    break;
-                case 3:
-                    iRet = m_aobjStrcuts[iStationIndex][
-                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetBaseLine();
-                    break;
-                case 4:
-                    iRet = m_aobjStrcuts[iStationIndex][ConvertFontTypeToFontIndex(
-                        m_iaDefaultFontIndex[iStationIndex])].GetLineFeed();
-                    break;
-                case 5:
-                    iRet = m_aobjStrcuts[iStationIndex][ConvertFontTypeToFontIndex(
-                        m_iaDefaultFontIndex[iStationIndex])].GetRegisterd();
-                    break;
-                case 6:
-                    iRet = m_aobjStrcuts[iStationIndex][ConvertFontTypeToFontIndex(
-                        m_iaDefaultFontIndex[iStationIndex])].GetCodePage();
-                    break;
-            }
-            return iRet;
+            //??
+            System.Array.Sort(resultCharacterSet);
+            return resultCharacterSet;
         }
 
         /// <summary>
-        /// Must be set before GetPrintableCharacterSet, which uses it to choose how the list is
-        /// built.
+        /// ???????????
         /// </summary>
-        public virtual void SetDeviceMultiStation(bool bValue)
+        /// <param name="iStationIndex">?????</param>
+        /// <param name="iValueType">????(1?FONT???????,2?FONT???????,3?FONT??????,4?FONT??????
+        /// ,5?FONTTYPE??? ,6?CODEPAGE???)</param>
+        /// <returns>??????</returns>
+        public virtual int GetDefaultFontValue(int iStationIndex, int iValueType)
         {
-            this.m_bMultiStation = bValue;
+            int iResult = 0;
+            CharacterInformationStruct objChar = null;
+           
+            // Any value type outside 1 to 6 returns 0.
+            switch(iValueType)
+            {
+                case 1:
+                    //?????
+                    iResult = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex).GetWidth();
+                    break;
+                case 2:
+                    //???
+                    iResult = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex).GetHeight();
+                    break;
+                case 3:
+                    //???????
+                    objChar = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
+                    // Cases 3 to 6 return 0 when the slot is empty or holds a plain
+                    // CharacterInformationStruct.
+                    if(objChar != null)
+                    {
+                        //?????????
+                        if(objChar is ExtentionCharacterStruct)
+                        {
+                            //??????
+                            iResult = ((ExtentionCharacterStruct)objChar).GetBaseLine();
+                        }
+                    }
+                    break;
+                case 4:
+                    //???
+                    objChar = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
+                    if (objChar != null)
+                    {
+                        //?????????
+                        if (objChar is ExtentionCharacterStruct)
+                        {
+                            //??????
+                            iResult = ((ExtentionCharacterStruct)objChar).GetLineFeed();
+                        }
+                    }
+                    break;
+                case 5:
+                    //????
+                    objChar = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
+                    if (objChar != null)
+                    {
+                        //?????????
+                        if (objChar is ExtentionCharacterStruct)
+                        {
+                            //??????
+                            iResult = ((ExtentionCharacterStruct)objChar).GetRegisterd();
+                        }
+                    }
+                    break;
+                case 6:
+                    //???
+                    objChar = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
+                    if (objChar != null)
+                    {
+                        //?????????
+                        if (objChar is ExtentionCharacterStruct)
+                        {
+                            //??????
+                            iResult = ((ExtentionCharacterStruct)objChar).GetCodePage();
+                        }
+                    }
+                    break;
+            }
+            return iResult; 
         }
 
+        /// <summary>
+        /// ???????????
+        /// </summary>
+        /// <param name="iStationIndex">?????</param>
+        /// <param name="iRegistType">??????(3??????)</param>
+        /// <param name="iValueType">????(1?FONT???????,2?FONT???????,3?FONT??????,4?FONT??????
+        /// ,5?FONTTYPE??? ,6?CODEPAGE???)</param>
+        /// <returns>??????</returns>
+        public virtual int GetRegistFontValue(int iStationIndex, int iRegistType, int iValueType)
+        {
+            int iResult = 0;
+
+            // Any value type outside 1 to 6 returns 0.
+            switch (iValueType)
+            {
+                case 1:
+                    //?????
+                    iResult = m_aobjStrcuts[iStationIndex][
+                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetWidth();
+                    break;
+                case 2:
+                    //???
+                    iResult = m_aobjStrcuts[iStationIndex][
+                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetHeight();
+                    break;
+                case 3:
+                    //???????
+                    iResult = m_aobjStrcuts[iStationIndex][
+                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetBaseLine();
+                    break;
+                case 4:
+                    //???
+                    iResult = m_aobjStrcuts[iStationIndex][
+                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetLineFeed();
+                    break;
+                case 5:
+                    //????
+                    iResult = m_aobjStrcuts[iStationIndex][
+                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetRegisterd();
+                    break;
+                case 6:
+                    //???
+                    iResult = m_aobjStrcuts[iStationIndex][
+                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetCodePage();
+                    break;
+            }
+            return iResult;
+        }
+
+        /// <summary>
+        /// ?????????
+        /// </summary>
+        /// <param name="bValue">????</param>
+        public virtual void SetDeviceMultiStation(bool bValue)
+        {
+            //?????
+            m_bMultiStation = bValue;
+        }
     }
 }

@@ -1,57 +1,87 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/cmd/UnicodePageModeManager.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/cmd/UnicodePageModeManager.cs).
 using System;
 using System.Drawing;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {
-    public class UnicodePageModeManager : CommonPageModeManager
-    {
-        /// <summary>
-        /// Empty by default; copied into every page area created afterwards.
-        /// </summary>
-        String m_strDeviceInfoFileName = "";
+	/// <summary>
+	/// Unicodeページモード処理管理クラス
+	/// </summary>
+	public class UnicodePageModeManager : CommonPageModeManager
+	{
+		#region メンバ変数
 
-        /// <summary>
-        /// デバイス情報ファイル名をセットする。
-        /// </summary>
-        /// <param name="strDeviceInfoFileName">デバイス情報ファイル名</param>
-        public virtual void SetDeviceInfoFileName(String strDeviceInfoFileName)
-        {
-            m_strDeviceInfoFileName = strDeviceInfoFileName;
-        }
+		/// <summary>デバイス情報XMLファイル名</summary>
+		private String m_strDeviceInfoFileName = "";
+		
+		/// <summary>キャラクタ制御情報インスタンス</summary>
+		protected UnicodeCharacterControl m_objUnicodeCharacterControl;
+		#endregion
 
-        /// <summary>
-        /// BasePageManagerにおけるページインスタンスを生成する。
-        /// </summary>
-        /// <param name="objArea">ページモードエリア</param>
-        /// <returns>ページモードクラスのインスタンス。
-        /// null: インスタンスの生成に失敗した場合</returns>
-        protected override BasePageModeArea CreatePageModeAreaInstance(Rectangle objArea)
-        {
-            BasePageModeArea objRetObj = null; 
-            
-            // Station, size and density are set before the try, so a failure inside the try still
-            // returns an area with those set but with later settings missing; exceptions are
-            // swallowed.
-            objRetObj = new UnicodePageModeArea();
-            objRetObj.InitializePageMode(this.m_iTargetStationIndex, this.m_objMaxPageModeSize, this.m_iPageModeDensity);
-            try 
-            {
-                objRetObj.SetCommandCreator(this.m_objCommandCreator);
-                objRetObj.SetDeviceCapability(this.m_objDeviceCapabilityStruct);
-                objRetObj.SetImageInstance(this.m_objSetBitmap);
-                // A clone is given to each area so that changes it makes do not leak into the
-                // manager's start settings.
-                objRetObj.SetStartSetting((BasePrinterSetting)this.m_objStartPrinterSetting.Clone());
-                objRetObj.SetPageModeArea(objArea);
-                ((UnicodePageModeArea)objRetObj).SetDeviceInfoFileName(this.m_strDeviceInfoFileName);
-            }
-            catch
-            {
-            }
+		#region  プロパティ設定メソッド
+		
+		/// <summary>
+		/// デバイス情報XMLファイル名設定
+		/// </summary>
+		/// <param name="strDeviceInfoFileName">デバイス情報XMLファイル名</param>
+		public virtual void SetDeviceInfoFileName(String strDeviceInfoFileName)
+		{
+			// Stored here and handed to each area created afterwards; areas made before this call
+			// keep the earlier name.
+			m_strDeviceInfoFileName = strDeviceInfoFileName;
+		}
 
-            return objRetObj;
-        }
-    }
+		/// <summary>
+		/// キャラクタ制御情報インスタンス設定
+		/// </summary>
+		/// <param name="objUnicodeCharacterControl">キャラクタ制御情報インスタンス</param>
+		public virtual void SetUnicodeCharacterControl(UnicodeCharacterControl objUnicodeCharacterControl)
+		{
+			// The same character control instance is shared by every area this manager creates.
+			m_objUnicodeCharacterControl = objUnicodeCharacterControl;
+		}
+
+		#endregion
+
+		#region  モード領域管理メソッド
+
+		/// <summary>
+		/// ページモード領域インスタンス生成
+		/// </summary>
+		/// <param name="objArea">印刷領域</param>
+		/// <returns>領域インスタンス</returns>
+		protected override BasePageModeArea CreatePageModeAreaInstance(Rectangle objArea)
+		{
+			//領域を新規生成
+			BasePageModeArea objPageModeArea = null;
+			objPageModeArea = new UnicodePageModeArea();
+			objPageModeArea.InitializePageMode(m_iTargetStationIndex, m_objMaxPageModeSize, m_iPageModeDensity);
+			// Failures in the steps below are swallowed, so the area is still returned even if it
+			// is only partly set up; InitializePageMode runs outside this guard and its exceptions
+			// reach the caller.
+			try
+			{
+				objPageModeArea.SetCommandCreator(m_objCommandCreator);
+				objPageModeArea.SetDeviceCapability(m_objDeviceCapabilityStruct);
+				objPageModeArea.SetImageInstance(m_objSetBitmap);
+				// Each area gets its own clone of the start setting, so changes one area makes to
+				// its settings do not reach the manager's copy or other areas.
+				objPageModeArea.SetStartSetting((BasePrinterSetting)(m_objStartPrinterSetting.Clone()));
+				// The Unicode-specific values are set only after the common setup, and are skipped
+				// if any earlier setter throws.
+				objPageModeArea.SetPageModeArea(objArea);
+
+				((UnicodePageModeArea)objPageModeArea).SetDeviceInfoFileName(m_strDeviceInfoFileName);
+				((UnicodePageModeArea)objPageModeArea).SetUnicodeCharacterControl(m_objUnicodeCharacterControl);
+			}
+			catch
+			{
+			}
+
+			return objPageModeArea;
+		}
+		#endregion
+	}
 }

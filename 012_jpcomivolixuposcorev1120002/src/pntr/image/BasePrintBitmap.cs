@@ -1,7 +1,11 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/image/ImageInterfaces.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/image/BasePrintBitmap.cs).
+
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 {
+    /// <summary>
+    /// ビットマップ印字
+    /// </summary>
     public interface BasePrintBitmap
     {
         void SetClassNameStruct(ImageClassNameStruct classNameStruct);

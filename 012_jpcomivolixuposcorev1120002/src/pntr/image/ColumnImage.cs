@@ -1,242 +1,209 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/image/ColumnImage.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/image/ColumnImage.cs).
 using System;
 using System.IO;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 {
-	/// <summary>
-	/// キャラクタ出力制御のプリマリカラーイメージ作成用Base
-	/// </summary>
-	public class ColumnImage:BaseImageCommand10
-	{
-		/// <summary>
-		/// 水平開始位置（単位： dot）
-		/// </summary>
-		protected int m_iHorizontalPosition;
+    /// <summary>
+    /// 画像コマンド作成クラス（カラム形式）
+    /// </summary>
+    public class ColumnImage : BaseImageCommand10
+    {
+        /// <summary>
+        /// 横印字位置
+        /// </summary>
+        protected int m_iHorizontalPosition;
 
-		/// <summary>
-		/// 水平開始位置有効フラグ
-		/// </summary>
-		protected bool m_bAlignment = false;
+         /// <summary>
+        /// 横方向アライメントするかどうかのフラグ
+        /// </summary>
+        protected bool m_bAlignment;
 
-		/// <summary>
-		/// イメージのデータを作成する。
-		/// </summary>
-		/// <param name="abyPrimaryColor">印刷データをセットしたバイト配列</param>
-		/// <param name="abyCustomColor">印刷対象外の為使用しない</param>
-		/// <param name="commandStruct">印刷するコマンド情報</param>
-		/// <param name="sidewayPrintImageStruct">横に出力の時に使う、印刷情報をまとめたオブジェクト</param>
-		/// <returns>nullの場合はエラー（データ数オーバーなど）</returns>
-		public virtual byte[] GetImageCommand(
-			byte[][] abyPrimaryColor,
-			byte[][] abyCustomColor,
-			ImageCommandStruct commandStruct,
-			SidewayPrintImageStruct sidewayPrintImageStruct)
-		{
-			// 印刷データオブジェクトがnullまたは、長さ0、サイズが0の場合は終了
-			if (abyPrimaryColor == null || abyPrimaryColor.Length == 0 ||
-				abyPrimaryColor[0].Length == 0)
-			{
-				return null;
-			}
+        #region Methods
+        /// <summary>
+        /// カラム形式の画像印刷コマンドを返す
+        /// </summary>
+        /// <param name="abyPrimaryColor">カラーの配列</param>
+        /// <param name="abyCustomColor">カラム形式の場合はnull</param>
+        /// <param name="commandStruct">コマンド作成情報</param>
+        /// <param name="sidewayPrintImageStruct">サイドウェイ印刷用の構造体</param>
+        /// <returns>印刷用のコマンド</returns>
+        public virtual byte[] GetImageCommand(byte[][] abyPrimaryColor, byte[][] abyCustomColor, ImageCommandStruct commandStruct, SidewayPrintImageStruct sidewayPrintImageStruct)
+        {
+            if (abyPrimaryColor == null || abyPrimaryColor.Length == 0 || abyPrimaryColor[0].Length == 0)
+            {
+                return null;
+            }
+            if (commandStruct == null)
+            {
+                return null;
+            }
 
-			if (commandStruct == null)
-			{
-				return null;
-			}
+            MemoryStream msBaseCommand = new MemoryStream();
 
-			MemoryStream imageBuffer = new MemoryStream();
-			byte[] teachAbsolutePos, lineFeed;
-			
-			int line = 0;
-			bool sideway = false;
-			int type, stepsize = 0;
-			byte[] aryFunction;
-			byte[] aryTail;
-			byte[] functionArray;
-			byte[] imageCommandByte;
-			
-			// The header and feed arrays are built once and written again for every band, so their
-			// variable bytes must be filled before the loop.
-			aryFunction = new byte[5];
-			aryFunction[0] = (byte)0x1B;
-			aryFunction[1] = (byte)0x2A;
-			teachAbsolutePos = aryFunction;
-			
-			aryTail = new byte[3];
-			aryTail[0] = (byte)0x1B;
-			aryTail[1] = (byte)0x4A;
-			lineFeed = aryTail;
+            byte[] abyCommand = { 0x1b, 0x2a, 0x00, 0x00, 0x00 };
+            byte[] abySpacing = { 0x1b, 0x4a, 0x00 };
 
-			line = commandStruct.GetLineFeedDots();
-			
-			sideway = false;
-			if (sidewayPrintImageStruct != null)
-			{
-				sideway = true;
-			}
+            int iFeed = commandStruct.GetLineFeedDots();
 
-			type = commandStruct.GetFunctionType();
+            // サイドウェイ印刷用
+            bool bSidewayFlag = false;
+            if (sidewayPrintImageStruct != null)
+            {
+                bSidewayFlag = true;
+            }
 
-			// 表示データが65,535dotを超えた場合はnullを返す
-			if (abyPrimaryColor[0].Length > 0xFFFF)
-			{
-				return null;
-			}
-			
-			stepsize = 0;
-			// stepsize is how many source rows are packed per column for each function type. Any
-			// other type returns null.
-			switch (type)
-			{
-				case 0:
-				case 1:
-					stepsize = 1;
-					break;
-				case 32:
-				case 33:
-					stepsize = 3;
-					break;
-				case 80:
-				case 81:
-					stepsize = 6;
-					break;
-				default:
-					return null;
-			}
-			
-			// line and type are cast to byte, so any value above 255 keeps only its low 8 bits.
-			lineFeed[2] = (byte)line;
-			teachAbsolutePos[2] = (byte)type;
-			// The width goes low byte first. The 0xFFFF check above keeps it within these two
-			// bytes.
-			teachAbsolutePos[3] = (byte)(( abyPrimaryColor[0].Length & 0x00FF));
-			teachAbsolutePos[4] = (byte)(((abyPrimaryColor[0].Length & 0xFF00) >> 8));
+            int iFunctionType = commandStruct.GetFunctionType();
 
-			// Each pass writes one band of stepsize rows: the optional position command, the
-			// header, the interleaved data, then the feed. For example, 7 rows with stepsize 3
-			// give 3 bands, and GetData pads the last band with two zero rows.
-			for (int i=0; i<abyPrimaryColor.Length; i+=stepsize)
-			{
-				try
-				{
-					if (this.m_bAlignment)
-					{
-						byte[] aryPositionCommand = this.GetPositionCommand(this.m_iHorizontalPosition);
-						imageBuffer.Write(aryPositionCommand, 0, aryPositionCommand.Length);
-					}
+            // The dot count goes into two bytes, low byte first, so a row of more than 65535
+            // columns cannot be sent.
+            if (abyPrimaryColor[0].Length > 65535)
+            {
+                return null;
+            }
 
-					imageBuffer.Write(teachAbsolutePos, 0, teachAbsolutePos.Length);
-					functionArray = GetData(abyPrimaryColor, i, stepsize);
-					imageBuffer.Write(functionArray, 0, functionArray.Length);
-					
-					// In sideways mode the last band gets no trailing feed, so the output ends on
-					// image data.
-					if ((sideway == true) &&
-						((i + stepsize) >= abyPrimaryColor.Length))
-					{
-						break;
-					}
-					imageCommandByte = lineFeed;
-					imageBuffer.Write(imageCommandByte, 0, imageCommandByte.Length);
-				}
-				catch (Exception)
-				{
-					// Any failure while writing or building data drops the partial output and
-					// returns null.
-					return null;
-				}
-			}
+            // 印刷可能ライン数
+            int iLineCount = 0;
 
-			if (sideway == true)
-			{
-				sidewayPrintImageStruct.SetCommandType(1);
-				sidewayPrintImageStruct.SetDotWidth(abyPrimaryColor[0].Length * commandStruct.GetWidthScale());
-				// The height counts bands, rounded up. With 7 rows, stepsize 3 and line 24, it is
-				// 24 * 3 = 72 dots.
-				sidewayPrintImageStruct.SetDotHeight(
-					line * ((abyPrimaryColor.Length + (stepsize - 1)) / stepsize));
-				sidewayPrintImageStruct.SetLineFeedDots(line);
-				sidewayPrintImageStruct.SetPrintingCommand(imageBuffer.ToArray());
-			}
-			return imageBuffer.ToArray();
-		}
+            // The function type sets how many image rows make up one print band: 1, 3 or 6 bytes
+            // per column.
+            switch (iFunctionType)
+            {
+                case 0:
+                case 1:
+                    iLineCount = 1;
+                    break;
 
-		/// <summary>
-		/// 印刷データを入れたバイト配列を返す。
-		/// </summary>
-		/// <param name="abyData">印刷データ配列</param>
-		/// <param name="iOffset">開始位置</param>
-		/// <param name="iLength">長さ</param>
-		/// <returns>順を入れ替えたバイト配列</returns>
-		protected virtual byte[] GetData(byte[][] abyData, int iOffset, int iLength)
-		{
-			// The output is column-major: for each column i, it holds the bytes of rows iOffset to
-			// iOffset+iLength-1, and rows past the end become 0. Every row is assumed to be at
-			// least as long as row 0.
-			byte[] aryData = new byte[abyData[0].Length * iLength];
-			
-			int lenData = abyData.Length;
-			int count = 0;
-			
-			for (int i=0; i<abyData[0].Length; i++)
-			{
-				for (int j=iOffset; j<(iOffset+iLength); j++)
-				{
-					if (j < lenData)
-					{
-						aryData[count++] = abyData[j][i];
-					}
-					else
-					{
-						aryData[count++] = 0x00;
-					}
-				}
-			}
-			return aryData;
-		}
+                case 32:
+                case 33:
+                    iLineCount = 3;
+                    break;
 
-		/// <summary>
-		/// 水平開始位置
-		/// </summary>
-		/// <param name="iPosition">印刷開始位置[dot]</param>
-		public virtual void SetHorizontalPosition(int iPosition)
-		{
-			this.m_iHorizontalPosition = iPosition;
-		}
+                case 80:
+                case 81:
+                    iLineCount = 6;
+                    break;
 
-		/// <summary>
-		/// 水平開始位置を有効にするか
-		/// </summary>
-		/// <param name="bAlignment">true:有効</param>
-		public virtual void SetAlignmentEnable(bool bAlignment)
-		{
-			this.m_bAlignment = bAlignment;
-		}
+                default:
+                    return null;
+            }
 
-		/// <summary>
-		/// 水平開始位置を設定するコマンド文字列を返す。
-		/// </summary>
-		/// <param name="iPosition">印刷開始位置[dot]</param>
-		/// <returns>nullではいけない</returns>
-		protected virtual byte[] GetPositionCommand(int iPosition)
-		{
-			// A position of 0 returns an empty array, so nothing is emitted. The caller writes the
-			// result every time, so it must never be null.
-			if (iPosition == 0)
-			{
-				return new byte[] { };
-			}
+            abySpacing[2] = (byte)iFeed;
+            abyCommand[2] = (byte)iFunctionType;
+            // Example: 600 columns is 0x0258, so the bytes are 0x58 and then 0x02.
+            abyCommand[3] = (byte)(abyPrimaryColor[0].Length & 0xff);
+            abyCommand[4] = (byte)((abyPrimaryColor[0].Length & 0xff00) >> 8);
 
-			byte[] positionCommand;
-			var aryFunction = new byte[]
-			                  {
-			                      (byte)0x1B, (byte)0x24, (byte) (iPosition & 0x00FF),
-			                      (byte) ((iPosition & 0xFF00) >> 8)
-			                  };
-			positionCommand = aryFunction;
-			return positionCommand;
-		}
-	}
+            for (int i = 0; i < abyPrimaryColor.Length; i += iLineCount)
+            {
+                try
+                {
+                    if (this.m_bAlignment == true)
+                    {
+                        byte[] abyLineCommand = this.GetPositionCommand(this.m_iHorizontalPosition);
+                        msBaseCommand.Write(abyLineCommand, 0, abyLineCommand.Length);
+                    }
+
+                    // 印刷コマンド
+                    msBaseCommand.Write(abyCommand, 0, abyCommand.Length);
+
+                    // 画像データ
+                    byte[] abyImageData = this.GetData(abyPrimaryColor, i, iLineCount);
+                    msBaseCommand.Write(abyImageData, 0, abyImageData.Length);
+
+                    // サイドウェイ印刷のときは改行コマンドを追加しない
+                    if (bSidewayFlag == true && i + iLineCount >= abyPrimaryColor.Length)
+                    {
+                        break;
+                    }
+
+                    // 改行コマンド
+                    byte[] abyLfCommand = abySpacing;
+                    msBaseCommand.Write(abyLfCommand, 0, abyLfCommand.Length);
+                }
+                catch (Exception)
+                {
+                    return null;
+                }
+            }
+
+            if (bSidewayFlag)
+            {
+                sidewayPrintImageStruct.SetCommandType(1);
+                sidewayPrintImageStruct.SetDotWidth(abyPrimaryColor[0].Length * (commandStruct.GetWidthScale()));
+                // Height counts whole bands rounded up. Example: 10 rows in bands of 3 gives 4
+                // bands, times the feed.
+                sidewayPrintImageStruct.SetDotHeight(iFeed * ((abyPrimaryColor.Length + (iLineCount-1)) / iLineCount));
+                sidewayPrintImageStruct.SetLineFeedDots(iFeed);
+                sidewayPrintImageStruct.SetPrintingCommand(msBaseCommand.ToArray());
+            }
+            return msBaseCommand.ToArray();
+        }
+
+        /// <summary>
+        /// 指定したオフセットから指定ビット長のデータを生成する
+        /// </summary>
+        /// <param name="iOffset">印刷開始ライン数</param>
+        /// <param name="iLength">印刷ライン数</param>
+        /// <returns>埋め込むデータ（縦列）</returns>
+        protected virtual byte[] GetData(byte[][] abyData, int iOffset, int iLength)
+        {
+            // Column-major output takes iLength bytes for each column, from top to bottom. Rows
+            // past the end of the image are padded with 0.
+            byte[] abyRetData = new byte[abyData[0].Length * iLength];
+            int iRow = abyData.Length;
+
+            int iPosCol = 0;
+            for (int x = 0; x < abyData[0].Length; x++)
+            {
+                for (int i = iOffset; i < iOffset + iLength; i++)
+                {
+                    if (i < iRow)
+                    {
+                        abyRetData[iPosCol++] = abyData[i][x];
+                    }
+                    else
+                    {
+                        abyRetData[iPosCol++] = 0;
+                    }
+                }
+            }
+
+            return abyRetData;
+        }
+
+        /// <summary>
+        /// 横印刷開始位置の設定
+        /// </summary>
+        /// <param name="iPosition">横印刷開始位置</param>
+        public virtual void SetHorizontalPosition(int iPosition)
+        {
+            this.m_iHorizontalPosition = iPosition;
+        }
+
+        /// <summary>
+        /// 横方向のアライメントのフラグを設定
+        /// </summary>
+        /// <param name="bAlignment">横方向のアライメントのフラグ</param>
+        public virtual void SetAlignmentEnable(bool bAlignment)
+        {
+            this.m_bAlignment = bAlignment;
+        }
+
+        /// <summary>
+        /// 横印字位置コマンドを作成
+        /// </summary>
+        /// <param name="iPosition">横印字位置</param>
+        /// <returns>横印字位置コマンド</returns>
+        protected virtual byte[] GetPositionCommand(int iPosition)
+        {
+            // Position 0 gives no command, so nothing is added for alignment at the left edge.
+            if (iPosition == 0)
+            {
+                return new byte[0];
+            }
+            return new byte[] { 0x1b, 0x24, (byte)(iPosition & 0xff), (byte)((iPosition & 0xff00) >> 8) };
+        }
+        #endregion
+    }
 }

@@ -1,272 +1,307 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/image/DownloadGraphColumnImage.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/image/DownloadColumnImage.cs).
 using System;
 using System.IO;
-using jp.co.mivolix.uposcommon;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 {
-	/// <summary>
-	/// Builds the printer command bytes for storing a raster graphic under a two-byte key, printing
-	/// it by key, and asking for free graphics memory.
-	/// </summary>
 	public class DownloadGraphColumnImage : ColumnImage, BaseNVDownloadImageCommand10
 	{
+		/// <summary>Printing command</summary>
 		protected byte[] m_abyPrintingCommand;
-		
+
+		/// <summary>
+		/// <para>Returns a printing command.</para>
+		/// <para lang="ja">印刷用コマンドを返却します。</para>
+		/// </summary>
+		/// <returns>
+		/// <para>Printing command</para>
+		/// <para lang="ja">印刷用コマンド</para>
+		/// </returns>
 		public virtual byte[] GetPrintingCommand()
 		{
+			//Because a different command each time of printing is required.
 			return m_abyPrintingCommand;
 		}
 
+		/// <summary>
+		/// <para>Create a print command for the print image and return it.</para>
+		/// <para lang="ja">印刷用イメージの印刷コマンドを作成しデータを返却します。</para>
+		/// </summary>
+		/// <param name="abyPrimaryColor">
+		/// <para>Primary color data</para>
+		/// <para lang="ja">第一階調色データ</para>
+		/// </param>
+		/// <param name="abyCustomColor">
+		/// <para> Tone color data only when used NV </para>
+		/// <para lang="ja">NV使用時のみ階調色データ</para>
+		/// </param>
+		/// <param name="commandStruct">
+		/// <para> Print command structure </para>
+		/// <para lang="ja"> 印刷コマンド構造体 </para>
+		/// </param>
+		/// <param name="sidewayPrintImageStruct">
+		/// <para> Stores the information necessary for printing for 90 degrees rotation. </para>
+		/// <para lang="ja"> 90度回転印刷時に必要な情報を格納します。 </para>
+		/// </param>
+		/// <returns>
+		/// <para> Print command of image </para>
+		/// <para lang="ja"> イメージの印刷コマンド </para>
+		/// </returns>
+		/// <seealso cref="SidewayPrintImageStruct"/>
 		public override byte[] GetImageCommand(byte[][] abyPrimaryColor, byte[][] abyCustomColor, ImageCommandStruct commandStruct, SidewayPrintImageStruct sidewayPrintImageStruct)
 		{
-			byte[] abyDefineCommand = {0x1d,0x38,0x4c,0x00,0x00,0x00,0x00,0x30,0x00,0x30,0x00,0x00,0x01,0x00,0x00,0x00,0x00};
-			byte[] abyPrintCommand = {0x1d,0x28,0x4c,0x06,0x00,0x30,0x00,0x00,0x00,0x00,0x00};
-			byte[] abyBField = {0x1d,0x28,0x4c,0x04,0x00,0x30,0x31,0x33,0x33};
-
-			//---Initialize---
-			MemoryStream ms = new MemoryStream();
-
-			// A null result signals every rejected input and also a stream failure. Callers cannot
-			// tell which one happened.
-			if((abyPrimaryColor == null) || (abyPrimaryColor.Length == 0) || (abyPrimaryColor[0].Length == 0))
+			// Null check
+			if (abyPrimaryColor == null || abyPrimaryColor.Length == 0 || abyPrimaryColor[0].Length == 0)
 			{
 				return null;
 			}
-			if(abyCustomColor != null)
+			if (abyCustomColor != null)
 			{
-				if((abyCustomColor.Length != abyPrimaryColor.Length) || (abyCustomColor[0].Length != abyPrimaryColor[0].Length))
+				// Custom color data has to match the primary data in both row count and row
+				// length.
+				if ((abyCustomColor.Length != abyPrimaryColor.Length) || (abyCustomColor[0].Length != abyPrimaryColor[0].Length))
 				{
 					return null;
 				}
 			}
-
-			if(commandStruct == null)
+			if (commandStruct == null)
 			{
 				return null;
 			}
 
-			int i = abyPrimaryColor[0].Length;
-			int j = commandStruct.GetImageHeight();
-			int k = abyPrimaryColor.Length;
-			int l = commandStruct.GetWidthScale();
-			int m = commandStruct.GetHeightScale();
-			int iCommandType = commandStruct.GetCommandType();
-			int iKeyCode;
-			int iKeyCode1;
-			int iKeyCode2;
-			bool bIsBFieldMode = false;
+			// Command creation
+			MemoryStream memStream = new MemoryStream();
+			byte[] byImageHeader01 = new byte[] { 0x1d, 0x38, 0x4c,
+				0x00, 0x00, 0x00, 0x00, 0x30, 0x00, 0x30, 0x00, 0x00, 0x01,
+                                              0x00, 0x00, 0x00, 0x00 };
+			byte[] byImageHeader02 = new byte[] { 0x1d, 0x28, 0x4c, 0x06, 0x00, 0x30,
+                                              0x00,0x00,0x00,0x00,0x00};
+			byte[] byImageHeader03 = new byte[] { 0x1d, 0x28, 0x4c, 0x04, 0x00, 0x30, 0x31, 0x33, 0x33 };
 
-			switch(iCommandType)
+			int iImageW = abyPrimaryColor[0].Length;
+			int iImageH = commandStruct.GetImageHeight();
+			int iDataN = abyPrimaryColor.Length; // line number
+			int iW = commandStruct.GetWidthScale();
+			int iH = commandStruct.GetHeightScale();
+			int iCommandType = commandStruct.GetCommandType();
+			switch (iCommandType)
 			{
-				case (int)SupportStructs.EN_IMAGE_COMMAND.PTR_BM_NORMAL_DOWNLOAD:
+				// Command types 289 and 801 map to the two storage codes 0x54 and 0x44; the print
+				// function code is that code plus one.
+				case 289:
 					iCommandType = 0x54;
 					break;
-				case (int)SupportStructs.EN_IMAGE_COMMAND.PTR_BM_DOUBLEWIDTH_DOWNLOAD:
+				case 801:
 					iCommandType = 0x44;
 					break;
 				default:
 					return null;
 			}
 
-			//---Check validity of parameter---
-			if(i > 65535)
+			// Check the value range
+			if (iImageW > 0xffff)
 			{
 				return null;
 			}
-			if(j > 65535)
+			if (iImageH > 0xffff)
 			{
 				return null;
 			}
-			if((l < 1) || (l > 16))
+			// Scale factors must be 1 to 16.
+			if (iW < 1 || iW > 0x10)
 			{
 				return null;
 			}
-			if((m < 1) || (m > 16))
+			if (iH < 1 || iH > 0x10)
 			{
 				return null;
 			}
+			int iKeyCode = commandStruct.GetKeyCode();
+			// The key is split into two printable characters in base 95 starting at 0x20: key 200
+			// gives 0x22 and 0x30. Keys of 9025 or more overflow the high character's range.
+			int iCodeH = (iKeyCode / 95) + 0x20;
+			int iCodeL = (iKeyCode % 95) + 0x20;
 
-			//---Generate KeyCode---
-			iKeyCode = commandStruct.GetKeyCode();
-			// Splits the key into two bytes in the range 0x20 to 0x7E. Example: key 200 gives 0x22
-			// and 0x3B. The key must be below 9025, or the first byte goes past 0x7E.
-			iKeyCode1 = iKeyCode / 0x5f + 0x20;
-			iKeyCode2 = iKeyCode % 0x5f + 0x20;
-
-			if((commandStruct.GetFunctionType() & (int)SupportStructs.EN_FUNCTION_TYPE.PTR_BM_BFIELD_MODE) == (int)SupportStructs.EN_FUNCTION_TYPE.PTR_BM_BFIELD_MODE)
+			// Whether or not we need to prepare an additional command to be processed as double
+			bool bMakeDoubleCMD = false;
+			if ((commandStruct.GetFunctionType() & unchecked((int)0x80000000)) == unchecked((int)0x80000000))
 			{
-				//---Bf field mode---
-				bIsBFieldMode = true;
+				// To be treated as eighths double
+				bMakeDoubleCMD = true;
 			}
 
-			// Byte count of the payload after the four length bytes: the 10 fixed header bytes,
-			// then one colour-tag byte plus the plane data for each plane.
-			int iDataSize = i*k+1+10;
-			if(abyCustomColor != null)
+			// Command creation (defining)
+			int iDataSumN = (iImageW * iDataN) + 1 + 10;
+			if (abyCustomColor != null)
 			{
-				//---Corrected Image Size---
-				iDataSize += i*k+1;
-				//---Color Field---
-				abyDefineCommand[12] = 0x02;
+				//If you are using a NV, the quantity is two pieces.
+				iDataSumN = iDataSumN + (iImageW * iDataN) + 1;
+				// With custom color the header declares two color planes, and each plane adds its
+				// own tone byte.
+				byImageHeader01[12] = 0x02;
 			}
+			// The number of bytes of data (1 + 10 + data quantity)
+			byImageHeader01[3] = (byte)(iDataSumN & 0xff);
+			byImageHeader01[4] = (byte)((iDataSumN & 0xff00) >> 8);
+			byImageHeader01[5] = (byte)((iDataSumN & 0xff0000) >> 16);
+			byImageHeader01[6] = (byte)((iDataSumN & 0xff000000) >> 24);
+			byImageHeader01[8] = (byte)iCommandType;
+			byImageHeader01[10] = (byte)iCodeH;
+			byImageHeader01[11] = (byte)iCodeL;
+			byImageHeader01[13] = (byte)(iImageW & 0xff);
+			byImageHeader01[14] = (byte)((iImageW & 0xff00) >> 8);
+			byImageHeader01[15] = (byte)(iImageH & 0xff);
+			byImageHeader01[16] = (byte)((iImageH & 0xff00) >> 8);
 
-			//---Set Datasize---
-			abyDefineCommand[0x03] = (byte)(iDataSize & 0xff);
-			// The length is written as four little-endian bytes.
-			abyDefineCommand[0x04] = (byte)((iDataSize & 0xff00) >> 8);
-			abyDefineCommand[0x05] = (byte)((iDataSize & 0xff0000) >> 16);
-			abyDefineCommand[0x06] = (byte)((iDataSize & 0xff000000) >> 24);
-
-			//---Set KeyCode---
-			abyDefineCommand[0x08] = (byte)iCommandType;
-			abyDefineCommand[0x0a] = (byte)iKeyCode1;
-			abyDefineCommand[0x0b] = (byte)iKeyCode2;
-
-			//---Image Size---
-			abyDefineCommand[0x0d] = (byte)(i & 0xff);
-			abyDefineCommand[0x0e] = (byte)((i & 0xff00) >> 8);
-			abyDefineCommand[0x0f] = (byte)(j & 0xff);
-			abyDefineCommand[0x10] = (byte)((j & 0xff00) >> 8);
 
 			try
 			{
-				if(bIsBFieldMode)
+				// The print command is prepared for the case in which the additional correspondence in the first half
+				if (bMakeDoubleCMD == true)
 				{
-					ms.Write(abyBField, 0, abyBField.Length);
+					//It creates the command of the data preparation to the half size.
+					byte[] abyHeader = byImageHeader03;
+					memStream.Write(abyHeader, 0, abyHeader.Length);
 				}
 
-				//---Image Define Command---
-				byte[] abyWriteData = abyDefineCommand;
-				ms.Write(abyWriteData, 0, abyWriteData.Length);
-
-				//---Write Data---
-				ms.WriteByte(0x31);
-
-				//---Write Primary buffer---
-				abyWriteData = GetData(abyPrimaryColor, 0, k);
-				ms.Write(abyWriteData, 0, abyWriteData.Length);
-
-				if(abyCustomColor != null)
+				byte[] byDataTmp = byImageHeader01;
+				memStream.Write(byDataTmp, 0, byDataTmp.Length);
+				memStream.WriteByte(0x31);
+				byte[] abyData = GetData(abyPrimaryColor, 0, iDataN);
+				memStream.Write(abyData, 0, abyData.Length);
+				if (abyCustomColor != null)
 				{
-					ms.WriteByte(0x32);
-
-					//---Write custom color data---
-					abyWriteData = GetData(abyCustomColor, 0, k);
-					ms.Write(abyWriteData, 0, abyWriteData.Length);
+					memStream.WriteByte(0x32);
+					byte[] abyData2 = GetData(abyCustomColor, 0, iDataN);
+					memStream.Write(abyData2, 0, abyData2.Length);
 				}
 
-				if(bIsBFieldMode)
+				// The print command is prepared for the case in which the additional correspondence in the second half
+				if (bMakeDoubleCMD == true)
 				{
-					// The same B-field command is rewritten with different parameters. It is sent
-					// again after the data to close the mode opened before the definition.
-					abyBField[7] = 0x32;
-					abyBField[8] = 0x32;
-
-					byte[] abyWriteDataBF = abyBField;
-					ms.Write(abyWriteDataBF, 0, abyWriteDataBF.Length);
+					//It creates the command containing the image data.   .
+					byImageHeader03[7] = 0x32;
+					byImageHeader03[8] = 0x32;
+					byte[] abyHeader = byImageHeader03;
+					memStream.Write(abyHeader, 0, abyHeader.Length);
 				}
 			}
-			catch(Exception)
+			catch (Exception)
 			{
 				return null;
 			}
 
-			//---Print Command---
-			abyPrintCommand[6] = (byte)(iCommandType + 1);
-			abyPrintCommand[7] = (byte)iKeyCode1;
-			abyPrintCommand[8] = (byte)iKeyCode2;
-			abyPrintCommand[9] = (byte)l;
-			abyPrintCommand[10] = (byte)m;
-			m_abyPrintingCommand = abyPrintCommand;
+			// Generate printing command
+			byImageHeader02[6] = (byte)(iCommandType + 0x01);
+			byImageHeader02[7] = (byte)iCodeH;
+			byImageHeader02[8] = (byte)iCodeL;
+			byImageHeader02[9] = (byte)iW;
+			byImageHeader02[10] = (byte)iH;
+			m_abyPrintingCommand = byImageHeader02;
 
-			//---Write Sideway print struct---
-			if(sidewayPrintImageStruct != null)
+			// Data processing for vertical printing
+			if (sidewayPrintImageStruct != null)
 			{
 				sidewayPrintImageStruct.SetCommandType(commandStruct.GetCommandType());
-				sidewayPrintImageStruct.SetDotWidth(i * l);
-				sidewayPrintImageStruct.SetDotHeight(j * m);
-				if(bIsBFieldMode)
+				sidewayPrintImageStruct.SetDotWidth(iImageW * iW);
+				sidewayPrintImageStruct.SetDotHeight(iImageH * iH);
+
+				//In the case of double
+				if (bMakeDoubleCMD == true)
 				{
-					// In B-field mode the reported dot size is halved.
-					sidewayPrintImageStruct.SetDotWidth(sidewayPrintImageStruct.GetDotWidth()/2);
-					sidewayPrintImageStruct.SetDotHeight(sidewayPrintImageStruct.GetDotHeight()/2);
+					// Double mode halves the reported dot size to match the halved output.
+					sidewayPrintImageStruct.SetDotWidth(sidewayPrintImageStruct.GetDotWidth() / 2);
+					sidewayPrintImageStruct.SetDotHeight(sidewayPrintImageStruct.GetDotHeight() / 2);
 				}
 				sidewayPrintImageStruct.SetLineFeedDots(sidewayPrintImageStruct.GetDotHeight());
 			}
-			return ms.ToArray();
+
+			return memStream.ToArray();
 		}
 
 		/// <summary>
-		/// Builds only the print-by-key command, for a graphic already stored in printer memory.
-		/// The key and scale rules match GetImageCommand.
+		/// <para>Returns a printing command.</para>
+		/// <para lang="ja">印刷用コマンドを返却します。</para>
 		/// </summary>
+		/// <param name="imageCommandStruct">
+		/// <para>Print command of image</para>
+		/// <para lang="ja">イメージの印刷コマンド</para>
+		/// </param>
+		/// <returns>
+		/// <para>Printing command</para>
+		/// <para lang="ja">印刷用コマンド</para>
+		/// </returns>
 		public virtual byte[] GetPrintingCommand(ImageCommandStruct imageCommandStruct)
 		{
-			byte[] abyDefineCommand = {0x1d,0x28,0x4c,0x06,0x00,0x30,0x00,0x00,0x00,0x00,0x00};
+			byte[] byImageHeader02 = new byte[] { 0x1d, 0x28, 0x4c, 0x06, 0x00, 0x30,
+                                              0x00,0x00,0x00,0x00,0x00};
 
-			int l = imageCommandStruct.GetWidthScale();
-			int m = imageCommandStruct.GetHeightScale();
+			int iW = imageCommandStruct.GetWidthScale();
+			int iH = imageCommandStruct.GetHeightScale();
 			int iCommandType = imageCommandStruct.GetCommandType();
-			int iKeyCode;
-			int iKeyCode1;
-			int iKeyCode2;
-
-			switch(iCommandType)
+			switch (iCommandType)
 			{
-				case (int)SupportStructs.EN_IMAGE_COMMAND.PTR_BM_NORMAL_DOWNLOAD:
+				case 289:
 					iCommandType = 0x54;
 					break;
-				case (int)SupportStructs.EN_IMAGE_COMMAND.PTR_BM_DOUBLEWIDTH_DOWNLOAD:
+				case 801:
 					iCommandType = 0x44;
 					break;
 				default:
 					return null;
 			}
-			if((l < 1) || (l > 16))
+			if (iW < 1 || iW > 0x10)
 			{
 				return null;
 			}
-			if((m < 1) || (m > 16))
+			if (iH < 1 || iH > 0x10)
 			{
 				return null;
 			}
 
-			//---Generate KeyCode---
-			iKeyCode = imageCommandStruct.GetKeyCode();
-			iKeyCode1 = iKeyCode / 0x5f + 0x20;
-			iKeyCode2 = iKeyCode % 0x5f + 0x20;
-						
-			abyDefineCommand[6] = (byte)(iCommandType + 1);
-			abyDefineCommand[7] = (byte)iKeyCode1;
-			abyDefineCommand[8] = (byte)iKeyCode2;
-			abyDefineCommand[9] = (byte)l;
-			abyDefineCommand[10] = (byte)m;
+			int iKeyCode = imageCommandStruct.GetKeyCode();
+			int iCodeH = (iKeyCode / 95) + 0x20;
+			int iCodeL = (iKeyCode % 95) + 0x20;
 
-			return abyDefineCommand;
+			// Generate printing command.
+			byImageHeader02[6] = (byte)(iCommandType + 0x01);
+			byImageHeader02[7] = (byte)iCodeH;
+			byImageHeader02[8] = (byte)iCodeL;
+			byImageHeader02[9] = (byte)iW;
+			byImageHeader02[10] = (byte)iH;
+
+			return byImageHeader02;
 		}
 
 		/// <summary>
-		/// Returns the free-memory query for the chosen graphic type, or null for any other type.
+		/// <para> Returns a command to confirm the printer's free space and clear the download area of the image. </para>
+		/// <para lang="ja"> プリンタの空き容量を確認し、イメージのダウンロードエリアをクリアするコマンドを返却します。 </para>
 		/// </summary>
+		/// <param name="iCommandType">
+		/// <para> Command Type </para>
+		/// <para lang="ja"> コマンドタイプ </para>
+		/// </param>
+		/// <returns>
+		/// <para> Command to check the free space of the printer and clear the image download area. Returns null if there is no such command. </para>
+		/// <para lang="ja"> プリンタの空き容量を確認し、イメージダウンロードエリアをクリアするコマンド.  無い場合は、nullを返却します。 </para>
+		/// </returns>
 		public virtual byte[] GetCheckFreeSizeCommand(int iCommandType)
 		{
-			byte[] abyReturnValue = null;
+			byte[] bCommand = null;
 
-			switch(iCommandType)
+			// Each command type has its own free-space command; any other type returns null.
+			switch (iCommandType)
 			{
-				case (int)SupportStructs.EN_IMAGE_COMMAND.PTR_BM_NORMAL_DOWNLOAD:
-					//---Return Printer memory size---
-					abyReturnValue = new byte[]{0x1d,0x28,0x4c,0x02,0x00,0x30,0x34};
+				case 289:
+					bCommand = new byte[] { 0x1d, 0x28, 0x4c, 0x02, 0x00, 0x30, 0x34 };
 					break;
-				case (int)SupportStructs.EN_IMAGE_COMMAND.PTR_BM_DOUBLEWIDTH_DOWNLOAD:
-					//---Return Printer memory size---
-					abyReturnValue = new byte[]{0x1d,0x28,0x4c,0x02,0x00,0x30,0x33};
+				case 801:
+					bCommand = new byte[] { 0x1d, 0x28, 0x4c, 0x02, 0x00, 0x30, 0x33 };
 					break;
 				default:
 					return null;
 			}
-			return abyReturnValue;
+			return bCommand;
 		}
 	}
 }

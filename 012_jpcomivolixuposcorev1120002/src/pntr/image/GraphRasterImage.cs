@@ -1,272 +1,309 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/image/GraphRasterImage.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/image/GraphRasterImage.cs).
+using System;
+using System.IO;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+using jp.co.mivolix.uposcommon.core.v1_14_0001;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 {
-	using System;
-	using System.IO;
+    /// <summary>
+    ///グラフ用Rasterイメージ印刷指示情報処理・取得クラス
+    /// </summary>
+    public class GraphRasterImage : RasterImage
+    {
+        /// <summary>
+        /// 绘图Raster 指定印刷命令 取得
+        /// </summary>
+        /// <param name="abyPrimaryColor">
+        /// バイナリイメージデータ 第一色目 が 格納 されている
+        /// 2次元 配列
+        /// </param>
+        /// <param name="abyCustomColor">
+        /// バイナリイメージデータ 第二色目 が 格納 されている
+        /// 2次元 配列、第一色目 と 同一 なら
+        /// null 指定可能
+        /// </param>
+        /// <param name="commandStruct">
+        /// イメージ印刷指示 構造体
+        /// </param>
+        /// <param name="sidewayPrintImageStruct">
+        /// 横印刷 印刷情報構造体
+        /// </param>
+        /// <returns>
+        /// 印刷命令 の 字节型阵列
+        /// 异常时为null
+        /// </returns>
+        public override byte[] GetImageCommand(byte[][] abyPrimaryColor, byte[][] abyCustomColor,
+            ImageCommandStruct commandStruct, SidewayPrintImageStruct sidewayPrintImageStruct)
+        {
+            //データチェック
+            if ((abyPrimaryColor == null) || (abyPrimaryColor.Length == 0) || (abyPrimaryColor[0].Length == 0))
+            {
+                return null;
+            }
 
-	public class GraphRasterImage : RasterImage, BaseImageCommand10
-	{
-		/// <summary>
-		/// 印刷コマンド取得
-		/// </summary>
-		/// <param name="abyPrimaryColor">最初に印刷するラスターイメージデータ</param>
-		/// <param name="abyCustomColor">最後に印刷するラスターイメージデータ</param>
-		/// <param name="commandStruct">コマンド作成用情報</param>
-		/// <param name="sidewayPrintImageStruct">横印時に動的に作成するフィールドを保持する構造体（横印時のみ必要）</param>
-		/// <returns>ラスターイメージ印刷コマンド</returns>
-		public override byte[] GetImageCommand(byte[][] abyPrimaryColor, byte[][] abyCustomColor, ImageCommandStruct commandStruct, SidewayPrintImageStruct sidewayPrintImageStruct)
-		{
-			// Null means invalid input. The secondary colour plane must have the same row count
-			// and row width as the primary one.
-			if (abyPrimaryColor == null || abyPrimaryColor.Length == 0 || abyPrimaryColor[0].Length == 0)
-			{
-				return null;
-			}
-			if (abyCustomColor != null)
-			{
-				//主・下色の判定
-				if (abyCustomColor.Length != abyPrimaryColor.Length || abyCustomColor[0].Length != abyPrimaryColor[0].Length)
-				{
-					return null;
-				}
-			}
-			if (commandStruct == null)
-			{
-				return null;
-			}
-			int iCommandLengthAdjust = 0;
-			//機能区分（リポジトリ保存）
-			int iFunctionType = commandStruct.GetFunctionType();
-			// Bit 0x100 selects the stored-graphics form. Its header has a two-byte length, two
-			// fewer bytes than the four-byte form, so every later field offset shifts down by
-			// iCommandLengthAdjust.
-			if ((iFunctionType & 0x100) != 0)
-			{
-				iCommandLengthAdjust = 2;
-			}
-			System.IO.MemoryStream msResult = new System.IO.MemoryStream();
-			byte[] abyDefaltData = null;
-			byte[] abyPrintCommand = null;
-			if (iCommandLengthAdjust == 2)
-			{
-				abyDefaltData = new byte[] // 呼出し印刷
-				{
-					0x1D, 0x28, 0x4C, 0x00, 0x00, 0x30, 0x70, 0x30, 0x00, 0x00,
-					0x00, 0x00, 0x00, 0x00, 0x00
-				};
-				abyPrintCommand = new byte[] {0x1D, 0x28, 0x4C, 0x02, 0x00, 0x30, 0x02};
-			}
-			else
-			{
-				// 書式・コマンド
-				abyDefaltData = new byte[] // 作成印刷
-				{
-					0x1D, 0x38, 0x4C, 0x00, 0x00, 0x00, 0x00, 0x30, 0x70, 0x30,
-					0x00, 0x00, 0x31, 0x00, 0x00, 0x00, 0x00
-				};
-				// 印刷コマンド（ヘッダ）
-				abyPrintCommand = new byte[]
-				{
-					0x1D, 0x28, 0x4C, 0x02, 0x00, 0x30, 0x32
-				};
-			}
-			byte[] abyCmdAdvanceLine = new byte[] {0x1B, 0x4A, 0x00};
-			//機能区分（用紙送り量）
-			int iFeedLine = commandStruct.GetMaxCommandHeight();
-			bool bSidewayPrint = false; //横印フラグ
-			//横印時最大送り量の補正
-			if (sidewayPrintImageStruct != null)
-			{
-				bSidewayPrint = true;
-			}
-			if (bSidewayPrint && commandStruct.GetLineFeedDots() != 0)
-			{
-				// The feed is capped at 254 in sideways printing, since the line-advance command
-				// carries the amount in one byte.
-				if (iFeedLine > 254)
-				{
-					iFeedLine = 254;
-				}
-			}
-			int iLoopCount = abyPrimaryColor.Length;
-			abyDefaltData[10 - iCommandLengthAdjust] = unchecked((byte) commandStruct.GetWidthScale());
-			//横倍
-			abyDefaltData[11 - iCommandLengthAdjust] = unchecked((byte) commandStruct.GetHeightScale());
-			//縦倍
-			if (abyDefaltData[10 - iCommandLengthAdjust] < 1 || abyDefaltData[10 - iCommandLengthAdjust] > 16)
-			{
-				return null;
-			}
-			if (abyDefaltData[11 - iCommandLengthAdjust] < 1 || abyDefaltData[11 - iCommandLengthAdjust] > 16)
-			{
-				return null;
-			}
-			if (abyDefaltData[11 - iCommandLengthAdjust] != 1)
-			{
-				// The band height in source rows is divided by the vertical scale, so the printed
-				// band height stays within the maximum.
-				iFeedLine /= abyDefaltData[11 - iCommandLengthAdjust];
-			}
-			// Width in dots must fit the 16-bit width field. For example, 8192 bytes per row gives
-			// 65536 dots, which is refused.
-			if (abyPrimaryColor[0].Length * 8 > 65535)
-			{
-				return null;
-			}
-			//横印印刷用用紙送り量
-			int iLastAdvanceCount = 0;
-			//最終送り量
-			int iLastLoopFeedLine = 0;
-			//最終印刷時の送り量
-			bool bLastTransferEquallyPrintColor = false;
-			//主色のみで最終送り量を送るかどうか。用紙送り量が同じならtrue
-			if (bSidewayPrint)
-			{
-				iLastAdvanceCount = iFeedLine * abyDefaltData[11 - iCommandLengthAdjust];
-				abyCmdAdvanceLine[2] = unchecked((byte) iLastAdvanceCount);
-				//最終送り量の設定
-				int iLastTrans = iLoopCount % iFeedLine;
-				if (iLastTrans != 0)
-				{
-					iLastLoopFeedLine = iLastTrans * abyDefaltData[11 - iCommandLengthAdjust];
-				}
-				else
-				{
-					iLastLoopFeedLine = iFeedLine * abyDefaltData[11 - iCommandLengthAdjust];
-				}
-					if ((iLoopCount / iFeedLine) == 0)
-					{
-						bLastTransferEquallyPrintColor = true;
-					}
-					else if ((iLoopCount / iFeedLine) == 1)
-					{
-						if (iLastTrans == 0)
-						{
-							bLastTransferEquallyPrintColor = true;
-						}
-					}
-			}
-			// The length counts band data plus 10 header bytes after the length field. For
-			// example, 72 bytes by 24 rows gives 1738.
-			int iNextSizeForCommand = (abyPrimaryColor[0].Length * iFeedLine) + 10;
-			if (iCommandLengthAdjust == 2)
-			{
-				abyDefaltData[3] = unchecked((byte)(iNextSizeForCommand & 0xFF));
-				abyDefaltData[4] = unchecked((byte)((iNextSizeForCommand & 0xFF00) >> 8));
-			}
-			else
-			{
-				abyDefaltData[3] = unchecked((byte)(iNextSizeForCommand & 0xFF));
-				abyDefaltData[4] = unchecked((byte)((iNextSizeForCommand & 0xFF00) >> 8));
-				abyDefaltData[5] = unchecked((byte)((iNextSizeForCommand & 0xFF0000) >> 16));
-				abyDefaltData[6] = unchecked((byte)((iNextSizeForCommand & 0xFF000000) >> 24));
-			}
-			abyDefaltData[13 - iCommandLengthAdjust] = unchecked((byte)((abyPrimaryColor[0].Length * 8) & 0xFF));
-			abyDefaltData[14 - iCommandLengthAdjust] = unchecked((byte)(((abyPrimaryColor[0].Length * 8) & 0xFF00) >> 8));
-			abyDefaltData[15 - iCommandLengthAdjust] = unchecked((byte)(iFeedLine & 0xFF));
-			abyDefaltData[16 - iCommandLengthAdjust] = unchecked((byte)((iFeedLine & 0xFF00) >> 8));
+            //第２色が指定されている場合
+            if (abyCustomColor != null)
+            {
+                if ((abyCustomColor.Length != abyPrimaryColor.Length) ||
+                    (abyCustomColor[0].Length != abyPrimaryColor[0].Length))
+                {
+                    return null;
+                }
+            }
 
-			try
-			{
-				int iPrintedDot = 0;
-				// Number of bands, rounded up. For example, 100 rows in bands of 24 gives 5.
-				int iRepositoryCount = (iLoopCount + (iFeedLine - 1)) / iFeedLine;
-				int iPrintedLine = 0;
-				for (int iLoop = 0; iLoop < iLoopCount; )
-				{
-					iPrintedDot += iFeedLine;
-					iPrintedLine++;
-					if (iPrintedDot > iLoopCount)
-					{
-						// The final partial band shrinks the header length and height fields, so
-						// the printer does not read past the data.
-						iFeedLine = iLoopCount % iFeedLine;
-						iNextSizeForCommand = (abyPrimaryColor[0].Length * iFeedLine) + 10;
-						if (iCommandLengthAdjust == 2)
-						{
-							abyDefaltData[3] = unchecked((byte)(iNextSizeForCommand & 0xFF));
-							abyDefaltData[4] = unchecked((byte)((iNextSizeForCommand & 0xFF00) >> 8));
-						}
-						else
-						{
-							abyDefaltData[3] = unchecked((byte)(iNextSizeForCommand & 0xFF));
-							abyDefaltData[4] = unchecked((byte)((iNextSizeForCommand & 0xFF00) >> 8));
-							abyDefaltData[5] = unchecked((byte)((iNextSizeForCommand & 0xFF0000) >> 16));
-							abyDefaltData[6] = unchecked((byte)((iNextSizeForCommand & 0xFF000000) >> 24));
-						}
-						abyDefaltData[15 - iCommandLengthAdjust] = unchecked((byte)(iFeedLine & 0xFF));
-						abyDefaltData[16 - iCommandLengthAdjust] = unchecked((byte)((iFeedLine & 0xFF00) >> 8));
-					}
-					// 主色作成
-					abyDefaltData[12 - iCommandLengthAdjust] = 0x31;
-					if (m_bAlignment)
-					{
-						msResult.Write(GetPositionCommand(m_iHorizontalPosition), 0, (GetPositionCommand(m_iHorizontalPosition)).Length);
-					}
-					// This is the same buffer, not a copy. It is written before its colour byte is
-					// changed for the second plane.
-					byte[] abyCommand = abyDefaltData;
+            if (commandStruct == null)
+            {
+                return null;
+            }
 
-					msResult.Write(abyCommand, 0, abyCommand.Length);
-					byte[] abyData = GetData(abyPrimaryColor, iLoop, iFeedLine);
-					msResult.Write(abyData, 0, abyData.Length);
-					if (abyCustomColor != null)
-					{
-						// 下色作成
-						abyDefaltData[12 - iCommandLengthAdjust] = 0x32;
-						if (m_bAlignment)
-						{
-							msResult.Write(GetPositionCommand(m_iHorizontalPosition), 0, (GetPositionCommand(m_iHorizontalPosition)).Length);
-						}
-						byte[] abyCommand2 = abyDefaltData;
-						msResult.Write(abyCommand2, 0, abyCommand2.Length);
-						byte[] abyData2 = GetData(abyCustomColor, iLoop, iFeedLine);
-						msResult.Write(abyData2, 0, abyData2.Length);
-					}
-					byte[] abyCommand3 = abyPrintCommand;
-					msResult.Write(abyCommand3, 0, abyCommand3.Length);
+            int iIndex = 0;
+            if ((commandStruct.GetFunctionType() & ImageConst.REDUCE_FILTER1) != 0)
+            {
+                iIndex = 2;
+            }
 
-					// 横印時の用紙送り
-					if (bSidewayPrint)
-					{
-						// The band before last feeds the remainder amount and the last band adds
-						// no feed. The caller supplies the final feed through SetLineFeedDots.
-						if (iPrintedLine == iRepositoryCount - 1)
-						{
-							abyCmdAdvanceLine[2] = unchecked((byte) iLastLoopFeedLine);
-							byte[] abyCommand4 = abyCmdAdvanceLine;
-							msResult.Write(abyCommand4, 0, abyCommand4.Length);
-						}
-						else if (iPrintedLine < iRepositoryCount)
-						{
-							byte[] abyCommand5 = abyCmdAdvanceLine;
-							msResult.Write(abyCommand5, 0, abyCommand5.Length);
-						}
-					}
-					iLoop += iFeedLine;
-				}
-			}
-			catch (Exception e)
-			{
-				return null;
-			}
-			if (bSidewayPrint)
-			{
-				sidewayPrintImageStruct.SetCommandType(34); //コマンド区分はテープ送り
-				sidewayPrintImageStruct.SetDotWidth(commandStruct.GetImageWidth() * commandStruct.GetWidthScale());
-				sidewayPrintImageStruct.SetDotHeight(commandStruct.GetImageHeight() * commandStruct.GetHeightScale());
-				if (bLastTransferEquallyPrintColor)
-				{
-					sidewayPrintImageStruct.SetLineFeedDots(iLastLoopFeedLine);
-				}
-				else
-				{
-					sidewayPrintImageStruct.SetLineFeedDots(iLastAdvanceCount);
-				}
-				sidewayPrintImageStruct.SetPrintingCommand(msResult.ToArray()); //印刷コマンド
-			}
-			return msResult.ToArray();
-		}
-	}
+            MemoryStream msPrintingCommand = new MemoryStream();
+            //Graph_Rasterイメージコマンド（１）
+            byte[] abyGraphRasterStart = null;
 
+            //印刷命令
+            byte[] abyGraphRasterEnd = null;
+
+            if (iIndex == 2)
+            {
+                abyGraphRasterStart = new byte[] { 0x1D, 0x28, 0x4C, 0x00, 0x00, 0x30, 0x70, 0x30, 0x00,
+                                                            0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+                abyGraphRasterEnd = new byte[] { 0x1D, 0x28, 0x4C, 0x02, 0x00, 0x30, 0x02 };
+            }
+            else
+            {
+                abyGraphRasterStart = new byte[] { 0x1D, 0x38, 0x4C, 0x00, 0x00, 0x00, 0x00, 0x30, 0x70, 0x30,
+                                                            0x00, 0x00, 0x31, 0x00, 0x00, 0x00, 0x00 };
+                abyGraphRasterEnd = new byte[] { 0x1D, 0x28, 0x4C, 0x02, 0x00, 0x30, 0x32 };
+            }
+
+            byte[] gsBeforeRasterImage = { 0x1B, 0x4A, 0x00 };
+
+            int iImageMaxHeight = commandStruct.GetMaxCommandHeight(); //印刷最大行数
+            bool bSidewayMode = false;
+
+            if (sidewayPrintImageStruct != null)
+            {
+                bSidewayMode = true;
+            }
+
+            if (bSidewayMode)
+            {
+                // When a sideways line feed is in use, the strip height is capped at 254, so the
+                // single feed byte cannot overflow.
+                if ((commandStruct.GetLineFeedDots() != 0) && (iImageMaxHeight > 254))
+                {
+                    iImageMaxHeight = 254;
+                }
+            }
+            //イメージの高さ
+            int iRowDataHeight = abyPrimaryColor.Length;
+
+            //横拡大
+            abyGraphRasterStart[10 - iIndex] = (byte)commandStruct.GetWidthScale();
+            //縦拡大
+            abyGraphRasterStart[11 - iIndex] = (byte)commandStruct.GetHeightScale();
+            //横倍角、縦倍角が認められていなければエラーを返す
+            if ((abyGraphRasterStart[10 - iIndex] < 1)
+                || (abyGraphRasterStart[10 - iIndex] > 16))
+            {
+                return null;
+            }
+            if ((abyGraphRasterStart[11 - iIndex] < 1)
+                || (abyGraphRasterStart[11 - iIndex] > 16))
+            {
+                return null;
+            }
+            //グラフコマンドの場合、下げ幅が延長されているので1dotで割る(最大行数も変更)
+            if (abyGraphRasterStart[11 - iIndex] != 1)
+            {
+                // The height scale multiplies the feed per strip, so the strip row count is
+                // divided by it to keep the scaled feed within the maximum. For example, 254 rows
+                // at scale 2 gives 127 rows.
+                iImageMaxHeight = iImageMaxHeight / abyGraphRasterStart[11 - iIndex];
+            }
+
+            //１行バイナリデータ(１行分)
+            if ((abyPrimaryColor[0].Length * 8) > 0xFFFF)
+            {
+                return null;
+            }
+
+            //横印刷
+            int iSidewayMaxLineFeed = 0;
+            int iSidewayLastLineFeed = 0;
+            bool bSidewayOneData = false;
+            if (bSidewayMode)
+            {
+                iSidewayMaxLineFeed = iImageMaxHeight * abyGraphRasterStart[11 - iIndex];
+                gsBeforeRasterImage[2] = (byte)iSidewayMaxLineFeed;
+
+                // Sideways feeds use the scaled strip height, and the last strip uses the
+                // remainder. For example, 300 rows with strips of 127 at scale 2 give feeds of 254
+                // and 46 × 2 = 92.
+                int iSidewayMod = iRowDataHeight % iImageMaxHeight;
+                if (iSidewayMod != 0)
+                {
+                    iSidewayLastLineFeed = iSidewayMod * abyGraphRasterStart[11 - iIndex];
+                }
+                else
+                {
+                    iSidewayLastLineFeed = iImageMaxHeight * abyGraphRasterStart[11 - iIndex];
+                }
+                if ((iRowDataHeight / iImageMaxHeight) == 0)
+                {
+                    bSidewayOneData = true;
+                }
+                else if (((iRowDataHeight / iImageMaxHeight) == 1) && (iSidewayMod == 0))
+                {
+                    bSidewayOneData = true;
+                }
+            }
+
+            //イメージコマンド（１）
+            int iParam = (abyPrimaryColor[0].Length * iImageMaxHeight) + 10;
+            if (iIndex == 2)
+            {
+                abyGraphRasterStart[3] = (byte)(iParam & 0x00FF);
+                abyGraphRasterStart[4] = (byte)((iParam & 0xFF00) >> 8);
+            }
+            else
+            {
+                abyGraphRasterStart[3] = (byte)(iParam & 0x00FF);
+                abyGraphRasterStart[4] = (byte)((iParam & 0xFF00) >> 8);
+                abyGraphRasterStart[5] = (byte)((iParam & 0xFF0000) >> 16);
+                abyGraphRasterStart[6] = (byte)((iParam & unchecked((int)0xFF000000)) >> 24);
+            }
+
+            //横幅
+            abyGraphRasterStart[13 - iIndex] = unchecked((byte)((abyPrimaryColor[0].Length * 8) & 0x00FF)); //横幅
+            abyGraphRasterStart[14 - iIndex] = (byte)(((abyPrimaryColor[0].Length * 8) & 0xFF00) >> 8); //横幅
+            //縦高
+            abyGraphRasterStart[15 - iIndex] = unchecked((byte)(iImageMaxHeight & 0x00FF)); //縦高
+            abyGraphRasterStart[16 - iIndex] = (byte)((iImageMaxHeight & 0xFF00) >> 8); //縦高
+
+            try
+            {
+                int iLine = 0;
+                // This is the number of strips, rounded up. The iMaxHeight used must be non-zero,
+                // or the division throws outside the try block.
+                int iLogo1 = (iRowDataHeight + (iImageMaxHeight - 1)) / iImageMaxHeight;
+                int iLoop2 = 0;
+
+                for (int i = 0; i < iRowDataHeight; i = i + iImageMaxHeight)
+                {
+                    iLine = iLine + iImageMaxHeight;
+                    iLoop2++;
+                    // When the last strip runs past the data, the strip height becomes the
+                    // remainder, and the length and height fields are rewritten for that strip
+                    // only.
+                    if (iLine > iRowDataHeight)
+                    {
+                        iImageMaxHeight = iRowDataHeight % iImageMaxHeight;
+
+                        iParam = (abyPrimaryColor[0].Length * iImageMaxHeight) + 10;
+
+                        if (iIndex == 2)
+                        {
+                            abyGraphRasterStart[3] = (byte)(iParam & 0x00FF);
+                            abyGraphRasterStart[4] = (byte)((iParam & 0xFF00) >> 8);
+                        }
+                        else
+                        {
+                            abyGraphRasterStart[3] = (byte)(iParam & 0x00FF);
+                            abyGraphRasterStart[4] = (byte)((iParam & 0xFF00) >> 8);
+                            abyGraphRasterStart[5] = (byte)((iParam & 0xFF0000) >> 16);
+                            abyGraphRasterStart[6] = (byte)((iParam & unchecked((int)0xFF000000)) >> 24);
+
+                        }
+
+                        //縦高
+                        abyGraphRasterStart[15 - iIndex] = unchecked((byte)(iImageMaxHeight & 0x00FF)); //縦高
+                        abyGraphRasterStart[16 - iIndex] = (byte)((iImageMaxHeight & 0xFF00) >> 8); //縦高
+                    }
+
+                    //イメージ命令作成
+                    abyGraphRasterStart[12 - iIndex] = 0x31;
+                    if (m_bAlignment)
+                    {
+                        msPrintingCommand.Write(GetPositionCommand(m_iHorizontalPosition), 0, GetPositionCommand(m_iHorizontalPosition).Length);
+                    }
+
+                    byte[] abyCommand1 = abyGraphRasterStart;
+                    msPrintingCommand.Write(abyCommand1, 0, abyCommand1.Length);
+
+                    byte[] abyData1 = GetData(abyPrimaryColor, i, iImageMaxHeight);
+                    msPrintingCommand.Write(abyData1, 0, abyData1.Length);
+
+                    //第２色が指定されている場合
+                    if (abyCustomColor != null)
+                    {
+                        abyGraphRasterStart[12 - iIndex] = 0x32;
+                        if (m_bAlignment)
+                        {
+                            msPrintingCommand.Write(GetPositionCommand(m_iHorizontalPosition), 0, GetPositionCommand(m_iHorizontalPosition).Length);
+                        }
+
+                        byte[] abyCommand2 = abyGraphRasterStart;
+                        msPrintingCommand.Write(abyCommand2, 0, abyCommand2.Length);
+
+                        byte[] abyData2 = GetData(abyCustomColor, i, iImageMaxHeight);
+                        msPrintingCommand.Write(abyData2, 0, abyData2.Length);
+                    }
+
+                    byte[] abyCommand3 = abyGraphRasterEnd;
+                    msPrintingCommand.Write(abyCommand3, 0, abyCommand3.Length);
+
+                    if (bSidewayMode)
+                    {
+                        // The shorter last-strip feed is written after the second-to-last strip.
+                        // No feed is written after the final strip.
+                        if (iLoop2 == iLogo1 - 1)
+                        {
+                            gsBeforeRasterImage[2] = (byte)iSidewayLastLineFeed;
+                            byte[] b03 = gsBeforeRasterImage;
+                            msPrintingCommand.Write(b03, 0, b03.Length);
+                        }
+                        else if (iLoop2 < iLogo1)
+                        {
+                            byte[] b04 = gsBeforeRasterImage;
+                            msPrintingCommand.Write(b04, 0, b04.Length);
+                        }
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+
+            //横印刷
+            if (bSidewayMode)
+            {
+                sidewayPrintImageStruct.SetCommandType(ImageConst.IMG_CMD_GRAPH_RST);
+                sidewayPrintImageStruct.SetDotWidth(commandStruct.GetImageWidth() * commandStruct.GetWidthScale());
+                sidewayPrintImageStruct.SetDotHeight(commandStruct.GetImageHeight() * commandStruct.GetHeightScale());
+
+                if (bSidewayOneData)
+                {
+                    sidewayPrintImageStruct.SetLineFeedDots(iSidewayLastLineFeed);
+                }
+                else
+                {
+                    sidewayPrintImageStruct.SetLineFeedDots(iSidewayMaxLineFeed);
+                }
+
+                sidewayPrintImageStruct.SetPrintingCommand(msPrintingCommand.ToArray());
+            }
+
+            return msPrintingCommand.ToArray();
+        }
+    }
 }

@@ -1,7 +1,8 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/image/RasterImage.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/image/RasterImage.cs).
 using System;
 using System.IO;
 using jp.co.mivolix.uposcommon;
+
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 {
 	/// <summary>

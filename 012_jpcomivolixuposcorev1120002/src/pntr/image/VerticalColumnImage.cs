@@ -1,196 +1,189 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/image/VerticalColumnImage.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/image/VerticalColumnImage.cs).
 using System;
+using System.IO;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 {
+	
 	/// <summary>
-	/// MSを実装したプリンタの縦ベクタ型のカラムフォーマットを組み立てるクラス
+	/// Builds column-image commands in blocks of at most MaxCommandHeight rows, with an optional
+	/// feed after each block for sideways printing.
 	/// </summary>
-	public class VerticalColumnImage : ColumnImage, BaseImageCommand10
+	public class VerticalColumnImage:ColumnImage, BaseImageCommand10
 	{
-		/// <summary>
-		/// Standard印字の印刷コマンド群を取得する。
-		/// </summary>
-		/// <param name="abyPrimaryColor">プライマリの1列のビットデータ</param>
-		/// <param name="abyCustomColor">カスタムカラーの1列のビットデータ</param>
-		/// <param name="commandStruct">印字コマンドの情報を格納したクラス</param>
-		/// <param name="sidewayPrintImageStruct">横印字の情報を格納したクラス</param>
-		/// <returns>印刷コマンド群</returns>
 		public override byte[] GetImageCommand(byte[][] abyPrimaryColor, byte[][] abyCustomColor, ImageCommandStruct commandStruct, SidewayPrintImageStruct sidewayPrintImageStruct)
 		{
-			// Returns null for an empty bitmap, a missing struct, an unknown function type, or a
-			// row wider than 65535. The width has to fit in the two little-endian bytes of the
-			// command.
-			if (abyPrimaryColor == null || abyPrimaryColor.Length == 0 ||
-				abyPrimaryColor[0].Length == 0)
+			
+			// A null return means no command could be built: empty data, no struct, an unknown
+			// function type, or a row over 16 bits.
+			if ((abyPrimaryColor == null) || abyPrimaryColor.Length == 0 || abyPrimaryColor[0].Length == 0)
 			{
 				return null;
 			}
-
-			if (commandStruct == null)
+			
+			if ((object) commandStruct == null)
 			{
 				return null;
 			}
-
-			System.IO.MemoryStream os = new System.IO.MemoryStream();
-
-			byte[] abyCommand = { 0x1d, 0x51, 0x30, 0x00, 0x00, 0x00, 0x00, 0x00 };
-
-			byte[] abyFeedStandardCommand = {0x1b, 0x4a, 0x00};
-
-			int iFunctionType = commandStruct.GetFunctionType();
-
-			int iMaxCommandHeight = commandStruct.GetMaxCommandHeight();
-
-			int iBitDataSize = abyPrimaryColor.Length;
-
-			int iFeedPerValue = 0;
-			// Function types 0/48 feed one unit per dot and 3/51 feed two, which doubles both the
-			// feed and the reported size.
-			switch (iFunctionType)
+			
+			MemoryStream msPrintCommandOutput = new MemoryStream();
+			byte[] SET_COMMAND = new byte[]{0x1d, 0x51, 0x30, 0, 0, 0, 0, 0};
+			
+			byte[] CUT_COMMAND = new byte[]{(byte) (0x1b), (byte) ('J'), (byte) (0x00)};
+			
+			int functionType = commandStruct.GetFunctionType();
+			int cMaxCommandHeight = commandStruct.GetMaxCommandHeight();
+			int height = abyPrimaryColor.Length;
+			int bitNum = 0;
+			if (functionType == 0 || functionType == 0x30)
 			{
-				case 0:
-				case 48:
-					iFeedPerValue = 1;
-					break;
-				case 3:
-				case 51:
-					iFeedPerValue = 2;
-					break;
-				default:
-					// never.
-					return null;
+				// NORMAL
+				bitNum = 1;
 			}
+			else if (functionType == 3 || functionType == 0x33)
+			{
+				// High resolution
+				bitNum = 2;
+			}
+			else
+			{
+				return null;
+			}
+			
+			
+			// The row length is sent as two bytes, so it must fit in 16 bits.
 			if (abyPrimaryColor[0].Length > 65535)
 			{
-				return null;
+				return null; // UShort以上の場合は処理を終了
 			}
-
-			bool bSidewayPrint = false;
-
+			
+			
+			bool blnSideWayPrintImageTrue = false;
 			if (sidewayPrintImageStruct != null)
 			{
-				bSidewayPrint = true;
+				blnSideWayPrintImageTrue = true;
 			}
-
-			int iFeedHeight = 0;
-			int iLastFeedHeight = 0;
-			bool bNoFeed = false;
-
-			if (bSidewayPrint)
+			
+			
+			int iBitImageHeight = 0;
+			int iBitImageLastHeight = 0;
+			bool isFirstImage = false;
+			if (blnSideWayPrintImageTrue)
 			{
-				// Each band is iMaxCommandHeight bytes of 8 dots. For example, with 24 rows, a
-				// height of 10 and a factor of 1, the feed is 80 and the last partial band of 4
-				// rows gives 32.
-				iFeedHeight = iMaxCommandHeight * 8 * iFeedPerValue;
+				// calculate dot height of all images.
+				iBitImageHeight = cMaxCommandHeight * 8 * bitNum;
+				// The last block holds the leftover rows. For example, 10 rows with a block size
+				// of 4 give mod 2, and a normal resolution last block of 16 dots.
+				int mod = height % cMaxCommandHeight;
 
-				int iOddValue = iBitDataSize % iMaxCommandHeight;
-				if (iOddValue != 0)
+				// calculate dot height of last image.
+				if (mod != 0)
 				{
-					iLastFeedHeight = iOddValue * 8 * iFeedPerValue;
+					iBitImageLastHeight = mod * 8 * bitNum;
 				}
 				else
 				{
-					iLastFeedHeight = iFeedHeight;
+					iBitImageLastHeight = iBitImageHeight;
+				}
+				
+				// A single block, whether partial or exactly full, is counted as the first and
+				// only image.
+				if ((height / cMaxCommandHeight) == 0)
+				{
+					isFirstImage=true;
+				}
+				else if((height / cMaxCommandHeight) == 1 && mod == 0)
+				{
+					isFirstImage=true;
 				}
 
-				// If the data fits in a single band, no feed is needed between bands.
-				if (iBitDataSize / iMaxCommandHeight == 0)
-				{
-					bNoFeed = true;
-				}
-				else if ((iBitDataSize / iMaxCommandHeight == 1) && (iOddValue == 0))
-				{
-					bNoFeed = true;
-				}
-
-				// The feed is stored in one byte, so a value above 255 is cut down to its low
-				// byte.
-				abyFeedStandardCommand[2] = (byte)iFeedHeight;
+				// The feed byte keeps only the low 8 bits of the block's dot height.
+				CUT_COMMAND[2] = (byte) (iBitImageHeight);
 			}
-
-			abyCommand[3] = (byte)iFunctionType;
-			abyCommand[4] = (byte)(abyPrimaryColor[0].Length & 0xff);
-			abyCommand[5] = (byte)((abyPrimaryColor[0].Length & 0xff00)>>8);
-			abyCommand[6] = (byte)(iMaxCommandHeight & 0xff);
-			abyCommand[7] = (byte)((iMaxCommandHeight & 0xff00) >> 8);
+			
+			
+			SET_COMMAND[3] = (byte) (functionType);
+			SET_COMMAND[4] = (byte) ((abyPrimaryColor[0].Length & 0xff));
+			SET_COMMAND[5] = (byte) (((abyPrimaryColor[0].Length & 0xffff) >> 8));
+			SET_COMMAND[6] = (byte) ((cMaxCommandHeight & 0xff));
+			SET_COMMAND[7] = (byte) (((cMaxCommandHeight & 0xffff) >> 8));
 
 			try
 			{
-				int iLength = 0;
-				// This is the number of bands, rounded up. For 24 rows at a height of 10 that is
-				// 3.
-				int iDivisionCounter = (iBitDataSize + (iMaxCommandHeight - 1)) / iMaxCommandHeight;
-				int iCounter = 0;
-				for (int i = 0; i < iBitDataSize; i += iMaxCommandHeight)
+				int dotY = 0;
+				
+				int maxY = (height + (cMaxCommandHeight - 1)) / cMaxCommandHeight;
+				int Y = 0;
+				for (int yPosn = 0; yPosn < height;)
 				{
-					iLength += iMaxCommandHeight;
-					iCounter++;
-
-					if (iLength > iBitDataSize)
+					// コマンドで使用される高さが割り切れないときは、'残り'を計算しなおす。
+					dotY += cMaxCommandHeight;
+					Y++;
+					
+					if (dotY > height)
 					{
-						// The final short band resends the header with the leftover row count.
-						// This changes iMaxCommandHeight itself for the rest of the method.
-						iMaxCommandHeight = iBitDataSize % iMaxCommandHeight;
-
-						abyCommand[6] = (byte)(iMaxCommandHeight & 0xff);
-						abyCommand[7] = (byte)((iMaxCommandHeight & 0xff00) >> 8);
-					}
-
-					if (m_bAlignment)
-					{
-						os.Write(GetPositionCommand(m_iHorizontalPosition), 0,
-							GetPositionCommand(m_iHorizontalPosition).Length);
+						// When the final block is partial, the row count in the header is cut down
+						// to the rows that remain.
+						cMaxCommandHeight = height % cMaxCommandHeight;
+						SET_COMMAND[6] = (byte) (cMaxCommandHeight & 0xff);
+						SET_COMMAND[7] = (byte) (((cMaxCommandHeight & 0xffff) >> 8));
 					}
 					
-					byte[] abyTemp = abyCommand;
-					os.Write(abyTemp, 0, abyTemp.Length);
-
-					byte[] abyTemp1 = GetData(abyPrimaryColor, i, iMaxCommandHeight);
-					os.Write(abyTemp1, 0, abyTemp1.Length);
-					if (bSidewayPrint)
+					if (m_bAlignment)
 					{
-						// The band before last is followed by the shorter last-band feed. Earlier
-						// bands get the full feed and the final band gets none.
-						if (iCounter == iDivisionCounter - 1)
-						{
-							abyFeedStandardCommand[2] = (byte)iLastFeedHeight;
-							byte[] abyTemp2 = abyFeedStandardCommand;
-							os.Write(abyTemp2, 0, abyTemp2.Length);
+						msPrintCommandOutput.Write(GetPositionCommand(m_iHorizontalPosition), 0, GetPositionCommand(m_iHorizontalPosition).Length);
+					}
+					
+					msPrintCommandOutput.Write(SET_COMMAND, 0, SET_COMMAND.Length);
+					byte[] tempWork = GetData(abyPrimaryColor, yPosn, cMaxCommandHeight);
+					msPrintCommandOutput.Write(tempWork, 0, tempWork.Length);
 
-						}
-						else if (iCounter < iDivisionCounter)
+					if (blnSideWayPrintImageTrue)
+					{
+						// The shorter feed goes after block maxY-1, not after the last block. No
+						// feed follows the last block, and Y never equals 0.
+						if (Y == maxY - 1)
 						{
-							byte[] abyTemp2 = abyFeedStandardCommand;
-							os.Write(abyTemp2, 0, abyTemp2.Length);
+							CUT_COMMAND[2] = (byte) (iBitImageLastHeight);
+							msPrintCommandOutput.Write(CUT_COMMAND, 0, CUT_COMMAND.Length);
+						}
+						else if (Y < maxY)
+						{
+							msPrintCommandOutput.Write(CUT_COMMAND, 0, CUT_COMMAND.Length);
 						}
 					}
+					
+					yPosn += cMaxCommandHeight;
+
 				}
 			}
 			catch (Exception)
 			{
 				return null;
-			}			
-
-			if (bSidewayPrint)
+			}
+			
+			if (blnSideWayPrintImageTrue)
 			{
-				// Records the size, feed and full command bytes so sideways printing can reuse
-				// them. The size is in dots and is scaled by the feed factor.
-				sidewayPrintImageStruct.SetCommandType(33);
-				sidewayPrintImageStruct.SetDotWidth(abyPrimaryColor[0].Length * iFeedPerValue);
-				sidewayPrintImageStruct.SetDotHeight(abyPrimaryColor.Length * 8 * iFeedPerValue);
-				if (bNoFeed)
+				// The command type is always stored as 33 here, whatever the caller's type.
+				sidewayPrintImageStruct.SetCommandType(33); // 0x21 固定
+				sidewayPrintImageStruct.SetDotWidth(abyPrimaryColor[0].Length * bitNum);
+				sidewayPrintImageStruct.SetDotHeight(abyPrimaryColor.Length * 8 * bitNum);
+				if (isFirstImage)
 				{
-					sidewayPrintImageStruct.SetLineFeedDots(iLastFeedHeight);
+					sidewayPrintImageStruct.SetLineFeedDots(iBitImageLastHeight);
 				}
 				else
 				{
-					sidewayPrintImageStruct.SetLineFeedDots(iFeedHeight);
+					sidewayPrintImageStruct.SetLineFeedDots(iBitImageHeight);
 				}
-				sidewayPrintImageStruct.SetPrintingCommand( os.ToArray() );
+				sidewayPrintImageStruct.SetPrintingCommand(msPrintCommandOutput.ToArray());
 			}
-
-			return os.ToArray();
+			
+			return msPrintCommandOutput.ToArray();
 		}
-	}
+    public VerticalColumnImage()
+    {
+    }
+}
 }

@@ -1,168 +1,159 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/init/PrinterInitializeFactory.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/init/PrinterInitializeFactory.cs).
+using System;
+using jp.co.mivolix.pos.comm.v3_0001;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 {
-	using System;
-	using System.Collections;
-    using System.Reflection;
-	
-    using BasePortControl = jp.co.mivolix.pos.comm.v3_0001.BasePortControl;
-	
-	/// <summary> Class that the instance for initialization control is generated to AdminToServiceUE3 Package from
-	/// PrinterInitalizeFactory Package.
+	/// <summary>
+	/// The factory for BasePrinterInitialization class
 	/// </summary>
 	public class PrinterInitializeFactory
 	{
-		/// <summary>
-		/// Maps each port object to one shared initialization object and its open count. It is
-		/// static, so every caller in the process shares the same table.
-		/// </summary>
-		private static Hashtable g_MapTable = new Hashtable(0);
-
-		/// <summary>
-		/// Private, so instances are only made inside this class to own a PrinterInitializeStruct.
-		/// </summary>
+		// Constants its users name that were missing here (values: the literals other core versions use at the same places, else UPOS values).
+		public const string ENTRY_OFFLINE_EXECUTIION_DEVICE_KEY = "OfflineExecutionDevice";
+		public const string ENTRY_OFFLINE_EXECUTIION_INITIALIZE_KEY = "OfflineExecutionInitializeSetting";
+		
+		// constructor
 		private PrinterInitializeFactory()
 		{
 		}
-		/// <summary>
-		/// Overload for the normal class name, with no ForOfflineCommand suffix added.
-		/// </summary>
-		public static BasePrinterInitialization CreateInstance(BasePortControl port, System.String strClassName, System.String strClassAssem)
-		{
-			return CreateInstance(port, strClassName, strClassAssem, false);
-		}
 
+		// implementation
 		private PrinterInitializeStruct GetResponseStruct()
 		{
-			// The nested struct needs a factory instance to be constructed, and this method
-			// supplies one.
 			return new PrinterInitializeStruct(this);
 		}
-		
-		//GroupScan Security related response [5011:20090204] Here
-		/// <summary> The method that the instance for initialization control is generated to the generation of constructor (Class method) and the setting of Class Member. </summary>
-		/// <param name="port">												：Object of jp.co.mivolix.pos.comm.BasePortControl  </param>
-		/// <param name="strClassName">										：Assembly qualified name of Initializing class.</param>
-		/// <param name="strClassAssem">									：Path of Initializing class library file. </param>
-		/// <param name="bOfflineCommand">									：Initializing class library file name conversion (XXX ⇒ XXXForOfflineCommand) </param>
-		/// <returns> 
-		/// Object of the initialized object in initialization control of Printer that cover Mivolix type.
-		/// The instance already registered for the port is shared.
-		/// Null is returned when the instance cannot be generated or the registered class differs.
-		/// </returns>
-		public static BasePrinterInitialization CreateInstance(BasePortControl port, System.String strClassName, System.String strClassAssem, bool bOfflineCommand)
-		{
-			// With bOfflineCommand set, "ForOfflineCommand" is added to the given name. For
-			// example "A.B.Init" becomes "A.B.InitForOfflineCommand".
-			System.String strInitClassName;
-			if (bOfflineCommand)
-			{
-				System.Text.StringBuilder b = new System.Text.StringBuilder(strClassName);
-				b.Append("ForOfflineCommand");
-				strInitClassName = b.ToString();
-			}
-			else
-			{
-				strInitClassName = strClassName;
-			}
-			
-			BasePrinterInitialization objRet = null;
-			PrinterInitializeStruct objPrinterIniStruct = null;
+		/// <summary>
+		/// Shared by all callers and keyed by port. Hashtable supports one writer with many readers
+		/// but takes no lock here, so concurrent creates or deletes on the same port are not
+		/// serialised.
+		/// </summary>
+		private static System.Collections.Hashtable g_MapTable = new System.Collections.Hashtable(0);
 
-			// No entry can be keyed on a null port, so null is returned at once.
+		/// <summary>
+		/// Instantiates a concrete type of PrinterInitializeControl object based on strClassName parameter.<BR>
+		/// This factory should be instantiated only once by upos.core.pntr.init Package. 
+		/// Proper object should be gotten inside upos.core.pntr.init Package according to strClassName 
+		/// from PntrPropertyInitilize.xml. Proper object means an object that has done proper initialization 
+		/// actions for upos.core.pntr Package. 
+		/// When the single port environment is composed, simply generate an instance of PrinterInitializeControl. 
+		/// Procedure of preventing multiple instantiations is complicated since this factory is mandatory 
+		/// for functions that require bi-directional communication.</P>
+		/// </summary>
+		/// <param name="port">BasePortControl object</param>
+		/// <param name="strClassName">Proper class name(qualified class name)</param>
+		/// <param name="strClassAssem">Namespace</param>
+		/// <returns>Returns an instance of PrinterInitializeControl object which has been created based on strClassName parameter.</returns>
+		public static BasePrinterInitialization CreateInstance(BasePortControl port, System.String strClassName, System.String strClassAssem)
+		{
+			// There is one initializer per port. The first call builds it, and later calls reuse
+			// it and count one more open.
+			BasePrinterInitialization obj = null;
+			PrinterInitializeStruct iStruct = null;
 			if (port == null)
 			{
 				return null;
 			}
 			try
 			{
-				// A missing key gives null here, which leads to the create path below.
-				objPrinterIniStruct = (PrinterInitializeStruct) g_MapTable[port];
+				iStruct = (PrinterInitializeStruct) g_MapTable[port];
 			}
 			catch (System.Exception)
 			{
+				;
 			}
-			
-			if (objPrinterIniStruct == null)
+			if (iStruct == null)
 			{
-				// Only the duplicate generation check of Instance
-				//
-				// Create the instance from the class name
 				try
 				{
-					// With no assembly path, the name is resolved by Type.GetType. It then has to
-					// be assembly-qualified unless the type is in this assembly or mscorlib.
+					// With no assembly name, Type.GetType resolves only assembly-qualified names
+					// or types in this or the core assembly. An unresolved name gives null,
+					// throws, and the catch returns null.
 					if (strClassAssem == null || strClassAssem.Equals(""))
 					{
-						Type objClass = Type.GetType(strInitClassName);
+						System.Type type = System.Type.GetType(strClassName);
 						
-						// Constructor without arguments
-						ConstructorInfo[] cis = objClass.GetConstructors();
-						Type[] objClassArgs = new Type[0];
-						for (int i = 0; i < cis.Length; ++i)
+						// Get the count of constructor
+						System.Reflection.ConstructorInfo[] conInfo = type.GetConstructors();
+						System.Type[] argTypes = new System.Type[]{};
+						// Only looks for whether any constructor exists. It always invokes the
+						// parameterless one, and a type without it throws and yields null.
+						for (int i = 0; i < conInfo.Length; i++)
 						{
-							ParameterInfo[] tmppif = cis[i].GetParameters();
-							// Calls the constructor that takes no parameters. Any failure, such as
-							// a type that is not found or has no such constructor, is caught below
-							// and turns into a null return.
-							objRet = (BasePrinterInitialization) objClass.GetConstructor(objClassArgs).Invoke(new System.Object[]{});
+							/*
+							Get the count of constructor parameter (Null is int)
+							*/
+							int paramCount = conInfo[i].GetParameters().Length;
+							
+							/*
+							Generate an instance according to the count of parameter
+							In the example below, a constructor with no parameter is given.
+							*/
+							obj = (BasePrinterInitialization) type.GetConstructor(argTypes).Invoke(new System.Object[]{});
 							break;
 						}
 					}
 					else
 					{
-						System.Runtime.Remoting.ObjectHandle obj = null;
-						// Loads the named type from the given assembly. The cast below throws if
-						// the type does not derive from BasePrinterInitialization.
-						obj = System.Activator.CreateInstance(strClassAssem, strInitClassName);
-						System.Object tmpObj = obj.Unwrap();
-						objRet = (BasePrinterInitialization) tmpObj;
+						obj = (BasePrinterInitialization) System.Activator.CreateInstance(strClassAssem, strClassName).Unwrap();
 					}
+					// The open count is raised before SetPortControl. If that throws, nothing is
+					// stored in the table, so no count leaks.
+					iStruct = new PrinterInitializeFactory().GetResponseStruct();
+					iStruct.SetObject(obj);
 					
-					objPrinterIniStruct = new PrinterInitializeFactory().GetResponseStruct();
-					objPrinterIniStruct.SetObject(objRet);
-					// The first user starts the count at 1. Each DeleteInstance call must be
-					// matched by one successful CreateInstance call.
-					objPrinterIniStruct.IncrementOpenCounter();
-					// The port is attached only to a newly made object. Later users get the object
-					// already bound to this port.
-					objRet.SetPortControl(port);
+					/*
+                    Obtains the number of open counters
+					*/
+					iStruct.IncrementOpenCounter();
+					
+					/*
+                    Set PortControl
+					*/
+					obj.SetPortControl(port);
 				}
 				catch (System.Exception)
 				{
 					return null;
 				}
-				// The entry is added only after creation has fully succeeded, so a failed attempt
-				// leaves nothing in the table.
-				g_MapTable.Add(port, objPrinterIniStruct);
+				
+				/*
+				Produce the hash table.
+				*/
+				g_MapTable.Add(port, iStruct);
 			}
 			else
 			{
-				objRet = objPrinterIniStruct.GetObject();
-				// A second user must ask for the same class, with the suffix applied, as the
-				// first. Otherwise it gets null and the count is not raised.
-				if (!objRet.GetType().FullName.Equals(strInitClassName))
+				
+				obj = iStruct.GetObject();
+				/*
+				Compare QN of the object in the case of UnifiedPOSDevice2. If not, generate an exception.
+				*/
+				if (!obj.GetType().FullName.Equals(strClassName))
 				{
-					// Return null when object of Component differs
 					return null;
-				}	
-				objPrinterIniStruct.IncrementOpenCounter();
+				}
+
+				/*
+                Obtains the number of open counters
+				*/
+				iStruct.IncrementOpenCounter();
+				
+				/*
+				If not the firstly generated instance(Object), 
+				the method is the same as CreateInstance. 
+				Object is returned here
+				*/
 			}
-			return objRet;
+			return obj;
 		}
 		
-		/// <summary> The method that the instance for initialization control method to operate one elimination by the following method.
-		/// 　jp.co.mivolix.upos.pntr.init.BasePrinterInitialization.close
-		/// 　jp.co.mivolix.upos.pntr.init.BasePrinterInitializationForOfflineCommand.close
+		/// <summary>
+		/// Discard the objcet corresponding to port parameter from the hash table.
 		/// </summary>
-		/// <param name="port">												：Object of jp.co.mivolix.pos.comm.BasePortControl</param>
+		/// <param name="port">PortControl object</param>
 		public static void  DeleteInstance(BasePortControl port)
 		{
-			// Each call releases one use of the port's shared object. The object is closed only
-			// when the last use is gone.
-			BasePrinterInitialization objRet = null;
-			PrinterInitializeStruct objPrinterIniStruct = null;
-			// A null port or a port that is not registered is ignored.
+			PrinterInitializeStruct iStruct = null;
 			if (port == null)
 			{
 				return ;
@@ -170,86 +161,89 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			
 			try
 			{
-				objPrinterIniStruct = (PrinterInitializeStruct) g_MapTable[port];
+				iStruct = (PrinterInitializeStruct) g_MapTable[port];
 			}
 			catch (System.Exception)
 			{
+				;
 			}
-			if (objPrinterIniStruct != null)
+			// Each successful CreateInstance must be matched by one DeleteInstance. Extra calls
+			// drive the count negative, and the instance then stays in the table forever.
+			if (iStruct != null)
 			{
-				objPrinterIniStruct.DecrementOpenCounter();
-				// When the count reaches 0, the object is closed, cleared and removed. The next
-				// CreateInstance for this port then builds a new object.
-				if (objPrinterIniStruct.IsOpenCounterEmpty())
+				/*
+                Decrements the number of open counters
+				*/
+				iStruct.DecrementOpenCounter();
+				
+				/*
+				Release the created hash table and destroy the instance.
+				If the number of open counters becomes 0.
+				*/
+				if (iStruct.IsOpenCounterEmpty())
 				{
-					objRet = objPrinterIniStruct.GetObject();
-					objRet.Close();
-					objPrinterIniStruct.SetObject(null);
+					/*
+					Close BasePrinterInitialization
+					*/
+					iStruct.GetObject().Close();
+					
+					/* Release the created object
+					*/
+					iStruct.SetObject(null);
+					
+					/*
+					Release the created Hashtable
+					*/
 					g_MapTable.Remove(port);
 				}
 			}
 		}
-		
-		/// <summary> Class that defined the bottom of Class that is created to PrinterInitializeFactory only</summary>
+
+		/// <summary>
+		/// Retains instance and co-relation key(?) of each open counter
+		/// </summary>
 		private class PrinterInitializeStruct
 		{
 			/// <summary>
-			/// Reference to the factory instance that built this struct. Nothing else reads it
-			/// inside the class.
+			/// The enclosing factory reference is kept only to mirror the outer instance and is not
+			/// used by the counter logic.
 			/// </summary>
+			public PrinterInitializeStruct(PrinterInitializeFactory enclosingInstance)
+			{
+				InitBlock(enclosingInstance);
+			}
+
+			private void  InitBlock(PrinterInitializeFactory enclosingInstance)
+			{
+				this.enclosingInstance = enclosingInstance;
+			}
+
 			private PrinterInitializeFactory enclosingInstance;
 			public PrinterInitializeFactory getEnclosing_Instance()
 			{
 				return enclosingInstance;
 			}
-			/// <summary> Opened count of Value for management.	</summary>
 			private int m_iOpenCounter;
-			
-			/// <summary> Instance variable Object for management. </summary>
 			private BasePrinterInitialization m_Object;
-			
-			public PrinterInitializeStruct(PrinterInitializeFactory enclosingInstance)
+
+			virtual public bool IsOpenCounterEmpty()
 			{
-				this.enclosingInstance = enclosingInstance;
+				return m_iOpenCounter == 0;
 			}
-			/// <summary> Method to judge whether the open counter is "Empty"</summary>
-			/// <returns> 
-			/// The Open counter judge Whether "Empty" or not 
-			/// 　　True：Empty
-			/// 　　False：Have   
-			/// </returns>
-			public virtual bool IsOpenCounterEmpty()
-			{
-				// Only exactly 0 counts as empty. A count driven below 0 by extra releases would
-				// not trigger the close.
-				return (m_iOpenCounter == 0);
-			}
-			
-			/// <summary> Method to seek the management Object of initilization control.</summary>
-			/// <returns> Object of current management of initilization control </returns>
-			public virtual BasePrinterInitialization GetObject()
+			virtual public BasePrinterInitialization GetObject()
 			{
 				return m_Object;
 			}
-			
-			/// <summary> Method to setting the management Object of initilization control.</summary>
-			/// <param name="obj"> Object of management of initilization control</param>
-			public virtual void  SetObject(BasePrinterInitialization obj)
+			virtual public void  SetObject(BasePrinterInitialization obj)
 			{
 				m_Object = obj;
 			}
-			
-			/// <summary> The method to count up one opened count value. </summary>
-			public virtual void  IncrementOpenCounter()
+			virtual public void  IncrementOpenCounter()
 			{
-				// Counts one more user of the shared object on this port.
 				m_iOpenCounter++;
 			}
-			
-			/// <summary> The method to count down one closed count value. </summary>
-			public virtual void  DecrementOpenCounter()
+			virtual public void  DecrementOpenCounter()
 			{
-				// Counts one user fewer. No lower limit is enforced here.
 				m_iOpenCounter--;
 			}
 		}

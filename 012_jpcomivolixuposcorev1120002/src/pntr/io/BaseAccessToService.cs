@@ -1,7 +1,11 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/io/IOInterfaces.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/io/BaseAccessToService.cs).
+
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 {
+    /// <summary>
+    /// サービスへのアクセス
+    /// </summary>
     public interface BaseAccessToService
     {
         jp.co.mivolix.upos.core.v1_12_0002.pntr.state.BaseConfirmState GetConfirmState();
@@ -11,5 +15,6 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
         void FireOposEvent(object objEvent);
         void WaitErrorEventResponse();
         void UpdateDeviceSetting(int iStationIndex, jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting printerSetting);
+    	void CancelError();
     }
 }

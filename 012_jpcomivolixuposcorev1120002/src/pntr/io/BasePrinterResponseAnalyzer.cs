@@ -1,7 +1,11 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/io/IOInterfaces.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/io/BasePrinterResponseAnalyzer.cs).
+
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 {
+    /// <summary>
+    /// プリンタ応答の解析
+    /// </summary>
     public interface BasePrinterResponseAnalyzer
     {
         void SetStateAnalyze(jp.co.mivolix.upos.core.v1_12_0002.pntr.state.BaseStateAnalyzer stateAnalyze);

@@ -1,4 +1,5 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/io/IOInterfaces.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/io/NotifyPrinterResponse.cs).
+
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 {

@@ -1,4 +1,4 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/io/OutputDataStruct.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/io/OutputDataStruct.cs).
 using System;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
@@ -6,333 +6,380 @@ using jp.co.mivolix.upos.core.v1_12_0002.stat;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 {
 	/// <summary>
-	/// プリンタに出力するデータと転送情報を保持するクラス。
+	/// 出力データ構造体クラス<br />
+	/// 
+	/// データを転送するための状態管理情報を保持する。
 	/// </summary>
-    public class OutputDataStruct
-    {
-		//--------------------------------------------------------------------------
-		//	フィールド
-		//--------------------------------------------------------------------------
-		private int				m_iTransmitType = 2;
-		private byte[][]		m_abyOutputData;
+	public class OutputDataStruct
+	{
+		#region メンバ変数
 		/// <summary>
-		/// Default of 30 seconds in milliseconds; GetTimeoutTime also falls back to it for negative
-		/// values.
+		/// 転送するデータ。
 		/// </summary>
-		private long			m_lTimeoutTime = 30000;
-		private int				m_iOutputID;
-		private int				m_iFlowType;
-		/// <summary>
-		/// -1 is passed to WritePort as is; GetPortTimeout is never adjusted here.
-		/// </summary>
-		private int				m_iPortTimeout = -1;
-		private int				m_iTransmitID;
-        private BasePrinterSetting[]	m_aStartPrinterSetting;
-        private BasePrinterSetting[]	m_aEndPrinterSetting;
+		private byte[][]					m_abyOutputData				= null;
 
-        private int[]					m_aiStationIndex;
-		private bool					m_bAppendLF;
 		/// <summary>
-		/// True by default, so the device select prefix is sent unless a SetDataInformation call
-		/// turns it off.
+		/// 出力情報を特定するユニークなID<br />
+		/// アプリから操作するデータの位置で特定することができない際に
+		/// 操作する出力情報を特定する値<br />
+		/// 出力情報を特定する場合に自動で割り当てる<br />
 		/// </summary>
-		private bool					m_bAppendDeviceSelect = true;
-		private int						m_iMaxOutputSize;
+		private int							m_iOutputID					= 0;
+
 		/// <summary>
-		/// A fresh statistics object per instance; SetStatisticsPrintStruct replaces it without
-		/// copying.
+		/// データの送信フロー<br />
+		/// [値で扱うことはあまりないと思います]<br />
+		/// どんな状態でどの位置にあるか(キューに格納されているか、順序は何か等)を判定し
+		/// そのデータがどんな処理の流れで転送処理されたかを判定する<br />
+		/// (○:転送処理の流れに存在通知、▲:転送処理の流れに存在の可能性あり、×:存在しない、／:なくなる)<br />
+		///<pre>
+		/// 		 転送処理 | キュー | 発行処理 | 送信	
+		/// 		 未発行   |   ○   |   ×    |  ×	
+		/// 		 発行済   |   ▲   |   ○    |  ▲	
+		/// 		 送信済   |   ／  |   ×    |  ○	
+		///</pre>
+		///	OPOSのみ<br />
+		/// OUTPUTID_ONLY_ONCE			= 0<br />
+		/// OUTPUTID_POLLING_FIRST	= 1<br />
+		/// OUTPUTID_POLLING_FINAL	= 2<br />
+		/// OUTPUTID_COMMON				= 3<br />
 		/// </summary>
-		private	StatisticsPrintStruct	m_statPrintStruct = new StatisticsPrintStruct( 2 );
-		private	bool					m_IsWriteToEJ;
-		//--------------------------------------------------------------------------
+		private int							m_iFlowType					= 0;
 		/// <summary>
-		/// デフォルトコンストラクタ
+		/// 出力区分<br />
+		/// [値で扱うことはあまりないと思います]<br />
+		/// syncOutput()、asyncOutput()、printNormal()の判定に使用する<br />
+		/// 未使用
+		///	OPOSのみ<br />
+		/// syncOutput = 0<br />
+		/// asyncOutput = 1<br />
+		/// printNormal = 2<br />
+		/// compare = 3<br />
+		/// capCompareFirmVersion = 4<br />
+		/// updateFirmware = 5<br />
+		/// 
 		/// </summary>
-        public OutputDataStruct()
-		{
-		}
-		//-------------------------------------------------------------------------
+		private int							m_iTransmitType				= 2;
 		/// <summary>
-		/// プリンタに対して出力するデータ情報を取得します。
+		/// 転送結果を返却する同期待ち回数を管理するID
 		/// </summary>
-        /// <returns>プリンタに対して出力するデータ情報</returns>
-        public virtual byte[][] GetOutputData()
-        {
-            return (m_abyOutputData);
-		}
-		//-------------------------------------------------------------------------
+		private int							m_iTransmitID				= 0;
+
 		/// <summary>
-		/// 要求発行通番を取得します。
+		/// データ転送のタイムアウト時間（ミ り秒）<br />
+		/// 受信確認を行わない通知でポートから応答レスポンスが通知
+		/// されない場合、その通知を通知した出力情報に対して、指定時間経過した
+		/// 地点で転送処理に完了・失敗とエラーを通知する際に使用されます。<br />
+		/// ただし、ポートの送受信禁止時および転送処理されない要因がある場合は状態に入った時点からクロックカウントされます<br />
+		/// この機能を行う場合は0以上の値を入れること。<br />
+		/// 1000回の転送を行うと約4.6時間処理が止まります<br />
+		///	OPOSのみ<br />
+		/// -1：指定なし、Default = 30000
+		/// </summary>
+		private long							m_lTimeoutTime				= 30000L;
+		/// <summary>
+		///	ポートの転送待ち回数<br />
+		///	OPOSのみ<br />
+		///	-1：直接指定なし、0:回数指定なし、1以上指定された回数。
+		/// </summary>
+		private int							m_iPortTimeout				= -1;
+
+		/// <summary>
+		/// <pre>
+		/// 初回・最終転送の位置指定<br />
+		/// （指定されているデータの有無）
+		/// </pre>
+		/// </summary>
+		private BasePrinterSetting[]		m_aStartPrinterSetting		= null;
+		/// <summary>
+		///	<pre>
+		/// 初回・最終転送の位置指定<br />
+		/// （指定されているデータの有無）
+		/// </pre>
+		/// </summary>
+		private BasePrinterSetting[]		m_aEndPrinterSetting		= null;
+		/// <summary>
+		/// 印刷する位置
+		/// </summary>
+		private int[] 						m_aiStationIndex			= null;
+		/// <summary>
+		/// デバイスセレクト付加情報
+		/// </summary>
+		private bool						m_bAppendDeviceSelect		= true;
+		
+		/// <summary>
+		/// オーバーフロー出力が指定された場合は転送して問題ないか
+		///	OPOSのみ
+		/// </summary>
+		private bool						m_bAppendLF					= false;
+		/// <summary>
+		/// 出力する最大サイズ数
+		///	OPOSのみ
+		/// </summary>
+		private int							m_iMaxOutputSize			= 0;
+
+		/// <summary>
+		/// 統計情報出力情報
+		/// </summary>
+		private StatisticsPrintStruct		m_statPrintStruct			= new StatisticsPrintStruct(2);
+
+		/// <summary>
+		/// 各種モードのログへの出力を許可するかどうかを決定するフラグ<br />
+		/// (互換UnifiedPOS仕様)<br />
+		/// </summary>
+		private bool						m_IsWriteToEJ				= false;
+		#endregion
+
+		#region メソッド
+		/// <summary>
+		///	出力データを返却する。
 		/// </summary>
 		/// <returns>
-		/// 要求発行通番
+		///	出力データ
+		/// </returns>
+		public virtual byte[][] GetOutputData()
+		{
+			// The array is returned as stored, without a copy.
+			return m_abyOutputData;
+		}
+
+		/// <summary>
+		///	出力IDを返却する。
+		/// </summary>
+		/// <returns>
+		///	出力ID
 		/// </returns>
 		public virtual int GetOutputID()
 		{
-			return( m_iOutputID );
+			return m_iOutputID;
 		}
-		//-------------------------------------------------------------------------
 		/// <summary>
-		/// フロー制御の種類を取得します。
+		///	OPOSでのNominalFlowを返す
 		/// </summary>
-		/// <returns>フロー制御の種類</returns>
+		/// <returns>
+		///	フロー種別
+		/// </returns>
 		public virtual int GetFlowType()
 		{
-			return( m_iFlowType );
+			return m_iFlowType;
 		}
-		//-------------------------------------------------------------------------
-        /// <summary>
-        /// 転送の種類を取得します。
-        /// </summary>
-        /// <returns>転送の種類</returns>
-        public virtual int GetTransmitType()
-		{
-            return (m_iTransmitType);
-		}
-        /// <summary>
-        /// 転送の種類を設定する。
-        /// </summary>
-        /// <param name="iTransmitType">転送の種類</param>
-        public virtual void SetTransmitType(int iTransmitType)
-        {
-            m_iTransmitType = iTransmitType;
-		}
-		//-------------------------------------------------------------------------
-        /// <summary>
-        /// OutputToPrinter 独自の要求発行通番を取得します。
-        /// </summary>
-        /// <returns>OutputToPrinter 独自の要求発行通番</returns>
-        public virtual int GetTransmitID()
-        {
-            return (m_iTransmitID);
-        }
-        //-------------------------------------------------------------------------
-        /// <summary>
-        /// OutputToPrinter 独自の要求発行通番を設定する
-        /// </summary>
-        /// <param name="iTransmitID">OutputToPrinter 独自の要求発行通番</param>
-        public virtual void SetTransmitID(int iTransmitID)
-        {
-            m_iTransmitID = iTransmitID;
-        }
-        //-------------------------------------------------------------------------
-        /// <summary>
-        /// プリンタへの出力が完了するまでのタイムアウト時間(ms)を取得します。
-        /// 負数が設定されている場合は 30000 に戻します。
-        /// </summary>
-        /// <returns>プリンタへの出力が完了するまでのタイムアウト時間(ms)</returns>
-        public virtual long GetTimeoutTime()
-        {
-            // The fallback is written back into the field, so a negative timeout turns into 30000
-            // permanently on the first read.
-            if( m_lTimeoutTime < 0 )
-            {
-                m_lTimeoutTime = 30000;
-            }
-            return(m_lTimeoutTime);
-		}
-		//-------------------------------------------------------------------------
-        /// <summary>
-        /// Port.WritePortに渡すための通信層タイムアウト
-        /// </summary>
-        /// <returns>Port.WritePortに渡す通信層タイムアウト</returns>
-        public virtual int GetPortTimeout()
-		{
-			return( m_iPortTimeout );
-		}
-        /// <summary>
-        /// Port.WritePort に渡すための通信層タイムアウトを設定する
-        /// </summary>
-        /// <param name="iPortTimeout">Port.WritePort に渡すための通信層タイムアウト</param>
-        public virtual void SetPortTimeout(int iPortTimeout)
-        {
-            m_iPortTimeout = iPortTimeout;
-        }
-		//-------------------------------------------------------------------------
-        /// <summary>
-        /// デバイス選択コマンドを付加しなければならないかどうか
-        /// </summary>
-        /// <returns>デバイス選択コマンドを先頭に付加するかどうか</returns>
-        public virtual bool GetAppendDeviceSelect()
-		{
-			return( m_bAppendDeviceSelect );
-		}
-		//-------------------------------------------------------------------------
 		/// <summary>
-		/// 印字要求を発行する前に設定するプリンタ設定クラス配列を取得する。
+		///	転送種別を返却する。
 		/// </summary>
-		/// <returns>印字要求を発行する前に設定するプリンタ設定クラス配列</returns>
-        public virtual BasePrinterSetting[] GetStartSetting()
+		/// <returns>
+		///	転送種別
+		/// </returns>
+		public virtual int GetTransmitType()
 		{
-			return( m_aStartPrinterSetting );
+			return m_iTransmitType;
 		}
-        //-------------------------------------------------------------------------
-        /// <summary>
-        /// 印字要求を発行した後に設定するプリンタ設定クラス配列を取得する。
-        /// </summary>
-        /// <returns>印字要求を発行した後に設定するプリンタ設定クラス配列</returns>
-        public virtual BasePrinterSetting[] GetEndSetting()
-        {
-            return (m_aEndPrinterSetting);
-        }
-		//-------------------------------------------------------------------------
 		/// <summary>
-		/// 局配列を取得します。
+		///	データを転送する種別を設定する。
 		/// </summary>
-		/// <returns>局配列</returns>
+		/// <param name="iTransmitType">
+		///	データを転送する種別
+		/// </param>
+		public virtual void SetTransmitType(int iTransmitType)
+		{
+			m_iTransmitType = iTransmitType;
+		}
+		/// <summary>
+		/// 転送結果を返却する同期待ち回数を管理するIDを返却する
+		/// </summary>
+		/// <returns>
+		/// 同期待ち回数を管理するID
+		/// </returns>
+		public virtual int GetTransmitID()
+		{
+			return m_iTransmitID;
+		}
+
+		/// <summary>
+		/// 転送結果を返却する同期待ち回数を管理するIDを設定する
+		/// </summary>
+		/// <param name="iTransmitID">
+		/// 同期待ち回数を管理するID
+		/// </param>
+		public virtual void SetTransmitID(int iTransmitID)
+		{
+			m_iTransmitID = iTransmitID;
+		}
+		/// <summary>
+		///	データ転送のタイムアウト時間を返却する<br />
+		/// ｛注意！｝<br />
+		/// （返却データが0未満になる場合は30000msにして返します）<br />
+		/// 受信確認を行わない印刷で一定時間応答なしの場合にタイムアウト処理をする<br />
+		///	OPOSと処理が異なるのでOPOSは使用≠<br />
+		///	UPOSのみ<br />
+		///</summary>
+		/// <returns>
+		///	データ転送のタイムアウト時間
+		/// </returns>
+		public virtual long GetTimeoutTime()
+		{
+			if(m_lTimeoutTime < 0)
+			{
+				// A negative timeout is replaced by 30000 ms the first time it is read, and that
+				// value is stored.
+				m_lTimeoutTime = 30000L;
+			}
+			return m_lTimeoutTime;
+		}
+		/// <summary>
+		///	ポートの転送を再開するまでの回数を返却す<br />
+		///	OPOSのみ<br />
+		/// 単位は回数、-1、０または数字<br />
+		/// （-1：設定なし　　/　　　0：回数指定なし　　/　　　1以上：指定回数<br />
+		/// ０だったら指定回数取得値を返す
+		/// </summary>
+		/// <returns>
+		///	ポートの転送処理を再開するまでのの回数
+		/// </returns>
+		public virtual int GetPortTimeout()
+		{
+			return m_iPortTimeout;
+		}
+		/// <summary>
+		///	ポートの転送を再開するまでの回数を設定する<br />
+		///	OPOSのみ<br />
+		/// 単位は回数、-1、０または数字<br />
+		/// （-1：設定なし　　/　　　0：回数指定なし　　/　　　1以上：指定回数<br />
+		/// ０だったら指定回数取得値を返す
+		/// <br />
+		/// </summary>
+		/// <param name="iPortTimeout">
+		/// ポートの転送処理を再開するまでの回数
+		/// </param>
+		public virtual void SetPortTimeout(int iPortTimeout)
+		{
+			m_iPortTimeout = iPortTimeout;
+		}
+		/// <summary>
+		/// デバイスセレクト付加情報を返す
+		/// </summary>
+		/// <returns></returns>
+		public virtual bool GetAppendDeviceSelect()
+		{
+			return this.m_bAppendDeviceSelect;
+		}
+		/// <summary>
+		/// 転送開始設定情報を返却する。
+		/// </summary>
+		/// <returns>
+		/// 転送開始設定情報
+		/// </returns>
+		public virtual BasePrinterSetting[] GetStartSetting()
+		{
+			return m_aStartPrinterSetting;
+		}
+		/// <summary>
+		/// 転送終了設定情報を返却する。
+		/// </summary>
+		/// <returns>
+		/// 転送終了設定情報
+		/// </returns>
+		public virtual BasePrinterSetting[] GetEndSetting()
+		{
+			return m_aEndPrinterSetting;
+		}
+		/// <summary>
+		/// 出力する位置を返却する
+		/// </summary>
+		/// <returns>
+		///	tation値
+		/// </returns>
 		public virtual int[] GetStationIndex()
 		{
-			return( m_aiStationIndex );
+			return m_aiStationIndex;
 		}
-		//-------------------------------------------------------------------------
 		/// <summary>
-        /// 改行を付加するかどうかを取得します。
+		/// オーバーフロー出力が指定された（又はプリントスタートスイッチが押下された）場合は転送して問題ないか
+		///	OPOSのみ
 		/// </summary>
-        /// <returns>改行を付加するかどうか</returns>
-        public virtual bool GetAppendLF()
+		/// <returns></returns>
+		public virtual bool GetAppendLF()
 		{
-			// Whenever start or end settings exist, line feed handling is decided from those
-			// settings and the caller's flag is ignored.
-			if( m_aStartPrinterSetting != null || m_aEndPrinterSetting != null ) return( false );
-			return( m_bAppendLF );
+			// 安全のためStartSetting EndSettingが指定されている場合はAppendLFを指定していても処理しない。
+			if (m_aStartPrinterSetting != null || m_aEndPrinterSetting != null)
+			{
+				return false;
+			}
+			return m_bAppendLF;
 		}
-		//-------------------------------------------------------------------------
 		/// <summary>
-        /// 一度にプリンタに対して出力する最大バイト長を取得します。
+		/// 出力する最大サイズ数を返却する
+		///	OPOSのみ
 		/// </summary>
-		/// <returns>出力する最大バイト長</returns>
+		/// <returns></returns>
 		public virtual int GetMaxOutputSize()
 		{
-			return( m_iMaxOutputSize );
+			return m_iMaxOutputSize;
 		}
-		//-------------------------------------------------------------------------
 		/// <summary>
-		/// プリンタに対して出力するデータ情報を格納します。
+		/// 出力情報、転送情報を設定する(マルチ版)。<br />
+		/// 各行のデータを各設定情報の対象に転送
 		/// </summary>
-		/// <param name="abyOutputData">プリンタに対して出力するデータ情報</param>
-		/// <param name="startPrinterSetting">出力するデータ情報に必要な設定</param>
-		/// <param name="endPrinterSetting">印刷終了する状態</param>
-		/// <param name="bAppendDeviceSelect">デバイス選択コマンドを付加しなければならないかどうか</param>
-        public virtual void SetDataInformation(byte[] abyOutputData, BasePrinterSetting startPrinterSetting, BasePrinterSetting endPrinterSetting, bool bAppendDeviceSelect)
-        {
-            SetDataInformation(abyOutputData, startPrinterSetting, endPrinterSetting, bAppendDeviceSelect, false);
+		/// <param name="abyOutputData">
+		///	出力情報
+		/// </param>
+		/// <param name="aStartPrinterSetting">
+		///	転送開始設定情報
+		/// </param>
+		/// <param name="aEndPrinterSetting">
+		///	転送終了設定情報
+		/// </param>
+		/// <param name="bAppendDeviceSelect">
+		///	デバイスセレクト付加フラグ
+		///	</param>
+		public virtual void SetDataInformation(
+			byte[][] abyOutputData,
+			BasePrinterSetting[] aStartPrinterSetting,
+			BasePrinterSetting[] aEndPrinterSetting,
+			bool bAppendDeviceSelect)
+		{
+			SetDataInformation(
+				abyOutputData,
+				aStartPrinterSetting,
+				aEndPrinterSetting,
+				bAppendDeviceSelect,
+				false);
 		}
-		//-------------------------------------------------------------------------
 		/// <summary>
-		/// プリンタに対して出力するデータ情報を格納します。
+		/// 出力情報、転送情報を設定する(マルチ版)。<br />
+		/// 各行のデータを各設定情報の対象に転送
 		/// </summary>
-		/// <param name="abyOutputData">プリンタに対して出力するデータ情報</param>
-		/// <param name="startPrinterSetting">出力するデータ情報に必要な設定</param>
-		/// <param name="endPrinterSetting">印刷終了する状態</param>
-		/// <param name="bAppendDeviceSelect">デバイス選択コマンドを付加しなければならないかどうか</param>
-		/// <param name="bAppendLF">改行を付加するかどうか</param>
-        public virtual void SetDataInformation(byte[] abyOutputData, BasePrinterSetting startPrinterSetting, BasePrinterSetting endPrinterSetting, bool bAppendDeviceSelect, bool bAppendLF)
-        {
-			//--------------------------------------------------------------------------
-			// 出力データを保持する
-			//--------------------------------------------------------------------------
-			if( abyOutputData != null )
+		/// <param name="abyOutputData">
+		///	出力情報
+		/// </param>
+		/// <param name="aStartPrinterSetting">
+		///	転送開始設定情報
+		/// </param>
+		/// <param name="aEndPrinterSetting">
+		///	転送終了設定情報
+		/// </param>
+		/// <param name="bAppendDeviceSelect">
+		///	デバイスセレクト付加フラグ
+		///	</param>
+		/// <param name="bAppendLF">
+		///	末尾に改行を付けるかどうか(OPOS専用)
+		///	</param>
+		public virtual void SetDataInformation(
+			byte[][] abyOutputData,
+			BasePrinterSetting[] aStartPrinterSetting,
+			BasePrinterSetting[] aEndPrinterSetting,
+			bool bAppendDeviceSelect,
+			bool bAppendLF)
+		{
+			if (abyOutputData != null)
 			{
-				// The input is copied into a new one-segment array, so later changes to the
-				// caller's buffer do not affect the job.
-				m_abyOutputData = new byte[1][];
-				m_abyOutputData[0] = new byte[abyOutputData.Length];
-				Array.Copy( abyOutputData, 0, m_abyOutputData[0], 0, abyOutputData.Length );
-			}
-			else
-			{
-				m_abyOutputData = null;
-			}
-			//--------------------------------------------------------------------------
-			// デバイス選択を保持する
-			//--------------------------------------------------------------------------
-			m_bAppendDeviceSelect = bAppendDeviceSelect;
-			//--------------------------------------------------------------------------
-			// 出力情報を保持する
-			//--------------------------------------------------------------------------
-			if( startPrinterSetting != null )
-			{
-				m_aStartPrinterSetting = new BasePrinterSetting[1];	// 出力前に設定するプリンタプロパティ
-				m_aStartPrinterSetting[0] = startPrinterSetting;
-				//--------------------------------------------------------------------------
-				// 終了情報を保持する
-				//--------------------------------------------------------------------------
-				if( endPrinterSetting != null )
-				{
-					// End settings are kept only together with start settings; an end setting
-					// passed without a start setting is dropped.
-					m_aEndPrinterSetting = new BasePrinterSetting[1];	// 出力後に設定するプリンタプロパティ
-					m_aEndPrinterSetting[0] = endPrinterSetting;
-				}
-				else
-				{
-					m_aEndPrinterSetting = null;
-				}
-				//--------------------------------------------------------------------------
-				// 局情報を保持する
-				//--------------------------------------------------------------------------
-				m_aiStationIndex = new int[1];
-				// The station array follows the start setting, so OutputToPrinter checks and
-				// updates that one station.
-				m_aiStationIndex[0] = startPrinterSetting.GetStation();
-			}
-			else
-			{
-				//--------------------------------------------------------------------------
-				// 出力情報を消去
-				//--------------------------------------------------------------------------
-				m_aStartPrinterSetting = null;
-				m_aEndPrinterSetting = null;
-				//--------------------------------------------------------------------------
-				// 局情報は未指定
-				//--------------------------------------------------------------------------
-				m_aiStationIndex = new int[1];
-				// With no start setting the station is -1, which makes error checks test only the
-				// offline state.
-				m_aiStationIndex[0] = -1;
-			}
-			//--------------------------------------------------------------------------
-			// 改行フラグを保持する
-			//--------------------------------------------------------------------------
-			m_bAppendLF = bAppendLF;
-		}
-		//-------------------------------------------------------------------------
-		/// <summary>
-		/// プリンタに対して出力するデータ情報を格納します。
-		/// </summary>
-		/// <param name="abyOutputData">プリンタに対して出力するデータ情報</param>
-		/// <param name="aStartPrinterSetting">出力するデータ情報に必要な設定</param>
-		/// <param name="aEndPrinterSetting">印刷終了する状態</param>
-		/// <param name="bAppendDeviceSelect">デバイス選択コマンドを付加しなければならないかどうか</param>
-        public virtual void SetDataInformation(byte[][] abyOutputData, BasePrinterSetting[] aStartPrinterSetting, BasePrinterSetting[] aEndPrinterSetting, bool bAppendDeviceSelect)
-        {
-            SetDataInformation(abyOutputData, aStartPrinterSetting, aEndPrinterSetting, bAppendDeviceSelect, false);
-		}
-		//-------------------------------------------------------------------------
-		/// <summary>
-		/// プリンタに対して出力するデータ情報を格納します。
-		/// </summary>
-		/// <param name="abyOutputData">プリンタに対して出力するデータ情報</param>
-		/// <param name="aStartPrinterSetting">出力するデータ情報に必要な設定</param>
-		/// <param name="aEndPrinterSetting">印刷終了する状態</param>
-		/// <param name="bAppendDeviceSelect">デバイス選択コマンドを付加しなければならないかどうか</param>
-		/// <param name="bAppendLF">改行を付加するかどうか</param>
-        public virtual void SetDataInformation(byte[][] abyOutputData, BasePrinterSetting[] aStartPrinterSetting, BasePrinterSetting[] aEndPrinterSetting, bool bAppendDeviceSelect, bool bAppendLF)
-        {
-			//--------------------------------------------------------------------------
-			// 出力データを保持する
-			//--------------------------------------------------------------------------
-			if( abyOutputData != null )
-			{
-				// Each segment is copied, but null segments stay null and fail later when the
-				// stream is built.
+				// 値コピー
 				m_abyOutputData = new byte[abyOutputData.Length][];
-				for( int i = 0; i < abyOutputData.Length; i++ )
+				for (int i = 0; i < abyOutputData.Length; i++)
 				{
-					if( abyOutputData[i] != null )
+					if (abyOutputData[i] != null)
 					{
 						m_abyOutputData[i] = new byte[abyOutputData[i].Length];
-						Array.Copy( abyOutputData[i], 0, m_abyOutputData[i], 0, abyOutputData[i].Length );
+						Array.Copy(abyOutputData[i], 0, m_abyOutputData[i], 0, abyOutputData[i].Length);
 					}
 					else
 					{
@@ -344,120 +391,229 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 			{
 				m_abyOutputData = null;
 			}
-			//--------------------------------------------------------------------------
-			// プリンタ設定を保持する
-			//--------------------------------------------------------------------------
-			m_aStartPrinterSetting = aStartPrinterSetting;	// 出力前に設定するプリンタプロパティ
-			m_aEndPrinterSetting = aEndPrinterSetting;		// 出力後に設定するプリンタプロパティ
-			//--------------------------------------------------------------------------
-			// デバイス選択を保持する
-			//--------------------------------------------------------------------------
+			// The settings arrays are kept as references, not copied.
+			m_aStartPrinterSetting = aStartPrinterSetting;
+			m_aEndPrinterSetting = aEndPrinterSetting;
 			m_bAppendDeviceSelect = bAppendDeviceSelect;
-			//--------------------------------------------------------------------------
-			// 局情報を保持する
-			//--------------------------------------------------------------------------
-			if( aStartPrinterSetting != null )
+			if(aStartPrinterSetting != null)
 			{
-				// The station array has one entry per start setting; the output, start and end
-				// arrays are used with the same index and must be the same length.
+				// The station list follows the start settings one to one; each must be non-null.
+				// An empty start array gives an empty list.
 				m_aiStationIndex = new int[aStartPrinterSetting.Length];
-				for( int i = 0; i < m_aiStationIndex.Length; i++ )
+				for(int i = 0 ; i < m_aiStationIndex.Length ; i++)
 				{
 					m_aiStationIndex[i] = aStartPrinterSetting[i].GetStation();
 				}
 			}
 			else
 			{
-				m_aiStationIndex = new int[1];
-				m_aiStationIndex[0] = -1;
+				// Without start settings the station list is the single value -1.
+				m_aiStationIndex = new int[1] {-1};
 			}
-			//--------------------------------------------------------------------------
-			// 改行フラグを保持する
-			//--------------------------------------------------------------------------
 			m_bAppendLF = bAppendLF;
 		}
-        //-------------------------------------------------------------------------
-        /// <summary>
-        /// 転送情報を設定します。
-        /// </summary>
-        /// <param name="iOutputID">要求発行通番</param>
-        /// <param name="iFlowType">フロー制御の種類</param>
-        /// <param name="iTransmitType">転送の種類</param>
-        /// <param name="lTimeoutTime">プリンタへの出力が完了するまでの時間</param>
-        public virtual void SetTransmitInformation(int iOutputID, int iFlowType, int iTransmitType, long lTimeoutTime)
-        {
-            //--------------------------------------------------------------------------
-            // 通信情報を保持する
-            //--------------------------------------------------------------------------
-            m_iOutputID = iOutputID;
-            m_iFlowType = iFlowType;
-            m_iTransmitType = iTransmitType;
-            // A negative value is accepted here and only replaced with 30000 when read.
-            m_lTimeoutTime = lTimeoutTime;
-		}
-		//-------------------------------------------------------------------------
 		/// <summary>
-		/// 転送情報を設定します。
+		/// 出力情報、転送情報を設定する(シングル版)。<br />
+		/// 最後の行にデータを転送する
 		/// </summary>
-		/// <param name="iOutputID">要求発行通番</param>
-		/// <param name="iFlowType">フロー制御の種類</param>
-		/// <param name="iTransmitType">転送の種類</param>
-		/// <param name="lTimeoutTime">プリンタへの出力が完了するまでの時間</param>
-		/// <param name="iMaxOutputSize">一度にプリンタに対して出力する最大バイト長</param>
-        public virtual void SetTransmitInformation(int iOutputID, int iFlowType, int iTransmitType, long lTimeoutTime, int iMaxOutputSize)
-        {
-			//--------------------------------------------------------------------------
-			// 通信情報を保持する
-			//--------------------------------------------------------------------------
+		/// <param name="abyOutputData">
+		///	出力情報
+		/// </param>
+		/// <param name="startPrinterSetting">
+		///	転送開始設定情報
+		/// </param>
+		/// <param name="endPrinterSetting">
+		///	転送終了設定情報
+		/// </param>
+		/// <param name="bAppendDeviceSelect">
+		///	デバイスセレクト付加フラグ
+		///	</param>
+		public virtual void SetDataInformation(
+			byte[] abyOutputData,
+			BasePrinterSetting startPrinterSetting,
+			BasePrinterSetting endPrinterSetting,
+			bool bAppendDeviceSelect)
+		{
+			SetDataInformation(
+				abyOutputData,
+				startPrinterSetting,
+				endPrinterSetting,
+				bAppendDeviceSelect,
+				false);
+		}
+		/// <summary>
+		/// 出力情報、転送情報を設定する(シングル版)。<br />
+		/// 最後の行にデータを転送する
+		/// </summary>
+		/// <param name="abyOutputData">
+		///	出力情報
+		/// </param>
+		/// <param name="startPrinterSetting">
+		///	転送開始設定情報
+		/// </param>
+		/// <param name="endPrinterSetting">
+		///	転送終了設定情報
+		/// </param>
+		/// <param name="bAppendDeviceSelect">
+		///	デバイスセレクト付加フラグ
+		///	</param>
+		/// <param name="bAppendLF">
+		///	末尾に改行を付けるかどうか(OPOS専用)
+		///	</param>
+		public virtual void SetDataInformation(
+			byte[] abyOutputData,
+			BasePrinterSetting startPrinterSetting,
+			BasePrinterSetting endPrinterSetting,
+			bool bAppendDeviceSelect,
+			bool bAppendLF)
+		{
+			if (abyOutputData != null)
+			{
+				// 値コピー
+				m_abyOutputData = new byte[1][];
+				m_abyOutputData[0] = new byte[abyOutputData.Length];
+				Array.Copy(abyOutputData, 0, m_abyOutputData[0], 0, abyOutputData.Length);
+			}
+			else
+			{
+				m_abyOutputData = null;
+			}
+			m_bAppendDeviceSelect = bAppendDeviceSelect;
+			if (startPrinterSetting != null)
+			{
+				// The end setting is kept only with a start setting; with no start, both are
+				// cleared and the station is -1.
+				m_aStartPrinterSetting = new BasePrinterSetting[] {startPrinterSetting};
+				if(endPrinterSetting != null)
+				{
+					m_aEndPrinterSetting = new BasePrinterSetting[] {endPrinterSetting};
+				}
+				else
+				{
+					m_aEndPrinterSetting = null;
+				}
+				m_aiStationIndex = new int[1] { startPrinterSetting.GetStation() };
+			}
+			else
+			{
+				m_aStartPrinterSetting = null;
+				m_aEndPrinterSetting = null;
+				m_aiStationIndex = new int[1] {-1};
+			}
+			m_bAppendLF = bAppendLF;
+		}
+		/// <summary>
+		///	転送情報を設定する。
+		/// </summary>
+		/// <param name="iOutputID">
+		///	出力ID
+		/// </param>
+		/// <param name="iFlowType">
+		///	フロー種別
+		/// </param>
+		/// <param name="iTransmitType">
+		///	転送種別<br />
+		/// （ステータス更新=CommonDefine.PRN_STATUS_INQUIRY = 17）
+		/// </param>
+		/// <param name="lTimeoutTime">
+		///	データ転送タイムアウト時間
+		///	</param>
+		public virtual void SetTransmitInformation(
+			int iOutputID,
+			int iFlowType,
+			int iTransmitType,
+			long lTimeoutTime)
+		{
+			m_iOutputID = iOutputID;
+			m_iFlowType = iFlowType;
+			m_iTransmitType = iTransmitType;
+			// The timeout is stored as passed; a negative value stands until GetTimeoutTime
+			// replaces it with 30000.
+			m_lTimeoutTime = lTimeoutTime;
+		}
+		/// <summary>
+		///	転送情報を設定する(OPOSのみ)。
+		/// </summary>
+		/// <param name="iOutputID">
+		///	出力ID
+		/// </param>
+		/// <param name="iFlowType">
+		///	フロー種別
+		/// </param>
+		/// <param name="iTransmitType">
+		///	転送種別<br />
+		/// （ステータス更新=CommonDefine.PRN_STATUS_INQUIRY = 17）
+		/// </param>
+		/// <param name="lTimeoutTime">
+		///	データ転送タイムアウト時間
+		/// </param>
+		/// <param name="iMaxOutputSize">
+		///	印刷する最大のバイトサイズ
+		/// </param>
+		public virtual void SetTransmitInformation(
+			int iOutputID,
+			int iFlowType,
+			int iTransmitType,
+			long lTimeoutTime,
+			int iMaxOutputSize)
+		{
 			m_iOutputID = iOutputID;
 			m_iFlowType = iFlowType;
 			m_iTransmitType = iTransmitType;
 			m_lTimeoutTime = lTimeoutTime;
+			// Only this overload sets the maximum output size; the other leaves the earlier value.
 			m_iMaxOutputSize = iMaxOutputSize;
+
 		}
+		#endregion
+
 		/// <summary>
-		/// 出力の統計結果パラメータを返します。
+		/// 統計情報出力情報の取得を行います。
 		/// </summary>
-		/// <returns>出力の統計結果パラメータ</returns>
+		/// <returns></returns>
 		public StatisticsPrintStruct GetStatisticsPrintStruct()
 		{
-			return( m_statPrintStruct );
+			return m_statPrintStruct;
 		}
 		/// <summary>
-		/// 出力の統計結果パラメータを設定します。
+		/// 統計情報出力情報の設定を行います。
 		/// </summary>
-		/// <param name="statstruct">出力の統計に必要な情報</param>
-		public void SetStatisticsPrintStruct( StatisticsPrintStruct statstruct )
+		/// <param name="statstruct"></param>
+		public void SetStatisticsPrintStruct(StatisticsPrintStruct statstruct)
 		{
 			m_statPrintStruct = statstruct;
 		}
-		//--------------------------------------------------------------------------
+
 		/// <summary>
-		/// EJに出力するかどうかを設定します。
+		/// 各種モードのログへの出力を許可するかどうかを決定する値<br />
+		/// (互換UnifiedPOS仕様)<br />
 		/// </summary>
-		/// <param name="value">EJに出力するかどうか</param>
-		public void SetWriteToEJ( bool value )
+		/// <param name="value"></param>
+		public void SetWriteToEJ(bool value)
 		{
 			m_IsWriteToEJ = value;
 		}
-		//--------------------------------------------------------------------------
 		/// <summary>
-		/// EJに出力するかどうか返します。
+		/// 各種モードのログへの出力を許可するかどうかを決定する値を返します<br />
+		/// (互換UnifiedPOS仕様)<br />
 		/// </summary>
-		/// <returns>EJに出力するかどうか返します。</returns>
+		/// <returns></returns>
 		public bool GetWriteToEJ()
 		{
-			return( m_IsWriteToEJ );
+			return m_IsWriteToEJ;
 		}
-		//--------------------------------------------------------------------------
 		/// <summary>
-		/// 出力データを書き換えます。
+		/// 出力情報を設定します<br />
+		/// (原則的はSetDataInformationメソッドで行うべきです；低レベルメソッド)<br />
+		/// 【備考】<br />
+		/// ある程度呼び出し順序が増えると、内部の処理が追いつかなくなるので<br />
+		/// フラグ指定できる環境であれば SetDataInformationメソッドを利用してください。<br />
 		/// </summary>
-		/// <param name="abyCommand">書き換える出力データ</param>
-		public void SetOutputData( byte[][] abyCommand )
+		/// <param name="abyCommand"></param>
+		public void SetOutputData(byte[][] abyCommand)
 		{
-			// Stored by reference without copying, unlike SetDataInformation; settings and station
-			// arrays stay as they were.
+			// The array is stored without a copy, and the start settings, end settings and station
+			// list stay as they were.
 			m_abyOutputData = abyCommand;
 		}
 	}

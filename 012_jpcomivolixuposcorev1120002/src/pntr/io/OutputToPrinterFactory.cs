@@ -1,268 +1,205 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/io/OutputToPrinterFactory.cs).
-using System;
-using System.Collections;
-using System.Runtime.Remoting;
-using System.Reflection;
-using jp.co.mivolix.pos.comm.v3_0001;
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/io/OutputToPrinterFactory.cs).
+/// <summary>
+/// プリンタ出力観察の EJ 連携クラス生成用 factory ファイル。<br>
+/// 1つの出力ポートに対する プリンタ出力観察の EJ 連携クラスの
+/// シリアライズ前の出力機を作成する。<br>
+/// プリンタ出力観察の EJ 連携クラスは、シリアライズ前の出力機を含み、
+/// 通信クラスが行う通信設定・開閉処理を保証するクラス。<br>
+/// 使用説明等は BaseOutputToPrinter.cs を参照下さい。
+/// </summary>
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 {
-    public class OutputToPrinterFactory
-    {
-        /// <summary>
-        /// Private, so a factory instance exists only to build the nested struct, which needs an
-        /// enclosing instance.
-        /// </summary>
-        OutputToPrinterFactory()
-        {
-        }
+	using System.Collections;
+	
+	using jp.co.mivolix.pos.comm.v3_0001;
+	
+	/// <summary>
+	/// Hands out one shared output object per port, reference counted: every successful
+	/// CreateInstance must be balanced by one DeleteInstance, and the object is closed only when
+	/// the count returns to zero.
+	/// </summary>
+	public class OutputToPrinterFactory
+	{
 
-        OutputToPrinterStruct GetOutputStruct()
-        {
-            return new OutputToPrinterStruct(this);
-        }
+		/// <summary> 各アクセスサービスの 識別キー, アクセスサービス を対応づける Hashtable
+		///
+		/// </summary>
+		private static Hashtable g_MapTable = new Hashtable(0);
 
-        /// <summary>
-        /// Holds the shared printer object for one port and the count of CreateInstance calls not
-        /// yet matched by DeleteInstance.
-        /// </summary>
-        class OutputToPrinterStruct
-        {
-            public OutputToPrinterStruct(OutputToPrinterFactory enclosingInstance)
-            {
-                this.enclosingInstance = enclosingInstance;
-            }
-            public OutputToPrinterFactory getEnclosing_Instance()
-            {
-                return enclosingInstance;
-            }
-            /// <summary>
-            /// Zero means every caller that got the object has released it, which is the signal to
-            /// close it.
-            /// </summary>
-            public virtual bool IsOpenCounterEmpty()
-            {
-                return m_iOpenCounter == 0;
-            }
+		private OutputToPrinterFactory()
+		{
+		}
 
-            public virtual BaseOutputToPrinter GetObject()
-            {
-                return m_Object;
-            }
+		/// <summary> 構造体を生成する。
+		///
+		/// </summary>
+		private OutputToPrinterStruct GetOutputStruct()
+		{
+			return new OutputToPrinterStruct(this);
+		}
 
-            public virtual void SetObject(BaseOutputToPrinter obj)
-            {
-                m_Object = obj;
-            }
-
-            public virtual void IncrementOpenCounter()
-            {
-                m_iOpenCounter++;
-            }
-
-            public virtual void DecrementOpenCounter()
-            {
-                m_iOpenCounter--;
-            }
-            private OutputToPrinterFactory enclosingInstance;
-            private int m_iOpenCounter;
-            private BaseOutputToPrinter m_Object;
-        }
-
-        /// <summary>
-        /// Keyed by the port object itself, so two distinct port objects for the same device get
-        /// separate entries. The table is not synchronized, so concurrent create and delete calls
-        /// are not guarded here.
-        /// </summary>
-        private static Hashtable g_MapTable = new Hashtable(0);
-
-		//-----------------------------------------------------------------------//
-		// 機　能　説　明　：　物理デバイスへプリンタ制御コマンドを送信する機能	//
-		//					クラスのサブクラスのインスタンスを作成する。		//
-		//-----------------------------------------------------------------------//
-		// 関　数　説　明　：　引数の数により、クラスをインスタンス化する方法が	//
-		//					異なるため、メソッドをオーバーロードしている。		//
-		//-----------------------------------------------------------------------//
-		// 引　数　説　明　：　BasePortControl objPortControl						//
-		//					物理デバイスと通信する機能をカプセル化したオブジェ//
-		//					クト						【I:有効範囲(null以外)】//
-		//					String strClassName										//
-		//					インスタンス化するクラスのパッケージ名を含めたクラス//
-		//					名							【I:有効範囲(null不可)】//
-		//					String strClassAssem									//
-		//					クラスの所在するアセンブリファイル名				//
-		//												【I:有効範囲(null可)】		//
-		//																			//
-		//-----------------------------------------------------------------------//
-		// 戻　り　値　説　明　：　BaseOutputToPrinter型							//
-		//-----------------------------------------------------------------------//
-		// 機　能　説　明　：　同じポートインデックスで何回もインスタンスを取得する場合、//
-		//				新規インスタンスを生成せず、同じポートインデックスで以前に//
-		//				取得したインスタンスを取得する。						//
-		//-----------------------------------------------------------------------//
-		// コ　ミ　ッ　ト　　　：　有り											//
-		// バ　ー　ジ　ョ　ン　：　U01.00										//
-		//-----------------------------------------------------------------------//
+		/// <summary>指定したポートに対する EJ連携を行うクラスのオブジェクトを生成する。</summary>
+		/// <param name="port">(I)ポート</param>
+		/// <param name="strClassName">(I)生成するクラスの名前</param>
+		/// <param name="strClassAssem">(I)生成するクラスの存在するアセンブリ名</param>
+		/// <returns>成功したら、生成したオブジェクトを返す。 失敗したら、null を返す。</returns>
 		public static BaseOutputToPrinter CreateInstance(BasePortControl port, string strClassName, string strClassAssem)
-        {
-            BaseOutputToPrinter InstanceOutputPrinter = null;
-            OutputToPrinterStruct objOutputToPrinterStruct = null;
+		{
+			BaseOutputToPrinter outputToPrinter = null;
+			OutputToPrinterStruct struct_Renamed = null;
+			
+			if (port == null)
+			{
+				return null;
+			}
+			
+			try
+			{
+				// A missing key yields null rather than throwing; the catch only covers a failing
+				// cast or key lookup.
+				struct_Renamed = (OutputToPrinterStruct) (g_MapTable[port]);
+			}
+			catch (System.Exception)
+			{
+			}
+			
+			if (struct_Renamed == null)
+			{
+				try
+				{
+					// Empty or null assembly name means the class is resolved by Type.GetType,
+					// which needs an assembly-qualified name unless the type lives in this
+					// assembly or mscorlib.
+					if (strClassAssem == null || strClassAssem.Equals(""))
+					{
+						//ローカルクラスの場合
+						System.Type classType = System.Type.GetType(strClassName);
+						System.Reflection.ConstructorInfo[] objs = classType.GetConstructors();
+						System.Type[] types = new System.Type[0];
+						
+						// Only uses the loop to check that at least one public constructor exists;
+						// the parameterless one is always the one invoked, and a type without it
+						// throws and returns null.
+						for (int i = 0; i < objs.Length; i++)
+						{
+							objs[i].GetParameters();
+							outputToPrinter = (BaseOutputToPrinter) (classType.GetConstructor(types).Invoke(new System.Object[0]));
+							break;
+						}
+					}
+					else
+					{
+						//アセンブリが存在する場合
+						outputToPrinter = (BaseOutputToPrinter) (System.Activator.CreateInstance(strClassAssem, strClassName).Unwrap());
+					}
 
-            if (null == port)
-            {
-                // ポート制御クラスがnullの場合は、nullを返す
-                return null;
-            }
+                    // Counter starts at one for the caller that created it.
+                    struct_Renamed = new OutputToPrinterFactory().GetOutputStruct();
+                    struct_Renamed.SetObject(outputToPrinter);
+                    struct_Renamed.IncrementOpenCounter();
+				}
+				catch (System.Exception)
+				{
+					return null;
+				}
+				// Added outside the try, so a failed creation never leaves an entry behind.
+				g_MapTable.Add(port, struct_Renamed);
+			}
+			else
+			{
+				outputToPrinter = struct_Renamed.GetObject();
+				// A second caller asking the same port for a different class gets null and does
+				// not bump the counter; the comparison is against FullName, so strClassName must
+				// be the full type name, not assembly-qualified.
+				if (!outputToPrinter.GetType().FullName.Equals(strClassName))
+				{
+					return null;
+				}
+				struct_Renamed.IncrementOpenCounter();
+			}
+			return outputToPrinter;
+		}
 
-            // Hashtable returns null for a missing key rather than throwing, so a missing port
-            // falls through to the creation branch below.
-            try
-            {
-                // テーブルからポートインデックス下のObjectStructインスタンスを取得する
-                objOutputToPrinterStruct = (OutputToPrinterStruct)g_MapTable[port];
-            }
-            catch (Exception)
-            {
-                // テーブルが空の場合、処理を継続する
-            }
+		/// <summary>指定したポートをキーとする EJ連携クラスのオブジェクトを削除する。</summary>
+		/// <param name="port">(I)ポート</param>
+		public static void  DeleteInstance(BasePortControl port)
+		{
+			OutputToPrinterStruct struct_Renamed = null;
+			
+			if (port == null)
+			{
+				return ;
+			}
+			
+			try
+			{
+				struct_Renamed = (OutputToPrinterStruct) (g_MapTable[port]);
+			}
+			catch (System.Exception)
+			{
+				return ;
+			}
+			
+			if (struct_Renamed != null)
+			{
+				// The counter here is not clamped, so an extra DeleteInstance drives it negative
+				// and the object is then never closed or removed.
+				struct_Renamed.DecrementOpenCounter();
+				if (struct_Renamed.IsOpenCounterEmpty())
+				{
+					// Close runs before removal so the next CreateInstance for this port builds a
+					// fresh object.
+					struct_Renamed.GetObject().Close();
+					struct_Renamed.SetObject(null);
+					g_MapTable.Remove(port);
+				}
+			}
+		}
 
-            if (null == objOutputToPrinterStruct)
-            {
-                // 指定ポートに対応するHasTableがない場合、新規にインスタンスを生成する
-                try
-                {
-                    // An empty assembly name is treated like null and the type is resolved from
-                    // strClassName alone.
-                    if ((null != strClassAssem) && (!strClassAssem.Equals(""))) 
-                    {
-                        // アセンブリ名が指定された場合
-                        ObjectHandle objHandle = null;
-
-                        // Any load or cast failure here is caught below and turns into a null
-                        // return, with nothing added to the table.
-                        objHandle = Activator.CreateInstance(strClassAssem, strClassName);
-                        object objTmp = objHandle.Unwrap();
-                        InstanceOutputPrinter = (BaseOutputToPrinter)objTmp;
-                    }
-                    else
-                    {
-                        // アセンブリ名がnullの場合
-                        Type objTargetType = null;
-
-                        // クラス名からインスタンス化するクラスの型を取得する
-                        objTargetType = Type.GetType(strClassName);
-                        // コンストラクタ情報を取得する
-                        ConstructorInfo[] objConstructorInfoArr = objTargetType.GetConstructors();
-                        // コンストラクタの引数の型リストを設定するオブジェクト配列（指定しない）
-                        Type[] objParameterTypeArr = new Type[] {};
-
-                        // コンストラクタの引数の型リストと一致する場所のコンストラクタから
-                        // Object型でインスタンスを生成(インスタンスの引数にはコンストラクタの引数値を指定)
-                        for (int i = 0; i < objConstructorInfoArr.Length; i++)
-                        {
-                            // Only the parameterless constructor is ever invoked, and only once;
-                            // the loop just guards against a type with no public constructors, in
-                            // which case the result stays null.
-                            objConstructorInfoArr[i].GetParameters();
-                            InstanceOutputPrinter = ((BaseOutputToPrinter)objTargetType.GetConstructor(objParameterTypeArr).Invoke(new object[] { }));
-                            break;
-                        }
-                    }
-
-                    // ObjectStructインスタンスを生成
-                    objOutputToPrinterStruct = new OutputToPrinterFactory().GetOutputStruct();
-                    // The counter starts at 1 for this first caller; each later call for the same
-                    // port adds 1.
-                    objOutputToPrinterStruct.SetObject(InstanceOutputPrinter);
-                    // カウンタ加算
-                    objOutputToPrinterStruct.IncrementOpenCounter();
-                }
-                catch (Exception)
-                {
-                    // 上記の処理でエラーした場合、例外処理は行わずにnullを返す
-                    return null;
-                }
-
-                // テーブルに生成したObjectStructを登録
-                g_MapTable.Add(port, objOutputToPrinterStruct);
-            }
-            else
-            {
-                // ポートインデックスに対応するHasTableがある場合
-                // テーブルからObectを取得
-                InstanceOutputPrinter = objOutputToPrinterStruct.GetObject();
-
-                // インスタンスのクラス名と引数のクラス名が異なる場合は、nullを返す
-                if (!InstanceOutputPrinter.GetType().FullName.Equals(strClassName))
-                {
-                    // A port already bound to a different class name is refused without touching
-                    // the counter, so this caller must not call DeleteInstance for it.
-                    return null;
-                }
-
-                // OpenCounterをインクリメントして、Objectを返す
-                objOutputToPrinterStruct.IncrementOpenCounter();
-            }
-
-            return InstanceOutputPrinter;
-        }
-
-		//-----------------------------------------------------------------------//
-		// 機　能　説　明　：　指定ポートインデックスに登録してあるインスタンスを//
-		//					削除する。											//
-		//-----------------------------------------------------------------------//
-		// 説　　　　　明　：　CreateInstanceによる取得回数分DeleteInstanceを	//
-		//					呼ばないと、結果的にCreateInstanceで新規にインスタンス//
-		//					を生成してしまう。									//
-		//-----------------------------------------------------------------------//
-		// 引　数　説　明　：　BasePortControl objPortControl						//
-		//					物理デバイスと通信する機能をカプセル化したオブジェ//
-		//					クト						【I:有効範囲(null以外)】//
-		//																			//
-		//-----------------------------------------------------------------------//
-		public static void DeleteInstance(BasePortControl port)
-        {
-            BaseOutputToPrinter OutputPrinterInstance = null;
-            OutputToPrinterStruct objOutputToPrinterStruct = null;
-
-            // ポートインデックスがnullの場合はリターン
-            if (null == port)
-            {
-                return;
-            }
-
-            try
-            {
-                // テーブルからポートインデックスキーワード下のObjectStructクラスのインスタンスを取得する
-                objOutputToPrinterStruct = (OutputToPrinterStruct)g_MapTable[port];
-            }
-            catch (Exception)
-            {
-                // 処理を継続
-            }
-
-            // ポートインデックスキーワード下にObjectStructクラスのインスタンスを取得できたか確認する
-            if (null != objOutputToPrinterStruct)
-            {
-                // Each DeleteInstance undoes one successful CreateInstance; calling it more often
-                // drives the counter below zero and the object is never closed.
-                objOutputToPrinterStruct.DecrementOpenCounter();
-                // ポートインデックスで開いているかどうかを判定する
-                // OpenCounterが0である場合は、ポートがすべて閉じられている
-                if (objOutputToPrinterStruct.IsOpenCounterEmpty())
-                {
-                    // The object is closed and unregistered only when the last holder releases it;
-                    // the next CreateInstance on this port then builds a fresh instance.
-                    OutputPrinterInstance = objOutputToPrinterStruct.GetObject();
-                    // Closeメソッドを呼び出す
-                    OutputPrinterInstance.Close();
-                    // 登録してあるObjectStructクラスを削除する
-                    objOutputToPrinterStruct.SetObject(null);
-                    g_MapTable.Remove(port);
-                }
-            }
-
-            return;
-        }
-    }
+		/// <summary>
+		/// このクラス内部のみ使用する構造体。<br>
+		/// 各アクセスサービス と BaseOutputToPrinter クラスを関連づけする。
+		/// </summary>
+		private class OutputToPrinterStruct
+		{
+			private int m_iOpenCounter;
+			private BaseOutputToPrinter m_Object;
+			public OutputToPrinterStruct(OutputToPrinterFactory enclosingInstance)
+			{
+				this.enclosingInstance = enclosingInstance;
+			}
+			
+			public virtual bool IsOpenCounterEmpty()
+			{
+				return m_iOpenCounter == 0;
+			}
+			
+			public virtual BaseOutputToPrinter GetObject()
+			{
+				return m_Object;
+			}
+			
+			public virtual void  SetObject(BaseOutputToPrinter obj)
+			{
+				m_Object = obj;
+			}
+			
+			public OutputToPrinterFactory getEnclosing_Instance()
+			{
+				return enclosingInstance;
+			}
+			
+			public virtual void  IncrementOpenCounter()
+			{
+				m_iOpenCounter++;
+			}
+			
+			public virtual void  DecrementOpenCounter()
+			{
+				m_iOpenCounter--;
+			}
+			private OutputToPrinterFactory enclosingInstance;
+		}
+	}
 }

@@ -1,648 +1,767 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/nv/NVImage.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/nv/NVImage.cs).
 using System;
+using System.IO;
+using System.Text;
 using System.Collections;
 using System.Collections.Specialized;
 using System.Globalization;
-using System.IO;
-using System.Text;
-using System.Threading;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.nv
 {
-	/// <summary>
-	///  OPOS Printer サービスオブジェクトの NVイメージ を管理するモジュールです。
-	/// </summary>
-	/// <since>1.0</since>
-	public class NVImage
-	{
-		/// <summary>
-		/// These levels index the parser's element stack: 1 is the root, 2 is a logical device, 3
-		/// is an item, and 4 is a data entry. The root uses depth 4.
-		/// </summary>
-		private const int C_SCHEMA_ROOT = 4;
-		private const int C_SCHEMA_LEVEL_NVIMAGE = 1;
-		private const int C_SCHEMA_LEVEL_LEVEL = 2;
-		private const int C_SCHEMA_LEVEL_ITEM = 3;
-		private const int C_SCHEMA_LEVEL_DATA = 4;
-		private const string C_XML_NVIMAGE = "NVImage";
-		private const string C_STR_DEV = "NVImage";
-		private const string C_STR_NVINFO_FILENAME = "mivolix_nv.xml";
-		private const string C_STR_LOGICALNAME = "LogicalName";
-		private const string C_STR_NVINFO = "NVInfo";
-		private const string C_STR_UPDATETIME = "UpdateTime";
-		private const string C_STR_NAME = "Name";
-		private const string C_STR_VALUE = "Value";
-		private const string C_STR_ITEM = "Item";
-		private const string C_STR_DATA = "Data";
-		private const string C_STR_REGISTEREDNUMBER = "RegisteredNumber";
-		private const string C_STR_FILENAME = "FileName";
-		private const string C_STR_FILESIZE = "FileSize";
-		private const string C_STR_TIMESTAMP = "TimeStamp";
-		private const string C_STR_IMAGEWITH = "ImageWidth";
-		private const string C_STR_IMAGEHEIGHT = "ImageHeight";
-		private const string C_STR_PRINTINGDPI = "PrintingDPI";
-		private const string C_STR_USEDCOLOR = "UsedColor";
-		private const string C_STR_REDUCINGCOLORTYPE = "ReducingColorType";
-		private const string C_STR_ALIGNMENT = "Alignment";
-		private const string C_STR_CHECKSUM = "CheckSum";
-		private const string C_STR_KEYCODE = "KeyCode";
+    /// <summary>
+    /// NVイメージの管理クラス記録イメージ No4014-01h
+    /// </summary>
+    public class NVImage
+    {
+        //ハッシュテーブル
+        /// <summary>
+        /// ハッシュテーブル
+        /// </summary>
+        protected static Hashtable g_objProperties;					// ハッシュテーブル
 
-		/// <summary>
-		/// NVイメージ情報ファイルへの書き込みプロパティ情報
-		/// </summary>
-		protected static Hashtable g_objProperties = new Hashtable();
-		/// <summary>
-		/// 保存先ディレクトリ名
-		/// </summary>
-		protected static string g_strSaveDirectory = "";
-		/// <summary>
-		/// ＮＶイメージ構造体
-		/// </summary>
-		protected static ArrayList g_vStructs = new ArrayList(0);
-		/// <summary>
-		/// 論理デバイス名
-		/// </summary>
-		protected static string[] g_astrLogicalName = new string[0];
-		/// <summary>
-		/// 更新時刻
-		/// </summary>
-		protected static long g_lUpdateTime = 0;
-		/// <summary>
-		/// ＮＶイメージコントロールクラス
-		/// </summary>
-		protected static ArrayList g_vControl = new ArrayList(0);
-		/// <summary>
-		/// 一時保存するファイル名
-		/// </summary>
-		protected static string g_strFileName = "";
-		/// <summary>
-		/// 加工毎に情報ファイルにたいして、更新するか判別するフラグ
-		/// </summary>
-		protected static bool g_bUpdate = true;
+        // ディレクトリ
+        /// <summary>
+        /// ディレクトリ
+        /// </summary>
+        protected static string g_strSaveDirectory = "";			// ディレクトリ
 
-		/// <summary>
-		/// Loads the record file once per process and rewrites it with the current time. Any
-		/// failure is swallowed, so the class still starts with empty state when the file is
-		/// missing or unreadable.
-		/// </summary>
-		static NVImage()
-		{
-			try
-			{
-				RetrieveInfomationFile();
+        // 保持情報リスト
+        /// <summary>
+        /// 保持情報リスト
+        /// </summary>
+        protected static ArrayList g_vStructs;						// 保持情報リスト
 
-				// The calendar objects and the default DateTime used below do not depend on the
-				// current date, so the result of the same-day check rests on CalendarManager's
-				// handling of these values.
-				Calendar cal1		= new GregorianCalendar();
-				Calendar cal2		= new GregorianCalendar();
+        // 保持登録済みプリンター名リスト
+        /// <summary>
+        /// 保持登録済みプリンター名リスト
+        /// </summary>
+        protected static string[] g_astrLogicalName;				// 保持登録済みプリンター名リスト
 
-				CalendarManager.manager.SetDateTime(cal2, new DateTime(g_lUpdateTime));
-				DateTime date1;
-				date1 = new DateTime();
-				// 同一日か判別する
-				if (CalendarManager.manager.Get(cal1, date1.DayOfYear) == CalendarManager.manager.Get(cal2, date1.DayOfYear)
-					&& CalendarManager.manager.Get(cal1, 0) == CalendarManager.manager.Get(cal2, 0))
-				{
-					// 同じ日なので、情報ファイルを更新しない
-					g_bUpdate = false;
-				}
-				// The time is stored in milliseconds derived from ticks, so it counts from year 1
-				// and not from the Unix epoch. Line 534 passes this value straight to new
-				// DateTime, which reads it as ticks.
-				g_lUpdateTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
-				UpdateInfomationFile();
-			}
-			catch (Exception)
-			{
-			}
-		}
+        // 更新日時
+        /// <summary>
+        /// 更新日時
+        /// </summary>
+        protected static long g_lUpdateTime = 0;					// 更新日時
 
-		/// <summary>
-		/// 論理デバイス名に対応したＮＶイメージ制御クラスを返します。
-		/// </summary>
-		/// <param name="strLogicalName">論理デバイス名</param>
-		/// <param name="iLevel">NVイメージ情報ファイル更新仕様 Level</param>
-		/// <returns>ＮＶイメージクラスのインスタンス</returns>
-		public static NVImageControl GetInstance(string strLogicalName, int iLevel)
-		{
-			// 規定値がかかった場合は、ｎｕｌｌを戻す
-			if (strLogicalName == null || strLogicalName.Equals(""))
-			{
-				return null;
-			}
+        // 保持オブジェクトリスト
+        /// <summary>
+        /// 保持オブジェクトリスト
+        /// </summary>
+        protected static ArrayList g_vControl;						// 保持オブジェクトリスト
 
-			// One control exists per logical name for the life of the process. Repeat calls return
-			// the cached instance and ignore iLevel.
-			NVImageControl Control = null;
-			// 既に論理デバイス名のコントロールが既にあるかしらべる
-			for (int i = 0; i < g_vControl.Count; i++)
-			{
-				Control = (NVImageControl)g_vControl[i];
-				if (strLogicalName.Equals(Control.GetLogicalName()))
-				{
-					return Control;
-				}
-			}
+        /// <summary>
+        /// ファイル名
+        /// </summary>
+        protected static string g_strFileName = "";
 
-			// 情報ファイルから読みだした内容が無いか探す
-			int iIndex = FindEntry(strLogicalName);
-			// Nine slots are provided, matching the nine "FileN" entries handled by the conversion
-			// methods.
-			NVImageStruct[] objNVImageInfo = new NVImageStruct[9];
-			// 読みだした内容が存在した場合
-			if (iIndex != -1)
-			{
-				// 更新スペックにＬｖｌ３が来ているときだけ、最新の情報から初期化する
-				if ((iLevel == 3) && (g_bUpdate == true))
-				{
-					g_vStructs[iIndex] = objNVImageInfo;
-				}
-				else
-				{
-					objNVImageInfo = (NVImageStruct[])g_vStructs[iIndex];
-				}
-			}
-			else
-			{
-				// 存在しなかった場合、エントリする
-				g_vStructs.Add(objNVImageInfo);
-				// 論理デバイス名を登録
-				// 初めてのエントリだったとき
-				if (g_astrLogicalName.Length == 0)
-				{
-					g_astrLogicalName = new string[1];
-					g_astrLogicalName[0] = strLogicalName;
+        /// <summary>
+        /// レベル3の時、情報を更新するか？
+        /// true:情報を更新する
+        /// </summary>
+        protected static bool g_bUpdate = true;
 
-				}
-				else
-				{
-					string[] astrLogicalName = new string[g_astrLogicalName.Length + 1];
-					Array.Copy(g_astrLogicalName, 0, astrLogicalName, 0, g_astrLogicalName.Length);
-					astrLogicalName[g_astrLogicalName.Length] = strLogicalName;
-					g_astrLogicalName = null;
-					g_astrLogicalName = astrLogicalName;
-				}
-			}
-			Control = new NVImageControl(strLogicalName, objNVImageInfo, iLevel, g_strSaveDirectory);
-			g_vControl.Add(Control);
+        /// <summary>
+        /// スタティック初期化
+        /// </summary>
+        static NVImage()
+        {
+            // The collections are created before the file is read, so a failed load inside the try
+            // still leaves them non-null and empty.
+            g_objProperties = new Hashtable();
+            g_vStructs = new ArrayList(0);
+            g_astrLogicalName = new string[0];
+            g_vControl = new ArrayList(0);
 
-			// This method takes no lock. Concurrent first calls for new names can race on the
-			// shared lists before the locked file write.
-			UpdateInfomationFile();
-			return Control;
-		}
+            // Any exception while loading or saving is swallowed. The class then starts with
+            // whatever state had been reached, and g_bUpdate may still be true.
+            try
+            {
+                // 情報ファイルの取得
+                RetrieveInfomationFile();
 
-		/// <summary>
-		/// 情報ファイルで管理される情報をＮＶ構造体に変換します。
-		/// </summary>
-		/// <returns>NVイメージ構造体</returns>
-		public static NVImageStruct[] ConvertEntryToStructs()
-		{
-			// Reads File1 to File9 from g_objProperties in order and stops at the first one that
-			// is missing or empty, so a gap hides every later slot.
-			NVImageStruct[] objNVImageStructs = new NVImageStruct[9];
-			for (int i = 0; i < 9; i++)
-			{
-				string strFileProp = (string)GetPropertyValue("File" + Convert.ToString(i + 1));
-				if (strFileProp == null)
-				{
-					break;
-				}
-				if (strFileProp.Length == 0)
-				{
-					break;
-				}
-				objNVImageStructs[i] = new NVImageStruct();
-				if (objNVImageStructs[i] == null)
-				{
-					return null;
-				}
-				NameValueCollection items = new NameValueCollection();
-				// Each entry has the form "Key=Value,Key=Value". A piece without '=' throws
-				// IndexOutOfRange here, outside the try block, and the exception reaches the
-				// caller.
-				string[] astrItems = strFileProp.Split(',');
-				string[] itemValues;
-				foreach (string str in astrItems)
-				{
-					itemValues = str.Split('=');
-					items.Add(itemValues[0], itemValues[1]);
-				}
+                // 現在のカレンダー取得
+                Calendar objNowCalendar = new GregorianCalendar();
 
-				try
-				{
-					string strFileName = items["FileName"];
-					if (strFileName == null || strFileName.Length == 0)
-					{
-						return null;
-					}
-					objNVImageStructs[i].SetFileName(strFileName);
-					objNVImageStructs[i].SetFileSize(int.Parse(items["FileSize"]));
-					objNVImageStructs[i].SetTimeStamp(long.Parse(items["TimeStamp"]));
-					objNVImageStructs[i].SetImageWidth(int.Parse(items["ImageWidth"]));
-					objNVImageStructs[i].SetImageHeight(int.Parse(items["ImageHeight"]));
-					objNVImageStructs[i].SetPrintingDPI(int.Parse(items["PrintingDPI"]));
-					objNVImageStructs[i].SetUsedColor(int.Parse(items["UsedColor"]));
-					objNVImageStructs[i].SetReducingColorType(int.Parse(items["ReducingColorType"]));
-					objNVImageStructs[i].SetAlignment(int.Parse(items["Alignment"]));
-					objNVImageStructs[i].SetCheckSum(int.Parse(items["CheckSum"]));
-					objNVImageStructs[i].SetKeyCode(int.Parse(items["KeyCode"]));
-				}
-				catch (Exception)
-				{
-					return null;
-				}
-			}
-			// An empty first slot means the record has no images, and null is returned.
-			if (objNVImageStructs[0] == null)
-			{
-				return null;
-			}
-			return objNVImageStructs;
-		}
+                // 更新日のカレンダー取得
+                Calendar objUpdateCalendar = new GregorianCalendar();
+                CalendarManager.manager.SetDateTime(objUpdateCalendar, new System.DateTime(g_lUpdateTime));
 
-		/// <summary>
-		/// ＮＶイメージ構造体から、プロパティー．記録する形に変換します。
-		/// </summary>
-		/// <param name="aobjNVImageStructs">ＮＶイメージ構造体</param>
-		/// <returns>変換後プロパティー</returns>
-		public static ArrayList ConvertStructsToEntry(NVImageStruct[] aobjNVImageStructs)
-		{
-			ArrayList vFileProps = new ArrayList(0);
-			if (aobjNVImageStructs == null) return null;
-			for (int i = 0; i < 9; i++)
-			{
-				if (aobjNVImageStructs[i] == null)
-				{
-					if (i == 0)
-					{
-						vFileProps = null;
-						return null;
-					}
-					else
-					{
-						break;
-					}
-				}
-				StringBuilder objStringBuffer = new StringBuilder();
-				objStringBuffer.Append("FileName=");
-				objStringBuffer.Append(aobjNVImageStructs[i].GetFileName() + ",");
-				objStringBuffer.Append("FileSize=");
-				objStringBuffer.Append(Convert.ToString(aobjNVImageStructs[i].GetFileSize()) + ",");
-				objStringBuffer.Append("TimeStamp=");
-				objStringBuffer.Append(Convert.ToString(aobjNVImageStructs[i].GetTimeStamp()) + ",");
-				objStringBuffer.Append("ImageWidth=");
-				objStringBuffer.Append(Convert.ToString(aobjNVImageStructs[i].GetImageWidth()) + ",");
-				objStringBuffer.Append("ImageHeight=");
-				objStringBuffer.Append(Convert.ToString(aobjNVImageStructs[i].GetImageHeight()) + ",");
-				objStringBuffer.Append("PrintingDPI=");
-				objStringBuffer.Append(Convert.ToString(aobjNVImageStructs[i].GetPrintingDPI()) + ",");
-				objStringBuffer.Append("UsedColor=");
-				objStringBuffer.Append(Convert.ToString(aobjNVImageStructs[i].GetUsedColor()) + ",");
-				objStringBuffer.Append("ReducingColorType=");
-				objStringBuffer.Append(Convert.ToString(aobjNVImageStructs[i].GetReducingColorType()) + ",");
-				objStringBuffer.Append("Alignment=");
-				objStringBuffer.Append(Convert.ToString(aobjNVImageStructs[i].GetAlignment()) + ",");
-				objStringBuffer.Append("CheckSum=");
-				objStringBuffer.Append(Convert.ToString(aobjNVImageStructs[i].GetCheckSum()) + ",");
-				objStringBuffer.Append("KeyCode=");
-				objStringBuffer.Append(Convert.ToString(aobjNVImageStructs[i].GetKeyCode()));
-				AddProperty("File" + Convert.ToString(i + 1), objStringBuffer.ToString());
-				vFileProps.Add(objStringBuffer.ToString());
-			}
-			return vFileProps;
-		}
+                // 同じ日であれば更新しない
+                DateTime objDateTime = new DateTime();
+                // The stored and current dates are compared by calendar field. If both fields
+                // match, g_bUpdate goes false, so level-3 requests keep their saved registrations
+                // instead of clearing them, which limits resets to at most once a day.
+                if (CalendarManager.manager.Get(objNowCalendar, objDateTime.DayOfYear) == CalendarManager.manager.Get(objUpdateCalendar, objDateTime.DayOfYear)
+                    && CalendarManager.manager.Get(objNowCalendar, 0) == CalendarManager.manager.Get(objUpdateCalendar, 0))
+                {
+                    g_bUpdate = false;
+                }
 
-		/// <summary>
-		/// 論理デバイス名からインデックスを探す。
-		/// </summary>
-		/// <param name="strLogicalName">検索する論理デバイス名</param>
-		/// <returns>エントリ文字列のインデックス</returns>
-		public static int FindEntry(string strLogicalName)
-		{
-			int iResult = -1;
-			for (int i = 0; i < g_astrLogicalName.Length; i++)
-			{
-				if (strLogicalName.Equals(g_astrLogicalName[i]))
-				{
-					iResult = i;
-					break;
-				}
-			}
-			return iResult;
-		}
+                // g_lUpdateTime is stored in milliseconds, that is ticks / 10000, yet the date
+                // check above reads it back as ticks through new DateTime(g_lUpdateTime).
+                g_lUpdateTime = DateTime.Now.Ticks / 10000;
 
-		/// <summary>
-		/// ＮＶイメージ構造体配列にする。
-		/// </summary>
-		/// <param name="strLogicalName">更新する論理デバイス名</param>
-		/// <param name="aobjNVImageStructs">情報ファイルで管理する情報</param>
-		public static void UpdateEntry(string strLogicalName, NVImageStruct[] aobjNVImageStructs)
-		{
-			// The name must already be registered. If it is not, FindEntry returns -1 and the
-			// indexer throws.
-			int iIndex = FindEntry(strLogicalName);
-			g_vStructs[iIndex] = aobjNVImageStructs;
-			g_lUpdateTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
-			UpdateInfomationFile();
-		}
+                // 更新日時を取得し上書きする。
+                UpdateInfomationFile();
+            }
+            catch (System.Exception)
+            {
+                // 何もしない
+            }
+        }
 
-		/// <summary>
-		/// NVイメージ情報ファイル内の情報を読み出します。
-		/// </summary>
-		public static void RetrieveInfomationFile()
-		{
-			Monitor.Enter(typeof(NVImage));
-			try
-			{
-				// Only the default temporary path gets a trailing separator. A directory set
-				// through SetNVImageDirectory is used exactly as given, so it must end with a
-				// separator.
-				if (g_strSaveDirectory.Equals(""))
-				{
-					string strDirectory = null;
-					strDirectory = XMLParser.GetServiceTemporaryPath(C_STR_DEV);
-					g_strSaveDirectory = strDirectory + Path.DirectorySeparatorChar;
-				}
-				else
-				{
-					Directory.CreateDirectory(g_strSaveDirectory);
-				}
-				g_strFileName = C_STR_NVINFO_FILENAME;
-				LoadEntry();
-			}
-			finally
-			{
-				Monitor.Exit(typeof(NVImage));
-			}
-		}
+        /// <summary>
+        /// プリンター名からNVイメージ情報コントローラーインスタンスを返す
+        /// </summary>
+        /// <param name="strLogicalName">プリンター名</param>
+        /// <param name="iLevel">レベル(固定3で渡されることを想定)</param>
+        /// <returns>NVイメージ情報コントローラーインスタンス</returns>
+        public static NVImageControl GetInstance(string strLogicalName, int iLevel)
+        {
+            // 指定したデバイスにエントリーが無い場合はnullを返す
+            if (strLogicalName == null || strLogicalName.Equals(""))
+            {
+                // Null or empty names get null, so callers such as CheckNVImage must handle a null
+                // control.
+                return null;
+            }
 
-		/// <summary>
-		/// NVイメージ情報ファイルへ情報を上書きします。
-		/// </summary>
-		public static void UpdateInfomationFile()
-		{
-			Monitor.Enter(typeof(NVImage));
-			try
-			{
-				ArrayList props = new ArrayList(0);
-				// The header hashtable is added to the list by reference, so g_objProperties is
-				// swapped for a copy of the old contents to keep the header from being changed
-				// later.
-				Hashtable objPropsBackup = (Hashtable)g_objProperties.Clone();
-				g_objProperties.Clear();
-				AddProperty(C_STR_LOGICALNAME, C_STR_NVINFO);
-				AddProperty(C_STR_UPDATETIME, Convert.ToString(g_lUpdateTime));
-				props.Add(g_objProperties);
-				g_objProperties = (Hashtable)objPropsBackup.Clone();
-				objPropsBackup.Clear();
-				for (int i = 0; i < g_vStructs.Count; i++)
-				{
-					// 情報ファイルに1件ずつ出力
-					ArrayList objEntry = ConvertStructsToEntry((NVImageStruct[])g_vStructs[i]);
-					if (objEntry != null)
-					{
-						AddProperty(C_STR_LOGICALNAME, g_astrLogicalName[i]);
-						props.Add(objEntry);
-					}
-				}
-				try
-				{
-					// SaveEntry sees the header as a Hashtable and each device as an ArrayList.
-					// Devices whose record is null were not added, yet SaveEntry still counts its
-					// own index over g_vStructs.
-					SaveEntry(props.GetEnumerator());
-				}
-				catch (Exception)
-				{
-					// エラーが出ても回復不能は行わない
-				}
-			}
-			finally
-			{
-				Monitor.Exit(typeof(NVImage));
-			}
-		}
+            // 管理オブジェクト宣言
+            NVImageControl objNVControl = null;
 
-		/// <summary>
-		/// ﾌﾟﾛﾊﾟﾃｨ値ｽﾄｱ関数
-		/// </summary>
-		protected static void AddProperty(string strpropName, object objPropValue)
-		{
-			// The first value for a key wins; later values for the same key are dropped.
-			if (strpropName == null || objPropValue == null) return;
-			if (g_objProperties.Contains(strpropName) == false)
-			{
-				g_objProperties[strpropName] = objPropValue;
-			}
-		}
+            // 管理オブジェクト作成済み確認
+            for (int i = 0; i < g_vControl.Count; i++)
+            {
+                // オブジェクト取得
+                objNVControl = (NVImageControl)g_vControl[i];
+                // Controls are cached per logical name for the process's lifetime. A second call
+                // ignores iLevel and returns the first control created.
+                if (strLogicalName.Equals(objNVControl.GetLogicalName()))
+                {
+                    return objNVControl;
+                }
+            }
 
-		/// <summary>
-		/// Hashtableのキーに対応するプロパティーを取得し、Hashtableから取得した
-		/// ﾌﾟﾛﾊﾟﾃｨ値を削除します。
-		/// </summary>
-		/// <param name="hashtable">削除対象のハッシュテーブル</param>
-		/// <param name="key">削除するキー</param>
-		/// <returns>キーに対応するプロパティー</returns>
-		public static object HashTableRemove(Hashtable hashtable, object key)
-		{
-			object ret = hashtable[key];
-			hashtable.Remove(key);
-			return ret;
-		}
+            // 新規追加判定
+            int iPosition = FindEntry(strLogicalName);
 
-		/// <summary>
-		/// property値取得関数
-		/// </summary>
-		public static object GetPropertyValue(string propName)
-		{
-			return g_objProperties[propName];
-		}
+            // デバイスが設定情報に見つからなかった場合
+            NVImageStruct[] objNVImageStructs = new NVImageStruct[NVImageConst.NV_REGISTORY_MAX];
+            if (iPosition != -1)
+            {
+                // 該当するデバイスの登録データ削除
+                if (iLevel == NVImageConst.NV_REGISTORY_LEVEL3 && g_bUpdate)
+                {
+                    // At level 3 on the first run of the day, the saved registrations are replaced
+                    // by an empty array, so the printer's images are registered again.
+                    g_vStructs[iPosition] = objNVImageStructs;
+                }
+                else
+                {
+                    objNVImageStructs = (NVImageStruct[])g_vStructs[iPosition];
+                }
+            }
+            else
+            {
+                // 新規の場合
+                g_vStructs.Add(objNVImageStructs);
 
-		/// <summary>
-		/// プロパティ情報を一時ファイルに出力する。
-		/// </summary>
-		/// <param name="objEntries">アイテムデータモデルのIEnumerator</param>
-		protected static void SaveEntry(IEnumerator objEntries)
-		{
-			int iIndex = 0;
+                // g_vStructs and g_astrLogicalName are parallel lists. Each new name is appended
+                // at the same index its struct array was added at.
+                if (g_astrLogicalName.Length == 0)
+                {
+                    g_astrLogicalName = new string[1];
+                    g_astrLogicalName[0] = strLogicalName;
+                }
+                else
+                {
+                    // ロジカルネームの保持情報を追加
+                    string[] astrLocicalNames = new string[g_astrLogicalName.Length + 1];
+                    Array.Copy(g_astrLogicalName, 0, astrLocicalNames, 0, g_astrLogicalName.Length);
+                    astrLocicalNames[g_astrLogicalName.Length] = strLogicalName;
 
-			NVImageParser document = new NVImageParser();
+                    g_astrLogicalName = null;
+                    g_astrLogicalName = astrLocicalNames;
+                }
+            }
 
-			// NV_Imageというルートノードを作る
-			document.CreateEmptyDocument(C_SCHEMA_ROOT);
-			document.CreateElement(C_SCHEMA_LEVEL_NVIMAGE, C_XML_NVIMAGE);
+            // 新規オブジェクト作成
+            objNVControl = new NVImageControl(strLogicalName, objNVImageStructs, iLevel, g_strSaveDirectory);
+            // 作成したオブジェクトを保持する
+            g_vControl.Add(objNVControl);
 
-			NVImageStruct[] NVImageStructs = null;
+            // 情報ファイルを更新する
+            UpdateInfomationFile();
 
-			while (objEntries.MoveNext())
-			{
-				if (objEntries.Current is Hashtable)
-				{
-					// Reading the header resets g_lUpdateTime from the header string.
-					string strLogicalName = (string)(((Hashtable)objEntries.Current)[C_STR_LOGICALNAME]);
-					if (strLogicalName.Equals(C_STR_NVINFO))
-					{
-						string strUpdatetime = (string)(((Hashtable)objEntries.Current)[C_STR_UPDATETIME]);
-						g_lUpdateTime = long.Parse(strUpdatetime);
-					}
-				}
-				else
-				{
-					// iIndex counts list entries, not device positions. After a device whose
-					// record is null has been skipped, later devices are written under the wrong
-					// index.
-					NVImageStructs = (NVImageStruct[])g_vStructs[iIndex];
-					if (NVImageStructs != null)
-					{
-						document.CreateElement(C_SCHEMA_LEVEL_LEVEL, C_STR_LOGICALNAME);
-						document.SetAttribute(C_SCHEMA_LEVEL_LEVEL, C_STR_NAME, g_astrLogicalName[iIndex]);
-						for (int Count = 0; Count < NVImageStructs.Length; Count++)
-						{
-							if (NVImageStructs[Count] != null)
-							{
-								document.CreateElement(C_SCHEMA_LEVEL_ITEM, C_STR_ITEM);
-								document.SetAttribute(C_SCHEMA_LEVEL_ITEM, C_STR_NAME,
-									C_STR_REGISTEREDNUMBER + Convert.ToString(Count));
-								document.CreateElement(C_SCHEMA_LEVEL_DATA, C_STR_DATA);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_NAME, C_STR_FILENAME);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_VALUE, NVImageStructs[Count].GetFileName());
-								document.AppendNode(C_SCHEMA_LEVEL_DATA);
-								document.CreateElement(C_SCHEMA_LEVEL_DATA, C_STR_DATA);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_NAME, C_STR_FILESIZE);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_VALUE, Convert.ToString(NVImageStructs[Count].GetFileSize()));
-								document.AppendNode(C_SCHEMA_LEVEL_DATA);
-								document.CreateElement(C_SCHEMA_LEVEL_DATA, C_STR_DATA);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_NAME, C_STR_TIMESTAMP);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_VALUE, Convert.ToString(NVImageStructs[Count].GetTimeStamp()));
-								document.AppendNode(C_SCHEMA_LEVEL_DATA);
-								document.CreateElement(C_SCHEMA_LEVEL_DATA, C_STR_DATA);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_NAME, C_STR_IMAGEWITH);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_VALUE, Convert.ToString(NVImageStructs[Count].GetImageWidth()));
-								document.AppendNode(C_SCHEMA_LEVEL_DATA);
-								document.CreateElement(C_SCHEMA_LEVEL_DATA, C_STR_DATA);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_NAME, C_STR_IMAGEHEIGHT);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_VALUE, Convert.ToString(NVImageStructs[Count].GetImageHeight()));
-								document.AppendNode(C_SCHEMA_LEVEL_DATA);
-								document.CreateElement(C_SCHEMA_LEVEL_DATA, C_STR_DATA);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_NAME, C_STR_PRINTINGDPI);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_VALUE, Convert.ToString(NVImageStructs[Count].GetPrintingDPI()));
-								document.AppendNode(C_SCHEMA_LEVEL_DATA);
-								document.CreateElement(C_SCHEMA_LEVEL_DATA, C_STR_DATA);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_NAME, C_STR_USEDCOLOR);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_VALUE, Convert.ToString(NVImageStructs[Count].GetUsedColor()));
-								document.AppendNode(C_SCHEMA_LEVEL_DATA);
-								document.CreateElement(C_SCHEMA_LEVEL_DATA, C_STR_DATA);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_NAME, C_STR_REDUCINGCOLORTYPE);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_VALUE, Convert.ToString(NVImageStructs[Count].GetReducingColorType()));
-								document.AppendNode(C_SCHEMA_LEVEL_DATA);
-								document.CreateElement(C_SCHEMA_LEVEL_DATA, C_STR_DATA);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_NAME, C_STR_ALIGNMENT);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_VALUE, Convert.ToString(NVImageStructs[Count].GetAlignment()));
-								document.AppendNode(C_SCHEMA_LEVEL_DATA);
-								document.CreateElement(C_SCHEMA_LEVEL_DATA, C_STR_DATA);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_NAME, C_STR_CHECKSUM);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_VALUE, Convert.ToString(NVImageStructs[Count].GetCheckSum()));
-								document.AppendNode(C_SCHEMA_LEVEL_DATA);
-								document.CreateElement(C_SCHEMA_LEVEL_DATA, C_STR_DATA);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_NAME, C_STR_KEYCODE);
-								document.SetAttribute(C_SCHEMA_LEVEL_DATA, C_STR_VALUE, Convert.ToString(NVImageStructs[Count].GetKeyCode()));
-								document.AppendNode(C_SCHEMA_LEVEL_DATA);
-								document.AppendNode(C_SCHEMA_LEVEL_ITEM);
-							}
-						}
-						document.AppendNode(C_SCHEMA_LEVEL_LEVEL);
-					}
-					iIndex++;
-				}
-			}
-			document.AppendNode(C_SCHEMA_LEVEL_NVIMAGE);
-			StringBuilder objSaveFilePath = new StringBuilder();
-			objSaveFilePath.Append(g_strSaveDirectory);
-			objSaveFilePath.Append(g_strFileName);
-			document.Serialize(objSaveFilePath.ToString());
-			document = null;
-		}
+            return objNVControl;
+        }
 
-		/// <summary>
-		/// プロパティ情報を一時ファイルを読み込む。
-		/// </summary>
-		protected static void LoadEntry()
-		{
-			g_vStructs.Clear();
-			g_objProperties.Clear();
-			int iIndex = 0;
-			NVImageParser document = new NVImageParser();
-			StringBuilder objSaveFilePath = new StringBuilder();
-			objSaveFilePath.Append(g_strSaveDirectory);
-			objSaveFilePath.Append(g_strFileName);
-			document.ParseFile(objSaveFilePath.ToString());
-			document.ReadRootNode(C_XML_NVIMAGE);
-			// The first pass collects the device names; the second pass moves into each device by
-			// name to rebuild its slots.
-			string[] astrLogicalName = new string[document.GetNodesCount()];
-			int iLogicalNameCount = 0;
-			while (document.HasMoreNodes())
-			{
-				astrLogicalName[iLogicalNameCount] = document.GetCurrentAttributeValue(C_STR_NAME);
-				iLogicalNameCount++;
-			}
-			g_astrLogicalName = (string[])astrLogicalName.Clone();
-			string strItemAtt = "";
-			string strItemVal = "";
-			for (iLogicalNameCount = 0; iLogicalNameCount < astrLogicalName.Length; iLogicalNameCount++)
-			{
-				document.MoveChildNode(astrLogicalName[iLogicalNameCount]);
-				iIndex = 0;
-				while (document.HasMoreNodes())
-				{
-					objSaveFilePath = null;
-					while (document.HasMoreNodeElements())
-					{
-						if (objSaveFilePath == null)
-						{
-							objSaveFilePath = new StringBuilder();
-						}
-						strItemAtt = document.GetCurrentAttributeValue(C_STR_NAME);
-						strItemVal = document.GetCurrentAttributeValue(C_STR_VALUE);
-						objSaveFilePath.Append(strItemAtt);
-						objSaveFilePath.Append("=");
-						objSaveFilePath.Append(strItemVal);
-						// KeyCode must be the last element, because the comma separator is left
-						// out only after it.
-						if (!strItemAtt.Equals(C_STR_KEYCODE))
-						{
-							objSaveFilePath.Append(",");
-						}
-					}
-					if (objSaveFilePath != null)
-					{
-						AddProperty("File" + Convert.ToString(iIndex + 1), objSaveFilePath.ToString());
-					}
-					iIndex++;
-				}
-				g_vStructs.Add(ConvertEntryToStructs());
-				// The properties are cleared for each device, so one device's FileN values cannot
-				// appear in the next device's record.
-				g_objProperties.Clear();
-				document.BackParentNode();
-			}
-			document = null;
-		}
+        /// <summary>
+        /// entryをNVImageStruct配列に変換
+        /// </summary>
+        /// <returns>entryを基にしたNVイメージ情報配列</returns>
+        public static NVImageStruct[] ConvertEntryToStructs()
+        {
+            NVImageStruct[] objNVImageStructs = new NVImageStruct[NVImageConst.NV_REGISTORY_MAX];
 
-		/// <summary>
-		/// 情報を一時ファイルに書き込むディレクトリを設定します。
-		/// </summary>
-		/// <param name="strDirectory">ディレクトリ名</param>
-		public static void SetNVImageDirectory(string strDirectory)
-		{
-			// The value must end with a directory separator, since file paths are built by plain
-			// concatenation.
-			g_strSaveDirectory = strDirectory;
-		}
-	}
+            // Entries File1, File2 and so on are read in order, and the first missing one stops
+            // the loop, so a gap hides every later entry.
+            for (int i = 0; i < NVImageConst.NV_REGISTORY_MAX; i++)
+            {
+                // 識別名を取得
+                string strData = (string)GetPropertyValue("File" + Convert.ToString(i + 1));
+
+                if (strData == null || strData.Length == 0)
+                {
+                    break;
+                }
+
+                objNVImageStructs[i] = new NVImageStruct();
+                if (objNVImageStructs[i] == null)
+                {
+                    return null;
+                }
+
+                // 文字列分割
+                NameValueCollection objNameValuePair = new NameValueCollection();
+                // Each pair must contain "="; a pair without it throws IndexOutOfRangeException,
+                // which is outside the try and so leaves this method. A comma inside a value would
+                // split the pair wrongly.
+                foreach (string strTemp in strData.Split(char.Parse(",")))
+                {
+                    string[] astrTemp = strTemp.Split(char.Parse("="));
+                    objNameValuePair.Add(astrTemp[0], astrTemp[1]);
+                }
+
+                try
+                {
+                    string strFileName = objNameValuePair[NVImageConst.NV_KEY_FILE_NAME];
+                    if (strFileName == null || strFileName.Length == 0)
+                    {
+                        return null;
+                    }
+
+                    objNVImageStructs[i].SetFileName(strFileName);
+                    objNVImageStructs[i].SetFileSize(int.Parse(objNameValuePair[NVImageConst.NV_KEY_FILE_SIZE]));
+                    objNVImageStructs[i].SetTimeStamp(long.Parse(objNameValuePair[NVImageConst.NV_KEY_TIME_STAMP]));
+                    objNVImageStructs[i].SetImageWidth(int.Parse(objNameValuePair[NVImageConst.NV_KEY_IMAGE_WIDTH]));
+                    objNVImageStructs[i].SetImageHeight(int.Parse(objNameValuePair[NVImageConst.NV_KEY_IMAGE_HEIGHT]));
+                    objNVImageStructs[i].SetPrintingDPI(int.Parse(objNameValuePair[NVImageConst.NV_KEY_PRINTING_DPI]));
+                    objNVImageStructs[i].SetUsedColor(int.Parse(objNameValuePair[NVImageConst.NV_KEY_USED_COLOR]));
+                    objNVImageStructs[i].SetReducingColorType(int.Parse(objNameValuePair[NVImageConst.NV_KEY_REDUCING_COLOR_TYPE]));
+                    objNVImageStructs[i].SetAlignment(int.Parse(objNameValuePair[NVImageConst.NV_KEY_ALIGNMENT]));
+                    objNVImageStructs[i].SetCheckSum(int.Parse(objNameValuePair[NVImageConst.NV_KEY_CHECK_SUM]));
+                    objNVImageStructs[i].SetKeyCode(int.Parse(objNameValuePair[NVImageConst.NV_KEY_KEYCODE]));
+                }
+                catch (System.Exception)
+                {
+                    // A missing key gives a null string, so int.Parse throws and the whole device
+                    // loads as null instead of being partly loaded.
+                    return null;
+                }
+            }
+
+            if (objNVImageStructs[0] == null)
+            {
+                return null;
+            }
+            else
+            {
+                return objNVImageStructs;
+            }
+        }
+
+        /// <summary>
+        /// NVImageStruct配列をentryに変換
+        /// </summary>
+        /// <param name="aobjNVImageStructs">変換対象のNVイメージ情報配列</param>
+        /// <returns>ArrayList entryに格納した文字列群</returns>
+        public static ArrayList ConvertStructsToEntry(NVImageStruct[] aobjNVImageStructs)
+        {
+            ArrayList entry = new ArrayList(0);
+
+            if (aobjNVImageStructs == null)
+            {
+                return null;
+            }
+
+            for (int idx = 0; idx < NVImageConst.NV_REGISTORY_MAX; idx++)
+            {
+                // A null first slot means nothing is registered, and null is returned instead of
+                // an empty list. Later entries stop at the first null slot.
+                if (aobjNVImageStructs[idx] == null)
+                {
+                    if (idx == 0)
+                    {
+                        entry = null;
+                        return null;
+                    }
+                    break;
+                }
+
+                // 文字列作成
+                StringBuilder objSB = new StringBuilder();
+
+                objSB.Append("FileName=");
+                objSB.Append(aobjNVImageStructs[idx].GetFileName() + ",");
+                objSB.Append("FileSize=");
+                objSB.Append(Convert.ToString(aobjNVImageStructs[idx].GetFileSize()) + ",");
+                objSB.Append("TimeStamp=");
+                objSB.Append(Convert.ToString(aobjNVImageStructs[idx].GetTimeStamp()) + ",");
+                objSB.Append("ImageWidth=");
+                objSB.Append(Convert.ToString(aobjNVImageStructs[idx].GetImageWidth()) + ",");
+                objSB.Append("ImageHeight=");
+                objSB.Append(Convert.ToString(aobjNVImageStructs[idx].GetImageHeight()) + ",");
+                objSB.Append("PrintingDPI=");
+                objSB.Append(Convert.ToString(aobjNVImageStructs[idx].GetPrintingDPI()) + ",");
+                objSB.Append("UsedColor=");
+                objSB.Append(Convert.ToString(aobjNVImageStructs[idx].GetUsedColor()) + ",");
+                objSB.Append("ReducingColorType=");
+                objSB.Append(Convert.ToString(aobjNVImageStructs[idx].GetReducingColorType()) + ",");
+                objSB.Append("Alignment=");
+                objSB.Append(Convert.ToString(aobjNVImageStructs[idx].GetAlignment()) + ",");
+                objSB.Append("CheckSum=");
+                objSB.Append(Convert.ToString(aobjNVImageStructs[idx].GetCheckSum()) + ",");
+                objSB.Append("KeyCode=");
+                // KeyCode has to stay last with no trailing comma. The loader omits the comma only
+                // after KeyCode.
+                objSB.Append(Convert.ToString(aobjNVImageStructs[idx].GetKeyCode()));
+
+                // プロパティにデータを追加
+                AddProperty("File" + Convert.ToString(idx + 1), objSB.ToString());
+
+                // entryを返す変数にデータを追加
+                entry.Add(objSB.ToString());
+            }
+            return entry;
+        }
+
+        /// <summary>
+        /// 指定したプリンタの設定情報の格納位置を返す
+        /// </summary>
+        /// <param name="strLogicalName">プリンターロジカルネーム</param> 
+        /// <returns>格納位置</returns>
+        public static int FindEntry(string strLogicalName)
+        {
+            int iPosition = -1;
+
+            for (int i = 0; i < g_astrLogicalName.Length; i++)
+            {
+                if (strLogicalName.Equals(g_astrLogicalName[i]))
+                {
+                    iPosition = i;
+                    break;
+                }
+            }
+
+            // iPositionが-1のとき、設定情報なし。
+            return iPosition;
+        }
+
+        /// <summary>
+        /// 格納位置の登録情報を更新
+        /// </summary>
+        /// <param name="strLogicalName">ロジカルネーム</param> 
+        /// <param name="aobjNVImageStructs">更新情報</param>
+        public static void UpdateEntry(string strLogicalName, NVImageStruct[] aobjNVImageStructs)
+        {
+            int iPosition = FindEntry(strLogicalName);
+
+            // iPosition is -1 for an unknown name, which throws ArgumentOutOfRangeException. The
+            // name must already be registered through GetInstance.
+            g_vStructs[iPosition] = aobjNVImageStructs;
+
+            g_lUpdateTime = DateTime.Now.Ticks / 10000;
+
+            UpdateInfomationFile();
+        }
+
+        /// <summary>
+        /// 情報ファイルの取得
+        /// </summary>
+        public static void RetrieveInfomationFile()
+        {
+            // This locks on the type object, the same lock UpdateInfomationFile takes.
+            lock (typeof(NVImage))
+            {
+                // ファイル名とパスが指定されていない場合
+                if (g_strSaveDirectory.Equals(""))
+                {
+                    // The temporary path gets a separator appended because the file name is
+                    // concatenated directly in SaveEntry and LoadEntry.
+                    g_strSaveDirectory = XMLParser.GetServiceTemporaryPath("NVImage") + Path.DirectorySeparatorChar;
+                }
+                else
+                {
+                    // ディレクトリがなければ作成する
+                    System.IO.Directory.CreateDirectory(g_strSaveDirectory);
+                }
+
+                g_strFileName = "mivolix_nv.xml";
+
+                // ロード
+                LoadEntry();
+            }
+        }
+
+        /// <summary>
+        /// 情報ファイルを更新
+        /// </summary>
+        public static void UpdateInfomationFile()
+        {
+            lock (typeof(NVImage))
+            {
+                // エントリー作成
+                ArrayList entry = new ArrayList(0);
+
+                //
+                // PropertyListを保存
+                //
+                Hashtable objhashPending = (Hashtable)(g_objProperties.Clone());
+                // The master record is built in a cleared table so that it holds only the device
+                // name and update time. The pending properties are restored afterwards.
+                g_objProperties.Clear();
+
+                // マスターネームを追加
+                AddProperty(NVImageConst.NV_KEY_DEVICE_NAME, "NVInfo");
+                AddProperty(NVImageConst.NV_UPDATE_TIME, Convert.ToString(g_lUpdateTime));
+                // The first element is a Hashtable, which SaveEntry treats as the master record.
+                // Every later element is a device list.
+                entry.Add(g_objProperties);
+
+                // 保持しておいた情報を戻す
+                g_objProperties = (Hashtable)(objhashPending.Clone());
+
+                // NVInfomation用にハッシュを再作成
+                objhashPending.Clear();
+
+                // 各デバイスの情報ファイルを作成
+                for (int i = 0; i < g_vStructs.Count; ++i)
+                {
+                    // 情報器取得
+                    ArrayList objEntry = ConvertStructsToEntry((NVImageStruct[])g_vStructs[i]);
+
+                    // ロジカルネームを追加
+                    if (objEntry != null)
+                    {
+                        // ConvertStructsToEntry also adds properties. Because AddProperty never
+                        // overwrites, only the first device's values stick in g_objProperties.
+                        AddProperty(NVImageConst.NV_KEY_DEVICE_NAME, g_astrLogicalName[i]);
+                        entry.Add(objEntry);
+                    }
+                }
+
+                // オブジェクトの登録
+                try
+                {
+                    // Save failures are ignored, so the in-memory state can move ahead of the file
+                    // on disk.
+                    SaveEntry(entry.GetEnumerator());
+                }
+                catch (System.Exception)
+                {
+                    //エラーは無視
+                }
+            }
+        }
+
+        /// <summary>
+        /// プロパティ追加メソッド。
+        /// プロパティ名と、値を格納します。
+        /// プロパティ名が指定されていない場合には(null)何もしません。
+        /// 値がnullの場合も何もしません。
+        /// </summary>
+        /// <param name="strpropName">プロパティ名</param>
+        /// <param name="objPropValue">プロパティの値</param>
+        protected static void AddProperty(string strpropName, System.Object objPropValue)
+        {
+            if (strpropName == null || objPropValue == null)
+            {
+                return;
+            }
+
+            // リカバリ用に保存を行わなくても済むように、パースを行う前に保存する。
+            // 保存手続き
+            if (!g_objProperties.Contains(strpropName))
+            {
+                // An existing key is kept and the new value is dropped. Callers that want to
+                // replace a value must clear the table first.
+                g_objProperties[strpropName] = objPropValue;
+            }
+        }
+
+        /// <summary>
+        /// ハッシュテーブルから要素の削除をおこないます。<br />
+        /// </summary>
+        /// <param name="hashtable">ハッシュテーブル</param>
+        /// <param name="key">検索キー</param>
+        /// <returns></returns>
+        public static System.Object HashTableRemove(Hashtable hashtable, System.Object key)
+        {
+            System.Object objRetObject = hashtable[key];
+            hashtable.Remove(key);
+            return objRetObject;
+        }
+
+        /// <summary>
+        /// プロパティ名からプロパティの値を返します。
+        /// </summary>
+        /// <param name="propName">プロパティ名</param>
+        /// <returns>プロパティの値</returns>
+        public static System.Object GetPropertyValue(string propName)
+        {
+            return g_objProperties[propName];
+        }
+
+        /// <summary>
+        /// エントリの保存
+        /// </summary>
+        /// <param name="objEntries">保存対象のデータ</param>
+        protected static void SaveEntry(IEnumerator objEntries)
+        {
+            int iCount = 0;
+
+            NVImageParser objParser = new NVImageParser();
+            objParser.CreateEmptyDocument(4);
+            objParser.CreateElement(1, "NVImage");
+
+            while (objEntries.MoveNext())
+            {
+                // マスター情報の場合
+                if (objEntries.Current is Hashtable)
+                {
+                    // Reading the master record sets g_lUpdateTime to the value just written, so
+                    // the update time round-trips through the save.
+                    if (((string)((Hashtable)objEntries.Current)[NVImageConst.NV_KEY_DEVICE_NAME]).Equals(NVImageConst.NV_MASTAR_NAME))
+                    {
+                        g_lUpdateTime = long.Parse((string)((Hashtable)objEntries.Current)[NVImageConst.NV_UPDATE_TIME]);
+                    }
+                }
+                else
+                {
+                    // NVイメージ情報取得
+                    NVImageStruct[] objNVImageStructs = (NVImageStruct[])g_vStructs[iCount];
+
+                    if (objNVImageStructs != null)
+                    {
+                        // ロジカルネーム
+                        objParser.CreateElement(2, "LogicalName");
+                        objParser.SetAttribute(2, "Name", g_astrLogicalName[iCount]);
+
+                        for (int i = 0; i < objNVImageStructs.Length; i++)
+                        {
+                            if (objNVImageStructs[i] != null)
+                            {
+                                // 登録情報
+                                objParser.CreateElement(3, "Item");
+                                objParser.SetAttribute(3, "Name", "RegisteredNumber" + Convert.ToString(i));
+
+                                // ファイル名
+                                objParser.CreateElement(4, "Data");
+                                objParser.SetAttribute(4, "Name", "FileName");
+                                objParser.SetAttribute(4, "Value", objNVImageStructs[i].GetFileName());
+                                objParser.AppendNode(4);
+
+                                // ファイルサイズ
+                                objParser.CreateElement(4, "Data");
+                                objParser.SetAttribute(4, "Name", "FileSize");
+                                objParser.SetAttribute(4, "Value", Convert.ToString(objNVImageStructs[i].GetFileSize()));
+                                objParser.AppendNode(4);
+
+                                // タイムスタンプ
+                                objParser.CreateElement(4, "Data");
+                                objParser.SetAttribute(4, "Name", "TimeStamp");
+                                objParser.SetAttribute(4, "Value", Convert.ToString(objNVImageStructs[i].GetTimeStamp()));
+                                objParser.AppendNode(4);
+
+                                // イメージ横サイズ
+                                objParser.CreateElement(4, "Data");
+                                objParser.SetAttribute(4, "Name", "ImageWidth");
+                                objParser.SetAttribute(4, "Value", Convert.ToString(objNVImageStructs[i].GetImageWidth()));
+                                objParser.AppendNode(4);
+
+                                // イメージ縦サイズ
+                                objParser.CreateElement(4, "Data");
+                                objParser.SetAttribute(4, "Name", "ImageHeight");
+                                objParser.SetAttribute(4, "Value", Convert.ToString(objNVImageStructs[i].GetImageHeight()));
+                                objParser.AppendNode(4);
+
+                                // プリント解像度
+                                objParser.CreateElement(4, "Data");
+                                objParser.SetAttribute(4, "Name", "PrintingDPI");
+                                objParser.SetAttribute(4, "Value", Convert.ToString(objNVImageStructs[i].GetPrintingDPI()));
+                                objParser.AppendNode(4);
+
+                                // 使用色
+                                objParser.CreateElement(4, "Data");
+                                objParser.SetAttribute(4, "Name", "UsedColor");
+                                objParser.SetAttribute(4, "Value", Convert.ToString(objNVImageStructs[i].GetUsedColor()));
+                                objParser.AppendNode(4);
+
+                                // 減色方法
+                                objParser.CreateElement(4, "Data");
+                                objParser.SetAttribute(4, "Name", "ReducingColorType");
+                                objParser.SetAttribute(4, "Value", Convert.ToString(objNVImageStructs[i].GetReducingColorType()));
+                                objParser.AppendNode(4);
+
+                                // アライメント
+                                objParser.CreateElement(4, "Data");
+                                objParser.SetAttribute(4, "Name", "Alignment");
+                                objParser.SetAttribute(4, "Value", Convert.ToString(objNVImageStructs[i].GetAlignment()));
+                                objParser.AppendNode(4);
+
+                                // チェックサム
+                                objParser.CreateElement(4, "Data");
+                                objParser.SetAttribute(4, "Name", "CheckSum");
+                                objParser.SetAttribute(4, "Value", Convert.ToString(objNVImageStructs[i].GetCheckSum()));
+                                objParser.AppendNode(4);
+
+                                // キーコード
+                                objParser.CreateElement(4, "Data");
+                                objParser.SetAttribute(4, "Name", "KeyCode");
+                                objParser.SetAttribute(4, "Value", Convert.ToString(objNVImageStructs[i].GetKeyCode()));
+                                objParser.AppendNode(4);
+
+                                // 登録情報を追加
+                                objParser.AppendNode(3);
+                            }
+                        }
+
+                        // ロジカルネームを追加
+                        objParser.AppendNode(2);
+                    }
+                    // The index advances even when the struct array is null, so it keeps pace with
+                    // g_astrLogicalName.
+                    iCount++;
+                }
+            }
+
+            // ルートエレメントを追加
+            objParser.AppendNode(1);
+
+            // ファイル名をくっつける
+            StringBuilder sbt = new StringBuilder();
+            sbt.Append(g_strSaveDirectory);
+            sbt.Append(g_strFileName);
+
+            // シリアライズ
+            objParser.Serialize(sbt.ToString());
+
+            objParser = null;
+        }
+
+        /// <summary>
+        /// エントリーのロード
+        /// </summary>
+        protected static void LoadEntry()
+        {
+            g_vStructs.Clear();
+            g_objProperties.Clear();
+
+            int iLogicalNameCount = 0;
+
+            NVImageParser objParser = new NVImageParser();
+
+            StringBuilder sbt = new StringBuilder();
+            sbt.Append(g_strSaveDirectory);
+            sbt.Append(g_strFileName);
+
+            // A missing or unreadable file throws from here. In the static constructor that skips
+            // the date check and the save.
+            objParser.ParseFile(sbt.ToString());
+
+            // リードルートノード
+            objParser.ReadRootNode("NVImage");
+
+            // ロジカルネームの格納個数分ループ
+            string[] astrLogicalName = new string[objParser.GetNodesCount()];
+            int j = 0;
+            while (objParser.HasMoreNodes())
+            {
+                // The order of names here fixes the indices in g_vStructs, which must keep
+                // matching g_astrLogicalName.
+                astrLogicalName[j] = objParser.GetCurrentAttributeValue("Name");
+                j++;
+            }
+
+            // クローン保存
+            g_astrLogicalName = (string[])(astrLogicalName.Clone());
+
+            // ロジカルネームで保管してあるデバイスの数をループ
+            string strName = "";
+            string strValue = "";
+            for (j = 0; j < astrLogicalName.Length; j++)
+            {
+                // 該当するロジカルネームデータに移動
+                objParser.MoveChildNode(astrLogicalName[j]);
+
+                //
+                // NVイメージ登録情報のロード
+                //
+                iLogicalNameCount = 0;
+                while (objParser.HasMoreNodes())
+                {
+                    sbt = null;
+
+                    // プロパティ取得
+                    while (objParser.HasMoreNodeElements())
+                    {
+                        if (sbt == null)
+                        {
+                            sbt = new StringBuilder();
+                        }
+
+                        // 属性値を連結しプロパティセットを作成
+                        strName = objParser.GetCurrentAttributeValue("Name");
+                        strValue = objParser.GetCurrentAttributeValue("Value");
+                        sbt.Append(strName);
+                        sbt.Append("=");
+                        sbt.Append(strValue);
+
+                        if (!strName.Equals(NVImageConst.NV_KEY_KEYCODE))
+                        {
+                            sbt.Append(",");
+                        }
+                    }
+
+                    // プロパティに保存
+                    if (sbt != null)
+                    {
+                        // Items are numbered File1, File2 and so on in document order, ignoring
+                        // the RegisteredNumber attribute. Only contiguous items survive
+                        // ConvertEntryToStructs.
+                        AddProperty("File" + Convert.ToString(iLogicalNameCount + 1), sbt.ToString());
+                    }
+                    iLogicalNameCount++;
+                }
+
+                //
+                // エントリに登録
+                //
+                g_vStructs.Add(ConvertEntryToStructs());
+                // Properties are cleared for each device so that one device's FileN entries do not
+                // carry over to the next.
+                g_objProperties.Clear();
+
+                // 親ノードへ
+                objParser.BackParentNode();
+            }
+
+            objParser = null;
+        }
+
+        /// <summary>
+        /// NVイメージ保存用ディレクトリ設定
+        /// </summary>
+        /// <param name="strDirectory">保存用ディレクトリ</param> 
+        /// <returns></returns>
+        public static void SetNVImageDirectory(string strDirectory)
+        {
+            // This only takes effect before the first use of NVImage, since the static constructor
+            // reads the directory once.
+            g_strSaveDirectory = strDirectory;
+        }
+    }
 }

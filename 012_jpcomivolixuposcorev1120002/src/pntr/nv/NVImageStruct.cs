@@ -1,236 +1,223 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/nv/NVImageStruct.cs).
-using System;
-
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/nv/NVImageStruct.cs).
+using System.Security.Cryptography;
+using Microsoft.Win32;
+using jp.co.mivolix.upos;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
-namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.nv
-{
-	/// <summary>
-	/// Stores image information stored in NV memory. 
-	/// </summary>
-	public class NVImageStruct : CommonStruct
-	{
-		private string m_strFileName = "";
-		private int m_iFileSize;
-		private long m_lTimeStamp;
-		private int m_iImageWidth;
-		private int m_iImageHeight;
-		private int m_iPrintingDPI;
-        /// <summary>
-        /// Defaults to 1; every other numeric field defaults to 0.
-        /// </summary>
+namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.nv {
+    /// <summary>
+    /// One registered logo image: its source file attributes, print settings, CRC32 and the
+    /// assigned printer key code.
+    /// </summary>
+    public class NVImageStruct : CommonStruct	{
+        //---メンバ経歴。
+        private string m_strFileName = "";
+        //---ライトウェイト検知用kb。
+        private int m_iFileSize = 0;
+        //---ノーマル時間記録方式チェック。
+        private long m_lTimeStamp = 0;
+        //---横幅mm単位。
+        private int m_iImageWidth = 0;
+        //---縦幅mm単位。
+        private int m_iImageHeight = 0;
+        //---印刷サイズdpi単位。
+        private int m_iPrintingDPI = 0;
+        //---イメージ追加ペイント。
         private int m_iUsedColor = 1;
-		private int m_iReducingColorType;
-		private int m_iAlignment;
-		private int m_iCheckSum;
-		private int m_iKeyCode;
-		/// <summary>
-		/// Constructor of this class. 
-		/// </summary>
-		public NVImageStruct()
-		{		
-		}
-		/// <summary>
-		/// Retrieve FileName. 
-		/// </summary>
-		/// <returns>File name string</returns>
-		public virtual string GetFileName()
-		{
-			return m_strFileName;
-		}
-		/// <summary>
-		/// Set FileName. 
-		/// </summary>
-		/// <param name="strFileName">File name string</param>
-		public virtual void  SetFileName(string strFileName)
-		{
-			m_strFileName = strFileName;
-		}
-		/// <summary>
-		/// Retrieve FileSize. 
-		/// </summary>
-		/// <returns>File size</returns>
-		public virtual int GetFileSize()
-		{
-			return m_iFileSize;
-		}
-		/// <summary>
-		/// Set FileSize. 
-		/// </summary>
-		/// <param name="iFileSize">File size</param>
-		public virtual void  SetFileSize(int iFileSize)
-		{
-			m_iFileSize = iFileSize;
-		}
-		/// <summary>
-		/// Retrieve the date and time of creation of the file (UTC). 
-		/// </summary>
-		/// <returns>Date and time of creation (UTC)</returns>
-		public virtual long GetTimeStamp()
-		{
-			return m_lTimeStamp;
-		}
-		/// <summary>
-		/// Set the date and time of creation of the file (UTC). 
-		/// </summary>
-		/// <param name="lTimeStamp">Date and time of creation (UTC)</param>
-		public virtual void  SetTimeStamp(long lTimeStamp)
-		{
-			m_lTimeStamp = lTimeStamp;
-		}
-		/// <summary>
-		/// Retrieve image width. 
-		/// </summary>
-		/// <returns>Image width</returns>
-		public virtual int GetImageWidth()
-		{
-			return m_iImageWidth;
-		}
-		/// <summary>
-		/// Set image width. 
-		/// </summary>
-		/// <param name="iImageWidth">Image width</param>
-		public virtual void  SetImageWidth(int iImageWidth)
-		{
-			m_iImageWidth = iImageWidth;
-		}
-		/// <summary>
-		/// Retrieve image height. 
-		/// </summary>
-		/// <returns>Image height</returns>
-		public virtual int GetImageHeight()
-		{
-			return m_iImageHeight;
-		}
-		/// <summary>
-		/// Set image height. 
-		/// </summary>
-		/// <param name="iImageHeight">Image height</param>
-		public virtual void  SetImageHeight(int iImageHeight)
-		{
-			m_iImageHeight = iImageHeight;
-		}
-		/// <summary>
-		/// Retrieves the processing mode (DPI) used for printing. 
-		/// </summary>
-		/// <returns>printing processing mode (DPI)</returns>
-		public virtual int GetPrintingDPI()
-		{
-			return m_iPrintingDPI;
-		}
-		/// <summary>
-		/// Set the processing mode (DPI) used for printing. 
-		/// </summary>
-		/// <param name="iPrintingDPI">printing processing mode (DPI)</param>
-		public virtual void  SetPrintingDPI(int iPrintingDPI)
-		{
-			m_iPrintingDPI = iPrintingDPI;
-		}
-		/// <summary>
-		/// Retrieve colior to use
-		/// </summary>
-		/// <returns>Used color</returns>
-		public virtual int GetUsedColor()
-		{
-			return m_iUsedColor;
-		}
-		/// <summary>
-		/// Set color to use 
-		/// </summary>
-		/// <param name="iUsedColor">Used color</param>
-		public virtual void  SetUsedColor(int iUsedColor)
-		{
-			m_iUsedColor = iUsedColor;
-		}
-		/// <summary>
-		/// Retrives activated reduced color setting.
-		/// </summary>
-		/// <returns>Reduction color type</returns>
-		public virtual int GetReducingColorType()
-		{
-			return m_iReducingColorType;
-		}
-		/// <summary>
-		/// Set activated reduced color setting. 
-		/// </summary>
-		/// <param name="iReducingColorType">Reduction color type</param>
-		public virtual void  SetReducingColorType(int iReducingColorType)
-		{
-			m_iReducingColorType = iReducingColorType;
-		}
-		/// <summary>
-		/// Retrives alignment for printing. 
-		/// </summary>
-		/// <returns>Alignment</returns>
-		public virtual int GetAlignment()
-		{
-			return m_iAlignment;
-		}
-		/// <summary>
-		/// Set alignment for printing. 
-		/// </summary>
-		/// <param name="iAlignment">Alignment</param>
-		public virtual void  SetAlignment(int iAlignment)
-		{
-			m_iAlignment = iAlignment;
-		}
-		/// <summary>
-		/// Retrieve file checksum (Serial number) (Currently ignored)
-		/// </summary>
-		/// <returns>Checksum (Serial number)</returns>
-		public virtual int GetCheckSum()
-		{
-			return m_iCheckSum;
-		}
-		/// <summary>
-		/// Set file checksum (Serial number) (Currently ignored)
-		/// </summary>
-		/// <param name="iCheckSum">Checksum (Serial number)</param>
-		public virtual void  SetCheckSum(int iCheckSum)
-		{
-			m_iCheckSum = iCheckSum;
-		}
-		/// <summary>
-		/// Retrieve Key code (Currently ignored)
-		/// </summary><returns>Key code</returns>
-		public virtual int GetKeyCode()
-		{
-			return m_iKeyCode;
-		}
-		/// <summary>
-		/// Set Key code (Currently ignored)
-		/// </summary>
-		/// <param name="iKeyCode">Key code</param>
-		public virtual void  SetKeyCode(int iKeyCode)
-		{
-			m_iKeyCode = iKeyCode;
-		}
-		/// <summary>
-		/// Compare their own instance and specifyed instances by the argument. 
-		/// </summary>
-		/// <param name="objTarget">Instances of comparison</param>
-		/// <param name="iLevel">Comparison level</param>
-		/// <returns>Comparison results</returns>
-		public virtual bool Equals(object objTarget, int iLevel)
-		{
-			string[] strIgnorePropNames = null;
-			switch(iLevel)
-			{
-				case 1: 
-					strIgnorePropNames = new string[]{"KeyCode", "FileSize", "TimeStamp"};
-					break;					
-				case 2: 
-					strIgnorePropNames = new string[]{"KeyCode", "TimeStamp"};
-					break;					
-				case 3: 
-					strIgnorePropNames = new string[]{"KeyCode"};
-					break;					
-				default:
-					return false;
-			}
-			// The ignore list uses the property names without the Get/Set prefix, such as
-			// "KeyCode". Renaming an accessor can silently change which properties are compared.
-			return Equals(objTarget, strIgnorePropNames);
-		}
-	}
+        //---減色タイプ構造体ごとに保存（ .netで1bpp定義が無いため）
+        private int m_iReducingColorType = 0;
+    
+        //---画像ロゴ縦方向アライメント位置。
+        private int m_iAlignment = 0;
+    
+        //---エントリ情報。
+        private int m_iCheckSum = 0;
+        /// <summary>
+        /// Zero means no code is assigned; valid codes are 1..9025.
+        /// </summary>
+        private int m_iKeyCode = 0;
+
+        /// <summary>
+        /// 構造体の初期化を行います。
+        /// </summary>
+        public NVImageStruct() {
+        }
+
+        /// <summary>
+        /// ファイル名を取得します。
+        /// </summary>
+        public virtual string GetFileName() {
+            return m_strFileName;
+        }
+
+        /// <summary>
+        /// ファイル名を設定します。
+        /// </summary>
+        public virtual void SetFileName(string strFileName) {
+            m_strFileName = strFileName;
+        }
+
+        /// <summary>
+        /// ファイルサイズを取得します。
+        /// </summary>
+        public virtual int GetFileSize() {
+            return m_iFileSize;
+        }
+
+        /// <summary>
+        /// ファイルサイズを設定します。
+        /// </summary>
+        public virtual void SetFileSize(int iFileSize) {
+            m_iFileSize = iFileSize;
+        }
+
+        /// <summary>
+        /// ファイルの更新日時を取得します。
+        /// </summary>
+        public virtual long GetTimeStamp() {
+            return m_lTimeStamp;
+        }
+
+        /// <summary>
+        /// ファイルの更新日時を設定します。
+        /// </summary>
+        public virtual void SetTimeStamp(long lTimeStamp) {
+            m_lTimeStamp = lTimeStamp;
+        }
+
+        /// <summary>
+        /// 画像ロゴ横方向サイズを取得します。
+        /// </summary>
+        public virtual int GetImageWidth() {
+            return m_iImageWidth;
+        }
+
+        /// <summary>
+        /// 画像ロゴ横方向サイズを設定します。
+        /// </summary>
+        public virtual void SetImageWidth(int iImageWidth) {
+            m_iImageWidth = iImageWidth;
+        }
+
+        /// <summary>
+        /// 画像ロゴ縦方向サイズを取得します。
+        /// </summary>
+        public virtual int GetImageHeight() {
+            return m_iImageHeight;
+        }
+
+        /// <summary>
+        /// 画像ロゴ縦方向サイズを設定します。
+        /// </summary>
+        public virtual void SetImageHeight(int iImageHeight) {
+            m_iImageHeight = iImageHeight;
+        }
+
+        /// <summary>
+        /// 印刷解像度を取得します。
+        /// </summary>
+        public virtual int GetPrintingDPI() {
+            return m_iPrintingDPI;
+        }
+
+        /// <summary>
+        /// 印刷解像度を設定します。
+        /// </summary>
+        public virtual void SetPrintingDPI(int iPrintingDPI) {
+            m_iPrintingDPI = iPrintingDPI;
+        }
+
+        /// <summary>
+        /// 画像ロゴの使用色を取得します。
+        /// </summary>
+        public virtual int GetUsedColor() {
+            return m_iUsedColor;
+        }
+
+        /// <summary>
+        /// 画像ロゴの使用色を設定します。
+        /// </summary>
+        public virtual void SetUsedColor(int iUsedColor) {
+            m_iUsedColor = iUsedColor;
+        }
+
+        /// <summary>
+        /// 画像データの減色方式を取得します。
+        /// </summary>
+        public virtual int GetReducingColorType() {
+            return m_iReducingColorType;
+        }
+
+        /// <summary>
+        /// 画像データの減色方式を設定します。
+        /// </summary>
+        public virtual void SetReducingColorType(int iReducingColorType ) {
+            m_iReducingColorType = iReducingColorType;
+        }
+
+        /// <summary>
+        /// 印刷時に印刷エリア幅に対する縦列位置アライメントを取得します。
+        /// </summary>
+        public virtual int GetAlignment() {
+              return m_iAlignment;
+        }
+
+        /// <summary>
+        /// 印刷時に印刷エリア幅に対する縦列位置アライメントを設定します。
+        /// </summary>
+        public virtual void SetAlignment(int iAlignment) {
+            m_iAlignment = iAlignment;
+        }
+
+        /// <summary>
+        /// 画像ロゴデータのCRC32の値を取得します。
+        /// </summary>
+        public virtual int GetCheckSum() {
+            return m_iCheckSum;
+        }
+
+        /// <summary>
+        /// 画像ロゴデータのCRC32の値を設定します。
+        /// </summary>
+        public virtual void SetCheckSum(int iCheckSum) {
+            m_iCheckSum = iCheckSum;
+        }
+        
+        /// <summary>
+        /// 画像ロゴのキーコード情報を取得します。
+        /// </summary>
+        public virtual int GetKeyCode() {
+            return m_iKeyCode;
+        }
+
+        /// <summary>
+        /// 画像ロゴのキーコード情報を設定します。
+        /// </summary>
+        public virtual void SetKeyCode(int iKeyCode) {
+            m_iKeyCode = iKeyCode;
+        }
+        
+        /// <summary>
+        /// NVを比較して同一かを返します。
+        /// </summary>
+        public virtual bool Equals(object objTarget, int iLevel) {
+            string [] strTargetArray = null;
+            // Lower levels pass more names to the base comparison, so level 1 passes the most
+            // names and level 3 the fewest; any level outside 1..3 never matches.
+            switch (iLevel) {
+                case 1:
+                    strTargetArray = new string[]{"KeyCode", "FileSize", "TimeStamp"};
+                    break;
+                case 2:
+                    strTargetArray = new string[]{"KeyCode", "TimeStamp"};
+                    break;
+                case 3:
+                    strTargetArray = new string[]{"KeyCode"};
+                    break;
+                default:
+                    return false;
+            }                
+	        return Equals(objTarget, strTargetArray);
+        }
+    }
 }

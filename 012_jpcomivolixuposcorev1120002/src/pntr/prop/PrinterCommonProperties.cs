@@ -1,4 +1,4 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/prop/PrinterCommonProperties.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/prop/PrinterCommonProperties.cs).
 using System;
 using System.Drawing;
 
@@ -1142,6 +1142,29 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.prop
         /// <summary>
         /// This property indicates whether Printer can print to this station.
         /// </summary>
+
+        /// <summary>
+        /// Ruled line capability (the LineDirection flags) of this station; 0 when the station
+        /// draws no ruled lines.
+        /// </summary>
+        public virtual void SetCapStnRuledLine(int iCapRuledLine, int iStationIndex)
+        {
+            if (iStationIndex >= 0 && iStationIndex < m_aiCapStnRuledLine.Length)
+            {
+                m_aiCapStnRuledLine[iStationIndex] = iCapRuledLine;
+            }
+        }
+
+        public virtual int GetCapStnRuledLine(int iStationIndex)
+        {
+            if (iStationIndex >= 0 && iStationIndex < m_aiCapStnRuledLine.Length)
+            {
+                return m_aiCapStnRuledLine[iStationIndex];
+            }
+            return 0;
+        }
+
+        private int[] m_aiCapStnRuledLine = new int[5];
 
         public virtual bool GetCapStnPresent(int iStationIndex)
         {

@@ -1,429 +1,435 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/prop/UnicodePrinterSetting.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/prop/UnicodePrinterSetting.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.prop
 {
     /// <summary>
-    /// ƒ†ƒjƒR[ƒh‚É‚ğŠÖ‚·‚éƒvƒƒpƒeƒB
+    /// Unicode用のプリンターの設定情報
     /// </summary>
     public class UnicodePrinterSetting : CommonPrinterSetting
     {
 
-        #region ------------------------------- UnicodeƒvƒƒpƒeƒB -------------------------------
+        // 文字セット
         /// <summary>
-        /// •¶š°ÌŞÙ
+        /// 文字セット
         /// </summary>
-        protected int m_iCharacterTable = 65535;
-        /// <summary>
-        /// “Á’è•ÛŒìƒR[ƒh
-        /// </summary>
-        protected int m_iInternationalChar = 65535;
-        /// <summary>
-        /// ‚©‚ÈƒRƒ“ƒo[ƒ[ƒVƒ‡ƒ“Ú°ÄŞ
-        /// </summary>
-        protected int m_iKanjiMode = -1;
-        #endregion ---------------------------- UnicodeƒvƒƒpƒeƒB ----------------------------
+        protected int m_iCharacterTable = 0xFFFF;					// 文字セット
 
-        #region ¡ UnicodePrinterSetting Ú½ÄŞ×¸À
-
+        // 国際文字
         /// <summary>
-        /// UnicodePrinterSetting Ú½ÄŞ×¸À ¡
+        /// 国際文字
         /// </summary>
-        /// <param name="enableStation">‘Î‰‚·‚éÕÛ°¼®İ</param>
+        protected int m_iInternationalChar = 0xFFFF;				// 国際文字
+
+        // 漢字モード
+        /// <summary>
+        /// 漢字モード
+        /// </summary>
+        protected int m_iKanjiMode = -1;							// 漢字モード
+        //コンストラクタ
         public UnicodePrinterSetting(int enableStation)
             : base(enableStation)
         {
         }
-
-        #endregion ---------------------------- UnicodePrinterSetting Ú½ÄŞ×¸À ----------------------------
-
-        #region ¡ ‰½ºİÃŞŞÜ°¼Ş®İİ’è ¡
-
         /// <summary>
-        /// ¡ Unicode•¶šØ°ÌŞÙİ’è ¡
+        /// 文字セットを設定します。
         /// </summary>
-        /// <param name="iCharacterTable">•¶šØ°ÌŞÙ</param>
+        /// <param name="iCharacterTable">文字セット</param>
         public override void SetCharacterTableForUnicode(int iCharacterTable)
         {
+            // No range check is done here. 0xFFFF is the system-default value restored by the
+            // reset paths, so callers must not treat it as a real table number.
             m_iCharacterTable = iCharacterTable;
         }
 
         /// <summary>
-        /// ¡ Unicode•¶šØ°ÌŞÙæ“¾ ¡
+        /// 文字セットを取得します。
         /// </summary>
-        /// <returns>iCharacterTable</returns>
+        /// <returns></returns>
         public override int GetCharacterTableForUnicode()
         {
             return m_iCharacterTable;
         }
 
         /// <summary>
-        /// ¡ Unicode“Á’è•ÛŒìƒR[ƒhİ’è ¡
+        /// 国際文字を設定します
         /// </summary>
-        /// <param name="iInternationalChar">“Á’è•ÛŒìƒR[ƒh</param>
+        /// <param name="iInternationalChar">国際文字</param>
         public override void SetInternationalCharForUnicode(int iInternationalChar)
         {
             m_iInternationalChar = iInternationalChar;
         }
 
         /// <summary>
-        /// ¡ Unicode“Á’è•ÛŒìƒR[ƒhæ“¾ ¡
+        /// 国際文字を取得します。
         /// </summary>
-        /// <returns>m_iInternationalChar</returns>
+        /// <returns></returns>
         public override int GetInternationalCharForUnicode()
         {
             return m_iInternationalChar;
         }
 
         /// <summary>
-        /// ¡ Unicode‚©‚ÈƒRƒ“ƒo[ƒ[ƒVƒ‡ƒ“Ú°ÄŞİ’è ¡
+        /// 漢字モードを設定します。
         /// </summary>
-        /// <param name="iKanjiMode">‚©‚ÈƒRƒ“ƒo[ƒ[ƒVƒ‡ƒ“Ú°ÄŞ</param>
+        /// <param name="iKanjiMode">漢字モード</param>
         public override void SetKanjiModeForUnicode(int iKanjiMode)
         {
             m_iKanjiMode = iKanjiMode;
         }
 
         /// <summary>
-        /// ¡ Unicode‚©‚ÈƒRƒ“ƒo[ƒ[ƒVƒ‡ƒ“Ú°ÄŞæ“¾ ¡
+        /// 漢字モードを取得します。
         /// </summary>
-        /// <returns>iKanjiMode</returns>
+        /// <returns></returns>
         public override int GetKanjiModeForUnicode()
         {
             return m_iKanjiMode;
         }
 
-        #endregion ---------------------------- ‰½ºİÃŞŞÜ°¼Ş®İİ’è ----------------------------
-
-        #region ¡ tú®ÒèÖ°ÄŞÙİ’è ¡
-
         /// <summary>
-        /// ¡ tú®ÒèÖ°ÄŞÙİ’è ¡
+        /// 設定情報のクローンを作成します。
         /// </summary>
-        /// <returns></returns>
-        public override object Clone()
+        /// <returns> 設定情報のクローン </returns>
+        public override System.Object Clone()
         {
+            // The clone's constructor decides which station objects exist, so the mask has to be
+            // rebuilt from the non-null stations before UpdateProperties can copy their contents.
             int iEnableStation = 0;
             if (m_objJournalProperty != null)
             {
-                iEnableStation = iEnableStation | 1;
+                iEnableStation |= PrinterPropertyConst.PTR_PROP_ENABLE_STATION_JOURNAL;
             }
             if (m_objReceiptProperty != null)
             {
-                iEnableStation = iEnableStation | 2;
+                iEnableStation |= PrinterPropertyConst.PTR_PROP_ENABLE_STATION_RECEIPT;
             }
             if (m_objSlipProperty != null)
             {
-                iEnableStation = iEnableStation | 4;
+                iEnableStation |= PrinterPropertyConst.PTR_PROP_ENABLE_STATION_SLIP;
             }
             if (m_objSlipReverseProperty != null)
             {
-                iEnableStation = iEnableStation | 16;
+                iEnableStation |= PrinterPropertyConst.PTR_PROP_ENABLE_STATION_SLIP_REVERSE;
             }
             if (m_objValidationProperty != null)
             {
-                iEnableStation = iEnableStation | 8;
+                iEnableStation |= PrinterPropertyConst.PTR_PROP_ENABLE_STATION_VALIDATION;
             }
 
-            // The bitmask rebuilt above gives the new object the same station slots as this one:
-            // journal 1, receipt 2, slip 4, validation 8, slip reverse 16. For example, journal
-            // plus receipt gives 3.
-            BasePrinterSetting objTemp = new UnicodePrinterSetting(iEnableStation);
-            // The base properties are copied first. UpdateProperties also writes the Unicode
-            // fields, so the three explicit sets below then restate the same values.
-            objTemp.UpdateProperties(this);
-            objTemp.SetStation(GetStation());
-            objTemp.SetCharacterTableForUnicode(GetCharacterTableForUnicode());
-            objTemp.SetInternationalCharForUnicode(GetInternationalCharForUnicode());
-            objTemp.SetKanjiModeForUnicode(GetKanjiModeForUnicode());
+            // クローン作成オブジェクトの取得
+            UnicodePrinterSetting obj = new UnicodePrinterSetting(iEnableStation);
+            // UpdateProperties copies the Unicode fields and then the base properties. The
+            // explicit setters below copy the station and the Unicode values again, so the clone
+            // matches even where the base update does not cover them.
+            obj.UpdateProperties(this);
 
-            return objTemp;
+            obj.SetStation(this.GetStation());						// ステーション
+            obj.SetCharacterTableForUnicode(this.GetCharacterTableForUnicode());
+            obj.SetInternationalCharForUnicode(this.GetInternationalCharForUnicode());
+            obj.SetKanjiModeForUnicode(this.GetKanjiModeForUnicode());
+            return obj;												// クローンを返します。
         }
 
-        #endregion ---------------------------- tú®ÒèÖ°ÄŞÙİ’è ¦ ----------------------------
-
-        #region ¡ ‚·‚×‚Ä‚ÌÌß×³İÀ²Ù‚ğ”äŠr ¡
-
         /// <summary>
-        /// ¡ ‚·‚×‚Ä‚ÌÌß×³İÀ²Ù‚ğ”äŠr ¡
+        /// 設定情報の差数情報を取得します。<br />
+        /// 本オブジェクトと、指定の印字設定情報を比較し、<br />
+        /// 差のある設定ごとに用意されたフラグを<br />
+        /// OR演算することで、差数情報を取得します。<br />
+        ///  <br />
+        /// 差数情報 = ESCシーケンスプロパティ・・・2048 <br />
+        /// ステーション指定・・・1<br />
+        /// 文字セット・・・・・2<br />
+        /// 国際文字・・・・・・4<br />
+        /// フォント名指定・・・8<br />
+        /// 回転モード指定・・・16<br />
+        /// フォントインデックス指定・・・32<br />
+        /// ラインモード指定・・・64<br />
+        /// プリント品質・・・128<br />
+        /// ラインスペーシング・・・256<br />
+        /// アライメント・・・512<br />
+        /// 左マージン・・・1024<br />
+        /// 漢字モード指定・・・4096<br />
+        /// すべてが異なる場合には「-1」を返します。-1は各ステーションの設定の<br />
+        /// 差数情報です。-1の場合には、<br />
+        /// ステーション指定・<br />
+        /// 回転モード指定・<br />
+        /// フォントインデックス指定・<br />
+        /// ラインモード指定・<br />
+        /// プリント品質・<br />
+        /// ラインスペーシング・<br />
+        /// アライメント・<br />
+        /// 左マージンの<br />
+        /// 値に関しては比較しません。
         /// </summary>
-        /// <param name="objProperties">”äŠr‘ÎÛŠëÀİÌßÓ¼Ş¯Ä</param>
-        /// <returns>ˆÙ‚È‚é‚µÌß×³İÀ²Ù</returns>
-        /// <include file="JavaAPIcomment.xml" path="root/method[@name='compareProperties']/*" />
+        /// <param name="objProperties">比較対象のプロパティ</param>
+        /// <returns>差数情報（上記を参照）</returns>
         public override long CompareProperties(BasePrinterSetting objProperties)
         {
-            bool blIsSame = true;
-
-            // Anything that is not a UnicodePrinterSetting falls back to the base comparison. A
-            // null argument also fails the "is" test, so the null check below is never reached
-            // with null.
+            // A non-Unicode argument is handed to the base comparison. Because `is` is false for
+            // null, a null argument also goes to the base and never reaches the -1 return just
+            // below.
             if (!(objProperties is UnicodePrinterSetting))
             {
                 return base.CompareProperties(objProperties);
             }
-
             if (objProperties == null)
             {
-                return -1L;
+                return -1;
             }
 
-            // ŒüÀİŒİŽèÒ°‚ÌŠÔ‚ÅÌß×³İÀ²Ù‚ª·ˆÙ‚·‚éê‡
+            // An unknown current station (-1) reports every property as changed, with no
+            // field-by-field comparison.
             if (GetStation() == -1)
             {
-                return -1L;
+                return -1;
             }
 
-            long iRet = 0;
+            long lDistinction = 0;
+            // bCompare stays true only if every check below differs. Any single equal value clears
+            // it, and the result is then the plain OR of the differing flags rather than -1.
+            bool bCompare = true;
 
-            // Õÿ°¼®İ
+            //
+            // Unicode用のプロパティ値のチェック
+            //
+
+            //ステーション
             if (m_iStationIndex != objProperties.GetStation())
             {
-                iRet = iRet | 1L;
+                lDistinction |= PrinterPropertyConst.PTR_PROP_STATION;
             }
             else
             {
-                blIsSame = false;
+                bCompare = false;
             }
-
-            // •¶šØ°ÌŞÙ
+            //文字セット
             if (m_iCharacterTable != objProperties.GetCharacterTableForUnicode())
             {
-                iRet = iRet | 2L;
+                lDistinction |= PrinterPropertyConst.PTR_PROP_CHARACTER_SET;
             }
             else
             {
-                blIsSame = false;
+                bCompare = false;
             }
-
-            // “Á’è•ÛŒìƒR[ƒh“Á’è•ÛŒì°ÌŞÙ
+            //国際文字
             if (m_iInternationalChar != objProperties.GetInternationalCharForUnicode())
             {
-                iRet = iRet | 4L;
+                lDistinction |= PrinterPropertyConst.PTR_PROP_INTERNATIONAL_CHAR;
             }
             else
             {
-                blIsSame = false;
+                bCompare = false;
             }
-
-            // ‚©‚ÈŒ¾Œêƒ‚[ƒhİ’è
-            if (m_iKanjiMode != objProperties.GetKanjiModeForUnicode())
+            //漢字モード
+            if (this.m_iKanjiMode != objProperties.GetKanjiModeForUnicode())
             {
-                iRet = iRet | 4096L;
+                lDistinction |= PrinterPropertyConst.PTR_PROP_KANJISELECT;
             }
             else
             {
-                blIsSame = false;
+                bCompare = false;
             }
 
-            // ƒGƒXƒP[ƒvƒV[ƒPƒ“ƒX‘—ÛOİ’è
-            if (m_iIncludeEscSequence == -1)
+            // ESCシーケンスをみて実行役決定フラグを決める
+            if (m_iIncludeEscSequence == PrinterPropertyConst.PTR_PROP_UNKNOWN)
             {
-                iRet = iRet | 2048L;
+                // Unlike the other checks, this one ignores the argument's value. It sets the flag
+                // whenever this object's own ESC setting is unknown.
+                lDistinction |= PrinterPropertyConst.PTR_PROP_ESC_SEQUENCE;
             }
             else
             {
-                blIsSame = false;
+                bCompare = false;
             }
 
-            // Ì«Ù¦²¸Ì§²Û°Ù‚ª¬—½
+            // フォント名
             if (m_iFontTypeface != objProperties.GetFontTypeface())
             {
-                iRet = iRet | 8L;
+                lDistinction |= PrinterPropertyConst.PTR_PROP_FONT_TYPE_FACE;
             }
             else
             {
-                blIsSame = false;
+                bCompare = false;
             }
 
-            // Õÿ°İ’è
-            BaseStationSetting station = new CommonStationSetting();
-            station.SetRotationMode(objProperties.GetRotationMode());
-            station.SetFontIndex(objProperties.GetFontIndex());
-            station.SetLineHeight(objProperties.GetLineHeight());
-            station.SetLetterQuality(objProperties.GetLetterQuality());
-            station.SetLineSpacing(objProperties.GetLineSpacing());
-            station.SetAlignment(objProperties.GetAlignment());
-            station.SetLeftMargin(objProperties.GetLeftMargin());
-            long iRet2 = 0;
-            long iRetCheck = 2032L;
-            // Stations are matched by index: 2 journal, 0 receipt, 1 the slip currently selected.
-            // Any other index leaves iRet2 at 0.
+            //
+            //ステーションのプロパティ値のチェック
+            //
+            BaseStationSetting objCheck = new CommonStationSetting();
+
+            // The argument's per-station values are copied into a plain station object, so the
+            // station's own CompareProperties can compare like with like.
+            objCheck.SetRotationMode(objProperties.GetRotationMode());
+            objCheck.SetFontIndex(objProperties.GetFontIndex());
+            objCheck.SetLineHeight(objProperties.GetLineHeight());
+            objCheck.SetLetterQuality(objProperties.GetLetterQuality());
+            objCheck.SetLineSpacing(objProperties.GetLineSpacing());
+            objCheck.SetAlignment(objProperties.GetAlignment());
+            objCheck.SetLeftMargin(objProperties.GetLeftMargin());
+
+            long lStationDistinction = 0;
+            // This is the OR of the seven station flags: 16+32+64+128+256+512+1024 = 2032.
+            long lAllDistinction = PrinterPropertyConst.PTR_PROP_ROTATION_MODE |
+                            PrinterPropertyConst.PTR_PROP_FONT_INDEX |
+                            PrinterPropertyConst.PTR_PROP_LINE_HEIGHT |
+                            PrinterPropertyConst.PTR_PROP_LETTER_QUALITY |
+                            PrinterPropertyConst.PTR_PROP_LINE_SPACING |
+                            PrinterPropertyConst.PTR_PROP_ALIGNMENT |
+                            PrinterPropertyConst.PTR_PROP_LEFT_MARGIN;
+            // Station numbers used here are 0 for receipt, 1 for slip and 2 for journal. For the
+            // slip, the currently selected slip object is compared. Any other number, or a missing
+            // station object, leaves the station difference at 0.
             switch (objProperties.GetStation())
             {
-            case 2:
-                if (m_objJournalProperty != null)
-                {
-                    iRet2 = m_objJournalProperty.CompareProperties(station);
-                }
-                break;
-
-            case 0:
-                if (m_objReceiptProperty != null)
-                {
-                    iRet2 = m_objReceiptProperty.CompareProperties(station);
-                }
-                break;
-
-            case 1:
-                if (m_objCurrentSlipProperty != null)
-                {
-                    iRet2 = m_objCurrentSlipProperty.CompareProperties(station);
-                }
-                break;
-
-            default:
-                break;
+                case 2:				// ジャーナル
+                    if (m_objJournalProperty != null)
+                    {
+                        lStationDistinction = m_objJournalProperty.CompareProperties(objCheck);
+                    }
+                    break;
+                case 0:				// レシート
+                    if (m_objReceiptProperty != null)
+                    {
+                        lStationDistinction = m_objReceiptProperty.CompareProperties(objCheck);
+                    }
+                    break;
+                case 1:					// 伝票
+                    if (m_objCurrentSlipProperty != null)
+                    {
+                        lStationDistinction = m_objCurrentSlipProperty.CompareProperties(objCheck);
+                    }
+                    break;
             }
 
-            // An escape-sequence setting of -1 overrides the station comparison: iRet2 is forced
-            // to 2032 (bits 16 through 1024).
-            if (m_iIncludeEscSequence == -1)
-            {   // ESC(-1)Žw’è‚ªD—Dˆµ‚¢
-                iRet2 = iRetCheck;
+            // ESCシーケンスがONの場合は内容をみてのぞく
+            if (m_iIncludeEscSequence == PrinterPropertyConst.PTR_PROP_UNKNOWN)
+            {
+                // With the ESC setting unknown, all seven station flags are forced on whatever the
+                // stations held.
+                lStationDistinction = lAllDistinction;
             }
             else
             {
-                // Otherwise bits 512 and 1024 are masked out of the station result before it is
-                // merged.
-                iRet2 = iRet2 & (~512L) & (~1024L);
+                // Once the ESC setting is known, alignment and left margin are dropped from the
+                // difference. The result then can never equal lAllDistinction, so bCompare is
+                // cleared.
+                lStationDistinction &= ~(PrinterPropertyConst.PTR_PROP_ALIGNMENT);
+                lStationDistinction &= ~(PrinterPropertyConst.PTR_PROP_LEFT_MARGIN);
             }
-
-            // blIsSame is cleared whenever the station result is not exactly 2032.
-            if (iRet2 != iRetCheck)
+            if (lStationDistinction != lAllDistinction)
             {
-                blIsSame = false;
+                bCompare = false;
             }
-            iRet = iRet | iRet2;
+            lDistinction |= lStationDistinction;
 
-            // ‘S‚Ä“¯‚¶
-            if (blIsSame)
+            if (bCompare == true)
             {
-                // A result of -1 takes the place of any bits collected above. Callers must test
-                // for -1 before reading the value as a bitmask.
-                iRet = -1L;
+                // PTR_PROP_ALL is -1, so every bit is set, and it also stands for "all differ" to
+                // callers.
+                lDistinction = PrinterPropertyConst.PTR_PROP_ALL;
             }
-
-            return iRet;
+            return lDistinction;
         }
 
-        #endregion ---------------------------- ‚·‚×‚Ä‚ÌÌß×³İÀ²Ù‚ğ”äŠr ----------------------------
-
-        #region ¡ -CCO p- ‰½ºİÃŞŞÜ°¼Ş®İæ“¾ ¡
         /// <summary>
-        /// ¡ [CCO P]‰½ºİÃŞŞÜ°¼Ş®İæ“¾ ¡ 
+        /// 各ステーション設定情報を基に印字設定情報を生成します。
         /// </summary>
-        /// <param name="iStationIndex">Õÿ°¼®İæ“¾</param>
-        /// <returns>ĞstationÌßÓ¼Ş¯Ä</returns>
-        ///<include file="JavaAPIcomment.xml" path="root/method[@name='getStationSetting']/*" />
+        /// <param name="iStationIndex">ステーション</param>
+        /// <returns>生成した印字設定</returns>
+        /// <exception cref="OPOSException"></exception>
         public override BasePrinterSetting GetPrinterSetting(int iStationIndex)
         {
-            // For slip requests this index is swapped for the slip sub-selection (4 reverse, 3
-            // validation), so the new object stores the station in the right slot. Slip selection
-            // 1 keeps the index as 1.
-            int iSlipTempSelection = iStationIndex;
-            BasePrinterSetting objTemp;
-            BaseStationSetting objStationValue = null;
+            // For the slip, the returned setting is stored under the sub-station actually chosen
+            // (1 slip, 4 reverse, 3 validation), while SetStation below still records the index
+            // that was asked for.
+            int iCheckSlipShift = iStationIndex;
+            BaseStationSetting objMemberStationProperty = null;
             switch (iStationIndex)
             {
-            case 2:
-                if (m_objJournalProperty != null)
-                {
-                    // Each station setting is cloned, so the returned object does not share
-                    // station state with this one.
-                    objStationValue = (BaseStationSetting)m_objJournalProperty.Clone();
-                }
-                break;
-
-            case 0:
-                if (m_objReceiptProperty != null)
-                {
-                    objStationValue = (BaseStationSetting)m_objReceiptProperty.Clone();
-                }
-                break;
-
-            case 1:
-            {   // ¥¯İ’èî•ñæ“¾
-                switch (m_iSlipSelection)
-                {
-                case 1:
-                    if (m_objSlipProperty != null)
+                case 2:				// ジャーナル
+                    if (m_objJournalProperty != null)
                     {
-                        objStationValue = (BaseStationSetting)m_objSlipProperty.Clone();
+                        objMemberStationProperty = (BaseStationSetting)m_objJournalProperty.Clone();
                     }
                     break;
-
-                case 4:
-                    if (m_objSlipReverseProperty != null)
+                case 0:				// レシート
+                    if (m_objReceiptProperty != null)
                     {
-                        objStationValue = (BaseStationSetting)m_objSlipReverseProperty.Clone();
-                        iSlipTempSelection = 4;
+                        objMemberStationProperty = (BaseStationSetting)m_objReceiptProperty.Clone();
                     }
                     break;
-
-                case 3:
-                    if (m_objValidationProperty != null)
+                case 1:					// 伝票
+                    switch (m_iSlipSelection)
                     {
-                        objStationValue = (BaseStationSetting)m_objValidationProperty.Clone();
-                        iSlipTempSelection = 3;
+                        case 1:					// 伝票
+                            if (m_objSlipProperty != null)
+                            {
+                                objMemberStationProperty = (BaseStationSetting)m_objSlipProperty.Clone();
+                            }
+                            break;
+                        case 4:			// 伝票リバース
+                            if (m_objSlipReverseProperty != null)
+                            {
+                                objMemberStationProperty = (BaseStationSetting)m_objSlipReverseProperty.Clone();
+                                iCheckSlipShift = 4;
+                            }
+                            break;
+                        case 3:		// 検印
+                            if (m_objValidationProperty != null)
+                            {
+                                objMemberStationProperty = (BaseStationSetting)m_objValidationProperty.Clone();
+                                iCheckSlipShift = 3;
+                            }
+                            break;
                     }
                     break;
-
-                default:
-                    break;
-                }
-
-                break;
             }
 
-            default:
-                break;
-            }
-
-            // ÌßÀ²½Ú°¼®İæ“¾Ì×¢
-            if (objStationValue == null)
+            // Null comes back when the requested station or slip variant has no settings object,
+            // or when the index is not 0, 1 or 2.
+            if (objMemberStationProperty == null)
             {
-                // null is returned when the requested station, or the selected slip variant, is
-                // not configured.
                 return null;
             }
 
-            // CCOÕÿ°İ’è
-            objTemp = new UnicodePrinterSetting(0);
-            objTemp.SetStationSettingObject(iSlipTempSelection, objStationValue);
+            // Passing 0 creates the new setting with no stations enabled. Only the one cloned
+            // station is then attached.
+            BasePrinterSetting objUnicodePrinterSetting = new UnicodePrinterSetting(0);
+            objUnicodePrinterSetting.SetStationSettingObject(iCheckSlipShift, objMemberStationProperty);
+
             if (iStationIndex == 1)
             {
-                // Slip selection is copied only for the slip station, where it picks which slip
-                // variant the setting stands for.
-                objTemp.SetSlipSelection(iSlipTempSelection);
+                objUnicodePrinterSetting.SetSlipSelection(iCheckSlipShift);
             }
 
-            // Õÿ°¼®İÒèÖ°ÄŞÙİ’è
-            objTemp.SetStation(iStationIndex);
-            objTemp.SetBuffer(GetBuffer());
-            objTemp.SetBecomeWaitRemoval(GetBecomeWaitRemoval());
-            objTemp.SetFontTypeface(GetFontTypeface());
-            objTemp.SetFontTypefaceName(GetFontTypefaceName());
-            objTemp.SetIncludeEscSequence(GetIncludeEscSequence());
-            objTemp.SetCharacterSet(GetCharacterSet());
-            objTemp.SetInternationalCharacter(GetInternationalCharacter());
-            objTemp.SetCharacterTableForUnicode(GetCharacterTableForUnicode());
-            objTemp.SetInternationalCharForUnicode(GetInternationalCharForUnicode());
-            objTemp.SetKanjiModeForUnicode(GetKanjiModeForUnicode());
-
-            return objTemp;
+            objUnicodePrinterSetting.SetStation(iStationIndex);
+            objUnicodePrinterSetting.SetBuffer(this.GetBuffer());
+            objUnicodePrinterSetting.SetBecomeWaitRemoval(this.GetBecomeWaitRemoval());
+            objUnicodePrinterSetting.SetFontTypeface(this.GetFontTypeface());
+            objUnicodePrinterSetting.SetFontTypefaceName(this.GetFontTypefaceName());
+            objUnicodePrinterSetting.SetIncludeEscSequence(this.GetIncludeEscSequence());
+            objUnicodePrinterSetting.SetCharacterSet(this.GetCharacterSet());
+            objUnicodePrinterSetting.SetInternationalCharacter(this.GetInternationalCharacter());
+            objUnicodePrinterSetting.SetCharacterTableForUnicode(this.GetCharacterTableForUnicode());
+            objUnicodePrinterSetting.SetInternationalCharForUnicode(this.GetInternationalCharForUnicode());
+            objUnicodePrinterSetting.SetKanjiModeForUnicode(this.GetKanjiModeForUnicode());
+            return objUnicodePrinterSetting;
         }
-        #endregion ---------------------------- [CCO P]‰½ºİÃŞŞÜ°¼Ş®İæ“¾ ¦ ----------------------------
 
-        #region ¡ ‰½ºİÃŞŞÜ°¼Ş®İXV ¡
-
+        /// <summary>
+        /// 印字設定を更新します
+        /// </summary>
+        /// <param name="objProperties">プロパティ</param>
+        /// <param name="iStationIndex"> ステーション</param>
         public override void UpdateStationProperty(BasePrinterSetting objProperties, int iStationIndex)
         {
-            // The base update runs first, then the Unicode fields are replaced. With null input
-            // they go back to their defaults (65535, 65535, -1).
+            // The base update runs first, and the Unicode fields are then overwritten from the
+            // argument. A null argument resets them to the system defaults.
             base.UpdateStationProperty(objProperties, iStationIndex);
-
             if (objProperties == null)
             {
-                m_iCharacterTable = 65535;
-                m_iInternationalChar = 65535;
+                // システムデフォルト
+                m_iCharacterTable = (int)0xFFFF;
+                m_iInternationalChar = (int)0xFFFF;
                 m_iKanjiMode = -1;
                 return;
             }
@@ -432,45 +438,50 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.prop
             m_iInternationalChar = objProperties.GetInternationalCharForUnicode();
             m_iKanjiMode = objProperties.GetKanjiModeForUnicode();
         }
-        #endregion ---------------------------- ‰½ºİÃŞŞÜ°¼Ş®İXV ¦ ----------------------------
-
-        #region ¡ ‰½ºİÃŞŞÜ°¼Ş®İXV ¡
 
         /// <summary>
-        /// ¡ ‰½ºİÃŞŞÜ°¼Ş®İXV ¡
+        /// オーバーライドメソッドです
         /// </summary>
-        /// <param name="objProperties"></param>
+        /// <param name="objProperties">プロパティ</param>
         public override void UpdateProperties(BasePrinterSetting objProperties)
         {
-            // Here the Unicode fields are set before the base update, the reverse of
-            // UpdateStationProperty. The null defaults are the same in both.
+            // プロパティの更新
             if (objProperties == null)
             {
-                m_iCharacterTable = 65535;
-                m_iInternationalChar = 65535;
+                // システムデフォルト
+                m_iCharacterTable = (int)0xFFFF;
+                m_iInternationalChar = (int)0xFFFF;
                 m_iKanjiMode = -1;
             }
             else
             {
+                //
+                // Unicode（Printer)用
+                //
+
+                // 文字セット
                 m_iCharacterTable = objProperties.GetCharacterTableForUnicode();
+                // 国際文字
                 m_iInternationalChar = objProperties.GetInternationalCharForUnicode();
+                //漢字モード
                 m_iKanjiMode = objProperties.GetKanjiModeForUnicode();
             }
+
+            // Here the order is the reverse of UpdateStationProperty: the Unicode fields are set
+            // before the base properties are updated.
             base.UpdateProperties(objProperties);
         }
-        #endregion ---------------------------- ‰½ºİÃŞŞÜ°¼Ş®İXV ¦ ----------------------------
-
-        #region ¡ •¶šŠÖ˜A‚ÌİÀ²Ù‚ğ­ŠúˆÊ’u‚Éİ’è ¡
         /// <summary>
-        /// Restores the same defaults as the field initialisers: table 65535, international char
-        /// 65535, kana mode -1.
+        /// Unicode用の印字設定を初期化するメソッドです。
         /// </summary>
         public override void ResetCharacterSettingForUnicode()
         {
-            m_iCharacterTable = 65535;
-            m_iInternationalChar = 65535;
-            m_iKanjiMode = -1;
+            // These are the same defaults the field initialisers use: 0xFFFF for the table and
+            // international character, -1 for kanji mode.
+            m_iCharacterTable = (int)0xFFFF;							// 文字セット
+            m_iInternationalChar = (int)0xFFFF;							// 国際文字
+            m_iKanjiMode = -1;											// 漢字モード
         }
-        #endregion ------------------------- •¶šŠÖ˜A‚ÌİÀ²Ù‚ğ­ŠúˆÊ’u‚Éİ’è ¦ -------------------------
+
     }
 }

@@ -1,32 +1,31 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/state/BaseRollState.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/state/PrinterStateTypes.cs).
+
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 {
-	/// <summary>
-	/// Roll paper state contract. It is also the base of the slip state, so members added here
-	/// reach slip implementations too.
-	/// </summary>
 	public interface BaseRollState
 	{
-	    //------------------------------------------------------
-	    // public method
-	    //------------------------------------------------------
-	    void SetPrinterCapStruct(PrinterStateCapStruct objCapStruct);
-
-	    //.NET移行
-	    int GetPaperState();
-	    
-	    //.NET移行
-	    int GetPaperJamState();
-	    
-	    void ConfirmCondition();
-	    void AddStateCallback(StateCallback objCallback);
-	    void RemoveStateCallback(StateCallback objCallback);
-	    void AnalyzeASB(int iASB);
-	    void AnalyzeExtASB(int iExtASB);
-	    /// <summary>
-	    /// Takes raw bytes, and the interface states no length rule for the array.
-	    /// </summary>
-	    void Analyze37Header(byte[] abyData);
-	    void CheckDetailsOfASB(int iASB);
+		/// <summary>
+		/// Gives the roll paper state the capability structure it uses when it queries
+		/// PrinterState.
+		/// </summary>
+		void SetPrinterCapStruct(PrinterStateCapStruct objCapStruct);
+		int GetPaperState();
+		int GetPaperJamState();
+		void ConfirmCondition();
+		void AddStateCallback(StateCallback objCallback);
+		void RemoveStateCallback(StateCallback objCallback);
+		/// <summary>
+		/// The ASB value is handed over as an int; the extended ASB and the 37 header bytes come
+		/// through separate calls.
+		/// </summary>
+		void AnalyzeASB(int iASB);
+		void AnalyzeExtASB(int iExtASB);
+		void Analyze37Header(byte[] abyData);
+		void CheckDetailsOfASB(int iASB);
+		bool GetStnOffline();
+		/// <summary>
+		/// Returns the paper taken sensor status as an int code.
+		/// </summary>
+		int GetPaperTakenSensorStatus();
 	}
 }

@@ -1,14 +1,15 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/state/BaseState_USBSerialCompatible.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/state/PrinterStateTypes.cs).
+
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 {
-	/// <summary>
-	/// The flag set here selects code paths meant for USB-serial conversion.
-	/// </summary>
 	public interface BaseState_USBSerialCompatible
 	{
-	    /// <summary>
-	    /// USBシリアル変換に対応したコードで呼ぶためのフラグを設定します。
-	    /// </summary>
-	    void SetUsbSerialMode(bool bSet);
+		/// <summary>
+		/// USBSerialCompatileモードの影響を受ける処理については、こちらのフラグをチェックするのがよい
+		/// プリンターステータスのokey()での有効化、 ステートオブジェクトの状態更新など
+		/// Windowsの動作を再現するのが目的で、本当の意味でのUSBAdapterのエミュレーションではありません
+		/// なので、本来動作すべきではない所（たとえばOfflineプロパティ）での偽装は行いません
+		/// </summary>
+		void SetUsbSerialMode(bool bSet);
 	}
 }

@@ -1,14 +1,21 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/state/CommonSlipState.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/pntr/state/CommonSlipState.cs).
 using System;
-using jp.co.mivolix.upos.core.v1_12_0002;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr;
 using jp.co.mivolix.uposcommon;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 {
-    public class CommonSlipState: BaseSlipState, BaseRollState
-    {
-		// Definition of sensor bit of printer status request. 
+	public class CommonSlipState:BaseSlipState, BaseRollState
+	{
+		/// <summary>
+		/// Paper taken sensor status, which this version's BaseRollState asks for: the slip station has no such
+		/// sensor, so -1 (NotSupport).
+		/// </summary>
+		public virtual int GetPaperTakenSensorStatus()
+		{
+			return -1;
+		}
+
+		//ASB Value
 		protected int m_iASB_TOF_Bit;
 		protected int m_iASB_BOF_Bit;
 		protected int m_iASB_SelectSlip_Bit;
@@ -22,8 +29,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 		protected int m_iASB_Card_Bit;
 		protected int m_iASB_PaperWidth_Bit;
 		protected int m_iASB_SlipNearEnd;
-
-		// Sensor values of printer status request.
+		
+		//Sensor states
 		protected bool m_bTOFSensor;
 		protected bool m_bBOFSensor;
 		protected bool m_bSelectSlip;
@@ -36,1667 +43,1872 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 		protected bool m_bWaitRemoval;
 		protected bool m_bCardSensor;
 		protected bool m_bPaperWidthSensor;
-
-		//Sensor bits flag  
 		protected int m_iUsingASBBits;
-
-		//ASB buffer
-		protected int m_iCurrentASB = -1;
-		protected int m_iNewASB = -1;
-
-		// Definition of sensor bit of Extended printer status request.
-		protected int m_iExtASB_SelectMICR_Bit = 0x01000000;
-		protected int m_iExtASB_SelectCard_Bit = 0x02000000;
-		protected int m_iExtASB_SelectReverse_Bit = 0x20000000;
-
-		// Sensor values of Extended printer status request.
+		
+		//Extended ASB states
 		protected bool m_bSelectMICR;
 		protected bool m_bSelectCard;
 		protected bool m_bSelectReverse;
-
-		//Sensor bits flag  
+		protected bool m_bSlpOffline;
 		protected int m_iUsingExtASBBits;
-
-
-		//Extended ASB buffer
-		protected int m_iCurrentExtASB = -1;
-		protected int m_iNewExtASB = -1;
-
-		// Callback interface.
+		
 		protected StateCallback m_objStateCallBack;
-
-		// Slip status flags.
-		// Slip current operation mode.
-		protected volatile int m_iCurrentSlipMode = -1;
-
-
-		protected int m_iSlipPrintSide = -1;
-		protected int m_iLastSlipPrintSide = -1;
-		protected int m_iSlipPaperState = EnumeratedTypePntr.PTR_PS_PAPER_EMPTY;
-		protected int m_iLastSlipPaperState = EnumeratedTypePntr.PTR_PS_PAPER_EMPTY;
 		protected bool m_bRemovalMode;
-
 		protected bool m_bPreScanFlag;
-
-		protected int m_iCheckScannerMode = -1;
-
-		// Status numbers.
-		protected int[] m_aiStateBase = { 
-			29, 
-			28,
-			27
-		};
-
-		// Member variable of SetFormControlMode method 
-		protected int m_iFormControl = -1;
-
-		/**
-		 * <p>Constructor</p>
-		 */
-		public CommonSlipState(): base()
+		protected bool m_bOfflineCommandExecuteFunction;
+		
+		protected int m_iCurrentASB = - 1;
+		protected int m_iNewASB = - 1;
+		
+		//Extended ASB Value
+		protected int m_iExtASB_SelectMICR_Bit = 16777216;
+		protected int m_iExtASB_SelectCard_Bit = 33554432;
+		protected int m_iExtASB_SelectReverse_Bit = 536870912;
+		protected int m_iExtASB_SlpOffline_Bit = 134217728;
+		protected int m_iCurrentExtASB = - 1;
+		protected int m_iNewExtASB = - 1;
+		
+		/// <summary>
+		/// Read without the lock by GetSelect and the condition checks, and written under the lock.
+		/// </summary>
+		protected volatile int m_iCurrentSlipMode = - 1;
+		protected int m_iSlipPrintSide = - 1;
+		protected int m_iLastSlipPrintSide = - 1;
+		protected int m_iSlipPaperState = 2;
+		protected int m_iLastSlipPaperState = 2;
+		protected int m_iCheckScannerMode = - 1;
+		/// <summary>
+		/// Indexed by the paper state 0, 1 or 2 to give the state code sent in the paper event.
+		/// </summary>
+		protected int[] m_aiStateBase = new int[]{29, 28, 27};
+		protected int m_iFormControl = - 1;
+		
+		virtual public void  SetLastInstance(System.Object objTarget)
 		{
+			return ;
 		}
-
-		/** 
-		 * <p>Method of setting controlled object.
-
-		 * @target Printer Controlled object
-		 */
-		public virtual void SetLastInstance(Object objTarget)
+		
+		//******************************************************************
+		//  Initialized method per setting information 
+		//******************************************************************
+		virtual public void  SetPrinterCapStruct(PrinterStateCapStruct objCapStruct)
 		{
-		}
-
-		/** 
-		 * <p>Method of setting printer capabilities.</p>
-		 *
-		 * @param objCapStruct	Printer capability
-		 */
-		public virtual void SetPrinterCapStruct(PrinterStateCapStruct objCapStruct)
-		{
-			lock (this) {
-				if (objCapStruct == null) {
-					throw new IllegalParameterException(1004,
-						"objCapStruct");
-				}
-
-				// Sets status request bit.
-				m_iASB_TOF_Bit = objCapStruct.GetASB_TOF();
-				m_iASB_BOF_Bit = objCapStruct.GetASB_BOF();
-				m_iASB_SelectSlip_Bit = objCapStruct.GetASB_SelectSlip();
-				m_iASB_PrintableSlip_Bit = objCapStruct.GetASB_PrintableSlip();
-				m_iASB_Vali_Bit = objCapStruct.GetASB_Vali();
-				m_iASB_Ejection_Bit = objCapStruct.GetASB_Ejection();
-				m_iASB_SelectVali_Bit = objCapStruct.GetASB_SelectVali();
-				m_iASB_PrintableVali_Bit = objCapStruct.GetASB_PrintableVali();
-				m_iASB_WaitInsertion_Bit = objCapStruct.GetASB_WaitInsertion();
-				m_iASB_WaitRemoval_Bit = objCapStruct.GetASB_WaitRemoval();
-				m_iASB_Card_Bit = objCapStruct.GetASB_Card();
-				m_iASB_PaperWidth_Bit = objCapStruct.GetASB_PaperWidth();
-				m_iASB_SlipNearEnd = objCapStruct.GetASB_SlipNearEnd();
-
-				m_iExtASB_SelectMICR_Bit = objCapStruct.GetExtASB_SelectMICR();
-				m_iExtASB_SelectCard_Bit = objCapStruct.GetExtASB_SelectCard();
-				m_iExtASB_SelectReverse_Bit = objCapStruct.GetExtASB_SelectReverse();
-
-				// Bitwise-OR of status request bits used. 
-				m_iUsingASBBits = m_iASB_TOF_Bit;
-				m_iUsingASBBits |= m_iASB_BOF_Bit;
-				m_iUsingASBBits |= m_iASB_SelectSlip_Bit;
-				m_iUsingASBBits |= m_iASB_PrintableSlip_Bit;
-				m_iUsingASBBits |= m_iASB_Vali_Bit;
-				m_iUsingASBBits |= m_iASB_Ejection_Bit;
-				m_iUsingASBBits |= m_iASB_SelectVali_Bit;
-				m_iUsingASBBits |= m_iASB_PrintableVali_Bit;
-				m_iUsingASBBits |= m_iASB_WaitInsertion_Bit;
-				m_iUsingASBBits |= m_iASB_WaitRemoval_Bit;
-				m_iUsingASBBits |= m_iASB_Card_Bit;
-				m_iUsingASBBits |= m_iASB_PaperWidth_Bit;
-
-				// Bitwise-OR of extended status request bits used. 
-				m_iUsingExtASBBits = m_iExtASB_SelectMICR_Bit;
-				m_iUsingExtASBBits |= m_iExtASB_SelectCard_Bit;
-				m_iUsingExtASBBits |= m_iExtASB_SelectReverse_Bit;
-
-				// When there is data of ASB, change status according to the data. 
-				if(m_iNewASB != -1){
-					ParseASB(true);
+			lock (this)
+			{
+				{
+					if (objCapStruct == null)
+					{
+						throw new IllegalParameterException(1004, "objCapStruct");
+					}
+					
+					//ASB Value
+					m_iASB_TOF_Bit = objCapStruct.GetASB_TOF();
+					m_iASB_BOF_Bit = objCapStruct.GetASB_BOF();
+					m_iASB_SelectSlip_Bit = objCapStruct.GetASB_SelectSlip();
+					m_iASB_PrintableSlip_Bit = objCapStruct.GetASB_PrintableSlip();
+					m_iASB_Vali_Bit = objCapStruct.GetASB_Vali();
+					m_iASB_Ejection_Bit = objCapStruct.GetASB_Ejection();
+					m_iASB_SelectVali_Bit = objCapStruct.GetASB_SelectVali();
+					m_iASB_PrintableVali_Bit = objCapStruct.GetASB_PrintableVali();
+					m_iASB_WaitInsertion_Bit = objCapStruct.GetASB_WaitInsertion();
+					m_iASB_WaitRemoval_Bit = objCapStruct.GetASB_WaitRemoval();
+					m_iASB_Card_Bit = objCapStruct.GetASB_Card();
+					m_iASB_PaperWidth_Bit = objCapStruct.GetASB_PaperWidth();
+					m_iASB_SlipNearEnd = objCapStruct.GetASB_SlipNearEnd();
+					
+					//Extended ASB Value
+					m_iExtASB_SelectMICR_Bit = objCapStruct.GetExtASB_SelectMICR();
+					m_iExtASB_SelectCard_Bit = objCapStruct.GetExtASB_SelectCard();
+					m_iExtASB_SelectReverse_Bit = objCapStruct.GetExtASB_SelectReverse();
+					
+					//Used ASB calculation
+					m_iUsingASBBits = m_iASB_TOF_Bit;
+					m_iUsingASBBits |= m_iASB_BOF_Bit;
+					m_iUsingASBBits |= m_iASB_SelectSlip_Bit;
+					m_iUsingASBBits |= m_iASB_PrintableSlip_Bit;
+					m_iUsingASBBits |= m_iASB_Vali_Bit;
+					m_iUsingASBBits |= m_iASB_Ejection_Bit;
+					m_iUsingASBBits |= m_iASB_SelectVali_Bit;
+					m_iUsingASBBits |= m_iASB_PrintableVali_Bit;
+					m_iUsingASBBits |= m_iASB_WaitInsertion_Bit;
+					m_iUsingASBBits |= m_iASB_WaitRemoval_Bit;
+					m_iUsingASBBits |= m_iASB_Card_Bit;
+					m_iUsingASBBits |= m_iASB_PaperWidth_Bit;
+					
+					//Used ExtASB calculation
+					m_iUsingExtASBBits = m_iExtASB_SelectMICR_Bit;
+					m_iUsingExtASBBits |= m_iExtASB_SelectCard_Bit;
+					m_iUsingExtASBBits |= m_iExtASB_SelectReverse_Bit;
+					// The offline bit is read only here and joined to the mask after the other
+					// extended bits. Until this runs, it keeps its field initialiser value but is
+					// outside m_iUsingExtASBBits.
+					m_iExtASB_SlpOffline_Bit = objCapStruct.GetExtASB_SlpOffline();
+					m_iUsingExtASBBits |= m_iExtASB_SlpOffline_Bit;
+					
+					m_bOfflineCommandExecuteFunction = objCapStruct.GetOfflineCommandExecuteFunction();
+					
+					// If a status word was already received, it is parsed again with the new
+					// layout, so the sensor flags match it at once.
+					if (m_iNewASB != - 1)
+					{
+						ParseASB(true);
+					}
 				}
 			}
 		}
-
-		/**
-		 * <p>Method of getting slip paper state for PrinterStatusCode of BaseControl.
-		 *
-		 * @return Return slip paper condition. <BR>
-		 *         Return the value specified by PrinterStatusCode defined in BaseControl.
-		 */
-		public virtual int GetPaperState()
+		
+		virtual public int GetPaperState()
 		{
-			return m_iSlipPaperState;
+			return (m_iSlipPaperState);
 		}
 
-		/**
-		 * <p>Method of getting Paper Jam state.
-		 *
-		 * <BR>It returns 0(fixed).
-		 *
-		 * @return 0:(fixed)
-		 */
-		public virtual int GetPaperJamState()
+        virtual public int GetPaperJamState()
+        {
+            return 0;
+        }
+		
+		virtual public bool GetStnOffline()
 		{
-			return 0;
+			return (m_bSlpOffline);
 		}
-
-		/**
-		 * <p>Method of getting which side of printing a slip paper is set to.
-		 * 
-		 * @return Printing side
-		 */
+		
 		public int GetPrintSide()
 		{
-			return m_iSlipPrintSide;
+			return (m_iSlipPrintSide);
 		}
-
-		/**
-		 * <p>Sets the side to print.</p>
-		 * 
-		 * @param iPrintSide	The side to print. <BR>
-		 *                      PTR_TP_FRONT; <BR>
-		 *                      PTR_TP_BACK; <BR>
-		 */
-		public void SetPrintSide(int iPrintSide)
+		
+		/// <summary>
+		/// Accepts only 1 or 2. Side 2 is allowed only while a slip is selected (1113 or 1124).
+		/// </summary>
+		public void  SetPrintSide(int iPrintSide)
 		{
-			lock (this) {
-				if ((iPrintSide != EnumeratedTypePntr.PTR_TP_FRONT) &&
-					(iPrintSide != EnumeratedTypePntr.PTR_TP_BACK)) {
-					throw new IllegalParameterException(1004,
-						"iPrintSide(" + iPrintSide + ")");
+			lock (this)
+			{
+				if (iPrintSide != 1 && iPrintSide != 2)
+				{
+					throw new IllegalParameterException(1004, "iPrintSide(" + iPrintSide.ToString() + ")");
 				}
-
-				// Cannot change the printing side for face only slip device. 
-				if ((iPrintSide == EnumeratedTypePntr.PTR_TP_BACK) &&
-					(m_iCurrentSlipMode != ConstPntr.PNTR_SS_SLIP_SELECTED) &&
-					(m_iCurrentSlipMode != 1124)) {
-					throw new PrinterStateException(1,
-						"Slip mode is not selected.");
+				
+				if (iPrintSide == 2 && m_iCurrentSlipMode != 1113 && m_iCurrentSlipMode != 1124)
+				{
+					throw new PrinterStateException(1, "Slip mode is not selected.");
 				}
-
 				m_iSlipPrintSide = iPrintSide;
 			}
 		}
-
-		/**
-		 * <p>Method of getting the check scanner state</p>
-		 * @return Check scanner state
-		 */
+		
 		public int GetCheckMode()
 		{
-			return m_iCheckScannerMode;
+			return (m_iCheckScannerMode);
 		}
-
-		/**
-		 * <p>Method of setting the check scanner state</p>
-		 * @param iCheckMode Check scanner state
-		 */
-		public void SetCheckMode(int iCheckMode)
+		
+		/// <summary>
+		/// Accepts only 1 or 2, and not while a check-scanner operation (1132 or 1133) runs. Mode 2
+		/// is refused while a slip is selected.
+		/// </summary>
+		public void  SetCheckMode(int iCheckMode)
 		{
-			lock (this) {
-				if ((iCheckMode != 1) &&
-						(iCheckMode != 2)) 
+			lock (this)
+			{
+				if (iCheckMode != 1 && iCheckMode != 2)
 				{
-					throw new IllegalParameterException(1004,
-						"iCheckMode(" + iCheckMode + ")");
+					throw new IllegalParameterException(1004, "iCheckMode(" + iCheckMode.ToString() + ")");
 				}
-
-				// Cannot change the selection during the check scanner running.
-				if ((m_iCurrentSlipMode == ConstPntr.PNTR_CS_CHECK_SELECTED) || 
-					(m_iCurrentSlipMode == ConstPntr.PNTR_CS_CHECK_PRESCAN)) {
-					throw new PrinterStateException(1,
-						"Under CheckScanner mode operation.");
+				
+				if (m_iCurrentSlipMode == 1132 || m_iCurrentSlipMode == 1133)
+				{
+					throw new PrinterStateException(1, "Under CheckScanner mode operation.");
 				}
-
-				// Cannot change the selection for slip device.
-				if (iCheckMode == 2) {
-					if ((m_iCurrentSlipMode == ConstPntr.PNTR_SS_SLIP_SELECTED) ||
-						(m_iCurrentSlipMode == 1124)) {
-						throw new PrinterStateException(1,
-							"Slip mode is selected.");
+				
+				if (iCheckMode == 2)
+				{
+					if (m_iCurrentSlipMode == 1113 || m_iCurrentSlipMode == 1124)
+					{
+						throw new PrinterStateException(1, "Slip mode is selected.");
 					}
 				}
-
 				m_iCheckScannerMode = iCheckMode;
 			}
 		}
-
-		/**
-		 * <p>Method of getting the current slip mode.</p>
-		 * 
-		 * @return Current mode
-		 */
+		
+		/// <summary>
+		/// Maps the internal mode to the value reported for the slip station. 1135 is reported as
+		/// 1115, and any mode not listed is reported as 1101.
+		/// </summary>
 		protected virtual int GetSlipSelect()
 		{
-			int iSelectMode = 0;
-
-			switch (m_iCurrentSlipMode) {
-				case -1 :
-					iSelectMode = -1;
+			int iRet = - 1;
+			
+			switch (m_iCurrentSlipMode)
+			{
+				
+				case - 1: 
+					iRet = - 1;
 					break;
-				case ConstPntr.PNTR_SS_NOT_SELECTED :
-					iSelectMode = ConstPntr.PNTR_SS_NOT_SELECTED;
+				
+				case 1100: 
+					iRet = 1100;
 					break;
-				case 1110 :
-					iSelectMode = 1110;
+				
+				case 1110: 
+					iRet = 1110;
 					break;
-				case 1111 :
-					iSelectMode = 1111;
+				
+				case 1111: 
+					iRet = 1111;
 					break;
-				case 1112 :
-					iSelectMode = 1112;
+				
+				case 1112: 
+					iRet = 1112;
 					break;
-				case ConstPntr.PNTR_SS_SLIP_SELECTED :
-					iSelectMode = ConstPntr.PNTR_SS_SLIP_SELECTED;
+				
+				case 1113: 
+					iRet = 1113;
 					break;
-				case ConstPntr.PNTR_SS_SLIP_CHANGING :
-					iSelectMode = ConstPntr.PNTR_SS_SLIP_CHANGING;
+				
+				case 1116: 
+					iRet = 1116;
 					break;
-				case 1124 :
-					iSelectMode = 1124;
+				
+				case 1124: 
+					iRet = 1124;
 					break;
-				case ConstPntr.PNTR_SS_SLIP_EJECT :
-					iSelectMode = ConstPntr.PNTR_SS_SLIP_EJECT;
+				
+				case 1114: 
+					iRet = 1114;
 					break;
-				case ConstPntr.PNTR_SS_SLIP_REMOVAL :
-				// A check removal is reported to slip callers as a slip removal.
-				case ConstPntr.PNTR_CS_CHECK_REMOVAL :
-					iSelectMode = ConstPntr.PNTR_SS_SLIP_REMOVAL;
+				
+				case 1115: 
+				case 1135: 
+					iRet = 1115;
 					break;
-				default :
-					iSelectMode = 1101;
+				
+				default: 
+					iRet = 1101;
 					break;
+				
 			}
-
-			return iSelectMode;
+			return (iRet);
 		}
-
-		/**
-		 * <p>Method of getting the current MICR mode.</p>
-		 *
-		 * @return Current mode
-		 */
+		
+		/// <summary>
+		/// MICR view of the same mode. Slip modes are renamed to their MICR counterparts, for
+		/// example 1110 to 1120 and 1114 to 1125. 1113 and 1124 both report as 1124.
+		/// </summary>
 		protected virtual int GetMICRSelect()
 		{
-			int iSelectMode = 0;
-
-			switch (m_iCurrentSlipMode) {
-				case -1 :
-					iSelectMode = -1;
+			int iRet = - 1;
+			
+			switch (m_iCurrentSlipMode)
+			{
+				
+				case - 1: 
+					iRet = - 1;
 					break;
-				case ConstPntr.PNTR_SS_NOT_SELECTED :
-					iSelectMode = ConstPntr.PNTR_SS_NOT_SELECTED;
+				
+				case 1100: 
+					iRet = 1100;
 					break;
-				case 1110 :
-					iSelectMode = ConstPntr.PNTR_MS_WAIT_INSERTION;
+				
+				case 1110: 
+					iRet = 1120;
 					break;
-				case 1111 :
-					iSelectMode = 1121;
+				
+				case 1111: 
+					iRet = 1121;
 					break;
-				case 1122 :
-					iSelectMode = 1122;
+				
+				case 1122: 
+					iRet = 1122;
 					break;
-				case ConstPntr.PNTR_MS_SELECTED :
-					iSelectMode = ConstPntr.PNTR_MS_SELECTED;
+				
+				case 1123: 
+					iRet = 1123;
 					break;
-				// A selected slip reports as 1124 to MICR callers.
-				case ConstPntr.PNTR_SS_SLIP_SELECTED :
-				case 1124 :
-					iSelectMode = 1124;
+				
+				case 1113: 
+				case 1124: 
+					iRet = 1124;
 					break;
-				case ConstPntr.PNTR_SS_SLIP_EJECT :
-					iSelectMode = ConstPntr.PNTR_MS_MICR_EJECT;
+				
+				case 1114: 
+					iRet = 1125;
 					break;
-				case ConstPntr.PNTR_SS_SLIP_REMOVAL :
-				case ConstPntr.PNTR_CS_CHECK_REMOVAL :
-					iSelectMode = 1126;
+				
+				case 1115: 
+				case 1135: 
+					iRet = 1126;
 					break;
-				default :
-					iSelectMode = 1101;
+				
+				default: 
+					iRet = 1101;
 					break;
+				
 			}
-
-			return iSelectMode;
+			return (iRet);
 		}
-
-		/**
-		 * <p>Method of getting CheckScanner state </p>
-		 *
-		 * @return CheckScanner state
-		 */
+		
+		/// <summary>
+		/// Check-scanner view. The result for 1100, 1110 and 1111 also depends on the check mode
+		/// and on CheckCardWaitInsertionMode. In check mode 2, a card-insertion wait shows as 1131,
+		/// and losing it shows as 1100.
+		/// </summary>
 		protected virtual int GetCheckScannerSelect()
 		{
-			int iSelectMode = 0;
-
-			switch (m_iCurrentSlipMode) {
-				case -1 :
-					iSelectMode = -1;
+			int iRet = - 1;
+			
+			switch (m_iCurrentSlipMode)
+			{
+				
+				case - 1: 
+					iRet = - 1;
 					break;
-				case ConstPntr.PNTR_SS_NOT_SELECTED :
-					iSelectMode = ConstPntr.PNTR_SS_NOT_SELECTED;
-					// An idle state with only the card sensed reports as 1131 to check-scanner
-					// callers in mode 2.
-					if((m_iCheckScannerMode == 2) &&
-						(CheckCardWaitInsertionMode() == true)) {
-						iSelectMode = 1131;
+				
+				case 1100: 
+					iRet = 1100;
+					if ((this.m_iCheckScannerMode == 2) && (this.CheckCardWaitInsertionMode() == true))
+					{
+						iRet = 1131;
 					}
 					break;
-				case 1110 :
-					iSelectMode = ConstPntr.PNTR_CS_WAIT_INSERTION;
-					if((m_iCheckScannerMode == 2) &&
-						(CheckCardWaitInsertionMode() == false)) {
-						iSelectMode = ConstPntr.PNTR_SS_NOT_SELECTED;
+				
+				case 1110: 
+					iRet = 1130;
+					if ((this.m_iCheckScannerMode == 2) && (this.CheckCardWaitInsertionMode() == false))
+					{
+						iRet = 1100;
 					}
 					break;
-				case 1111 :
-					iSelectMode = 1131;
-					if((m_iCheckScannerMode == 2) &&
-						(CheckCardWaitInsertionMode() == false)) {
-						iSelectMode = ConstPntr.PNTR_SS_NOT_SELECTED;
+				
+				case 1111: 
+					iRet = 1131;
+					if ((this.m_iCheckScannerMode == 2) && (this.CheckCardWaitInsertionMode() == false))
+					{
+						iRet = 1100;
 					}
 					break;
-				// Whether a selected slip counts as 1131 or 1101 depends on the check-scanner
-				// mode.
-				case ConstPntr.PNTR_SS_SLIP_SELECTED:
-				case 1124:
-					if(m_iCheckScannerMode == 1){
-						iSelectMode = 1131;
-					} else {
-						iSelectMode = 1101;
-
+				
+				case 1113: 
+				case 1124: 
+					if (this.m_iCheckScannerMode == 1)
+					{
+						iRet = 1131;
+					}
+					else
+					{
+						iRet = 1101;
 					}
 					break;
-				case ConstPntr.PNTR_CS_CHECK_SELECTED :
-					iSelectMode = ConstPntr.PNTR_CS_CHECK_SELECTED;
+				
+				case 1132: 
+					iRet = 1132;
 					break;
-				case ConstPntr.PNTR_CS_CHECK_PRESCAN :
-					iSelectMode = ConstPntr.PNTR_CS_CHECK_PRESCAN;
+				
+				case 1133: 
+					iRet = 1133;
 					break;
-				case ConstPntr.PNTR_SS_SLIP_EJECT :
-				case ConstPntr.PNTR_SS_SLIP_REMOVAL :
-				case ConstPntr.PNTR_CS_CHECK_REMOVAL :
-					iSelectMode = ConstPntr.PNTR_CS_CHECK_REMOVAL;
+				
+				case 1135: 
+					iRet = 1135;
 					break;
-				default :
-					iSelectMode = 1101;
+				
+				case 1114: 
+					iRet = 1135;
 					break;
+				
+				case 1115: 
+					iRet = 1135;
+					break;
+				
+				default: 
+					iRet = 1101;
+					break;
+				
 			}
-
-			return iSelectMode;
+			return (iRet);
 		}
-
-		/**
-		 * <p>Method of getting state </p>
-		 *
-		 * @param iStation	Station
-		 * @param bCallService	Whether starting callService
-		 *
-		 * @return state
-		 */
+		
+		/// <summary>
+		/// Station 5 is the check scanner and 6 is MICR. Every other station value gets the slip
+		/// view. bCallService is not used.
+		/// </summary>
 		public virtual int GetSelect(int iStation, bool bCallService)
 		{
-			int iSelectMode = -1;
-
-			switch (iStation) {
-				case EnumeratedTypePntr.PTR_S_CHECK_SCANNER :
-					iSelectMode = GetCheckScannerSelect();
+			int iRet = - 1;
+			switch (iStation)
+			{
+				
+				case 5: 
+					iRet = GetCheckScannerSelect();
 					break;
-				case EnumeratedTypePntr.PTR_S_MICR:
-					iSelectMode = GetMICRSelect();
+				
+				case 6: 
+					iRet = GetMICRSelect();
 					break;
-				default :
-					iSelectMode = GetSlipSelect();
+				
+				default: 
+					iRet = GetSlipSelect();
 					break;
+				    
 			}
-
-			return iSelectMode;
+			return (iRet);
 		}
-
-		/**
-		 * <p>Method of setting slip mode selected by iSelect.</p>
-		 *
-		 * @param iSelect	State
-		 */
-		public virtual void SetSelect(int iSelect)
+		
+		/// <summary>
+		/// Validates a requested mode against the current one and throws if the transition is not
+		/// allowed. Several requests, such as 1110, 1120 and 1130, only validate and leave
+		/// m_iCurrentSlipMode unchanged. The sensor-driven update moves it later.
+		/// </summary>
+		public virtual void  SetSelect(int iSelect)
 		{
-			lock (this) {
-				switch (iSelect) {
-					case -1 :
-						m_iCurrentSlipMode = -1;
+			lock (this)
+			{
+				switch (iSelect)
+				{
+					
+					case - 1: 	//INITIALIZE
+						m_iCurrentSlipMode = - 1;
 						break;
-					// Mode 1110 is accepted only from not-selected or 1111, and the stored mode is
-					// not changed. Later status analysis moves the mode forward.
-					case 1110 :
-						if ((m_iCurrentSlipMode == ConstPntr.PNTR_SS_NOT_SELECTED) || 
-							(m_iCurrentSlipMode == 1111)) {
-							break;
+						
+					case 1110: 
+						if (!(m_iCurrentSlipMode == 1100 || m_iCurrentSlipMode == 1111))
+						{
+							throw new PrinterStateException(111, 1008, "An Error occured while transmitting data");
 						}
-						throw new PrinterStateException(111, 
-							1008, "An Error occured while transmitting data");
-					case 1112 :
-						if ((m_iCurrentSlipMode == 1111) ||
-							(m_iCurrentSlipMode == 1124) ||
-							(m_iCurrentSlipMode == 1112)) {
-							// Requesting 1112 from 1124 lands on SLIP_SELECTED, not 1112.
-							// Re-requesting 1112 keeps it.
-							if ((m_iCurrentSlipMode == 1124)){
-								m_iCurrentSlipMode = ConstPntr.PNTR_SS_SLIP_SELECTED;
-							}else{
-								m_iCurrentSlipMode = 1112;
-							}
-							 break;
-						}
-						throw new PrinterStateException(111, 
-							1008, "An Error occured while transmitting data");
-					case ConstPntr.PNTR_SS_SLIP_CHANGING :
-						if ((m_iCurrentSlipMode != ConstPntr.PNTR_SS_SLIP_SELECTED) &&
-							(m_iCurrentSlipMode != 1124)) {
-							throw new PrinterStateException(-1,
-								"SLIP_CHANGING is not set in " + m_iCurrentSlipMode + " mode.");
-						}
-						m_iCurrentSlipMode = ConstPntr.PNTR_SS_SLIP_CHANGING;
 						break;
-					case ConstPntr.PNTR_SS_SLIP_EJECT :
-						if ((m_iCurrentSlipMode != ConstPntr.PNTR_SS_SLIP_SELECTED) &&
-							(m_iCurrentSlipMode != 1124) &&
-							(m_iCurrentSlipMode != ConstPntr.PNTR_SS_SLIP_EJECT)) {
-							throw new PrinterStateException(-1,
-								"SLIP_EJECT is not set in " + m_iCurrentSlipMode + " mode.");
+					
+					case 1120: 	//MICR_WAIT_INSERTION
+						if (!(m_iCurrentSlipMode == 1100 || m_iCurrentSlipMode == 1111))
+						{
+							throw new PrinterStateException(- 1, "MICR_WAIT_INSERTION is not set in " + m_iCurrentSlipMode.ToString() + " mode.");
 						}
-						m_iCurrentSlipMode = ConstPntr.PNTR_SS_SLIP_EJECT;
 						break;
-					case ConstPntr.PNTR_MS_WAIT_INSERTION :
-						if ((m_iCurrentSlipMode == ConstPntr.PNTR_SS_NOT_SELECTED) ||
-							(m_iCurrentSlipMode == 1111)) {
-							break;
+					
+					case 1112: 
+						if (!(m_iCurrentSlipMode == 1111 || m_iCurrentSlipMode == 1124 || m_iCurrentSlipMode == 1112))
+						{
+							throw new PrinterStateException(111, 1008, "An Error occured while transmitting data");
 						}
-						throw new PrinterStateException(-1,
-							"MICR_WAIT_INSERTION is not set in " + m_iCurrentSlipMode + " mode.");
-					case ConstPntr.PNTR_CS_WAIT_INSERTION :
-						if ((m_iCurrentSlipMode == ConstPntr.PNTR_SS_NOT_SELECTED) ||
-							(m_iCurrentSlipMode == 1111)) {
-							break;
+						
+						// A select request during 1124 returns to 1113. A request from 1111 or a
+						// repeat from 1112 gives 1112.
+						if (m_iCurrentSlipMode == 1124)
+						{
+							m_iCurrentSlipMode = 1113;
 						}
-						throw new PrinterStateException(-1,
-							"CHECK_WAIT_INSERTION is not set in " + m_iCurrentSlipMode + " mode.");
-					case ConstPntr.PNTR_MS_SELECTED :
-						if ((m_iCurrentSlipMode != 1111) &&
-							(m_iCurrentSlipMode != ConstPntr.PNTR_MS_SELECTED)) {
-							throw new PrinterStateException(-1,
-								"MICR_SELECTED is not set in " + m_iCurrentSlipMode + " mode.");
+						else
+						{
+							m_iCurrentSlipMode = 1112;
 						}
-						m_iCurrentSlipMode = ConstPntr.PNTR_MS_SELECTED;
 						break;
-					case ConstPntr.PNTR_CS_CHECK_SELECTED :
-						// In check-scanner mode 2, CHECK_SELECTED is allowed from idle only when
-						// the card alone is sensed, or when it is already selected. In mode 1 it
-						// is allowed from 1111 or a selected slip.
-						if(m_iCheckScannerMode == 2){
-							if(((m_iCurrentSlipMode == ConstPntr.PNTR_SS_NOT_SELECTED) ||
-								(m_iCurrentSlipMode == 1111)) &&
-								(CheckCardWaitInsertionMode() == true)){
-							}else if(m_iCurrentSlipMode == ConstPntr.PNTR_CS_CHECK_SELECTED){
-							}else{
-								throw new PrinterStateException(-1,
-									"CHECK_SELECTED is not set in " + m_iCurrentSlipMode + " mode.");
-							}
-						}else{
-							if ((m_iCurrentSlipMode != 1111) &&
-								(m_iCurrentSlipMode != ConstPntr.PNTR_SS_SLIP_SELECTED) &&
-								(m_iCurrentSlipMode != 1124) &&
-								(m_iCurrentSlipMode != ConstPntr.PNTR_CS_CHECK_SELECTED)) {
-								throw new PrinterStateException(-1,
-									"CHECK_SELECTED is not set in " + m_iCurrentSlipMode + " mode.");
+					
+					case 1116: 	//SLIP_CHANGING
+						if (!(m_iCurrentSlipMode == 1113 || m_iCurrentSlipMode == 1124))
+						{
+							throw new PrinterStateException(- 1, "SLIP_CHANGING is not set in " + m_iCurrentSlipMode.ToString() + " mode.");
+						}
+						m_iCurrentSlipMode = 1116;
+						break;
+					
+					case 1114: 	//SLIP_EJECT
+						if (!(m_iCurrentSlipMode == 1113 || m_iCurrentSlipMode == 1124 || m_iCurrentSlipMode == 1114))
+						{
+							throw new PrinterStateException(- 1, "SLIP_EJECT is not set in " + m_iCurrentSlipMode.ToString() + " mode.");
+						}
+						m_iCurrentSlipMode = 1114;
+						break;
+					
+					case 1130: 	//CHECK_WAIT_INSERTION
+						if (!(m_iCurrentSlipMode == 1100 || m_iCurrentSlipMode == 1111))
+						{
+							throw new PrinterStateException(- 1, "CHECK_WAIT_INSERTION is not set in " + m_iCurrentSlipMode.ToString() + " mode.");
+						}
+						break;
+					
+					case 1123: 	//MICR_SELECTED
+						if (!(m_iCurrentSlipMode == 1111 || m_iCurrentSlipMode == 1123))
+						{
+							throw new PrinterStateException(- 1, "MICR_SELECTED is not set in " + m_iCurrentSlipMode.ToString() + " mode.");
+						}
+						m_iCurrentSlipMode = 1123;
+						break;
+						
+					case 1132: 	//CHECK_SELECTED
+						if (m_iCheckScannerMode == 2)
+						{
+							// In check mode 2, selection is allowed from 1100 or 1111 only while a
+							// card insertion is awaited, or as a repeat of 1132.
+							if (!((m_iCurrentSlipMode == 1100 || m_iCurrentSlipMode == 1111) && CheckCardWaitInsertionMode() || (m_iCurrentSlipMode == 1132)))
+							{
+								throw new PrinterStateException(- 1, "CHECK_SELECTED is not set in " + m_iCurrentSlipMode.ToString() + " mode.");
 							}
 						}
-						m_iCurrentSlipMode = ConstPntr.PNTR_CS_CHECK_SELECTED;
-						break;
-					case ConstPntr.PNTR_CS_CHECK_PRESCAN :
-						if (m_iCheckScannerMode == 2){
-							throw new PrinterStateException(-1,
-								"CHECK_PRESCAN is not set in " + m_iCurrentSlipMode + " mode.");
-						}else{
-							if ((m_iCurrentSlipMode != ConstPntr.PNTR_SS_SLIP_SELECTED) &&
-								(m_iCurrentSlipMode != 1124)) {
-								throw new PrinterStateException(-1,
-									"CHECK_PRESCAN is not set in " + m_iCurrentSlipMode + " mode.");
+						else
+						{
+							
+							if (!(m_iCurrentSlipMode == 1111 || m_iCurrentSlipMode == 1113 || m_iCurrentSlipMode == 1124 || m_iCurrentSlipMode == 1132))
+							{
+								throw new PrinterStateException(- 1, "CHECK_SELECTED is not set in " + m_iCurrentSlipMode.ToString() + " mode.");
 							}
 						}
-						m_iCurrentSlipMode = ConstPntr.PNTR_CS_CHECK_PRESCAN;
-						// Starting a prescan clears the prescan flag for the new scan.
-						m_bPreScanFlag = false;
+						m_iCurrentSlipMode = 1132;
 						break;
-					// MICR and check eject share SLIP_EJECT as the stored mode, so later analysis
-					// treats all ejects alike.
-					case ConstPntr.PNTR_MS_MICR_EJECT :
-						if ((m_iCurrentSlipMode != ConstPntr.PNTR_SS_SLIP_SELECTED) &&
-							(m_iCurrentSlipMode != 1124) &&
-							(m_iCurrentSlipMode != ConstPntr.PNTR_SS_SLIP_EJECT)) {
-							throw new PrinterStateException(-1,
-								"MICR_EJECT is not set in " + m_iCurrentSlipMode + " mode.");
+					
+					case 1133: 	//CHECK_PRESCAN
+						if (m_iCheckScannerMode == 2)
+						{
+							throw new PrinterStateException(- 1, "CHECK_PRESCAN is not set in " + m_iCurrentSlipMode.ToString() + " mode.");
 						}
-						m_iCurrentSlipMode = ConstPntr.PNTR_SS_SLIP_EJECT;
-						break;
-					case ConstPntr.PNTR_CS_CHECK_EJECT :
-						if ((m_iCurrentSlipMode != ConstPntr.PNTR_SS_SLIP_SELECTED) &&
-							(m_iCurrentSlipMode != 1124) &&
-							(m_iCurrentSlipMode != ConstPntr.PNTR_SS_SLIP_EJECT)) {
-							throw new PrinterStateException(-1,
-								"CHECK_EJECT is not set in " + m_iCurrentSlipMode + " mode.");
+						
+						if (!(m_iCurrentSlipMode == 1113 || m_iCurrentSlipMode == 1124))
+						{
+							throw new PrinterStateException(- 1, "CHECK_PRESCAN is not set in " + m_iCurrentSlipMode.ToString() + " mode.");
 						}
-						m_iCurrentSlipMode = ConstPntr.PNTR_SS_SLIP_EJECT;
+						else
+						{
+							m_iCurrentSlipMode = 1133;
+							// Cleared each time a pre-scan starts.
+							m_bPreScanFlag = false;
+						}
 						break;
-					default :
-						throw new IllegalParameterException(1004,
-							"iSelect(" + iSelect + ")");
+					
+					case 1125: 	//MICR_EJECT
+						if (!(m_iCurrentSlipMode == 1113 || m_iCurrentSlipMode == 1124 || m_iCurrentSlipMode == 1114))
+						{
+							throw new PrinterStateException(- 1, "MICR_EJECT is not set in " + m_iCurrentSlipMode.ToString() + " mode.");
+						}
+						// MICR and check eject share the slip eject mode 1114. Removal tracking is
+						// then the same for all three.
+						m_iCurrentSlipMode = 1114;
+						break;
+					
+					case 1134: 	//CHECK_EJECT
+						if (!(m_iCurrentSlipMode == 1113 || m_iCurrentSlipMode == 1124 || m_iCurrentSlipMode == 1114))
+						{
+							throw new PrinterStateException(- 1, "CHECK_EJECT is not set in " + m_iCurrentSlipMode.ToString() + " mode.");
+						}
+						m_iCurrentSlipMode = 1114;
+						break;
+					
+					default: 	//ILLEGAL
+						throw new jp.co.mivolix.uposcommon.IllegalParameterException(1004, "iSelect(" + iSelect.ToString() + ")");
+
+					
 				}
-				// Any accepted selection other than the eject modes and CHECK_SELECTED clears a
-				// pending removal flag. An exception thrown above leaves the flag unchanged.
-				if ((iSelect != ConstPntr.PNTR_SS_SLIP_EJECT) &&
-					(iSelect != ConstPntr.PNTR_MS_MICR_EJECT) &&
-					(iSelect != ConstPntr.PNTR_CS_CHECK_EJECT) &&
-					(iSelect != ConstPntr.PNTR_CS_CHECK_SELECTED)) {
-					m_bRemovalMode = false;
+				
+				//Check the variable for checkscanner removal
+				if (!(iSelect == 1114 || iSelect == 1125 || iSelect == 1134))
+				{
+					//Remove the flag to detect the completion of a check paper removal
+					if (iSelect != 1132)
+					{
+						m_bRemovalMode = false;
+					}
 				}
 			}
 		}
-
-		/**
-		 * <p>Retention of whether a form can be removed is checked.</p>
-		 *
-		 * <BR>If the form can removed, your is returned while <BR>
-		 * retaining preservation of whether a form can be removed.
-		 *
-		 * @return Whether the form can be removed
-		 */
+		
+		/// <summary>
+		/// Read-once: returns the removal flag and clears it, so a second call reports false until
+		/// a new removal is detected.
+		/// </summary>
 		public virtual bool IsRemovalSuccess()
 		{
-			// Read-and-clear: a removal is reported true at most once per detection.
-			bool bRemove = m_bRemovalMode;
+			bool bRet = m_bRemovalMode;
+			/// <summary> Only once is enough because a success/failure is decided once at a form removal end.
+			/// </summary>
 			m_bRemovalMode = false;
-			return bRemove;
+			return bRet;
 		}
-
-		/**
-		 * <p>Store form control mode.</p>
-		 *
-		 * @param iFormControl Form control mode.
-		 */
-		public virtual void SetFormControlMode(int iFormControl)
+		
+		/// <summary>
+		/// Values outside 1 to 6 are stored as -1, meaning no form-control command.
+		/// </summary>
+		public virtual void  SetFormControlMode(int iFormControl)
 		{
-			// Any value outside 1..6 is stored as -1 (no form control), not rejected.
-			if ((iFormControl != 1) &&
-				(iFormControl != 2) &&
-				(iFormControl != 3) &&
-				(iFormControl != 4) &&
-				(iFormControl != 5) &&
-				(iFormControl != 6)) {
-				m_iFormControl = -1;
+			if (iFormControl != 1 && iFormControl != 2 && iFormControl != 3 && iFormControl != 4 && iFormControl != 5 && iFormControl != 6)
+			{
+				m_iFormControl = - 1;
 			}
-			else {
+			else
+			{
 				m_iFormControl = iFormControl;
 			}
 		}
 
-		/**
-		 * <p>Cehcks if the printer state is such that printing is possible.
-		 * In the case of a OPOS method which only prints in slip print mode, 
-		 * this function checks slip mode.
-		 *
-		 * Exception is thrown in case of not being in slip print mode.</p>
-		 */
-		public virtual void ConfirmCondition()
+		virtual public void  ConfirmCondition()
 		{
 			ConfirmCondition(-1);
 		}
-
-		/**
-		 * <p>Cehcks if the printer state is such that printing is possible.</p>
-		 *
-		 * @param iStation	State
-		 * @exception PrinterStateException Exception when printing is not possible
-		 */
-		public virtual void ConfirmCondition(int iStation)
+		
+		/// <summary>
+		/// Throws PrinterStateException when the current mode forbids the command for the given
+		/// station. Stations 0 and 2 share one check, and unknown stations use the generic command
+		/// check.
+		/// </summary>
+		virtual public void  ConfirmCondition(int iStation)
 		{
-			try {
-				switch (iStation) {
-					case EnumeratedTypePntr.PTR_S_JOURNAL :
+			try
+			{
+				switch (iStation)
+				{
+					
+					// JournalPrinter(Data incidental control)
+					case 2: 
 						ConfirmJournalReceiptCondition();
 						break;
-					case EnumeratedTypePntr.PTR_S_RECEIPT :
+					
+					// JournalPrinter
+					case 0: 
 						ConfirmJournalReceiptCondition();
 						break;
-					case EnumeratedTypePntr.PTR_S_SLIP :
+					
+					// Slip
+					case 1: 
 						ConfirmSlipCondition();
 						break;
-					case EnumeratedTypePntr.PTR_S_CHECK_SCANNER :
+					
+					// Check Scanner
+					case 5: 
 						ConfirmCheckScannerCondition();
 						break;
-					case EnumeratedTypePntr.PTR_S_MICR :
+					
+					// MICR
+					case 6: 
 						ConfirmMICRCondition();
 						break;
-					default :
+					
+					default:
 						ConfirmCmdExecCondition();
 						break;
+					
 				}
-
-				//If method can preserve form, do preservation
-				if ((m_iFormControl == 4) && (m_bRemovalMode)) {
-					m_bRemovalMode = false;
-				}
-			}
-			catch (PrinterStateException e) {
-				throw e;
-			}
-			finally {
-				// The form control mode lasts for one check only, unless it is 5, which persists
-				// across calls. The reset runs in finally, so it happens whether the check
-				// succeeds or throws.
-				if (m_iFormControl != 5) {
-					m_iFormControl = -1;
+				
+				// Form control 4 ends a pending removal flag even when the check passed.
+				if (m_iFormControl == 4)
+				{
+					if (m_bRemovalMode == true)
+					{
+						// Perhaps, this is the completion of the preparation removal
+						m_bRemovalMode = false;
+					}
 				}
 			}
-		}
-
-		/**
-		 * <p>Cehcks if the printer state is such that printing is possible.
-		 * In the case of a OPOS method which only prints in slip print mode, 
-		 * this function checks slip mode.
-		 *
-		 * Exception is thrown in case of not being in slip print mode.</p>
-		 */
-		protected virtual void ConfirmJournalReceiptCondition()
-		{
-			String ver = jp.co.mivolix.uposcommon.CommonProperties.GetUposVersion(); 
-
-			switch (m_iCurrentSlipMode) {
-				case -1 :
-					break;
-				case ConstPntr.PNTR_SS_NOT_SELECTED :
-					if (CheckUnSelected() == false) {
-						throw new PrinterStateException(1,
-							"Slip mode is selected.");
-					}
-					break;
-				case 1111 :
-					break;
-				case 1112 :
-					throw new PrinterStateException(1,
-						"Waiting for the completion of a form insertion.");
-				case ConstPntr.PNTR_SS_SLIP_SELECTED :
-				case 1124 :
-					if (m_iSlipPaperState == EnumeratedTypePntr.PTR_PS_PAPER_EMPTY) {
-						throw new PrinterStateException(1,
-							"Out of slip form");
-					}
-					else {
-						throw new PrinterStateException(1,
-							"Slip mode is selected.");
-					}
-				case ConstPntr.PNTR_SS_SLIP_CHANGING :
-					throw new PrinterStateException(1,
-						"Switching the print side.");
-				case ConstPntr.PNTR_SS_SLIP_EJECT :
-				case ConstPntr.PNTR_SS_SLIP_REMOVAL :
-					// The error code depends on the global version setting: with "true", no
-					// extended code is added.
-					if(ver=="true"){
-						throw new PrinterStateException(1,
-							"Waiting for the completion of a form removal.");
-					}else{
-						throw new PrinterStateException(1, 
-							1024, 
-							"Waiting for the completion of a form removal.");
-					}
-				case ConstPntr.PNTR_MS_SELECTED :
-					throw new PrinterStateException(1,
-						"Under MICR mode operation.");
-				case ConstPntr.PNTR_CS_CHECK_SELECTED:
-				case ConstPntr.PNTR_CS_CHECK_PRESCAN:
-					throw new PrinterStateException(1,
-						"Under CheckScanner mode operation.");
-				case ConstPntr.PNTR_CS_CHECK_REMOVAL :
-					throw new PrinterStateException(1,
-						"Waiting for the completion of a check paper removal.");
-				default :
-					throw new PrinterStateException(1,
-						"Unknown");
+			catch (PrinterStateException pe)
+			{
+				throw pe;
 			}
-		}
-
-		/**
-		 * <p>Cehcks if the printer state is such that printing is possible.
-		 * In the case of a OPOS method which only prints in slip print mode,
-		 * this function checks slip mode.
-		 *
-		 * Exception is thrown in case of not being in slip print mode.</p>
-		 */
-		protected virtual void ConfirmSlipCondition()
-		{
-			switch (m_iCurrentSlipMode) {
-				case -1 :
-					// Before any state is known, slip printing is refused only when the slip is
-					// not printable and no form control mode is set.
-					if(!m_bPrintableSlip && (m_iFormControl == -1)){
-						throw new PrinterStateException(204, "Out of slip form");
-					}
-					break;
-				case ConstPntr.PNTR_SS_NOT_SELECTED :
-					if((m_iFormControl != 1) && 
-						(m_iFormControl != 4)) {
-						if(m_iFormControl == 6){
-							return;
-						}
-						throw new PrinterStateException(1,
-							"Slip form is not inserted.");
-					}
-					break;
-				case 1111:
-					if((m_iFormControl != 1) && 
-						(m_iFormControl != 2)) {
-						if(m_iFormControl == 6){
-							return;
-						}
-						throw new PrinterStateException(1,
-							"Slip form is not inserted.");
-					}
-					break;
-				case 1112:
-					if (m_iFormControl == 2) {
-						return;
-					}
-					throw new PrinterStateException(1,
-						"Waiting for the completion of a form insertion.");
-				case ConstPntr.PNTR_SS_SLIP_SELECTED:
-				case 1124:
-					if((m_iFormControl == 1)
-							|| (m_iFormControl == 4)) {
-						throw new PrinterStateException(1,
-							"Slip mode is selected.");
-					}
-					else if((m_iCurrentSlipMode == ConstPntr.PNTR_SS_SLIP_SELECTED) &&
-							(m_iFormControl == 2)){
-						throw new PrinterStateException(1,
-							"Slip mode is selected.");
-					}else if(m_iSlipPaperState == EnumeratedTypePntr.PTR_PS_PAPER_EMPTY){
-						throw new PrinterStateException(204,
-							"Out of slip form");
-					}
-					else if(m_bPrintableSlip == false) {
-						throw new PrinterStateException(204,
-							"Out of slip form");
-					}
-					break;
-				case ConstPntr.PNTR_SS_SLIP_CHANGING :
-					throw new PrinterStateException(1,
-						"Switching the print side.");
-				case ConstPntr.PNTR_SS_SLIP_EJECT :
-				case ConstPntr.PNTR_SS_SLIP_REMOVAL :
-					if(m_iFormControl == 3) {
-						break;
-					}
-					else if((m_iFormControl == -1) &&
-							(!m_bPrintableSlip && m_bSelectSlip)){
-						throw new PrinterStateException(204, 
-							"Waiting for the completion of a form removal.");
-					}
-					else if(m_iFormControl == 6){
-						throw new PrinterStateException(204, 
-							"Waiting for the completion of a form removal.");
-					}
-					else{
-						throw new PrinterStateException(1,
-							"Waiting for the completion of a form removal.");
-					}
-				case ConstPntr.PNTR_MS_SELECTED :
-					throw new PrinterStateException(1,
-						"Under MICR mode operation.");
-				case ConstPntr.PNTR_CS_CHECK_SELECTED:
-				case ConstPntr.PNTR_CS_CHECK_PRESCAN:
-					throw new PrinterStateException(1,
-						"Under CheckScanner mode operation.");
-				case ConstPntr.PNTR_CS_CHECK_REMOVAL :
-					if(m_iFormControl == 3){
-						break;
-					} else{
-						throw new PrinterStateException(1,
-							"Waiting for the completion of a check paper removal.");
-						}
-				default :
-					throw new PrinterStateException(1,
-						"Unknown");
-			}
-		}
-
-		/**
-		 * <p>Cehcks if the printer state is such that printing is possible.
-		 * In the case of a OPOS method which only prints in slip print mode,
-		 * this function checks slip mode.
-		 *
-		 * Throws exception in case things are not slip print mode.</p>
-		 *
-		 * @exception PrinterStateException Exception thrown when printing is impossible 
-		 */
-		protected virtual void ConfirmCheckScannerCondition(){
-			String ver = jp.co.mivolix.uposcommon.CommonProperties.GetUposVersion(); 
-
-			switch (m_iCurrentSlipMode) {
-				case -1 :
-					break;
-				case ConstPntr.PNTR_SS_NOT_SELECTED :
-					if(m_iCheckScannerMode == 2){
-						if(CheckCardWaitInsertionMode() == false){
-							if(m_iFormControl == 1){
-								break;
-							}else if(m_iFormControl == 4){
-								return;
-							} else {
-								throw new PrinterStateException(1,
-									"Card is not inserted.");
-							}
-						} else {
-							if(m_iFormControl == 1){
-								break;
-							}else if(m_iFormControl == 2){
-								return;
-							} else {
-								throw new PrinterStateException(1,
-									"Card is not inserted.");
-							}
-						}
-					} else {
-						if(m_iFormControl == 1){
-							break;
-						}else if(m_iFormControl == 4){
-							return;
-						} else {
-							throw new PrinterStateException(1,
-								"Check paper is not inserted.");
-						}
-					}
-				case 1111 :
-					break;
-				case 1112 :
-					if(ver=="true"){
-						throw new PrinterStateException(1,
-							"Waiting for the completion of a form insertion.");
-					}else{
-						throw new PrinterStateException(1, 
-							1024, 
-							"Waiting for the completion of a form removal.");
-					}
-				case ConstPntr.PNTR_SS_SLIP_SELECTED :
-				case 1124 :
-					// Form control mode 3 in a selected or ejecting slip also forces check-scanner
-					// mode 1 as a side effect.
-					if(m_iFormControl == 3){
-						m_iCheckScannerMode = 1;
-						return;
-					} else if(m_iCheckScannerMode == 1){
-						if(m_iFormControl == 1){
-							break;
-						} else if(m_iFormControl == 2){
-							return;
-						}
-					}
-					throw new PrinterStateException(1,
-						"Slip mode is selected.");
-				case ConstPntr.PNTR_SS_SLIP_CHANGING :
-					throw new PrinterStateException(1,
-						"Switching the print side.");
-				case ConstPntr.PNTR_SS_SLIP_EJECT :
-				case ConstPntr.PNTR_SS_SLIP_REMOVAL :
-					if(m_iFormControl == 3){
-						m_iCheckScannerMode = 1;
-						return;
-					} else{
-						if(ver=="true"){
-							throw new PrinterStateException(1,
-								"Waiting for the completion of a form removal.");
-						}else{
-							throw new PrinterStateException(1, 
-								1024, 
-								"Waiting for the completion of a form removal.");
-						}
-					}
-				case ConstPntr.PNTR_MS_SELECTED :
-					throw new PrinterStateException(1,
-						"Under MICR mode operation.");
-				case ConstPntr.PNTR_CS_CHECK_SELECTED:
-				case ConstPntr.PNTR_CS_CHECK_PRESCAN:
-					if(m_iCheckScannerMode == 1){
-						// In mode 1, a selected slip with every paper sensor off means the form is
-						// gone but removal has not finished, so the operation is refused.
-						if(m_bSelectSlip && !m_bTOFSensor && !m_bBOFSensor && !m_bValiSensor &&
-							!m_bEjectionSensor){
-							throw new PrinterStateException(1,
-								"Waiting for the completion of a form removal.");
-						}else{
-							break;
-						}
-					}
-					if((m_iCheckScannerMode == 2) && m_bSelectCard && !m_bCardSensor &&
-						(m_bWaitInsertion || m_bWaitRemoval)){
-						throw new PrinterStateException(1,
-							"Waiting for the completion of a form removal.");
-					}
-					break;
-				case ConstPntr.PNTR_CS_CHECK_REMOVAL :
-					if(m_iFormControl == 3){
-						return;
-					}
-					throw new PrinterStateException(1,
-						"Waiting for the completion of a check paper removal.");
-				default :
-					throw new PrinterStateException(1,
-						"Unknown");
-			}
-		}
-
-		/**
-		 * <p>Cehcks if the printer state is such that printing is possible.
-		 * This function checks MICR mode.
-		 *
-		 * Exception is thrown in case of not being in MICR print mode.</p>
-		 *
-		 * @exception PrinterStateException   Exception thrown when printing is impossible 
-		 */
-		protected virtual void ConfirmMICRCondition()
-		{
-			switch (m_iCurrentSlipMode) {
-				case -1 :
-					break;
-				case ConstPntr.PNTR_SS_NOT_SELECTED :
-					if(m_iFormControl == 1){
-						break;
-					} else if(m_iFormControl == 4){
-						return;
-					} else{
-						throw new PrinterStateException(1,
-							"Check paper is not inserted.");
-					}
-				case 1111 :
-					if(m_iFormControl == 1){
-						break;
-					} else if(m_iFormControl == 2){
-						return;
-					} else {
-						throw new PrinterStateException(1,
-							"Check paper is not inserted.");
-					}
-				case 1112 :
-					throw new PrinterStateException(1,
-						"Waiting for the completion of a form insertion.");
-				case ConstPntr.PNTR_SS_SLIP_SELECTED :
-				case 1124 :
-					if(m_iFormControl == 3){
-						break;
-					} else {
-						throw new PrinterStateException(1,
-							"Slip mode is selected.");
-					}
-				case ConstPntr.PNTR_SS_SLIP_CHANGING :
-					throw new PrinterStateException(1,
-						"Switching the print side.");
-				case ConstPntr.PNTR_SS_SLIP_EJECT :
-				case ConstPntr.PNTR_SS_SLIP_REMOVAL :
-					if(m_iFormControl == 3){
-						break;
-					} else {
-						String ver = jp.co.mivolix.uposcommon.CommonProperties.GetUposVersion(); 
-						if(ver=="true"){
-							throw new PrinterStateException(1,
-								"Waiting for the completion of a form removal.");
-						}else{
-							throw new PrinterStateException(1, 
-								1024, 
-								"Waiting for the completion of a form removal.");
-						}
-					}
-				case ConstPntr.PNTR_MS_SELECTED :
-					// In MICR mode, at least one paper sensor must still detect the form.
-					// Otherwise the station is waiting for removal.
-					if(m_bTOFSensor || m_bBOFSensor || m_bValiSensor || m_bEjectionSensor) {
-						break;
-					}else {
-						throw new PrinterStateException(1,
-							"Waiting for the completion of a form removal.");
-					}
-				case ConstPntr.PNTR_CS_CHECK_SELECTED:
-				case ConstPntr.PNTR_CS_CHECK_PRESCAN:
-					throw new PrinterStateException(1,
-						"Under CheckScanner mode operation.");
-				case ConstPntr.PNTR_CS_CHECK_REMOVAL :
-					throw new PrinterStateException(1,
-						"Waiting for the completion of a check paper removal.");
-				default :
-					throw new PrinterStateException(1,
-						"Unknown");
-			}
-		}
-
-		/**
-		 * <p>Cehcks if the printer state is such that printing is possible.
-		 * This function checks OPOS method.
-		 *
-		 * @exception PrinterStateException Exception thrown when printing is impossible 
-		 */
-		protected virtual void ConfirmCmdExecCondition()
-		{
-			switch (m_iCurrentSlipMode) {
-				case -1 :
-				case ConstPntr.PNTR_SS_NOT_SELECTED :
-				case 1111 :
-					break;
-				case 1112 :
-					throw new PrinterStateException(1,
-						"Waiting for the completion of a form insertion.");
-				case ConstPntr.PNTR_SS_SLIP_SELECTED :
-				case 1124 :
-					if (m_iSlipPaperState == EnumeratedTypePntr.PTR_PS_PAPER_EMPTY) {
-						throw new PrinterStateException(1,
-							"Out of slip form");
-					}
-					break;
-				case ConstPntr.PNTR_SS_SLIP_CHANGING :
-					throw new PrinterStateException(1,
-						"Switching the print side.");
-				case ConstPntr.PNTR_SS_SLIP_EJECT :
-				case ConstPntr.PNTR_SS_SLIP_REMOVAL :
-					if(m_iFormControl == 3) {
-						break;
-					}
-					throw new PrinterStateException(1,
-						"Waiting for the completion of a form removal.");
-				case ConstPntr.PNTR_MS_SELECTED :
-					throw new PrinterStateException(1,
-						"Under MICR mode operation.");
-				case ConstPntr.PNTR_CS_CHECK_SELECTED:
-				case ConstPntr.PNTR_CS_CHECK_PRESCAN:
-					throw new PrinterStateException(1,
-						"Under CheckScanner mode operation.");
-				case ConstPntr.PNTR_CS_CHECK_REMOVAL :
-					if(m_iFormControl == 3){
-						break;
-					}
-					throw new PrinterStateException(1,
-						"Waiting for the completion of a check paper removal.");
-				default :
-					throw new PrinterStateException(1,
-						"Unknown");
-			}
-		}
-
-		/**
-		 * <p>Registration of a callback object of PrinterStateChangedEvent.</p>
-		 * 
-		 * @param objCallback	Reception object
-		 */
-		public void AddStateCallback(StateCallback objCallback)
-		{
-			lock (this) {
-				if (objCallback == null) {
-					throw new IllegalParameterException(1004,
-						"objCallback");
+			finally
+			{
+				// The form-control mode applies to one check only and is reset afterwards, even
+				// when the check threw. Only value 5 persists across calls.
+				if (m_iFormControl != 5)
+				{
+					m_iFormControl = - 1;
 				}
+			}
+		}
+		
+		protected virtual void  ConfirmJournalReceiptCondition()
+		{
+			String sUposVersion = CommonProperties.GetUposVersion();
+			switch (m_iCurrentSlipMode)
+			{
+				
+				case - 1: 
+					break;
+				
+				case 1100: 
+				case 1111: 
+					if (CheckUnSelected())
+					{
+						break;
+					}
+					throw new PrinterStateException(1, "Slip mode is selected.");
+				
+				case 1112: 
+					throw new PrinterStateException(1, "Waiting for the completion of a form insertion.");
+				
+				case 1113: 
+				case 1124: 
+					if (m_iSlipPaperState == 2)
+					{
+						throw new PrinterStateException(1, "Out of slip form");
+					}
+					else
+					{
+						throw new PrinterStateException(1, "Slip mode is selected.");
+					}
+				
+				case 1116: 
+					throw new PrinterStateException(1, "Switching the print side.");
+				
+				case 1114: 
+				case 1115: 
+					
+					// With offline command execution supported, journal and receipt commands may
+					// run during eject or removal.
+					if (m_bOfflineCommandExecuteFunction == true)
+					{
+						// Offline or Online I/F is support it. 
+						break;
+					}
+					
+					// The comparison is made against the literal string "true". Any other return
+					// value gives the variant with the extra 1024 code.
+					if (sUposVersion == "true")
+					{
+						throw new PrinterStateException(1, "Waiting for the completion of a form removal.");
+					}
+					else
+					{
+						throw new PrinterStateException(1, 1024, "Waiting for the completion of a form removal.");
+					}
+				
+				case 1123: 
+					throw new PrinterStateException(1, "Under MICR mode operation.");
+				
+				case 1132: 
+				case 1133: 
+					throw new PrinterStateException(1, "Under CheckScanner mode operation.");
+				
+				case 1135: 
+					throw new PrinterStateException(1, "Waiting for the completion of a check paper removal.");
+				
+				default: 
+					throw new PrinterStateException(1, "Unknown");
+				
+			}
+		}
+		
+		protected virtual void  ConfirmSlipCondition()
+		{
+            switch (m_iCurrentSlipMode)
+            {
+                case - 1:
+                    // From the initial state, printing needs a printable slip or any form-control
+                    // command.
+                    if (m_bPrintableSlip || m_iFormControl != - 1)
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(204, "Out of slip form");
+
+                case 1100:
+                    if ((m_iFormControl == 1) || (m_iFormControl == 4) || (m_iFormControl == 6))
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Slip form is not inserted.");
+
+                case 1111:
+                    if ((m_iFormControl == 1) || (m_iFormControl == 2) || (m_iFormControl == 6))
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Slip form is not inserted.");
+
+                case 1112:
+                    if (m_iFormControl == 2)
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Waiting for the completion of a form insertion.");
+
+                case 1113:
+                case 1124:
+                    if ((m_iFormControl == 1) || (m_iFormControl == 4))
+                    {
+                        throw new PrinterStateException(1, "Slip mode is selected.");
+                    }
+                    // Form control 2 is refused only in 1113. It is accepted in 1124.
+                    if ((m_iCurrentSlipMode == 1113) && (m_iFormControl == 2))
+                    {
+                        throw new PrinterStateException(1, "Slip mode is selected.");
+                    }
+                    if (m_iSlipPaperState == 2)
+                    {
+                        throw new PrinterStateException(204, "Out of slip form");
+                    }
+                    if (m_bPrintableSlip)
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(204, "Out of slip form");
+
+                case 1116:
+                    throw new PrinterStateException(1, "Switching the print side.");
+
+                case 1114:
+                case 1115:
+                    if (m_bOfflineCommandExecuteFunction == true)
+                    {
+                        // Offline or Online I/F is support it. 
+                        if (m_iFormControl == 3)
+                        {
+                            break;
+                        }
+                        // A slip that is selected but not printable, with no form-control command,
+                        // is reported with code 204 rather than 1.
+                        if ((m_bPrintableSlip == false) &&
+                            (m_bSelectSlip == true) &&
+                            (m_iFormControl == - 1))
+                        {
+                            throw new PrinterStateException(204, "Waiting for the completion of a form removal.");
+                        }
+                        if ((m_iFormControl == 6) ||
+                            ((m_iFormControl != 1) &&
+                            (m_iFormControl != 2) &&
+                            (m_iFormControl != 5) &&
+                            (m_iFormControl != 4)))
+                        {
+                            break;
+                        }
+                        throw new PrinterStateException(1, "Waiting for the completion of a form removal.");
+                    }
+                    else
+                    {
+                        if (m_iFormControl == 3)
+                        {
+                            break;
+                        }
+                        if ((m_bPrintableSlip == false) &&
+                            (m_bSelectSlip == true) &&
+                            (m_iFormControl == - 1))
+                        {
+                            throw new PrinterStateException(204, "Waiting for the completion of a form removal.");
+                        }
+                        if (m_iFormControl == 6)
+                        {
+                            throw new PrinterStateException(204, "Waiting for the completion of a form removal.");
+                        }
+                        throw new PrinterStateException(1, "Waiting for the completion of a form removal.");
+                    }
+                case 1123:
+                    throw new PrinterStateException(1, "Under MICR mode operation.");
+
+                case 1132:
+                case 1133:
+                    throw new PrinterStateException(1, "Under CheckScanner mode operation.");
+
+                case 1135:
+                    if (m_iFormControl == 3)
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Waiting for the completion of a check paper removal.");
+
+                default:
+                    throw new PrinterStateException(1, "Unknown");
+            }
+        }
+
+        protected virtual void ConfirmCheckScannerCondition()
+        {
+            String sUposVersion = CommonProperties.GetUposVersion();
+            switch (m_iCurrentSlipMode)
+            {
+                case - 1:
+                    break;
+
+                case 1100:
+                case 1111:
+                    if (m_iCheckScannerMode == 2)
+                    {
+                        if (CheckCardWaitInsertionMode() == false)
+                        {
+                            if ((m_iFormControl == 1) || (m_iFormControl == 4))
+                            {
+                                break;
+                            }
+                            throw new PrinterStateException(1, "Card is not inserted.");
+                        }
+                        if ((m_iFormControl == 1) || (m_iFormControl == 2))
+                        {
+                            break;
+                        }
+                        throw new PrinterStateException(1, "Card is not inserted.");
+                    }
+                    if (m_iCurrentSlipMode == 1100)
+                    {
+                        if ((m_iFormControl == 1) || (m_iFormControl == 4))
+                        {
+                            break;
+                        }
+                    }
+                    else if ((m_iFormControl == 1) || (m_iFormControl == 2))
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Check paper is not inserted.");
+
+                case 1112:
+                    if (sUposVersion == "true")
+                    {
+                        throw new PrinterStateException(1, "Waiting for the completion of a form insertion.");
+                    }
+                    else
+                    {
+                        throw new PrinterStateException(1, 1024, "Waiting for the completion of a form removal.");
+                    }
+
+                case 1113:
+                case 1124:
+                    // Form control 3 here also forces the check mode to 1.
+                    if (m_iFormControl == 3)
+                    {
+                        m_iCheckScannerMode = 1;
+                        break;
+                    }
+                    else if ((m_iCheckScannerMode == 1) && (m_iFormControl == 1 || m_iFormControl == 2))
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Slip mode is selected.");
+
+                case 1116:
+                    throw new PrinterStateException(1, "Switching the print side.");
+
+                case 1114:
+                case 1115:
+                    if (m_iFormControl == 3)
+                    {
+                        m_iCheckScannerMode = 1;
+                        break;
+                    }
+                    if (sUposVersion == "true")
+                    {
+                        throw new PrinterStateException(1, "Waiting for the completion of a form removal.");
+                    }
+                    else
+                    {
+                        throw new PrinterStateException(1, 1024, "Waiting for the completion of a form removal.");
+                    }
+
+                case 1123:
+                    throw new PrinterStateException(1, "Under MICR mode operation.");
+
+                case 1132:
+                case 1133:
+                    if (m_iCheckScannerMode == 1)
+                    {
+                        // In check mode 1, the command runs unless the slip is still selected with
+                        // no form sensed at TOF, BOF, validation or ejection.
+                        if (!m_bSelectSlip || m_bTOFSensor || m_bBOFSensor || m_bValiSensor || m_bEjectionSensor)
+                        {
+                            break;
+                        }
+                        throw new PrinterStateException(1, "Waiting for the completion of a form removal.");
+                    }
+                    if ((m_iCheckScannerMode != 2) || !m_bSelectCard || m_bCardSensor || (!m_bWaitInsertion && !m_bWaitRemoval))
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Waiting for the completion of a form removal.");
+
+                case 1135:
+                    if (m_iFormControl == 3)
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Waiting for the completion of a check paper removal.");
+
+                default:
+                    throw new PrinterStateException(1, "Unknown");
+
+            }
+        }
+
+        protected virtual void ConfirmMICRCondition()
+        {
+            switch (m_iCurrentSlipMode)
+            {
+                case - 1:
+                    break;
+
+                case 1100:
+                    if ((m_iFormControl == 1) || (m_iFormControl == 4))
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Check paper is not inserted.");
+
+                case 1111:
+                    if ((m_iFormControl == 1) || (m_iFormControl == 2))
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Check paper is not inserted.");
+
+                case 1112:
+                    throw new PrinterStateException(1, "Waiting for the completion of a form insertion.");
+
+                case 1113:
+                case 1124:
+                    if (m_iFormControl == 3)
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Slip mode is selected.");
+
+                case 1116:
+                    throw new PrinterStateException(1, "Switching the print side.");
+
+                case 1114:
+                case 1115:
+                    if (m_iFormControl == 3)
+                    {
+                        break;
+                    }
+                    if (CommonProperties.GetUposVersion() == "true")
+                    {
+                        throw new PrinterStateException(1, "Waiting for the completion of a form removal.");
+                    }
+                    else
+                    {
+                        throw new PrinterStateException(1, 1024, "Waiting for the completion of a form removal.");
+                    }
+
+                case 1123:
+                    if (m_bTOFSensor ||
+                        m_bBOFSensor ||
+                        m_bValiSensor ||
+                        m_bEjectionSensor)
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Waiting for the completion of a form removal.");
+
+                case 1132:
+                case 1133:
+                    throw new PrinterStateException(1, "Under CheckScanner mode operation.");
+
+                case 1135:
+                    throw new PrinterStateException(1, "Waiting for the completion of a check paper removal.");
+
+                default:
+                    throw new PrinterStateException(1, "Unknown");
+
+            }
+        }
+
+        protected virtual void ConfirmCmdExecCondition()
+        {
+            switch (m_iCurrentSlipMode)
+            {
+
+                case - 1:
+                case 1100:
+                case 1111:
+                    break;
+
+                case 1112:
+                    throw new PrinterStateException(1, "Waiting for the completion of a form insertion.");
+
+                case 1113:
+                case 1124:
+                    if (m_iSlipPaperState != 2)
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Out of slip form");
+
+                case 1116:
+                    throw new PrinterStateException(1, "Switching the print side.");
+
+                case 1114:
+                case 1115:
+                    if (m_bOfflineCommandExecuteFunction == true)
+                    {
+                        if ((m_iFormControl == 3) ||
+                            ((m_iFormControl != 1) &&
+                            (m_iFormControl != 2) &&
+                            (m_iFormControl != 5) &&
+                            (m_iFormControl != 4)))
+                        {
+                            break;
+                        }
+                        throw new PrinterStateException(1, "Waiting for the completion of a form removal.");
+                    }
+                    else
+                    {
+                        if (m_iFormControl == 3)
+                        {
+                            break;
+                        }
+                        throw new PrinterStateException(1, "Waiting for the completion of a form removal.");
+                    }
+                case 1123:
+                    throw new PrinterStateException(1, "Under MICR mode operation.");
+
+                case 1132:
+                case 1133:
+                    throw new PrinterStateException(1, "Under CheckScanner mode operation.");
+
+                case 1135:
+                    if (m_iFormControl == 3)
+                    {
+                        break;
+                    }
+                    throw new PrinterStateException(1, "Waiting for the completion of a check paper removal.");
+
+                default:
+                    throw new PrinterStateException(1, "Unknown");
+
+            }
+        }
+		
+		/// <summary>
+		/// Holds a single callback. A second call replaces the first.
+		/// </summary>
+		public void  AddStateCallback(StateCallback objCallback)
+		{
+			lock (this)
+			{
+				if (objCallback == null)
+				{
+					throw new IllegalParameterException(1004, "objCallback");
+				}
+				
+				//Add StateCallback
 				m_objStateCallBack = objCallback;
 			}
 		}
 
-		/**
-		 * <p>Deletion of a callback object of PrinterStateChangedEvent.</p>
-		 * 
-		 * @param objCallback	Reception object
-		 */
-		public virtual void RemoveStateCallback(StateCallback objCallback)
+		/// <summary>
+		/// Clears the callback whatever argument is passed.
+		/// </summary>
+		public virtual void  RemoveStateCallback(StateCallback objCallback)
 		{
-			lock (this) {
+			lock (this)
+			{
+				//Remove StateCallback
 				m_objStateCallBack = null;
 			}
 		}
-
-		/**
-		 * <p>Checks whether only the card sensor detects paper.</p>
-		 */
+		
+		/// <summary>
+		/// True only when the card sensor is set and every station selection, printable and wait
+		/// flag is clear.
+		/// </summary>
 		protected virtual bool CheckCardWaitInsertionMode()
 		{
-			bool bCheckCardWaitInsertionMode = false;
-
-			// True only when the card sensor is on and every slip, validation, MICR, card and wait
-			// flag is off.
-			if(m_bCardSensor &&
-				!m_bSelectSlip && !m_bPrintableSlip && !m_bSelectVali && !m_bPrintableVali &&
-				!m_bWaitInsertion && !m_bWaitRemoval && !m_bSelectMICR && !m_bSelectCard){
-				bCheckCardWaitInsertionMode = true;
+			bool bWaitInsertion = false;
+			
+			/// <summary> When the card sensor detects no form and the slip, validation,
+			/// MICR and card stations are all unselected, the state is regarded as
+			/// waiting for a form insertion.
+			/// </summary>
+			if (m_bCardSensor == true)
+			{
+				if ((m_bSelectSlip == false) &&
+					(m_bPrintableSlip == false) &&
+					(m_bSelectVali == false) &&
+					(m_bPrintableVali == false) &&
+					(m_bWaitInsertion == false) &&
+					(m_bWaitRemoval == false) &&
+					(m_bSelectMICR == false) &&
+					(m_bSelectCard == false))
+				{
+					bWaitInsertion = true;
+				}
 			}
-
-			return bCheckCardWaitInsertionMode;
+			return bWaitInsertion;
 		}
-
-		/**
-		 * <p>Method of interpreting ASB response data.
-		 *
-		 * @param iASB	Printer status response
-		 */
-		public virtual void AnalyzeASB(int iASB)
+		
+		/// <summary>
+		/// Entry point for each automatic status value. The order matters. Sensors are parsed
+		/// first, then the mode is updated, then the paper state, then events fire. m_iCurrentASB
+		/// is stored only afterwards, so the mode checks can still compare the new value against
+		/// the previous one. The "last" paper state and print side are copied after FireEvent, so
+		/// each change is reported exactly once.
+		/// </summary>
+		public virtual void  AnalyzeASB(int iASB)
+		{lock (this)
+							{
+								//Set to ASB value
+								m_iNewASB = iASB;
+					 
+								//Analyze ASB for each sensor
+								ParseASB( false );
+		 
+								//Analyzes the state of the slip station
+								//  and remove states.
+								RenewSlipState();
+		 
+								//Analyzes the state of the slip form
+								RenewSlipPaperState();
+		 
+								//Status event
+								FireEvent();
+					 
+								//Set current ASB value
+								m_iCurrentASB = iASB;
+					 
+								//Keep beforehand
+								m_iLastSlipPaperState = m_iSlipPaperState;
+								m_iLastSlipPrintSide = m_iSlipPrintSide;
+					 
+							}
+		}
+		
+		/// <summary>
+		/// Same sequence as AnalyzeASB, but for the extended status word. It shares the mode, paper
+		/// and print-side handling, so either word can move the state machine.
+		/// </summary>
+		public virtual void  AnalyzeExtASB(int iExtASB)
+		{lock (this)
+							{
+								//Set to ASB value
+								m_iNewExtASB = iExtASB;
+					 
+								//Analyze ASB for each sensor
+								ParseExtASB();
+								 
+								//Analyzes the state of the slip station
+								//  and remove states.
+								RenewSlipState();
+								 
+								//Analyzes the state of the slip form
+								RenewSlipPaperState();
+								 
+								//Status event
+								FireEvent();
+								 
+								//Set current ASB value
+								m_iCurrentExtASB = iExtASB;
+								 
+								//Keep beforehand
+								m_iLastSlipPaperState = m_iSlipPaperState;
+								m_iLastSlipPrintSide = m_iSlipPrintSide;
+								 
+							}
+		}
+		
+		public virtual void  Analyze37Header(byte[] abyData)
 		{
-			lock (this) {
-				// The status must be stored before ParseASB, since ParseASB reads m_iNewASB and
-				// compares it with m_iCurrentASB.
-				m_iNewASB = iASB;
-				ParseASB(false);
-				RenewSlipState();
-				RenewSlipPaperState();
-				FireEvent();
-				
-				// The current status, paper state and print side are saved only after the state
-				// update and FireEvent. The next call then compares against these values, and
-				// FireEvent sees this call's changes exactly once.
-				m_iCurrentASB = iASB;
-				m_iLastSlipPaperState = m_iSlipPaperState;
-				m_iLastSlipPrintSide = m_iSlipPrintSide;
+		}
+		
+		//******************************************************************
+		// Analyze the ASB (Auto Status Back function)
+		//******************************************************************
+		protected virtual void  ParseASB(bool bReAnalyze)
+		{
+			int iBit = 0;
+			if (m_iCurrentASB == - 1)
+			{
+				iBit = m_iUsingASBBits;
+			}
+			else
+			{
+				iBit = m_iCurrentASB ^ m_iNewASB;
+				iBit &= m_iUsingASBBits;
+			}
+			
+			// bReAnalyze forces a full parse even when nothing changed. SetPrinterCapStruct uses
+			// it after the bit layout changes.
+			if (bReAnalyze != true && iBit == 0)
+			{
+				return ;
+			}
+			
+			// ASB_TOF
+			if (m_iASB_TOF_Bit != 0)
+			{
+				// Most status bits are active-low: the flag is true when the bit is clear.
+				m_bTOFSensor = ((m_iNewASB & m_iASB_TOF_Bit) == 0);
+			}
+			
+			// ASB_BOF
+			if (m_iASB_BOF_Bit != 0)
+			{
+				m_bBOFSensor = ((m_iNewASB & m_iASB_BOF_Bit) == 0);
+			}
+			
+			// ASB_SelectSlip
+			if (m_iASB_SelectSlip_Bit != 0)
+			{
+				m_bSelectSlip = ((m_iNewASB & m_iASB_SelectSlip_Bit) == 0);
+			}
+			
+			// ASB_PrintableSlip
+			if (m_iASB_PrintableSlip_Bit != 0)
+			{
+				m_bPrintableSlip = ((m_iNewASB & m_iASB_PrintableSlip_Bit) == 0);
+			}
+			
+			// ASB_Vali
+			if (m_iASB_Vali_Bit != 0)
+			{
+				m_bValiSensor = ((m_iNewASB & m_iASB_Vali_Bit) == 0);
+			}
+			
+			// ASB_Ejection
+			if (m_iASB_Ejection_Bit != 0)
+			{
+				m_bEjectionSensor = ((m_iNewASB & m_iASB_Ejection_Bit) == 0);
+			}
+			
+			// ASB_SelectVali
+			if (m_iASB_SelectVali_Bit != 0)
+			{
+				m_bSelectVali = ((m_iNewASB & m_iASB_SelectVali_Bit) == 0);
+			}
+			
+			// ASB_PrintableVali
+			if (m_iASB_PrintableVali_Bit != 0)
+			{
+				m_bPrintableVali = ((m_iNewASB & m_iASB_PrintableVali_Bit) == 0);
+			}
+			
+			// ASB_WaitInsertion
+			if (m_iASB_WaitInsertion_Bit != 0)
+			{
+				// Unlike the sensor bits above, wait-insertion is active-high: the flag is true
+				// only when the bit is set.
+				m_bWaitInsertion = ((m_iNewASB & m_iASB_WaitInsertion_Bit) == m_iASB_WaitInsertion_Bit);
+			}
+			
+			// ASB_WaitRemoval
+			if (m_iASB_WaitRemoval_Bit != 0)
+			{
+				// Also active-high, like wait-insertion.
+				m_bWaitRemoval = ((m_iNewASB & m_iASB_WaitRemoval_Bit) == m_iASB_WaitRemoval_Bit);
+			}
+			
+			// ASB_Card
+			if (m_iASB_Card_Bit != 0)
+			{
+				m_bCardSensor = ((m_iNewASB & m_iASB_Card_Bit) == 0);
+			}
+			
+			// ASB_PaperWidth
+			if (m_iASB_PaperWidth_Bit != 0)
+			{
+				m_bPaperWidthSensor = ((m_iNewASB & m_iASB_PaperWidth_Bit) == 0);
 			}
 		}
-
-		/**
-		 * <p>Method of interpreting extended ASB response data of slip station.
-		 *
-		 * @param iExtASB	Extended printer status response
-		 */
-		public virtual void AnalyzeExtASB(int iExtASB)
+		
+		//******************************************************************
+		// Analyze the ASB (Auto Status Back function) extended
+		//******************************************************************
+		protected virtual void  ParseExtASB()
 		{
-			lock (this) {
-				m_iNewExtASB = iExtASB;
-				ParseExtASB();
-				RenewSlipState();
-				RenewSlipPaperState();
-				FireEvent();
-
-				m_iCurrentExtASB = iExtASB;
-				m_iLastSlipPaperState = m_iSlipPaperState;
-				m_iLastSlipPrintSide = m_iSlipPrintSide;
+			int iBit = 0;
+			if (m_iCurrentExtASB == - 1)
+			{
+				iBit = m_iUsingExtASBBits;
 			}
-		}
-
-		/**
-		 * <p>Method of interpreting 37h version 4.00 or later ASB header response data of slip station.
-		 *
-		 * @param abyData	37h version 4.00 or later ASB message header response data
-		 */
-		public virtual void Analyze37Header(byte[] abyData)
-		{
-		}
-
-		/**
-		 * <p>Method of interpreting ASB response data.
-		 * This function extracts data to be used from status data of printer.
-		 *
-		 * @param bReAnalyze	Initialization flag
-		 */
-		protected virtual void ParseASB(bool bReAnalyze)
-		{
-			int iRet = 0;
-				
-			if (m_iCurrentASB == -1) {
-				iRet = m_iUsingASBBits;
+			else
+			{
+				iBit = m_iCurrentExtASB ^ m_iNewExtASB;
+				iBit &= m_iUsingExtASBBits;
 			}
-			else {
-				// Only bits that changed since the last applied status and that this station uses
-				// are considered; XOR finds the changes and the mask drops bits the device does
-				// not report. Before any status has been applied, every used bit counts as
-				// changed.
-				iRet = m_iCurrentASB ^ m_iNewASB;
-				iRet &= m_iUsingASBBits;
+			
+			if (iBit == 0)
+			{
+				return ;
 			}
-
-			// bReAnalyze forces all sensors to be re-read even when nothing changed, so that new
-			// bit definitions from SetPrinterCapStruct take effect on the status already held.
-			if (bReAnalyze || (iRet != 0)) {
-				if (m_iASB_TOF_Bit != 0) {
-					// Most sensor bits are active-low: a clear bit means the sensor is on. A bit
-					// definition of 0 leaves the old sensor value untouched, because the device
-					// does not report that sensor.
-					m_bTOFSensor = ((m_iNewASB & m_iASB_TOF_Bit) == 0);
-				}
-
-				if (m_iASB_BOF_Bit != 0) {
-					m_bBOFSensor = ((m_iNewASB & m_iASB_BOF_Bit) == 0);
-				}
-
-				if (m_iASB_SelectSlip_Bit != 0) {
-					m_bSelectSlip = ((m_iNewASB & m_iASB_SelectSlip_Bit) == 0);
-				}
-
-				if (m_iASB_PrintableSlip_Bit != 0) {
-					m_bPrintableSlip = ((m_iNewASB & m_iASB_PrintableSlip_Bit) == 0);
-				}
-
-				if (m_iASB_Vali_Bit != 0) {
-					m_bValiSensor = ((m_iNewASB & m_iASB_Vali_Bit) == 0);
-				}
-
-				if (m_iASB_Ejection_Bit != 0) {
-					m_bEjectionSensor = ((m_iNewASB & m_iASB_Ejection_Bit) == 0);
-				}
-
-				if (m_iASB_SelectVali_Bit != 0) {
-					m_bSelectVali = ((m_iNewASB & m_iASB_SelectVali_Bit) == 0);
-				}
-
-				if (m_iASB_PrintableVali_Bit != 0) {
-					m_bPrintableVali = ((m_iNewASB & m_iASB_PrintableVali_Bit) == 0);
-				}
-
-				if (m_iASB_WaitInsertion_Bit != 0) {
-					// Wait-insertion and wait-removal are active-high, unlike the other sensors:
-					// every bit in the mask must be set for the flag to be true.
-					m_bWaitInsertion = ((m_iNewASB &
-						m_iASB_WaitInsertion_Bit) == m_iASB_WaitInsertion_Bit);
-				}
-
-				if (m_iASB_WaitRemoval_Bit != 0) {
-					m_bWaitRemoval = ((m_iNewASB &
-						m_iASB_WaitRemoval_Bit) == m_iASB_WaitRemoval_Bit);
-				}
-
-				if (m_iASB_Card_Bit != 0) {
-					m_bCardSensor = ((m_iNewASB & m_iASB_Card_Bit) == 0);
-				}
-
-				if (m_iASB_PaperWidth_Bit != 0) {
-					m_bPaperWidthSensor = ((m_iNewASB & m_iASB_PaperWidth_Bit) == 0);
-				}
-			}
-		}
-
-		/**
-		 * <p>Method of interpreting extended ASB in slip station.
-		 *
-		 */
-		protected virtual void ParseExtASB()
-		{
-			int iRet = 0;
-
-			if (m_iCurrentExtASB == -1) {
-				iRet = m_iUsingExtASBBits;
-			} else {
-				// Same changed-bit test as ParseASB. Here, with no change, parsing stops early,
-				// and there is no re-analyze override.
-				iRet = m_iCurrentExtASB ^ m_iNewExtASB;
-				iRet &= m_iUsingExtASBBits;
-			}
-
-			if (iRet == 0) {
-				return;
-			}
-
-			if (m_iExtASB_SelectMICR_Bit != 0) {
+			
+			// ASB_SelectMICR
+			if (m_iExtASB_SelectMICR_Bit != 0)
+			{
+				// Active-low, like the main status sensors.
 				m_bSelectMICR = ((m_iNewExtASB & m_iExtASB_SelectMICR_Bit) == 0);
 			}
-
-			if (m_iExtASB_SelectCard_Bit != 0) {
+			
+			// ASB_SelectCard
+			if (m_iExtASB_SelectCard_Bit != 0)
+			{
 				m_bSelectCard = ((m_iNewExtASB & m_iExtASB_SelectCard_Bit) == 0);
 			}
-
-			if (m_iExtASB_SelectReverse_Bit != 0) {
-				// The reverse-side bit is read only while neither MICR nor card is selected.
-				// Otherwise the last known print side is kept.
-				if (!m_bSelectMICR && !m_bSelectCard) {
-					// Active-high, unlike the MICR and card select bits above, which are
-					// active-low.
+			
+			// ASB_SelectReverse
+			if (m_iExtASB_SelectReverse_Bit != 0)
+			{
+				// The reverse-side flag is updated only while neither MICR nor card is selected.
+				// During those modes it keeps the value it had before. This ordering depends on
+				// m_bSelectMICR and m_bSelectCard having been set just above.
+				if (m_bSelectMICR == false && m_bSelectCard == false)
+				{
 					m_bSelectReverse = ((m_iNewExtASB & m_iExtASB_SelectReverse_Bit) == m_iExtASB_SelectReverse_Bit);
 				}
 			}
+			
+			if (m_iExtASB_SlpOffline_Bit != 0)
+			{
+				// Offline is active-high: a set bit means the slip station is offline.
+				m_bSlpOffline = (((m_iNewExtASB & m_iExtASB_SlpOffline_Bit) != 0)?true:false);
+			}
 		}
-
-		/**
-		 * <p>Method of converting status of printer to status of slip.</p>
-		 */
-		protected virtual void RenewSlipState()
+		
+		
+		//******************************************************************
+		// Update the state
+		//******************************************************************
+		protected virtual void  RenewSlipState()
 		{
-			// Each mode allows only certain transitions driven by the sensors. The order of the
-			// checks matters, because a later check sees the mode set by an earlier one. For
-			// example, in mode -1 the not-selected check runs first, so the wait-insertion check
-			// can then move the mode on to 1111.
-			switch (m_iCurrentSlipMode) {
-				case -1 :
+			//Analyzes the state of the slip station
+			//  and remove states.
+			
+			switch (m_iCurrentSlipMode)
+			{
+				
+				// From the initial state, the checks run in order: unselected (to 1100), then
+				// wait-insertion (to 1111), then removal (to 1115). A later check may override an
+				// earlier one within the same status update.
+				case - 1: 
+					
+					//Check the action over the selected slip station
 					CheckUnSelectedMode();
+					
+					//Check the state of waiting slip form insertion
 					CheckSlipWaitInsertionMode();
+					
+					//Check the action over the form removal
 					CheckSlipRemovalMode();
+					
 					break;
-				case ConstPntr.PNTR_SS_NOT_SELECTED :
+				
+				case 1100: 
+					
+					//Check the state of waiting slip form insertion
 					CheckSlipWaitingInsertionMode();
 					CheckSlipWaitInsertionMode();
+					
 					break;
-				case 1111 :
+				
+				case 1111: 
+					
+					//Check the action over the selected slip station
 					CheckUnSelectedMode();
+					
+					//Check the state of waiting slip form insertion
 					CheckSlipWaitInsertionMode();
+					
+					//Check the state in SLIPSELECT
 					CheckSelectMode();
+					
 					break;
-				case 1112 :
+				
+				case 1112: 
+					
+					//Check the state in SLIPSELECT
 					CheckSelectMode();
+					
 					break;
-				case ConstPntr.PNTR_SS_SLIP_CHANGING :
-					// While the print side is changing, the state is re-checked only once the
-					// printable-slip bit toggles. Any other status change leaves the mode as
-					// SLIP_CHANGING.
-					if (((m_iNewASB ^ m_iCurrentASB) & m_iASB_PrintableSlip_Bit) == 0) {
-						break;
+				
+				case 1116: 
+					
+					//Check the state in SLIPSELECT
+					if (((m_iNewASB ^ m_iCurrentASB) & m_iASB_PrintableSlip_Bit) != 0)
+					{
+						CheckSelectMode();
 					}
-					CheckSelectMode();
 					break;
-				case ConstPntr.PNTR_SS_SLIP_SELECTED :
-					break;
-				case ConstPntr.PNTR_SS_SLIP_EJECT :
+				
+				case 1114: 
+					
+					//Check the action over the form removal
 					CheckSlipRemovalMode();
+					
+					//Check the action over the non select mode
 					CheckUnSelectedMode();
-					break;
-				case ConstPntr.PNTR_SS_SLIP_REMOVAL :
-					CheckUnSelectedMode();
-					break;
-				case ConstPntr.PNTR_MS_SELECTED :
-					CheckValidationPrintMode();
-					break;
-				case ConstPntr.PNTR_CS_CHECK_SELECTED :
-					CheckCheckRemovalMode();
-					// Falling back to not-selected is tried only on the status in which the MICR
-					// or card select bit changes, and only if both are now off.
-					if((((m_iNewExtASB ^ m_iCurrentExtASB) & m_iExtASB_SelectMICR_Bit) != 0)
-						|| (((m_iNewExtASB ^ m_iCurrentExtASB) & m_iExtASB_SelectCard_Bit) != 0)) {
-						if(!m_bSelectMICR && !m_bSelectCard){
-							CheckUnSelectedMode();
-						}
-					}
-					break;
-				case ConstPntr.PNTR_CS_CHECK_PRESCAN:
-					CheckValidationPrintMode();
-					break;
-				case ConstPntr.PNTR_CS_CHECK_REMOVAL :
-					CheckUnSelectedMode();
-					break;
-				default :
-					break;
-			}
-		}
 
-		/**
-		 * <p>Confirms and set slip state, when the current mode is not selected.</p>
-		 */
-		protected virtual void CheckUnSelectedMode()
+					break;
+				
+				case 1115: 
+					
+					//Check the action over the non select mode
+					CheckUnSelectedMode();
+					break;
+				
+				case 1123: 
+					CheckValidationPrintMode();
+					break;
+
+                case 1132:
+                    //Check the action over the check paper removal
+                    CheckCheckRemovalMode();
+
+                    //Check the action over the non select mode
+                    if ((((m_iNewExtASB ^ m_iCurrentExtASB) & m_iExtASB_SelectMICR_Bit) != 0 ||
+                        ((m_iNewExtASB ^ m_iCurrentExtASB) & m_iExtASB_SelectCard_Bit) != 0) &&
+                        (m_bSelectMICR == false && m_bSelectCard == false))
+                    {
+                        CheckUnSelectedMode();
+                    }
+                    break;
+
+                case 1133:
+                    CheckValidationPrintMode();
+                    break;
+
+                case 1135:
+                    //Check the action over the non select mode
+                    CheckUnSelectedMode();
+                    break;
+
+                default:
+                    break;
+            }
+        }
+		
+		//******************************************************************
+		//  Check the action over the selected station 
+		//******************************************************************
+		protected virtual void  CheckUnSelectedMode()
 		{
-			if (!m_bSelectSlip && !m_bPrintableSlip && !m_bSelectVali && !m_bPrintableVali &&
-				!m_bWaitInsertion && !m_bWaitRemoval && !m_bSelectMICR && !m_bSelectCard) {
-				m_iCurrentSlipMode = ConstPntr.PNTR_SS_NOT_SELECTED;
+			if (m_bSelectSlip == false &&
+				m_bPrintableSlip == false &&
+				m_bSelectVali == false &&
+				m_bPrintableVali == false &&
+				m_bWaitInsertion == false &&
+				m_bWaitRemoval == false &&
+				m_bSelectMICR == false &&
+				m_bSelectCard == false)
+			{
+				m_iCurrentSlipMode = 1100;
 			}
 		}
-
-		/**
-		 * Not selected status confirming method
-		 * @return Not selected status confirmation result true:not selected false:selected
-		 */
+		
+		//******************************************************************
+		//  Check if it is the action over the selected station 
+		//******************************************************************
 		protected virtual bool CheckUnSelected()
 		{
-			if (!m_bSelectSlip && !m_bPrintableSlip && !m_bSelectVali && !m_bPrintableVali &&
-				!m_bWaitInsertion && !m_bWaitRemoval && !m_bSelectMICR && !m_bSelectCard) {
+			if (m_bSelectSlip == false &&
+				m_bPrintableSlip == false &&
+				m_bSelectVali == false &&
+				m_bPrintableVali == false &&
+				m_bWaitInsertion == false &&
+				m_bWaitRemoval == false &&
+				m_bSelectMICR == false &&
+				m_bSelectCard == false)
+			{
 				return true;
-			}else{
-				return false;
 			}
+			return false;
 		}
-	
-		/**
-		 * <p>Confirms and set slip state, when the current mode is not selected.</p>
-		 */
-		protected virtual void CheckSlipWaitingInsertionMode()
+		
+		//******************************************************************
+		//  Check the state of waiting slip form insertion 
+		//******************************************************************
+		protected virtual void  CheckSlipWaitingInsertionMode()
 		{
 		}
-
-		/**
-		 * <p>Confirms and set wait slip insertion state.</p>
-		 */
-		protected virtual void CheckSlipWaitInsertionMode()
+		
+		//******************************************************************
+		//  Check the state of waiting slip form insertion 
+		//******************************************************************
+		protected virtual void  CheckSlipWaitInsertionMode()
 		{
-			// A TOF or BOF bit definition of 0 counts as "sensor satisfied". This lets devices
-			// without that sensor still reach the wait-insertion mode.
-			if (((m_iASB_TOF_Bit == 0) || m_bTOFSensor)
-				&& ((m_iASB_BOF_Bit == 0) || m_bBOFSensor)) {
-				if (!m_bValiSensor && !m_bSelectSlip && !m_bPrintableSlip &&
-					!m_bSelectVali && !m_bPrintableVali && !m_bWaitInsertion &&
-					!m_bWaitRemoval && !m_bSelectMICR && !m_bSelectCard) {
-					m_iCurrentSlipMode = 1111;
+			/// <summary> ASB_TOF and ASB_BOF may not exist, so a missing bit is
+			/// treated as "no paper detected".
+			/// </summary>
+			if (m_iASB_TOF_Bit == 0 || (m_bTOFSensor == true))
+			{
+				if (m_iASB_BOF_Bit == 0 || (m_bBOFSensor == true))
+				{
+					// The form insertion wait is entered only when no form is detected anywhere
+					// and no station is selected.
+					if (m_bValiSensor == false &&
+						m_bSelectSlip == false &&
+						m_bPrintableSlip == false &&
+						m_bSelectVali == false &&
+						m_bPrintableVali == false &&
+						m_bWaitInsertion == false &&
+						m_bWaitRemoval == false &&
+						m_bSelectMICR == false &&
+						m_bSelectCard == false)
+					{
+						m_iCurrentSlipMode = 1111;
+					}
 				}
 			}
 		}
-
-		/**
-		 * <p>Confirms and set wait selection state.</p>
-		 */
-		protected virtual void CheckSelectMode()
+		
+		//******************************************************************
+		//  Check the state in SLIPSELECT 
+		//******************************************************************
+		protected virtual void  CheckSelectMode()
 		{
-			if (m_bSelectSlip && m_bPrintableSlip && 
-				!m_bWaitInsertion && !m_bWaitRemoval) {
-				m_iCurrentSlipMode = ConstPntr.PNTR_SS_SLIP_SELECTED;
+			if ((m_bSelectSlip == true) &&
+				(m_bPrintableSlip == true) &&
+				(m_bWaitInsertion == false) &&
+				(m_bWaitRemoval == false))
+			{
+				m_iCurrentSlipMode = 1113;
 			}
 		}
-
-		/**
-		 * Slip removal state confirming method
-		 */
-		protected virtual void CheckSlipRemovalMode()
+		
+		//******************************************************************
+		//  Check the action over the form removal 
+		//******************************************************************
+		protected virtual void  CheckSlipRemovalMode()
 		{
-			if (m_iASB_WaitRemoval_Bit != 0) {
-				if (m_bWaitRemoval) {
-					// The removal flag is not raised when the first status after start-up already
-					// shows wait-removal (mode -1). Only a removal seen during operation is
-					// reported through IsRemovalSuccess.
-					if (m_iCurrentSlipMode != -1) {
+			if (m_iASB_WaitRemoval_Bit != 0)
+			{
+				//Check the state of ASB_WaitRemoval
+				if (m_bWaitRemoval == true)
+				{
+					// From the initial state, 1115 is entered without marking a removal. Only a
+					// removal that follows a known mode is reported as successful.
+					if (m_iCurrentSlipMode != - 1)
+					{
 						m_bRemovalMode = true;
 					}
-					m_iCurrentSlipMode = ConstPntr.PNTR_SS_SLIP_REMOVAL;
-				} else {
-					// Without the wait-removal bit, removal is inferred only from SLIP_EJECT: a
-					// slip or validation sensor is selected while nothing is printable and no
-					// insertion is pending.
-					switch (m_iCurrentSlipMode) {
-						case ConstPntr.PNTR_SS_SLIP_EJECT :
-							if (m_bSelectSlip || m_bSelectVali) {
-								if (!m_bPrintableVali && !m_bPrintableSlip && !m_bWaitInsertion) {
+					m_iCurrentSlipMode = 1115;
+				}
+				else
+				{
+					// Without a wait-removal signal, ejection counts as finished only from 1114.
+					// That needs a station still selected, nothing printable and no insertion
+					// wait.
+					if (m_iCurrentSlipMode == 1114)
+					{
+						//Confirmation of the station
+						//Do removal if state changes from "none-select"
+						if (m_bSelectSlip == true ||
+							m_bSelectVali == true)
+						{
+							if (m_bPrintableVali == false &&
+								m_bPrintableSlip == false)
+							{
+								//Remove the station completing
+								if (m_bWaitInsertion == false)
+								{
+									//It judges it in "Removed"
 									m_bRemovalMode = true;
-									m_iCurrentSlipMode = ConstPntr.PNTR_SS_SLIP_REMOVAL;
+									m_iCurrentSlipMode = 1115;
 								}
 							}
-							break;
-						default :
-							break;
+						}
 					}
 				}
 			}
 		}
-
-		/**
-		 * <p>Confirms and set slip validation print state.</p>
-		 */
-		protected virtual void CheckValidationPrintMode()
+		
+		//******************************************************************
+		//  Check the action over the validation print 
+		//******************************************************************
+		protected virtual void  CheckValidationPrintMode()
 		{
-			if (m_iCurrentSlipMode == ConstPntr.PNTR_MS_SELECTED) {
-				if(m_bSelectSlip && m_bPrintableSlip && 
-					!m_bWaitInsertion && !m_bWaitRemoval) {
+			if (m_iCurrentSlipMode == 1123)
+			{
+				if ((m_bSelectSlip == true) &&
+					(m_bPrintableSlip == true) &&
+					(m_bWaitInsertion == false) &&
+					(m_bWaitRemoval == false))
+				{
 					m_iCurrentSlipMode = 1124;
 				}
 			}
 		}
-
-		/**
-		 * <p>Confirms and set check card removal state.</p>
-		 */
-		protected virtual void CheckCheckRemovalMode()
+		
+		//******************************************************************
+		//  Check the action over the check paper removal 
+		//******************************************************************
+		protected virtual void  CheckCheckRemovalMode()
 		{
-			if (m_iCurrentSlipMode == ConstPntr.PNTR_CS_CHECK_SELECTED) {
-				if (!m_bSelectSlip && !m_bPrintableSlip && !m_bSelectVali && 
-					!m_bPrintableVali && !m_bWaitInsertion && m_bWaitRemoval) {
-					if (m_bSelectMICR || m_bSelectCard) {
-						m_iCurrentSlipMode = ConstPntr.PNTR_CS_CHECK_REMOVAL;
+			/// <summary> Remove if ASB_WaitRemoval while "check removal mode".</summary>
+			if (m_iCurrentSlipMode == 1132)
+			{
+				if ((m_bSelectSlip == false) &&
+					(m_bPrintableSlip == false) &&
+					(m_bSelectVali == false) &&
+					(m_bPrintableVali == false) &&
+					(m_bWaitInsertion == false) &&
+					(m_bWaitRemoval == true))
+				{
+					if ((m_bSelectMICR == true) || (m_bSelectCard == true))
+					{
+						m_iCurrentSlipMode = 1135;
 						m_bRemovalMode = true;
 					}
 				}
 			}
 		}
-
-		/**
-		 * <p>Method of converting status of printer to status of slip.</p>
-		 */
-		protected virtual void RenewSlipPaperState()
+		
+		//******************************************************************
+		//  Analyzes the state of the slip form 
+		//******************************************************************
+		protected virtual void  RenewSlipPaperState()
 		{
 			CheckPaperSide();
+			
 			CheckPaperEmpty();
 		}
-
-		/**
-		 * <p>Method of getting printing side.
-		 */
-		protected virtual void CheckPaperSide()
+		
+		//******************************************************************
+		//  Analyzes the state of the slip form(print side)
+		//******************************************************************
+		protected virtual void  CheckPaperSide()
 		{
-			// The print side means something only while a slip is selected or changing sides. In
-			// every other mode it is reset to -1, which also makes FireEvent report a side change
-			// when the slip is released.
-			if ((m_iCurrentSlipMode != ConstPntr.PNTR_SS_SLIP_SELECTED)
-					 && (m_iCurrentSlipMode != 1124)
-					 && (m_iCurrentSlipMode != ConstPntr.PNTR_SS_SLIP_CHANGING)) {
-				m_iSlipPrintSide = -1;
-				return;
+			if ((m_iCurrentSlipMode != 1113 &&
+				m_iCurrentSlipMode != 1124 &&
+				m_iCurrentSlipMode != 1116))
+			{
+				m_iSlipPrintSide = - 1;
 			}
-
-			if (m_bSelectReverse) {
-				m_iSlipPrintSide = EnumeratedTypePntr.PTR_TP_BACK;
-			}
-			else {
-				m_iSlipPrintSide = EnumeratedTypePntr.PTR_TP_FRONT;
-			}
-
-			/**
-			 * Corresponding the condition that signal has to uncomparable opposite
-			 */
-			if ((m_iCurrentSlipMode == ConstPntr.PNTR_SS_SLIP_SELECTED)
-					|| (m_iCurrentSlipMode == 1124)) {
-				// Selected but not printable is reported as side value 3, in place of front or
-				// back.
-				if (!m_bPrintableSlip && m_bSelectSlip){
-					m_iSlipPrintSide = 3;
+			else
+			{
+				if (m_bSelectReverse == true)
+				{
+					m_iSlipPrintSide = 2;
 				}
-			}
-		}
-
-		/**
-		 * <p>Detects defining paper status</p>
-		 */
-		protected virtual void CheckPaperEmpty()
-		{
-			// In the idle and waiting modes, paper is OK only when every reported TOF or BOF
-			// sensor is on. An unreported sensor (bit 0) counts as on.
-			if ((m_iCurrentSlipMode == -1)
-				|| (m_iCurrentSlipMode == ConstPntr.PNTR_SS_NOT_SELECTED)
-				|| (m_iCurrentSlipMode == 1110)
-				|| (m_iCurrentSlipMode == 1111)
-				|| (m_iCurrentSlipMode == 1112)) {
-				if (((m_iASB_TOF_Bit == 0) || m_bTOFSensor)
-						&& ((m_iASB_BOF_Bit == 0) || m_bBOFSensor)) {
-					m_iSlipPaperState = EnumeratedTypePntr.PTR_PS_PAPER_OK;
+				else
+				{
+					m_iSlipPrintSide = 1;
 				}
-				else {
-					m_iSlipPaperState = EnumeratedTypePntr.PTR_PS_PAPER_EMPTY;
-				}
-			}
-			else if ((m_iCurrentSlipMode == ConstPntr.PNTR_SS_SLIP_EJECT)
-					|| (m_iCurrentSlipMode == ConstPntr.PNTR_SS_SLIP_REMOVAL)) {
-				if (!m_bTOFSensor && !m_bBOFSensor && !m_bValiSensor &&
-					!m_bSelectSlip && !m_bSelectVali && !m_bPrintableVali &&
-					!m_bWaitInsertion && !m_bWaitRemoval && !m_bSelectMICR && !m_bSelectCard) {
-						m_iSlipPaperState = EnumeratedTypePntr.PTR_PS_PAPER_EMPTY;
-				}
-			}
-			else if((m_iCurrentSlipMode == ConstPntr.PNTR_SS_SLIP_CHANGING)
-					|| (m_iCurrentSlipMode == ConstPntr.PNTR_CS_CHECK_SELECTED)
-					|| (m_iCurrentSlipMode == ConstPntr.PNTR_MS_SELECTED)) {
-			}
-			else if(m_iCurrentSlipMode == ConstPntr.PNTR_CS_CHECK_PRESCAN){
-			}
-			else {
-				// Once a slip is in use, an empty state recovers only when the TOF and BOF sensors
-				// see paper again. Otherwise near-end is checked first, and an all-sensors-off but
-				// slip-selected status overrides it to empty.
-				if (m_iSlipPaperState == EnumeratedTypePntr.PTR_PS_PAPER_EMPTY) {
-					if (((m_iASB_TOF_Bit == 0) || m_bTOFSensor)
-						&& ((m_iASB_BOF_Bit == 0) || m_bBOFSensor)) {
-						m_iSlipPaperState = EnumeratedTypePntr.PTR_PS_PAPER_OK;
-					}
-				}
-				else {
-					if ((m_iASB_SlipNearEnd != 0) &&
-						((m_iNewASB & m_iASB_SlipNearEnd) == m_iASB_SlipNearEnd)) {
-						m_iSlipPaperState = EnumeratedTypePntr.PTR_PS_PAPER_NEAREMPTY;
-					}
-					if (!m_bTOFSensor && !m_bBOFSensor && !m_bValiSensor &&
-						!m_bEjectionSensor && !m_bPrintableSlip &&
-						m_bSelectSlip && !m_bSelectVali && !m_bPrintableVali &&
-						!m_bWaitInsertion && !m_bWaitRemoval && !m_bSelectMICR && !m_bSelectCard) {
-						m_iSlipPaperState = EnumeratedTypePntr.PTR_PS_PAPER_EMPTY;
+				
+				if (m_iCurrentSlipMode == 1113 ||
+					m_iCurrentSlipMode == 1124)
+				{
+					if ((m_bPrintableSlip == false) &&
+						(m_bSelectSlip == true))
+					{
+						m_iSlipPrintSide = 3;
 					}
 				}
 			}
 		}
-
-		/**
-		 * <p>Method of issuing of StatusUpdateEvent.</p>
-		 */
-		protected virtual void FireEvent()
+		
+		//******************************************************************
+		//  Analyzes the state of the slip form 
+		//******************************************************************
+		protected virtual void  CheckPaperEmpty()
 		{
-			if (m_iLastSlipPaperState != m_iSlipPaperState) {
-				if (m_objStateCallBack != null) {
-					StateEvent stateEvent = new StateEvent(EnumeratedTypePntr.PTR_S_SLIP,
-						m_aiStateBase[m_iSlipPaperState]);
-					try {
-						m_objStateCallBack.UpdateState(stateEvent,
-							16);
-					} catch (Exception) {
+			if (m_iCurrentSlipMode == - 1 ||
+				m_iCurrentSlipMode == 1100 ||
+				m_iCurrentSlipMode == 1110 ||
+				m_iCurrentSlipMode == 1111 ||
+				m_iCurrentSlipMode == 1112)
+			{
+				// In the idle and insertion modes, state 0 requires both TOF and BOF to read true
+				// (or be absent). Anything else gives 2.
+				if ((m_iASB_TOF_Bit == 0 || (m_bTOFSensor == true)) &&
+					(m_iASB_BOF_Bit == 0 || (m_bBOFSensor == true)))
+				{
+					m_iSlipPaperState = 0;
+				}
+				else
+				{
+					m_iSlipPaperState = 2;
+				}
+			}
+			else if (m_iCurrentSlipMode == 1114 ||
+				m_iCurrentSlipMode == 1115)
+			{
+				// During eject or removal, the state only ever moves to 2. That happens once every
+				// sensor and selection flag except printable-slip is clear. Otherwise the previous
+				// state is kept.
+				if ((m_bTOFSensor == false) &&
+					(m_bBOFSensor == false) &&
+					(m_bValiSensor == false) &&
+					(m_bSelectSlip == false) &&
+					(m_bSelectVali == false) &&
+					(m_bPrintableVali == false) &&
+					(m_bWaitInsertion == false) &&
+					(m_bWaitRemoval == false) &&
+					(m_bSelectMICR == false) &&
+					(m_bSelectCard == false))
+				{
+					m_iSlipPaperState = 2;
+				}
+			}
+			else if (m_iCurrentSlipMode == 1116 ||
+				m_iCurrentSlipMode == 1123 ||
+				m_iCurrentSlipMode == 1132 ||
+				m_iCurrentSlipMode == 1133)
+			{
+			}
+			else
+			{
+				// In the remaining modes (for example 1113 and 1124), state 2 recovers to 0 only
+				// via TOF and BOF. From 0 or 1, the near-end bit (active-high) gives 1. The
+				// out-of-form pattern, with only select-slip set, gives 2 and takes precedence
+				// over near-end.
+				if (m_iSlipPaperState == 2)
+				{
+					if ((m_iASB_TOF_Bit == 0 || (m_bTOFSensor == true)) &&
+						(m_iASB_BOF_Bit == 0 || (m_bBOFSensor == true)))
+					{
+						m_iSlipPaperState = 0;
+					}
+				}
+				//Check if the paper end coming from or not
+				else
+				{
+					//Check the paper near end
+					if (m_iASB_SlipNearEnd != 0)
+					{
+						if ((m_iNewASB & m_iASB_SlipNearEnd) == m_iASB_SlipNearEnd)
+						{
+							m_iSlipPaperState = 1;
+						}
+					}
+					
+					if ((m_bTOFSensor == false) &&
+						(m_bBOFSensor == false) &&
+						(m_bValiSensor == false) &&
+						(m_bEjectionSensor == false) &&
+						(m_bPrintableSlip == false) &&
+						(m_bSelectSlip == true) &&
+						(m_bSelectVali == false) &&
+						(m_bPrintableVali == false) &&
+						(m_bWaitInsertion == false) &&
+						(m_bWaitRemoval == false) &&
+						(m_bSelectMICR == false) &&
+						(m_bSelectCard == false))
+					{
+						m_iSlipPaperState = 2;
 					}
 				}
 			}
-
-			if (m_iLastSlipPrintSide != m_iSlipPrintSide) {
-				if (m_objStateCallBack != null) {
-					// The print side is sent as the event value, including -1 when no slip is
-					// selected.
-					StateEvent stateEvent = new StateEvent(2, m_iSlipPrintSide);
-					try {
-						m_objStateCallBack.UpdateState(stateEvent,
-							32);
-					} catch (Exception) {
-					}
+		}
+		
+		//******************************************************************
+		//  Status event generation 
+		//******************************************************************
+		protected virtual void  FireEvent()
+		{
+			if ((m_iLastSlipPaperState != m_iSlipPaperState) && (m_objStateCallBack != null))
+			{
+				// Example: paper state 1 maps to m_aiStateBase[1], which is 28.
+				StateEvent objStateEvent = new StateEvent(1, m_aiStateBase[m_iSlipPaperState]);
+				try
+				{
+					m_objStateCallBack.UpdateState(objStateEvent ,16);
+				}
+				catch (System.Exception)
+				{
 				}
 			}
-
-			// Side value 4 is reported to the listener once, then rolled back to the previous
-			// side, so it never persists as the current print side.
-			if (m_iSlipPrintSide == 4) {
+			
+			if ((m_iLastSlipPrintSide != m_iSlipPrintSide) && (m_objStateCallBack != null))
+			{
+				StateEvent objStateEvent = new StateEvent(2, m_iSlipPrintSide);
+				try
+				{
+					m_objStateCallBack.UpdateState(objStateEvent ,32);
+				}
+				catch (System.Exception)
+				{
+				}
+			}
+			
+			// A print side of 4 is reported once and then replaced by the previous side, so it
+			// never persists as the current side.
+			if (m_iSlipPrintSide == 4)
+			{
 				m_iSlipPrintSide = m_iLastSlipPrintSide;
 			}
 		}
 
-		/**
-		 * <p>Method of checking details of data of ASB response.
-		 * This function extracts data to check an error from status data of printer.
-		 *
-		 * @param iASB	Printer status response
-		 */
-		public virtual void CheckDetailsOfASB(int iASB)
-		{
-		}
+        public virtual void CheckDetailsOfASB(int iASB)
+        {
+            return;
+        }
 	}
 }

@@ -1,72 +1,86 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/state/InitStructCreator.cs).
-using System;
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/state/InitStructCreator.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 {
-	/// <summary> PrinterState.Initial を生成するクラス</summary>
+	using System;
+	using jp.co.mivolix.uposcommon;
+	using jp.co.mivolix.uposcommon.util;
+	using jp.co.mivolix.uposcommon.util.XML;
+
+	/// <summary>
+	/// Create a initial information of the device driver
+	/// </summary>
+	/// <since>1.3.0093</since>
 	public class InitStructCreator
 	{
-		/// <summary>PrinterState.Initial を生成し
-		/// 汎用オブジェクト構造体パラメータクラスのインスタンスを返します。</summary>
-		/// <param name="strDeviceName"> デバイス名称</param>
-		/// <returns>汎用オブジェクト構造体パラメータクラスのインスタンス</returns>
-		public static PrinterStateClassNameStruct CreateClassNameStruct(System.String strDeviceName)
+		/// <summary>
+		/// Get the printer state
+		/// </summary>
+		/// <returns>Printer class name structure</returns>
+		/// <since>1.3.0093</since>
+		public static PrinterStateClassNameStruct CreateClassNameStruct(String strDeviceName)
 		{
-			/* 汎用オブジェクト構造体パラメータクラス */
-			PrinterStateClassNameStruct objClassNameStruct = new PrinterStateClassNameStruct();
+			PrinterStateClassNameStruct classNameStruct = new PrinterStateClassNameStruct();
+			XMLParser parser = new XMLParser();
 
-			// The parser loads the entry for this device name; every state class and assembly name
-			// comes from its PrinterState section.
-			jp.co.mivolix.uposcommon.util.XML.XMLParser objParser = new jp.co.mivolix.uposcommon.util.XML.XMLParser();
-			
+			// Any failure while loading or reading the settings returns null instead of a partly
+			// filled struct, so callers must check for null.
 			try
 			{
-				/* XML Parse */
-                objParser.LoadDeviceTree(strDeviceName);
-                objClassNameStruct.SetInkClassAssemName(objParser.GetValue("PrinterState", "StateInkAssem"));
-                objClassNameStruct.SetInkClassName(objParser.GetValue("PrinterState", "StateInk"));
-                objClassNameStruct.SetJournalClassAssemName(objParser.GetValue("PrinterState", "StateJournalAssem"));
-                objClassNameStruct.SetJournalClassName(objParser.GetValue("PrinterState", "StateJournal"));
-                objClassNameStruct.SetMainClassAssemName(objParser.GetValue("PrinterState", "StateMainAssem"));
-                objClassNameStruct.SetMainClassName(objParser.GetValue("PrinterState", "StateMain"));
-                objClassNameStruct.SetReceiptClassAssemName(objParser.GetValue("PrinterState", "StateReceiptAssem"));
-                objClassNameStruct.SetReceiptClassName(objParser.GetValue("PrinterState", "StateReceipt"));
-                objClassNameStruct.SetSlipClassAssemName(objParser.GetValue("PrinterState", "StateSlipAssem"));
-                objClassNameStruct.SetSlipClassName(objParser.GetValue("PrinterState", "StateSlip"));
-                objClassNameStruct.SetSlipReverseClassAssemName(objParser.GetValue("PrinterState", "StateSlipReverseAssem"));
-                objClassNameStruct.SetSlipReverseClassName(objParser.GetValue("PrinterState", "StateSlipReverse"));
-                objClassNameStruct.SetValidationClassAssemName(objParser.GetValue("PrinterState", "StateValidationAssem"));
-                objClassNameStruct.SetValidationClassName(objParser.GetValue("PrinterState", "StateValidation"));
+				// read the setting file
+				parser.LoadDeviceTree(strDeviceName);
+
+				// main state
+				classNameStruct.SetInkClassAssemName(parser.GetValue("PrinterState", "StateInkAssem"));
+				classNameStruct.SetInkClassName(parser.GetValue("PrinterState", "StateInk"));
+				classNameStruct.SetJournalClassAssemName(parser.GetValue("PrinterState", "StateJournalAssem"));
+				classNameStruct.SetJournalClassName(parser.GetValue("PrinterState", "StateJournal"));
+				classNameStruct.SetMainClassAssemName(parser.GetValue("PrinterState", "StateMainAssem"));
+				classNameStruct.SetMainClassName(parser.GetValue("PrinterState", "StateMain"));
+				classNameStruct.SetReceiptClassAssemName(parser.GetValue("PrinterState", "StateReceiptAssem"));
+				classNameStruct.SetReceiptClassName(parser.GetValue("PrinterState", "StateReceipt"));
+				classNameStruct.SetSlipClassAssemName(parser.GetValue("PrinterState", "StateSlipAssem"));
+				classNameStruct.SetSlipClassName(parser.GetValue("PrinterState", "StateSlip"));
+				classNameStruct.SetSlipReverseClassAssemName(parser.GetValue("PrinterState", "StateSlipReverseAssem"));
+				classNameStruct.SetSlipReverseClassName(parser.GetValue("PrinterState", "StateSlipReverse"));
+				classNameStruct.SetValidationClassAssemName(parser.GetValue("PrinterState", "StateValidationAssem"));
+				classNameStruct.SetValidationClassName(parser.GetValue("PrinterState", "StateValidation"));
 			}
-			catch (System.Exception e)
+			catch (Exception)
 			{
-				// Any parse or lookup failure returns null instead of throwing, so callers must
-				// check for null.
 				return null;
 			}
-			
-			return objClassNameStruct;
+			return classNameStruct;
 		}
-		
-		/// <summary>物理デバイス情報クラスのインスタンスを生成して返します。</summary>
-		/// <param name="uposEntry">XML Parse を行なった（セクション毎に分けた）UPOSEntry クラスのインスタンス</param>
-		/// <returns> DeviceInfoStructクラスのインスタンス</returns>
-		public static DeviceInfoStruct CreateDeviceInfoStruct(jp.co.mivolix.uposcommon.util.UPOSEntry uposEntry)
+
+		/// <summary>
+		/// Setup the logical device information
+		/// </summary>
+		/// <param name="uposEntry">Information of the logical device</param>
+		/// <returns>Information of the logical device structure </returns>
+		/// <since>1.3.0093</since>
+		public static DeviceInfoStruct CreateDeviceInfoStruct(UPOSEntry uposEntry)
 		{
 			DeviceInfoStruct deviceInfoStruct = new DeviceInfoStruct();
-
+			// Any failure returns null, including a missing or non-numeric PortType that int.Parse
+			// rejects. The struct is never returned half built.
 			try
 			{
-                deviceInfoStruct.SetPhysicalDeviceName(uposEntry.GetStringValue("PhysicalPrinterName"));
-                deviceInfoStruct.SetPortName(uposEntry.GetStringValue("PortName"));
-                // PortType must parse as an integer; a missing or non-numeric value makes the
-                // method return null.
-                deviceInfoStruct.SetPortType(System.Int32.Parse(uposEntry.GetStringValue("PortType")));
+				// physical device name
+				deviceInfoStruct.SetPhysicalDeviceName(uposEntry.GetStringValue("PhysicalPrinterName"));
+
+				// port name
+				deviceInfoStruct.SetPortName(uposEntry.GetStringValue("PortName"));
+
+				// port type
+				deviceInfoStruct.SetPortType(int.Parse(uposEntry.GetStringValue("PortType")));
 			}
-			catch (System.Exception e)
+			catch (Exception)
 			{
+				// The names already set are discarded along with the struct, so callers see either
+				// a full result or null.
 				return null;
 			}
-			
+
 			return deviceInfoStruct;
 		}
 	}

@@ -1,16 +1,14 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/state/StateCallback.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/state/PrinterStateTypes.cs).
+
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 {
-	/// <summary>
-	/// Implementations must provide both overloads, with and without a notify type.
-	/// </summary>
 	public interface StateCallback
 	{
-	    /// <summary>
-	    /// プリント状態が更新されたときに呼び出されるメソッドです。
-	    /// </summary>
-	    void UpdateState(StateEvent objEvent);
-
-	    void UpdateState(StateEvent objEvent,int iNotifyType);
+		/// <summary>
+		/// There are two overloads, with and without a notify type, so a callback object must
+		/// implement both.
+		/// </summary>
+		void UpdateState(StateEvent objEvent);
+		void UpdateState(StateEvent objEvent, int iNotifyType);
 	}
 }

@@ -1,520 +1,467 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/io/files/BinaryFile.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/io/files/BinaryFile.cs).
 using System;
 using System.IO;
-using System.Text;
-
 using jp.co.mivolix.upos.core.v1_12_0002.ej.io.parsers;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
 {
-	/// <summary>
-	/// Binary electronic-journal log file named
-	/// "&lt;device&gt;_&lt;logical&gt;_&lt;number&gt;.ejl", with a fixed 1024-byte text header
-	/// followed by length-prefixed binary transaction records.
+	/// <summary> Supports operations on binary files
 	/// </summary>
+
 	public class BinaryFile:CommonFile
 	{
-		protected ContentParser m_ContentParser;
-		protected HeaderParser	m_HeaderParser	;	
-		protected BinaryHeaderStruct m_HeaderStruct;
-		/// <summary>
-		/// Upper bound on the whole file size in bytes, header included, checked before every
-		/// append.
-		/// </summary>
-		protected readonly long m_MaxFileSize	;
-		/// <summary>
-		/// Bytes of transaction data written after the header; it is stored back into the header on
-		/// Close.
-		/// </summary>
-		protected long m_LastTransaction;
-		/// <summary>
-		/// Stays -1 until one of the InitializeInstance overloads sets it.
-		/// </summary>
-		protected int m_CurrentLogNumber=-1;
-		/// <param name="strLogicalName"></param>
-		/// <param name="strDeviceName"></param>
-		/// <param name="strPortName"></param>
-		/// <param name="strDirectory"></param>
-		/// <param name="maxfileSize"></param>
-		public BinaryFile(
-			string strLogicalName,
-			string strDeviceName,
-			string strPortName,
-			string strDirectory,
-			long maxfileSize
-		)
+		protected ContentParser m_ContentParser = null;
+        protected HeaderParser m_HeaderParser = null;
+        protected BinaryHeaderStruct m_HeaderStruct = null;
+
+		protected readonly long m_MaxFileSize;
+        protected long m_LastTransaction = 0L;
+        protected int m_CurrentLogNumber = -1;
+       	
+        #region jp.co.mivolix.upos.core.v14_0001.ej.io.files.BinaryFile
+        /// <summary>
+        /// Creates the target directory when it is missing and always stores the path with a
+        /// trailing backslash, so later names can be appended directly.
+        /// </summary>
+        public BinaryFile(string strLogicalName, string strDeviceName, string strPortName, string strDirectory
+            , long maxfileSize)
 		{
-			// The header area is padded to exactly this many bytes in Create, so record data
-			// always starts at offset 1024.
-			m_iHeaderSize=1024;
-			// A zero size is replaced by a default, so callers can pass 0 to mean "not
-			// configured".
-			if(maxfileSize==0)
+			m_iHeaderSize = 1024;
+			
+			// A zero limit is replaced by 29, which is smaller than the 1024-byte header, so any
+			// write to a file built this way fails the size check.
+			if (maxfileSize == 0)
 			{
-				maxfileSize=0x1D;
+				maxfileSize = 29;
 			}
-			m_MaxFileSize	= maxfileSize;
-			m_ContentParser=ContentParser.GetInstance();
-			m_HeaderParser=HeaderParser.GetInstance();
 
-			m_strLogicalName	= strLogicalName;
-			m_strDeviceName		= strDeviceName;
-			m_strPortName		= strPortName;
+			m_MaxFileSize = maxfileSize;
 
-			if(Directory.Exists(strDirectory))
+			m_ContentParser = ContentParser.GetInstance();
+			m_HeaderParser = HeaderParser.GetInstance();
+
+			m_strLogicalName = strLogicalName;
+			m_strDeviceName = strDeviceName;
+			m_strPortName = strPortName;
+			
+			if (System.IO.Directory.Exists(strDirectory))
 			{
-				// A trailing backslash is ensured so that file names can be appended directly to
-				// form full paths.
-				m_strDirectory	= strDirectory + ( strDirectory.EndsWith("\\") ? "": "\\" );
+				m_strDirectory = strDirectory + (strDirectory.EndsWith("\\") ? "" : "\\");
 			}
 			else
 			{
 				try
 				{
-					Directory.CreateDirectory(strDirectory);
+					System.IO.Directory.CreateDirectory (strDirectory);
 				}
-				catch(IOException e)
+				catch (System.IO.IOException ioEx)
 				{
-					// Disk-full is detected only by comparing the exception message text, so the
-					// match depends on the system language and message wording.
-					if(e.Message.Equals("There is not enough space on the disk.\r\n"))
+					// Disk-full is detected by comparing the exception message text, so it only
+					// matches the exact wording of that message.
+					if (ioEx.Message.Equals ("There is not enough space on the disk.\r\n"))
 					{
-						//Indication of insufficiency of free space
-						throw new EJException(EJException.EJ_E_INSUFF_SPACE,
-							"There is not enough space in the medium to continue this operation");
+						throw new EJException(24, "There is not enough space in the medium to continue this operation");
 					}
-					else
-					{
-						// The specified directory is unknown or read-only.
-						throw new EJException(EJException.EJ_E_INVALID_DIR,
-							"Specified Directory does not exist");
-					}	
+					throw new EJException(4, "Specified Directory does not exist");
 				}
-				catch(UnauthorizedAccessException)
+				catch (UnauthorizedAccessException)
 				{
-					// The specified directory is unknown or read-only.
-					throw new EJException(EJException.EJ_E_INVALID_DIR,
-						"Specified Directory does not exist");
+					throw new EJException(4, "Specified Directory does not exist");
 				}
-				catch(Exception)
+				catch (System.Exception)
 				{
-					// The specified directory is unknown.
-					throw new EJException(EJException.EJ_E_INVALID_DIR,
-						"Specified Directory does not exist");
+					throw new EJException(4, "Specified Directory does not exist");
 				}
-		
-	
-				m_strDirectory	= strDirectory + ( strDirectory.EndsWith("\\") ? "": "\\" );
+				m_strDirectory = strDirectory + (strDirectory.EndsWith ("\\") ? "" : "\\");
 			}
 		}
 		
-		/// <summary>If user gives information of only of the three files(Marker,Binary & Query)
-		/// This can be called to set information about rest of the two files and the directory
-		/// Exception is thrown if the Filename is in wrong format</summary>
-		/// <param name="strFileName">FileName of Log</param>
-		/// <returns>Returns True if File Already Exists'
-		/// Returns False if File Doesn't Exsist</returns>
-		public virtual bool InitializeInstance(string strFileName)
-		{
-			m_strFileName = strFileName;
-
-			string strFile=m_strFileName;
-            
-			strFile=strFile + (strFile.EndsWith(".ejl")?"":".ejl");
-            
-			string[] strParsedName;
-            char[] delimiters = new char[1];
-            delimiters[0] = '_';
-			strParsedName = strFile.Split(delimiters);
-			// Only one of the two name parts has to match, and the parts are compared in
-			// logical-then-device order, which is the reverse of the order used when names are
-			// built.
-			if( (strParsedName[0]==m_strLogicalName)
-				|| (strParsedName[1]==m_strDeviceName))
-			{
-				try
-				{
-					// The number is the text between the second underscore and ".ejl"; for example
-					// "DEV_LOG_12.ejl" gives 12.
-					m_CurrentLogNumber = int.Parse(strParsedName[2].Substring(0, strParsedName[2].IndexOf(".ejl")));
-				}
-				catch(System.Exception)
-				{
-					throw new EJException(EJException.EJ_E_ILLEGAL, 
-						"Log Number in file name is invalid");
-				}
-			}
-			else
-			{
-				throw new EJException(EJException.EJ_E_ILLEGAL,
-					"Filename not in valid format");
-			}
-			m_strFileName = strFile;
-			m_strFullPath = m_strDirectory + m_strFileName;
-			IsInitialized =true;
-			if(File.Exists(m_strFullPath))
-			{
-				return true;
-			}
-			else
-			{
-				return false;
-			}
-		}
-		/// <summary>If user gives information of the Log number
-		/// This can be called to set information about rest of the two files and the directory
+		/// <summary>
+		/// Accepts a name with or without the .ejl extension and takes the log number from the
+		/// third underscore-separated part, for example "dev_log_12.ejl" gives 12. Returns whether
+		/// the file already exists.
 		/// </summary>
-		/// <param name="LogNumber">Number of log file</param>
-		/// <returns>Returns True if File Already Exists'
-		/// Returns False if File Doesn't Exsist</returns>
+		public virtual bool InitializeInstance(string strFileName)
+        {
+            this.m_strFileName = strFileName;
+            string newStrFileName = this.m_strFileName;
+            newStrFileName += newStrFileName.EndsWith(".ejl") ? "" : ".ejl";
+            string[] tok = newStrFileName.Split('_');
+
+            // Passes when either the device part or the logical part matches. A name with fewer
+            // than two underscores throws IndexOutOfRangeException here, outside the try block.
+            if (tok[0] == m_strDeviceName || tok[1] == m_strLogicalName)
+            {
+                try
+                {
+                    m_CurrentLogNumber = int.Parse (tok[2].Substring (0, tok[2].IndexOf (".ejl")));
+                }
+                catch (Exception)
+                {
+                    throw new EJException(19, "Log Number in file name is invalid");
+                }
+            }
+            else
+            {
+                throw new EJException(19, "Filename not in valid format");
+            }
+
+            m_strFileName = newStrFileName;
+			m_strFullPath = m_strDirectory + m_strFileName;
+
+			IsInitialized = true;
+			
+			if (System.IO.File.Exists (m_strFullPath))
+			{
+				return true;
+			}
+			return false;
+		}
+		
+		/// <summary>
+		/// Builds the name "device_logical_N.ejl" from the number. Returns whether that file
+		/// already exists, and rejects negative numbers.
+		/// </summary>
 		public virtual bool InitializeInstance(int LogNumber)
-		{
-			if(LogNumber < 0)
-			{
-				throw new EJException(EJException.EJ_E_ILLEGAL, 
-					"Log Number is less than zero");
-			}
-			// The name is built as device_logical_number, so for device "DEV", logical "LOG" and
-			// number 3 this gives "DEV_LOG_3.ejl".
-			m_strFileName = m_strDeviceName + "_" + m_strLogicalName + "_" + LogNumber + ".ejl";
-			m_strFullPath =	m_strDirectory + m_strFileName;
+        {
+            if (LogNumber < 0)
+            {
+                throw new EJException(19, "Log Number is less than zero");
+            }
+			
+            m_strFileName = m_strDeviceName + "_" + m_strLogicalName + "_" + LogNumber.ToString() + ".ejl";
+			m_strFullPath = m_strDirectory + m_strFileName;
 			m_CurrentLogNumber = LogNumber;
-			IsInitialized	= true;
-
-			if(File.Exists(m_strFullPath))
+			IsInitialized = true;
+			
+			if (System.IO.File.Exists (m_strFullPath))
 			{
 				return true;
 			}
-			else
-			{
-				return false;
-			}
-
+			return false;
 		}
-
-		/// <summary>Initialize this instance...
-		/// Must be called Before calling any methods
-		/// Can be called only once.
-		/// Checks and sets information about other files relating to this instance</summary> 
-		/// <returns>Returns True if File Already Exists'
-		/// Returns False if File Doesn't Exsist</returns>
+		
+		/// <summary>
+		/// Picks the highest log number among matching files on disk. Names whose number does not
+		/// parse count as -1 and are ignored. With no usable file it selects log 1 and returns
+		/// false.
+		/// </summary>
 		public virtual bool InitializeInstance()
-		{
-			// Scans the directory for this device and logical name and selects the highest log
-			// number found.
-			string[] strFiles=Directory.GetFiles(m_strDirectory,m_strDeviceName + "_" + m_strLogicalName + "_*.ejl");
-
-			int LogNumber=-1;
-			string[] strParsedString;
-			int TempLogNumber=-1;
-
-			foreach(string strFile in strFiles)
-			{
-				char[] delimiters = new char[1];
-				delimiters[0] = '_';
-				strParsedString = Path.GetFileName(strFile).Split(delimiters);
-				TempLogNumber=-1;
-				try
-				{
-					// A file whose number part does not parse is skipped and keeps TempLogNumber
-					// at -1, so it never wins the maximum.
-					TempLogNumber = int.Parse(strParsedString[2].Substring(0, strParsedString[2].IndexOf(".ejl")));
-				}
-				catch(System.Exception)
-				{
-				}
-				if(LogNumber<TempLogNumber)
-				{
-					LogNumber=TempLogNumber;
-				}
-			}
-			IsInitialized=true;
-			if(LogNumber>-1)
-			{
-				m_CurrentLogNumber=LogNumber;
-				m_strFileName = m_strDeviceName + "_" + m_strLogicalName + "_" + m_CurrentLogNumber + ".ejl";
-				m_strFullPath =	m_strDirectory + m_strFileName;
-				return true;
-			}
-			else
-			{
-				// When no log file exists yet, numbering starts at 1 and the method reports that
-				// no file exists.
-				m_CurrentLogNumber=1;
-				m_strFileName = m_strDeviceName + "_" + m_strLogicalName + "_" + m_CurrentLogNumber + ".ejl";
-				m_strFullPath =	m_strDirectory + m_strFileName;
-				return false;
-			}
+        {
+			string[] listName = System.IO.Directory.GetFiles(m_strDirectory, m_strDeviceName + "_" + m_strLogicalName + "_*.ejl");
+            int HighestNumber = -1;
+            foreach (string name in listName)
+            {
+                string[] tok = System.IO.Path.GetFileName(name).Split('_');
+                int nameNumber = -1;
+                try
+                {
+                    nameNumber = int.Parse(tok[2].Substring(0, tok[2].IndexOf(".ejl")));
+                }
+                catch (System.Exception)
+                {
+                }
+                
+                if (HighestNumber < nameNumber)
+                {
+                    HighestNumber = nameNumber;
+                }
+                
+            }
+            
+            IsInitialized = true;
+            if (HighestNumber > -1)
+            {
+                m_CurrentLogNumber = HighestNumber;
+                m_strFileName = m_strDeviceName + "_" + m_strLogicalName + "_" + m_CurrentLogNumber.ToString() + ".ejl";
+                m_strFullPath = m_strDirectory + m_strFileName;
+                return true;
+            }
+            else
+            {
+                m_CurrentLogNumber = 1;
+                m_strFileName = m_strDeviceName + "_" + m_strLogicalName + "_" + m_CurrentLogNumber.ToString() + ".ejl";
+                m_strFullPath = m_strDirectory + m_strFileName;
+                return false;
+            }
 		}
- 
-		///<summary>Deletes the entire File
-		///You should send out events before this...since This message will be lost
-		///once the object is deleted</summary>
+		
 		public override void Delete()
 		{
-			m_ContentParser=null;
-			m_HeaderParser=null;
-			m_HeaderStruct=null;
+			m_ContentParser = null;
+			m_HeaderParser = null;
+            m_HeaderStruct = null;
+			
 			base.Delete();
 		}
-		///<summary>Creates a new binary file
-		///If already exists....then it will be completely erased
-		///...a new header will be written
-		///After new file is created the current pointer will be
-		///positioned just after the header</summary>
-		///<param name="path">name of the file to be created</param>
+
+		/// <summary>
+		/// Truncates or creates the file, writes the header and pads it with spaces so content
+		/// starts at byte m_iHeaderSize. On a header write failure the partial file is removed.
+		/// </summary>
 		public override void Create(string path)
 		{
-			// Any stream this instance already holds is closed first, which also flushes its
-			// header, before the member is replaced.
-			Close();	//Because immediately after this...this file will be assigned to the member
-			CheckIsInitialized();
-			try{
-				m_FilesStream	=  new FileStream(path,FileMode.Create,FileAccess.ReadWrite);
-			}
-			catch(UnauthorizedAccessException)
-			{
-				throw new EJException(EJException.EJ_E_INVALID_DIR,
-					"File access error");
-			}
-			catch (System.Exception)
-			{
-				throw new EJException(EJException.EJ_E_CREATE, "Error creating a file");
-			}
-			m_objFileReader	=	new FileReader(m_FilesStream,Encoding.UTF7);
-			m_objFileWriter	=	new FileWriter(m_FilesStream,Encoding.UTF7);
-			m_HeaderStruct	=	new BinaryHeaderStruct();
-			m_HeaderStruct.SetPortName(m_strPortName);
-			m_HeaderStruct.SetDeviceName(m_strDeviceName);
-			m_HeaderStruct.SetFileName(m_strFileName);
-			m_HeaderStruct.SetLastTransaction(0);
-			m_HeaderStruct.SetLogNumber(m_CurrentLogNumber);
-			m_HeaderStruct.SetRelationFile(m_strDeviceName + "_" + m_strLogicalName + ".ejm");
-		
-			string[] strArrHeader = m_HeaderParser.AssembleBinaryHeader(m_HeaderStruct);
+			this.Close();
+			this.CheckIsInitialized();
+			
 			try
 			{
-				m_objFileWriter.Writelines(strArrHeader);
+			    m_FilesStream = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
 			}
-			catch(Exception e)
+			catch (UnauthorizedAccessException)
 			{
-				Close();
-				// A header that could not be fully written is removed so that no half-created log
-				// file is left behind.
-				File.Delete(path);
-				if(e is EJException && ((EJException)e).GetErrorCode() == EJException.EJ_E_INSUFF_SPACE)
-				{
-					throw new EJException(18,"The medium is full");
-				}
-				throw;
+			    // If the file exists and it is a hidden/read only file.
+			    throw new EJException (4, "File access error");
 			}
-			// The file now holds only the header, so there is no transaction data yet.
-			m_LastTransaction=0;		//because Header has been written
-			// Space padding fills the header up to m_iHeaderSize, and the newline written by
-			// Writelines is allowed for. For example, a 300-byte header gives 1024 - 300 - 2 = 722
-			// spaces.
-			int deficit =(int)(m_iHeaderSize-GetCurrentPosition() - Environment.NewLine.Length);
-			if(deficit<0)
+			catch
 			{
-				throw new EJException(EJException.EJ_E_ILLEGAL,"Header Size Exceeds limit");
+				throw new EJException(6, "Error creating a file");
 			}
-			string strSpace=new string(' ',deficit);
-			string[] strArrSpaces={strSpace};
-			m_objFileWriter.Writelines(strArrSpaces);
+			
+			m_objFileReader = new FileReader(m_FilesStream, System.Text.UTF7Encoding.UTF7);
+			m_objFileWriter = new FileWriter(m_FilesStream, System.Text.UTF7Encoding.UTF7);
 
-			this.IsOpened=true;
+			m_HeaderStruct = new BinaryHeaderStruct ();
+			
+			m_HeaderStruct.SetPortName(m_strPortName);
+			m_HeaderStruct.SetDeviceName(m_strDeviceName);
+			m_HeaderStruct.SetFileName (m_strFileName);
+			m_HeaderStruct.SetLastTransaction (0L);
+			m_HeaderStruct.SetLogNumber (m_CurrentLogNumber);
+			m_HeaderStruct.SetRelationFile (m_strDeviceName + "_" + m_strLogicalName + ".ejm");
 
-		
+			string[] strHeaderToWrite = m_HeaderParser.AssembleBinaryHeader (m_HeaderStruct);
+
+            try
+            {
+                m_objFileWriter.Writelines(strHeaderToWrite);
+            }
+            catch (EJException ex)
+            {
+                this.Close();
+                System.IO.File.Delete(path);
+                if (ex.GetErrorCode() == 24)
+                {
+                    throw new EJException(18, "The medium is full");
+                }
+                else
+                {
+                    throw;
+                }
+            }
+            catch (Exception)
+            {
+                this.Close();
+                System.IO.File.Delete(path);
+                throw;
+            }
+
+			m_LastTransaction = 0L;
+			// The padding line's own newline is subtracted so that padding plus newline ends
+			// exactly at the header size. For example, a 300-byte header with a two-character
+			// newline gives 1024 - 300 - 2 = 722 spaces.
+			int iPaddingLength = (int)(m_iHeaderSize - this.GetCurrentPosition() - System.Environment.NewLine.Length);
+			if (iPaddingLength < 0)
+			{
+				throw new EJException(19, "Header Size Exceeds limit");
+			}
+			string[] stringToWrite = new string[1];
+			stringToWrite[0] = new string(' ', iPaddingLength);
+			m_objFileWriter.Writelines(stringToWrite);
+			
+			IsOpened = true;
 		}
-		/// <summary>Opens the specified filename....Filename should have been set before calling this method
-		/// Read The header and sets the header contents structure
-		/// Sets the file pointer as the first character after the header
+
+		/// <summary>
+		/// Opens an existing log and checks that the header's file name, device, port and log
+		/// number match this instance. Any mismatch throws error 3.
 		/// </summary>
-		/// <param name="path">Path of the file to be opened</param>
-		public override void Open(String path)
+		public override void Open(string path)
 		{
-			Close();//Because immediately after this...this file will be assigned to the member
-			CheckIsInitialized();
-			try{
-				m_FilesStream			= new FileStream(path,FileMode.Open,FileAccess.ReadWrite);
-			}
-			catch(UnauthorizedAccessException)
-			{
-				throw new EJException(EJException.EJ_E_INVALID_DIR,
-					"File access error");
-			}
-			catch(FileNotFoundException)
-			{
-				throw new EJException(EJException.EJ_E_INVALID_DIR,
-					"The file cannot be accessed");
-			}
-			catch(Exception)
-			{
-				throw new EJException(EJException.EJ_E_NOT_EXIST,
-					"Error opening a file");
-			}
-			m_objFileReader			= new FileReader(m_FilesStream,Encoding.UTF7);
-			m_objFileWriter			= new FileWriter(m_FilesStream,Encoding.UTF7);
-			SetAbsolutePosition(0);
-			//Read The Header
-			string[] strArrHeader	= m_objFileReader.Readlines(8);
-			m_HeaderStruct			= m_HeaderParser.ParseBinaryHeader(strArrHeader);
+			this.Close();
+			this.CheckIsInitialized();
 
-			//First Validate that file is the same as its name..
-			if(m_HeaderStruct.GetFileName() != m_strFileName)
+			try
 			{
-				throw new EJException(EJException.EJ_E_FORMAT,"Error verifying marker file header");
+				m_FilesStream = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite);
 			}
-			//Second.. Verify the Device
-			if(m_HeaderStruct.GetDeviceName() != m_strDeviceName)
+			catch (UnauthorizedAccessException)
 			{
-				throw new EJException(EJException.EJ_E_FORMAT,"Error verifying marker file header");
+			    // If the file exists and it is a hidden/read only file.
+			    throw new EJException (4, "File access error");
 			}
-			//Third.. Verify the Port
-			if(m_HeaderStruct.GetPortName() != m_strPortName)
+			catch (System.IO.FileNotFoundException)
 			{
-				throw new EJException(EJException.EJ_E_FORMAT,"Error verifying marker file header");
+			    throw new EJException (4, "The file cannot be accessed");
 			}
-			//Fourth...Verify the Last Transaction against the file size
-			long size=GetFileSize();
-			// If the recorded data length disagrees with the real file size, the file size wins.
-			// For example, a 5000-byte file gives a last transaction of 3976.
-			if (m_HeaderStruct.GetLastTransaction() + (long)m_iHeaderSize != size) {
-				m_HeaderStruct.SetLastTransaction(size - m_iHeaderSize);
-			}
-			//Fifth... Verify the Log Number also
-			if(m_HeaderStruct.GetLogNumber() != m_CurrentLogNumber)
+			catch
 			{
-				throw new EJException(EJException.EJ_E_FORMAT,"Error verifying marker file header");
+				throw new EJException(5, "Error opening a file");
 			}
-			m_LastTransaction =  m_HeaderStruct.GetLastTransaction();
-			IsOpened=true;
-			// Reads the padding line, so the position is left just after the header.
-			m_objFileReader.Readlines(1);
+
+			m_objFileReader = new FileReader(m_FilesStream, System.Text.UTF7Encoding.UTF7);
+			m_objFileWriter = new FileWriter(m_FilesStream, System.Text.UTF7Encoding.UTF7);
+            
+			// The header is read as eight text lines, so the parser and AssembleBinaryHeader must
+			// agree on that line count.
+			this.SetAbsolutePosition(0);
+
+			string[] header = m_objFileReader.Readlines(8);
+
+			m_HeaderStruct = m_HeaderParser.ParseBinaryHeader (header);
+			
+			if (this.m_HeaderStruct.GetFileName () != m_strFileName)
+			{
+				throw new EJException(3, "Error verifying marker file header");
+			}
+			
+			if (this.m_HeaderStruct.GetDeviceName () != m_strDeviceName)
+			{
+				throw new EJException(3, "Error verifying marker file header");
+			}
+			
+			if (m_HeaderStruct.GetPortName() != m_strPortName)
+			{
+				throw new EJException(3, "Error verifying marker file header");
+			}
+
+			long file_size = this.GetFileSize();
+			// When the stored last-transaction offset disagrees with the file length, the actual
+			// length wins, for example a 5000-byte file gives 5000 - 1024 = 3976.
+			if (m_HeaderStruct.GetLastTransaction() + m_iHeaderSize != file_size)
+			{
+				this.m_HeaderStruct.SetLastTransaction(file_size - m_iHeaderSize);
+			}
+			
+			if (this.m_HeaderStruct.GetLogNumber () != m_CurrentLogNumber)
+			{
+				throw new EJException(3, "Error verifying marker file header");
+			}
+			
+			m_LastTransaction = m_HeaderStruct.GetLastTransaction ();
+
+			IsOpened = true;
+			// read the padding 
+			m_objFileReader.Readlines (1);
 		}
-		/// <summary>Writes the content....at the end of the file
-		/// by converting into a byte array
-		/// </summary>
-		/// <param name="contentStruct">Transaction with all fields set..</param>
+        /// <summary> Writes the JournalPrinter Content
+        /// <param name="contentStruct">the content to write</param>
+        /// </summary>
+
 		public virtual void WriteContent(BinaryContentStruct contentStruct)
 		{
-			CheckIsOpenedAndInitialized();
-			byte[] writebytes= m_ContentParser.AssembleBinaryContent(contentStruct);
-			WriteContent(writebytes);
-		}
-		/// <summary>Writes the byte array at the end of the file
-		/// Increments the Current Pointer at the end of the written byte array
-		/// </summary>
-		/// <param name="bytesToWrite"></param>
-		public virtual void WriteContent(Byte[] bytesToWrite)
-		{
-			CheckIsOpenedAndInitialized();
+			this.CheckIsOpenedAndInitialized();
 
-			// The limit check uses the whole file size, header included. A write that would go
-			// past m_MaxFileSize is refused before any byte is written.
-			if(GetFileSize() + bytesToWrite.Length > m_MaxFileSize)
+			byte [] assembledString = m_ContentParser.AssembleBinaryContent (contentStruct);
+			this.WriteContent (assembledString);
+		}
+		
+		/// <summary>
+		/// Appends raw bytes at end of file. The limit counts the whole file, header included, and
+		/// a write is refused rather than split.
+		/// </summary>
+		public virtual void WriteContent(byte[] bytesToWrite)
+		{
+			this.CheckIsOpenedAndInitialized();
+			//Make sure the file does NOT exceed the max file size
+			if (this.GetFileSize() + bytesToWrite.Length > m_MaxFileSize)
 			{
-				//The size of the transaction to be written exceeds the maximum file size
-				throw new EJException(EJException.EJ_E_EXCEED_FILESIZE,
-					"The size of this transaction exceeds the file size limit. Increase file size limit and try again.");
+				//Exception: max file size reached: 
+				throw new EJException(9, "The size of this transaction exceeds the file size limit. Increase file size limit and try again.");
 			}
 
-			try 
+			try
 			{
-				lock(m_FilesStream)
+				lock (m_FilesStream)
 				{
-					// Appends always go to the end of the file, even when a reader has moved the
-					// shared position.
-					if(GetFileSize() != GetCurrentPosition())
-					{
-						m_FilesStream.Seek(0,SeekOrigin.End);
-					}
+					//make sure the file pointer is at the end
+				    if (GetFileSize () != GetCurrentPosition ())
+                    {
+                        m_FilesStream.Seek (0, SeekOrigin.End);
+                    }
+
 					m_objFileWriter.WriteBytes(bytesToWrite);
 				}
 			}
-			catch(EJException e)
+			catch (EJException ejEx)
 			{
-				if(e.GetErrorCode()==EJException.EJ_E_INSUFF_SPACE)
+				// A full medium closes the file, which rewrites the header with the last
+				// transaction count from before this failed write.
+				if (ejEx.GetErrorCode () == 24)
 				{
-					// On disk-full the file is closed, which rewrites the header with the last
-					// good data length, and the error is then rethrown.
-					Close();
-					throw;
+					this.Close ();
 				}
-				else
-				{
-					throw;
-				}
+				throw;
 			}
+
+			m_LastTransaction += bytesToWrite.Length;
+		}
+		
+		/// <summary>
+		/// Each record starts with a 4-byte length that includes those 4 bytes. The returned array
+		/// keeps that prefix, and a length below 4 or past end of file throws error 8.
+		/// </summary>
+		public virtual byte[] ReadContentBytes ()
+		{
+			this.CheckIsOpenedAndInitialized();
+			byte[] headerbytes = m_objFileReader.ReadBytes (4);
+			int contentSize = m_ContentParser.ToInt (headerbytes);
+			if (contentSize < 4 || contentSize - 4 > this.GetFileSize() - this.GetCurrentPosition())
+			{
+				throw new EJException(8, "Error reading from a file");
+			}
+			byte[] readbytes = new byte [contentSize];
+			Buffer.BlockCopy(headerbytes, 0, readbytes, 0, 4);
+			byte[] contentBytes = new byte[contentSize - 4];
 			
-			m_LastTransaction +=  bytesToWrite.Length;
-		}
+			lock (m_FilesStream)
+				contentBytes = m_objFileReader.ReadBytes (contentSize - 4);
 
-		/// <summary>Reads the Content Tansaction....at the current position as bytes
-		/// Increments the Pointer to TransactionBlockLen
-		/// </summary>
-		/// <returns>An Array containing bytes of the transaction</returns>
-		public virtual byte[] ReadContentBytes()
-		{
-			CheckIsOpenedAndInitialized();
-
-			// Each record begins with a 4-byte total length that counts the prefix itself, so the
-			// body read is the length minus 4.
-			byte[] transactionlenbytes	= m_objFileReader.ReadBytes(4);
-			int transactionlen			= m_ContentParser.ToInt(transactionlenbytes);
-   			byte[] readbytes			= new byte[transactionlen];
-
-			// The returned array includes the length prefix, laid out the same as on disk.
-			Buffer.BlockCopy(transactionlenbytes, 0, readbytes, 0, 4);
-			lock(m_FilesStream)
+			if (contentBytes == null || contentBytes.Length != contentSize - 4)
 			{
-				byte[] m_ReadBytes= m_objFileReader.ReadBytes((int)transactionlen-4);
-				Buffer.BlockCopy(m_ReadBytes, 0, readbytes, 4, ((int)transactionlen) - 4);
+				throw new EJException(8, "Error reading from a file");
 			}
+
+			Buffer.BlockCopy(contentBytes, 0, readbytes, 4, contentSize-4);
+
 			return readbytes;
-
 		}
 
-		/// <summary>
-		/// Reads the Content of the Binary file at the current position
-		/// </summary>
-		/// <returns>BinaryContentStruct with the values set</returns>
-		public virtual BinaryContentStruct ReadContent()
+		public virtual BinaryContentStruct ReadContent ()
 		{
-			CheckIsOpenedAndInitialized();
-			byte[] readbytes	= ReadContentBytes();
-			return m_ContentParser.ParseBinaryContent(readbytes);
+			this.CheckIsOpenedAndInitialized();
+			byte[] bytes = this.ReadContentBytes();
+			return m_ContentParser.ParseBinaryContent (bytes);
 		}
+		
 		/// <summary>
-		/// Closes the File and releases all resources
+		/// Rewrites the header at offset 0 so the stored last-transaction value matches what was
+		/// written. Header write errors are swallowed so the streams are always closed.
 		/// </summary>
-
 		public override void Close()
 		{
-			if(m_FilesStream==null)
-			{
+			if (m_FilesStream == null)
 				return;
-			}
-			lock(m_FilesStream)
+
+			lock (m_FilesStream)
 			{
 				try
 				{
-					// On close the header is rewritten at offset 0 with the current
-					// last-transaction value. Errors during this write are swallowed so that the
-					// stream is still released.
-					SetAbsolutePosition(0);
-					if(m_HeaderStruct!=null)
+					this.SetAbsolutePosition (0);
+					if (m_HeaderStruct != null)
 					{
-						m_HeaderStruct.SetLastTransaction(m_LastTransaction);
-						String[] strArrHeader=m_HeaderParser.AssembleBinaryHeader(m_HeaderStruct);
-						if(m_objFileWriter!=null)
+						this.m_HeaderStruct.SetLastTransaction (m_LastTransaction);
+
+						string[] newHeader = m_HeaderParser.AssembleBinaryHeader (m_HeaderStruct);
+						if (m_objFileWriter != null)
 						{
-							m_objFileWriter.Writelines(strArrHeader);
+							m_objFileWriter.Writelines (newHeader);
 						}
 					}
 				}
 				catch
 				{
+					;
 				}
 				finally
 				{
@@ -523,25 +470,17 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
 			}
 		}
 
-		/// <summary>
-		/// Returns the Log Number of the File
-		/// When Log number is Incremented, a new instance of Binay fil should be created
-		/// </summary>
-		/// <returns>0 or +ve Int</returns>
 		public virtual int GetCurrentLogNumber()
 		{
-			CheckIsOpenedAndInitialized();
-			return m_CurrentLogNumber;
+		    this.CheckIsOpenedAndInitialized();
+            return m_CurrentLogNumber;
 		}
-		
-		/// <summary>
-		/// Gets the address value of last Transaction actually written
-		/// </summary>
-		/// <returns>Current Transaction##0 or Greater number</returns>
-		public virtual long GetLastTransaction()
-		{
-			CheckIsOpenedAndInitialized();
-			return m_LastTransaction;
-		}
-	}
+
+        public virtual long GetLastTransaction ()
+        {
+            this.CheckIsOpenedAndInitialized();
+            return m_LastTransaction;
+        }
+        #endregion
+    }
 }

@@ -1,80 +1,63 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/io/files/CommonFile.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/io/files/CommonFile.cs).
 using System;
 using System.IO;
+using jp.co.mivolix.upos.core.v1_12_0002.ej.io.parsers;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
 {
-    
-    /// <summary>
-    /// The abstract class that defines EJ file object </summary>
+	/// <summary> Supports common base operations on files
+	/// </summary>
+	
 	public abstract class CommonFile
 	{
-		#region Fiels
-		
-		/// <summary>The file object </summary>
-		protected FileStream m_FilesStream;
-		
-		/// <summary>The object to write and edit the file</summary>
+		#region Data Members
+		protected System.IO.FileStream m_FilesStream;
+
 		protected BaseFileWriter m_objFileWriter;
-		
-		/// <summary>The object to read and open the file</summary>
 		protected BaseFileReader m_objFileReader;
-		
-		/// <summary>The file name</summary>
+
+		#region File Properties
 		protected string m_strFileName = "";
-		
-		/// <summary>Directory of file</summary>
 		protected string m_strDirectory = "";
-		
-		/// <summary> Logical device name </summary>
 		protected string m_strLogicalName = "";
-		
-		/// <summary> Device name of printer</summary>
 		protected string m_strDeviceName = "";
-		
-		/// <summary> Port information about serial port </summary>
-		protected string m_strPortName;
-		
-		/// <summary> The full-path of the file</summary>
+		protected string m_strPortName = "";
+
 		protected string m_strFullPath = "";
-		
-		/// <summary> The flag to indicate if the common part of file header is read </summary>
-		protected bool IsInitialized;
-		
-		/// <summary>The flag to indicate if the file is opened </summary>
-		protected bool IsOpened;
-		
-		/// <summary> the size of file header</summary>
 		protected int m_iHeaderSize;
+		#endregion
+
+		#region Object Properties
+		protected bool IsInitialized;
+		protected bool IsOpened;
+		#endregion
 
 		#endregion
-		
+
+		#region Constructors and Destructors
+		protected CommonFile ()
+		{
+			
+		}
+		#endregion
+		#region Instance Methods
 		/// <summary>
-		/// Constructor
+		/// Base Open and Create only close any current file. Derived classes do the actual opening.
 		/// </summary>
-		protected CommonFile(){}
-		
-		#region Methods
-		
-		/// <summary>
-		/// Opens the file.
-		/// </summary>
-		/// <param name="path">The path of the file being opened.</param>
-		/// <exception cref="EJException">EJException</exception>
 		public virtual void Open(string path)
 		{
-			// The base class only closes; subclasses call it first so an earlier stream is
-			// released before a new one is opened.
-			Close();
+			//opens a file for read/write
+			this.Close();
 		}
-		
+
 		/// <summary>
-		/// Deletes the file.
+		/// Releases the streams and helpers without removing anything from disk. After this the
+		/// instance has no stream until Create or Open is called.
 		/// </summary>
 		public virtual void Delete()
 		{
-			// The stream and the reader and writer are released and set to null, but this base
-			// method removes no file from disk.
+			//deletes a file
+
 			if (m_FilesStream != null)
 			{
 				m_FilesStream.Dispose();
@@ -88,35 +71,31 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
 			{
 				m_objFileReader.Close();
 			}
-			
+
 			m_FilesStream = null;
 			m_objFileWriter = null;
 			m_objFileReader = null;
 		}
-
-        /// <summary>
-        /// Creates a new file. If already exists, replaces it with a new one.
-        /// </summary>
-        /// <param name="path">The path of the file being created.</param>
-        public virtual void Create(string path)
-        {
-            // Closes any stream still open before a subclass creates the file.
-            Close();
-        }
+		
+		public virtual void Create(string path)
+		{
+			//creates a file
+			this.Close();
+		}
 		
 		/// <summary>
-		/// Closes the file.
+		/// Locking on the stream object keeps two threads from closing the reader and writer at
+		/// once. The stream field is left set afterwards.
 		/// </summary>
-		/// <exception cref="EJException">EJException</exception>
-		public virtual void Close()
+		public virtual void  Close()
 		{
+			// Don't allow two threads to call close at the same time.
+			
 			try
 			{
-				// With no stream there is nothing to lock, so the reader and writer are not closed
-				// here.
 				if (m_FilesStream == null)
 				{
-					return ;
+					return;
 				}
 				lock (m_FilesStream)
 				{
@@ -124,178 +103,150 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
 					{
 						m_objFileReader.Close();
 					}
+
 					if (m_objFileWriter != null)
 					{
 						m_objFileWriter.Close();
 					}
 				}
 			}
-			catch (IOException)
+			catch(System.IO.IOException)
 			{
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_12_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_FAILURE, "There is not enough space in the medium to continue this operation");
+				throw new EJException(24, "There is not enough space in the medium to continue this operation");
 			}
 		}
 		
-		/// <summary>
-		/// Gets the current write/read pointer position in the file.
-		/// </summary>
-		/// <returns>The current write/read pointer position in the file.</returns>
-		/// <exception cref="EJException">EJException</exception>
 		public virtual long GetCurrentPosition()
 		{
-			CheckIsInitialized();
-			
-			long ret_Renamed;
-			
-			try
-			{
-				FileStream tempObject;
-				System.Threading.Monitor.Enter(tempObject = m_FilesStream);
-				try
-				{
-					// Pending writes are flushed before Position is read, so the position includes
-					// buffered data.
-					m_objFileWriter.Flush();
-					ret_Renamed = m_FilesStream.Position;
-				}
-				finally
-				{
-					System.Threading.Monitor.Exit(tempObject);
-				}
-			}
-			catch (System.Exception)
-			{
-				throw new EJException(21, "The file cannot be accessed");
-			}
-			return ret_Renamed;
+		    CheckIsInitialized();
+
+		    try
+		    {
+		        lock (m_FilesStream)
+		        {
+		            // Flush all internal buffers so that the returned file length
+		            // accurately reflects the data content.
+		            m_objFileWriter.Flush();
+
+		            return m_FilesStream.Position;
+		        }
+		    }
+		    catch (Exception)
+		    {
+		        throw new EJException (21, "The file cannot be accessed");
+		    }
 		}
 		
 		/// <summary>
-		/// Gets the size of the file.
+		/// Flushes the writers first so Length includes buffered data, then restores the position
+		/// because the flush can move it.
 		/// </summary>
-		/// <returns>Current size of the file in bytes.</returns>
-		/// <exception cref="EJException">EJException</exception>
 		public virtual long GetFileSize()
-		{
-			CheckIsInitialized();
-			
-			long ret_Renamed;
-			long tempPos;
-			long tempFileSize;
-			
-			try
-			{
-				FileStream tempObject;
-				System.Threading.Monitor.Enter(tempObject = m_FilesStream);
-				try
-				{
-					// Reading Length must not move the pointer, so the position is saved and
-					// restored around it.
-					tempPos = m_FilesStream.Position;
-					m_objFileWriter.Flush();
-					tempFileSize = m_FilesStream.Length;
-					m_FilesStream.Position = tempPos;
-					ret_Renamed = tempFileSize;
-				}
-				finally
-				{
-					System.Threading.Monitor.Exit(tempObject);
-				}
-			}
-			catch (System.Exception)
-			{
-				throw new EJException(21, "The file cannot be accessed");
-			}
-			return ret_Renamed;
+        {
+			//
+			// NOTE: Setting the Position property (like calling Seek does)
+			// doesn't modify Length -- but writing past end of file does.
+			//
+
+		    this.CheckIsInitialized();
+
+		    try
+		    {
+		        lock (m_FilesStream)
+		        {
+					long oldPosition = m_FilesStream.Position;
+
+					// Flush all internal buffers so that the returned file length
+		            // accurately reflects the data content.
+		            m_objFileWriter.Flush();
+
+					long fileSize = m_FilesStream.Length;
+
+					// Restore the old position
+					m_FilesStream.Position = oldPosition;
+
+					return fileSize;
+		        }
+		    }
+		    catch (Exception)
+		    {
+		        throw new EJException (21, "The file cannot be accessed");
+		    }
 		}
-		
-		/// <summary>
-		/// Sets the write/read pointer in the file starting from the given position.
-		/// </summary>
-		/// <param name="positionToSet">The position, from the beginning of the file, to be set.</param>
-		/// <exception cref="EJException">EJException</exception>
+
 		public virtual void SetAbsolutePosition(long positionToSet)
 		{
-			CheckIsInitialized();
-			
+        
+			//sets the file ponter
+		    this.CheckIsInitialized();
+
 			lock (m_FilesStream)
 			{
-				m_objFileWriter.Flush();
-				// The value is not checked against the file size, so a seek past the end succeeds.
-				m_FilesStream.Seek(positionToSet, SeekOrigin.Begin);
+			    // Flush all internal buffers so that the returned file length
+			    // accurately reflects the data content.
+			    m_objFileWriter.Flush();
+
+		        m_FilesStream.Seek(positionToSet, System.IO.SeekOrigin.Begin);
 			}
+
 		}
-		
-		/// <summary>
-		/// Sets the write/read pointer in the current position, adding the given number of bytes.
-		/// </summary>
-		/// <param name="offset">The number of bytes to add to the current position, forward or backward, if negative.</param>
-		/// <exception cref="EJException">EJException</exception>
+
 		public virtual void SetRelativePosition(long offset)
 		{
-			CheckIsInitialized();
+			this.CheckIsInitialized();
 			
 			lock (m_FilesStream)
 			{
-				m_objFileWriter.Flush();
-				// Only a forward move past the end is refused; a negative offset is not checked
-				// against the start.
-				if (m_FilesStream.Position + offset > GetFileSize())
-				{
-					throw new EJException(20);
-				}
-				m_FilesStream.Seek(offset, SeekOrigin.Current);
+			    // Flush all internal buffers so that the returned file length
+			    // accurately reflects the data content.
+			    m_objFileWriter.Flush();
+
+		        // Seeking past the end is rejected with error 20. A target exactly at the end is
+		        // allowed.
+		        if (m_FilesStream.Position + offset > this.GetFileSize())
+		        {
+		            throw new EJException (20);
+		        }
+		        else
+		        {
+		            m_FilesStream.Seek(offset, SeekOrigin.Current);
+		        }
 			}
 		}
 		
-		/// <summary>
-		/// Gets the size of the file header.
-		/// </summary>
-		/// <returns> The size of the file header in bytes.</returns>
-		/// <exception cref="EJException">EJException</exception>
-		public virtual int GetHeaderSize()
+		public virtual int GetHeaderSize ()
 		{
-			CheckIsInitialized();
-			return m_iHeaderSize;
+		    this.CheckIsInitialized();
+            return m_iHeaderSize;
 		}
-		
-		/// <summary>
-		/// Gets the full-path of the file.
-		/// </summary>
-		/// <returns> The full-path of the file.</returns>
-		/// <exception cref="EJException">EJException</exception>
+        
 		public virtual string GetFullPath()
 		{
-			CheckIsInitialized();
-			return m_strFullPath;
+            this.CheckIsInitialized();
+		    return m_strFullPath;
 		}
-		
+
 		/// <summary>
-		/// Checks if the file is initialized.
+		/// A failed check closes any open file before throwing, so callers must reopen after error
+		/// 19.
 		/// </summary>
-		/// <exception cref="EJException">EJException</exception>
 		protected void CheckIsInitialized()
 		{
-			if (!IsInitialized)
-			{
-				// Closes before throwing, so a file that is not ready never stays open.
-				Close();
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_12_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "File not initialized");
-			}
+		    if (!IsInitialized)
+		    {
+		        Close();
+		        throw new EJException (19, "File not initialized");
+		    }
 		}
-		
-		/// <summary>
-		/// Checks if the file is opened and initialized.
-		/// </summary>
-		/// <exception cref="EJException">EJException</exception>
-		protected void CheckIsOpenedAndInitialized()
-		{
-			if (!IsOpened || !IsInitialized)
-			{
-				Close();
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_12_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "File not created or opened");
-			}
-		}
+
+        protected void CheckIsOpenedAndInitialized()
+        {
+            if (!IsOpened || !IsInitialized)
+            {
+                Close();
+                throw new EJException (19, "File not created or opened");
+            }
+        }
 
 		#endregion
 	}

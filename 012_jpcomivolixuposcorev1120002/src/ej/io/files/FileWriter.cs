@@ -1,58 +1,46 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/io/files/FileWriter.cs).
-// Class FileWriter
-
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/io/files/FileWriter.cs).
 using System;
 using System.IO;
-using System.Text;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
 {
-    /// <summary> FileWriter has methods to write to the file
-    /// for example write bytes,writing strings, or flush the file, or close the file
+    /// <summary> Supports write operations on files
     /// </summary>
+
     public class FileWriter : BaseFileWriter
     {
-        protected FileStream m_filestream;//object of the file
+        #region Data Members
+        protected FileStream m_filestream;
+        protected System.Text.Encoding m_Encoding;
 
-
-        protected Encoding m_Encoding;
         protected BinaryWriter m_binaryWriter;
         protected StreamWriter m_stringWriter;
+        #endregion
+        #region Constructors and Destructors
 
-        /// <summary> Constructor for FileWriter class
-        /// Instantiates the fileWriter class
-        /// </summary>
-        /// <param name="filestream">File to which the data is to be written</param>
-        /// <param name="encoding">EncodingTypw Which has to be use.</param>
-        public FileWriter(FileStream filestream, Encoding encoding)
+        public FileWriter(FileStream filestream, System.Text.Encoding encoding)
         {
             m_Encoding = encoding;
             m_filestream = filestream;
-            // Both writers wrap the same stream. Each write flushes its writer and the stream so
-            // that bytes and text land in the order they were written.
-            m_binaryWriter = new BinaryWriter(m_filestream);
-            m_stringWriter = new StreamWriter(m_filestream, encoding);
+
+            m_binaryWriter = new System.IO.BinaryWriter(m_filestream);
+            m_stringWriter = new System.IO.StreamWriter(m_filestream, encoding);
         }
-
-        /// <summary> Method which writes strings into the file.
-        /// Writes every line of the passed array
+        #endregion
+        #region Instance Methods
+        /// <summary>
+        /// Each line gets the platform newline and is flushed to disk before the next line, so a
+        /// failure leaves the earlier lines written.
         /// </summary>
-        /// <param name="stringsToWrite">Lines to be written into the file</param>
-        public virtual void Writelines(System.String[] stringsToWrite)
+        public virtual void Writelines(string[] stringsToWrite)
         {
-            int len;
-
-            len = stringsToWrite.Length;
+            int numLines = stringsToWrite.Length;
             try
             {
-                // Locks on the stream shared with WriteBytes, so text and byte writes never
-                // interleave part way through.
                 lock (m_filestream)
                 {
-                    for (int i = 0; i < len; i++)
+                    for (int i = 0; i < numLines; i++)
                     {
-                        // Each line is flushed on its own, so an error part way through leaves the
-                        // earlier lines already in the file.
                         m_stringWriter.Write(stringsToWrite[i] + System.Environment.NewLine);
                         m_stringWriter.Flush();
                         m_filestream.Flush();
@@ -61,22 +49,19 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
             }
             catch (System.IO.IOException)
             {
-                //the disk is full
                 throw new EJException(24, "There is not enough space in the medium to continue this operation");
             }
-            catch (System.Exception)
+            catch (Exception)
             {
                 throw new EJException(7, "Error writing to file");
             }
         }
 
+        /// <summary> Writes the specified bytes to the file. </summary>
+        /// <param name="BytesToWrite"> bytes to write into the file </param>
 
-        /// <summary> Method which writes the bytes into the file.
-        /// Write the bytes passed in the array
-        /// </summary>
         public virtual void WriteBytes(byte[] BytesToWrite)
         {
-
             lock (m_filestream)
             {
                 try
@@ -87,22 +72,20 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
                 }
                 catch (System.IO.IOException)
                 {
-                    //the disk is full
                     throw new EJException(24, "There is not enough space in the medium to continue this operation");
                 }
-                catch (System.Exception)
+                catch (Exception)
                 {
                     throw new EJException(7, "Error writing to file");
                 }
             }
         }
 
-        /// <summary> Method which flushes the written buffer that is yet to be written into file.
+        /// <summary>
+        /// Flush errors are ignored. Callers such as GetFileSize rely on it not throwing.
         /// </summary>
         public virtual void Flush()
         {
-            // Flush failures are ignored, so a caller cannot tell from this call whether the data
-            // reached the file.
             try
             {
                 m_binaryWriter.Flush();
@@ -113,21 +96,16 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
             {
             }
         }
-
-        /// <summary> Responsible for closing FileWriter destroys stream objects and marks unmanaged
-        /// resources to be in consistent state
-        /// </summary>
+        
         public virtual void Close()
         {
             try
             {
-
-                // Closing either writer also closes the shared stream. The second close works on a
-                // stream that is already closed, and any error it raises is swallowed.
                 if (m_binaryWriter != null)
                 {
                     m_binaryWriter.Close();
                 }
+
                 if (m_stringWriter != null)
                 {
                     m_stringWriter.Close();
@@ -137,5 +115,6 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
             {
             }
         }
+        #endregion
     }
 }

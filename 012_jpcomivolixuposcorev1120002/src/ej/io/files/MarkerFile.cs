@@ -1,75 +1,48 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/io/files/MarkerFile.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/io/files/MarkerFile.cs).
 using System;
-using Microsoft.PointOfService;
+using System.IO;
 using jp.co.mivolix.upos.core.v1_12_0002.ej.io.parsers;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
 {
-	/// <summary>
-	/// マーカファイルの作成/アクセスに関するクラスです。
+	/// <summary> Supports operations on marker files
 	/// </summary>
-	public class MarkerFile : jp.co.mivolix.upos.core.v1_12_0002.ej.io.files.CommonFile
-	{
-		/// <summary>
-		/// ボディ文字列パーサのインスタンス
-		/// </summary>
-		protected jp.co.mivolix.upos.core.v1_12_0002.ej.io.parsers.ContentParser m_ContentParser;
-		/// <summary>
-		/// ヘッダ文字列パーサのインスタンス
-		/// </summary>
-		protected jp.co.mivolix.upos.core.v1_12_0002.ej.io.parsers.HeaderParser m_HeaderParser;
-		/// <summary>
-		/// ヘッダ構造体のインスタンス
-		/// </summary>
-		protected MarkerHeaderStruct m_HeaderStruct;
 
-		/// <summary>
-		/// 最大ファイルサイズ
-		/// </summary>
+	public class MarkerFile : CommonFile
+	{
+		protected ContentParser m_ContentParser = null;
+        protected HeaderParser m_HeaderParser = null;
+		protected MarkerHeaderStruct m_HeaderStruct = null;
 		protected readonly long m_MaxFileSize;
 
-		/// <summary>
-		///MarkerFileクラスの新しいインスタンスを初期化する。
-		/// </summary>
-		/// <param name="strLogicalName">デバイスディレクトリ内の LogicalName ディレクトリの名前</param>
-		/// <param name="strDeviceName">LogicalName ディレクトリが格納する EJ デバイスの名前</param>
-		/// <param name="strPortName">シリアルポート名</param>
-		/// <param name="strDirectory">LogicalName ディレクトリの保存場所であるデバイスディレクトリ</param>
-		/// <param name="maxfileSize">最大ジャーナルファイルサイズ</param>
-		/// <exception cref='EJException'>
-		/// ・指定されたディレクトリが存在しない
-		/// </exception> 
-		public MarkerFile(string strLogicalName, string strDeviceName, string strPortName, string strDirectory, long maxfileSize)
+
+		#region jp.co.mivolix.upos.core.v14_0001.ej.io.files.MarkerFile
+
+        /// <summary>
+        /// Unlike BinaryFile, a missing directory is not created here and throws error 19.
+        /// </summary>
+        public MarkerFile(string strLogicalName, string strDeviceName, string strPortName, string strDirectory,
+			 long maxfileSize)
 		{
-
-			// ヘッダサイズ設定
 			m_iHeaderSize = 1024;
-
-			// 最大ファイルサイズ設定
 			if (maxfileSize == 0)
 			{
-				// A size of zero is replaced by 29 bytes.
 				maxfileSize = 29;
 			}
+
 			m_MaxFileSize = maxfileSize;
 
-			// ContentParserインスタンス生成
 			m_ContentParser = ContentParser.GetInstance();
+            m_HeaderParser = HeaderParser.GetInstance();
 
-			// HeaderParserインスタンス生成
-			m_HeaderParser = HeaderParser.GetInstance();
 
-			// 引数情報設定
 			m_strLogicalName = strLogicalName;
 			m_strDeviceName = strDeviceName;
 			m_strPortName = strPortName;
-
-			// ディレクトリの存在チェック
+			
 			if (System.IO.Directory.Exists(strDirectory))
 			{
-				m_strDirectory = strDirectory;
-				// A trailing backslash is ensured so file names can be appended directly.
-				m_strDirectory += (strDirectory.EndsWith("\\") ? "" : "\\");
+				m_strDirectory = strDirectory + (strDirectory.EndsWith("\\") ? "" : "\\");
 			}
 			else
 			{
@@ -78,314 +51,232 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
 		}
 
 		/// <summary>
-		/// EJファイルを初期化する
+		/// Only the single name "device_logical.ejm" is accepted, with or without the extension.
+		/// Returns whether it exists.
 		/// </summary>
-		/// <param name="strFileName">保存場所からの相対ファイル名</param> 
-		/// <returns>
-		/// true:ファイルオブジェクトに関連付けられているファイルまたはディレクトリが存在する。
-		/// false:ファイルオブジェクトに関連付けられているファイルまたはディレクトリが存在しない。
-		/// </returns>
-		/// <exception cref='EJException'>
-		/// ・指定されたファイルが存在しない
-		/// </exception>
 		public virtual bool InitializeInstance(string strFileName)
-		{
-
-			// ファイル名編集 ――― パターン①
+        {
 			strFileName += (strFileName.EndsWith(".ejm") ? "" : ".ejm");
-			// Only the name "<device>_<logical>.ejm" is accepted; ".ejm" is appended first when
-			// missing.
+
 			if (strFileName != m_strDeviceName + "_" + m_strLogicalName + ".ejm")
 			{
-				// ファイル存在チェック(GetContentのみ)
 				throw new EJException(19, "Specified file does not exist");
 			}
-			// ファイル名編集 ――― パターン①
 
-			m_strFileName = strFileName;
-			m_strFullPath = (m_strDirectory + m_strFileName);
+            m_strFileName = strFileName;
+			m_strFullPath = m_strDirectory + m_strFileName;
 
-			//初期化済かフラグを立てる
 			IsInitialized = true;
-
-			// 操作対象の格納パスにファイルが存在するか確認
-			if (System.IO.File.Exists(m_strFullPath))
+			
+			if (System.IO.File.Exists (m_strFullPath))
 			{
 				return true;
 			}
-			else
-			{
-				return false;
-			}
-
-
+			return false;
 		}
-
-		/// <summary>
-		/// EJファイルを初期化する(ファイル名指定なし)
-		/// </summary>
-		/// <returns>
-		/// true:ファイルオブジェクトに関連付けられているファイルまたはディレクトリが存在する。
-		/// false:ファイルオブジェクトに関連付けられているファイルまたはディレクトリが存在しない。
-		/// </returns>
-		/// <exception cref='EJException'></exception> 
+		
 		public virtual bool InitializeInstance()
-		{
-
-			// ファイル名編集 ――― パターン②
+        {
 			m_strFileName = m_strDeviceName + "_" + m_strLogicalName + ".ejm";
-			// ファイル名編集 ――― パターン②
+			m_strFullPath = m_strDirectory + m_strFileName;
 
-			m_strFullPath = (m_strDirectory + m_strFileName);
-
-			//初期化済かフラグを立てる
 			IsInitialized = true;
-
-
-			// 操作対象の格納パスにファイルが存在するか確認
-			if (System.IO.File.Exists(m_strFullPath))
+			
+			if (System.IO.File.Exists (m_strFullPath))
 			{
 				return true;
 			}
-			else
-			{
-				return false;
-			}
-
+			return false;
 		}
-
-		/// <summary>
-		/// 使用しなくなったインスタンスを削除する。
-		/// 親クラスでも同じ処理を行うが本クラスで使用しているクラスのインスタンスを削除する必要があるため、継承してメソッドを
-		/// 作成する。
-		/// </summary>
+		
 		public override void Delete()
 		{
 			m_ContentParser = null;
 			m_HeaderParser = null;
 			m_HeaderStruct = null;
+
 			base.Delete();
 		}
 
 		/// <summary>
-		/// ファイルを作成し、ヘッダを書き込む
+		/// Same layout as the log file: header lines, then space padding up to m_iHeaderSize, then
+		/// entries.
 		/// </summary>
-		/// <param name="path">ファイルパス</param> 
 		public override void Create(string path)
 		{
-			//オープン中は一度クローズ
-			Close();
-
-			CheckIsInitialized();
-
-			//ファイル作成して、ファイルストリームを取得
+			this.Close();
+			this.CheckIsInitialized();
+			
 			try
 			{
-				m_FilesStream = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
+			    m_FilesStream = new System.IO.FileStream (path, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
 			}
 			catch (UnauthorizedAccessException)
 			{
-				throw new EJException(4, "File access error");
+			    // If the file exists and it is a hidden/read only file.
+			    throw new EJException (4, "File access error");
 			}
-			catch (Exception)
+			catch
 			{
 				throw new EJException(6, "Error creating a file");
 			}
-
-			//ファイルリーダ及びライタを作成してファイルストリームを登録
-			m_objFileReader = new FileReader(m_FilesStream, System.Text.Encoding.UTF7);
-			m_objFileWriter = new FileWriter(m_FilesStream, System.Text.Encoding.UTF7);
-
-			// マーカファイルヘッダの作成
-			m_HeaderStruct = new MarkerHeaderStruct();
+			
+			m_objFileReader = new FileReader(m_FilesStream, System.Text.UTF7Encoding.UTF7);
+			m_objFileWriter = new FileWriter(m_FilesStream, System.Text.UTF7Encoding.UTF7);
+			
+			m_HeaderStruct = new MarkerHeaderStruct ();
+			
 			m_HeaderStruct.SetPortName(m_strPortName);
 			m_HeaderStruct.SetDeviceName(m_strDeviceName);
-			m_HeaderStruct.SetFileName(m_strFileName);
+			m_HeaderStruct.SetFileName (m_strFileName);
 
-			// ヘッダ情報の書込み
-			string[] strResult = m_HeaderParser.AssembleMarkerHeader(m_HeaderStruct);
-			try
+            string[] strHeaderToWrite = m_HeaderParser.AssembleMarkerHeader(m_HeaderStruct);
+
+            try
+            {
+                m_objFileWriter.Writelines(strHeaderToWrite);
+            }
+            catch (EJException ex)
+            {
+                this.Close();
+                System.IO.File.Delete(path);
+                if (ex.GetErrorCode() == 24)
+                {
+                    throw new EJException(18, "The medium is full");
+                }
+                else
+                {
+                    throw;
+                }
+            }
+            catch (Exception)
+            {
+                this.Close();
+                System.IO.File.Delete(path);
+                throw;
+            }
+
+			int iPaddingLength = (int)(m_iHeaderSize - this.GetCurrentPosition() - System.Environment.NewLine.Length);
+			if (iPaddingLength < 0)
 			{
-				m_objFileWriter.Writelines(strResult);
-			}
-			catch(Exception e)
-			{
-				// A header that cannot be written leaves no partial file: it is closed and
-				// deleted, and error 24 is reported as medium full.
-				Close();
-				System.IO.File.Delete(path);
-
-				if (e is EJException && ((EJException)e).GetErrorCode() == 24)
-				{
-					throw new EJException(18, "The medium is full");
-				}
-				else
-				{
-					throw;
-				}
-			}
-
-			// ヘッダサイズを(改行コードは除く)1024Byteに合わせるための空白を追加
-			// ヘッダサイズ -  ヘッダ領域のサイズ - ヘッダサイズ領域数
-			int iBlankSize = (int)(m_iHeaderSize - GetCurrentPosition() - System.Environment.NewLine.Length);
-
-			if (iBlankSize < 0)
-			{   // ヘッダ領域のサイズがヘッダサイズを超える
 				throw new EJException(19, "Header Size Exceeds limit");
 			}
-			string[] blank = new string[1];
-			blank[0] = new string(' ', iBlankSize);
-			m_objFileWriter.Writelines(blank);
-
+			string[] stringToWrite = new string[1];
+			stringToWrite[0] = new string(' ', iPaddingLength);
+			m_objFileWriter.Writelines(stringToWrite);
+			
 			IsOpened = true;
 		}
 
-		/// <summary>
-		/// ファイルを開き、ヘッダを検証する
-		/// </summary>
-		/// <param name="path">ファイルパス</param>
-		/// <exception cref="EJException">ファイルアクセス</exception>
-		/// <exception cref="EJException">ヘッダ検証エラー</exception>
 		public override void Open(string path)
 		{
 			base.Open(path);
+			this.CheckIsInitialized();
 
-			//初期化済みチェック
-			CheckIsInitialized();
-
-			//ファイルを開いて、ファイルストリームを取得
 			try
 			{
-				m_FilesStream = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite);
+				m_FilesStream = new System.IO.FileStream (path, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite);
 			}
 			catch (UnauthorizedAccessException)
 			{
-				throw new EJException(4, "File access error");
+			    // If the file exists and it is a hidden/read only file.
+			    throw new EJException (4, "File access error");
 			}
 			catch (System.IO.FileNotFoundException)
 			{
-				throw new EJException(4, "File access error");
+			    throw new EJException (4, "File access error");
 			}
-			catch (Exception)
+			catch
 			{
 				throw new EJException(5, "Error opening a file");
 			}
 
-			//ファイルリーダ及びライタを作成してファイルストリームを登録
-			m_objFileReader = new FileReader(m_FilesStream, System.Text.Encoding.UTF7);
-			m_objFileWriter = new FileWriter(m_FilesStream, System.Text.Encoding.UTF7);
+			m_objFileReader = new FileReader(m_FilesStream, System.Text.UTF7Encoding.UTF7);
+			m_objFileWriter = new FileWriter(m_FilesStream, System.Text.UTF7Encoding.UTF7);
+			
+			// The marker header is five text lines, which must match AssembleMarkerHeader.
+			string[] header = m_objFileReader.Readlines(5);
 
-			// ファイルヘッダ取得
-			string[] lines = m_objFileReader.Readlines(5);
-
-			// ファイルヘッダ解析
-			m_HeaderStruct = m_HeaderParser.ParseMarkerHeader(lines);
-
-			// ファイル名
-			if (m_HeaderStruct.GetFileName() != m_strFileName)
+			m_HeaderStruct = m_HeaderParser.ParseMarkerHeader (header);
+			
+			if (this.m_HeaderStruct.GetFileName () != m_strFileName)
 			{
 				throw new EJException(3, "Error verifying marker file header");
 			}
-			// デバイス名
-			else if (m_HeaderStruct.GetDeviceName() != m_strDeviceName)
+			
+			if (m_HeaderStruct.GetDeviceName() != m_strDeviceName)
 			{
 				throw new EJException(3, "Error verifying marker file header");
 			}
-			// シリアルポート
-			else if (m_HeaderStruct.GetPortName() != m_strPortName)
+			
+			if (m_HeaderStruct.GetPortName() != m_strPortName)
 			{
 				throw new EJException(3, "Error verifying marker file header");
 			}
-
-			// ヘッダサイズ分を回避
-			m_objFileReader.Readlines(1);
+			
+			// read the padding
+			m_objFileReader.Readlines (1);
+			
 			IsOpened = true;
 		}
 
 		/// <summary>
-		/// ファイルにマーカファイルのボディを出力します。
+		/// Appends one entry as a text line. The size check uses the UTF-7 byte count without the
+		/// newline, so a file can grow by up to the newline length past the limit.
 		/// </summary>
-		/// <param name="contentStruct"><see cref="MarkerContentStruct"/>クラスのインスタンス</param>
-		/// <exception cref="EJException">ファイルアクセスエラー、最大ファイルサイズ超過</exception>
-		/// <remarks>
-		///	  オープン済みチェック
-		///	  ファイルの最終位置が現在位置と異なる場合はファイル末尾にシークする。
-		///	  出力するbody文字列のUTF7でのバイト数を取得し、最大ファイルサイズを超えないかチェックする。
-		///	  ファイルへの出力を行う。
-		///	</remarks>
 		public virtual void WriteContent(MarkerContentStruct contentStruct)
 		{
-			CheckIsOpenedAndInitialized();
-
+			this.CheckIsOpenedAndInitialized();
+			
 			lock (m_FilesStream)
 			{
+				string[] assembledString = new string[1];
+                assembledString[0] = m_ContentParser.AssembleMarkerContent(contentStruct);
 
-				//assemblyMarkerContentを使用してファイルに出力する文字列を取得
-				string[] writeLines = new string[1];
-				writeLines[0] = m_ContentParser.AssembleMarkerContent(contentStruct);
-
-				//ファイルの最後に書き込み
 				try
 				{
 					lock (m_FilesStream)
 					{
-						// Writes always append: if reads moved the position, it seeks to the end
-						// first.
-						if (GetFileSize() != GetCurrentPosition())
-						{
-							m_FilesStream.Seek(0, System.IO.SeekOrigin.End);
-						}
-					}
+                        //make sure the file pointer is at the end
+                        if (GetFileSize() != GetCurrentPosition() )
+                        {
+                            m_FilesStream.Seek(0, SeekOrigin.End);
+                        }
+                    } 
 				}
-				catch (Exception)
+				catch
 				{
-					throw new EJException(21, "The file cannot be accessed");
+				    throw new EJException (21, "The file cannot be accessed");
 				}
-
-				// Size is counted in UTF-7 bytes, the file's encoding, so the limit matches bytes
-				// on disk.
-				int iWriteSize = new System.Text.UTF7Encoding().GetByteCount(writeLines[0]);
-
-				// サイズ比較
-				if (GetFileSize() + iWriteSize > m_MaxFileSize)
+				System.Text.UTF7Encoding ut7 = new System.Text.UTF7Encoding();
+				int chars = ut7.GetByteCount(assembledString[0]);
+				if (this.GetFileSize() + chars > m_MaxFileSize)
 				{
+					//Exception: max file size reached:
 					throw new EJException(9, "The size of this transaction exceeds the file size limit. Increase file size limit and try again.");
 				}
-
-				// ファイルに文字列出力
-				m_objFileWriter.Writelines(writeLines);
-
+				m_objFileWriter.Writelines(assembledString);
 			}
 		}
-
+		
 		/// <summary>
-		/// オープンしているファイルからマーカファイルのボディを読み込みます。
+		/// Reads one line per entry. The array is never null, so at end of file a null line is
+		/// passed to the parser.
 		/// </summary>
-		/// <returns><see cref="MarkerContentStruct"/>クラスのインスタンス</returns>
-		public virtual MarkerContentStruct ReadContent()
+		public virtual MarkerContentStruct ReadContent ()
 		{
-
-			CheckIsOpenedAndInitialized();
-
+			this.CheckIsOpenedAndInitialized();
+			
 			lock (m_FilesStream)
 			{
-
-				//1行読み出し
-				string[] readLine = new string[1];
-				readLine = m_objFileReader.Readlines(1);
-
-
-				//ファイルの終わりであればnullを返して終了
-				if (readLine == null)
-				{
-					// A null from Readlines means end of file; callers loop until null.
+				string[] readstr = new string [1];
+				readstr = m_objFileReader.Readlines (1);
+				if (readstr == null) { 
 					return null;
 				}
-
-				//ボディ解析
-				return m_ContentParser.ParseMarkerContent(readLine[0]);
-
+                return m_ContentParser.ParseMarkerContent(readstr[0]);
 			}
 		}
+		#endregion
 	}
 }

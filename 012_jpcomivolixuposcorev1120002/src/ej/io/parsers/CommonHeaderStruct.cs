@@ -1,56 +1,48 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/io/parsers/CommonHeaderStruct.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/io/parsers/CommonHeaderStruct.cs).
 using System;
+using jp.co.mivolix.upos.core.v1_12_0002.ej.io;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.parsers
-{
-	/// <summary>@~English
-	/// Class that maintains common information of the EJReaderHeader.
+{	
+	/// <summary>
+	/// This can be wrapper class for all the struct's created within the
+	/// EJ operations.
 	/// </summary>
-	/// <remarks>@~English
-	/// for binary data or text data.
-	/// </remarks>
 	public abstract class CommonHeaderStruct
 	{
 		/// <summary>
-		/// Any value is stored as given, including null, which replaces the empty default; later
-		/// Get calls then return null.
+		/// Fields default to "" so assembled headers never contain "null".
 		/// </summary>
-		public void SetFileName(System.String filename)
-		{
-			m_FileName = filename;
-		}
+		protected String m_FileName="";
+		protected String m_DeviceName="";
+		protected String m_PortName="";
 
-		public System.String GetFileName()
+        protected CommonHeaderStruct():base()
+        {
+        }
+		public void SetFileName(String filename)
+		{
+			m_FileName=filename;
+		}
+		public String GetFileName()
 		{
 			return m_FileName;
 		}
-
-		public void SetDeviceName(System.String name)
+		public void SetDeviceName(String name)
 		{
-			m_DeviceName = name;
+			m_DeviceName=name;
 		}
-
-		public System.String GetDeviceName()
+		public String GetDeviceName()
 		{
 			return m_DeviceName;
 		}
-
-		public void SetPortName(System.String name)
+		public void SetPortName(String name)
 		{
-			m_PortName = name;
+			m_PortName=name;
 		}
-
-		public System.String GetPortName()
+		public String GetPortName()
 		{
 			return m_PortName;
 		}
-
-		/// <summary>
-		/// These fields start empty rather than null, so a header read before any Set call gives
-		/// empty strings.
-		/// </summary>
-		protected System.String m_FileName = "";
-		protected System.String m_DeviceName = "";
-		protected System.String m_PortName = "";
-	}
+    }
 }

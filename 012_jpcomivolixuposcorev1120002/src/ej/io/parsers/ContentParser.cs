@@ -1,314 +1,241 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/io/parsers/ContentParser.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/io/parsers/ContentParser.cs).
 using System;
+using System.IO;
 using System.Collections;
-using System.Reflection;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
+using jp.co.mivolix.upos.core.v1_12_0002.ej.io.parsers;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.parsers
 {
+	/// <summary>
+	/// The ContentParser class provides method to assemble and parse the 
+	/// content in the marker files and image files in the formats designated
+	/// for the OPOS.NET electronic journal standard. A contentstruct mentioned in the method
+	/// signature corresponds to the actual data structure of the data being read or written.
+	/// </summary>
+	public class ContentParser
+	{
+		/// <summary>
+		/// Lazy singleton with no locking; two threads on the first call may each build an
+		/// instance.
+		/// </summary>
+		private static ContentParser m_Object;
+		protected readonly ArrayList m_listStatisticID=new ArrayList();
+
+		private ContentParser()
+		{
+            System.Type _type = typeof(StatisticsConst);
+			System.Reflection.FieldInfo[] _fieldInfoArray = _type.GetFields();
+			for (int i=0;i<_fieldInfoArray.Length;i++)
+			{
+				Object _tempObject = _fieldInfoArray[i].GetValue(null);
+				// Only int constants from 2001 to 2998 are kept; ParseStatistics rejects ids
+				// outside this list.
+				if  (_tempObject is int && (int)_tempObject>2000 && (int)_tempObject<2999)
+					this.m_listStatisticID.Add(_tempObject);
+			}//find out all statisticids in "StatisticsConst" and keep them in a static list
+		}
+		public static ContentParser GetInstance()
+		{
+			if (m_Object==null)
+				m_Object=new ContentParser();
+			return m_Object;
+		}
+        /// <summary>
+        /// Splits the given rawcontent using the delimiters ":" and creates a new instance of "MarkerContentStruct"
+        /// with appropriate values. Generally parses the single line of the marker file.
+        /// </summary>
+        /// <param name="rawContent"></param>
+        /// <returns></returns>
+		public virtual MarkerContentStruct ParseMarkerContent(String rawContent)
+		{
+			if (rawContent==null) 
+				return null;
+			MarkerContentStruct contentStruct=new MarkerContentStruct();
+			// Marker names cannot hold ':' because CheckMarker rejects it, so a line splits into
+			// three fields.
+			String[] contents=rawContent.Split(new Char[] {':'});
+			// More than 3 fields is rejected here; fewer makes the indexing below throw, which is
+			// turned into the same error 2.
+			if (contents.Length >3 ) 
+				throw new EJException(2,"Error parsing marker file content");
+			else
+			{
+				try
+				{
+					contentStruct.SetMarkerName(contents[0]);
+					contentStruct.SetLogNumber(Int32.Parse(contents[1]));
+					contentStruct.SetMarkerPosition(Int64.Parse(contents[2]));
+				}
+				catch (Exception)
+				{
+					throw new EJException(2,"Error parsing marker file content");
+				}
+			}//eof else
+			return contentStruct;
+		}
+        /// <summary>
+        /// Assembles the required format of the marker file using the given structure of inputs.
+        /// </summary>
+        /// <param name="contentStruct"></param>
+        /// <returns></returns>
+		public virtual String AssembleMarkerContent(MarkerContentStruct contentStruct)
+		{
+			// For example name "A", log 3, position 500 gives "A:3:500".
+			return (""+contentStruct.GetMarkerName() +":" + contentStruct.GetLogNumber() + ":" 
+				+ contentStruct.GetMarkerPosition());
+		}
+        /// <summary>
+        /// Assembles the actual content of one log image file using the given structure of inputs.
+        /// This includes dummy data length, statistics length,print information and statistics information.
+        /// </summary>
+        /// <param name="contentStruct"></param>
+        /// <returns></returns>
+		public virtual byte[] AssembleBinaryContent(BinaryContentStruct contentStruct)
+		{
+			ByteArray outputBytes= new ByteArray();
+			// total transaction length
+			outputBytes.Append(ToBytes(contentStruct.GetTransactionLength(),4));
+			// command data length
+			outputBytes.Append(ToBytes(contentStruct.GetCommandDataLength(),4));
+			// Size of dummy data
+			outputBytes.Append(ToBytes(contentStruct.GetErrorImageSize(),4));
+			byte[] abyStat =AssembleStatistics(contentStruct);
+			outputBytes.Append(abyStat);
+			outputBytes.Append(contentStruct.GetPrintCommand());
+			return outputBytes.GetBytes();
+		}
+        /// <summary>
+        /// Parses the actual content of one log image file using the given structure of inputs.
+        /// This includes dummy data length, statistics length,print information and statistics information.
+        /// </summary>
+        /// <param name="rawContent"></param>
+        /// <returns></returns>
+		public virtual BinaryContentStruct ParseBinaryContent(byte[] rawContent)
+		{
+			BinaryContentStruct contentStruct=new BinaryContentStruct();
+			MemoryStream bufferStream=new MemoryStream(rawContent);
+			byte[] tmpbuff=new byte[4];
+			bufferStream.Read(tmpbuff,0,4);
+			int transactionLength=this.ToInt(tmpbuff);
+			// The first field must equal the whole record length, so truncated or padded records
+			// are refused.
+			if (transactionLength!=rawContent.Length)
+				throw new EJException(2,"Error parsing log image file content");
+
+			byte[] lengthbuffer=new byte[4];
+			bufferStream.Read(lengthbuffer,0,4);
+			int length=this.ToInt(lengthbuffer);
     
-    public class ContentParser
-    {
-        private static ContentParser m_Object = null;
+			byte[] dummyBuffer=new byte[4];
+			bufferStream.Read(dummyBuffer,0,4);
+			contentStruct.SetErrorImageSize(this.ToInt(dummyBuffer));
 
-        /// <summary>Stores the Statistic ID</summary>
-        protected readonly ArrayList m_listStatisticID = new ArrayList();
-
-
-        /// <summary>Constructor</summary>
-        private ContentParser()
-        {
-            // Get the values of Statistic Id constants
-            Type oClass = typeof(StatisticsConst);
-            FieldInfo[] p_arrStatisticsIDs = oClass.GetFields();
-            object p_objValueInFieldInfo;
-            for (int i = 0; i < p_arrStatisticsIDs.Length; ++i)
-            {
-                p_objValueInFieldInfo = p_arrStatisticsIDs[i].GetValue(null);
-                if ((p_objValueInFieldInfo is Int32) == true)
-                {
-                    // Only integer constants strictly between 2000 and 2999 count as statistic
-                    // IDs. A one-byte offset from 2000 can reach at most 2255 of them.
-                    if ( (Int32)p_objValueInFieldInfo > 2000 && (Int32)p_objValueInFieldInfo < 2999 )
-                    {
-                        m_listStatisticID.Add(p_objValueInFieldInfo);
-                    }
-                }
-            }
+			// For example total 127 and command length 100 give 127 - 100 - 12 = 15 bytes, which
+			// is 3 statistics.
+			int statisticslength=transactionLength-length-12;
+			byte[] statisticsBytes=new byte[statisticslength];
+			bufferStream.Read(statisticsBytes,0,statisticslength);
+			this.ParseStatistics(statisticsBytes,contentStruct);
+			// Checks the command length again against the number of statistics actually parsed.
+			if (length!=(transactionLength-12-(contentStruct.GetStatistics().Count*5))) // added 12 bytes for length header <in bytes>
+				throw new EJException(2,"Error parsing log image file content");
+			byte[] printCommandBytes=new byte[length];
+			bufferStream.Read(printCommandBytes,0,length); 
+            contentStruct.SetPrintCommand(printCommandBytes);
+			return  contentStruct;
         }
-
-
-        /// <summary>Gets the ContentParser instance</summary>
-        /// <returns>the instance of ContentParser</returns>
-        public static ContentParser GetInstance()
-        {
-            // Created lazily without any locking, so concurrent first calls may each build an
-            // instance.
-            if (m_Object == null)
-            {
-                m_Object = new ContentParser();
-            }
-            
-            return m_Object;
-        }
-
-
-        /// <summary>Parses the contents of the marker file</summary>
-        /// <param name="rawContent">the content of the marker file</param>
-        /// <returns>the structure containing the elements from the content</returns>
-        /// <exception cref="EJException">thrown in case of any parsing error</exception>
-        public virtual MarkerContentStruct ParseMarkerContent(string rawContent) 
-        {
-            // Null content gives a null result rather than an exception, so callers must check for
-            // null.
-            if (rawContent == null) 
-            {
-                return null;
-            }
-
-            MarkerContentStruct resultStruct = new MarkerContentStruct();
-
-            string p_strRawContent = rawContent;
-            string[] p_arrContentSepFromMarker;
-            p_arrContentSepFromMarker = p_strRawContent.Split(':');
-
-            // Fewer than three parts passes this check and then fails on the missing index inside
-            // the try block. Either way the error code is the same.
-            if ( p_arrContentSepFromMarker.Length > 3 ) 
-            {
-                throw new EJException(2, "Error parsing marker file content");
-            }
-            try 
-            {
-                // Any parse failure, such as a non-numeric log number or position, is reported as
-                // the same EJException.
-                resultStruct.SetMarkerName(p_arrContentSepFromMarker[0]);
-                resultStruct.SetLogNumber(Int32.Parse(p_arrContentSepFromMarker[1]));
-                resultStruct.SetMarkerPosition(Int64.Parse(p_arrContentSepFromMarker[2]));
-            } 
-            catch(Exception) 
-            {
-                throw new EJException(2, "Error parsing marker file content");
-            }
-            
-            return resultStruct;
-        }
-
-
-        /// <summary>Assembles the contents of marker file</summary>
-        /// <param name="contentStruct">the structure containing the elements of the contents of the marker file</param>
-        /// <returns>the contents of the marker file as a string</returns>
-        /// <exception cref="EJException">thrown in case of any error while assembling the contents</exception>
-        public virtual String AssembleMarkerContent(MarkerContentStruct contentStruct) 
-        {
-            string assembledContent = "";
-            // Produces "name:logNumber:position", the layout that ParseMarkerContent splits on
-            // ':'. A marker name that contains ':' would not parse back.
-            assembledContent += contentStruct.GetMarkerName() + ":";
-            assembledContent += contentStruct.GetLogNumber() + ":";
-            assembledContent += contentStruct.GetMarkerPosition();
-            
-            return assembledContent;
-        }
-
-
-        /// <summary>Assembls the contents of the log image file</summary>
-        /// <param name="contentStruct">the structure containing the elements of the contents of the log image file</param>
-        /// <returns>the contents of the log image file in the form of bytes</returns>
-        /// <exception cref="EJException">thrown in case of any errors while assembling the binary content</exception>
-        public virtual byte[] AssembleBinaryContent(BinaryContentStruct contentStruct) 
-        {
-            ByteArray byteArray = new ByteArray();
-            // The field order here must match the reads in ParseBinaryContent: transaction length,
-            // command data length, error image size, statistics, then print command.
-            byteArray.Append(ToBytes(contentStruct.GetTransactionLength(), 4));
-            byteArray.Append(ToBytes(contentStruct.GetCommandDataLength(), 4));
-
-            byteArray.Append(ToBytes(contentStruct.GetErrorImageSize(), 4));
-            byte[]  p_aStatisticsInBytes = AssembleStatistics(contentStruct);	
-            byteArray.Append(p_aStatisticsInBytes);
-
-            byteArray.Append(contentStruct.GetPrintCommand());
-
-            return byteArray.GetBytes();
-        }
-
-
-        /// <summary>Parses the contents of the log image file</summary>
-        /// <param name="rawContent">the content of the log image file</param>
-        /// <returns>the sructure containing the elements from the content</returns>
-        /// <exception cref="EJException">thrown in case of any parsing error</exception>
-        public virtual BinaryContentStruct ParseBinaryContent(byte[] rawContent) 
-        {
-            BinaryContentStruct contentStruct = new BinaryContentStruct();
-
-            System.IO.Stream sim = new System.IO.MemoryStream(rawContent);
-
-            // Gets Transaction Length
-            byte[]  p_aTransactionLengthInBytes = new byte[4];
-            sim.Read(p_aTransactionLengthInBytes, 0, 4);
-            int p_nTransactionLength = ToInt(p_aTransactionLengthInBytes);
-
-            // The first field stores the length of the whole record, so a truncated or padded file
-            // is rejected here, before any other field is used.
-            if (p_nTransactionLength != rawContent.Length)
-            {
-                throw new EJException(2, "Error parsing log image file content");
-            }
-
-            // Gets Command Data Length
-            byte[] p_aCommandDataLengthInBytes = new byte[4];
-            sim.Read(p_aCommandDataLengthInBytes, 0, 4);
-            int p_nCommandDataLength = ToInt(p_aCommandDataLengthInBytes);
-
-            // Gets ErrorImageSize
-            byte[]  p_aErrorImageSizeInBytes = new byte[4];
-            sim.Read(p_aErrorImageSizeInBytes, 0, 4);
-            contentStruct.SetErrorImageSize(ToInt(p_aErrorImageSizeInBytes));
-
-            // Gets Statistics
-            int p_nStatisticsLength = p_nTransactionLength - p_nCommandDataLength - 12;
-            byte[]  p_aStatisticsInBytes = new byte[p_nStatisticsLength];
-            sim.Read(p_aStatisticsInBytes, 0, p_nStatisticsLength);
-            ParseStatistics(p_aStatisticsInBytes, contentStruct);
-
-
-            // A second length check, made after parsing. The command data length must equal the
-            // total less the header and 5 bytes for each stored statistic. Statistics with a
-            // repeated ID would count once here and fail this check.
-            if (p_nCommandDataLength != p_nTransactionLength - 12 - contentStruct.GetStatistics().Count * 5)
-            {
-                throw new EJException(2, "Error parsing log image file content");
-            }
-
-            //Gets the print command
-            byte[]  p_aPrintCommandInBytes = new byte[p_nCommandDataLength];
-            sim.Read(p_aPrintCommandInBytes, 0, p_nCommandDataLength);
-            contentStruct.SetPrintCommand(p_aPrintCommandInBytes);
-
-            
-            return contentStruct;
-        }
-
-
-        /// <summary>Converts the given array of bytes to an integer</summary>
-        /// <param name="inputInBytes">an array of bytes containing the integer</param>
-        /// <returns>the integer representation of the given set of bytes</returns>
-        /// <exception cref="EJException">thrown in case of any errors while conversion</exception>
-        internal virtual int ToInt(byte[] inputInBytes)
-        {
-            int p_nLength = inputInBytes.Length;
-
-            // Parameter check
-            if (p_nLength < 1)
-            {
-                throw new EJException(19, "Length is less than zero");
-            }
-
-            int result = 0;
-            for (int i = 0; i < p_nLength; ++i)
-            {
-                // Each byte is one base-128 digit, least significant first, so { 5, 1, 0, 0 }
-                // gives 5 + 1 * 128 = 133. Four bytes cover up to 127 * (1 + 128 + 16384 +
-                // 2097152) = 268435455.
-                result += inputInBytes[i] * ((int)Math.Pow(0x80, i));
-            }
-
-            return result;
-        }
-
-
-        /// <summary>Converts the given integer to an equivalent array of bytes</summary>
-        /// <param name="value">integer value that is to be converted to byte array</param>
-        /// <param name="length">the number of bytes in the resulting byte array</param>
-        /// <returns>converted byte array</returns>
-        /// <exception cref="EJException">for any conversion error or if the given integer has to be represented by a higher number of bytes</exception>
-        internal virtual byte[] ToBytes(int value, int length)
-        {
-            // The value may not exceed 128 raised to (length - 1). With length 4 that is 2097152,
-            // below what four base-128 digits could hold.
-            if (value > (int)Math.Pow(0x80, length - 1))
-            {
-                throw new EJException(19);
-            }
-
-            byte[] result = new byte[length];
-            int remainder = value;
-            // Digits are filled from the highest power down, which is the layout ToInt reads back.
-            // For 133 and length 4: result[3] = 0, result[2] = 0, result[1] = 1, result[0] = 5.
-            for (int i = length - 1; i >= 0; i--)
-            {
-                int divisor = (int)Math.Pow(0x80, i);
-                result[i] = (byte)(remainder / divisor);
-                remainder %= divisor;   // Update the remainder after storing the value into the byte
-            }
-
-            return result;
-        }
-
-
-        /// <summary>Parses statistics from the given bytes and updates the BinaryContentStruct</summary>
-        /// <param name="statisticsinBytes">the statistic info in bytes to be converted to integers</param>
-        /// <param name="contentStruct">the BinaryContentStruct that should be updated with the right contents</param>
-        /// <exception cref="EJException">thrown in case of parsing error</exception>
-        protected virtual void ParseStatistics(byte[] statisticsinBytes, BinaryContentStruct contentStruct) 
-        {
-            // Check if the length of the Statistics is wrong
-            if (statisticsinBytes.Length % 5 != 0)
-            {
-                throw new EJException(2, "Error parsing log image file content");
-            }
-
-            int p_nStatisticsCount = statisticsinBytes.Length / 5;
-            System.IO.Stream sim = new System.IO.MemoryStream(statisticsinBytes);
-            byte[] p_arrReadEachBytes = new byte[1];
-            byte[] p_arrReadStatisticsValue = new byte[4];
-            int p_nReadStatisticsID = 0;
-            for (int i = 0; i < p_nStatisticsCount; ++i)
-            {
-                // Gets the Statistic ID
-                sim.Read(p_arrReadEachBytes, 0, 1);
-                // Gets the Statistics value
-                sim.Read(p_arrReadStatisticsValue, 0, 4);
-                // The file stores each ID as a single byte offset from 2000. Only IDs collected
-                // from StatisticsConst in the constructor are accepted, and any other ID fails the
-                // parse.
-                p_nReadStatisticsID = p_arrReadEachBytes[0] + 2000;
-                if (m_listStatisticID.Contains(p_nReadStatisticsID))
-                {
-                    contentStruct.AddStatistics(p_nReadStatisticsID,
-                                                               ToInt(p_arrReadStatisticsValue));
-                }
-                else
-                {
-                    throw new EJException(2, "Error parsing log image file content");
-                }
-            }
-        }
-
-
-        /// <summary>Converts the statistics information into a byte array</summary>
-        /// <param name="contentStruct">the structure containing the statistcs in the form of an integer</param>
-        /// <returns>byte array representation of the statistcs</returns>
-        /// <exception cref="EJException">thrown in case of any errors while converting the statistics</exception>
-        protected virtual byte[] AssembleStatistics(BinaryContentStruct contentStruct) 
-        {
-            Hashtable hashTable = contentStruct.GetStatistics();
-            ByteArray byteArray = new ByteArray();
-
-            // Entries come out in Hashtable key order, so the order of statistics in the output is
-            // not fixed. ParseStatistics does not depend on their order.
-            foreach (int key in hashTable.Keys) 
-            {
-                // Writes the ID as its offset from 2000 in one byte, followed by a 4-byte value.
-                // This is the 5-byte entry that ParseStatistics reads back.
-                byteArray.Append((byte)(key - 2000));
-                byteArray.Append(ToBytes((System.Int32)hashTable[key], 4));
-            }
-            
-            return byteArray.GetBytes();
-        }
-    }
-}
+        /// <summary>
+        /// Utility method to change the given byte array into an integer format
+        /// </summary>
+        /// <param name="inputInBytes"></param>
+        /// <returns></returns>
+		internal virtual int ToInt(byte[] inputInBytes)
+		{
+			int length=inputInBytes.Length;
+			if (length<1) 
+				throw new EJException(19,"Length is less than zero");	
+			int outputAsInt=0;
+			for (int x=0;x<length;x++)
+			{
+				// Little-endian base-128: for example bytes {5, 2, 0, 0} give 5 + 2*128 = 261.
+				// Each byte is expected to stay below 128.
+				outputAsInt +=inputInBytes[x] * (int)Math.Pow(128,x);
+			}
+			return outputAsInt;
+		}
+        /// <summary>
+        /// Utility method to change the given integer into a byte array 
+        /// </summary>
+        /// <param name="value"></param>
+        /// <param name="length"></param>
+        /// <returns></returns>
+		internal virtual byte[] ToBytes(int value,int length)
+		{
+			// With 4 bytes the largest value allowed is 128^3 = 2097152; anything above throws
+			// error 19.
+			if (value>(int)Math.Pow(128,length-1)) 
+				throw new EJException(19);
+			byte[] outputAsBytes=new byte[length];
+			int tempint=value;
+			for (int x=length-1;x>=0;x--)
+			{
+				int count=(int)Math.Pow(128,x);
+				int divider=tempint /count;
+				// The top digit takes what is left after the lower digits; for example 261 becomes
+				// {5, 2, 0, 0}.
+				outputAsBytes[x]=(byte)divider;
+				tempint %=count;
+			}
+			return outputAsBytes;
+		}
+        /// <summary>
+        /// This is a private method called internally to parse and create statistics info from the input bytes
+        /// This method also fills up the contentstruct with the statistics found and the id/count
+        /// </summary>
+        /// <param name="statisticsinBytes"></param>
+        /// <param name="contentStruct"></param>
+		protected virtual void ParseStatistics(byte[] statisticsinBytes,BinaryContentStruct contentStruct)
+		{
+			// The statistics block must be a whole number of 5-byte entries.
+			if ( (statisticsinBytes.Length % 5) !=0)
+				throw new EJException(2,"Error parsing log image file content");
+			int counter=statisticsinBytes.Length/5;
+			MemoryStream memSt=new MemoryStream(statisticsinBytes);
+			byte[] abyID= new byte[1];
+			byte[] abyData= new byte[4];
+			int id=0;
+			for (int x=0;x<counter;x++)
+			{
+				memSt.Read(abyID,0,1);
+				memSt.Read(abyData,0,4);
+				// Ids are stored as an offset from 2000 in a single byte.
+				id=2000 + abyID[0];
+				if (m_listStatisticID.Contains(id)) 
+					contentStruct.AddStatistics(id,ToInt(abyData));
+				else
+					throw new EJException(2,"Error parsing log image file content");
+			}
+		}
+		/// <summary>
+		/// This is a private method called internally to assemble statistics info from the contentstruct's statistic hashtable
+		/// and converts it into a format suitable for writing information
+		/// </summary>
+		/// <param name="contentStruct"></param>
+		/// <returns></returns>
+		protected virtual byte[] AssembleStatistics(BinaryContentStruct contentStruct)
+		{
+			ByteArray outputBytes= new ByteArray();
+			System.Collections.Hashtable objStat=contentStruct.GetStatistics();
+			foreach (int statID in objStat.Keys)
+			{
+				// Assumes each id is between 2000 and 2255 so the offset fits in one byte. The
+				// entries follow the Hashtable key order.
+				outputBytes.Append((byte)(statID - 2000));
+				outputBytes.Append(ToBytes((System.Int32)objStat[statID],4));					
+			}
+			return outputBytes.GetBytes();
+		}
+	} //eof class contentparser	
+} //eof namespace

@@ -1,10 +1,15 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/ej/io/parsers/QueryHeaderStruct.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/ej/io/parsers/QueryHeaderStruct.cs).
 namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.parsers
-{
+{	
 	/// <summary>
-	/// Adds nothing to CommonHeaderStruct; it exists so query headers have their own type.
+	/// Header of the extracted query file.
 	/// </summary>
-	public class QueryHeaderStruct : jp.co.mivolix.upos.core.v1_12_0002.ej.io.parsers.CommonHeaderStruct
-	{
+	public class QueryHeaderStruct: CommonHeaderStruct
+	{    
+		/// <summary>
+		/// The query header holds only the common fields; HeaderParser sets its type line.
+		/// </summary>
+		public QueryHeaderStruct():base()
+		{}
 	}
 }
