@@ -16,7 +16,7 @@ using jp.co.mivolix.upos.core.v1_12_0002.disp.image;
 using jp.co.mivolix.upos.core.v1_12_0002.disp.glyph;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
-using CommHelper = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp
 {
@@ -1194,6 +1194,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp
 		
 		/// <summary>次回 CreateWindow を実行したときに作成するグラフィック文字のフォントタイプ</summary>
 		protected int m_iCurrentGraphicFontType = 1;
+		// Added in this copy for core v1_12_0002's DMD500Service: the indexes of the fonts A and B in the glyph arrays
+		// (font A first, as InitializeDisplayService fills them) and what CheckGraphicWindow answers when no graphic
+		// window stands.
+		protected const int FONT_TYPE_CHARACTER_A = 0;
+		protected const int FONT_TYPE_CHARACTER_B = 1;
+		protected const int WINDOW_NOT_FOUND = -1;
 		/// <summary>ステータスリスナースレッド用スリープタイム</summary>
 		protected long m_lThreadSleepTime = 1000;
 		

@@ -1602,7 +1602,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej
 					                                                    int.Parse(sVersion.Substring(4)));
 
 					//Get the port information
-					m_objPortInitStruct = core_util.CommHelper.GetIoStruct(m_objEJEntry);
+					m_objPortInitStruct = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper.GetIoStruct(m_objEJEntry);
 					string description = m_objEJEntry.GetStringValue("DeviceDesc");
 					string sUpdatedYear = m_objXMLDeviceInfo.GetValue("ElectronicJournalVersion", "UpdatedYear");
 					CommonProperties.ServiceObjectDescription = m_objServiceHelper.CreateDeviceDescription(description, sUpdatedYear);
@@ -2824,9 +2824,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej
 				// Generate a printer initialization object
 				m_objPrinterInit = init.PrinterInitializeFactory.CreateInstance(m_objPort, m_strXmlInitClass, m_strXmlInitClassAssem);
 
-				// The init object is set up from the UPOS entry straight after the factory creates
-				// it.
-				m_objPrinterInit.SetInitializeObjectByUposEntry(m_objEJEntry);
+				// Core v1_12_0002's printer initialization takes no settings from the UPOS entry
+				// (it has no SetInitializeObjectByUposEntry), so the copy's hand-over of the entry is left out.
 
 				if (m_objPrinterInit == null)
 				{
@@ -2846,11 +2845,6 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej
 				}
 				// Hydra support
 				m_hmEntry = m_objEJEntry.UpdateEntryForHydra();
-				// An extra entry for Hydra is applied only when UpdateEntryForHydra returns one.
-				if (m_hmEntry != null)
-				{
-					m_objPrinterInit.SetInitializeObjectByUposEntryForHydra(m_hmEntry);
-				}
 			}
 			catch (Exception e)
 			{

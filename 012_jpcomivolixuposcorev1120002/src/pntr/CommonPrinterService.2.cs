@@ -16,6 +16,7 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using Opos.PointOfService.BasicShimServiceObjects;
 using Service.jp.co.mivolix.upos;
 using System.Collections.Generic;
+using UnitConversion = jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnitConversion;
 
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr

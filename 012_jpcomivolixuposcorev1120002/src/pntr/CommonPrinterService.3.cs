@@ -19,6 +19,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 	using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 	using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 	using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
+	using UnitConversion = jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnitConversion;
 	
 	/// <summary>
 	///  POS printer core driver common class.

@@ -1,1203 +1,1040 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/disp/io/DisplayPortControl.cs).
-namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io
-{
-	using System;
-	using System.Threading;
-	using jp.co.mivolix.pos.comm.v3_0001;
-	using jp.co.mivolix.uposcommon;
-	using jp.co.mivolix.uposcommon.util;
-	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-	using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
-	using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
-	using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
-	using Microsoft.PointOfService;
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/disp/io/DisplayPortControl.cs).
+using System;
+using System.Collections;
+using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+using jp.co.mivolix.uposcommon;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using jp.co.mivolix.uposcommon.util;
+using Microsoft.PointOfService;
+using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper;
 
-	/// <summary>This class controls the port of display</summary>
-	///
-	/// <remarks><para>This class controls the port of display. This class calls and controls a CommLib library.</para>
-	/// <para>Moreover, this class controls the printer because printer power link is necessary.</para>
-	/// <para>Moreover, this class supplies an instance of printer control class and an instance of 
-	/// printer analysis class that can be shared among printer.</para></remarks>
+namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io{
+	/// <summary>
+	/// DisplayPortControlクラスは、ポートを介してデバイス・ステータスを取得する為のクラスです。
+	/// </summary>
+	/// <seealso cref="BasePortControl">BasePortControl</seealso>
+	/// <seealso cref="CommPowerEvent">CommPowerEvent</seealso>
+	/// <seealso cref="CommSendEvent">CommSendEvent</seealso>
+	/// <seealso cref="DisplayStatusEvent">DisplayStatusEvent</seealso>
+	/// <seealso cref="DisplayStatusEventHandler">DisplayStatusEventHandler</seealso>
+	/// <seealso cref="DisplayIOCommand">DisplayIOCommand</seealso>
 	public class DisplayPortControl
 	{
-		#region DisplayStatusEvent
-
-		/// <summary>Prtocol of DisplayStatusEvent event handler</summary>
-		///
-		/// <param name="e">An event</param>
-		///
-		/// <returns>None</returns>
-		///
-		/// <remarks>None</remarks>
-        public event DisplayStatusEventHandler DisplayStatusEvent;
-
-		/// <summary>Calls an event for the request from the upper layer</summary>
-		///
-		/// <param name="iPowerStatus">Power status</param>
-		/// <param name="iEventPowerStatus">Event power status</param>
-		/// <param name="objSource">Occurrence source of an event</param>
-		///
-		/// <returns>None</returns>
-		///
-		/// <remarks>None</remarks>
-		protected virtual void FireDisplayPortStatusEvent(int iPowerStatus, int iEventPowerStatus, object objSource)
-		{
-			// The event object is built before the null check, so one is created even when nobody
-			// is subscribed; raising it does nothing without subscribers.
-			DisplayStatusEvent objDisplayStatusEvent = new DisplayStatusEvent(iPowerStatus, iEventPowerStatus, objSource);
-
-			if (DisplayStatusEvent != null)
-			{
-				DisplayStatusEvent(objDisplayStatusEvent);
-			}
-		}
-
-		/// <summary>Notifies the current power status to the upper layer</summary>
-		///
-		/// <returns>None</returns>
-		///
-		/// <remarks>None</remarks>
-		public virtual void HandleDisplayPortStatusEvent()
-		{
-			// This throws if the port was never initialized or is not open, so the cached state is
-			// only reported while the port is open.
-			CheckPortOpen();
-			// This reports the cached state from the last open or power event. It does not query
-			// the device.
-			FireDisplayPortStatusEvent(m_iCurrentPowerState, m_iCurrentEventPowerState, this);
-		}
-
-		#endregion // DisplayStatusEvent
-
-		#region Constructor
-
-		/// <summary>Constructor</summary>
-		///
-		/// <remarks>None</remarks>
+//--------------------------------------------------------------------
+//	コンストラクタ
+//--------------------------------------------------------------------
+		/// <summary>
+		/// DisplayPortControlの新しいインスタンスを初期化します。
+		/// </summary>
+		/// <seealso cref="InitializeInstance">InitializeInstance</seealso>
+		/// <seealso cref="FinalizeInstance">FinalizeInstance</seealso>
+		/// <seealso cref="CommPowerOccurred">CommPowerOccurred</seealso>
+		/// <seealso cref="DisplayStatusEvent">DisplayStatusEvent</seealso>
 		public DisplayPortControl()
 		{
 		}
 
-		#endregion // Constructor
+//--------------------------------------------------------------------
+//	パブリックメソッド
+//--------------------------------------------------------------------
+		/// <summary>
+		/// 現在のデバイス・ステータスを通知するイベントです。
+		/// </summary>
+		public event DisplayStatusEventHandler DisplayStatusEvent;
 
-		#region Public method
-
-		/// 
-		/// Instance initialization
-		/// 
+		/// <summary>
+		/// ポートを初期化する。
+		/// </summary>
+		/// <param name="objDisplayPortStruct">初期化パラメータ</param>
+		/// <remarks>
+		///		<para lang="ja">引数には<see cref="DisplayPortStruct"/>クラスのパラメータを指定する。<br/></para>
+		///		<para lang="ja">後に<see cref="OpenPort"/>にてポートを開く。<br/></para>
+		/// </remarks>
+		/// <exception cref="IllegalParameterException">
+		///		<para lang="ja">引数の値が不正な場合に、このエクセプションが放出されます。</para>
+		/// </exception>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
 		public virtual void InitializeInstance(DisplayPortStruct objDisplayPortStruct)
 		{
-			// Initialization is rejected once a port object exists, so it runs at most once until
-			// FinalizeInstance clears the port.
-			lock (this)
-			{
-				if (objDisplayPortStruct == null)
-				{
-					throw new IllegalParameterException(IllegalParameterException.PARAMETER_NULL, "objDisplayPortStruct");
+			lock (this) {
+				if (objDisplayPortStruct == null) {
+					throw new IllegalParameterException(1004,
+										"objDisplayPortStruct");
 				}
-
-				if (m_objPort != null)
-				{
-					throw new DisplayIOException(1, "The port is already initialized.");
+				if (m_objPort != null) {
+					throw new DisplayIOException(1,
+										"The port is already initialized.");
 				}
 
 				m_objDisplayPortStruct = objDisplayPortStruct;
-				// This must run before the port is created, because it can rewrite the flow type
-				// in the init struct that the factory reads next.
+
 				CheckFlowType();
 
-				// Create an instance of the port control class
 				m_objPort = PortControlFactory.CreateInstance(m_objDisplayPortStruct.GetPortInitStruct());
 
-				// A null port from the factory means the port name or the connection failed, and
-				// no half-built state is kept.
-				if (m_objPort == null)
-				{
-					throw new DisplayIOException(DisplayIOException.FAILURE, "The port name is illegal, or couldn't be connected to the device.");
+				if (m_objPort == null) {
+					throw new DisplayIOException(3,
+										"The port name is illegal, or couldn't be connected to the device.");
 				}
-
-				// An instance creation I/O command class of the display
 				m_objDisplayIOCommand = new DisplayIOCommand();
-				// Acquire port's power supply report correspondence information.
+
 				m_iCapPowerReporting = m_objPort.GetCapPowerStatus();
+
+				m_iXMLConnectionType = objDisplayPortStruct.GetConnectType();
+				// Power capability 2 is lowered to 1 for connect type 5; GetBaseTime also treats
+				// type 5 separately.
+				if ((m_iCapPowerReporting == 2) && 
+					(m_iXMLConnectionType == 5) ) {
+					m_iCapPowerReporting = 1;
+				}
 			}
 		}
 
-		/// 
-		/// Termination of an instance
-		/// 
+		/// <summary>
+		/// 借りていたリソースを返却する。
+		/// </summary>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
 		public virtual void FinalizeInstance()
 		{
-			// This closes the port first, so the printer objects and listeners are released before
-			// the port instance is deleted.
-			lock (this)
-			{
-				if (m_bPortOpen)
-				{
-					// The cancellation of the port is done by the manager
+			lock (this) {
+				if (m_bPortOpen == true) {
 					ClosePort();
 				}
-
-				// The instance object of the port is deleted.
-				if ((m_objPort != null) && (m_objDisplayPortStruct != null))
-				{
-					// The factory instance is keyed by the same init struct that created it, so
-					// the struct must still be set here; it is cleared only afterwards.
+				if ((m_objPort != null) && (m_objDisplayPortStruct != null)) {
 					PortControlFactory.DeleteInstance(m_objDisplayPortStruct.GetPortInitStruct());
 				}
 
 				m_objDisplayIOCommand = null;
+
 				m_objDisplayPortStruct = null;
-				if (m_vDisplayStatusListener != null)
-				{
+
+				if (m_vDisplayStatusListener != null) {
 					m_vDisplayStatusListener.RemoveRange(0, m_vDisplayStatusListener.Count);
 				}
 				m_vDisplayStatusListener = null;
+
 				m_objPort = null;
 			}
 		}
 
-		/// 
-		/// Message cue supply for the printer port
-		/// 
+		/// <summary>
+		/// ポートにCommPowerEventハンドラを登録する。<br/>
+		/// </summary>
 		internal virtual void AddCommPowerListener()
 		{
-			// This must be paired with DeleteCommPowerListener, because each call adds another
-			// subscription of the same handler.
 			m_objPort.PowerEvent += new CommPowerOccurred(CommPowerOccurred);
 		}
 
-		/// 
-		/// Message cue deletion for the printer port
-		/// 
+		/// <summary>
+		/// ポートからCommPowerEventハンドラを削除する。<br/>
+		/// </summary>
 		internal virtual void DeleteCommPowerListener()
 		{
-			// Removing through a new delegate of the same target and method removes the earlier
-			// subscription by delegate equality.
 			m_objPort.PowerEvent -= new CommPowerOccurred(CommPowerOccurred);
 		}
 
-		/// 
-		/// Port opening
-		/// 
+		/// <summary>
+		/// ポートを開く。
+		/// </summary>
+		/// <remarks>
+		///		<para lang="ja">
+		///			<see cref="InitializeInstance(DisplayPortStruct)"/>で指定したポートを開く。
+		///		</para>
+		/// </remarks>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
 		public virtual void OpenPort(UPOSEntry objEntry)
 		{
-			lock (this)
-			{
-				// Error processing
-				if (objEntry == null)
-				{
-					throw new IllegalParameterException(IllegalParameterException.PARAMETER_NULL, "objEntry");
+			lock (this) {
+				if (objEntry == null) {
+					throw new IllegalParameterException(1004,
+										"objEntry");
 				}
-
-				// This needs InitializeInstance to have run first.
 				CheckPortInstance();
-
-				if (m_bPortOpen)
-				{
-					throw new DisplayIOException(DisplayIOException.ALREADY_OPENED, "The port is already open.");
+				if (m_bPortOpen) {
+					throw new DisplayIOException(4,
+										"The port is already open.");
 				}
-
-				try
-				{
-					// Open a port
+				try {
 					m_objPort.OpenPort();
+				} catch (CommControlException objException) {
+					throw new DisplayIOException(101,
+										objException.GetMessage(),
+										objException);
 				}
-				catch (CommControlException e)
-				{
-					// Low-level port errors are wrapped so callers only ever see
-					// DisplayIOException.
-					throw new DisplayIOException(DisplayIOException.CONTROL_LOW_LAYER_PROCESSING_ERROR, e.GetMessage(), e);
-				}
-
-				// The open flag is set before the printer is created, so the ClosePort rollback
-				// below passes its own CheckPortOpen.
+				// The port is marked open before the printer objects are created so the ClosePort
+				// calls on the failure paths pass CheckPortOpen.
 				m_bPortOpen = true;
 
-				// The printer instance is created.
-				try
-				{
-					// If printer creation fails, the port is closed again so a failed open leaves
-					// no open port behind.
+				try {
 					CreatePrinterInstance(objEntry);
-				}
-				catch (DisplayIOException e)
-				{
-					// Complete the port
+				} catch (DisplayIOException objDisplay) {
 					ClosePort();
-					throw e;
+					throw objDisplay;
 				}
 
-				// Power event, the event for transmission end are added
 				m_objPort.PowerEvent += new CommPowerOccurred(CommPowerOccurred);
-				// Send-end notifications are what WaitSendEnd waits for, so output is only
-				// possible after this subscription.
 				m_objPort.SendEvent += new CommSendOccurred(CommSendOccurred);
 
-				// Acquire the present power stat and power event status
-				try
-				{
-					// The initial power state is read only after the handlers are attached, so a
-					// change that arrives in between still goes through CommPowerOccurred.
-					int iBasePowerState = m_objPort.GetPowerStatus();
-					m_iCurrentPowerState = CommHelper.GetPowerStatus(iBasePowerState, m_iCapPowerReporting, m_objDisplayPortStruct.GetPortInitStruct());
-					m_iCurrentEventPowerState = CommHelper.GetEventPowerStatus(iBasePowerState, m_iCapPowerReporting, m_objDisplayPortStruct.GetPortInitStruct());
-				}
-				catch (CommControlException e)
-				{
-					// A failure while reading the state also rolls back the open.
+				try {
+					int iCommPowerStatus = m_objPort.GetPowerStatus();
+
+					m_iCurrentPowerState = CommHelper.GetPowerStatus(iCommPowerStatus, 
+																	m_iCapPowerReporting, 
+																	m_objDisplayPortStruct.GetPortInitStruct());
+					m_iCurrentEventPowerState = CommHelper.GetEventPowerStatus(iCommPowerStatus, 
+																	m_iCapPowerReporting, 
+																	m_objDisplayPortStruct.GetPortInitStruct());
+				} catch (CommControlException objException) {
 					ClosePort();
-					throw new DisplayIOException(DisplayIOException.CONTROL_LOW_LAYER_PROCESSING_ERROR, e.GetMessage(), e);
+					throw new DisplayIOException(101,
+										objException.GetMessage(),
+										objException);
 				}
 			}
 		}
 
-		/// 
-		/// Port closing
-		/// 
+		/// <summary>
+		/// ポートを閉じる。
+		/// </summary>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
 		public virtual void ClosePort()
 		{
-			lock (this)
-			{
+			lock (this) {
 				CheckPortOpen();
-				// The printer objects are released before the port they were built on is closed.
+
 				DestroyPrinterInstance();
 
-				// The message cue for power message and send message is deleted
 				m_objPort.PowerEvent -= new CommPowerOccurred(CommPowerOccurred);
 				m_objPort.SendEvent -= new CommSendOccurred(CommSendOccurred);
 
-				//  When cancellation of port is performed, error return is neglected.
-				try
-				{
-					// Close errors are swallowed so the open flag below is always cleared once the
-					// earlier steps succeed.
+				// Close errors are swallowed so the open flag is always cleared.
+				try {
 					m_objPort.ClosePort();
+				} catch (CommControlException) {
+					/* ignore */
 				}
-				catch (CommControlException)
-				{
-				}
-
 				m_bPortOpen = false;
 			}
 		}
 
-		/// 
-		/// Display output (with the attributes of character)
-		/// 
+		/// <summary>
+		/// データを出力ポートに出力する。
+		/// </summary>
+		/// <param name="abyOutputData">出力データ</param>
+		/// <param name="iWindowNumber">出力するウィンドウ番号</param>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
 		public virtual void OutputToDisplay(byte[] abyOutputData, int iWindowNumber)
 		{
-			lock (this)
-			{
-				int iAttributes = 0;
-				// The current attributes are converted and passed on with attribute commands
-				// disabled, so this overload never sends an attribute change.
-				iAttributes = ConvertAttributes(m_iCurrentAttributes, false);
+			lock (this) {
+				int iCurrentAttributes = 0;
 
-				// Display output (with the attributes of character)
-				OutputToDisplay(abyOutputData, iWindowNumber, iAttributes, DisplayConst.DISABLE_CHANGE_ATTRIBUTE_COMMAND);
+				iCurrentAttributes = ConvertAttributes(m_iCurrentAttributes, false);
+
+				// Flag 32768 makes CheckAttributeCommand emit nothing, so this overload writes the
+				// data with no attribute commands; the three-argument overload uses flag 3 to diff
+				// both blink and reverse.
+				OutputToDisplay(abyOutputData, iWindowNumber, iCurrentAttributes, 32768);
 			}
 		}
 
-		/// 
-		/// Display output (with attributes of character)
-		/// 
+		/// <summary>
+		/// データを出力ポートに出力する。
+		/// </summary>
+		/// <param name="abyOutputData">出力データ</param>
+		/// <param name="iWindowNumber">出力するウィンドウ番号</param>
+		/// <param name="iAttributes">属性</param>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
 		public virtual void OutputToDisplay(byte[] abyOutputData, int iWindowNumber, int iAttributes)
 		{
-			lock (this)
-			{
-				// This overload allows both blink and reverse commands, so the given attributes
-				// are applied when they differ from the current ones.
-				OutputToDisplay(abyOutputData, iWindowNumber, iAttributes, ((int)DisplayConst.ENABLE_ATTRIBUTE_BLINK_COMMAND | (int)DisplayConst.ENABLE_ATTRIBUTE_REVERSE_COMMAND));
+			lock (this) {
+				OutputToDisplay(abyOutputData, iWindowNumber, iAttributes, 3);
 			}
 		}
 
-		/// 
-		/// Display output (attribute information, output command can be specified whether it is possible)
-		/// 
+		/// <summary>
+		/// データを出力ポートに出力する。
+		/// </summary>
+		/// <param name="abyOutputData">出力データ</param>
+		/// <param name="iWindowNumber">出力するウィンドウ番号</param>
+		/// <param name="iAttributes">属性情報</param>
+		///	<param name="iOutputCommandFlag">出力制御フラグ</param>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
 		public virtual void OutputToDisplay(byte[] abyOutputData, int iWindowNumber, int iAttributes, int iOutputCommandFlag)
 		{
-			lock (this)
-			{
-				// Error processing
-				if (abyOutputData == null)
-				{
-					throw new IllegalParameterException(IllegalParameterException.PARAMETER_NULL, "abyOutputData");
+			lock (this) {
+				if (abyOutputData == null) {
+					throw new IllegalParameterException(1004,
+										"abyOutputData");		
+				}
+				if (iWindowNumber < 0) {
+					throw new IllegalParameterException(1004,
+										"iWindowNumber");		
 				}
 
-				// A negative window number is rejected, while 0 and positive values pass.
-				if (iWindowNumber < 0)
-				{
-					throw new IllegalParameterException(IllegalParameterException.PARAMETER_NULL, "iWindowNumber");
-				}
 				CheckPortOpen();
-
-				// The linked printer and the device power are checked before anything is built or
-				// sent, so nothing is written while offline or in a printer error.
 				CheckPOSPrinter();
 				CheckOnline();
 
-				bool bResult = false;
-
-				// Only the blink and reverse bits survive this call; all other bits are dropped.
 				iAttributes = ConvertAttributes(iAttributes, true);
 
-				// A command is added when necessary
-				ByteArray objOutputAll = new ByteArray(new byte[0]);
+				ByteArray byarrOutputData = new ByteArray(new byte[0]);
 
-				// In normal output the attribute commands go before the data. If both are empty,
-				// nothing is sent and the saved attributes are left as they are.
-				if ((iOutputCommandFlag & DisplayConst.ENABLE_INITIALIZE_COMMAND) == 0)
-				{
-					objOutputAll.Append(CheckAttributeCommand(iAttributes, iOutputCommandFlag));
-					objOutputAll.Append(abyOutputData);
-					if (objOutputAll.Length() == 0)
-					{
+				// Flag 131072 skips the attribute diff and instead prefixes a full initialize
+				// sequence below, which re-sends the cached attributes and brightness; only in the
+				// diff path can the output turn out empty and return without sending.
+				if ((iOutputCommandFlag & 131072) == 0) {
+					byarrOutputData.Append(CheckAttributeCommand(iAttributes, iOutputCommandFlag));
+					byarrOutputData.Append(abyOutputData);
+
+					// An empty payload with no attribute change sends nothing, so no select-device
+					// or window commands are written and no completion is awaited.
+					if (byarrOutputData.Length() == 0) {
 						return;
 					}
-				}
-				else
-				{
-					// In initialize mode no attribute diff is added, because the initialize
-					// command inserted below already restores the current attributes.
-					objOutputAll.Append(abyOutputData);
+				} else {
+					byarrOutputData.Append(abyOutputData);
 				}
 
-				// Z sequence command processing
-				if (m_bSupportZOder == true)
-				{
-					if (m_iGraphicWindowNo == iWindowNumber)
-					{
-						// Output to the graphic window is wrapped: that window is selected before
-						// the data and window 0 is selected again after it.
-						objOutputAll.Insert(0, m_objDisplayIOCommand.GetSelectWindowCommand(iWindowNumber, true));
-						objOutputAll.Append(m_objDisplayIOCommand.GetSelectWindowCommand(0, false));
-					}
-					else if (iWindowNumber != 999)
-					{
-						// Window number 999 gets no select command; any other window selects
-						// window 0, with the flag set only when not transparent.
-						objOutputAll.Insert(0, m_objDisplayIOCommand.GetSelectWindowCommand(0, !m_bTransparent));
+				// Prefixes are inserted at index 0 in reverse order, so the final layout is
+				// select-device, then initialize, then window select, then attributes and data.
+				// Window 999 is the number used for brightness and blink-rate commands and gets no
+				// window select.
+				if (m_bSupportZOder == true) {
+					if (m_iGraphicWindowNo == iWindowNumber) {
+						byarrOutputData.Insert(0, m_objDisplayIOCommand.GetSelectWindowCommand(iWindowNumber, true));
+						byarrOutputData.Append(m_objDisplayIOCommand.GetSelectWindowCommand(0, false));
+					} else if (iWindowNumber != 999) {
+						byarrOutputData.Insert(0, m_objDisplayIOCommand.GetSelectWindowCommand(0, !m_bTransparent));
 					}
 				}
-
-				// Control substitution command acquisition
-				if ((iOutputCommandFlag & DisplayConst.ENABLE_INITIALIZE_COMMAND) != 0)
-				{
-					// Each Insert at index 0 goes in front of the earlier ones. The final order is
-					// device select, then initialize, then window select, then attributes and
-					// data.
-					objOutputAll.Insert(0, CreateInitializeCommand());
+				if ((iOutputCommandFlag & 131072) != 0) {
+					byarrOutputData.Insert(0, CreateInitializeCommand());
+				}
+				// Flag 65536 suppresses the select-device prefix.
+				if ((iOutputCommandFlag & 65536) == 0) {
+					byarrOutputData.Insert(0, m_objDisplayIOCommand.GetSelectDeviceCommand());
 				}
 
-				// Device is used
-				if ((iOutputCommandFlag & DisplayConst.DISABLE_SELECT_DEVICE_COMMAND) == 0)
-				{
-					objOutputAll.Insert(0, m_objDisplayIOCommand.GetSelectDeviceCommand());
+				byte[] abyWriteData = byarrOutputData.GetBytes();
+
+				// Window 0 is sent and awaited under ID 300; the same value is passed to
+				// WritePort, WaitSendEnd and OutputError, so all three must keep using the
+				// remapped number.
+				if (iWindowNumber == 0) {
+					iWindowNumber = 300;
 				}
 
-				byte[] abyOutputAll = objOutputAll.GetBytes();
-
-				// Window number when batch output is done
-				if (iWindowNumber == 0)
-				{
-					// Window 0 is replaced by the default number because this value also serves as
-					// the send ID that WaitSendEnd matches.
-					iWindowNumber = DisplayConst.DEFAULT_WINDOW_NUMBER;
-				}
-
-				// Transmission end
-				lock (m_objWaitingSendEnd)
-				{
-					// The send-end state is reset under the wait lock before writing, so a
-					// notification left from an earlier send cannot end this wait.
+				// Send-completion state is cleared before writing so a completion from an earlier
+				// transmission cannot satisfy this wait; clearing after WritePort could erase a
+				// completion that already arrived.
+				lock (m_objWaitingSendEnd) {
 					m_iSendEventID = 0;
 					m_bFireSendEvent = false;
 					m_iSendEventType = 0;
 				}
-
-				try
-				{
-					m_objPort.WritePort(abyOutputAll,
-										abyOutputAll.Length,
-										m_iXmlOutputBufferSize,
-										iWindowNumber,
-										m_objDisplayPortStruct.GetFlowType(),
-										-1,
-										this);
+				try {
+					m_objPort.WritePort(abyWriteData, abyWriteData.Length, m_iXmlOutputBufferSize, iWindowNumber,
+							m_objDisplayPortStruct.GetFlowType(), -1, this);
+				} catch (CommControlException objException) {
+					OutputError(101, iWindowNumber, objException);
 				}
-				catch (CommControlException e)
-				{
-					// OutputError always throws, so a failed write never reaches the wait below.
-					OutputError(DisplayIOException.CONTROL_LOW_LAYER_PROCESSING_ERROR, iWindowNumber, e);
-				}
-
-				// Check the transmission end
-				bResult = WaitSendEnd(GetWaitingTime(abyOutputAll.Length), iWindowNumber);
-
-				// Save the attributes
-				if (bResult == true)
-				{
-					// The attributes are recorded only after a confirmed send end, so the stored
-					// state keeps matching what the device shows.
+				// The wait uses the window number as the send ID; window 0 was remapped to 300
+				// above so the ID matches what WritePort was given. Attributes are saved only
+				// after a type-1 completion, so a timed-out or failed send leaves the cached
+				// attributes unchanged and the next diff still re-sends them.
+				if (WaitSendEnd(GetWaitingTime(abyWriteData.Length), iWindowNumber) == true) {
 					SaveAttributes(iAttributes, iOutputCommandFlag);
-				}
-				else
-				{
-					OutputError(DisplayIOException.TIME_OUT, iWindowNumber, null);
+				} else {
+					OutputError(7, iWindowNumber, null);
 				}
 			}
 		}
 
-		/// 
-		/// Character blink rate Acquisition
-		/// 
+		/// <summary>
+		/// 点滅速度を返す。
+		/// </summary>
+		/// <returns>点滅速度[msec]</returns>
+		/// <remarks>
+		///		<para lang="ja">戻り値は、単位[msec]に変換される。</para>
+		///		<para lang="ja">電文上の値から100倍して返す。</para>
+		/// </remarks>
 		public virtual int GetBlinkRate()
 		{
-			// The stored rate is in device units; multiplying by 100 gives the caller value, for
-			// example 3 becomes 300.
 			return ConvertBlinkRate(m_iCurrentBlinkRate, false);
 		}
 
-		/// 
-		/// Character blink rate setting
-		/// 
+		/// <summary>
+		/// 点滅速度を設定する。
+		/// </summary>
+		/// <param name="iBlinkRate">点滅速度[msec]</param>
+		/// <remarks>
+		///		<para lang="ja">指定された値は、単位[100msec]に変換して送信される。</para>
+		///		<para lang="ja">指定された値を100で割った値で送信される。</para>
+		/// </remarks>
+		/// <exception cref="IllegalParameterException">
+		///		<para lang="ja">引数の値が不正な場合に、このエクセプションが放出されます。</para>
+		/// </exception>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
 		public virtual void SetBlinkRate(int iBlinkRate)
 		{
-			lock (this)
-			{
-				// Parameter Validation
-				if (iBlinkRate <= 0)
-				{
-					// Zero and negative rates are rejected; positive rates below 50 still become
-					// device value 1.
-					throw new IllegalParameterException(IllegalParameterException.PARAMETER_NULL, "iBlinkRate");
+			lock (this) {
+				if (iBlinkRate <= 0) {
+					throw new IllegalParameterException(1004,
+										"iBlinkRate");
 				}
 
-				// An output data acquisition
-				ByteArray objOutputAll = new ByteArray(new byte[0]);
+				ByteArray byarrCommand = new ByteArray(new byte[0]);
 
-				// Example: 250 becomes 3, 249 becomes 2 and 30000 is clamped to 254.
 				iBlinkRate = ConvertBlinkRate(iBlinkRate, true);
-				objOutputAll.Append(CheckBlinkRate(iBlinkRate));
 
-				// If there is a change in the output data, it is outputted.
-				if ((objOutputAll.Length() != 0) && (m_bPortOpen))
-				{
-					try
-					{
-						// Sent with the attribute-command-disabled overload, so only the
-						// blink-rate command itself goes out.
-						OutputToDisplay(objOutputAll.GetBytes(), DisplayConst.ATTRIBUTE_WINDOW_NUMBER);
-					}
-					catch (IllegalParameterException)
-					{
-						// Error is neglected.
-					}
-					catch (DisplayIOException e)
-					{
-						throw e;
+				byarrCommand.Append(CheckBlinkRate(iBlinkRate));
+				// The cached rate is stored even when the port is closed or no command was needed.
+				// An IllegalParameterException from the send is swallowed, and the rate is still
+				// stored.
+				if ((byarrCommand.Length() != 0) && m_bPortOpen) {
+					try {
+						OutputToDisplay(byarrCommand.GetBytes(), 999);
+					} catch (IllegalParameterException) {
+						/* ignore */
+					} catch (DisplayIOException objException) {
+						throw objException;
 					}
 				}
-				// The rate is stored even when nothing was sent because the value was unchanged or
-				// brightness is 0.
 				m_iCurrentBlinkRate = iBlinkRate;
 			}
 		}
 
-		/// 
-		/// Device brightness setting
-		/// 
+		/// <summary>
+		/// 表示デバイスの輝度を設定する。
+		/// </summary>
+		/// <param name="iDeviceBrightness">輝度[0～100%]</param>
+		/// <exception cref="IllegalParameterException">
+		///		<para lang="ja">引数の値が不正な場合に、このエクセプションが放出されます。</para>
+		/// </exception>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
 		public virtual void SetDeviceBrightness(int iDeviceBrightness)
 		{
-			lock (this)
-			{
-				// Parameter Validation
-				if ((iDeviceBrightness < 0) || (iDeviceBrightness > 100))
-				{
-					// Only 0 to 100 is accepted.
-					throw new IllegalParameterException(IllegalParameterException.PARAMETER_NULL, "iDeviceBrightness");
+			lock (this) {
+				if (iDeviceBrightness < 0 || iDeviceBrightness > 100) {
+					throw new IllegalParameterException(1004,
+										"iDeviceBrightness");
 				}
 
-				// An output data acquisition
-				ByteArray objOutputAll = new ByteArray(new byte[0]);
-				// Example: 55 becomes 2, and 80 or 100 both become 4.
+				ByteArray byarrCommand = new ByteArray(new byte[0]);
+
 				iDeviceBrightness = ConvertDeviceBrightness(iDeviceBrightness, true);
-				objOutputAll.Append(CheckDeviceBrightness(iDeviceBrightness));
 
-				// If there is a change in the output data, it is outputted.
-				if ((objOutputAll.Length() != 0) && (m_bPortOpen))
-				{
-					try
-					{
-						OutputToDisplay(objOutputAll.GetBytes(), DisplayConst.ATTRIBUTE_WINDOW_NUMBER);
-					}
-					catch (IllegalParameterException)
-					{
-						// Error is neglected.
-					}
-					catch (DisplayIOException e)
-					{
-						throw e;
+				byarrCommand.Append(CheckDeviceBrightness(iDeviceBrightness));
+				if ((byarrCommand.Length() != 0) && m_bPortOpen) {
+					try {
+						OutputToDisplay(byarrCommand.GetBytes(), 999);
+					} catch (IllegalParameterException) {
+						/* ignore */
+					} catch (DisplayIOException objException) {
+						throw objException;
 					}
 				}
-				// This is stored after the send, because CheckDeviceBrightness compares against
-				// the old value.
 				m_iCurrentDeviceBrightness = iDeviceBrightness;
 			}
 		}
 
-		/// 
-		/// Support info setting of the Z sequence command
-		/// 
+		/// <summary>
+		/// Z-Order が可能かどうか。
+		/// </summary>
+		/// <param name="bSupport">サポートの有無（Trueのときはサポート可能）</param>
 		public virtual void SetSupportZOder(bool bSupport)
 		{
-			lock (this)
-			{
+			lock (this) {
 				m_bSupportZOder = bSupport;
 			}
 		}
 
-		/// 
-		/// Graphic information setting of the Z sequence command
-		/// 
+		/// <summary>
+		/// グラフィック・ウィンドウに関する情報の登録をおこなう。
+		/// </summary>
+		/// <param name="iWindowNo">グラフィック・ウィンドウ番号</param>
+		/// <param name="bTransparent">Z-Order属性</param>
 		public virtual void SetGraphicWindowInfo(int iWindowNo, bool bTransparent)
 		{
-			lock (this)
-			{
+			lock (this) {
 				m_iGraphicWindowNo = iWindowNo;
 				m_bTransparent = bTransparent;
-
-				// A negative window number means there is no graphic window, so transparency is
-				// forced off.
-				if (iWindowNo < 0)
-				{
+				if (iWindowNo < 0) {
 					m_bTransparent = false;
 				}
 			}
 		}
 
-		/// 
-		/// Power stat report function support information Acquisition
-		/// 
+		/// <summary>
+		/// ステータスインターフェースの取得機能
+		/// </summary>
+		/// <returns>機能フラグ</returns>
+		/// <remarks>
+		///		<para lang="ja">返却するフラグは、本クラスで定義してある機能フラグを使用する。
+		///                     ここで返却するフラグは、共通仕様のフラグに変換して返却する。</para>
+		/// </remarks>
 		public virtual int GetCapPowerReporting()
 		{
-			// Values other than 0, 1 and 2 are reported as 0.
 			return ConvertCapPowerReporting(m_iCapPowerReporting);
 		}
 
-		#endregion //Public method
-
-		#region Callback method of CommLib
-
-		/// 
-		/// Notification of power event
-		/// 
+		/// <summary>
+		/// ポートにて、パワーステータスが変化したときに発生するイベント<br/>
+		/// <br/>
+		/// パワーステータスを判定して、ステータスイベントを発生する。<br/>
+		/// </summary>
+		/// <param name="objCommPowerEvent"><see cref="CommPowerEvent">CommPowerEvent</see>：イベント内容</param>
 		public virtual void CommPowerOccurred(CommPowerEvent objCommPowerEvent)
 		{
-			int iPowerStatus = objCommPowerEvent.GetPower();
+			int iCommPowerStatus = objCommPowerEvent.GetPower();
 
-			// The raw status is mapped with the same rules used at open, so the two states stay
-			// comparable.
-			int iPowerState = CommHelper.GetPowerStatus(iPowerStatus, m_iCapPowerReporting, m_objDisplayPortStruct.GetPortInitStruct());
-			int iEventPowerState = CommHelper.GetEventPowerStatus(iPowerStatus, m_iCapPowerReporting, m_objDisplayPortStruct.GetPortInitStruct());
+			int iCurrentPowerState = CommHelper.GetPowerStatus(iCommPowerStatus, 
+																m_iCapPowerReporting, 
+																m_objDisplayPortStruct.GetPortInitStruct());
+			int iCurrentEventPowerState = CommHelper.GetEventPowerStatus(iCommPowerStatus, 
+																m_iCapPowerReporting, 
+																m_objDisplayPortStruct.GetPortInitStruct());
 
-			// A power event is called when power status is changed.
-			if (m_iCurrentPowerState != iPowerState)
-			{
-				FireDisplayPortStatusEvent(iPowerState, iEventPowerState, this);
+			// Only a change in the computed power state raises an event, but both cached states
+			// are always updated. This runs without the instance lock.
+			if (m_iCurrentPowerState != iCurrentPowerState) {
+				FireDisplayPortStatusEvent(iCurrentPowerState, iCurrentEventPowerState, this);
 			}
-        
-			m_iCurrentPowerState = iPowerState;
-			m_iCurrentEventPowerState = iEventPowerState;
+			m_iCurrentPowerState = iCurrentPowerState;
+			m_iCurrentEventPowerState = iCurrentEventPowerState;
 		}
 
-		/// 
-		/// Notification of send message
-		/// 
+		/// <summary>
+		/// ポートにて、ポートへの書き込み完了または異常終了したときに発生するイベント<br/>
+		/// <br/>
+		/// 書き込み完了であるか、異常終了の情報をメンバ変数に設定する。<br/>
+		/// 書き込み完了・異常終了を待っているスレッドにPulseで通知する。<br/>
+		/// </summary>
+		/// <param name="objCommSendEvent"><see cref="CommSendEvent">CommSendEvent</see>：イベント内容</param>
 		public virtual void CommSendOccurred(CommSendEvent objCommSendEvent)
 		{
-            // This runs on the port's notification thread. The same lock as WaitSendEnd guards the
-            // three fields and the Pulse.
-            lock(m_objWaitingSendEnd)
-			{
-                m_iSendEventID = objCommSendEvent.GetID();
-                m_iSendEventType = objCommSendEvent.GetType();
-                m_bFireSendEvent = true;
-				// Pulse wakes the waiting sender, which then checks whether the ID matches its own
-				// send.
-				Monitor.Pulse(m_objWaitingSendEnd);
+			lock (m_objWaitingSendEnd) {
+				m_iSendEventID = objCommSendEvent.GetID();
+				m_iSendEventType = objCommSendEvent.GetType();
+				m_bFireSendEvent = true;
+				System.Threading.Monitor.Pulse(m_objWaitingSendEnd);
 			}
 		}
 
-		/// 
-		/// Notification of the response message of the printer
-		/// 
 		public virtual void NotifyPrinterResponse(PrinterResponseEvent objEvent)
 		{
-			/*
-             * Initialization request check of the printer.
-             */
-			if (
-				objEvent.GetResponseType() == BasePrinterResponseAnalyzer.RESPTYPE_INT &&
-				objEvent.GetResponseObjectType() == BasePrinterResponseAnalyzer.RESPOBJTYPE_RESETREASON &&
-				objEvent.GetResponseInt() == PrinterResetReason.POWERON_RESET
-				)
+			if ((objEvent.GetResponseType() == 8) &&
+				(objEvent.GetResponseObjectType() == 1073741824) &&
+				(objEvent.GetResponseInt() == 1))
 			{
-				int iresetcount = objEvent.GetResetCounter();
-				// A reset counter of 0 is skipped, so no initialization is started for it.
-				if (iresetcount != 0)
+				int resetCounter = objEvent.GetResetCounter();
+				if (resetCounter != 0)
 				{
-                    // Initialize the printer.
-					m_objPrinterInit.InitializeDevice(iresetcount);
-					// The state machine enters initialization only when the init object is not
-					// just waiting.
-					if (m_objPrinterInit.CheckInitializeProgress(iresetcount) != BasePrinterInitialization.WAITING_INIT)
+					m_objPrinterInit.InitializeDevice(resetCounter);
+					if (m_objPrinterInit.CheckInitializeProgress(resetCounter) != 2)
 					{
-                        // Shift to the initialization processing state.
-						m_objBaseConfirmState.StartInitialize(iresetcount);
+						m_objBaseConfirmState.StartInitialize(resetCounter);
 					}
 				}
 			}
 		}
 
-		/// 
-		/// Device Service Class setting
-		/// 
+
 		internal virtual void setDisplayservice(CommonDisplayService obj)
 		{
 			m_objDisplayService = obj;
 		}
 
-		/// 
-		/// Notification of the initialization of the printer
-		/// 
+
 		public virtual void NotifyInitComplete(PrinterInitializeEvent objEvent)
 		{
-			string strResult = CommonProperties.GetUposVersion();
-			// The string "false" is compared as text, so any other value skips this block.
-			if (strResult == "false")
-			{
-				// State is under transfer                                 
-				if (m_objDisplayService.DuringDeviceEnable == true)
-				{
-					// The message cue deletion of power capture
-					DeleteCommPowerListener();
-					try
-					{
-						m_objBaseConfirmState.EndInitialize(objEvent.GetResetCount());
-						m_objDisplayService.SendInitializeCommand();
+			string d_check = CommonProperties.GetUposVersion();
 
-					}
-					catch
-					{
-						// Exception occurred in NotifyInitComplete
-						throw;
-					}
-					finally
-					{
-						// Priority is lowered and replenish power message cue
-						AddCommPowerListener();
-					}
-					// This is cleared only on success, because an exception leaves the method
-					// before this line.
-					m_objDisplayService.DuringDeviceEnable = false;
+			// Runs only while enabling: the power listener is detached so re-initialization
+			// commands are not interrupted by power events, and reattached even if sending fails.
+			if (d_check == "false" && m_objDisplayService.DuringDeviceEnable == true)
+			{
+				DeleteCommPowerListener();
+				try
+				{
+					m_objBaseConfirmState.EndInitialize(objEvent.GetResetCount());
+					m_objDisplayService.SendInitializeCommand();
 				}
+				catch
+				{
+					throw;
+				}
+				finally
+				{
+					AddCommPowerListener();
+				}
+
+				m_objDisplayService.DuringDeviceEnable = false;
+			}
+
+			if (d_check == "false" && m_objDisplayService.Device_Intialized == false)
+			{
 				m_objDisplayService.Device_Intialized = true;
 			}
 
-			// This runs on every path, so in the "false" branch EndInitialize is called twice for
-			// the same reset count.
+			m_objPrinterInit.GetPrinterStateCapStruct();
+			m_bOfflineCommandExecute = m_objPrinterInit.GetPrinterStateCapStruct().GetOfflineCommandExecuteFunction();
+			
 			m_objBaseConfirmState.EndInitialize(objEvent.GetResetCount());
 		}
+		
+		
+		/// <summary>
+		/// 先に受けた<see cref="CommPowerOccurred">CommPowerOccurred</see>の状態で、ステータスイベントを発生させる。<br/>
+		/// <br/>
+		/// イベントスレッド用。<br/>
+		/// </summary>
+		public virtual void HandleDisplayPortStatusEvent()
+		{
+			CheckPortOpen();
 
-		#endregion //Callback method of CommLib
+			FireDisplayPortStatusEvent(m_iCurrentPowerState, m_iCurrentEventPowerState, this);
+		}
 
-		#region Public method of internal class
-		/// 
-		///<summary>
-		/// This is called when the DisplayService will be enabled.
-		///  </summary>
-		/// <param name="m_objServiceHelper">The class related to DeviceService.</param>   
+		/// <summary>
+		/// DisplayStatusEventを発生させる。<br/>
+		/// <br/>
+		/// DisplayStatusEventを引数で渡した3つの引数で初期化してインスタンス化し、<br/>
+		/// 発生させる。<br/>
+		/// </summary>
+		/// <param name="iPowerStatus">PSNow値</param>
+		/// <param name="iEventPowerStatus">PSNotly値</param>
+		/// <param name="objSource">object：イベントの発生源</param>
+		protected virtual void FireDisplayPortStatusEvent(int iPowerStatus, int iEventPowerStatus, Object objSource)
+		{
+			DisplayStatusEvent objDisplayStatusEvent = new DisplayStatusEvent(iPowerStatus, iEventPowerStatus,
+																objSource);
+			if (DisplayStatusEvent != null) {
+				DisplayStatusEvent(objDisplayStatusEvent);
+			}
+		}
+
+		/// <summary>
+		/// ポートが有効かチェック。
+		/// </summary>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
+		protected virtual void CheckPortInstance()
+		{
+			if (m_objPort == null) {
+				throw new DisplayIOException(2,
+					"The port is not initialized.");
+			}
+		}
+
+		/// <summary>
+		/// ポートが開かれているかチェック。
+		/// </summary>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
+		protected virtual void CheckPortOpen()
+		{
+			CheckPortInstance();
+			if (m_bPortOpen == false) {
+				throw new DisplayIOException(5,
+					"The port is not open.");
+			}
+		}
+
+		/// <summary>
+		/// CommSendOccurredメソッドからの通信結果通知を待つ。<br/>
+		/// <br/>
+		/// ループ内でCommSendOccurred内でPulseが来るまで、Monitor.Waitで待つ。<br/>
+		/// 割り込まれた場合は経過時間を確認し、タイムアウトしていれば抜ける。<br/>
+		/// </summary>
+		/// <param name="lTimeout">Monitor.Waitに指定したタイムアウト値</param>
+		/// <param name="iCurrentID">処理ID</param>
+		/// <returns>True：書き込みが完了した場合<br/>False：それ以外の場合</returns>
+		protected virtual bool WaitSendEnd(long lTimeout, int iCurrentID)
+		{
+			bool blResult = false;
+			long startTime = 0;
+			long endTime = 0;
+			long elapsedTime = lTimeout;
+
+			lock (m_objWaitingSendEnd) {
+				startTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
+
+				// Loops until a completion with this ID arrives. Monitor.Wait returning after its
+				// timeout does not throw, so a timeout with no matching event keeps looping; only
+				// the interrupt branch recomputes the remaining time and can leave.
+				while ((m_bFireSendEvent != true) ||
+						(m_iSendEventID != iCurrentID)) {
+					try {
+						System.Threading.Monitor.Wait(m_objWaitingSendEnd, TimeSpan.FromMilliseconds(elapsedTime));
+						if ((m_bFireSendEvent == true) &&
+							(m_iSendEventID == iCurrentID)) {
+							break;
+						}
+					} catch (System.Threading.ThreadInterruptedException) {
+						// タイムアウトしたかチェックする（0なら抜ける）
+						endTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
+						elapsedTime = lTimeout - (endTime - startTime);
+						if (elapsedTime <= 0 ) {
+							break;
+						}
+					}
+				}
+				// The result depends only on the last event type, so an event for another ID that
+				// ends the wait through the interrupt path can still decide it.
+				if (m_iSendEventType == 1) {
+					blResult = true;
+				}
+			}
+
+			return blResult;
+		}
+
+		/// <summary>
+		/// 印刷タイムアウト時間計算
+		/// </summary>
+		/// <param name="iOutputLength">送信バイト数</param>
+		/// <returns>印刷タイムアウト時間</returns>
+		protected virtual int GetWaitingTime(int iOutputLength)
+		{
+			// 10(bit)×送信バイト数×計算比係数
+			// TIMEOUT≦20[ms]のときは、タイムアウト時間を 20[ms]とする
+			int timeout = iOutputLength * 10;
+			float m_fBaseTime = GetBaseTime();
+
+			timeout = (int)(timeout * m_fBaseTime);
+			if (timeout < 20) {
+				timeout = 20;
+			}
+			return timeout;
+		}
+
+		/// <summary>
+		/// 通信速度を算出する。
+		/// </summary>
+		/// <returns>通信速度補正値</returns>
+		protected virtual float GetBaseTime()
+		{
+			int iPortRate = 0;
+
+			// Connect type 5 uses a fixed 11520 and port type 2 uses 19200. A serial port whose
+			// init struct is not SerialInitStruct keeps a rate of 0, and the float division then
+			// returns infinity.
+			if (m_iXMLConnectionType == 5) {
+				iPortRate = 11520;
+			} else 	if (m_objDisplayPortStruct.GetPortType() == 2) {
+				iPortRate = 19200;
+			} else if (m_objDisplayPortStruct.GetPortType() == 0) {
+				if (m_objDisplayPortStruct.GetPortInitStruct() is SerialInitStruct) {
+					iPortRate = ((SerialInitStruct)m_objDisplayPortStruct.GetPortInitStruct()).GetBaudRate();
+				}
+			} else {
+				iPortRate = 9600;
+			}
+			return ((float)10000) / iPortRate;
+		}
+
+		/// <summary>
+		/// 送信データを破棄して、エラーコードに応じたDisplayIOExceptionを放出する。<br/>
+		/// </summary>
+		/// <param name="iErrorCode">エラーコード<br/>値は<see cref="DisplayIOException"/>参照</param>
+		/// <param name="iSendID">送信ID</param>
+		/// <param name="objException">Exception</param>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">常にこのエクセプションが放出されます。</para>
+		/// </exception>
+		protected virtual void OutputError(int iErrorCode, int iSendID, Exception objException)
+		{
+			try {
+				m_objPort.RemoveData(3, iSendID, this);
+			} catch (CommControlException) {
+				/* ignore */
+			}
+
+			string strMessage = "";
+
+			switch (iErrorCode) {
+			case 7:
+					strMessage = "The transmission became timeout.";
+					break;
+			case 101:
+					strMessage = objException.Message;
+					break;
+			}
+			throw new DisplayIOException(iErrorCode, strMessage, objException);
+		}
+
+		/// <summary>
+		/// パワーステータスを取得する。
+		/// </summary>
+		/// <returns>ポートのパワーステータス</returns>
+		public virtual int checkPowerstatus()
+		{
+			return m_objPort.GetPowerStatus();
+		}
+
+		/// <summary>
+		/// パワーステータスをチェックする。
+		/// </summary>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
+		protected virtual void CheckOnline()
+		{
+			int iPowerStatus = 0;
+			bool blError = false;
+			int iError = 0;
+			string strMessage = "";
+
+			try {
+				iPowerStatus = CommHelper.GetPowerStatus(m_objPort.GetPowerStatus(),
+															m_iCapPowerReporting, 
+															m_objDisplayPortStruct.GetPortInitStruct());
+			} catch (CommControlException objException) {
+				throw new DisplayIOException(101,
+													objException.GetMessage(),
+													objException);
+			}
+			switch (iPowerStatus) {
+			case 2002:
+				blError = true;
+				iError = 30;
+				strMessage = "The power supply of the device is off.";
+				break;
+			case 2003:
+				blError = true;
+				iError = 31;
+				strMessage = "The device is offline.";
+				break;
+			case 2004:
+				blError = true;
+				iError = 32;
+				strMessage = "The device is busy.";
+				break;
+			case 2000:
+			case 2001:
+			default:
+				break;
+			}
+			if (blError) {
+				throw new DisplayIOException(iError, strMessage);
+			}
+		}
+
+		/// <summary>
+		/// フロー制御タイプをチェックする。<br/>
+		/// </summary>
+		protected virtual void CheckFlowType()
+		{
+			// Connect type 2 on port type 0 with flow type 1 is forced to flow type 2, in the
+			// display struct and also in the serial init struct when one is present.
+			if ((m_objDisplayPortStruct.GetConnectType() == 2)
+					&& (m_objDisplayPortStruct.GetPortType() == 0)
+					&& (m_objDisplayPortStruct.GetFlowType() == 1)) {
+				if (m_objDisplayPortStruct.GetPortInitStruct() is SerialInitStruct) {
+					m_objDisplayPortStruct.SetFlowType(2);
+					((SerialInitStruct)m_objDisplayPortStruct.GetPortInitStruct()).SetFlowType(2);
+				}
+				if (m_objDisplayPortStruct.GetPortType() == 0) {
+					m_objDisplayPortStruct.SetFlowType(2);
+				}
+			}
+		}
 
 		public void Device_Intialize(CommonServiceHelper m_objServiceHelper)
 		{
-			string strResult = CommonProperties.GetUposVersion();
-			if ((strResult == "false") && (m_objPrinterInit != null))
+			string d_check = CommonProperties.GetUposVersion();
+			if (d_check == "false" && m_objPrinterInit != null)
 			{
 				try
 				{
-					// Responses are monitored only from this point in the "false" mode; in the
-					// "true" mode this is done when the printer is created.
-					m_objBasePrinterResponse.AddPrinterResponseListener(
-							new NotifyPrinterResponse(NotifyPrinterResponse), false);
+					m_objBasePrinterResponse.AddPrinterResponseListener(new NotifyPrinterResponse(NotifyPrinterResponse), false);
 				}
-				catch (IllegalParameterException e)
+				catch (IllegalParameterException objIlle)
 				{
-					throw new PosControlException(e.GetMessage(), (ErrorCode)(-1), 0, e);
+					throw new PosControlException(objIlle.GetMessage(), (ErrorCode)(-1), 0, objIlle);
 				}
 
 				m_objDisplayService.DuringDeviceEnable = true;
-
-				// The reset counter is raised by one and shared with the response analyzer, so the
-				// power-on reset that follows can be matched to this initialization.
-				if (!m_objDisplayService.Device_Intialized)
+				if (m_objDisplayService.Device_Intialized != true)
 				{
-					// It is connected physically, so the power recovery is done.
-					// Initialize the printer.
-
-					int iresetcount = m_objPrinterInit.GetResetCounter();
-					iresetcount++;
-					m_objBasePrinterResponse.SetPowerCounter(iresetcount);
-					m_objPrinterInit.InitializeDevice(iresetcount);
-
-					/* If initialization is not completed during initialization. */
-					if (m_objPrinterInit.CheckInitializeProgress(iresetcount)
-							!= BasePrinterInitialization.WAITING_INIT)
+					// Each enable uses the next reset counter, which is also given to the response
+					// analyzer so later responses can be matched to this initialization.
+					int resetCounter = m_objPrinterInit.GetResetCounter();
+					++resetCounter;
+					m_objBasePrinterResponse.SetPowerCounter(resetCounter);
+					m_objPrinterInit.InitializeDevice(resetCounter);
+					if (m_objPrinterInit.CheckInitializeProgress(resetCounter) != 2)
 					{
-						// The helper is notified before the state machine starts, and only when
-						// the init object is not just waiting.
-						m_objServiceHelper.NotifyInitialization(true, iresetcount);
-						m_objBaseConfirmState.StartInitialize(iresetcount);
+						m_objServiceHelper.NotifyInitialization(true, resetCounter);
+						m_objBaseConfirmState.StartInitialize(resetCounter);
 					}
 				}
 			}
-			else if (strResult == "false" && (m_objPrinterInit == null) && (m_objDisplayService.m_InitThread != null) && (!m_objDisplayService.Device_Intialized))
+			else if (d_check == "false" &&
+				m_objPrinterInit == null &&
+				m_objDisplayService.m_InitThread != null &&
+				m_objDisplayService.Device_Intialized == false)
 			{
-
 				try
 				{
 					m_objDisplayService.ThreadIntialize_Display();
 				}
 				catch (PosControlException)
 				{
-					// When threaded display initialization fails, the init thread is resumed
-					// instead of passing the exception on.
 					m_objDisplayService.m_InitThread.ResumeThread();
 				}
 			}
 		}
-		#endregion // Public method of internalclass
 
-		#region Protected method
-
-		/// 
-		/// Is the port initialized?
-		/// 
-		protected virtual void CheckPortInstance()
+		/// <summary>
+		/// ADMIN/ステートクラスを用意して、常時受信スレッドを開始する。<br/>
+		/// </summary>
+		/// <param name="objEntry">UPOSEntry:XMLの情報</param>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
+		protected virtual void CreatePrinterInstance(UPOSEntry objEntry)
 		{
-			if (m_objPort == null)
-			{
-				throw new DisplayIOException(DisplayIOException.NOT_INITIALIZED, "The port is not initialized.");
-			}
-		}
+			string d_check = CommonProperties.GetUposVersion();
+			bool blPrinterCreate = false;
 
-		/// 
-		/// Is the position port opened?
-		/// 
-		protected virtual void CheckPortOpen()
-		{
-			CheckPortInstance();
-
-			if (m_bPortOpen == false)
-			{
-				throw new DisplayIOException(DisplayIOException.NOT_OPENED, "The port is not open.");
-			}
-		}
-
-		/// 
-		/// Time-out is detected by waiting time and reception issuance# notice
-		/// 
-		protected virtual bool WaitSendEnd(long lTimeout,  int iCurrentID)
-		{
-			bool bResult = false;
-			long lStart = 0;
-			long lEnd = 0;
-			long lRestTime = lTimeout;
-
-			lock (m_objWaitingSendEnd)
-            {
-				// Ticks divided by 10000 gives milliseconds, the unit of the timeout.
-				lStart = DateTime.Now.Ticks / 10000;
-
-				// It is a period to exit when transmission is completed.
-				while (!m_bFireSendEvent || m_iSendEventID != iCurrentID)
-				{
-					try
-					{
-						// The remaining time is recomputed only after an interrupt, so a normal
-						// wake or timeout waits the full remaining time again.
-						Monitor.Wait(m_objWaitingSendEnd, TimeSpan.FromMilliseconds(lRestTime));
-
-						// Exit when transmission is ended
-						if (m_bFireSendEvent && m_iSendEventID == iCurrentID)
-						{
-							break;
-						}
-					}
-					catch (System.Threading.ThreadInterruptedException)
-					{
-						// The post-interrupt calculating the remaining time has the time-out. Condition
-						lEnd = DateTime.Now.Ticks / 10000;
-						lRestTime = lTimeout - (lEnd - lStart);
-
-						if (lRestTime <= 0)
-						{
-							break;
+			if ((m_objDisplayPortStruct.GetConnectType() == 1) ||
+				(m_objDisplayPortStruct.GetConnectType() == 2) ||
+				(m_objDisplayPortStruct.GetConnectType() == 3) ||
+				(m_objDisplayPortStruct.GetConnectType() == 5)) {
+				if (m_objDisplayPortStruct.GetPortType() == 2) {
+					if (m_objDisplayPortStruct.GetConnectType() != 2 ) {
+						// On port type 2, a printer instance is created only when the connect type
+						// is not 2 and the first response byte of the USB type query is not 3.
+						// Other port types get one for connect types 1, 2, 3 and 5.
+						if (GetUSBPortType(m_objPort).GetRecvData()[0] != 3) {
+							blPrinterCreate = true;
 						}
 					}
 				}
-        
-				// Success means the last recorded event was a send end. Any other type, or no
-				// event at all, gives false.
-				if (m_iSendEventType == (int)ServiceConst.SEND_END)
-				{
-					bResult = true;
+				else {
+					blPrinterCreate = true;
 				}
 			}
-        
-			return bResult;
-		}
 
-		/// 
-		/// Expected waiting time of transmission end returns.
-		/// 
-		protected virtual int GetWaitingTime(int iOutputLength)
-		{
-			// This is about 10 bit times per byte, scaled by milliseconds per bit, with a 20 ms
-			// floor. Example at 9600 baud: 100 bytes give 1000 × 1.0417, or 1041 ms, and 1 byte at
-			// 19200 baud gives 5 ms, raised to 20.
-			int iWaitingTime = iOutputLength * 10;
-
-			float fBaseTime = GetBaseTime();
-			iWaitingTime = (int)(iWaitingTime * fBaseTime);
-
-			if (iWaitingTime < 20)
-			{
-				iWaitingTime = 20;
-			}
-
-			return iWaitingTime;
-		}
-
-		/// 
-		/// Send waiting time of address information standard acquisition
-		/// 
-		protected virtual float GetBaseTime()
-		{
-			float fBaseTime = 0.0f;
-
-			int iBaud = 0;
-			// USB is timed as 19200 baud. Serial uses the configured rate, and any other port type
-			// uses 9600.
-			if (m_objDisplayPortStruct.GetPortType() == CommConst.PORT_USBLIB)
-			{
-				iBaud = 19200;
-			}
-			else if (m_objDisplayPortStruct.GetPortType() == CommConst.PORT_SERIALLIB)
-			{
-                if (m_objDisplayPortStruct.GetPortInitStruct() is SerialInitStruct)
-                {
-                    iBaud = ((SerialInitStruct)m_objDisplayPortStruct.GetPortInitStruct()).GetBaudRate();
-                }
-			}
-			else
-			{
-				iBaud = 9600;
-			}
-
-			// This gives milliseconds per 10 bits divided by 10, for example 10000 / 9600 ≈ 1.04.
-			fBaseTime = 10000f / iBaud;
-
-			return fBaseTime;
-		}
-
-        /// 
-		/// Error Processing creation at the time of port transmission is carried out processing
-		/// 
-		protected virtual void OutputError(int iErrorCode, int iSendID, Exception objException)
-		{
-			// Error clear processing
-			try
-			{
-				// Data still queued for this send ID is removed before throwing, so it is not sent
-				// later. Errors from the removal are ignored.
-				m_objPort.RemoveData(CommConst.FLAG_AREA, iSendID, this);
-			}
-			catch (CommControlException)
-			{
-			}
-        
-			string strMessage = "";
-			switch (iErrorCode)
-			{
-				case DisplayIOException.TIME_OUT:
-					strMessage = "The transmission became timeout.";
-					break;
-        
-				case DisplayIOException.CONTROL_LOW_LAYER_PROCESSING_ERROR:
-					// This expects a non-null exception for this code; the time-out path passes
-					// null and uses its own message.
-					strMessage = objException.Message;
-					break;
-			}
-        
-			// This method never returns normally.
-			throw new DisplayIOException(iErrorCode, strMessage, objException);
-		}
-
-		/// 
-		/// Acquisition of the latest power status
-		/// 
-		public virtual int checkPowerstatus()
-		{
-			int iBasePowerStatus = 0;
-
-			//Acquire the latest power status.
-			iBasePowerStatus = m_objPort.GetPowerStatus();
-
-			return iBasePowerStatus;
-		}
-
-		/// 
-		/// Online Confirming
-		/// 
-		protected virtual void CheckOnline()
-		{
-			int iCurrentPowerState = 0;
-			int iBasePowerState = 0;
-
-			bool bError = false;
-			int pErrorCode = 0;
-			String pErrorString = "";
-
-			try
-			{
-				// Acquire the latest power status.
-				iBasePowerState = m_objPort.GetPowerStatus();
-				iCurrentPowerState = CommHelper.GetPowerStatus(iBasePowerState, m_iCapPowerReporting, m_objDisplayPortStruct.GetPortInitStruct());
-			}
-			catch (CommControlException e)
-			{
-				throw new DisplayIOException(DisplayIOException.CONTROL_LOW_LAYER_PROCESSING_ERROR, e.GetMessage(), e);
-			}
-
-			// Power off, offline and busy each map to their own error. Online, unknown and any
-			// other value are allowed to send.
-			switch (iCurrentPowerState)
-			{
-				case CommConst.POWER_OFF:
-					bError = true;
-					pErrorCode = DisplayIOException.POWER_OFF;
-					pErrorString = "The power supply of the device is off.";
-					break;
-
-				case CommConst.POWER_OFF_OFFLINE:
-					bError = true;
-					pErrorCode = DisplayIOException.OFFLINE;
-					pErrorString = "The device is offline.";
-					break;
-
-				case CommConst.POWER_OFF_OFFLINE_EX:
-					bError = true;
-					pErrorCode = DisplayIOException.OFFLINE_BUSY;
-					pErrorString = "The device is busy.";
-					break;
-
-				case CommConst.POWER_ONLINE:
-				case CommConst.POWER_UNKNOWN:
-				default:
-					break;
-			}
-
-			if (bError == true)
-			{
-				throw new DisplayIOException(pErrorCode, pErrorString);
-			}
-		}
-
-		/// 
-		/// Comparison processing of port type and flow type
-		/// 
-		protected virtual void CheckFlowType() 
-        {
-			// A local serial port configured with busy flow control is switched to XON/XOFF in
-			// both the display struct and the serial init struct.
-			if ((m_objDisplayPortStruct.GetConnectType() == CommConst.CONNECT_LOCAL)
-					&& (m_objDisplayPortStruct.GetPortType() == CommConst.PORT_SERIALLIB)
-					&& (m_objDisplayPortStruct.GetFlowType() == DisplayConst.FLOW_CONTROL_BUSY)) 
-            {
-                if (m_objDisplayPortStruct.GetPortInitStruct() is SerialInitStruct)
-                {
-                    m_objDisplayPortStruct.SetFlowType(DisplayConst.FLOW_CONTROL_XONXOFF);
-                    ((SerialInitStruct)m_objDisplayPortStruct.GetPortInitStruct()).SetFlowType(DisplayConst.FLOW_CONTROL_XONXOFF);
-                }
-
-				if (m_objDisplayPortStruct.GetPortType() == CommConst.PORT_SERIALLIB)
-				{
-					m_objDisplayPortStruct.SetFlowType(DisplayConst.FLOW_CONTROL_XONXOFF);
-				}
-			}
-		}
-
-		/// 
-		/// Creation processing of the printer instance
-		/// 
-		protected virtual void CreatePrinterInstance(UPOSEntry objEntry) 
-        {
-			string strResult = CommonProperties.GetUposVersion();
-			// The printer objects are created only for a serial port with a printer name set.
-			// Otherwise they stay null and later printer checks pass without doing anything.
-			if ((!m_objDisplayPortStruct.GetPOSPrinterName().Equals("")) &&
-							(m_objDisplayPortStruct.GetPortType() == CommConst.PORT_SERIALLIB)) 
-			{
-				try 
-				{
-					// Missing or unreadable entry values keep the current field values, because
-					// the exceptions are swallowed.
+			if (blPrinterCreate) {
+				try {
 					m_bOfflineCommandExecuteSetting = objEntry.GetBooleanValue("OfflineExecutionDevice");
-				} 
-				catch (Exception) 
-				{
+				} catch (Exception) {
+					/* ignore */
 				}
-
-				try 
-				{
+				try {
 					m_bOfflineCommandExecute = objEntry.GetBooleanValue("OfflineExecutionInitializeSetting");
-				} 
-				catch (Exception) 
-				{
+				} catch (Exception) {
+					/* ignore */
 				}
-
-				// When enabled, the value from the device overrides the entry setting read just
-				// above.
-				if (m_bOfflineCommandExecuteSetting)
-				{
-					try
-					{
-						m_bOfflineCommandExecute = GetPHInfomation.GetOfflineCommandExecuteEnable(m_objPort);
-					}
-					catch(Exception)
-					{
-					}
-				}
-
-				// Management of detailed-state is performed.
-				 m_objBaseConfirmState = PrinterStateFactory.CreateInstance( 
-                                objEntry, 
-                                m_objDisplayPortStruct.GetPOSPrinterName(),
-                                m_bOfflineCommandExecute);
-
-				// Printer Control class object creation
+				m_objBaseConfirmState
+						= PrinterStateFactory.CreateInstance(objEntry,
+															 m_objDisplayPortStruct.GetPOSPrinterName() );
 				m_objPrinterInit = PrinterInitializeFactory.CreateInstance(
 						m_objPort,
-						m_objDisplayPortStruct.GetPrinterInitClassName(), 
-						m_objDisplayPortStruct.GetPrinterInitAssemName(),
-						m_bOfflineCommandExecute);
+						m_objDisplayPortStruct.GetPrinterInitClassName(),
+						m_objDisplayPortStruct.GetPrinterInitAssemName());
 
-				/* The analysis class object of the printer is generated. */
+				// Core v1_12_0002's printer initialization takes no settings from the UPOS entry
+				// (it has no SetInitializeObjectByUposEntry), so the copy's hand-over of the entry is left out.
+
 				m_objBasePrinterResponse = ResponseAnalyzerFactory.CreateInstance(
 						m_objPort,
 						m_objDisplayPortStruct.GetPrinterAnalyzerClassName(),
-						m_objDisplayPortStruct.GetPrinterAnalyzerAssemName(),
-						m_bOfflineCommandExecute);
+						m_objDisplayPortStruct.GetPrinterAnalyzerAssemName());
 
-				// Error treatment
-				if (IsPOSPrinterInstance() == false)
-				{
-					// Any factory returning null fails the open, and OpenPort then closes the port
-					// again.
-					throw new DisplayIOException(
-							DisplayIOException.PRINTER_INSTANCE_ERROR,
+				if (IsPOSPrinterInstance() == false) {
+					throw new DisplayIOException(20,
 							"Failed to create an instance of the printer.");
 				}
-
-				/*
-				 * The setting which does initialization of device. Share processing
-				 * of the device when initialization is removed.
-				 */
 				InitalizePrinter();
-
-				if (strResult == "true")
-				{
-					 // Start monitoring of the response from Mivolix printer
-					m_objBasePrinterResponse.AddPrinterResponseListener(
-							new NotifyPrinterResponse(NotifyPrinterResponse), false);
+				if (d_check == "true") {
+					m_objBasePrinterResponse
+						.AddPrinterResponseListener(new NotifyPrinterResponse(NotifyPrinterResponse), false);
 				}
-
-				// Start monitoring of initialization completion.
-				m_objPrinterInit.AddPrinterInitializeListener(
-						new NotifyInitComplete(NotifyInitComplete));
+				m_objPrinterInit
+						.AddPrinterInitializeListener(new NotifyInitComplete(NotifyInitComplete));
 			}
-			try
-			{
-				// This is read after the printer setup, so InitalizePrinter above used the value
-				// from before this call.
+
+			try {
 				m_iXmlOutputBufferSize = objEntry.GetIntValue("OutputBufferSize");
+			} catch (Exception) {
+				/* ignore */
 			}
-			catch (Exception)
-			{
-			}
-		}
 
-		/// 
-		/// Destruction processing of the printer instance
-		/// 
-		protected virtual void DestroyPrinterInstance() 
-        {
-			string strResult = CommonProperties.GetUposVersion();
-			if (m_objBasePrinterResponse != null) 
-            {
-				// Stop monitoring of the response from Mivolix printer
-				if (strResult == "true")
+		}
+		
+		/// <summary>
+		/// 用意したプリンタのインスタンスを破棄する。<br/>
+		/// </summary>
+		protected virtual void DestroyPrinterInstance()
+		{
+			string d_check = CommonProperties.GetUposVersion();
+			if (m_objBasePrinterResponse != null) {
+				if (d_check == "true")
 				{
-					// The response listener is removed only in the "true" mode, matching where
-					// CreatePrinterInstance added it.
 					m_objBasePrinterResponse.RemovePrinterResponseListener(new NotifyPrinterResponse(NotifyPrinterResponse));
 				}
-
 				ResponseAnalyzerFactory.DeleteInstance(m_objPort);
 				m_objBasePrinterResponse = null;
 			}
-
-			if (m_objPrinterInit != null) 
-            {
-				// Stop monitoring of initialization completion.
+			if (m_objPrinterInit != null) {
 				m_objPrinterInit.RemovePrinterInitializeListener(new NotifyInitComplete(NotifyInitComplete));
-				// The init and response factories are keyed by the port, and the state factory by
-				// the instance itself.
 				PrinterInitializeFactory.DeleteInstance(m_objPort);
 				m_objPrinterInit = null;
 			}
-
-			if (m_objBaseConfirmState != null) 
-            {
-				PrinterStateFactory.DeleteInstance(m_objBaseConfirmState); 
+		
+			if (m_objBaseConfirmState != null) {
+				PrinterStateFactory.DeleteInstance(m_objBaseConfirmState);
 				m_objBaseConfirmState = null;
 			}
 		}
-
-		/// 
-		/// Confirming the normal generation of various classes of the printer
-		/// 
-		protected virtual bool IsPOSPrinterInstance() 
-        {
-			// All three objects must exist; a partial set counts as no printer.
-			return m_objBaseConfirmState != null && m_objPrinterInit != null
-					&& m_objBasePrinterResponse != null;
+		
+		/// <summary>
+		/// プリンタのインスタンスが用意出来たか調べる。<br/>
+		/// </summary>
+		/// <returns>プリンタのインスタンスが用意出来たか</returns>
+		protected virtual bool IsPOSPrinterInstance()
+		{
+			if (m_objBaseConfirmState != null) {
+				if (m_objPrinterInit != null) {
+					if (m_objBasePrinterResponse != null) {
+						return true;
+					}
+				}
+			}
+			return false;
 		}
+		
 
-		///
-		///<summary>
-		///Eliminates the response listener from the displayport.
-		///</summary>
-		///
-		///<remarks>This is called from DeviceService.Close_Device().</remarks>
-		///
 		internal virtual void deleteResponseListener()
 		{
-			// This can be called when the listener was never added, so a parameter error from the
-			// removal is ignored.
 			try
 			{
 				if (m_objBasePrinterResponse != null)
@@ -1207,632 +1044,585 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io
 			}
 			catch (IllegalParameterException)
 			{
+				/* ignore */
 			}
 		}
 
-		/// 
-		/// The check of the printer is done.
-		/// 
+		/// <summary>
+		/// 判断用関数にパワーステータスを渡して判断する。<br/>
+		/// <br/>
+		/// パワーステータスが異常の場合は、DisplayIOExceptionを発生させる。<br/>
+		/// </summary>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
 		protected virtual void CheckPOSPrinter()
 		{
-			// Without a linked printer the check is skipped, so display output goes ahead.
-			if (IsPOSPrinterInstance())
-			{
-				try
-				{
-					m_objBaseConfirmState.ConfirmCondition(BasePrinterResponseAnalyzer.RESPTYPE_ASB);
-				}
-				catch (IllegalParameterException)
-				{
-					/* It does not do anything. */
-				}
-				catch (PrinterStateException e)
-				{
-					// Printer state errors stop display output and are rethrown as a detailed
-					// display error.
-					throw new DisplayIOException(
-							DisplayIOException.PRINTER_DETAILED_ERROR,
-							e.GetMessage(), e);
+			// With no printer objects, which happens when CreatePrinterInstance decided not to
+			// build them, the state check is skipped.
+			if (IsPOSPrinterInstance()) {
+				try {
+					m_objBaseConfirmState.ConfirmCondition(7);
+				} catch (IllegalParameterException) {
+					/* ignore */
+				} catch (PrinterStateException objException) {
+					throw new DisplayIOException(102,
+										objException.GetMessage(),
+										objException);
 				}
 			}
 		}
 
-		///<summary>
-		/// Check the printer status.
-		///  </summary>
-		/// 
+		/// <summary>
+		/// プリンタの状態をチェックする。<br/>
+		/// </summary>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
 		public void CheckPrinterOnline()
 		{
 			CheckPOSPrinter();
 		}
+		
+		/// <summary>
+		/// プリンタの初期化を行う。<br/>
+		/// <br/>
+		/// 保持している機能情報を取得し、デバイスにコマンドを送信して
+		/// デバイスの初期化設定を行う。<br/>
+		/// </summary>
+		/// <exception cref="DisplayIOException">
+		///		<para lang="ja">本メソッド内でエラーが発生した場合に、このエクセプションが放出されます。</para>
+		/// </exception>
+		protected virtual void InitalizePrinter()
+		{
+			string d_check = CommonProperties.GetUposVersion();
 
-		/// 
-		/// The device is initialized.
-		/// 
-		protected virtual void InitalizePrinter() 
-        {
-			string strResult = CommonProperties.GetUposVersion();
-            if (IsPOSPrinterInstance())
-			{
-
-				// The capabilities are set once before initialization and again after it, because
-				// initialization can change what the printer reports.
-				PrinterStateCapStruct objPrinterStateCapStruct = m_objPrinterInit.GetPrinterStateCapStruct();
+			if (IsPOSPrinterInstance()) {
+				PrinterStateCapStruct pscsStruct = m_objPrinterInit.GetPrinterStateCapStruct();
+				try {
+					m_objBaseConfirmState.SetPrinterCapStruct(pscsStruct);
+				} catch (IllegalParameterException) {
+					/* ignore */
+				}
+				
 				try 
 				{
-					m_objBaseConfirmState.SetPrinterCapStruct(objPrinterStateCapStruct);
+					if (m_objBaseConfirmState.GetAsyncOutputStatus()) 
+					{
+						throw new PosControlException("Under asynchronous output.", ErrorCode.Busy);
+					}
 				}
-				catch (IllegalParameterException) 
+				catch (PosControlException objExce)
 				{
-					/* It does not do anything. */
+					throw objExce;
 				}
-                try
-                {
-                    // Initialization is refused while asynchronous printer output is running.
-                    if (m_objBaseConfirmState.GetAsyncOutputStatus() == true)
-                    {
-                        throw new PosControlException(
-                                       "Under asynchronous output.",
-                                       ErrorCode.Busy);
-                    }
-                }
-                catch (PosControlException e)
-                {
-                    throw e;
-                }
 
+				m_objPrinterInit.SetDeviceSetting(7,
+												  m_objDisplayPortStruct.GetPrinterMemorySwitch());
 
-				// The device is initialized.                               
-				m_objPrinterInit.SetDeviceSetting(PrinterInitialization.SET_MEMORY_SWITCH,
-						(object) m_objDisplayPortStruct.GetPrinterMemorySwitch());
-				// The response analyzer feeds the state object, so this link must exist before
-				// initialization starts.
-				m_objBasePrinterResponse.SetStateAnalyze((BaseStateAnalyzer)(object)m_objBaseConfirmState);
+				m_objBasePrinterResponse.SetStateAnalyze((BaseStateAnalyzer)m_objBaseConfirmState);
 
 				m_objPrinterInit.SetInitializeThreadTime(m_objDisplayPortStruct.GetPrinterInitThreadInterval());
 				m_objPrinterInit.SetInitializeTimeout(m_objDisplayPortStruct.GetPrinterInitResponseTimeout());
 				m_objPrinterInit.CheckDetailInformation(m_objDisplayPortStruct.GetSupportStatistics());
-
-				m_objPrinterInit.SetDeviceSetting( PrinterInitialization.SET_XMLOUTPUTBUFFERSIZE, m_iXmlOutputBufferSize );
-				
-				try
-				{
-					if (strResult == "true")
-					{
-						// Device initialization happens here only in the "true" mode; in the
-						// "false" mode it is left to Device_Intialize.
+				m_objPrinterInit.SetDeviceSetting(13,
+												  m_iXmlOutputBufferSize);
+				m_objPrinterInit.SetDeviceSetting(14,
+												  m_objDisplayPortStruct.GetPrinterDisplayMaxImageSize());
+				try {
+					if (d_check == "true") {
 						m_objPrinterInit.InitializeDevice();
+						m_bOfflineCommandExecute = m_objPrinterInit.GetPrinterStateCapStruct().GetOfflineCommandExecuteFunction();
 					}
-				}
-				catch (PosControlException e)
-				{
-					try
-					{
-						m_objBaseConfirmState.ConfirmCondition(CommonConst.INVALID_TYPE);
-					}
-					catch (IllegalParameterException)
-					{
-						/* This exception is not thrown. */
-					}
-					catch (PrinterStateException pse)
-					{
-						// Failure and busy-offline state errors are not rethrown here, so they end
-						// in the init-failed error below.
-						if ((pse.GetErrorCode() != PosControlConst.POS_E_FAILURE) &&
-								(pse.GetErrorCode() != CommConst.POWER_OFF_OFFLINE_EX))
-						{
-							throw new DisplayIOException(DisplayIOException.PRINTER_DETAILED_ERROR,
-									pse.GetMessage(), pse);
+				} catch (PosControlException objException) {
+					try { // 前回の状態を確認する
+						m_objBaseConfirmState.ConfirmCondition(-1);
+					} catch (IllegalParameterException) {
+						/* ignore */
+					} catch (PrinterStateException objExceptionSource) {
+						// Errors -2 and 2004 from the prior-state check fall through to the ASB
+						// check and the generic error 100.
+						if ((objExceptionSource.GetErrorCode() != -2) && 
+							(objExceptionSource.GetErrorCode() != 2004)) {
+							throw new DisplayIOException(102,
+								objExceptionSource.GetMessage(), objExceptionSource);
 						}
 					}
-
 					int iLastASB = 0;
+					int iLastInkASB = 0;
 
 					iLastASB = m_objPrinterInit.GetLastASB();
-					int iLastInkASB = 0;
 					iLastInkASB = m_objPrinterInit.GetLastInkASB();
 
-					// int.MinValue means no status block was received, so the detailed check is
-					// skipped.
-					if (iLastASB != int.MinValue)
-					{
-						try
-						{
+					// int.MinValue means no ASB was received, so the detail check is skipped.
+					if (iLastASB != int.MinValue) {
+						try {
 							m_objBaseConfirmState.CheckDetailsOfASB(iLastASB, iLastInkASB);
-						}
-						catch (PrinterStateException pse)
-						{
-							throw new DisplayIOException(DisplayIOException.PRINTER_DETAILED_ERROR, pse.GetMessage(), pse);
+						} catch (PrinterStateException objPrinterException) {
+							throw new DisplayIOException(102,
+								objPrinterException.GetMessage(), objPrinterException);
 						}
 					}
-					// Every failure path in initialization ends in an exception; nothing falls
-					// through to the code below.
-					throw new DisplayIOException(DisplayIOException.PRINTER_INIT_FAILED, e);
+					throw new DisplayIOException(100, objException);
 				}
-				PrinterStateCapStruct objTempPrinterStateCapStruct = m_objPrinterInit.GetPrinterStateCapStruct();
-				try
-				{
-					m_objBaseConfirmState.SetPrinterCapStruct(objTempPrinterStateCapStruct);
+				PrinterStateCapStruct objCap = m_objPrinterInit.GetPrinterStateCapStruct();
+
+				try {
+					m_objBaseConfirmState.SetPrinterCapStruct(objCap);
+				} catch (IllegalParameterException) {
+					/* ignore */
 				}
-				catch (IllegalParameterException)
-				{
-					/* It does not do anything. */
+			}
+		}
+		
+		
+		/// <summary>
+		/// 点滅属性が設定されているかを返す。
+		/// </summary>
+		/// <param name="iAttributes">属性</param>
+		/// <returns>点滅属性が設定されているか</returns>
+		protected virtual bool IsBlinkAttribute(int iAttributes)
+		{
+			return((iAttributes & 1) != 0);
+		}
+		
+		/// <summary>
+		/// 反転属性が設定されているかを返す。
+		/// </summary>
+		/// <param name="iAttributes">属性</param>
+		/// <returns>反転属性が設定されているか</returns>
+		protected virtual bool IsReverseAttribute(int iAttributes)
+		{
+			return((iAttributes & 2) != 0);
+		}
+
+		protected virtual byte[] CheckAttributeCommand(int iNewAttributes, int iOutputCommandFlag)
+		{
+			ByteArray byarrTmp = new ByteArray(new byte[0]);
+
+			// 32768 suppresses all attribute commands; 256 re-sends the full cached state;
+			// otherwise bits 1 and 2 request a diff of blink and reverse respectively.
+			if ((iOutputCommandFlag & 32768) == 0) {
+
+				if ((iOutputCommandFlag & 256) != 0) {
+					byarrTmp.Append(GetCurrentAttributeCommand());
+				} else {
+					if ((iOutputCommandFlag & 1) != 0) {
+						byarrTmp.Append(CheckBlinkAttribute(IsBlinkAttribute(iNewAttributes)));
+					}
+					if ((iOutputCommandFlag & 2) != 0) {
+						byarrTmp.Append(CheckReverseAttribute(IsReverseAttribute(iNewAttributes)));
+					}
+				}
+			}
+			return byarrTmp.GetBytes();
+		}
+
+		protected virtual byte[] GetCurrentAttributeCommand()
+		{
+			ByteArray byarrTmp = new ByteArray(new byte[0]);
+
+			byarrTmp.Append(m_objDisplayIOCommand.GetBlinkAttributeCommand(IsBlinkAttribute(m_iCurrentAttributes), m_iCurrentBlinkRate));
+			byarrTmp.Append(m_objDisplayIOCommand.GetReverseAttributeCommand(IsReverseAttribute(m_iCurrentAttributes)));
+
+			return byarrTmp.GetBytes();
+		}
+
+		protected virtual void SaveAttributes(int iNewAttributes, int iOutputCommandFlag)
+		{
+			if ((iOutputCommandFlag & 1) != 0) {
+				if (IsBlinkAttribute(iNewAttributes)) {
+					m_iCurrentAttributes |= 1;
+				} else {
+					m_iCurrentAttributes &= ~1;
+				}
+			}
+			if ((iOutputCommandFlag & 2) != 0) {
+				if (IsReverseAttribute(iNewAttributes)) {
+					m_iCurrentAttributes |= 2;
+				} else {
+					m_iCurrentAttributes &= ~2;
 				}
 			}
 		}
 
-
-		#endregion // Protected method
-
-        #region Protected method to change the attributes of character
-
-        /// 
-        /// a blink attribute of character Acquisition inspection
-        /// 
-        protected virtual bool IsBlinkAttribute(int iAttributes)
-        {
-            bool bResult = false;
-
-            // Only the flash bit is tested; other bits are ignored.
-            if ((iAttributes & (int)DisplayConst.ATTRIBUTE_FLASH_ON) == 0)
-            {
-                bResult = false;
-            }
-            else
-            {
-                bResult = true;
-            }
-
-            return bResult;
-        }
-
-        /// 
-        /// a reverse attribute of character Acquisition inspection
-        /// 
-        protected virtual bool IsReverseAttribute(int iAttributes)
-        {
-            bool bResult = false;
-
-            if ((iAttributes & (int)DisplayConst.ATTRIBUTE_REVERSE_ON) == 0)
-            {
-                bResult = false;
-            }
-            else
-            {
-                bResult = true;
-            }
-
-            return bResult;
-        }
-
-        /// 
-        /// The command which changes the attributes of character is created.
-        /// 
-        protected virtual byte[] CheckAttributeCommand(int iNewAttributes, int iOutputCommandFlag)
-        {
-            ByteArray objOutputAll = new ByteArray(new byte[0]);
-
-            // The disable flag wins over every other flag. Restore sends the full current state,
-            // ignoring the new attributes.
-            if ((iOutputCommandFlag & DisplayConst.DISABLE_CHANGE_ATTRIBUTE_COMMAND) == 0)
-            {
-                if ((iOutputCommandFlag & DisplayConst.ENABLE_RESTORE_ATTRIBUTE_COMMAND) != 0)
-                {
-                    objOutputAll.Append(GetCurrentAttributeCommand());
-                }
-                else
-                {
-                    // Blink and reverse commands are added only when they differ from the current
-                    // state, so an unchanged request gives no bytes.
-                    if ((iOutputCommandFlag & DisplayConst.ENABLE_ATTRIBUTE_BLINK_COMMAND) != 0)
-                    {
-                        objOutputAll.Append(CheckBlinkAttribute(IsBlinkAttribute(iNewAttributes)));
-                    }
-                    if ((iOutputCommandFlag & DisplayConst.ENABLE_ATTRIBUTE_REVERSE_COMMAND) != 0)
-                    {
-                        objOutputAll.Append(CheckReverseAttribute(IsReverseAttribute(iNewAttributes)));
-                    }
-                }
-            }
-            return objOutputAll.GetBytes();
-        }
-
-        /// 
-        /// It creates the command which calls the attributes of character.
-        /// 
-        protected virtual byte[] GetCurrentAttributeCommand()
-        {
-            ByteArray objOutputAll = new ByteArray(new byte[0]);
-            // The current state is sent as is, with no comparison, so it fully reapplies blink and
-            // reverse.
-            objOutputAll.Append(m_objDisplayIOCommand.GetBlinkAttributeCommand(IsBlinkAttribute(m_iCurrentAttributes), m_iCurrentBlinkRate));
-            objOutputAll.Append(m_objDisplayIOCommand.GetReverseAttributeCommand(IsReverseAttribute(m_iCurrentAttributes)));
-
-            return objOutputAll.GetBytes();
-        }
-
-        /// 
-        /// An attribute is preserved.
-        /// 
-        protected virtual void SaveAttributes(int iNewAttributes, int iOutputCommandFlag)
-        {
-            // Only the attributes whose command was allowed are updated; the others keep their
-            // stored state.
-            if ((iOutputCommandFlag & DisplayConst.ENABLE_ATTRIBUTE_BLINK_COMMAND) != 0)
-            {
-                if (IsBlinkAttribute(iNewAttributes))
-                {
-                    m_iCurrentAttributes |= (int)DisplayConst.ATTRIBUTE_FLASH_ON;
-                }
-                else
-                {
-                    m_iCurrentAttributes &= ~((int)DisplayConst.ATTRIBUTE_FLASH_ON);
-                }
-            }
-            if ((iOutputCommandFlag & DisplayConst.ENABLE_ATTRIBUTE_REVERSE_COMMAND) != 0)
-            {
-                if (IsReverseAttribute(iNewAttributes))
-                {
-                    m_iCurrentAttributes |= (int)DisplayConst.ATTRIBUTE_REVERSE_ON;
-                }
-                else
-                {
-                    m_iCurrentAttributes &= ~((int)DisplayConst.ATTRIBUTE_REVERSE_ON);
-                }
-            }
-        }
-        #endregion  // Protected method to change the attributes of character
-
-        #region Protected method to change the attributes of character of a detailed
-        /// 
-        /// The processing relation of character of the blink adjusts and inspects it.
-        /// 
-        protected virtual byte[] CheckBlinkAttribute(bool bNewBlinkAttribute)
-        {
-            return CheckBlinkCommand(bNewBlinkAttribute, m_iCurrentBlinkRate);
-        }
-
-        /// 
-        /// The processing relation of the blink rate adjusts and inspects it.
-        /// 
-        protected virtual byte[] CheckBlinkRate(int iNewBlinkRate)
-        {
-            return CheckBlinkCommand(IsBlinkAttribute(m_iCurrentAttributes), iNewBlinkRate);
-        }
-
-        /// 
-        /// The processing relation of character of the blink adjusts and inspects it.
-        /// 
-        protected virtual byte[] CheckBlinkCommand(bool bNewBlinkAttribute, int iNewBlinkRate)
-        {
-            ByteArray objOutputAll = new ByteArray(new byte[0]);
-
-            // Only created, if device brightness is not [0].
-            if (m_iCurrentDeviceBrightness != 0)
-            {
-                // A command is sent only when the blink flag or the rate really changes.
-                if ((bNewBlinkAttribute != IsBlinkAttribute(m_iCurrentAttributes)) ||
-                                (iNewBlinkRate != m_iCurrentBlinkRate))
-                {
-                    objOutputAll.Append(m_objDisplayIOCommand.GetBlinkAttributeCommand(bNewBlinkAttribute, iNewBlinkRate));
-                }
-            }
-
-            return objOutputAll.GetBytes();
-        }
-
-        /// <summary>
-        /// The processing of the reverse adjusts and inspects it.
-        /// </summary>
-        /// <param name="bNewReverseAttribute">Flag showing whether reverse is on.</param>
-        /// <returns>Command string of XML.</returns>
-        protected virtual byte[] CheckReverseAttribute(bool bNewReverseAttribute)
-        {
-            ByteArray objOutputAll = new ByteArray(new byte[0]);
-
-            if (IsReverseAttribute(m_iCurrentAttributes) != bNewReverseAttribute)
-            {
-                objOutputAll.Append(m_objDisplayIOCommand.GetReverseAttributeCommand(bNewReverseAttribute));
-            }
-
-            return objOutputAll.GetBytes();
-        }
-
-        /// 
-        /// The processing of the device brightness adjusts and inspects it.
-        /// 
-        protected virtual byte[] CheckDeviceBrightness(int iNewDeviceBrightness)
-        {
-            ByteArray objOutputAll = new ByteArray(new byte[0]);
-
-            // Both values are in device units, 0 to 4.
-            if (iNewDeviceBrightness != m_iCurrentDeviceBrightness)
-            {
-                objOutputAll.Append(m_objDisplayIOCommand.GetDeviceBrightnessCommand(iNewDeviceBrightness));
-
-                // Leaving brightness 0 also sends the current blink state, because blink commands
-                // were held back while it was 0.
-                if (m_iCurrentDeviceBrightness == 0)
-                {
-                    objOutputAll.Append(m_objDisplayIOCommand.GetBlinkAttributeCommand(IsBlinkAttribute(m_iCurrentAttributes), m_iCurrentBlinkRate));
-                }
-            }
-
-            return objOutputAll.GetBytes();
-        }
-        #endregion // Protected method to change the attributes of character of a detailed
-
-        #region Methods converting a value
-
-        /// 
-        /// Change of Value of the power stat report function support information
-        /// 
-        protected virtual int ConvertCapPowerReporting(int iCapPowerReportingValue)
-        {
-            int iConvertValue = 0;
-
-            switch (iCapPowerReportingValue)
-            {
-                case 0:
-                    iConvertValue = 0;
-                    break;
-
-                case 1:
-                    iConvertValue = 1;
-                    break;
-
-                case 2:
-                    iConvertValue = 2;
-                    break;
-            }
-
-            return iConvertValue;
-        }
-
-        /// 
-        /// blink rate Change
-        /// The device value is the blink rate divided by 100, rounded off and kept between 1 and 254.
-        /// 
-        protected virtual int ConvertBlinkRate(int iBlinkRate, bool bConvertToDeviceValue)
-        {
-            if (bConvertToDeviceValue)
-            {
-                // Rounds half up to hundreds, then clamps to 1..254. Example: 150 → 2, 149 → 1, 40
-                // → 1 and 26000 → 254.
-                if ((iBlinkRate % 100) >= 50)
-                {
-                    iBlinkRate = iBlinkRate / 100;
-                    iBlinkRate++;
-                }
-                else
-                {
-                    iBlinkRate = iBlinkRate / 100;
-                }
-
-                if (iBlinkRate == 0)
-                {
-                    iBlinkRate = 1;
-                }
-
-                if (iBlinkRate >= 255)
-                {
-                    iBlinkRate = 254;
-                }
-            }
-            else
-            {
-                // The reverse step is not exact; for example, 249 stored as 2 is reported as 200.
-                iBlinkRate = iBlinkRate * 100;
-            }
-
-            return iBlinkRate;
-        }
-
-        /// 
-        /// Device brightness Change
-        /// 
-        protected virtual int ConvertDeviceBrightness(int iDeviceBrightness, bool bConvertToDeviceValue)
-        {
-            if (bConvertToDeviceValue)
-            {
-                // Each step of 20 maps down, and 80 to 100 become 4. Example: 0–19 → 0, 40 → 2, 99
-                // → 4.
-                iDeviceBrightness = iDeviceBrightness / 20;
-                if (iDeviceBrightness > 4)
-                {
-                    iDeviceBrightness = 4;
-                }
-            }
-            else
-            {
-                // Device values read back as 0, 20, 40, 60 and then 100, so that a full setting is
-                // reported as 100.
-                iDeviceBrightness = iDeviceBrightness * 20;
-                if (iDeviceBrightness == 80)
-                {
-                    iDeviceBrightness = 100;
-                }
-            }
-
-            return iDeviceBrightness;
-        }
-
-        /// 
-        /// Change of Value of the attributes of character
-        /// 
-        protected virtual int ConvertAttributes(int iAttributes, bool bConvertToOriginalValue)
-        {
-            int iConvertValue = 0;
-
-            // Both branches keep only the flash and reverse bits, so the two directions give the
-            // same result.
-            if (bConvertToOriginalValue)
-            {
-                if ((iAttributes & (int)DisplayConst.ATTRIBUTE_FLASH_ON) != 0)
-                {
-                    iConvertValue |= (int)DisplayConst.ATTRIBUTE_FLASH_ON;
-                }
-
-                if ((iAttributes & (int)DisplayConst.ATTRIBUTE_REVERSE_ON) != 0)
-                {
-                    iConvertValue |= (int)DisplayConst.ATTRIBUTE_REVERSE_ON;
-                }
-            }
-            else
-            {
-                if (IsBlinkAttribute(iAttributes))
-                {
-                    iConvertValue |= (int)DisplayConst.ATTRIBUTE_FLASH_ON;
-                }
-
-                if (IsReverseAttribute(iAttributes))
-                {
-                    iConvertValue |= (int)DisplayConst.ATTRIBUTE_REVERSE_ON;
-                }
-            }
-            return iConvertValue;
-        }
-        #endregion // Methods converting a value
-
-        #region Protected method
-
-        /// 
-        /// The substitution command of the control is extracted.
-        /// 
-        protected virtual byte[] CreateInitializeCommand()
-        {
-            ByteArray objOutputAll = new ByteArray(new byte[0]);
-            // The order matters: the initialize command comes first, because it resets the device
-            // state that the attribute and brightness commands then reapply.
-            objOutputAll.Append(m_objDisplayIOCommand.GetInitializeCommand());
-            objOutputAll.Append(GetCurrentAttributeCommand());
-            objOutputAll.Append(m_objDisplayIOCommand.GetDeviceBrightnessCommand(m_iCurrentDeviceBrightness));
-
-            return objOutputAll.GetBytes();
-        }
-        #endregion Protected method
-
-        #region member variable
-
-        //
-        // I/O command class of the display
-        //
-        protected DisplayIOCommand m_objDisplayIOCommand;
-
-        //
-        // Listeners of the display status
-        //
-        protected System.Collections.ArrayList m_vDisplayStatusListener;
-
-        //
-        // Power supply report correspondence information of the port
-        //
-        protected int m_iCapPowerReporting;
-
-        //
-        // Device Service Class
-        //
-        private CommonDisplayService m_objDisplayService;
-
-        //
-        // Port control class
-        //
-        protected BasePortControl m_objPort;
-
-        //
-        // Port open flag
-        //
-        protected bool m_bPortOpen;
-
-        //
-        // Printer state class
-        //
-        protected BaseConfirmState m_objBaseConfirmState;
-
-        //
-        // Printer initialization class
-        //
-        public BasePrinterInitialization m_objPrinterInit;
-
-        //
-        // Printer response analysis class
-        //
-        protected BasePrinterResponseAnalyzer m_objBasePrinterResponse;
-
-        //
-        // Send event information
-        //
-        protected bool m_bFireSendEvent;
-        /// <summary>
-        /// The type and ID of the latest send notification are written by CommSendOccurred and read
-        /// by WaitSendEnd, both under the wait lock.
-        /// </summary>
-        protected int m_iSendEventType;
-        protected int m_iSendEventID;
-
-        //
-        // Port information of the display
-        //
-        protected DisplayPortStruct m_objDisplayPortStruct;
-
-        //
-        // Current attributes of character
-        //
-        protected int m_iCurrentAttributes;
-
-        //
-        // Z sequence command information
-        //
-        protected bool m_bSupportZOder;
-        /// <summary>
-        /// This is forced to false when the graphic window number is negative.
-        /// </summary>
-        protected bool m_bTransparent;
-
-        //
-        // Offline command execution setting
-        //
-        protected internal bool m_bOfflineCommandExecuteSetting;
-        /// <summary>
-        /// This is read from the entry or from the device; it is passed to the printer factories.
-        /// </summary>
-        protected internal bool m_bOfflineCommandExecute;
-
-        //
-        // Power stat
-        //
-        protected int m_iCurrentPowerState = CommConst.POWER_ONLINE;
-
-        //
-        // Power event status
-        //
-        protected int m_iCurrentEventPowerState = CommConst.POWER_ONLINE;
-
-        //
-        // Character blink rate value (0 〜 255)
-        //
-        protected volatile int m_iCurrentBlinkRate = DisplayConst.DEFAULT_BLINK_RATE;
-
-        //
-        // Device brightness value (0  1.0 , 1  1.25 , 2  1.50 , 3  1.75 , 4  2.00 )
-        //
-        protected volatile int m_iCurrentDeviceBrightness = DisplayConst.DEFAULT_DEVICE_BRIGHTNESS;
-
-        //
-        // Send end object
-        //
-        protected object m_objWaitingSendEnd = new object();
-
-        //
-        // Window specific number whose graphics can be displayed
-        //
-        protected int m_iGraphicWindowNo = DisplayConst.GRAPHIC_WINDOW_NO;
-
-        /// <summary>
-        /// This is overwritten from the "OutputBufferSize" entry when the port opens with a
-        /// printer, and it is passed to every port write.
-        /// </summary>
-        protected int m_iXmlOutputBufferSize = DisplayConst.DEFAULT_XML_OUTPUT_BUFFER_SIZE;
-        #endregion // member variable
-    }
+		protected virtual byte[] CheckBlinkAttribute(bool bNewBlinkAttribute)
+		{
+			return CheckBlinkCommand(bNewBlinkAttribute, m_iCurrentBlinkRate);
+		}
+
+		protected virtual byte[] CheckBlinkRate(int iNewBlinkRate)
+		{
+			return CheckBlinkCommand(IsBlinkAttribute(m_iCurrentAttributes), iNewBlinkRate);
+		}
+
+		/// <summary>
+		/// 点滅速度に関する電文を取得する<br/>
+		/// <br/>
+		/// 送信する場合と送信しない場合は以下の通り<br/>
+		/// 	1：輝度0以外であれば送信対象<br/>
+		/// 	　以下に該当する場合のみ送信<br/>
+		/// 	2：点滅属性が異なる<br/>
+		/// 	3：点滅属性が同じで、点滅速度が異なる<br/>
+		/// </summary>
+		/// <param name="bNewBlinkAttribute">点滅属性</param>
+		/// <param name="iNewBlinkRate">点滅速度</param>
+		/// <returns>点滅属性コマンド</returns>
+		protected virtual byte[] CheckBlinkCommand(bool bNewBlinkAttribute, int iNewBlinkRate)
+		{
+			ByteArray byarrTmp = new ByteArray(new byte[0]);
+			
+			// At brightness 0 no blink command is sent. CheckDeviceBrightness re-sends the blink
+			// state when brightness rises from 0 so the display catches up.
+			if (m_iCurrentDeviceBrightness != 0) {
+				if ((bNewBlinkAttribute != IsBlinkAttribute(m_iCurrentAttributes))
+						|| (iNewBlinkRate != m_iCurrentBlinkRate)) {
+					byarrTmp.Append(m_objDisplayIOCommand.GetBlinkAttributeCommand(bNewBlinkAttribute, iNewBlinkRate));
+				}
+			}
+
+			return byarrTmp.GetBytes();
+		}
+
+		/// <summary>
+		/// 必要に応じて、リバースのコマンドを取得する。<br/>
+		/// <br/>
+		/// 現在の反転属性と引数の反転属性が異なる場合のみ取得する。<br/>
+		///	（同じ場合送信しない）<br/>
+		/// </summary>
+		/// <param name="bNewReverseAttribute">反転属性</param>
+		/// <returns>反転属性コマンド</returns>
+		protected virtual byte[] CheckReverseAttribute(bool bNewReverseAttribute)
+		{
+			ByteArray byarrTmp = new ByteArray(new byte[0]);
+
+			if (IsReverseAttribute(m_iCurrentAttributes) != bNewReverseAttribute) {
+				byarrTmp.Append(m_objDisplayIOCommand.GetReverseAttributeCommand(bNewReverseAttribute));
+			}
+			return byarrTmp.GetBytes();
+		}
+
+		/// <summary>
+		/// 必要に応じて、輝度のコマンドを取得する。<br/>
+		/// <br/>
+		/// 送信する場合と送信しない場合は以下の通り<br/>
+		/// 	引数の値が、現在の値と異なる<br/>
+		///	　（同じ場合送信しない）<br/>
+		/// 現在の輝度が0の場合は、点滅属性のコマンドも付加する。<br/>
+		/// </summary>
+		/// <param name="iNewDeviceBrightness">輝度</param>
+		/// <returns>輝度コマンド</returns>
+		protected virtual byte[] CheckDeviceBrightness(int iNewDeviceBrightness)
+		{
+			ByteArray byarrTmp = new ByteArray(new byte[0]);
+
+			if (iNewDeviceBrightness != m_iCurrentDeviceBrightness) {
+
+				byarrTmp.Append(m_objDisplayIOCommand.GetDeviceBrightnessCommand(
+											iNewDeviceBrightness));
+
+				if (m_iCurrentDeviceBrightness == 0) {
+					byarrTmp.Append(m_objDisplayIOCommand.GetBlinkAttributeCommand(
+							IsBlinkAttribute(m_iCurrentAttributes), m_iCurrentBlinkRate));
+				}
+			}
+			return byarrTmp.GetBytes();
+		}
+
+		/// <summary>
+		/// ステータスインターフェースの取得機能の機能フラグを変換<br/>
+		/// <br/>
+		/// ここで返却するフラグは、共通仕様のフラグに変換して返却する。<br/>
+		/// </summary>
+		/// <param name="iCapPowerReportingValue">機能フラグ</param>
+		/// <returns>共通仕様の機能フラグ</returns>
+		protected virtual int ConvertCapPowerReporting(int iCapPowerReportingValue)
+		{
+			int iResult = 0;
+
+			switch (iCapPowerReportingValue) {
+			case 0:
+				iResult = 0;
+				break;
+			case 1:
+				iResult = 1;
+				break;
+			case 2:
+				iResult = 2;
+				break;
+			default:
+				break;
+			}
+			return iResult;
+		}
+
+		/// <summary>
+		/// 点滅速度を、デバイスの値(1～254)に変換する。<br/>
+		/// </summary>
+		/// <param name="iBlinkRate">点滅速度</param>
+		/// <param name="bConvertToDeviceValue">デバイスの値に変換するか</param>
+		/// <returns>変換後の点滅速度</returns>
+		protected virtual int ConvertBlinkRate(int iBlinkRate, bool bConvertToDeviceValue)
+		{
+			if (bConvertToDeviceValue) {
+				// Rounds milliseconds to 100 ms device units, half up, and clamps to 1..254.
+				// Examples: 449 becomes 4, 450 becomes 5, 30 becomes 1, 30000 becomes 254. Reading
+				// the rate back multiplies by 100, so 449 set is returned as 400.
+				if ((iBlinkRate % 100) >= 50) {
+					iBlinkRate /= 100;
+					iBlinkRate++;
+				} else {
+					iBlinkRate /= 100;
+				}
+				if (iBlinkRate == 0) {
+					iBlinkRate = 1;
+				}
+				if (iBlinkRate >= 255) {
+					iBlinkRate = 254;
+				}
+			} else {
+				iBlinkRate *= 100;
+			}
+			return iBlinkRate;
+		}
+
+		/// <summary>
+		/// 輝度を、デバイスの値に変換する。<br/>
+		/// </summary>
+		/// <param name="iDeviceBrightness">輝度</param>
+		/// <param name="bConvertToDeviceValue">デバイスの値に変換するか</param>
+		/// <returns>変換後の輝度</returns>
+		protected virtual int ConvertDeviceBrightness(int iDeviceBrightness, bool bConvertToDeviceValue)
+		{
+			if (bConvertToDeviceValue) {
+				// Maps 0..100 % to device steps 0..4, in 20 % bands. Examples: 19 becomes 0, 59
+				// becomes 2, 100 becomes 4. The reverse mapping turns 4 into 100 rather than 80.
+				iDeviceBrightness /= 20;
+				if (iDeviceBrightness > 4) {
+					iDeviceBrightness = 4;
+				}
+			} else {
+				iDeviceBrightness *= 20;
+				if (iDeviceBrightness == 80) {
+					iDeviceBrightness = 100;
+				}
+			}
+			return iDeviceBrightness;
+		}
+
+		/// <summary>
+		/// 外部定義属性をデバイスの値に変換する。<br/>
+		/// <br/>
+		/// 点滅属性と反転属性を相互に変換する。<br/>
+		/// </summary>
+		/// <param name="iAttributes">属性</param>
+		/// <param name="bConvertToOriginalValue">デバイスの値に変換するか</param>
+		/// <returns>変換後の属性</returns>
+		protected virtual int ConvertAttributes(int iAttributes, bool bConvertToOriginalValue)
+		{
+			int iDeviceAttributes = 0;
+
+			if (bConvertToOriginalValue) {
+				if ((iAttributes & 1) != 0) {
+					iDeviceAttributes |= 1;
+				}
+				if ((iAttributes & 2) != 0) {
+					iDeviceAttributes |= 2;
+				}
+			} else {
+				if (IsBlinkAttribute(iAttributes)) {
+					iDeviceAttributes |= 1;
+				}
+				if (IsReverseAttribute(iAttributes)) {
+					iDeviceAttributes |= 2;
+				}
+			}
+			return iDeviceAttributes;
+		}
+
+		/// <summary>
+		///	初期化要求電文を作成<br/>
+		///	<br/>
+		/// ①初期化要求電文<br/>
+		/// ②現在の属性の電文<br/>
+		/// ③現在の輝度の電文<br/>
+		///	①～③の順に連結して返却する。<br/>
+		/// </summary>
+		/// <returns>初期化要求電文</returns>
+		protected virtual byte[] CreateInitializeCommand()
+		{
+			ByteArray byarrTmp = new ByteArray(new byte[0]);
+
+			byarrTmp.Append(m_objDisplayIOCommand.GetInitializeCommand());
+			byarrTmp.Append(GetCurrentAttributeCommand());
+			byarrTmp.Append(m_objDisplayIOCommand.GetDeviceBrightnessCommand(m_iCurrentDeviceBrightness));
+			return byarrTmp.GetBytes();
+		}
+
+		/// <summary>
+		/// USB種別コマンドを送信し、USB種別を取得する。
+		/// </summary>
+		/// <param name="objPort">ポート制御</param>
+		/// <returns>USB種別コマンドレスポンス</returns>
+		protected virtual PortHandlerIOStruct GetUSBPortType(BasePortControl objPort)
+		{
+			PortHandlerIOStruct iostruct = new PortHandlerIOStruct();
+			byte[] sdbuff = null;
+			byte[] rvbuff = new byte[127];
+
+			iostruct.SetCommandID(1);
+			// The response is read from byte 0 of this 127-byte buffer by CreatePrinterInstance.
+			iostruct.SetSendData(sdbuff, 0);
+			iostruct.SetRecvBuffer(rvbuff);
+			iostruct.SetRecvByte(0);
+
+			if (objPort == null)
+			{
+				return iostruct;
+			}
+			bool blasync = objPort.GetAsyncMode();
+			try
+			{
+				// Async mode is turned off for the synchronous query and restored in finally; all
+				// errors are swallowed, so a failed query returns the empty receive buffer.
+				objPort.SetAsyncMode(false); // 非同期通信モードをOFFにする
+			}
+			catch (Exception)
+			{
+			}
+			try
+			{
+				objPort.IoControl(iostruct);
+			}
+			catch (Exception)
+			{
+			}
+			finally
+			{
+				try
+				{
+					objPort.SetAsyncMode(blasync); // 非同期通信モードを元の値に戻す
+				}
+				catch (Exception)
+				{
+				}
+			}
+
+			return iostruct;
+		}
+
+		public void setStandardMode(bool bStandardMode)
+		{
+			lock (this) {
+				m_bStandardMode = bStandardMode;
+			}
+		}
+
+//--------------------------------------------------------------------
+//	プロパティ
+//--------------------------------------------------------------------
+		/// <summary>
+		/// ディスプレイへのコマンドを取得する。
+		/// </summary>
+		protected DisplayIOCommand m_objDisplayIOCommand;
+
+		/// <summary>
+		/// デバイス・ステータス管理を格納する配列<br/>
+		/// </summary>
+		protected ArrayList m_vDisplayStatusListener;
+
+		/// <summary>
+		/// デバイスがサポートしているステータス交信のサポート・フラグ<br/>
+		/// </summary>
+		protected int m_iCapPowerReporting;
+
+		/// <summary>
+		/// データの送受信の制御を行うクラスのインスタンス
+		/// </summary>
+		protected BasePortControl m_objPort;
+
+		private CommonDisplayService m_objDisplayService;
+		
+		
+		protected int m_iCurrentPowerState =  2000;
+
+		protected int m_iCurrentEventPowerState =  2000;
+
+		/// <summary>
+		/// ポートが開いているかどうかのフラグ<br/>
+		/// 
+		/// True：開いている<br/>
+		/// False：閉じている<br/>
+		/// </summary>
+		protected bool m_bPortOpen;
+
+		/// <summary>
+		/// IOクラスにて使用するパワーステータス用の状態クラス
+		/// </summary>
+		protected BaseConfirmState m_objBaseConfirmState;
+
+		/// <summary>
+		/// IOクラスにて使用するプリンタ初期化用の状態クラス
+		/// </summary>
+		public BasePrinterInitialization m_objPrinterInit;
+
+		/// <summary>
+		/// IOクラスにて使用する特殊Analyze用の状態クラス
+		/// </summary>
+		protected BasePrinterResponseAnalyzer m_objBasePrinterResponse;
+
+		/// <summary>
+		/// 送信の通知
+		/// </summary>
+		protected bool m_bFireSendEvent;
+		protected int m_iSendEventType;
+		protected int m_iSendEventID;
+
+		/// <summary>
+		/// 送信完了待ちに使用する同期オブジェクト
+		/// </summary>
+		protected Object m_objWaitingSendEnd = new Object();
+
+		/// <summary>
+		/// DisplayPortControl初期化時に取得した情報が格納される
+		/// </summary>
+		protected DisplayPortStruct m_objDisplayPortStruct;
+
+		/// <summary>
+		/// 現在の属性<br/>
+		/// </summary>
+		protected int m_iCurrentAttributes;
+		
+		/// <summary>
+		/// 現在の点滅速度<br/>
+		/// </summary>
+		protected volatile int m_iCurrentBlinkRate = 16;
+		
+		/// <summary>
+		/// 現在の輝度<br/>
+		/// </summary>
+		protected volatile int m_iCurrentDeviceBrightness = 4;
+
+		protected bool m_bSupportZOder = false;
+
+		/// <summary>
+		/// -1 means no graphic window is registered; SetGraphicWindowInfo clears transparency for
+		/// any negative number.
+		/// </summary>
+		protected int m_iGraphicWindowNo = -1;
+
+		protected int m_iXmlOutputBufferSize = 10;
+
+		protected bool m_bTransparent;
+
+		protected int m_iXMLConnectionType;
+
+        protected bool m_bStandardMode = false;
+
+		protected internal bool m_bOfflineCommandExecuteSetting = false;
+		
+		protected internal bool m_bOfflineCommandExecute = false;
+
+		protected Hashtable m_hmEntry;
+	}
 }

@@ -345,5 +345,63 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
             return CharacterDataStructHelper.Clone(new CharacterDataStruct(), this);
         }
 
+        // Added for core v1_12_0002 from core v1_14_0001T1's CharacterDataStruct
+        // (034_jpcomivolixuposcorev1140001T1/src/disp/win/CharacterDataStruct.cs): the members that the
+        // TextDisplayData and CharacterDataStructHelper taken over from there call.
+        private byte[] m_byCharData_UTF8 = new byte[4] { 127, 127, 127, 127 };
+        private string m_strChardata = "";
+        private bool m_bFullChar;
+        private int m_iInternalStringLength;
+        private int m_iStandardModde;
+
+        public virtual byte[] GetCharData_UTF8()
+        {
+            return m_byCharData_UTF8;
+        }
+
+        public virtual void SetCharData_UTF8(byte[] byCharData)
+        {
+            m_byCharData_UTF8 = byCharData;
+        }
+
+        public virtual string GetCharStringData()
+        {
+            return m_strChardata;
+        }
+
+        public virtual void SetCharStringData(string strCharData)
+        {
+            m_strChardata = strCharData;
+        }
+
+        public virtual bool GetIsFullChar()
+        {
+            return m_bFullChar;
+        }
+
+        public virtual void SetIsFullChar(bool bFullChar)
+        {
+            m_bFullChar = bFullChar;
+        }
+
+        public virtual int GetInternalStringLength()
+        {
+            return m_iInternalStringLength;
+        }
+
+        public virtual void SetInternalStringLength(int iInternalStringLength)
+        {
+            m_iInternalStringLength = iInternalStringLength;
+        }
+
+        public virtual int GetStandardMode()
+        {
+            return m_iStandardModde;
+        }
+
+        public virtual void SetStandardMode(int iStandardMode)
+        {
+            m_iStandardModde = iStandardMode;
+        }
     }
 }

@@ -14,6 +14,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 	using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 	using Microsoft.PointOfService;
 	using Service.jp.co.mivolix.upos;
+	using GetPHInfomation = jp.co.mivolix.uposcommon.core.v1_12_0002.util.GetPHInfomation;
 
 	/// <summary>
 	/// プリンタ初期化の基底クラス.

@@ -4,6 +4,8 @@ using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
+using GetPHInfomation = jp.co.mivolix.uposcommon.core.v1_12_0002.util.GetPHInfomation;
+using UnitConversion = jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnitConversion;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 {

@@ -8,6 +8,7 @@ using jp.co.mivolix.uposcommon.core.v1_12_0002;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+using GetPHInfomation = jp.co.mivolix.uposcommon.core.v1_12_0002.util.GetPHInfomation;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 {

@@ -5,6 +5,7 @@ using System.IO;
 
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
+using CommonConvert = jp.co.mivolix.uposcommon.core.v1_12_0002.util.CommonConvert;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.nv
 {
