@@ -3,8 +3,6 @@ using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.std;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.std.posprinter;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 using StatisticsPrintStruct = jp.co.mivolix.upos.core.v1_12_0002.stat.StatisticsPrintStruct;
 using PrinterCommonProperties = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties;
@@ -20,7 +18,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 	/// <summary>
 	/// Pos Printer Device Common Service Class
 	/// </summary>
-	public abstract partial class CommonPrinterService : BasicShimServiceObjects.PosPrinterShimBasic, BaseAccessToService,
+	public abstract partial class CommonPrinterService : Opos.PointOfService.BasicShimServiceObjects.PosPrinterShimBasic, BaseAccessToService,
 		CheckHealthCallback, CheckHealthCallbackInteractive,
 		jp.co.mivolix.uposcommon.util.BaseConfigProperties,
 		jp.co.mivolix.upos.core.v1_12_0002.firm.BaseNotifyFirmProcess,
@@ -1618,7 +1616,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 				// station of -1 applies the removal to all stations.
 				m_objPort.RemoveData(iMode, -1, m_objOutputToPrinter);
 			}
-			catch (jp.co.mivolix.pos.comm.v3_0002.CommControlException)
+			catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException)
 			{
 				// No exception occurs with current logic
 				// If an exception occurs "RemoveData" has been called again before returning "PORT_DONE"

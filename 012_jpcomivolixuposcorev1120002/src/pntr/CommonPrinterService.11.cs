@@ -4,17 +4,17 @@ using System.Collections;
 using System.Drawing.Imaging;
 using System.Threading;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.pos.comm.v3_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0002.firm;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
-using uposExceptionCreator = jp.co.mivolix.upos.core.v1_12_0002.pntr.UPOSExceptionCreator;
 using System.Windows.Forms;
 
 using jp.co.mivolix.uposcommon.util.XML;
+using jp.co.mivolix.uposcommon;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {

@@ -6,22 +6,11 @@ using System.IO;
 
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.context;
-using jp.co.mivolix.uposcommon.device;
-using jp.co.mivolix.uposcommon.diagnosis;
-using jp.co.mivolix.uposcommon.errorstatus;
-using jp.co.mivolix.uposcommon.model;
-using jp.co.mivolix.uposcommon.task;
-using jp.co.mivolix.uposcommon.util.USB;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.upos.core.XML;
-using jp.co.mivolix.upos.core.pntr.XML;
-using jp.co.mivolix.upos.core.firm;
 using Service.jp.co.mivolix.upos;
-using jp.co.mivolix.uposcommon.preference;
 using jp.co.mivolix.upos.core;
 
-namespace jp.co.mivolix.upos.core.pntr
+namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
     /// <summary>
     /// <para> 以下のOPOSプリンタデバイスサービスクラスの共通処理を実装するCommonPrinterServiceクラスです。</para>
@@ -29,7 +18,7 @@ namespace jp.co.mivolix.upos.core.pntr
     /// <para>RearPrinter</para>
     /// <para>このクラスでは、OPOSプリンタデバイスサービスとして使用する場合に必要となる共通処理を実装しています。</para>
     /// </summary>
-    public abstract partial class CommonPrinterService : PosPrinterShimBasic, io.BaseAccessToService, CheckHealthCallback, CheckHealthCallbackInteractive, util.BaseConfigProperties, jp.co.mivolix.upos.core.firm.BaseNotifyFirmProcess, jp.co.mivolix.upos.core.firm.BaseFirmEventListener, Service.jp.co.mivolix.upos.BaseGetConfirmState
+    public abstract partial class CommonPrinterService : PosPrinterShimBasic
     {
         #region メソッド
 
