@@ -5,8 +5,8 @@ using System;
 using System.Text;
 
 using IllegalParameterException                 = jp.co.mivolix.uposcommon.IllegalParameterException;
-using ByteArray                                 = jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray;
-using UnicodeByteArray                          = jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeByteArray;
+using ByteArray                                 = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
+using UnicodeByteArray                          = jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray;
 using UnicodeCharacterControl                   = jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeCharacterControl;
 using BarCodeCommandStruct                      = jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BarCodeCommandStruct;
 using BaseBarCodeCommandCreator                 = jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BaseBarCodeCommandCreator;
