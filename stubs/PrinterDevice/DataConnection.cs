@@ -40,6 +40,8 @@ namespace PrinterDevice
 		// FS ( g 40 48 m: the scan color (1 monochrome, 8 grayscale); the scan's packets not yet sent,
 		// the next one going out on each ACK.
 		private int m_iScanColor = 1;
+		// MICR reading setting 4 on (FS ( f 0): the MICR line is sent encoded, each character as 7E minus it.
+		private bool m_bMicrEncoded;
 		private readonly Queue<byte[]> m_queueScanPackets = new Queue<byte[]>();
 
 		// Job-end replies (37 22 ...) wait here while the printer is halted.
@@ -402,6 +404,22 @@ namespace PrinterDevice
 			}
 			switch (c[2])
 			{
+				case 0x66:
+					// FS ( f 0 FF (setting, value)...: the MICR reading settings the services send before FS a 0.
+					// Setting 4 (which the TM-H6000VI service adds to 1 to 3) sends the line encoded, as that
+					// service decodes it.
+					if (c[5] == 0x00)
+					{
+						for (int i = 7; i + 1 < c.Length; i += 2)
+						{
+							if (c[i] == 0x04)
+							{
+								m_bMicrEncoded = c[i + 1] == 0x01;
+							}
+						}
+						Log("FS ( f 0 MICR reading settings, encoded " + m_bMicrEncoded);
+					}
+					break;
 				case 0x67:
 					// FS ( g 40 48 color ...: the scan's color.
 					if (c[5] == 0x28 && c.Length >= 8)
@@ -450,7 +468,7 @@ namespace PrinterDevice
 
 		/// <summary>FS a 0 n: the MICR reader reads the line of the check in the path. Reply 37 2A, status 48
 		/// (bit 3: a read state and a line after the last 1F follow), read state 40 + code (0 read, 2 no
-		/// check, 6 no characters), 1F, the line, 00. The check is taken to the print position (selected)
+		/// check, 6 no characters), 1F, the line (encoded with FS ( f setting 4), 00. The check is taken to the print position (selected)
 		/// by the end of the read, FS a 1 or GS ( G 48.</summary>
 		private void ReadMicr()
 		{
@@ -466,6 +484,10 @@ namespace PrinterDevice
 				if (abyLine.Length == 0)
 				{
 					iCode = 6;
+				}
+				for (int i = 0; m_bMicrEncoded && i < abyLine.Length; i++)
+				{
+					abyLine[i] = (byte)(0x7E - abyLine[i]);
 				}
 			}
 			Log("FS a 0 MICR read, state " + iCode);
