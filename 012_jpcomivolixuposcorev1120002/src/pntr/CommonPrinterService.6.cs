@@ -8,20 +8,15 @@ using System.Drawing.Imaging ;
 
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.firm;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_12_0002.firm;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.pageMode;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.util.Java;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.uposcommon.util.logger;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util ;
-using jp.co.mivolix.uposcommon.core.v1_12_0002.exec;
 using Opos.PointOfService;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
@@ -629,7 +624,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 				// 文字セットに従ってByte配列に変換
 				default:
                     try {
-                        string strCharSet = jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageString(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageIndex(this.CharacterSet));
+                        string strCharSet = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageString(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(this.CharacterSet));
                         System.Text.Encoding conv = System.Text.Encoding.GetEncoding(strCharSet);
                         bData = conv.GetBytes(strData);
                     }

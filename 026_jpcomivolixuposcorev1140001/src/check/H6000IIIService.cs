@@ -2,14 +2,13 @@ using System;
 using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.operation;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.service.printing.escpos;
+using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
-using jp.co.mivolix.upos.core.v1_14_0001.check;
-using jp.co.mivolix.upos.core.v1_14_0001.check.scan;
-using jp.co.mivolix.upos.core.v1_14_0001.check.image;
+using jp.co.mivolix.upos.core.v1_14_0001m.check;
+using jp.co.mivolix.upos.core.v1_14_0001m.check.scan;
+using jp.co.mivolix.upos.core.v1_14_0001m.check.image;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001.check
 {
@@ -64,7 +63,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
 
                 // The one-time device setup runs only when GetUposVersion returns the string
                 // "false" and the service is not yet initialized.
-                if (CommonProperties.GetUposVersion() == "false")
+                if (jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false")
                 {
                     if (!m_bInitialized)
                     {
@@ -93,7 +92,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
                 {
                 }
 
-                if (CommonProperties.GetUposVersion() == "false")
+                if (jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false")
                 {
                     try
                     {

@@ -146,7 +146,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		/// <summary>
 		/// バッファデータ
 		/// </summary>
-		protected jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+		protected jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 		/// <summary>
 		/// 回転前データを保存しているリスト
 		/// </summary>
@@ -190,7 +190,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		/// <summary>
 		/// バッファデータ
 		/// </summary>
-		protected jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray m_objCopyBufferData = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+		protected jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray m_objCopyBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 		/// <summary>
 		/// 保存用回転前データを保存しているリスト
 		/// </summary>
@@ -367,8 +367,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return new byte[0];
 			}
 
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
-            jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray areaArray = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
+            jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray areaArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			int lineFeedDots = 0;
 			bool firstFeedFlag = true;
 			int iOldStation = m_objCurrentPrinterSetting.GetStation();
@@ -406,9 +406,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			//印字を行う。
 			for (int i = 0; i < m_listRotateData.Count; i++)
 			{
-				if (m_listRotateData[i] is jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray)
+				if (m_listRotateData[i] is jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray)
 				{
-					areaArray.Append(((jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray)m_listRotateData[i]).GetBytes());
+					areaArray.Append(((jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray)m_listRotateData[i]).GetBytes());
 				}
 				else if (m_listRotateData[i] is RotateLineFeedInfo)
 				{
@@ -443,7 +443,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 						// below the space left by the previous lines.
 						returnArray.Append(m_objCommandCreator.GetCommandUnitFeed(lineFeedDots));
 						returnArray.Append(areaArray.GetBytes());
-						areaArray = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+						areaArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 						lineFeedDots = 0;
 
                         // What is left below the baseline of this line is carried into the next
@@ -753,7 +753,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			try
 			{
 				SaveRotateData();
-				m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
+				m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
 				ResetCharacterAttributes();
 
 				int length = strData.Length;
@@ -988,8 +988,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				if (m_objBufferData.GetBytes().Length != 0)
 				{
 					m_listRotateData.Add(m_objBufferData);
-					m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
-					m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
+					m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
+					m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
 
 					//印字文字数の更新
 					m_objPrintStruct.SetCharPrintedCount(iForLength);
@@ -1077,16 +1077,16 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			// Striketrough
 			if (m_objESCStrikeThrough.GetStrikeThroughEnable())
 			{
-				if (m_objBufferData is jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeByteArray)
+				if (m_objBufferData is jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray)
 				{
-					m_objBufferData.Append(m_objESCStrikeThrough.GetStrikeThroughCommand(((jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeByteArray) m_objBufferData).GetCharacterTable()));
+					m_objBufferData.Append(m_objESCStrikeThrough.GetStrikeThroughCommand(((jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray) m_objBufferData).GetCharacterTable()));
 				}
 				m_objBufferData.Append(GetAttributeCommand());
 			}
 			m_objESCStrikeThrough.Initialize();
 			m_objESCStrikeThrough.AddStrikeThroughData(GetAttributeCommand());
 
-			m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
+			m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
 			m_objBufferData.Append(objBarcodeStruct.GetCommand());
 			m_iAboveBaseLineDots = objBarcodeStruct.GetAboveLine();
 			m_iInitialAboveBaseLineDots = m_objCurrentPrinterSetting.GetLineSpacing() - m_objCurrentPrinterSetting.GetCurrentCharAboveBaseLine();
@@ -1160,16 +1160,16 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			// Striketrough
 			if (m_objESCStrikeThrough.GetStrikeThroughEnable())
 			{
-				if (m_objBufferData is jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeByteArray)
+				if (m_objBufferData is jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray)
 				{
-					m_objBufferData.Append(m_objESCStrikeThrough.GetStrikeThroughCommand(((jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeByteArray) m_objBufferData).GetCharacterTable()));
+					m_objBufferData.Append(m_objESCStrikeThrough.GetStrikeThroughCommand(((jp.co.mivolix.uposcommon.core.v1_14_0001.util.UnicodeByteArray) m_objBufferData).GetCharacterTable()));
 				}
 				m_objBufferData.Append(GetAttributeCommand());
 			}
 			m_objESCStrikeThrough.Initialize();
 			m_objESCStrikeThrough.AddStrikeThroughData(GetAttributeCommand());
 
-			m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
+			m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
 			switch (iType)
 			{
 				
@@ -1242,7 +1242,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			m_iWidthCharCursor = 0;
 			m_iHeightCursor = 0;
 			m_objBufferData = null;
-			m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			m_listRotateData.Clear();
 			// The list is replaced and the counters are set to null. A following AppendPrintData
 			// needs SetStartSetting or IncrementPrintData to create them again.
@@ -1267,7 +1267,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			m_ListCopyRotateData = null;
 			m_ListCopyRotateData = new System.Collections.ArrayList();
 			m_objCopyBufferData = null;
-			m_objCopyBufferData = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray(0);
+			m_objCopyBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(0);
 
 			m_objESCStrikeThrough.FlushSavedStrikeThroughData();
 
@@ -1381,8 +1381,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			// empty. GetRotateData relies on bytes coming before the feed that follows them.
 			m_listRotateData.Add(m_objBufferData);
 			m_listRotateData.Add(objRow);
-			m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
-			m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
+			m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
+			m_objBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
 			
 
 			m_iWidthCursor = 0;
@@ -1485,7 +1485,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		protected virtual bool IsTwoByteChar(char cInput)
 		{
 			bool bRet = false;
-			int iCodeType = jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet());
+			int iCodeType = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet());
 
 			System.Text.Encoding objEncoder = null;
             System.Text.Encoder objEncode;
@@ -1502,7 +1502,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 					{
 						char[] objStr = new char[1];
 						objStr[0] = cInput;
-						objEncoder = System.Text.Encoding.GetEncoding(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageString(iCodeType));
+						objEncoder = System.Text.Encoding.GetEncoding(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageString(iCodeType));
 						objEncode = objEncoder.GetEncoder();
 						iByteCount = objEncode.GetByteCount(objStr, 0, objStr.Length, false);
 						if (iByteCount == 2)
@@ -1521,7 +1521,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 					{
 						char[] objStr = new char[1];
 						objStr[0] = cInput;
-						objEncoder = System.Text.Encoding.GetEncoding(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageString(iCodeType));
+						objEncoder = System.Text.Encoding.GetEncoding(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageString(iCodeType));
 						objEncode = objEncoder.GetEncoder();
 						iByteCount = objEncode.GetByteCount(objStr, 0, objStr.Length, false);
 						if (iByteCount >= 2)
@@ -1672,8 +1672,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			m_ListCopyRotateData.Clear();
 			m_ListCopyRotateData = null;
 			m_ListCopyRotateData = (System.Collections.ArrayList) m_listRotateData.Clone();
-			m_objCopyBufferData = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray(m_objBufferData.GetBytes());
-			m_objCopyBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
+			m_objCopyBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(m_objBufferData.GetBytes());
+			m_objCopyBufferData.SetCodePage(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()));
 
 			m_objESCStrikeThrough.SaveStrikeThroughData();
 
@@ -1703,7 +1703,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			m_listRotateData.Clear();
 			m_listRotateData = null;
 			m_listRotateData = (System.Collections.ArrayList) m_ListCopyRotateData.Clone();
-			m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray(m_objCopyBufferData.GetBytes());
+			m_objBufferData = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(m_objCopyBufferData.GetBytes());
 			m_objBufferData.SetCodePage(m_objCopyBufferData.GetCodePage());
 			m_objPrintStruct.ResetCountData();
 
@@ -1747,7 +1747,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return new byte[0];
 			}
 
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			int iNumber = 0;
 			bool bExtFlg = false;
 			int iAddLength = 1;
@@ -2004,7 +2004,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                        
 						try
 						{
-							encoding = System.Text.Encoding.GetEncoding(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageString(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageIndex(iCodePage)));
+							encoding = System.Text.Encoding.GetEncoding(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageString(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(iCodePage)));
 							toByte = encoding.GetEncoder();
 							iByteCount = toByte.GetByteCount(charbuffer, 0, charbuffer.Length, false);
 							buffer = new byte[iByteCount];
@@ -2399,7 +2399,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			{
 				return new byte[0];
 			}
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 
 			bool isLineSpacingMin = m_objDeviceCapabilityStruct.GetLineSpacingMin(iDevice) == 0;
 			// Center (-2) and right (-3) alignment end a line that already has characters with a
@@ -2432,7 +2432,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		//------------------------------------------------------------------------------
 		protected virtual byte[] CreateNormalCommand()
 		{
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 
 			try
 			{
@@ -2699,7 +2699,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return new byte[0];
 			}
 			
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			if (m_iWidthCharCursor != 0)
 			{
 				returnArray.Append("\n");
@@ -2739,7 +2739,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		//------------------------------------------------------------------------------
 		protected virtual byte[] CreateFeedLinesCommand(bool bNumFlag, int iNumber, bool bThrowException)
 		{
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			
 			if (!bNumFlag)
 			{
@@ -2789,7 +2789,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				iDevice = m_objCurrentPrinterSetting.GetSlipSelection();
 			}
 			
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			
 			if (!bNumFlag)
 			{
@@ -2847,7 +2847,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return new byte[0];
 			}
 			
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray returnArray = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			if (m_objCurrentPrinterSetting.GetFontTypefaceName().Equals("OCR-B") || (iNumber >= 1 && strFontNames[iNumber - 1].Equals("OCR-B")))
 			{
 				int qualityMode = 0;
@@ -2932,7 +2932,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return new byte[0];
 			}
 			int iIndex = m_objCurrentPrinterSetting.GetFontIndex();
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			objBuffer.Append(m_objCommandCreator.GetCommandUnderline(iIndex, m_bBold, iNumber, m_aiFontSize[1], m_aiFontSize[0], iDevice));
 			m_iUnderLineThickness = iNumber;
 			return objBuffer.GetBytes();
@@ -2966,7 +2966,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				return new byte[0];
 			}
 
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			objBuffer.Append(m_objCommandCreator.GetCommandColor(iNumber, iDevice));
 			m_iColor = iNumber;
 
@@ -3051,7 +3051,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                 }
             }
 
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray objBuffer = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 			objBuffer.Append(m_objCommandCreator.GetCommandFontSize(m_objCurrentPrinterSetting.GetFontIndex(), m_bBold, m_iUnderLineThickness, iHeight, iWidth, iDevice));
 			// The stored size changes only when a command was built.
 			m_aiFontSize[0] = iWidth;
@@ -3240,7 +3240,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		/// </summary>
 		protected byte[] GetAttributeCommand()
 		{
-			jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray bufCommand = new jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray();
+			jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray bufCommand = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
 
 			try
 			{

@@ -1,6 +1,4 @@
 using System;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.image.file;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.SlipPrinterControl;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr;
 using jp.co.mivolix.uposcommon;
 using Microsoft.PointOfService;

@@ -2,12 +2,13 @@ using System;
 using System.Globalization;
 using System.IO;
 using Microsoft.PointOfService;
-using jp.co.mivolix.pos.comm.v3_0002;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_12_0002;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+using GetPHInfomation = jp.co.mivolix.uposcommon.core.v1_12_0002.util.GetPHInfomation;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 {
