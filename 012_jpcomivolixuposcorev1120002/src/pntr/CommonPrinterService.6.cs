@@ -524,21 +524,21 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 		/// <param name="iStationIndex">ステーションの番号</param>
 		/// <returns>有効な印刷モード</returns>
 		protected virtual int GetRotateModeFromPageModeDirection(int iStationIndex) {
-			int iRotateMode = BasePrinterSetting.NORMAL;
+			int iRotateMode = CommonPrinterSetting.NORMAL;
 			if (m_aobjPageMode[iStationIndex] != null && m_aobjPageMode[iStationIndex].IsPageMode()) {
 				int iPageModeDirection = m_objProperties.GetPageModePrintDirection( iStationIndex );
 				switch( iPageModeDirection ) {
 					case PosPrinterConst.PTR_PM_TOP_TO_BOTTOM:
-						iRotateMode = BasePrinterSetting.NORMAL;
+						iRotateMode = CommonPrinterSetting.NORMAL;
 						break;
 					case PosPrinterConst.PTR_PM_RIGHT_TO_LEFT:
-						iRotateMode = BasePrinterSetting.RIGHT90_P;
+						iRotateMode = CommonPrinterSetting.RIGHT90_P;
 						break;
 					case PosPrinterConst.PTR_PM_LEFT_TO_RIGHT:
-						iRotateMode = BasePrinterSetting.LEFT90_P;
+						iRotateMode = CommonPrinterSetting.LEFT90_P;
 						break;
 					case PosPrinterConst.PTR_PM_BOTTOM_TO_TOP:
-						iRotateMode = BasePrinterSetting.ROTATE180_P;
+						iRotateMode = CommonPrinterSetting.ROTATE180_P;
 						break;
 				}
 			}
@@ -740,7 +740,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 			// 印刷データに関わる設定のコピー
 			BasePrinterSetting objPrinterSetting = m_objPrinterSetting.GetPrinterSetting( iStationIndex );
 			// ビットマップ印刷の場合は回転方向を固定
-			objPrinterSetting.SetRotationMode( BasePrinterSetting.NORMAL );
+			objPrinterSetting.SetRotationMode( CommonPrinterSetting.NORMAL );
 			objPrinterSetting.SetBuffer( true );
 			BasePrinterSetting objAfterProcessPrinterSetting = (BasePrinterSetting)objPrinterSetting.Clone();
 			objAfterProcessPrinterSetting.SetBuffer( false );

@@ -4,6 +4,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
 		public class PrintSideType
 		{
+		// Added for core v1_12_0002's CommonPrinterService: both slip sides (2, as core v1_11_0002 compares at the same place).
+		public const int BothSide = 2;
+
 			public const int SIDE2 = 2;
 		}
 }

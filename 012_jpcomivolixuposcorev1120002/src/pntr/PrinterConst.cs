@@ -8,6 +8,37 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 	/// <since> Ver1.0.0 </since>
 	public class PrinterConst
 	{
+		// Added for core v1_12_0002 from its callers: values from the literals core v1_11_0002 / v1_14_0001T1 use at the same places (page mode directions, kanji modes, port types, station and colour as v1_14_0001T1's PrinterConst SCF_ names), else UPOS (map modes, rotation); MIVOLIX_PTR_PS_MAGNETICS only from its name: no print station of this core, so past the five station indexes.
+		public const int PTR_BC_NONE = 0;
+		public const int PTR_S_SLIP = 1;
+		public const int PTR_DP_LEFT_TO_RIGHT = 1;
+		public const int PTR_DP_BOTTOM_TO_TOP = 2;
+		public const int PTR_DP_OPPOSITE_RIGHT_TO_LEFT = 3;
+		public const int PTR_DP_OPPOSITE_TOP_TO_BOTTOM = 4;
+		public const int PTR_A_LEFT = -1;
+		public const int MIVOLIX_PTR_DENSITY_NORMAL = 0;
+		public const int MIVOLIX_PTR_DENSITY_DOUBLE_WIDE = 1;
+		public const int MIVOLIX_PTR_ESC_INCLUDE = 1;
+		public const int MIVOLIX_PTR_KANJI_MODE_NONE = -1;
+		public const int MIVOLIX_PTR_KANJI_MODE_TEXT = 0;
+		public const int MIVOLIX_PTR_KANJI_MODE_KANJI = 2;
+		public const int PTR_E_FAILURE = 106;
+		public const int MIVOLIX_PTR_PS_MAGNETICS = 5;
+		public const int MIVOLIX_TWO_BYTE_GB2312 = 8;
+		public const int MIVOLIX_PTR_COLOR_BLACK = 1;
+		public const int MIVOLIX_PTR_POINT_PAGE_MODE_DOWN = 1;
+		public const int MIVOLIX_PTR_POINT_PAGE_MODE_RIGHT = 2;
+		public const int MYPCPRINTERM_SERIAL = 0;
+		public const int MYPCPRINTERM_DIRECTIO = 1;
+		public const int MYPCPRINTERM_USBDIRECT = 3;
+		public const int MYPCPRINTERM_NET = 5;
+		public const int PTR_RP_TOP_TO_BOTTOM = 257;
+		public const int PTR_RP_BOTTOM_TO_TOP = 258;
+		public const int PTR_MM_DOTS = 1;
+		public const int PTR_MM_TWIPS = 2;
+		public const int PTR_MM_ENGLISH = 3;
+		public const int PTR_MM_METRIC = 4;
+
 		// Constants its users name that were missing here (values: the literals other core versions use at the same places, else UPOS values).
 		public const int CMDCTRLIST_BIG_FIVE = 950;
 		public const int PTR_CCS_UNICODE = 997;

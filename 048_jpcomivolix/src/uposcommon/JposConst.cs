@@ -8,6 +8,10 @@ namespace jp.co.mivolix.uposcommon
     /// </summary>
     public abstract class JposConst
     {
+        // The JavaPOS names of the states core v1_12_0002's CommonPrinterService sets.
+        public const int JPOS_S_IDLE = UPOSConst.UPOS_S_IDLE;
+        public const int JPOS_S_BUSY = UPOSConst.UPOS_S_BUSY;
+
         public const int JPOS_E_ILLEGAL = UPOSConst.UPOS_E_ILLEGAL;
         public const int JPOS_PR_NONE = UPOSConst.UPOS_PR_NONE;
         public const int JPOS_PR_STANDARD = UPOSConst.UPOS_PR_STANDARD;

@@ -7,6 +7,13 @@ namespace jp.co.mivolix.uposcommon
     /// </summary>
     public class UposConst
     {
+        // The names core v1_12_0002's page mode and rotate print name here (UPOS numbers).
+        public const int JPOS_E_ILLEGAL = 106;
+        public const int JPOS_E_FAILURE = 111;
+        public const int PTR_BC_LEFT = -1;
+        public const int PTR_BC_CENTER = -2;
+        public const int PTR_BC_RIGHT = -3;
+
         public const int JPOS_MM_DOTS = 1;
         public const int JPOS_MM_TWIPS = 2;
         public const int JPOS_MM_ENGLISH = 3;

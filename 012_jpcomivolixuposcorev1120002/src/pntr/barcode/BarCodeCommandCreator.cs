@@ -8,6 +8,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
     public class BarCodeCommandCreator : BaseBarCodeCommandCreator
 
 	{
+		// Added for core v1_12_0002's CommonPrinterService: the HRI fonts it hands to SetFont, which accepts these.
+		public const int BARCODE_HRI_A = BarCodeCommandConst.PTR_BC_HRI_FONTA;
+		public const int BARCODE_HRI_B = BarCodeCommandConst.PTR_BC_HRI_FONTB;
+		public const int BARCODE_HRI_C = BarCodeCommandConst.PTR_BC_HRI_FONTC;
+
 		//[ Member of instance ]************************************************************************
 
 		//===============================================================================================

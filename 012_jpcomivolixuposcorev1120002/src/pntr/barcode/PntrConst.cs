@@ -6,6 +6,16 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 {
 	public class PntrConst
 	{
+		// Added for core v1_12_0002 from its callers (SetBitmapEx): values the same code in core v1_11_0002 uses at those places (UPOS numbers; GS the ESC/POS byte).
+		public const byte GS = 0x1d;
+		public const int PTR_BM_ASIS = -11;
+		public const int PTR_BM_LEFT = -1;
+		public const int PTR_BM_CENTER = -2;
+		public const int PTR_BM_RIGHT = -3;
+		public const int JPOS_E_ILLEGAL = 106;
+		public const int JPOS_E_EXTENDED = 114;
+		public const int JPOS_FOREVER = -1;
+
 		public const int PTR_BCS_Codabar = 107;
 		public const int PTR_BCS_Code128 = 110;
 		public const int PTR_BCS_Code128_Parsed = 123;

@@ -4,6 +4,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {
 		public class StationType
 		{
+		// Added for core v1_12_0002's CommonPrinterService: the slip station index (PrinterCommonProperties numbers it 1).
+		public const int Slip = E_PRINTER_STATION_ID_SLIP;
+
 			public const int E_PRINTER_STATION_ID_JOURNAL = 2;
 			public const int E_PRINTER_STATION_ID_RECEIPT = 0;
 			public const int E_PRINTER_STATION_ID_RESERVED = 4;

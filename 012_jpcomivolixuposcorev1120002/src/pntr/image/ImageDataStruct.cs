@@ -13,6 +13,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 	
 	public class ImageDataStruct:CommonStruct
 	{
+		// Added for core v1_12_0002's CommonPrinterService: the colour black (0, as core v1_14_0001T1 passes at the same place).
+		public const int BLACK = 0;
+
 		/// <summary> <P>画像情報構造体を初期化する</P>
 		/// </summary>
 		public ImageDataStruct(int iMaxPaperWidth):this(iMaxPaperWidth, - 1, false)

@@ -9,6 +9,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.prop
 	/// </summary>
 	public class CommonPrinterSetting : BasePrinterSetting
 	{
+		// Added for core v1_12_0002's CommonPrinterService: the rotation modes it picks from the page mode direction (UPOS PTR_RP numbers, as core v1_11_0002 uses at the same place). Its callers named them on the interface BasePrinterSetting, which cannot hold constants in C#.
+		public const int NORMAL = 1;
+		public const int RIGHT90_P = 257;
+		public const int LEFT90_P = 258;
+		public const int ROTATE180_P = 259;
+
 		// --------------------------------------------
 		//                 constant
 		// --------------------------------------------

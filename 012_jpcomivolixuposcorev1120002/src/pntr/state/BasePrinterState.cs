@@ -1,59 +1,35 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/state/PrinterStateTypes.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/state/BasePrinterState.cs),
+// with the members of the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/state/PrinterStateTypes.cs) and,
+// added from this core's callers (CommonPrinterService.3.cs hands the state over as its response analyzer's
+// BaseStateAnalyzer and sets its battery mode; .9 asks IsRemovalSuccess), BaseStateAnalyzer, SetBatteryMode and
+// IsRemovalSuccess.
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 {
-	public interface BasePrinterState : BaseConfirmState, BaseState_USBSerialCompatible
+	public interface BasePrinterState : BaseConfirmState, BaseState_USBSerialCompatible, BaseStateAnalyzer
 	{
-		/// <summary>
-		/// Returns the property structure of the printer state, as distinct from the capability
-		/// structure that the confirm state hands to each state object.
-		/// </summary>
-		PrinterStatePropStruct GetPrinterPropStruct();
+	    //------------------------------------------------------
+	    // public method
+	    //------------------------------------------------------
+	    //.NET移行
+	    PrinterStateInkStruct GetPrinterInkStruct();
 
-		/// <summary>
-		/// Sets the notify type used when state changes are delivered; the same integer kind is
-		/// passed to listeners and to StateCallback.UpdateState.
-		/// </summary>
-		void SetNotifyType(int iNotifyType);
-
-		/// <summary>
-		/// 非同期印刷有効／無効を設定する
-		/// </summary>
-		void SetAsyncOutput(bool bAsync);
-
-		/// <summary>
-		/// ロール紙通知検出による印刷期間強制終了フラグOFF
-		/// </summary>
-		void SetClear(bool bSet);
-
-		/// <summary>
-		/// ファームウェア更新処理開始
-		/// </summary>
-		void StartFirmwareProcess();
-		
-		/// <summary>
-		/// ファームウェア更新処理終了
-		/// </summary>
-		void EndFirmwareProcess();
-
-		/// <summary>
-		/// ファームウェア更新開始。
-		/// </summary>
-		void StartFirmwareUpdate();
-		
-		/// <summary>
-		/// ファームウェア更新終了。
-		/// </summary>
-		void EndFirmwareUpdate();
-
-		/// <summary>
-		/// Turns buzzer handling on or off for this printer state.
-		/// </summary>
-		void SetBuzzer(bool bSet);
-		/// <summary>
-		/// Builds the printer state objects from a UPOSEntry, the device entry this state is set up
-		/// for.
-		/// </summary>
+	    //.NET移行
+	    PrinterStatePropStruct GetPrinterPropStruct();
+	    
+	    void SetNotifyType(int iNotifyType);
+	    void SetSlipSelect(int iSlipSelect);
+	    void SetAsyncOutput(bool bAsync);
+	    void SetClear(bool bSet);
+	    void SetFormControlMode(int iFormControl);
+	    void SelectSlipInstance(int iInstance);
+	    void StartFirmwareProcess();
+	    void EndFirmwareProcess();
+	    void StartFirmwareUpdate();
+	    void EndFirmwareUpdate();
+	    void SetBuzzer(bool bSet);
 		void SetPrinterStateObjectByUposEntry( jp.co.mivolix.uposcommon.util.UPOSEntry objEntry);
+		void SetBatteryMode(int iBatteryMode);
+		bool IsRemovalSuccess();
 	}
 }

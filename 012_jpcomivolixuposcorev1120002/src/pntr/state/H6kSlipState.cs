@@ -1,503 +1,336 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/pntr/state/H6kSlipState.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/state/H6kSlipState.cs).
+using jp.co.mivolix.uposcommon;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 {
 	/// <summary>
-	/// H6000 プリンター状態判定クラス
+	/// Slip station state that adds a feed-button status bit to the base sensor logic and treats
+	/// mode 1124 like 1113 in several checks.
 	/// </summary>
-	/// <remarks>
-	/// <para>状態の判定</para> 
-	/// </remarks>
-	/// <since>1.2.0</since>
 	public class H6kSlipState : CommonSlipState
 	{
-		/// <summary>光学センサー消去時用 ASBビット</summary>
-		protected int				m_iASB_Feed;
+		// Added in this copy for core v1_12_0002's H6kIIISlipState: the paper state it sets when the slip was pulled out
+		// (the value core v1_11_0002's H6kIIISlipState sets at the same place).
+		protected const int STATE_NOTSET = 2;
 
-		/// <summary>直前のスリップモード</summary>
+		protected int m_iASB_Feed;
+
 		protected volatile int m_iLastSlipMode;
 
-		/// <summary>
-		/// H6k プリンター状態判定クラスコンストラクタ
-		/// </summary>
-		/// <since>1.2.0</since>
-		public H6kSlipState() : base()
+		public H6kSlipState()
 		{
-			// -1 means no earlier slip mode, so the first FireEvent cannot match the
-			// select-to-slip transition.
-			m_iLastSlipMode = -1;
+			// -1 means no mode has been recorded yet, so FireEvent cannot see the 1112 to 1113
+			// transition on the first pass.
+			this.m_iLastSlipMode = -1;
 		}
-		
- 
-		/// <summary>
-		/// PrinterStateCapStructの設定
-		/// </summary>
-		/// <param name="objCapStruct">第２フェーズ I/F非依存情報</param>
-		/// <exception cref="jp.co.mivolix.uposcommon.IllegalParameterException">
-		///	objCapStruct==null : 1004(指定したパラメータが不正)
-		/// </exception>
-		/// <since>1.2.0</since>
+
 		public override void SetPrinterCapStruct(PrinterStateCapStruct objCapStruct)
 		{
-			lock(this)
+			lock (this)
 			{
-				if(objCapStruct == null)
+				if (objCapStruct == null)
 				{
-					throw new jp.co.mivolix.uposcommon.IllegalParameterException(
-						1004,"objCapStruct");
+					throw new IllegalParameterException(1004, "objCapStruct");
 				}
-				// The feed-button bit must be read before the base setup, which may use it while
-				// analysing.
-				m_iASB_Feed	= objCapStruct.GetASB_FeedButton();
+				// A zero here disables both feed-button checks in CheckPaperSide, since they test
+				// this mask for nonzero first.
+				this.m_iASB_Feed = objCapStruct.GetASB_FeedButton();
 				base.SetPrinterCapStruct(objCapStruct);
 			}
 		}
 
-		/// <summary>
-		/// 状態判定クラスの再設定
-		/// </summary>
-		/// <param name="objTarget">Handleの取得対象</param>
-		/// <since>1.2.0</since>
-		public override void SetLastInstance(System.Object objTarget)
+		public override void SetLastInstance(object objTarget)
 		{
-			H6kSlipState objSlipState = null;
+			H6kSlipState h6kSlipState = null;
 			try
 			{
-				// A target of another type is ignored silently and this instance is left
-				// unchanged.
-				objSlipState = (H6kSlipState)objTarget;
+				// Any object that is not an H6kSlipState, null included, makes this method return
+				// without copying anything.
+				h6kSlipState = (H6kSlipState)objTarget;
 			}
-			catch(System.Exception)
+			catch (System.Exception)
 			{
 				return;
 			}
-
-			m_iNewASB = objSlipState.m_iNewASB;
-			// -1 forces every ASB bit to look changed when compared against m_iNewASB during the
-			// re-analysis.
-			m_iCurrentASB = -1;
-			m_iCurrentSlipMode = objSlipState.m_iCurrentSlipMode;
-			m_iSlipPaperState = objSlipState.m_iSlipPaperState;
-			m_iLastSlipPaperState = objSlipState.m_iLastSlipPaperState;
-			m_iSlipPrintSide = objSlipState.m_iSlipPrintSide;
-			m_iLastSlipPrintSide = objSlipState.m_iLastSlipPrintSide;
-			// The steps run in a fixed order: parse, then mode, then paper state, then notify.
-			// After that the current values are copied to the "last" fields so the next ASB
-			// compares against this snapshot.
-			ParseASB(false);
-			RenewSlipState();
-			RenewSlipPaperState();
-			FireEvent();
-			m_iCurrentASB = m_iNewASB;
-			m_iLastSlipPaperState = m_iSlipPaperState;
-			m_iLastSlipPrintSide = m_iSlipPrintSide;
+			this.m_iNewASB = h6kSlipState.m_iNewASB;
+			// Forcing -1 makes every bit differ in the XOR edge tests of CheckPaperSide, so a set
+			// printable or feed bit counts as newly changed on this first pass.
+			this.m_iCurrentASB = -1;
+			this.m_iCurrentSlipMode = h6kSlipState.m_iCurrentSlipMode;
+			this.m_iSlipPaperState = h6kSlipState.m_iSlipPaperState;
+			this.m_iLastSlipPaperState = h6kSlipState.m_iLastSlipPaperState;
+			this.m_iSlipPrintSide = h6kSlipState.m_iSlipPrintSide;
+			this.m_iLastSlipPrintSide = h6kSlipState.m_iLastSlipPrintSide;
+			// Order matters: parse, then derive mode, then paper state, then fire events, and only
+			// afterwards commit the "last" and "current" snapshots, so events compare against the
+			// copied state.
+			this.ParseASB(false);
+			this.RenewSlipState();
+			this.RenewSlipPaperState();
+			this.FireEvent();
+			this.m_iCurrentASB = this.m_iNewASB;
+			this.m_iLastSlipPaperState = this.m_iSlipPaperState;
+			this.m_iLastSlipPrintSide = this.m_iSlipPrintSide;
 		}
 
-		/// <summary>
-		/// スリップペーパーを搬送する
-		/// </summary>
-		/// <param name="iSelect">プリンターの状態定義</param>
-		/// <exception cref="PrinterStateException">
-		///	error : 1008(通信に関してのエラー)
-		/// </exception>
-		/// <since>1.2.0</since>
 		public override void SetSelect(int iSelect)
 		{
-			lock(this)
+			lock (this)
 			{
-				if( iSelect == PrinterStateConst.STS_SLIP_SELECT_MODE )
-				{
-					// Selecting the slip is allowed only from 1111, slip-make or slip-select; any
-					// other mode raises communication error 1008.
-					if( m_iCurrentSlipMode != 1111 &&
-						m_iCurrentSlipMode != PrinterStateConst.STS_SLIP_MAKE_MODE &&
-						m_iCurrentSlipMode != PrinterStateConst.STS_SLIP_SELECT_MODE )
-					{
-						throw new PrinterStateException(111,
-														1008,
-														"An Error occured while transmitting data");
-					}
-
-					// Selecting during slip-make means a side change, not a new slip selection.
-					if(m_iCurrentSlipMode == PrinterStateConst.STS_SLIP_MAKE_MODE)
-					{
-						m_iCurrentSlipMode = PrinterStateConst.STS_SLIP_CHANGE_MODE;
-					}
-					else
-					{
-						m_iCurrentSlipMode = PrinterStateConst.STS_SLIP_SELECT_MODE;
-					}
-				}
-				else
+				int num = iSelect;
+				if (num != 1112)
 				{
 					base.SetSelect(iSelect);
 				}
+				else
+				{
+					// Request 1112 is accepted only from 1111, 1124 or 1112; from 1124 it moves to
+					// 1116 instead.
+					if (this.m_iCurrentSlipMode != 1111 && this.m_iCurrentSlipMode != 1124 && this.m_iCurrentSlipMode != 1112)
+					{
+						throw new PrinterStateException(111, 1008, "An Error occured while transmitting data");
+					}
+					if (this.m_iCurrentSlipMode == 1124)
+					{
+						this.m_iCurrentSlipMode = 1116;
+					}
+					else
+					{
+						this.m_iCurrentSlipMode = 1112;
+					}
+				}
 			}
 		}
 
-		/// <summary>
-		/// 用紙部の状態更新
-		/// </summary>
-		/// <since>1.2.0</since>
 		protected override void RenewSlipState()
 		{
-			// The mode before this update is saved so FireEvent can detect the select-to-slip
-			// transition.
-			m_iLastSlipMode = m_iCurrentSlipMode;
-
-			switch(m_iCurrentSlipMode)
+			// Saved before the mode is recomputed so FireEvent can detect the transition into
+			// 1113.
+			this.m_iLastSlipMode = this.m_iCurrentSlipMode;
+			int currentSlipMode = this.m_iCurrentSlipMode;
+			if (currentSlipMode != 1113 && currentSlipMode != 1124)
 			{
-				case PrinterStateConst.STS_SLIP_MODE:
-				case PrinterStateConst.STS_SLIP_MAKE_MODE:		
-					//紙排出停止状態判定、選択状態判定
-					CheckSlipRemovalMode();
-					CheckUnSelectedMode();
-					break;
-				default:
-					base.RenewSlipState();
-					break;
-			}
-			return;
-		}
-
-		/// <summary>
-		/// プリンター向き状態判定
-		/// </summary>
-		/// <since>1.2.0</since>
-		protected override void CheckPaperSide()
-		{
-			// Unlike the base model, the check and make-wait modes also carry a print side here.
-			if( m_iCurrentSlipMode != PrinterStateConst.STS_SLIP_MODE        &&
-				m_iCurrentSlipMode != PrinterStateConst.STS_SLIP_MAKE_MODE   &&
-				m_iCurrentSlipMode != PrinterStateConst.STS_SLIP_CHANGE_MODE &&
-				m_iCurrentSlipMode != PrinterStateConst.STS_CHECK_MODE &&
-				m_iCurrentSlipMode != PrinterStateConst.STS_MAKE_WAIT)
-			{
-				m_iSlipPrintSide = -1;
-				return;
+				base.RenewSlipState();
 			}
 			else
 			{
-				if(m_bSelectReverse)
-				{
-					m_iSlipPrintSide = PrinterStateConst.PSIDE_BACK;
-				}
-				else
-				{
-					m_iSlipPrintSide = PrinterStateConst.PSIDE_FRONT;
-				}
-
-				if( m_iCurrentSlipMode == PrinterStateConst.STS_SLIP_MODE ||
-					m_iCurrentSlipMode == PrinterStateConst.STS_SLIP_MAKE_MODE)
-				{
-					if( !m_bPrintableSlip &&
-						 m_bSelectSlip)
-					{
-						// Both sides are reported only when the TOF and BOF sensors both see no
-						// paper.
-						if (!m_bTOFSensor && !m_bBOFSensor)
-						{
-							m_iSlipPrintSide = PrinterStateConst.PSIDE_BOTH;
-						}
-					}
-				}
-				
-				if(m_iCurrentSlipMode == PrinterStateConst.STS_SLIP_MODE)
-				{
-					// EXTATUS is reported only on the ASB where the printable-slip bit changed,
-					// found with XOR against the previous ASB. Example: previous 0x00 and new 0x10
-					// with mask 0x10 gives 0x10, which matches.
-					if( !m_bTOFSensor && !m_bBOFSensor &&
-						 m_bPrintableSlip && m_bSelectSlip &&
-						 !m_bEjectionSensor &&
-						((m_iNewASB^m_iCurrentASB)&m_iASB_PrintableSlip_Bit) == m_iASB_PrintableSlip_Bit)
-					{
-						// さらにPSIDE_EXTATUSパターン
-						m_iSlipPrintSide = PrinterStateConst.PSIDE_EXTATUS;
-					}
-				}
-				if(m_iCurrentSlipMode == PrinterStateConst.STS_SLIP_MODE ||
-					 m_iCurrentSlipMode == PrinterStateConst.STS_SLIP_MAKE_MODE )
-				{
-					// 光学センサー消去スイッチが有る場合
-					if(m_iASB_Feed != 0 && ((m_iNewASB ^ m_iCurrentASB) & m_iASB_Feed) == m_iASB_Feed)
-					{
-						// さらにPSIDE_EXTATUSパターン
-						m_iSlipPrintSide = PrinterStateConst.PSIDE_EXTATUS;
-					}
-				}
+				this.CheckSlipRemovalMode();
+				this.CheckUnSelectedMode();
 			}
 		}
 
-		/// <summary>
-		/// 用紙無し状態判定
-		/// </summary>
-		/// <since>1.2.0</since>
+		protected override void CheckPaperSide()
+		{
+			// A print side is derived only in these modes; every other mode reports -1.
+			if (this.m_iCurrentSlipMode != 1113 && this.m_iCurrentSlipMode != 1124 && this.m_iCurrentSlipMode != 1116 && this.m_iCurrentSlipMode != 1132 && this.m_iCurrentSlipMode != 1133)
+			{
+				this.m_iSlipPrintSide = -1;
+				return;
+			}
+			if (this.m_bSelectReverse)
+			{
+				this.m_iSlipPrintSide = 2;
+			}
+			else
+			{
+				this.m_iSlipPrintSide = 1;
+			}
+			if ((this.m_iCurrentSlipMode == 1113 || this.m_iCurrentSlipMode == 1124) && !this.m_bPrintableSlip && this.m_bSelectSlip && !this.m_bTOFSensor && !this.m_bBOFSensor)
+			{
+				this.m_iSlipPrintSide = 3;
+			}
+			// Side 4 needs the printable bit to have changed since the last committed status, not
+			// just to be set, so a steady printable signal does not report it again.
+			if (this.m_iCurrentSlipMode == 1113 && !this.m_bTOFSensor && !this.m_bBOFSensor && this.m_bPrintableSlip && this.m_bSelectSlip && !this.m_bEjectionSensor && ((this.m_iNewASB ^ this.m_iCurrentASB) & this.m_iASB_PrintableSlip_Bit) == this.m_iASB_PrintableSlip_Bit)
+			{
+				this.m_iSlipPrintSide = 4;
+			}
+			// A change of the feed-button bit also selects side 4, in either 1113 or 1124.
+			if ((this.m_iCurrentSlipMode == 1113 || this.m_iCurrentSlipMode == 1124) && this.m_iASB_Feed != 0 && ((this.m_iNewASB ^ this.m_iCurrentASB) & this.m_iASB_Feed) == this.m_iASB_Feed)
+			{
+				this.m_iSlipPrintSide = 4;
+			}
+		}
+
 		protected override void CheckPaperEmpty()
 		{
-			// 光学センサー消去対応
-			if( m_iCurrentSlipMode == -1   ||
-				m_iCurrentSlipMode == 1100        ||
-				m_iCurrentSlipMode == PrinterStateConst.STS_SLIP_PREPARATION_MODE   ||
-				m_iCurrentSlipMode == 1111      ||
-				m_iCurrentSlipMode == PrinterStateConst.STS_SLIP_SELECT_MODE				)
+			if (this.m_iCurrentSlipMode == -1 || this.m_iCurrentSlipMode == 1100 || this.m_iCurrentSlipMode == 1110 || this.m_iCurrentSlipMode == 1111 || this.m_iCurrentSlipMode == 1112)
 			{
-				// Here presence depends on TOF alone; BOF is not consulted.
-				if(m_bTOFSensor)
+				if (this.m_bTOFSensor)
 				{
-					m_iSlipPaperState = PrinterStateConst.PSTS_ARRIVE;
+					this.m_iSlipPaperState = 0;
 				}
 				else
 				{
-					m_iSlipPaperState = PrinterStateConst.PSTS_EMPTY;
+					this.m_iSlipPaperState = 2;
 				}
 			}
-			else if(m_iCurrentSlipMode == 1114   ||
-					m_iCurrentSlipMode == 1115	)
+			else if (this.m_iCurrentSlipMode == 1114 || this.m_iCurrentSlipMode == 1115)
 			{
-				// 光学センサー消去対応
-				if(! m_bTOFSensor    &&
-					! m_bBOFSensor    &&
-					! m_bValiSensor   &&
-					! m_bSelectSlip   &&
-					! m_bSelectVali   &&
-					! m_bPrintableVali &&
-					! m_bWaitInsertion &&
-					! m_bWaitRemoval   &&
-					! m_bSelectMICR    &&
-					! m_bSelectCard		)
+				if (!this.m_bTOFSensor && !this.m_bBOFSensor && !this.m_bValiSensor && !this.m_bSelectSlip && !this.m_bSelectVali && !this.m_bPrintableVali && !this.m_bWaitInsertion && !this.m_bWaitRemoval && !this.m_bSelectMICR && !this.m_bSelectCard)
 				{
-					m_iSlipPaperState = PrinterStateConst.PSTS_EMPTY;
+					this.m_iSlipPaperState = 2;
 				}
 			}
-			else if( m_iCurrentSlipMode != PrinterStateConst.STS_SLIP_CHANGE_MODE &&
-				m_iCurrentSlipMode != PrinterStateConst.STS_SCAN_MODE &&
-				m_iCurrentSlipMode != PrinterStateConst.STS_CHECK_MODE &&
-				m_iCurrentSlipMode != PrinterStateConst.STS_MAKE_WAIT)
+			else if (this.m_iCurrentSlipMode != 1116 && this.m_iCurrentSlipMode != 1123 && this.m_iCurrentSlipMode != 1132)
 			{
-				if(m_iSlipPaperState == PrinterStateConst.PSTS_EMPTY)
+				if (this.m_iCurrentSlipMode != 1133)
 				{
-					// While printing on the reverse side, paper arriving does not leave the empty
-					// state.
-					if(m_bTOFSensor && !m_bSelectReverse)
+					// Once empty (2), the state only returns to 0 when the top sensor sees paper
+					// on the front side; near-end is not rechecked until then.
+					if (this.m_iSlipPaperState == 2)
 					{
-						// 用紙ナシ => 用紙アリ
-						m_iSlipPaperState = PrinterStateConst.PSTS_ARRIVE;
-					}
-				}
-				else
-				{
-					if(!m_bSelectReverse)
-					{
-						if( (m_iASB_SlipNearEnd != 0) &&
-							(m_iNewASB&m_iASB_SlipNearEnd) == m_iASB_SlipNearEnd)
+						if (this.m_bTOFSensor && !this.m_bSelectReverse)
 						{
-							// On the back side, near end applies only when the slip is printable
-							// (100 mm); otherwise the paper stays ARRIVE (500 mm).
-							if( m_iFormControl != PrinterStateConst.FCTL_BACK )
-							{
-								// 用紙アリ => 用紙ニアエンド（おもて面）
-								m_iSlipPaperState = PrinterStateConst.PSTS_NEAREND;
-							}
-							else if( m_bPrintableSlip )
-							{
-								// 用紙アリ => 用紙ニアエンド(100mm印字可能)(裏面)
-								m_iSlipPaperState = PrinterStateConst.PSTS_NEAREND;
-							}
-							else
-							{
-								// 用紙アリ(500mm印字可能)(裏面)
-								m_iSlipPaperState = PrinterStateConst.PSTS_ARRIVE;
-							}
-						}
-						else
-						{
-							// 用紙ニアエンド => 用紙アリ
-							m_iSlipPaperState = PrinterStateConst.PSTS_ARRIVE;
+							this.m_iSlipPaperState = 0;
 						}
 					}
 					else
 					{
-						// When printing on the reverse side, near end follows the ejection bit
-						// instead of the near-end bit.
-						if( (m_iASB_Ejection_Bit != 0) &&((m_iNewASB&m_iASB_Ejection_Bit) == m_iASB_Ejection_Bit))
+						if (!this.m_bSelectReverse)
 						{
-							// 用紙アリ => 用紙ニアエンド
-							m_iSlipPaperState = PrinterStateConst.PSTS_NEAREND;
+							if (this.m_iASB_SlipNearEnd != 0 && (this.m_iNewASB & this.m_iASB_SlipNearEnd) == this.m_iASB_SlipNearEnd)
+							{
+								// With form control 5 the near-end bit counts only while the slip
+								// is printable; otherwise it reads as 0.
+								if (this.m_iFormControl != 5)
+								{
+									this.m_iSlipPaperState = 1;
+								}
+								else
+								{
+									if (this.m_bPrintableSlip)
+									{
+										this.m_iSlipPaperState = 1;
+									}
+									else
+									{
+										this.m_iSlipPaperState = 0;
+									}
+								}
+							}
+							else
+							{
+								this.m_iSlipPaperState = 0;
+							}
 						}
 						else
 						{
-							// 用紙ニアエンド => 用紙アリ
-							m_iSlipPaperState = PrinterStateConst.PSTS_ARRIVE;
+							if (this.m_iASB_Ejection_Bit != 0 && (this.m_iNewASB & this.m_iASB_Ejection_Bit) == this.m_iASB_Ejection_Bit)
+							{
+								this.m_iSlipPaperState = 1;
+							}
+							else
+							{
+								this.m_iSlipPaperState = 0;
+							}
 						}
-					}
-
-					// 印字可能なバーコードを検出していない場合、用紙ナシに遷移
-					if(m_iCurrentSlipMode == PrinterStateConst.STS_SLIP_MODE)
-					{
-						// In slip mode, paper without a printable barcode always counts as empty,
-						// whatever the near-end result was.
-						if(! m_bPrintableSlip)
+						// These later checks override the near-end result, so an unprintable slip
+						// in 1113 always reports empty.
+						if (this.m_iCurrentSlipMode == 1113 && !this.m_bPrintableSlip)
 						{
-							m_iSlipPaperState = PrinterStateConst.PSTS_EMPTY;
+							this.m_iSlipPaperState = 2;
+						}
+						if (!this.m_bTOFSensor && !this.m_bBOFSensor && !this.m_bValiSensor && !this.m_bEjectionSensor && !this.m_bPrintableSlip && this.m_bSelectSlip && !this.m_bSelectVali && !this.m_bPrintableVali && !this.m_bWaitInsertion && !this.m_bWaitRemoval && !this.m_bSelectMICR && !this.m_bSelectCard)
+						{
+							this.m_iSlipPaperState = 2;
 						}
 					}
-
-					if(! m_bTOFSensor    &&
-						!m_bBOFSensor    &&
-						!m_bValiSensor   &&
-						!m_bEjectionSensor &&
-						!m_bPrintableSlip &&
-						m_bSelectSlip    &&
-						!m_bSelectVali   &&
-						!m_bPrintableVali &&
-						!m_bWaitInsertion &&
-						!m_bWaitRemoval   &&
-						!m_bSelectMICR    &&
-						!m_bSelectCard      )
-					{
-						// 用紙アリ => 用紙ナシ
-						m_iSlipPaperState = PrinterStateConst.PSTS_EMPTY;
-					}
-
 				}
 			}
 		}
 
-		/// <summary>
-		/// 選択状態の判定
-		/// </summary>
-		/// <since>1.2.0</since>
 		protected override void CheckSelectMode()
 		{
-			if(m_bSelectSlip    &&
-				 m_bPrintableSlip &&
-				 !m_bWaitInsertion &&
-				 !m_bWaitRemoval )
+			if (this.m_bSelectSlip && this.m_bPrintableSlip && !this.m_bWaitInsertion && !this.m_bWaitRemoval)
 			{
-				// The scanner mode is reset to insertion wait along with the move into slip mode.
-				m_iCheckScannerMode = PrinterStateConst.CHECK_WAIT_INSERTION;
-
-				m_iCurrentSlipMode = PrinterStateConst.STS_SLIP_MODE;
+				this.m_iCheckScannerMode = 1;
+				this.m_iCurrentSlipMode = 1113;
 			}
 		}
-		/// <summary>
-		/// MICR選択状態の場合と、予備スキャン中の場合の状態を判定する。
-		/// </summary>
-		/// <since>1.14.0</since>
+
 		protected override void CheckValidationPrintMode()
 		{
-			if(m_iCurrentSlipMode == PrinterStateConst.STS_SCAN_MODE)
+			if (this.m_iCurrentSlipMode == 1123)
 			{
-				//MICR選択中の場合
-				if(m_bSelectSlip    &&
-					 m_bPrintableSlip &&
-					 !m_bWaitInsertion &&
-					 !m_bWaitRemoval &&
-					 !m_bSelectMICR)
+				if (this.m_bSelectSlip && this.m_bPrintableSlip && !this.m_bWaitInsertion && !this.m_bWaitRemoval && !this.m_bSelectMICR)
 				{
-					//用紙セット済みの場合、イジェクト止めないようにする
-					m_iCheckScannerMode = PrinterStateConst.CHECK_WAIT_INSERTION;
-
-					m_iCurrentSlipMode = PrinterStateConst.STS_SLIP_MAKE_MODE;
+					this.m_iCheckScannerMode = 1;
+					this.m_iCurrentSlipMode = 1124;
 				}
 			}
-			else if(m_iCurrentSlipMode == PrinterStateConst.STS_MAKE_WAIT)
+			else if (this.m_iCurrentSlipMode == 1133)
 			{
-				// 予備スキャン中の場合
-				if(m_bPreScanFlag)
+				if (this.m_bPreScanFlag)
 				{
-					// 予備スキャン中の場合
-					if(m_bSelectSlip    &&
-						 m_bPrintableSlip &&
-						 !m_bSelectMICR)
+					if (this.m_bSelectSlip && this.m_bPrintableSlip && !this.m_bSelectMICR)
 					{
-						//帳票搬送中の場合、ScanStartでイジェクトは止めないため。
-						m_iCheckScannerMode = PrinterStateConst.CHECK_WAIT_INSERTION;
-
-						// During a prescan, a slip that is selected and printable, with MICR not
-						// selected, moves to slip-make.
-						m_iCurrentSlipMode = PrinterStateConst.STS_SLIP_MAKE_MODE;
+						this.m_iCheckScannerMode = 1;
+						this.m_iCurrentSlipMode = 1124;
 					}
 				}
-				else if(!m_bSelectSlip    &&
-					 !m_bPrintableSlip )
+				else
 				{
-					//帳票抜き取った場合
-					m_bPreScanFlag = true;
+					if (!this.m_bSelectSlip && !this.m_bPrintableSlip)
+					{
+						this.m_bPreScanFlag = true;
+					}
 				}
 			}
 		}
-		/// <summary>
-		/// 状態に変化があった際のイベント通知処理
-		/// </summary>
-		/// <since>1.2.0</since>
+
 		protected override void FireEvent()
 		{
-			// 取消、連続時専用のステータスのとき、状態取得APIに、印刷面状態の更新通知を行えるようにする
-			if ((m_iLastSlipMode == PrinterStateConst.STS_SLIP_SELECT_MODE &&
-				m_iCurrentSlipMode == PrinterStateConst.STS_SLIP_MODE &&
-				m_iLastSlipPrintSide == -1 && m_iSlipPrintSide == PrinterStateConst.PSIDE_EXTATUS))
+			// When moving from 1112 straight into 1113 with side 4, an extra event is raised with
+			// side 1 first and the "last" values are committed, so listeners see side 1 before
+			// side 4.
+			if (this.m_iLastSlipMode == 1112 && this.m_iCurrentSlipMode == 1113 && this.m_iLastSlipPrintSide == -1 && this.m_iSlipPrintSide == 4)
 			{
-				int iBkSlipPrintSide = m_iSlipPrintSide;
-				m_iSlipPrintSide = PrinterStateConst.PSIDE_FRONT;
-				// The base class fires once with FRONT, and the last values are then set to FRONT.
-				// The second base call below then reports the move from FRONT to EXTATUS.
+				int iTempPaperSide = this.m_iSlipPrintSide;
+				this.m_iSlipPrintSide = 1;
 				base.FireEvent();
-				// FireEventを発行するので状態を更新
-				m_iLastSlipPaperState = m_iSlipPaperState;
-				m_iLastSlipPrintSide = m_iSlipPrintSide;
-
-				m_iSlipPrintSide = iBkSlipPrintSide;
+				this.m_iLastSlipPaperState = this.m_iSlipPaperState;
+				this.m_iLastSlipPrintSide = this.m_iSlipPrintSide;
+				this.m_iSlipPrintSide = iTempPaperSide;
 			}
 			base.FireEvent();
 		}
 
-		/// <summary>
-		/// ASBから状態を解析する。
-		/// </summary>
-		/// <param name="bReAnalyze">再解析</param>
-		/// <since>1.2.0</since>
-		protected override void ParseASB(System.Boolean bReAnalyze)
+		protected override void ParseASB(bool bReAnalyze)
 		{
-			// In slip-select mode, this clears the TOF bit from the raw ASB when the sensors show
-			// a pull-out pattern, before the base class parses it. Each sensor bit is active-low,
-			// hence the ==0 test. A zero mask keeps the default written above it.
-			if(m_iCurrentSlipMode == PrinterStateConst.STS_SLIP_SELECT_MODE)
+			// Only in mode 1112 is the raw status adjusted before the base parse.
+			if (this.m_iCurrentSlipMode == 1112)
 			{
-				bool bTOFSensor = true;		// TOFセンサー
-				bool bBOFSensor = false;	// BOFセンサー
-				bool bSelectSlip = false;	// 用紙選択センサー
-				bool bPrintableSlip = false;	// 印字可能センサー
-				if(m_iASB_TOF_Bit != 0)
+				bool bTOF = true;
+				bool bBOF = false;
+				bool bSelect = false;
+				bool bPrintable = false;
+				if (this.m_iASB_TOF_Bit != 0)
 				{
-					bTOFSensor = (m_iNewASB&m_iASB_TOF_Bit) == 0;
+					// Sensor bits here read as active when clear; with a zero mask the defaults
+					// apply (top sensor present, others absent).
+					bTOF = ((this.m_iNewASB & this.m_iASB_TOF_Bit) == 0);
 				}
-				if(m_iASB_BOF_Bit != 0)
+				if (this.m_iASB_BOF_Bit != 0)
 				{
-					bBOFSensor = (m_iNewASB&m_iASB_BOF_Bit) == 0;
+					bBOF = ((this.m_iNewASB & this.m_iASB_BOF_Bit) == 0);
 				}
-				if(m_iASB_SelectSlip_Bit != 0)
+				if (this.m_iASB_SelectSlip_Bit != 0)
 				{
-					bSelectSlip = (m_iNewASB&m_iASB_SelectSlip_Bit) == 0;
+					bSelect = ((this.m_iNewASB & this.m_iASB_SelectSlip_Bit) == 0);
 				}
-				if(m_iASB_PrintableSlip_Bit != 0)
+				if (this.m_iASB_PrintableSlip_Bit != 0)
 				{
-					bPrintableSlip = (m_iNewASB&m_iASB_PrintableSlip_Bit) == 0;
+					bPrintable = ((this.m_iNewASB & this.m_iASB_PrintableSlip_Bit) == 0);
 				}
-				if(m_iASB_WaitInsertion_Bit != 0)
+				if (this.m_iASB_WaitInsertion_Bit != 0)
 				{
-					m_bWaitInsertion = (m_iNewASB&m_iASB_WaitInsertion_Bit) == m_iASB_WaitInsertion_Bit;
+					this.m_bWaitInsertion = ((this.m_iNewASB & this.m_iASB_WaitInsertion_Bit) == this.m_iASB_WaitInsertion_Bit);
 				}
-
-				if( !bTOFSensor &&
-					!bBOFSensor &&
-					bSelectSlip &&
-					!bPrintableSlip &&
-					!m_bWaitInsertion)
+				// Slip selected but not printable, no sensors and no insertion wait: the
+				// top-of-form bit is cleared in the raw status before the base parse reads it.
+				if (!bTOF && !bBOF && bSelect && !bPrintable && !this.m_bWaitInsertion)
 				{
-					// Clearing the bit makes the base parser read TOF as covered, so the pull-out
-					// pattern is not taken as paper missing.
-					m_iNewASB &= ~m_iASB_TOF_Bit;
+					this.m_iNewASB &= ~this.m_iASB_TOF_Bit;
 				}
 			}
 			base.ParseASB(bReAnalyze);

@@ -24,6 +24,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 		public const int POS_PAPER_OK = 25;
 		public const int PTR_PE_FATAL_ERROR_OCCUR = 2;
 		public const int PTR_PE_STATUS_UPDATE = 1;
+		// Event types and update kinds H6kIIISlipState names (values: the literals core v1_11_0002's H6kIIISlipState uses at the same places).
+		public const int TYPE_ASB = 1;
+		public const int TYPE_EXTASB = 2;
+		public const int UPDATE_DEVICE = 16;
+		public const int UPDATE_STATUS = 64;
 		/// <summary>Event type</summary>
 		protected int m_iEventType;
 		/// <summary>State</summary>
