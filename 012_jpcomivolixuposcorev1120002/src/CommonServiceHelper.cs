@@ -10,7 +10,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002
 	using Microsoft.PointOfService;
 	using Microsoft.PointOfService.BasicServiceObjects;
 	using jp.co.mivolix.uposcommon;
-	using jp.co.mivolix.pos.comm.v3_0001;
+	using jp.co.mivolix.pos.comm.v4_0001;
 	using jp.co.mivolix.uposcommon.util;
 	using jp.co.mivolix.upos.core.v1_12_0002.stat;
 	using jp.co.mivolix.upos.core.v1_12_0002.firm;

@@ -8,7 +8,7 @@ using jp.co.mivolix.upos.core.v1_12_0002;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0002.disp.win;
 using jp.co.mivolix.upos.core.v1_12_0002.disp.io;
@@ -16,7 +16,7 @@ using jp.co.mivolix.upos.core.v1_12_0002.disp.image;
 using jp.co.mivolix.upos.core.v1_12_0002.disp.glyph;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
-using CommHelper = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp
 {

@@ -20,7 +20,7 @@ using init = jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
 using pprop = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using upcom = jp.co.mivolix.uposcommon;
 using pntr_cmd = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
-using pos_comm = jp.co.mivolix.pos.comm.v3_0001;
+using pos_comm = jp.co.mivolix.pos.comm.v4_0001;
 using core_util = jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using upcom_xml = jp.co.mivolix.uposcommon.util.XML;
 
@@ -1602,7 +1602,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej
 					                                                    int.Parse(sVersion.Substring(4)));
 
 					//Get the port information
-					m_objPortInitStruct = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper.GetIoStruct(m_objEJEntry);
+					m_objPortInitStruct = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper.GetIoStruct(m_objEJEntry);
 					string description = m_objEJEntry.GetStringValue("DeviceDesc");
 					string sUpdatedYear = m_objXMLDeviceInfo.GetValue("ElectronicJournalVersion", "UpdatedYear");
 					CommonProperties.ServiceObjectDescription = m_objServiceHelper.CreateDeviceDescription(description, sUpdatedYear);

@@ -25,7 +25,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej
 		void SetConfirmState(BaseConfirmState confirmState);
 		// Added as core v1_14_0001T1's LogDataPrinter has them: the CommonEJService taken over from there opens the
 		// printer output through this interface (CommonOutputToPrinterAndEJ implements them already).
-		void Open(jp.co.mivolix.pos.comm.v3_0001.BasePortControl port, jp.co.mivolix.upos.core.v1_12_0002.pntr.io.BaseAccessToService service, jp.co.mivolix.upos.core.v1_12_0002.pntr.io.BasePrinterResponseAnalyzer responseAnalyzer);
+		void Open(jp.co.mivolix.pos.comm.v4_0001.BasePortControl port, jp.co.mivolix.upos.core.v1_12_0002.pntr.io.BaseAccessToService service, jp.co.mivolix.upos.core.v1_12_0002.pntr.io.BasePrinterResponseAnalyzer responseAnalyzer);
 		void SetCreateExceptionClass(jp.co.mivolix.upos.core.v1_12_0002.pntr.BaseUPOSExceptionCreator objUPOSExceptionCreator);
 		void SetSupportedBufferClear(bool bSupported);
 	}

@@ -188,6 +188,57 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.firm
             return iResult;
         }
 
+        /// <summary>
+        /// Writes the firmware file to the printer (UpdateFirmwareThread calls it). Taken over from core v1_14_0001T1's
+        /// FirmNativeAccess.NativeFirmwareUpdate (034_jpcomivolixuposcorev1140001T1/src/firm/FirmNativeAccess.cs), with -1
+        /// for a managed exception as NativeFirmwareCompare here has it.
+        /// </summary>
+        public static int NativeFirmwareUpdate(byte[] abyFilename, FirmPortInfoStruct objTagPortInfo)
+        {
+            int iRet = -1;
+            PortInfoCStyleStruct tmpPortParam = new PortInfoCStyleStruct();
+            IntPtr pFilename = IntPtr.Zero;
+
+            ByteArray baTmpPortName = new ByteArray(objTagPortInfo.GetPortName());
+            UnmanagedMemory umPortName = new UnmanagedMemory();
+            UnmanagedMemory umFilename = new UnmanagedMemory();
+
+            tmpPortParam.uiBaudRate = (uint)objTagPortInfo.GetBaudRate();
+            tmpPortParam.uiByteSize = (uint)objTagPortInfo.GetByteSize();
+            tmpPortParam.uiParity = (uint)objTagPortInfo.GetParity();
+            tmpPortParam.uiStopBit = (uint)objTagPortInfo.GetStopBit();
+            tmpPortParam.uiType = (uint)objTagPortInfo.GetCommunicationType();
+
+            pFilename = Marshal.AllocHGlobal(abyFilename.Length);
+            umFilename.PinnedLock(abyFilename);
+            Marshal.Copy(abyFilename, 0, pFilename, abyFilename.Length);
+
+            tmpPortParam.pPortName = Marshal.AllocHGlobal(baTmpPortName.Length());
+            umPortName.PinnedLock(baTmpPortName);
+            Marshal.Copy(baTmpPortName.GetBytes(), 0, tmpPortParam.pPortName, baTmpPortName.Length());
+            CallBackDelegate delProgress = new CallBackDelegate(SetCallBackProgress);
+            try
+            {
+                RegisteredCallbackProgress(delProgress);
+                iRet = (int)FirmwareUpdate(pFilename, ref tmpPortParam);
+                CancelledCallbackProgress();
+            }
+            catch
+            {
+                iRet = -1;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(tmpPortParam.pPortName);
+                Marshal.FreeHGlobal(pFilename);
+                umFilename.PinnedUnLock();
+                umPortName.PinnedUnLock();
+                GC.KeepAlive(delProgress);
+            }
+
+            return iRet;
+        }
+
 
         
         

@@ -1263,7 +1263,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 				// Response to command other than status
 				case 32:
 				case 65536:
-					byte[] dataDe = event_Renamed.GetResponseByte();
+					byte dataDe = event_Renamed.GetResponseByte();
 					// ESC * etc.
 					FireResponseEvent(dataDe);
 					break;
@@ -1616,7 +1616,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 				// station of -1 applies the removal to all stations.
 				m_objPort.RemoveData(iMode, -1, m_objOutputToPrinter);
 			}
-			catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException)
+			catch (jp.co.mivolix.pos.comm.v4_0001.CommControlException)
 			{
 				// No exception occurs with current logic
 				// If an exception occurs "RemoveData" has been called again before returning "PORT_DONE"

@@ -4,7 +4,7 @@ using System.Collections;
 using System.Drawing.Imaging;
 using System.Threading;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0002.firm;
@@ -248,6 +248,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 		/// <summary>
 		/// <para>An event which occurs when an error generated.</para>
 		/// </summary>
+		// The handlers ErrorEvent keeps and FireErrorEvent calls (the field stood in none of the pieces).
+		private DeviceErrorEventHandler al;
+
 		public override event DeviceErrorEventHandler ErrorEvent 
 		{
 			add {this.al += value;}

@@ -12,7 +12,7 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 using Service.jp.co.mivolix.upos;
@@ -326,7 +326,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                 CheckOpenClaimEnable();
 
                 //Check if worker is null
-                string strVersion = CommonProperties.GetUposVersion();
+                string strVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
                 // CheckInitialized runs only when the version string is exactly "false".
                 if (strVersion == "false")
                 {
@@ -375,7 +375,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
         /// </feature>
         public override void EndInsertion()
         {
-            string strVersion = CommonProperties.GetUposVersion();
+            string strVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
             lock (this)
             {
                 //Check open or not
@@ -449,7 +449,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
         /// </feature>
         public override void BeginRemoval(int iTimeout)
         {
-            string strVersion = CommonProperties.GetUposVersion();
+            string strVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
             lock (this)
             {
                 //CheckOpenClaimEnable
@@ -496,7 +496,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
         /// </feature>
         public override void EndRemoval()
         {
-            string strVersion = CommonProperties.GetUposVersion();
+            string strVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
             lock (this)
             {
                 //CheckOpenClaimEnable
@@ -794,7 +794,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             CheckOpenClaimEnable();
 
             // To get the device which operates from UPOS Version
-            string strUposVersion = CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 
             if (strUposVersion == "false")
             {

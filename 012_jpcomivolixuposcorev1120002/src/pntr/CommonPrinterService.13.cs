@@ -62,7 +62,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             {
                 return this.m_objPort.GetConnectedPortName();
             }
-            catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException e)
+            catch (jp.co.mivolix.pos.comm.v4_0001.CommControlException e)
             {
                 throw m_objUPOSExceptionCreator.CreatePosControlException(e);
             }

@@ -7,7 +7,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 	using System.Runtime.Remoting;
 	using Microsoft.PointOfService;
 	using Opos.PointOfService.BasicShimServiceObjects;
-	using jp.co.mivolix.pos.comm.v3_0001;
+	using jp.co.mivolix.pos.comm.v4_0001;
 	using jp.co.mivolix.uposcommon;
 	using jp.co.mivolix.uposcommon.util;
 	using jp.co.mivolix.upos.core.v1_12_0002.firm;

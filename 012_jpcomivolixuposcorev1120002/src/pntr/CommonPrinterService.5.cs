@@ -18,8 +18,8 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
-using jp.co.mivolix.pos.comm.v3_0001;
-using CommHelper = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper;
+using jp.co.mivolix.pos.comm.v4_0001;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
@@ -719,7 +719,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 			}
 
 			string sVersion;
-			sVersion = CommonProperties.GetUposVersion();
+			sVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 			// The version is compared as text. A value other than "true" or "false" resumes no
 			// thread and runs no setup.
 			if ( sVersion == "false" ) {
@@ -752,7 +752,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 		/// <updatedate>2010/11/29</updatedate>
 		protected virtual void DisableDevice() {
 			string sVersion;
-			sVersion = CommonProperties.GetUposVersion();
+			sVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 
 			// 状態監視スレッド停止
 			m_bStatusUpdateDone = false;

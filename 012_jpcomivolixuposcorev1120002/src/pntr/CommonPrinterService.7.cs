@@ -372,7 +372,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
         /// <returns>ImageDataStruct An object of ImageDataStruct.</returns>
         protected virtual ImageDataStruct GetImageDataStruct(int iStationIndex, int iRotateMode)
         {
-            string strUposVersion = CommonProperties.GetUposVersion();
+            string strUposVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
             // Initialization is checked only when the version property reads "false".
             if (strUposVersion == "false")
             {

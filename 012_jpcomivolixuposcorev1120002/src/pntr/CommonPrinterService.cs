@@ -16,7 +16,7 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.nv;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.upos.core.v1_12_0002.firm;
@@ -703,7 +703,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                     // Already opened and claimed state is confirmed.
                     CheckOpenClaim();
                     
-                    strVersion = CommonProperties.GetUposVersion();
+                    strVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
                     // The power check runs only when GetUposVersion returns the string "false";
                     // under "true" the device is enabled without querying power. It also runs
                     // before the no-change test below, so enabling an already enabled device still

@@ -1,7 +1,7 @@
 // Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (008_jpcomivolixuposcorev1110002/src/pntr/CommonUPOSExceptionCreator.cs).
 using System;
 using Microsoft.PointOfService;
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
@@ -104,7 +104,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 		/// </summary>
 		protected virtual void ConvertErrorCode(PrinterStateException orgException, int iStationIndex)
 		{
-			string ProductUPOSversion = CommonProperties.GetUposVersion();
+			string ProductUPOSversion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 
 			if ((iStationIndex != 5)
 				&& (iStationIndex != 6)
@@ -258,7 +258,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 		/// </summary>
 		protected virtual void ConvertErrorCode(PrinterStateException orgException)
         {
-			string ProductUPOSversion = CommonProperties.GetUposVersion();
+			string ProductUPOSversion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 
             int iErr = orgException.GetErrorCode();
             orgException.GetErrorCodeExtended();

@@ -1,7 +1,7 @@
 // Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/stat/Statistics.cs).
 using System;
 
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.stat
 {

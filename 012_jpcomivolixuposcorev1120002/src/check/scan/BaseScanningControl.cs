@@ -66,7 +66,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.scan
 		///	so the overall printer state can be monitored.
 		/// </param>
 		/// <param name="objCapStruct">Pass the device capabilities determined by CScan.</param>
-		void InitializeInstance(jp.co.mivolix.pos.comm.v3_0001.BasePortControl objPort, jp.co.mivolix.upos.core.v1_12_0002.pntr.state.BaseCheckState objState, ScanCapStruct objCapStruct);
+		void InitializeInstance(jp.co.mivolix.pos.comm.v4_0001.BasePortControl objPort, jp.co.mivolix.upos.core.v1_12_0002.pntr.state.BaseCheckState objState, ScanCapStruct objCapStruct);
 
 		/// <summary>Deletes the ScanningControl instance.</summary>
 		void DeleteInstance();

@@ -1,7 +1,7 @@
 // Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/disp/io/DisplayPortControl.cs).
 using System;
 using System.Collections;
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
@@ -10,7 +10,7 @@ using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon.util;
 using Microsoft.PointOfService;
 using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
-using CommHelper = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommHelper;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io{
 	/// <summary>
@@ -570,7 +570,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io{
 
 		public virtual void NotifyInitComplete(PrinterInitializeEvent objEvent)
 		{
-			string d_check = CommonProperties.GetUposVersion();
+			string d_check = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 
 			// Runs only while enabling: the power listener is detached so re-initialization
 			// commands are not interrupted by power events, and reattached even if sending fails.
@@ -867,7 +867,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io{
 
 		public void Device_Intialize(CommonServiceHelper m_objServiceHelper)
 		{
-			string d_check = CommonProperties.GetUposVersion();
+			string d_check = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 			if (d_check == "false" && m_objPrinterInit != null)
 			{
 				try
@@ -920,7 +920,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io{
 		/// </exception>
 		protected virtual void CreatePrinterInstance(UPOSEntry objEntry)
 		{
-			string d_check = CommonProperties.GetUposVersion();
+			string d_check = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 			bool blPrinterCreate = false;
 
 			if ((m_objDisplayPortStruct.GetConnectType() == 1) ||
@@ -995,7 +995,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io{
 		/// </summary>
 		protected virtual void DestroyPrinterInstance()
 		{
-			string d_check = CommonProperties.GetUposVersion();
+			string d_check = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 			if (m_objBasePrinterResponse != null) {
 				if (d_check == "true")
 				{
@@ -1095,7 +1095,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io{
 		/// </exception>
 		protected virtual void InitalizePrinter()
 		{
-			string d_check = CommonProperties.GetUposVersion();
+			string d_check = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 
 			if (IsPOSPrinterInstance()) {
 				PrinterStateCapStruct pscsStruct = m_objPrinterInit.GetPrinterStateCapStruct();

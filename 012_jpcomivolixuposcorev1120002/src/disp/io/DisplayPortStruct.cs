@@ -2,7 +2,7 @@
 namespace jp.co.mivolix.upos.core.v1_12_0002.disp.io
 {
 	using System;
-	using PortInitStruct = jp.co.mivolix.pos.comm.v3_0001.PortInitStruct;
+	using PortInitStruct = jp.co.mivolix.pos.comm.v4_0001.PortInitStruct;
 	using CommonStruct = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct;
 	
 	/// <summary> 表示装置の通信ポート設定情報を格納するクラス</summary>

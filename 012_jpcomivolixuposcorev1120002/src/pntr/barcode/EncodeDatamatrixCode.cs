@@ -17,7 +17,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 		{
 			// If this initialization throws, the type is unusable for the rest of the process,
 			// because a failed static constructor is not retried.
-			jp.co.mivolix.opos.process.NativeInitializer.InitializeNativeModule(PB_MODULE_NAME);
+			global::opos.process.NativeInitializer.InitializeNativeModule(PB_MODULE_NAME);
 		}
 		/// <summary> The module name of native</summary>
 		protected const System.String PB_MODULE_NAME = "CSPtrBcd10_1_12_0002.dll";

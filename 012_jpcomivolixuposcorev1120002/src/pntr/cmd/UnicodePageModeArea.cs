@@ -406,7 +406,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 
                                 if (m_bKanjiMode)
                                 {
-                                    ((UnicodeByteArray)m_objBufferData).Append_Kanji(cCharacter, m_iKanjiSet);
+                                    ((UnicodeByteArray)m_objBufferData).Append_Kanji(cCharacter.ToString(), m_iKanjiSet);
                                 }
                                 else
                                 {
@@ -963,7 +963,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 
                             if (m_bKanjiMode)
                             {
-                                ((UnicodeByteArray)m_objBufferData).Append_Kanji(cCharacter, m_iKanjiSet);
+                                ((UnicodeByteArray)m_objBufferData).Append_Kanji(cCharacter.ToString(), m_iKanjiSet);
                             }
                             else
                             {

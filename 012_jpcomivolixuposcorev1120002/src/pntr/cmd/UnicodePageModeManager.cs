@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
+using UnicodeCharacterControl = jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnicodeCharacterControl;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 {

@@ -5,7 +5,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 	using System.Threading;
 	using System.IO;
 
-	using jp.co.mivolix.pos.comm.v3_0001;
+	using jp.co.mivolix.pos.comm.v4_0001;
 	using jp.co.mivolix.uposcommon;
 	using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 	using jp.co.mivolix.uposcommon.util;
@@ -1256,7 +1256,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 
 				// This value is compared as the strings "true" and "false" here and in
 				// WaitDeviceReset.
-				string strUposVersion = CommonProperties.GetUposVersion();
+				string strUposVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 				// ConfirmState関連
 				if (m_objConfirmState != null)
 				{
@@ -3486,7 +3486,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			DateTime objStartTime = DateTime.Now;
 			long lLimit = objStartTime.Ticks/10000 + lWait;
 
-			string strUposVersion = CommonProperties.GetUposVersion();
+			string strUposVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 			bool bDisconnectedFlag = false;
 			bool bReconnectedFlag = false;
 			if (strUposVersion.Equals("true"))

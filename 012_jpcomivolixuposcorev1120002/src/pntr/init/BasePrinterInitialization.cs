@@ -8,7 +8,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
         /// Set the port before InitializeDevice, because initialisation communicates with the
         /// printer.
         /// </summary>
-        void SetPortControl(jp.co.mivolix.pos.comm.v3_0001.BasePortControl port);
+        void SetPortControl(jp.co.mivolix.pos.comm.v4_0001.BasePortControl port);
         void SetInitializeTimeout(long lTimeout);
         void SetInitializeThreadTime(long lTime);
         int GetSlipFunction();

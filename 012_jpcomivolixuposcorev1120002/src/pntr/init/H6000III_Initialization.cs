@@ -5,6 +5,7 @@ using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.pos.comm;
+using PortHandlerIOStruct = jp.co.mivolix.pos.comm.v4_0001.PortHandlerIOStruct;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 {

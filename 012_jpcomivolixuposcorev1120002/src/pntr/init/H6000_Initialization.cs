@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using jp.co.mivolix.upos.core.v1_12_0002;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using Microsoft.PointOfService;

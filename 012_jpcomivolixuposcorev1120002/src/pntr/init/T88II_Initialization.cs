@@ -1,6 +1,6 @@
 using System;
 
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon;
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;

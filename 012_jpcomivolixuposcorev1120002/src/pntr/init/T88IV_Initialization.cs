@@ -3,9 +3,10 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Threading;
 using Microsoft.PointOfService;
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
+using PntrConst = jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.PntrConst;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 {

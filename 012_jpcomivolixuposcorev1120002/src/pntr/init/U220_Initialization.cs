@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using Microsoft.PointOfService;
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_12_0002;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;

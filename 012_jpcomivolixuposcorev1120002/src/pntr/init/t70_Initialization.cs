@@ -1,6 +1,6 @@
 using System;
 using Microsoft.PointOfService;
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 

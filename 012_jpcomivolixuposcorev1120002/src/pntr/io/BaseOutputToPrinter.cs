@@ -5,11 +5,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
     public interface BaseOutputToPrinter
     {
         void SetCreateExceptionClass(jp.co.mivolix.upos.core.v1_12_0002.pntr.BaseUPOSExceptionCreator objUPOSExceptionCreator);
-        void Open(jp.co.mivolix.pos.comm.v3_0001.BasePortControl port, BaseAccessToService service);
+        void Open(jp.co.mivolix.pos.comm.v4_0001.BasePortControl port, BaseAccessToService service);
         /// <summary>
         /// Supplies a response analyzer; the other Open overload does not take one.
         /// </summary>
-        void Open(jp.co.mivolix.pos.comm.v3_0001.BasePortControl port, BaseAccessToService service, BasePrinterResponseAnalyzer responseAnalyzer);
+        void Open(jp.co.mivolix.pos.comm.v4_0001.BasePortControl port, BaseAccessToService service, BasePrinterResponseAnalyzer responseAnalyzer);
         void OutputToPrinter(OutputDataStruct dataStruct);
         void Close();
         void DeleteService();

@@ -10,7 +10,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
     {
         void SetStateAnalyze(jp.co.mivolix.upos.core.v1_12_0002.pntr.state.BaseStateAnalyzer stateAnalyze);
         void SetOutputResponse(BaseOutputResponse outputResponse);
-        void SetBasePortControl(jp.co.mivolix.pos.comm.v3_0001.BasePortControl portControl);
+        void SetBasePortControl(jp.co.mivolix.pos.comm.v4_0001.BasePortControl portControl);
         /// <summary>
         /// bPriority marks a listener as a priority listener among those notified; the overload
         /// below also filters by response type.

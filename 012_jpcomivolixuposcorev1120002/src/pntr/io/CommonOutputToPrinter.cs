@@ -1,10 +1,10 @@
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 {
 
-	using BasePortControl = jp.co.mivolix.pos.comm.v3_0001.BasePortControl;
-	using CommControlException = jp.co.mivolix.pos.comm.v3_0001.CommControlException;
-	using CommSendEvent = jp.co.mivolix.pos.comm.v3_0001.CommSendEvent;
-	using CommSendOccurred = jp.co.mivolix.pos.comm.v3_0001.CommSendOccurred;
+	using BasePortControl = jp.co.mivolix.pos.comm.v4_0001.BasePortControl;
+	using CommControlException = jp.co.mivolix.pos.comm.v4_0001.CommControlException;
+	using CommSendEvent = jp.co.mivolix.pos.comm.v4_0001.CommSendEvent;
+	using CommSendOccurred = jp.co.mivolix.pos.comm.v4_0001.CommSendOccurred;
 	using ErrorCode = Microsoft.PointOfService.ErrorCode;
 	using PosControlException = Microsoft.PointOfService.PosControlException;
 	using PrinterStateException = jp.co.mivolix.upos.core.v1_12_0002.pntr.state.PrinterStateException;

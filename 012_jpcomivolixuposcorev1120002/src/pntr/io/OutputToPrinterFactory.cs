@@ -12,7 +12,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 {
 	using System.Collections;
 	
-	using jp.co.mivolix.pos.comm.v3_0001;
+	using jp.co.mivolix.pos.comm.v4_0001;
 	
 	/// <summary>
 	/// Hands out one shared output object per port, reference counted: every successful

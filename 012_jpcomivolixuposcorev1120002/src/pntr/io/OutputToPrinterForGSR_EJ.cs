@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using Microsoft.PointOfService;
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 {
 	/// <summary>

@@ -711,7 +711,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 		
 		protected virtual void  ConfirmJournalReceiptCondition()
 		{
-			String sUposVersion = CommonProperties.GetUposVersion();
+			String sUposVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 			switch (m_iCurrentSlipMode)
 			{
 				
@@ -905,7 +905,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 
         protected virtual void ConfirmCheckScannerCondition()
         {
-            String sUposVersion = CommonProperties.GetUposVersion();
+            String sUposVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
             switch (m_iCurrentSlipMode)
             {
                 case - 1:
@@ -1060,7 +1060,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
                     {
                         break;
                     }
-                    if (CommonProperties.GetUposVersion() == "true")
+                    if (jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion() == "true")
                     {
                         throw new PrinterStateException(1, "Waiting for the completion of a form removal.");
                     }

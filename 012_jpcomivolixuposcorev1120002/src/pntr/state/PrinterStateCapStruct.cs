@@ -7,6 +7,16 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state {
 	/// <since> Version 1.00 </since>
 	public class PrinterStateCapStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct
 	{
+		// Written for core v1_12_0002 from this class's own use: the power reporting capabilities SetCapPowerReporting
+		// accepts (UPOS PR_NONE, PR_STANDARD, PR_ADVANCED). Nested here so that it does not hide POS for .NET's
+		// PowerReporting from the files that import this namespace.
+		private class PowerReporting
+		{
+			public const int FPTR_PR_NONE = 0;
+			public const int OPOS_PR_STANDARD = 1;
+			public const int OPOS_PR_ADVANCED = 2;
+		}
+
 		/// <summary><p>The status of ASB bit.</p> </summary>
 		private int m_iASB_Offline = 0;
 		private int m_iASB_Cover = 0;

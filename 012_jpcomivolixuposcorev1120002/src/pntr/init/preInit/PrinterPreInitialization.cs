@@ -1,6 +1,6 @@
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init.preInit {
 using System;
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
@@ -453,7 +453,9 @@ using Microsoft.PointOfService;
                 }
             }
 
-            if (m_objService is H5200Service) {
+            // The TM-H5200 and TM-H5000II services are not built (their base H5000IIService stands nowhere), so these two
+            // tests name the classes instead of the types.
+            if (m_objService.GetType().Name == "H5200Service") {
                 if (ver < (Single)1.0D) {
                     m_iFirmID = 1;
                 
@@ -463,7 +465,7 @@ using Microsoft.PointOfService;
                 } 
             }
 
-            if (m_objService is H5000IIService) {
+            if (m_objService.GetType().Name == "H5000IIService") {
                 // The branches are tested in this order: 3.14, then below 3.14, then exactly 5.0,
                 // then above 5.0. Only versions above 3.14 and below 5.0 reach the final value of
                 // 72.

@@ -9,6 +9,7 @@ using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
 using Service.jp.co.mivolix.upos;
 using jp.co.mivolix.upos.core;
+using util = jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
@@ -41,7 +42,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             // never interleaves with another on the same service instance.
             lock( this ) {
                 CheckOpenClaimEnable();
-                string sUposVersion = CommonProperties.GetUposVersion();
+                string sUposVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
                 // CheckInitialized runs only when the configured UPOS version string is exactly
                 // "false". Any other value skips the initialization check here.
                 if( sUposVersion == "false" ) { CheckInitialized(); }
@@ -419,7 +420,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                                            PrinterBitmapAlignment alignment)
         {
             lock( this ) {
-                string sUposVersion = CommonProperties.GetUposVersion();
+                string sUposVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 
                 CheckOpenClaimEnable();
                 if( sUposVersion == "false" ) { CheckInitialized(); }
