@@ -1,10 +1,12 @@
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using CommonPrinterService = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService;
 namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 {
 	using System;
 	using System.Reflection;
 
 	using CommonMICRService = jp.co.mivolix.upos.core.v1_14_0001m.micr.CommonMICRService;
-	using CommonConvert     = jp.co.mivolix.uposcommon.core.v1_14_0001m.util.CommonConvert;
+	using CommonConvert     = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonConvert;
 	using IllegalParameterException = jp.co.mivolix.uposcommon.IllegalParameterException;
 
 	public class PrinterState_USBSerialCompatible : BasePrinterState ,BaseConfirmState ,BaseState_USBSerialCompatible ,BaseStateAnalyzer ,BaseMICRState ,BaseCheckState ,StateCallback 
@@ -191,6 +193,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 		protected int m_iExtAsb = -1;
 
 		protected bool m_bBuzzer;
+		/// <summary> 印刷中なら true </summary>
+		protected bool m_bPrinting;
 
 		protected int m_iLastPowerState;
 
@@ -284,6 +288,28 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 		public virtual void SetBatteryMode(int iBatteryMode)
 		{
 			m_iBatteryMode = iBatteryMode;
+		}
+
+		/// <summary>
+		/// プリンタを現在印刷中かを取得（core v1_14_0001T1 の BaseConfirmState）
+		/// </summary>
+		public virtual bool IsPrinting()
+		{
+			lock (this)
+			{
+				return m_bPrinting;
+			}
+		}
+
+		/// <summary>
+		/// プリンタを印刷中かの状態を変更する
+		/// </summary>
+		public virtual void SetPrinting(bool bPrinting)
+		{
+			lock (this)
+			{
+				m_bPrinting = bPrinting;
+			}
 		}
 
 		//---------------------------------------------------------
