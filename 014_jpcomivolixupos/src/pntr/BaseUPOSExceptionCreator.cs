@@ -3,7 +3,7 @@ namespace jp.co.mivolix.upos.pntr
     using System;
     using Microsoft.PointOfService;
     using jp.co.mivolix.upos.pntr.state;
-    using jp.co.mivolix.pos.comm;
+    using jp.co.mivolix.pos.comm.v3_0001;
 
     /// <summary>
     /// Since the return code of this class can be better than the partners! If you get an exception thrown at

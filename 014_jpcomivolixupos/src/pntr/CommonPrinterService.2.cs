@@ -14,6 +14,9 @@ using jp.co.mivolix.uposcommon.util;
 using opos.process;
 using jp.co.mivolix.uposcommon;
 using System.Collections;
+using CheckHealthCallback = jp.co.mivolix.upos.core.v1_14_0001T1.CheckHealthCallback;
+using CommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
+using CommonServiceHelper = jp.co.mivolix.upos.core.v1_14_0001T1.CommonServiceHelper;
 
 namespace jp.co.mivolix.upos.pntr
 {

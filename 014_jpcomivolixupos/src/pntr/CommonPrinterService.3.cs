@@ -5,8 +5,7 @@ using System.Threading;
 using Opos.PointOfService.BasicShimServiceObjects;
 using Microsoft.PointOfService;
 
-using jp.co.mivolix.pos.comm;
-using jp.co.mivolix.pos.admin;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
@@ -18,6 +17,8 @@ using jp.co.mivolix.upos.pntr.init.preInit;
 using jp.co.mivolix.upos.pntr.io;
 using jp.co.mivolix.upos.pntr.state;
 using jp.co.mivolix.upos.pntr.nv;
+using CheckHealthCallback = jp.co.mivolix.upos.core.v1_14_0001T1.CheckHealthCallback;
+using CommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
 
 namespace jp.co.mivolix.upos.pntr
 {

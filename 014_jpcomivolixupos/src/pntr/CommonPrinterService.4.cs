@@ -12,7 +12,9 @@ namespace jp.co.mivolix.upos.pntr
 	using jp.co.mivolix.upos.pntr.state;
 	using jp.co.mivolix.uposcommon.util;
 	using jp.co.mivolix.upos.firm;
-    using jp.co.mivolix.upos.pntr.ctr;
+using BaseCheckHealth = jp.co.mivolix.upos.core.v1_14_0001T1.BaseCheckHealth;
+using CheckHealthCallback = jp.co.mivolix.upos.core.v1_14_0001T1.CheckHealthCallback;
+using CommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
 
 	//********************************************************************
 	// Printer service
@@ -24,7 +26,7 @@ namespace jp.co.mivolix.upos.pntr
 	/// This class is the framework common to the printer device Service Object.
 	/// When creating devices other than the (Thermal Receipt Printer),It is necessary to make Service Object, inheriting this class, according to each device.
 	/// </remarks>
-	public abstract partial class CommonPrinterService : Opos.PointOfService.BasicShimServiceObjects.PosPrinterShimBasic, jp.co.mivolix.upos.pntr.io.BaseAccessToService, jp.co.mivolix.upos.CheckHealthCallback,
+	public abstract partial class CommonPrinterService : Opos.PointOfService.BasicShimServiceObjects.PosPrinterShimBasic, jp.co.mivolix.upos.pntr.io.BaseAccessToService, CheckHealthCallback,
 		jp.co.mivolix.uposcommon.util.BaseConfigProperties, jp.co.mivolix.upos.firm.BaseNotifyFirmProcess, jp.co.mivolix.upos.firm.BaseFirmEventListener, Service.jp.co.mivolix.upos.BaseGetConfirmState
 	{
 		#region Create XML
@@ -360,7 +362,7 @@ namespace jp.co.mivolix.upos.pntr
 			try
 			{
 				m_objPortInitStruct = CommHelper.GetIoStruct(m_objEntry);
-				m_objPort = jp.co.mivolix.pos.comm.PortControlFactory.CreateInstance(m_objPortInitStruct);
+				m_objPort = jp.co.mivolix.pos.comm.v3_0001.PortControlFactory.CreateInstance(m_objPortInitStruct);
 			}
 			catch (System.Exception Ex)
 			{
@@ -379,7 +381,7 @@ namespace jp.co.mivolix.upos.pntr
 		{
 			if (m_objPort != null)
 			{
-				jp.co.mivolix.pos.comm.PortControlFactory.DeleteInstance(m_objPortInitStruct);
+				jp.co.mivolix.pos.comm.v3_0001.PortControlFactory.DeleteInstance(m_objPortInitStruct);
 			}
 			m_objPort = null;	
 			m_objPortInitStruct = null;	
@@ -966,7 +968,7 @@ namespace jp.co.mivolix.upos.pntr
 		/// <summary>Runs the interactive health check with the given dialog.
 		/// </summary>
 		/// <param name="dlg">Check health dialog</param>
-		public void ActionCheckHealthInteractive(jp.co.mivolix.upos.BaseCheckHealth dlg)
+		public void ActionCheckHealthInteractive(BaseCheckHealth dlg)
 		{
 			DoCheckHealthInteractive(dlg);
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Text;
-using jp.co.mivolix.upos.pntr.device;
 using jp.co.mivolix.upos.pntr.io;
 using jp.co.mivolix.upos.pntr.prop;
 using jp.co.mivolix.upos.pntr.state;
@@ -10,7 +9,6 @@ using jp.co.mivolix.upos.pntr.cmd;
 using jp.co.mivolix.upos.pntr.barcode;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.uposcommon.exception;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.firm;
@@ -20,6 +18,9 @@ using Opos.PointOfService.BasicShimServiceObjects;
 using PrintBitmapType = Opos.PointOfService.PrintBitmapType;
 using Service.jp.co.mivolix.upos;
 using jp.co.mivolix.upos.stat;
+using BaseCheckHealth = jp.co.mivolix.upos.core.v1_14_0001T1.BaseCheckHealth;
+using CheckHealthCallback = jp.co.mivolix.upos.core.v1_14_0001T1.CheckHealthCallback;
+using CommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
 
 namespace jp.co.mivolix.upos.pntr
 {

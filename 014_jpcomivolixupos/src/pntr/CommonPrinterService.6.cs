@@ -17,6 +17,8 @@ namespace jp.co.mivolix.upos.pntr
 	using jp.co.mivolix.upos.stat;
 	using jp.co.mivolix.uposcommon;
 	using jp.co.mivolix.uposcommon.util;
+using CheckHealthCallback = jp.co.mivolix.upos.core.v1_14_0001T1.CheckHealthCallback;
+using CommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
 	using global::Service.jp.co.mivolix.upos;
 
 	/// <summary>

@@ -4,7 +4,7 @@ using System.Threading;
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 
-using jp.co.mivolix.pos.comm;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.upos;
@@ -12,11 +12,11 @@ using jp.co.mivolix.upos.pntr;
 using jp.co.mivolix.upos.pntr.init;
 using jp.co.mivolix.upos.pntr.prop;
 using jp.co.mivolix.upos.pntr.io;
-using jp.co.mivolix.upos.pntr.action;
 using jp.co.mivolix.upos.pntr.cmd;
 using jp.co.mivolix.upos.pntr.state;
 using jp.co.mivolix.upos.firm;
 using jp.co.mivolix.upos.stat;
+using CheckHealthCallback = jp.co.mivolix.upos.core.v1_14_0001T1.CheckHealthCallback;
 
 ////////////////////////////////////////
 //      Namespace Declaration         //
@@ -252,7 +252,7 @@ namespace jp.co.mivolix.upos.pntr
 					// ignored because the update can still go ahead.
 					m_objPort.ClosePort(this);
 				}
-				catch (jp.co.mivolix.pos.comm.CommControlException)
+				catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException)
 				{
 					// Even if the communication end process was not able to carry out, not end it as an error
 				}
@@ -282,7 +282,7 @@ namespace jp.co.mivolix.upos.pntr
 					{
 						m_objPort.OpenPort(this);
 					}
-					catch (jp.co.mivolix.pos.comm.CommControlException e)
+					catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException e)
 					{
 						// Indicate error that it is not able to establish the communication
 						throw new Microsoft.PointOfService.PosControlException("The error occurred during recovery of firmware processing.", Microsoft.PointOfService.ErrorCode.Failure, 0, e);
@@ -463,7 +463,7 @@ namespace jp.co.mivolix.upos.pntr
 			{
 				return m_objPort.GetConnectedPortName();
 			}
-			catch (jp.co.mivolix.pos.comm.CommControlException ce)
+			catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException ce)
 			{
 				throw m_objUPOSExceptionCreator.CreatePosControlException(ce);
 			}

@@ -7,11 +7,9 @@ using System.Security;
 using Microsoft.PointOfService;
 using Microsoft.PointOfService.ControlBase;
 using Opos.PointOfService.BasicShimServiceObjects;
-using jp.co.mivolix.pos.comm;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.pntr.cmd;
-using jp.co.mivolix.upos.pntr.comm;
-using jp.co.mivolix.upos.pntr.err;
 using jp.co.mivolix.upos.pntr.init;
 using jp.co.mivolix.upos.pntr.io;
 using jp.co.mivolix.upos.pntr.nv;
@@ -19,14 +17,14 @@ using jp.co.mivolix.upos.pntr.prop;
 using jp.co.mivolix.upos.pntr.state;
 using jp.co.mivolix.upos.firm;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.admin;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
-using Color = jp.co.mivolix.upos.pntr.prop.Color;
 using Factory = jp.co.mivolix.upos.pntr.image.ImageControlFactory;
 using jp.co.mivolix.upos.stat;
-using jp.co.mivolix.upos.pntr.cmd.prt;
 using Service.jp.co.mivolix.upos;
+using CheckHealthCallback = jp.co.mivolix.upos.core.v1_14_0001T1.CheckHealthCallback;
+using CommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
+using CommonServiceHelper = jp.co.mivolix.upos.core.v1_14_0001T1.CommonServiceHelper;
 
 namespace jp.co.mivolix.upos.pntr
 {
@@ -378,7 +376,7 @@ namespace jp.co.mivolix.upos.pntr
 								throw new PrinterStateException(2002, "The power supply of the device is off.");
 							}
 						}
-						catch (jp.co.mivolix.pos.comm.CommControlException ex)
+						catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException ex)
 						{
 							// A communication failure during the power query is turned into the
 							// same power-off error only for this exact message and only while

@@ -2,7 +2,7 @@ using System;
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 
-using jp.co.mivolix.pos.comm;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.pntr;
 using jp.co.mivolix.upos.pntr.init;
@@ -39,7 +39,7 @@ namespace jp.co.mivolix.upos.pntr
 			ConvertErrorCode(orgException, iStationIndex);
 			return CreatePosControlException(m_iErrorCode, m_iErrorCodeExtended, m_strMessage, orgException);
 		}
-		public virtual Microsoft.PointOfService.PosControlException CreatePosControlException(jp.co.mivolix.pos.comm.CommControlException orgException)
+		public virtual Microsoft.PointOfService.PosControlException CreatePosControlException(jp.co.mivolix.pos.comm.v3_0001.CommControlException orgException)
 		{
 			m_iErrorCode = 0;
 			m_iErrorCodeExtended = 0;

@@ -8,7 +8,6 @@ using jp.co.mivolix.upos.pntr.prop;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using System.Threading;
-using ShimBasic;
 using System.Drawing;
 using System.IO;
 

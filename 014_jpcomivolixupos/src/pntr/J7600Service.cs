@@ -4,7 +4,6 @@ using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.pntr;
 using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.pntr.comm;
 using jp.co.mivolix.upos.pntr.cmd;
 
 namespace jp.co.mivolix.upos.pntr

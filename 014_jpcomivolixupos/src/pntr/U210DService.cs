@@ -1,5 +1,5 @@
 using Microsoft.PointOfService; 
-using jp.co.mivolix.pos.comm; 
+using jp.co.mivolix.pos.comm.v3_0001; 
 using jp.co.mivolix.uposcommon; 
 using jp.co.mivolix.upos.pntr; 
 using jp.co.mivolix.uposcommon.util;

@@ -4,7 +4,7 @@ using System.Drawing;
 
 using Microsoft.PointOfService;
 
-using jp.co.mivolix.pos.comm;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 

@@ -1,6 +1,6 @@
 namespace jp.co.mivolix.upos.stat
 {
-    using jp.co.mivolix.pos.comm;
+    using jp.co.mivolix.pos.comm.v3_0001;
 
     /// <summary>
     /// Collects, saves and reports device usage statistics, grouped by category.

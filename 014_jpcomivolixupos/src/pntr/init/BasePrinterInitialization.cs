@@ -1,7 +1,7 @@
 namespace jp.co.mivolix.upos.pntr.init
 {
     using System;
-    using jp.co.mivolix.pos.comm;
+    using jp.co.mivolix.pos.comm.v3_0001;
     using jp.co.mivolix.upos.pntr.state;
     using Service.jp.co.mivolix.upos;
 

@@ -1,7 +1,7 @@
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.pos.comm;
+using jp.co.mivolix.pos.comm.v3_0001;
 
 namespace jp.co.mivolix.upos.pntr.init
 {

@@ -1,6 +1,6 @@
 using System;
 using Microsoft.PointOfService;
-using jp.co.mivolix.pos.comm;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.upos;
 using jp.co.mivolix.uposcommon.util;
 

@@ -1,6 +1,6 @@
 namespace jp.co.mivolix.upos.pntr.io
 {
-    using jp.co.mivolix.pos.comm;
+    using jp.co.mivolix.pos.comm.v3_0001;
     using jp.co.mivolix.upos.pntr.state;
 
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.pos.comm;
+using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.upos.pntr;
 using jp.co.mivolix.upos.pntr.state;
 using jp.co.mivolix.upos.pntr.prop;
@@ -253,7 +253,7 @@ namespace jp.co.mivolix.upos.pntr.io
                                             m_iTransmitID, dataStruct.GetFlowType(), dataStruct.GetPortTimeout(), this);
                     }
                 }
-                catch (jp.co.mivolix.pos.comm.CommControlException epce)
+                catch (jp.co.mivolix.pos.comm.v3_0001.CommControlException epce)
                 {
                     // The ID is rolled back so the next send reuses it. CheckError refreshes the
                     // printer state before the port error is rethrown as a PosControlException.
