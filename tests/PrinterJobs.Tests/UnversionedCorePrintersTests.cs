@@ -11,6 +11,8 @@ namespace PrinterJobs.Tests
     {
         [Theory]
         [InlineData("TM-T88IIIX", "TwoColor=0")]
+        // The TM-U230 reads its paper and options as the TM-U220IIB initialization does.
+        [InlineData("TM-U230", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
         public void PrintsTwoLines(string device, params string[] properties)
         {
             using (var rig = new PrinterRig(device, properties))
@@ -21,6 +23,21 @@ namespace PrinterJobs.Tests
                 Assert.True(rig.Received("First line on " + device));
                 Assert.True(rig.Received("Second line"));
                 Assert.True(rig.Received(0x1B, 0x45, 0x01), "ESC E 1");
+            }
+        }
+
+        [Fact]
+        public void TheU230CutCommandTakesAFeedOfOneByte()
+        {
+            using (var rig = new PrinterRig("TM-U230", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0"))
+            {
+                PosPrinter printer = rig.Enabled();
+                // DirectIO 500: GS V b n, the cut after a feed of n (0 to 255).
+                var error = Assert.Throws<PosControlException>(() => printer.DirectIO(500, 256, ""));
+                Assert.Equal(ErrorCode.Illegal, error.ErrorCode);
+                Assert.Equal(1004, error.ErrorCodeExtended);
+                printer.DirectIO(500, 66, "");
+                Assert.True(rig.Received(0x1D, 0x56, 0x62, 66), "GS V b 66");
             }
         }
     }

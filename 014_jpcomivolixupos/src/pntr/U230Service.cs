@@ -8,8 +8,18 @@ namespace jp.co.mivolix.upos.pntr
     using jp.co.mivolix.upos.pntr.cmd;
     using jp.co.mivolix.upos.pntr.image;
     using jp.co.mivolix.upos.pntr.prop;
-    using jp.co.mivolix.upos.status.model;
     using Microsoft.PointOfService;
+    // The unversioned core's CommonPrinterService is not in yet (see README): core v1_14_0001T1's, with the types its members take.
+    using CommonPrinterService = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService;
+    using ImageCommandStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image.ImageCommandStruct;
+    using ImageCommandInfo = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.ImageCommandInfo;
+    using BaseCommandSetter = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.BaseCommandSetter;
+    using CharacterInformationStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.CharacterInformationStruct;
+    using DeviceCapabilityStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.DeviceCapabilityStruct;
+    using BasePrinterSetting = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting;
+    using CommonPrinterSetting = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.CommonPrinterSetting;
+    using CommonStationSetting = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.CommonStationSetting;
+    using PrinterCommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.PrinterCommonProperties;
 
     [ServiceObject(DeviceType.PosPrinter, "TM-U230", "MIVOLIX TM-U230", 1, 14)]
     public class U230Service : CommonPrinterService
