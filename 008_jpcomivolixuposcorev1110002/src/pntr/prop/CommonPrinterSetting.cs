@@ -593,9 +593,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 		{
 			// Only these seven station properties can be independent. Other bits passed in are
 			// dropped.
-			long lMask = BaseStationSetting.PROP_ROTATION_MODE | BaseStationSetting.PROP_FONT_INDEX | BaseStationSetting.PROP_LINE_HEIGHT
-				| BaseStationSetting.PROP_LETTER_QUALITY | BaseStationSetting.PROP_LINE_SPACING | BaseStationSetting.PROP_ALIGNMENT
-				| BaseStationSetting.PROP_LEFT_MARGIN;
+			long lMask = PrinterPropertyConst.PTR_PROP_ROTATION_MODE | PrinterPropertyConst.PTR_PROP_FONT_INDEX | PrinterPropertyConst.PTR_PROP_LINE_HEIGHT
+				| PrinterPropertyConst.PTR_PROP_LETTER_QUALITY | PrinterPropertyConst.PTR_PROP_LINE_SPACING | PrinterPropertyConst.PTR_PROP_ALIGNMENT
+				| PrinterPropertyConst.PTR_PROP_LEFT_MARGIN;
 
 			lProperties &= lMask;
 
@@ -739,9 +739,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 
 			// When the independent bit is clear, the value is spread to every station, which
 			// overwrites the per-station write above.
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_ROTATION_MODE) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_ROTATION_MODE) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_ROTATION_MODE, iRotationMode);
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_ROTATION_MODE, iRotationMode);
 			}
 		}
 
@@ -826,9 +826,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					break;
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_FONT_INDEX) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_FONT_INDEX) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_FONT_INDEX, iFontIndex);
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_FONT_INDEX, iFontIndex);
 			}
 		}
 
@@ -909,9 +909,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					break;
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_LINE_HEIGHT) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_LINE_HEIGHT) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_LINE_HEIGHT, iLineHeight);
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_LINE_HEIGHT, iLineHeight);
 			}
 		}
 
@@ -994,9 +994,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					break;
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_LETTER_QUALITY) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_LETTER_QUALITY) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_LETTER_QUALITY, iLetterQuality);
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_LETTER_QUALITY, iLetterQuality);
 			}
 		}
 
@@ -1079,9 +1079,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					break;
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_LINE_SPACING) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_LINE_SPACING) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_LINE_SPACING, iLineSpacing);
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_LINE_SPACING, iLineSpacing);
 			}
 		}
 		/// <summary>
@@ -1162,9 +1162,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					break;
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_ALIGNMENT) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_ALIGNMENT) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_ALIGNMENT, iAlignment);
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_ALIGNMENT, iAlignment);
 			}
 		}
 
@@ -1247,9 +1247,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					break;
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_LEFT_MARGIN) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_LEFT_MARGIN) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_LEFT_MARGIN, iLeftMargin);
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_LEFT_MARGIN, iLeftMargin);
 			}
 		}
 
@@ -1334,7 +1334,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 
 			// Character size is gated by the font-index bit, because the size follows the font.
 			// With font index independent, each station keeps its own sizes.
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_FONT_INDEX) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_FONT_INDEX) == 0)
 			{
 				UpdateCharSizeProperties(CHAR_HEIGHT, iCharHeight);
 			}
@@ -1419,7 +1419,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					break;
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_FONT_INDEX) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_FONT_INDEX) == 0)
 			{
 				UpdateCharSizeProperties(CHAR_WIDTH, iCharWidth);
 			}
@@ -1501,7 +1501,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					break;
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_FONT_INDEX) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_FONT_INDEX) == 0)
 			{
 				UpdateCharSizeProperties(CHAR_ABOVE_BASELINE, iCharAboveBaseLine);
 			}
@@ -1583,7 +1583,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					break;
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_FONT_INDEX) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_FONT_INDEX) == 0)
 			{
 				UpdateCharSizeProperties(TWO_BYTE_CHAR_HEIGHT, iCurrent2ByteCharHeight);
 			}
@@ -1667,7 +1667,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					break;
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_FONT_INDEX) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_FONT_INDEX) == 0)
 			{
 				UpdateCharSizeProperties(TWO_BYTE_CHAR_WIDTH, iCurrent2ByteCharWidth);
 			}
@@ -1747,7 +1747,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					break;
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_FONT_INDEX) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_FONT_INDEX) == 0)
 			{
 				UpdateCharSizeProperties(TWO_BYTE_CHAR_ABOVE_BASELINE, iCurrent2ByteCharAboveBaseLine);
 			}
@@ -2208,9 +2208,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 			objStationSetting.SetLeftMargin(objProperties.GetLeftMargin());
 
 			long lStationResult = (long)ErrorCommon.ERROR_NORMAL;
-			long lIndependentResult = BaseStationSetting.PROP_ROTATION_MODE | BaseStationSetting.PROP_FONT_INDEX | BaseStationSetting.PROP_LINE_HEIGHT
-				| BaseStationSetting.PROP_LETTER_QUALITY | BaseStationSetting.PROP_LINE_SPACING | BaseStationSetting.PROP_ALIGNMENT
-				| BaseStationSetting.PROP_LEFT_MARGIN;
+			long lIndependentResult = PrinterPropertyConst.PTR_PROP_ROTATION_MODE | PrinterPropertyConst.PTR_PROP_FONT_INDEX | PrinterPropertyConst.PTR_PROP_LINE_HEIGHT
+				| PrinterPropertyConst.PTR_PROP_LETTER_QUALITY | PrinterPropertyConst.PTR_PROP_LINE_SPACING | PrinterPropertyConst.PTR_PROP_ALIGNMENT
+				| PrinterPropertyConst.PTR_PROP_LEFT_MARGIN;
 
 			// The station is chosen by the other object's current station, but the values compared
 			// come from this object's matching setting. If this object lacks that station, the
@@ -2251,8 +2251,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 			{
 				// Alignment and left margin are cleared from the result here, so a difference in
 				// them alone never shows up as a change.
-				lStationResult &= ~BaseStationSetting.PROP_ALIGNMENT;		// Alignment is not reported as a change.
-				lStationResult &= ~BaseStationSetting.PROP_LEFT_MARGIN;	// Left margin is not reported as a change.
+				lStationResult &= ~PrinterPropertyConst.PTR_PROP_ALIGNMENT;		// Alignment is not reported as a change.
+				lStationResult &= ~PrinterPropertyConst.PTR_PROP_LEFT_MARGIN;	// Left margin is not reported as a change.
 			}
 
 			// Only a station result with all seven bits set keeps the all-different outcome alive.
@@ -2475,39 +2475,39 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 			}
 
 			// An individual property is set and the individual property setting is never changed. 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_ROTATION_MODE) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_ROTATION_MODE) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_ROTATION_MODE, objProperties.GetRotationMode());
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_ROTATION_MODE, objProperties.GetRotationMode());
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_FONT_INDEX) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_FONT_INDEX) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_FONT_INDEX, objProperties.GetFontIndex());
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_FONT_INDEX, objProperties.GetFontIndex());
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_LINE_HEIGHT) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_LINE_HEIGHT) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_LINE_HEIGHT, objProperties.GetLineHeight());
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_LINE_HEIGHT, objProperties.GetLineHeight());
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_LETTER_QUALITY) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_LETTER_QUALITY) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_LETTER_QUALITY, objProperties.GetLetterQuality());
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_LETTER_QUALITY, objProperties.GetLetterQuality());
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_LINE_SPACING) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_LINE_SPACING) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_LINE_SPACING, objProperties.GetLineSpacing());
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_LINE_SPACING, objProperties.GetLineSpacing());
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_ALIGNMENT) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_ALIGNMENT) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_ALIGNMENT, objProperties.GetAlignment());
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_ALIGNMENT, objProperties.GetAlignment());
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_LEFT_MARGIN) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_LEFT_MARGIN) == 0)
 			{
-				UpdateIndependentProperties(BaseStationSetting.PROP_LEFT_MARGIN, objProperties.GetLeftMargin());
+				UpdateIndependentProperties(PrinterPropertyConst.PTR_PROP_LEFT_MARGIN, objProperties.GetLeftMargin());
 			}
 
 		} //UpdateStationProperty
@@ -2586,39 +2586,39 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 
 			// Properties not marked independent are reset on all stations, not only on the station
 			// named by iStationIndex.
-			if ((this.m_lIndependentProperties & BaseStationSetting.PROP_ROTATION_MODE) == 0L)
+			if ((this.m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_ROTATION_MODE) == 0L)
 			{
-				ResetIndependentProperties(BaseStationSetting.PROP_ROTATION_MODE);
+				ResetIndependentProperties(PrinterPropertyConst.PTR_PROP_ROTATION_MODE);
 			}
 
-			if ((this.m_lIndependentProperties & BaseStationSetting.PROP_FONT_INDEX) == 0L)
+			if ((this.m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_FONT_INDEX) == 0L)
 			{
-				ResetIndependentProperties(BaseStationSetting.PROP_FONT_INDEX);
+				ResetIndependentProperties(PrinterPropertyConst.PTR_PROP_FONT_INDEX);
 			}
 
-			if ((this.m_lIndependentProperties & BaseStationSetting.PROP_LINE_HEIGHT) == 0L)
+			if ((this.m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_LINE_HEIGHT) == 0L)
 			{
-				ResetIndependentProperties(BaseStationSetting.PROP_LINE_HEIGHT);
+				ResetIndependentProperties(PrinterPropertyConst.PTR_PROP_LINE_HEIGHT);
 			}
 
-			if ((this.m_lIndependentProperties & BaseStationSetting.PROP_LETTER_QUALITY) == 0L)
+			if ((this.m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_LETTER_QUALITY) == 0L)
 			{
-				ResetIndependentProperties(BaseStationSetting.PROP_LETTER_QUALITY);
+				ResetIndependentProperties(PrinterPropertyConst.PTR_PROP_LETTER_QUALITY);
 			}
 
-			if ((this.m_lIndependentProperties & BaseStationSetting.PROP_LINE_SPACING) == 0L)
+			if ((this.m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_LINE_SPACING) == 0L)
 			{
-				ResetIndependentProperties(BaseStationSetting.PROP_LINE_SPACING);
+				ResetIndependentProperties(PrinterPropertyConst.PTR_PROP_LINE_SPACING);
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_ALIGNMENT) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_ALIGNMENT) == 0)
 			{
-				ResetIndependentProperties(BaseStationSetting.PROP_ALIGNMENT);
+				ResetIndependentProperties(PrinterPropertyConst.PTR_PROP_ALIGNMENT);
 			}
 
-			if ((m_lIndependentProperties & BaseStationSetting.PROP_LEFT_MARGIN) == 0)
+			if ((m_lIndependentProperties & PrinterPropertyConst.PTR_PROP_LEFT_MARGIN) == 0)
 			{
-				ResetIndependentProperties(BaseStationSetting.PROP_LEFT_MARGIN);
+				ResetIndependentProperties(PrinterPropertyConst.PTR_PROP_LEFT_MARGIN);
 			}
 
 		} //ResetStationProperty
@@ -2637,7 +2637,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 		protected virtual void UpdateIndependentProperties(long lPropertyType, int iPropertySetting)
 		{
 			// An unknown property type changes nothing.
-			if (lPropertyType == BaseStationSetting.PROP_ROTATION_MODE)
+			if (lPropertyType == PrinterPropertyConst.PTR_PROP_ROTATION_MODE)
 			{
 				if (this.m_objJournalProperty != null)
 				{
@@ -2664,7 +2664,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					m_objSlipReverseProperty.SetRotationMode(iPropertySetting);
 				}
 			}
-			else if (lPropertyType == BaseStationSetting.PROP_FONT_INDEX)
+			else if (lPropertyType == PrinterPropertyConst.PTR_PROP_FONT_INDEX)
 			{
 				if (this.m_objJournalProperty != null)
 				{
@@ -2690,7 +2690,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					m_objSlipReverseProperty.SetFontIndex(iPropertySetting);
 				}
 			}
-			else if (lPropertyType == BaseStationSetting.PROP_LINE_HEIGHT)
+			else if (lPropertyType == PrinterPropertyConst.PTR_PROP_LINE_HEIGHT)
 			{
 				if (this.m_objJournalProperty != null)
 				{
@@ -2716,7 +2716,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					m_objSlipReverseProperty.SetLineHeight(iPropertySetting);
 				}
 			}
-			else if (lPropertyType == BaseStationSetting.PROP_LETTER_QUALITY)
+			else if (lPropertyType == PrinterPropertyConst.PTR_PROP_LETTER_QUALITY)
 			{
 				if (this.m_objJournalProperty != null)
 				{
@@ -2742,7 +2742,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 					m_objSlipReverseProperty.SetLetterQuality(iPropertySetting);
 				}
 			}
-			else if (lPropertyType == BaseStationSetting.PROP_LINE_SPACING)
+			else if (lPropertyType == PrinterPropertyConst.PTR_PROP_LINE_SPACING)
 			{
 				if (this.m_objJournalProperty != null)
 				{
@@ -2769,7 +2769,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 				}
 			}
 
-			else if (lPropertyType == BaseStationSetting.PROP_ALIGNMENT)
+			else if (lPropertyType == PrinterPropertyConst.PTR_PROP_ALIGNMENT)
 			{
 				if (this.m_objJournalProperty != null)
 				{
@@ -2796,7 +2796,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 				}
 			}
 
-			else if (lPropertyType == BaseStationSetting.PROP_LEFT_MARGIN)
+			else if (lPropertyType == PrinterPropertyConst.PTR_PROP_LEFT_MARGIN)
 			{
 				if (this.m_objJournalProperty != null)
 				{
