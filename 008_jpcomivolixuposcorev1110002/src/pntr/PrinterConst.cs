@@ -64,5 +64,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 		/// </summary>
 		public const int PTRSTATEEXT = 1000;
 
+		// The transaction print controls CommonTransactionPrint names (the values core v1_14_0001T1 and UPOS give them).
+		public const int PTR_TP_TRANSACTION = 11;
+		public const int PTR_TP_NORMAL = 12;
+
 	}
 }

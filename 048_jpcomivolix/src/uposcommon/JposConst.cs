@@ -23,5 +23,11 @@ namespace jp.co.mivolix.uposcommon
         /// </summary>
         public const int JPOS_SM_BASE = 0;
         public const int JPOS_SM_SINGLE = 1;
+        /// <summary>
+        /// The barcode alignments core v1_11_0002's UnitedBarCodeImage names here (UPOS numbers).
+        /// </summary>
+        public const int PTR_BC_LEFT = -1;
+        public const int PTR_BC_CENTER = -2;
+        public const int PTR_BC_RIGHT = -3;
     }
 }

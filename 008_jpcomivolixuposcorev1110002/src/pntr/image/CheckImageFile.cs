@@ -189,9 +189,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 		{
 			switch ((Opos.PointOfService.PrintBitmapType)type)
 			{
-				case Opos.PointOfService.PrintBitmapType.BMP: 
-                case Opos.PointOfService.PrintBitmapType.GIF:
-                case Opos.PointOfService.PrintBitmapType.JPEG: 
+				case Opos.PointOfService.PrintBitmapType.Bmp: 
+                case Opos.PointOfService.PrintBitmapType.Gif:
+                case Opos.PointOfService.PrintBitmapType.Jpeg: 
 					SetImageInformation(image);
 					m_Image = image;
 					m_OrgImage = image;
