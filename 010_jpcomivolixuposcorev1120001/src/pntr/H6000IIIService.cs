@@ -7,6 +7,13 @@ using jp.co.mivolix.upos.core.v1_12_0001.stat;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using System.Threading;
+using jp.co.mivolix.upos.core.v1_12_0002.ej.cmd;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
+using jp.co.mivolix.upos.core.v1_12_0002.stat;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 {

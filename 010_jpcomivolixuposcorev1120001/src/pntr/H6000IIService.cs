@@ -1,5 +1,7 @@
 using System;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
 {
 	/// <summary>
@@ -185,7 +187,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
             // Station index 3 is the validation station. Its setting object is replaced here, so
             // any earlier validation settings are discarded.
             int station = 3;
-            m_aobjStationSetting[station] = new jp.co.mivolix.upos.core.v1_12_0001.pntr.prop.CommonStationSetting();
+            m_aobjStationSetting[station] = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonStationSetting();
 
             m_objProperties.SetCapStn2Color(false, station);
             m_objProperties.SetCapStnBarCode(true, station);
@@ -357,7 +359,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
                 m_iSupportFunction = 3;
             }
             // initialize device property setting
-            m_objDeviceSetting = (jp.co.mivolix.upos.core.v1_12_0001.pntr.prop.BasePrinterSetting)m_objPrinterSetting.Clone();
+            m_objDeviceSetting = (jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting)m_objPrinterSetting.Clone();
             m_objDeviceSetting.UpdateProperties(null);
 		}
 		/**<summary>Update device attribute from printer </summary>
@@ -450,7 +452,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
 	        }
 
             ImageCommandInfo imageCommandInfo = new ImageCommandInfo();
-            jp.co.mivolix.upos.core.v1_12_0001.pntr.image.ImageCommandStruct commandStruct = new jp.co.mivolix.upos.core.v1_12_0001.pntr.image.ImageCommandStruct();
+            jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct commandStruct = new jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct();
             if (m_objNVControl != null)
             {
                 commandStruct.SetCommandType(0x322);
@@ -465,7 +467,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
             }
                 
             imageCommandInfo = new ImageCommandInfo();
-            commandStruct = new jp.co.mivolix.upos.core.v1_12_0001.pntr.image.ImageCommandStruct();
+            commandStruct = new jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct();
             commandStruct.SetCommandType(0x101);
             commandStruct.SetHeightScale(1);
             commandStruct.SetWidthScale(1);
@@ -478,7 +480,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
             receiptInfo[index++] = imageCommandInfo;
 
             imageCommandInfo = new ImageCommandInfo();
-            commandStruct = new jp.co.mivolix.upos.core.v1_12_0001.pntr.image.ImageCommandStruct();
+            commandStruct = new jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct();
             commandStruct.SetCommandType(0x22);
             commandStruct.SetHeightScale(1);
             commandStruct.SetWidthScale(1);
@@ -496,7 +498,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
             if (m_objNVControl != null)
             {
                 imageCommandInfo = new ImageCommandInfo();
-                commandStruct = new jp.co.mivolix.upos.core.v1_12_0001.pntr.image.ImageCommandStruct();
+                commandStruct = new jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct();
                 commandStruct.SetCommandType(0x322);
                 commandStruct.SetHeightScale(1);
                 commandStruct.SetWidthScale(1);
@@ -509,7 +511,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
             }
 
             imageCommandInfo = new ImageCommandInfo();
-            commandStruct = new jp.co.mivolix.upos.core.v1_12_0001.pntr.image.ImageCommandStruct();
+            commandStruct = new jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct();
             commandStruct.SetCommandType(0x101);
             commandStruct.SetHeightScale(1);
             commandStruct.SetWidthScale(1);
@@ -522,7 +524,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
             slipInfo[index++] = imageCommandInfo;
 
             imageCommandInfo = new ImageCommandInfo();
-            commandStruct = new jp.co.mivolix.upos.core.v1_12_0001.pntr.image.ImageCommandStruct();
+            commandStruct = new jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct();
             commandStruct.SetCommandType(1);
             commandStruct.SetHeightScale(1);
             commandStruct.SetWidthScale(1);
@@ -585,7 +587,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
         /// <param name="iRotateMode"></param>
         /// <param name="objCommandStruct"></param>
         /// <param name="objDataStruct"></param>
-        protected override void AdjustImageStruct(int iStationIndex, int iRotateMode, jp.co.mivolix.upos.core.v1_12_0001.pntr.image.ImageCommandStruct objCommandStruct, jp.co.mivolix.upos.core.v1_12_0001.pntr.image.ImageDataStruct objDataStruct)
+        protected override void AdjustImageStruct(int iStationIndex, int iRotateMode, jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct objCommandStruct, jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageDataStruct objDataStruct)
         {
             bool bRotateRight90 = (iRotateMode == 257 || iRotateMode == 258);
             int iCommandType = objCommandStruct.GetCommandType();
@@ -620,7 +622,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
         /// Overridden to adjust the print direction of an image downloaded for the slip station.
         /// </summary>
         /// <returns>true: Download is completed normally.</returns>
-        protected override bool SetNVRAMDownloadImage(int iBitmapNumber, int iStationIndex, string strFileName, int iWidth, int iAlignment, jp.co.mivolix.upos.core.v1_12_0001.pntr.image.ImageCommandStruct objImageCommandStruct)
+        protected override bool SetNVRAMDownloadImage(int iBitmapNumber, int iStationIndex, string strFileName, int iWidth, int iAlignment, jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct objImageCommandStruct)
         {
             bool download = base.SetNVRAMDownloadImage(iBitmapNumber, iStationIndex, strFileName, iWidth, iAlignment, objImageCommandStruct);
             // Only a successful download to station index 1 is adjusted. The receipt station and
@@ -629,7 +631,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
             {
                 try
                 {
-                    jp.co.mivolix.upos.core.v1_12_0001.pntr.image.SidewayPrintImageStruct imageInfo = m_aobjSetBitmap[iStationIndex].GetSidewayPrintImageStruct(iBitmapNumber, 257);
+                    jp.co.mivolix.upos.core.v1_12_0002.pntr.image.SidewayPrintImageStruct imageInfo = m_aobjSetBitmap[iStationIndex].GetSidewayPrintImageStruct(iBitmapNumber, 257);
                     byte[] data = imageInfo.GetPrintingCommand();
                     if (null != data && 2 < data.Length)
                     {
@@ -665,7 +667,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
         /// Method of notifying an initialization complete event.
         /// </summary>
         /// <param name="objEvent">Initialization completion event</param>
-        public override void NotifyInitComplete(init.PrinterInitializeEvent objEvent)
+        public override void NotifyInitComplete(jp.co.mivolix.upos.core.v1_12_0002.pntr.init.PrinterInitializeEvent objEvent)
         {
             base.NotifyInitComplete(objEvent);
             if (m_bXmlSupportStats)
@@ -948,7 +950,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
                 }
 
                 // Creator
-                jp.co.mivolix.upos.core.v1_12_0001.pntr.barcode.BaseBarCodeCommandCreator Creator;
+                jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BaseBarCodeCommandCreator Creator;
                 
                 // page mode output
 	            if (m_aobjPageMode[iStationIndex] != null && m_aobjPageMode[iStationIndex].IsPageMode())
@@ -1012,7 +1014,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
 				                1004);
 		                }
                     }
-                    catch (jp.co.mivolix.upos.core.v1_12_0001.pntr.barcode.PrintBarCodeException e)
+                    catch (jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.PrintBarCodeException e)
                     {
                         throw new Microsoft.PointOfService.PosControlException(e.Message, (Microsoft.PointOfService.ErrorCode)e.GetErrorCode(), 106, e);
                     }
@@ -1030,7 +1032,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
                         PrintNormalBarCode(iStationIndex, barCommand.GetCommand(), iRotateMode, bTransClangTime);
 
 			            // increment barcodes counter
-			            jp.co.mivolix.upos.core.v1_12_0001.stat.StatisticsPrintStruct stat = new jp.co.mivolix.upos.core.v1_12_0001.stat.StatisticsPrintStruct(iStationIndex);
+			            jp.co.mivolix.upos.core.v1_12_0002.stat.StatisticsPrintStruct stat = new jp.co.mivolix.upos.core.v1_12_0002.stat.StatisticsPrintStruct(iStationIndex);
                         stat.SetCharPrintedCount(barCommand.GetHeight(), barCommand.GetWidth(), m_objCapStruct.GetDefaultCharHeight(iStationIndex), m_objCapStruct.GetDefaultCharWidth(iStationIndex), m_objPrinterSetting.GetLineSpacing());
 						stat.SetBarCodePrintedCount(1);
                         // Statistics are recorded immediately unless a transaction is being

@@ -8,6 +8,15 @@ using jp.co.mivolix.pos.comm.v3_0001;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.image;
 using jp.co.mivolix.upos.core.v1_12_0001.stat;
 using jp.co.mivolix.uposcommon;
+using ImageDataStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageDataStruct;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+using jp.co.mivolix.upos.core.v1_12_0002.stat;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 {    

@@ -8,6 +8,13 @@ using jp.co.mivolix.upos.core.v1_12_0001.pntr.barcode;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using Microsoft.PointOfService;
+using ImageDataStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageDataStruct;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 {
@@ -1231,7 +1238,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
                     CheckOpenClaimEnable();
 
                     //Check that the service type is using UWP UPOS for .NET Version 1.12 or later.
-                    var uposVersion = jp.co.mivolix.upos.core.v1_12_0001.CommonProperties.GetUposVersion();
+                    var uposVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
                     if (uposVersion == "false")
                     {
                         // Is it in the state in Open and claimed?

@@ -4,6 +4,8 @@ using Microsoft.PointOfService;
 using jp.co.mivolix.upos;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.init;
 using jp.co.mivolix.uposcommon.util;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 {
@@ -475,7 +477,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 		{
 			// GetUposVersion returns a string here, and the device is enabled only when it equals
 			// "false".
-			if (jp.co.mivolix.upos.core.v1_12_0001.CommonProperties.GetUposVersion() == "false")
+			if (jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion() == "false")
 			{
 				// Only for when not at the UPOS web site mode. 
 				if (m_bDuringDeviceEnabled)

@@ -3,10 +3,13 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 {
 
 	using Microsoft.PointOfService;
-	using jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd;
-	using jp.co.mivolix.upos.core.v1_12_0001.pntr.prop;
+	using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
+	using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 	using jp.co.mivolix.upos.core.v1_12_0001.pntr.image;
 	using jp.co.mivolix.uposcommon;
+using ImageDataStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageDataStruct;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 
 	/// <summary>This class is an inherited class of CommonPrinterService class.
 	/// This class is a service class having OPOS method for T88II.</summary>

@@ -4,6 +4,12 @@ using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_12_0001;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.image;
+using ImageDataStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageDataStruct;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.disp.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 {

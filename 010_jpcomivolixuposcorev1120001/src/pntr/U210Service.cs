@@ -4,6 +4,10 @@ using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.image;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
     /// <summary>
@@ -137,9 +141,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
         /// </summary>
         protected override void InitializeCommonProperties() {
             // プロパティクラスの作成
-            m_objProperties = new jp.co.mivolix.upos.core.v1_12_0001.pntr.prop.PrinterCommonProperties();
-            m_objPrinterSetting = new jp.co.mivolix.upos.core.v1_12_0001.pntr.prop.UnicodePrinterSetting(jp.co.mivolix.upos.core.v1_12_0001.pntr.StationNumber.STATION_RECEIPT);
-            m_aobjStationSetting[(int)jp.co.mivolix.upos.core.v1_12_0001.pntr.StationNumber.STATION_RECEIPT] = new jp.co.mivolix.upos.core.v1_12_0001.pntr.prop.CommonStationSetting();
+            m_objProperties = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties();
+            m_objPrinterSetting = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.UnicodePrinterSetting(jp.co.mivolix.upos.core.v1_12_0001.pntr.StationNumber.STATION_RECEIPT);
+            m_aobjStationSetting[(int)jp.co.mivolix.upos.core.v1_12_0001.pntr.StationNumber.STATION_RECEIPT] = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonStationSetting();
 
             //----パワーリポート情報取得
             int iPowerStatus = m_objPort.GetCapPowerStatus();
@@ -319,7 +323,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             m_objProperties.SetRecLinesToPaperCut(8);
 
             //--ステーション設定
-            m_aobjStationSetting[iStationType].SetFontIndex(jp.co.mivolix.upos.core.v1_12_0001.pntr.prop.CommonStationSetting.FONT_TYPE_A);
+            m_aobjStationSetting[iStationType].SetFontIndex(jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonStationSetting.FONT_TYPE_A);
             m_aobjStationSetting[iStationType].SetAlignment(RecConst.REC_ALIGNMENT_LEFT);
             m_aobjStationSetting[iStationType].SetCurrent2ByteCharHeight(16);
             m_aobjStationSetting[iStationType].SetCurrent2ByteCharWidth(8);
@@ -348,7 +352,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
         /// </summary>
         protected override void UpdateProperties() {
             int iStationType = 0;
-            string strUPOSVersion = jp.co.mivolix.upos.core.v1_12_0001.CommonProperties.GetUposVersion();
+            string strUPOSVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
             
             // 文字コード
             int iCharacterSet = (int)m_objPrinterInit.GetDeviceSetting(jp.co.mivolix.upos.core.v1_12_0001.stg.DevSet.INDEX_RECEIPT_TWO_BYTE_ANK_COMBINATION);
@@ -360,12 +364,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
                 // カバーオープン有無（無）
                 m_objProperties.SetCapRecPapercut(false);
                 // カバーオープン有無をデバイス能力構造体に反映
-                m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd.CutterType.CUTTER_FULL_CUT,iStationType);
+                m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.CutterType.CUTTER_FULL_CUT,iStationType);
             }
             else if(strUPOSVersion == "false")
             {
                 m_objProperties.SetCapRecPapercut(true);
-                m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd.CutterType.CUTTER_NOT_SPTD,iStationType);
+                m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.CutterType.CUTTER_NOT_SPTD,iStationType);
             }
 
             //--------------------------------
@@ -450,7 +454,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             m_objCapStruct.SetCapLeftMargin(false,iStationIndex);
             m_objCapStruct.SetCapReverseVideo(false,iStationIndex);
             m_objCapStruct.SetCapShading(false,iStationIndex);
-            m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd.CutterType.CUTTER_NOT_SPTD,iStationIndex);
+            m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.CutterType.CUTTER_NOT_SPTD,iStationIndex);
             m_objCapStruct.SetDistanceHeadToCutter((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.DFLT_DISTANCE_HEAD_TO_CUTTER,iStationIndex);
             m_objCapStruct.SetDistanceStampToCutter((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.DFLT_DISTANCE_STAMP_TO_CUTTER,iStationIndex);
             m_objCapStruct.SetFixedKanjiFont((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.FIXED_24X24,iStationIndex);

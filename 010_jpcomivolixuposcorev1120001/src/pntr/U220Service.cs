@@ -5,6 +5,8 @@ using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.image;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
     /// <summary>
@@ -33,7 +35,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
         /// <list type="number">	<item>ANK</item> <item>JPN</item> <item>TC</item> 
         /// <item>SC</item> <item>KOR</item> </list></param>
         protected override void SetCharacterSetProperties(int iKanjiType) {
-            jp.co.mivolix.upos.core.v1_12_0001.pntr.prop.PrinterCommonProperties objProp = m_objProperties;
+            jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties objProp = m_objProperties;
 
             switch (iKanjiType) {
                 case jp.co.mivolix.upos.core.v1_12_0001.pntr.devset.SettingNotifiedKanjiType.ANK:

@@ -570,7 +570,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
         /// <summary>
         /// メンバ変数の初期化を行う。
         /// </summary>
-        protected abstract void InitializePrintingProperties();
+        // The printer services of core v1_12_0001 (010) that build on this class set none here.
+        protected virtual void InitializePrintingProperties()
+        {
+        }
 
         /// <summary>
         /// プリンタ毎のコマンドセットに応じて、コマンドインスタンスを

@@ -1,3 +1,4 @@
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr.init {
 
   /// <summary>TM-U220A initialize setting class.</summary>
