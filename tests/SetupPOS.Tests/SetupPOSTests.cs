@@ -166,6 +166,17 @@ public class DefinitionTests
             count++;
         }
         Assert.True(count > 10);
+        // Every page a definition loads is shipped.
+        var names = new List<string>(helper.Entries());
+        foreach (string name in names)
+        {
+            if (!name.StartsWith("SetupXML.SetupXML.")) continue;
+            string text = new StreamReader(helper.GetEntryInputStream(name)).ReadToEnd();
+            foreach (System.Text.RegularExpressions.Match load in System.Text.RegularExpressions.Regex.Matches(text, "<load value=\"([^\"]+)\""))
+            {
+                Assert.Contains("SetupXML.SetupXML." + load.Groups[1].Value, names);
+            }
+        }
         UIParent bad = new UIParent(new Entry());
         Assert.Throws<SetupPOSException>(() => DynamicUIParser.Parse(
             new MemoryStream(Encoding.UTF8.GetBytes("<xmlroot><page colour=\"red\"/></xmlroot>")), bad));
