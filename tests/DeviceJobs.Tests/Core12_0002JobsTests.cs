@@ -22,6 +22,30 @@ namespace DeviceJobs.Tests
         }
 
         [Fact]
+        public void DmD500ShowsTwoTextsAndClears()
+        {
+            using (DeviceRig rig = new DeviceRig().Entry(DeviceType.LineDisplay, "DM-D500(v1_12_0002)", "DM-D500_v1_12_0002",
+                "DM-D500", "ConfigurationFile", "mivolix/xml/DM-D500_v1_12_0002.xml", "ConnectionType", "0"))
+            {
+                LineDisplay display = rig.Enabled<LineDisplay>(DeviceType.LineDisplay, "DM-D500_v1_12_0002");
+
+                display.DisplayText("FIRST");
+                int first = rig.Find(0, "FIRST");
+                Assert.True(first >= 0, "the first text");
+                display.DisplayTextAt(1, 0, "SECOND");
+                int second = rig.Find(first, "SECOND");
+                Assert.True(second > first, "the second text after the first");
+
+                // The window is redrawn from the cursor's home (US $ 1 1): this core selects the fonts and the character
+                // table again, then writes the empty cells (0x7F) of both lines.
+                display.ClearText();
+                int home = rig.Find(second, 0x1F, 0x24, 0x01, 0x01);
+                Assert.True(home > second, "cursor home after the texts");
+                Assert.True(rig.Find(home, 0x1B, 0x52, 0x00, 0x7F, 0x7F, 0x7F, 0x7F, 0x7F, 0x7F, 0x7F, 0x7F) > home, "blank cells after it");
+            }
+        }
+
+        [Fact]
         public void StandardDrawerOpensAndReportsDrawerOpenedThenClosed()
         {
             using (DeviceRig rig = new DeviceRig("--drawer-time", "1000").Entry(DeviceType.CashDrawer, "Standard(v1_12_0002)",

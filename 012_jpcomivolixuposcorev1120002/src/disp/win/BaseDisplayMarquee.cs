@@ -6,6 +6,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
 	/// </summary>
 	public interface BaseDisplayMarquee
 	{
+		// Added as core v1_14_0001T1's BaseDisplayMarquee has it: the TextWindow taken over from there sets it.
+		void SetUTF8State(bool bUTF8State);
+
 		
 
 		/// <summary>

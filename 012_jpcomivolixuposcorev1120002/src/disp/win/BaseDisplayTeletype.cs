@@ -12,6 +12,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
 	/// </summary>
 	public interface BaseDisplayTeletype
 	{
+		// Added as core v1_14_0001T1's BaseDisplayTeletype has them: the TextWindow taken over from there sets them.
+		void SetUTF8State(bool bUTF8State);
+		void SetOriginalData(System.String strOriginalData);
+
 		//---------------------------------------------
 		//メソッド(インターフェース) 固有処理 : なし
 		//---------------------------------------------
