@@ -46,6 +46,23 @@ namespace DeviceJobs.Tests
         }
 
         [Fact]
+        public void DmD500DirectIOReportsTheTextModeAndRefusesAnUnknownGraphicFont()
+        {
+            using (DeviceRig rig = new DeviceRig().Entry(DeviceType.LineDisplay, "DM-D500(v1_12_0002)", "DM-D500_v1_12_0002",
+                "DM-D500", "ConfigurationFile", "mivolix/xml/DM-D500_v1_12_0002.xml", "ConnectionType", "0"))
+            {
+                LineDisplay display = rig.Enabled<LineDisplay>(DeviceType.LineDisplay, "DM-D500_v1_12_0002");
+
+                // 104: the current window's mode, 0 for a text window.
+                Assert.Equal(0, display.DirectIO(104, 5, "").Data);
+                // 103: the graphic font, A (0) or B (1) only.
+                display.DirectIO(103, 1, "");
+                PosControlException bad = Assert.Throws<PosControlException>(() => display.DirectIO(103, 2, ""));
+                Assert.Equal(ErrorCode.Illegal, bad.ErrorCode);
+            }
+        }
+
+        [Fact]
         public void StandardDrawerOpensAndReportsDrawerOpenedThenClosed()
         {
             using (DeviceRig rig = new DeviceRig("--drawer-time", "1000").Entry(DeviceType.CashDrawer, "Standard(v1_12_0002)",
