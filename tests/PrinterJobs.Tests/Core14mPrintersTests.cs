@@ -4,7 +4,7 @@ using Xunit;
 namespace PrinterJobs.Tests
 {
     /// <summary>
-    /// A receipt on the printers of the device parts of core v1_14_0001m (TM-T70II 028): two lines,
+    /// A receipt on the printers of the device parts of core v1_14_0001m (TM-T70II 028, TM-P80-42C 029, TM-P20 025): two lines,
     /// one with a UPOS escape sequence, then a cut, from PosExplorer.CreateInstance through Open, Claim and
     /// DeviceEnabled, against the printer stand-in; and a checked mistake.
     /// </summary>
@@ -12,9 +12,11 @@ namespace PrinterJobs.Tests
     {
         [Theory]
         [InlineData("TM-T70II")]
-        public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device)
+        // The TM-P80's cutter is an option its entry names, as are the 42 columns the 42C service sizes the line by.
+        [InlineData("TM-P80-42C", "Cutter=true", "RecCharactersPerLine=42")]
+        public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device, params string[] properties)
         {
-            using (var rig = new PrinterRig(device))
+            using (var rig = new PrinterRig(device, properties))
             {
                 PosPrinter printer = rig.Enabled();
                 printer.PrintNormal(PrinterStation.Receipt, "\x1b|bCFirst line on " + device + "\x1b|N\nSecond line\n");
@@ -37,6 +39,26 @@ namespace PrinterJobs.Tests
                 Assert.Equal(ErrorCode.Illegal, e.ErrorCode);
                 Assert.Equal(1004, e.ErrorCodeExtended);
                 Assert.False(rig.Received(0x1D, 0x56), "no GS V");
+            }
+        }
+
+        // The TM-P20 has no cutter: two lines, and CutPaper is refused as a function the printer lacks. Its
+        // start-up sets memory switch 8 bit 8 unless the printer has it already, then waits for the printer's reset,
+        // which the stand-in does not play: the stand-in's switch is set as the service wants it.
+        [Fact]
+        public void TMP20PrintsTwoLinesAndHasNoCutter()
+        {
+            using (var rig = new PrinterRig("TM-P20"))
+            {
+                Assert.StartsWith("OK", rig.Command("memsw 8 00000001"));
+                PosPrinter printer = rig.Enabled();
+                printer.PrintNormal(PrinterStation.Receipt, "\x1b|bCFirst line on TM-P20\x1b|N\nSecond line\n");
+                Assert.True(rig.Received("First line on TM-P20"));
+                Assert.True(rig.Received("Second line"));
+                Assert.True(rig.Received(0x1B, 0x45, 0x01), "ESC E 1 (bold)");
+                var e = Assert.Throws<PosControlException>(() => printer.CutPaper(100));
+                Assert.Equal(ErrorCode.Illegal, e.ErrorCode);
+                Assert.Equal(1003, e.ErrorCodeExtended);
             }
         }
     }
