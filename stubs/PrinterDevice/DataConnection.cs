@@ -1,7 +1,8 @@
 // Stand-in for the printer hardware, not the real product: one data connection (TCP) to the stand-in
 // printer. It records every byte received, walks the ESC/POS stream and answers the requests the
 // service objects wait for (automatic status, real-time status, GS I, the 37 xx replies, job ids),
-// plays the scanner attached to the printer (peripheral status, FS ( P data reads) and the check unit's
+// plays the scanner attached to the printer (peripheral status, FS ( P data reads; a plain scanner's raw
+// labels on a connection that never switched the scanner input on) and the check unit's
 // MICR reader (FS a reads, form feed ejects the check) and check scanner (GS ( G scans, the image sent
 // in 37 74 packets, one per ACK).
 using System;
@@ -563,18 +564,19 @@ namespace PrinterDevice
 			return objBlank;
 		}
 
-		/// <summary>The scanner read a label: it waits in the buffer until FS ( P 50 fetches it. False
-		/// while the scanner input is off.</summary>
-		public bool Scan(byte[] abyLabel)
+		/// <summary>The scanner read a label, closed by CR: it waits in the buffer until FS ( P 50 fetches it.
+		/// While the scanner input is off the connection is a plain scanner's: the label is sent on it at once.</summary>
+		public void Scan(byte[] abyLabel)
 		{
 			lock (this)
 			{
 				if (!m_bScannerInput)
 				{
-					return false;
+					Log("scan sent raw");
+					Send(Concat(abyLabel, new byte[] { 0x0D }));
+					return;
 				}
 				SetScanned(Concat(m_abyScanned, abyLabel, new byte[] { 0x0D }));
-				return true;
 			}
 		}
 

@@ -278,13 +278,20 @@ namespace PrinterDevice
 				}
 				case "scan":
 				{
-					// The label as typed (the rest of the line), on the latest connection whose scanner input is on.
+					// The label as typed (the rest of the line), on the latest connection whose scanner input is on,
+					// else on the latest connection (a plain scanner's).
 					string strLabel = strLine.Trim().Length > 4 ? strLine.Trim().Substring(4).Trim() : "";
-					DataConnection objScanner = Array.FindLast(Connections(), c => c.ScannerInput);
-					if (objScanner == null || !objScanner.Scan(Encoding.ASCII.GetBytes(strLabel)))
+					DataConnection[] aobjConnection = Connections();
+					DataConnection objScanner = Array.FindLast(aobjConnection, c => c.ScannerInput);
+					if (objScanner == null && aobjConnection.Length > 0)
 					{
-						return "ERR scanner input off";
+						objScanner = aobjConnection[aobjConnection.Length - 1];
 					}
+					if (objScanner == null)
+					{
+						return "ERR no connection";
+					}
+					objScanner.Scan(Encoding.ASCII.GetBytes(strLabel));
 					break;
 				}
 				case "check":
