@@ -307,7 +307,8 @@ namespace PrinterDevice
 					break;
 				case 0x47:
 					// GS ( G 48: take the check to the print position (select the slip). GS ( G 32 48: the check
-					// unit's condition, ':' and nothing in process. GS ( G 65: scan the check.
+					// unit's condition, ':' and nothing in process. GS ( G 65: scan the check. The TM-J7200's
+					// MICR sequence: GS ( G 81 wait for a check, 60 read it, 85 eject it (or end the wait).
 					if (byFn == 0x30)
 					{
 						Log("GS ( G select the check");
@@ -321,6 +322,23 @@ namespace PrinterDevice
 					else if (byFn == 0x41)
 					{
 						ScanCheck();
+					}
+					else if (byFn == 0x51)
+					{
+						Log("GS ( G Q wait for a check");
+						m_objState.WaitCheck(true);
+					}
+					else if (byFn == 0x3C)
+					{
+						// GS ( G 60: the reader takes the check in and sends its line as FS a 0 does.
+						ReadMicr();
+						m_objState.ReadCheckIn();
+					}
+					else if (byFn == 0x55)
+					{
+						Log("GS ( G U eject the check, end the wait");
+						m_objState.WaitCheck(false);
+						m_objState.EjectCheck();
 					}
 					break;
 				case 0x43:
@@ -480,7 +498,8 @@ namespace PrinterDevice
 		{
 			byte[] abyLine = new byte[0];
 			int iCode = 0;
-			if (m_objState.Check != PrinterState.CHECK_INSERTED && m_objState.Check != PrinterState.CHECK_SELECTED)
+			if (m_objState.Check != PrinterState.CHECK_INSERTED && m_objState.Check != PrinterState.CHECK_SELECTED
+				&& m_objState.Check != PrinterState.CHECK_READ)
 			{
 				iCode = 2;
 			}

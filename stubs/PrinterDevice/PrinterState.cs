@@ -19,6 +19,7 @@ namespace PrinterDevice
 		public const int CHECK_INSERTED = 1;	// in the slot, not taken in
 		public const int CHECK_SELECTED = 2;	// taken in (clamped) at the print position
 		public const int CHECK_EJECTED = 3;	// pushed out, waiting to be taken
+		public const int CHECK_READ = 4;		// taken in by the MICR reader (GS ( G 60), not yet at the print position
 
 		/// <summary>Raised (outside the lock) whenever a status bit may have changed.</summary>
 		public event Action StatusChanged;
@@ -33,6 +34,8 @@ namespace PrinterDevice
 		private int m_iDrawerTime;
 		private Timer m_objDrawerTimer = null;
 		private int m_iCheck = CHECK_NONE;
+		// GS ( G 81: the unit waits for a check (the slip selected, not printable) until the reader takes it in.
+		private bool m_bWaitCheck = false;
 		private string m_strMicrLine = "";
 		private byte[] m_abyCheckImage = null;
 		private int m_iCheckTime;
@@ -149,7 +152,7 @@ namespace PrinterDevice
 		{
 			lock (m_objLock)
 			{
-				if (m_iCheck != CHECK_INSERTED && m_iCheck != CHECK_SELECTED)
+				if (m_iCheck != CHECK_INSERTED && m_iCheck != CHECK_SELECTED && m_iCheck != CHECK_READ)
 				{
 					return false;
 				}
@@ -159,12 +162,33 @@ namespace PrinterDevice
 			return true;
 		}
 
+		/// <summary>The unit waits for a check, or stops waiting (GS ( G 81 / 85).</summary>
+		public void WaitCheck(bool bWait)
+		{
+			lock (m_objLock) m_bWaitCheck = bWait;
+			FireChanged();
+		}
+
+		/// <summary>The MICR reader takes the check in the slot in; the wait for a check ends.</summary>
+		public void ReadCheckIn()
+		{
+			lock (m_objLock)
+			{
+				if (m_iCheck == CHECK_INSERTED)
+				{
+					m_iCheck = CHECK_READ;
+				}
+				m_bWaitCheck = false;
+			}
+			FireChanged();
+		}
+
 		/// <summary>The unit pushes the check out; it is taken after the check time (0: only by command).</summary>
 		public void EjectCheck()
 		{
 			lock (m_objLock)
 			{
-				if (m_iCheck != CHECK_SELECTED)
+				if (m_iCheck != CHECK_SELECTED && m_iCheck != CHECK_READ)
 				{
 					return;
 				}
@@ -203,7 +227,8 @@ namespace PrinterDevice
 		/// <summary>Automatic status block: 4 bytes, byte 0 with bit 4 set and bits 0, 1, 7 clear. The
 		/// check unit's bits are the slip printers' layout: byte 2 bit 5 / bit 6 set while no paper is at
 		/// the top / bottom sensor, bit 3 waiting for removal; byte 3 bit 0 / bit 1 set while the slip is
-		/// not selected / not printable, bit 6 set while no paper is at the ejection sensor.</summary>
+		/// not selected / not printable, bit 6 set while no paper is at the ejection sensor. While the unit
+		/// waits for a check (GS ( G 81) the slip is selected, not printable, and byte 2 bit 1 is set.</summary>
 		public byte[] GetAsb()
 		{
 			lock (m_objLock)
@@ -229,6 +254,14 @@ namespace PrinterDevice
 						byB2 |= 0x68;
 						byB3 |= 0x03;
 						break;
+					case CHECK_READ:
+						byB3 |= 0x02;
+						break;
+				}
+				if (m_bWaitCheck)
+				{
+					byB2 |= 0x02;
+					byB3 &= 0xFE;
 				}
 				return new byte[] { byB0, 0x00, byB2, byB3 };
 			}
@@ -268,8 +301,8 @@ namespace PrinterDevice
 						break;
 					case 5:
 						// The check unit: slip not selected, no paper at the top / bottom sensor.
-						if (m_iCheck != CHECK_SELECTED) byStatus |= 0x04;
-						if (m_iCheck != CHECK_SELECTED && m_iCheck != CHECK_INSERTED) byStatus |= 0x60;
+						if (m_iCheck != CHECK_SELECTED && m_iCheck != CHECK_READ) byStatus |= 0x04;
+						if (m_iCheck != CHECK_SELECTED && m_iCheck != CHECK_INSERTED && m_iCheck != CHECK_READ) byStatus |= 0x60;
 						break;
 				}
 				return byStatus;
@@ -334,7 +367,7 @@ namespace PrinterDevice
 				return string.Format("power {0} offline {1} cover {2} paper {3} drawer {4} check {5}",
 					m_bPowerOn ? "on" : "off", m_bOffline ? "on" : "off", m_bCoverOpen ? "open" : "close",
 					m_iPaper == PAPER_OK ? "ok" : (m_iPaper == PAPER_NEAR_END ? "near-end" : "out"),
-					m_bDrawerOpen ? "open" : "close", new string[] { "none", "inserted", "selected", "ejected" }[m_iCheck]);
+					m_bDrawerOpen ? "open" : "close", new string[] { "none", "inserted", "selected", "ejected", "read" }[m_iCheck]);
 			}
 		}
 	}

@@ -30,24 +30,9 @@ namespace DeviceJobs.Tests
         [Fact]
         public void H6000VIMicrReadsACheckIntoTheDataEventFields()
         {
-            using (DeviceRig rig = new DeviceRig("--check-time", "200").Entry(DeviceType.Micr, "TM-H6000VI", "Micr1", "TM-H6000VI",
-                "ConfigurationFile", "mivolix/xml/TM-H6000VI-MICR.xml", "PhysicalPrinterName", "TM-H6000VI",
-                "SupportStatistics", "false", "MICRType", "0", "VerifyCheckDigit", "1", "ResponseTime", "10000",
-                "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0",
-                "preMICRFunction", "1", "preValidationFunction", "0", "preEndorseFunction", "0"))
+            using (DeviceRig rig = MicrJobsTests.MicrRig("TM-H6000VI", "ConfigurationFile", "mivolix/xml/TM-H6000VI-MICR.xml"))
             {
-                Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
-                Micr micr = rig.Enabled<Micr>(DeviceType.Micr, "Micr1");
-                var events = new System.Collections.Concurrent.BlockingCollection<string>();
-                micr.DataEvent += (sender, e) => events.Add(micr.TransitNumber + "|" + micr.AccountNumber + "|" + micr.SerialNumber);
-                micr.DataEventEnabled = true;
-
-                Assert.StartsWith("OK", rig.Command("check insert t123456780t 1234567890o 0123"));
-                micr.BeginInsertion(5000);
-                micr.EndInsertion();
-                string delivered;
-                Assert.True(events.TryTake(out delivered, 10000), "DataEvent");
-                Assert.Equal("123456780|1234567890|0123", delivered);
+                MicrJobsTests.ReadsACheck(rig, 0x1C, 0x61, 0x30);
             }
         }
     }

@@ -18,24 +18,32 @@ namespace DeviceJobs.Tests
         {
             using (DeviceRig rig = MicrRig())
             {
-                Micr micr = Enabled(rig);
-                var events = new BlockingCollection<string>();
-                micr.DataEvent += (s, e) => events.Add(string.Join("|", micr.RawData, micr.TransitNumber,
-                    micr.AccountNumber, micr.SerialNumber, micr.Amount));
-                micr.DataEventEnabled = true;
-
-                Assert.StartsWith("OK", rig.Command("check insert t123456780t 1234567890o 0123"));
-                micr.BeginInsertion(5000);
-                micr.EndInsertion();
-                Assert.True(rig.Find(0, 0x1C, 0x61, 0x30) >= 0, "the MICR read");
-                string delivered;
-                Assert.True(events.TryTake(out delivered, 10000), "DataEvent");
-                Assert.Equal("t123456780t 1234567890o 0123|123456780|1234567890|0123|", delivered);
-
-                micr.BeginRemoval(5000);
-                micr.EndRemoval();
-                Assert.EndsWith("check none", rig.Command("status"));
+                ReadsACheck(rig, 0x1C, 0x61, 0x30);
             }
+        }
+
+        /// <summary>A MICR job on a rig whose entry is Micr1: the check put in the slot, BeginInsertion and
+        /// EndInsertion, the reader's command (<paramref name="read"/>) seen by the stand-in, the line's fields in the
+        /// DataEvent, then BeginRemoval and EndRemoval until the check is taken.</summary>
+        internal static void ReadsACheck(DeviceRig rig, params byte[] read)
+        {
+            Micr micr = Enabled(rig);
+            var events = new BlockingCollection<string>();
+            micr.DataEvent += (s, e) => events.Add(string.Join("|", micr.RawData, micr.TransitNumber,
+                micr.AccountNumber, micr.SerialNumber, micr.Amount));
+            micr.DataEventEnabled = true;
+
+            Assert.StartsWith("OK", rig.Command("check insert t123456780t 1234567890o 0123"));
+            micr.BeginInsertion(5000);
+            micr.EndInsertion();
+            Assert.True(rig.Find(0, read) >= 0, "the MICR read");
+            string delivered;
+            Assert.True(events.TryTake(out delivered, 10000), "DataEvent");
+            Assert.Equal("t123456780t 1234567890o 0123|123456780|1234567890|0123|", delivered);
+
+            micr.BeginRemoval(5000);
+            micr.EndRemoval();
+            Assert.EndsWith("check none", rig.Command("status"));
         }
 
         [Fact]
@@ -68,13 +76,17 @@ namespace DeviceJobs.Tests
             return rig.Enabled<Micr>(DeviceType.Micr, "Micr1");
         }
 
-        private static DeviceRig MicrRig()
+        /// <summary>The stand-in with a Micr1 entry for the service object and device named (the TM-H6000IV by
+        /// default), holding the MICR settings the core's service reads, plus the given properties.</summary>
+        internal static DeviceRig MicrRig(string device = "TM-H6000IV", params string[] properties)
         {
-            return new DeviceRig("--check-time", "200").Entry(DeviceType.Micr, "TM-H6000IV", "Micr1", "TM-H6000IV",
-                "PhysicalPrinterName", "TM-H6000IV", "SupportStatistics", "false", "MICRType", "0",
+            var values = new System.Collections.Generic.List<string> {
+                "PhysicalPrinterName", device, "SupportStatistics", "false", "MICRType", "0",
                 "VerifyCheckDigit", "1", "ResponseTime", "10000",
                 "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0",
-                "preMICRFunction", "1", "preValidationFunction", "0", "preEndorseFunction", "0");
+                "preMICRFunction", "1", "preValidationFunction", "0", "preEndorseFunction", "0" };
+            values.AddRange(properties);
+            return new DeviceRig("--check-time", "200").Entry(DeviceType.Micr, device, "Micr1", device, values.ToArray());
         }
     }
 }
