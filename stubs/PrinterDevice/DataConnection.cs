@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;
@@ -37,9 +38,11 @@ namespace PrinterDevice
 		private bool m_bScannerInput = false;
 		private byte[] m_abyScanned = new byte[0];
 
-		// FS ( g 40 48 m: the scan color (1 monochrome, 8 grayscale); the scan's packets not yet sent,
-		// the next one going out on each ACK.
+		// FS ( g 40 48 m: the scan color (1 monochrome, 8 grayscale); FS ( g 50 n1 n2: the image format
+		// (30 30 raw rows, 30 31 BMP, 31 30 / 30 32 TIFF, 32 31 JPEG); the scan's packets not yet sent, the
+		// next one going out on each ACK.
 		private int m_iScanColor = 1;
+		private ImageFormat m_objScanFormat = null;
 		private readonly Queue<byte[]> m_queueScanPackets = new Queue<byte[]>();
 
 		// Job-end replies (37 22 ...) wait here while the printer is halted.
@@ -403,10 +406,16 @@ namespace PrinterDevice
 			switch (c[2])
 			{
 				case 0x67:
-					// FS ( g 40 48 color ...: the scan's color.
+					// FS ( g 40 48 color ...: the scan's color; FS ( g 50 n1 n2: its image format.
 					if (c[5] == 0x28 && c.Length >= 8)
 					{
 						m_iScanColor = c[7];
+					}
+					else if (c[5] == 0x32 && c.Length >= 8)
+					{
+						int iFormat = (c[6] << 8) | c[7];
+						m_objScanFormat = iFormat == 0x3031 ? ImageFormat.Bmp : iFormat == 0x3130 || iFormat == 0x3032 ? ImageFormat.Tiff
+							: iFormat == 0x3231 ? ImageFormat.Jpeg : null;
 					}
 					break;
 				case 0x65:
@@ -508,7 +517,30 @@ namespace PrinterDevice
 						}
 					}
 				}
-				Log("GS ( G scan: " + objImage.Width + "x" + objImage.Height + (bMono ? " monochrome" : " grayscale"));
+				if (m_objScanFormat == ImageFormat.Bmp)
+				{
+					abyRaster = IndexedBmp(abyRaster, iRow, objImage.Width, objImage.Height, bMono);
+				}
+				else if (m_objScanFormat != null)
+				{
+					// A file of the format asked for, its pixels black and white or gray as the color asks.
+					using (Bitmap objFile = new Bitmap(objImage.Width, objImage.Height))
+					{
+						for (int y = 0; y < objImage.Height; y++)
+						{
+							for (int x = 0; x < objImage.Width; x++)
+							{
+								int iLevel = bMono ? ((abyRaster[y * iRow + x / 8] & (0x80 >> (x % 8))) != 0 ? 0 : 255) : abyRaster[y * iRow + x];
+								objFile.SetPixel(x, y, Color.FromArgb(iLevel, iLevel, iLevel));
+							}
+						}
+						MemoryStream objStream = new MemoryStream();
+						objFile.Save(objStream, m_objScanFormat);
+						abyRaster = objStream.ToArray();
+					}
+				}
+				Log("GS ( G scan: " + objImage.Width + "x" + objImage.Height + (bMono ? " monochrome" : " grayscale")
+					+ (m_objScanFormat != null ? " " + m_objScanFormat : " raw"));
 				m_queueScanPackets.Enqueue(new byte[] { 0x37, 0x74, 0x43, 0x46, 0x30, 0x1F, 0x40, 0x40, 0x00 });
 				m_queueScanPackets.Enqueue(Concat(new byte[] { 0x37, 0x74, 0x43, 0x53, 0x1F },
 					Encoding.ASCII.GetBytes(string.Join("\u001F", "0", "1", bMono ? "1" : "8", "0", iRow.ToString(), objImage.Height.ToString())), new byte[] { 0x00 }));
@@ -522,6 +554,34 @@ namespace PrinterDevice
 				}
 			}
 			Send(m_queueScanPackets.Dequeue());
+		}
+
+		// A BMP file of the rows as they are: 1 bit a pixel (palette white, black) or 8 (a gray palette),
+		// rows bottom up, each padded to 4 bytes.
+		private static byte[] IndexedBmp(byte[] abyRows, int iRow, int iWidth, int iHeight, bool bMono)
+		{
+			int iColors = bMono ? 2 : 256;
+			int iStride = (iRow + 3) & ~3;
+			int iOffset = 14 + 40 + iColors * 4;
+			MemoryStream objStream = new MemoryStream();
+			BinaryWriter objWriter = new BinaryWriter(objStream);
+			objWriter.Write((byte)'B'); objWriter.Write((byte)'M');
+			objWriter.Write(iOffset + iStride * iHeight); objWriter.Write(0); objWriter.Write(iOffset);
+			objWriter.Write(40); objWriter.Write(iWidth); objWriter.Write(iHeight); objWriter.Write((short)1);
+			objWriter.Write((short)(bMono ? 1 : 8)); objWriter.Write(0); objWriter.Write(iStride * iHeight);
+			objWriter.Write(7874); objWriter.Write(7874); objWriter.Write(iColors); objWriter.Write(0);
+			for (int i = 0; i < iColors; i++)
+			{
+				int iLevel = bMono ? (i == 0 ? 255 : 0) : i;
+				objWriter.Write(new byte[] { (byte)iLevel, (byte)iLevel, (byte)iLevel, 0 });
+			}
+			for (int y = iHeight - 1; y >= 0; y--)
+			{
+				objWriter.Write(abyRows, y * iRow, iRow);
+				objWriter.Write(new byte[iStride - iRow]);
+			}
+			objWriter.Flush();
+			return objStream.ToArray();
 		}
 
 		// The image of a check without one given: white, 800 x 360.
