@@ -7,6 +7,13 @@ namespace jp.co.mivolix.uposcommon
     /// </summary>
     public class UposConst
     {
+        // The names core v1_12_0002's page mode and rotate print name here (UPOS numbers).
+        public const int JPOS_E_ILLEGAL = 106;
+        public const int JPOS_E_FAILURE = 111;
+        public const int PTR_BC_LEFT = -1;
+        public const int PTR_BC_CENTER = -2;
+        public const int PTR_BC_RIGHT = -3;
+
         // Named by core v1_14_0001m's check/scan/ScanningControl.cs: the scan types are the station flags its check
         // scanner service gives (check 1, card 2) and the memory type (3); the sheet positions are the cases of
         // ScanningControl.SelectActiveSheet (0 to 2, beside its literal 3 and 4), the slip sides those of the front
