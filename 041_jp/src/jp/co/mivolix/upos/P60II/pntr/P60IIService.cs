@@ -2,16 +2,17 @@ namespace jp.co.mivolix.upos.P60II.pntr
 {
     using System;
     using System.Drawing;
-    using jp.co.mivolix.upos.core.v1_14_0001m.pntr.image;
-    using jp.co.mivolix.upos.core.v1_14_0001m.pntr.io;
-    using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd;
-    using jp.co.mivolix.upos.core.v1_14_0001m.pntr.prop;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
     using jp.co.mivolix.uposcommon;
-    using jp.co.mivolix.upos.core.v1_14_0001m.pntr;
-    using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
-    using jp.co.mivolix.upos.core.v1_14_0001m;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
+    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+    using jp.co.mivolix.upos.core.v1_14_0001T1;
     using Microsoft.PointOfService;
-    using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+    using static jp.co.mivolix.upos.P60II.pntr.P60IIDefine;
+    using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
     /// <summary>
     /// P60IIServiceクラス
@@ -919,7 +920,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
                 m_aobjCommandSetter[iStation].SetCommandPageModeClear("\u0018");
                 m_aobjCommandSetter[iStation].SetCommandPageModePrintDirection("\u001BT");
                 m_aobjCommandSetter[iStation].SetCommandPageModePrintArea("\u001BW");
-                m_aobjCommandSetter[iStation].SetCommandPrintFlashBitmapColor("\u001D(L\u0006");
+                m_aobjCommandSetter[iStation].SetCommandPrintFlashBitmap2("\u001D(L\u0006");
             }
             catch (IllegalParameterException e)
             {
@@ -1472,7 +1473,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
         /// <param name="objEvent">印刷応答イベント</param>
         protected override void NotifyPowerEvent(PrinterResponseEvent objEvent)
         {
-            string strSpecVersion = jp.co.mivolix.upos.core.v1_14_0001m.CommonProperties.GetUposVersion();
+            string strSpecVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
             if ((int)objEvent.GetResponseInt() == (int)POWER_STATE.POWER_ONLINE)
             {
                 // 出力キャッシュのクリア

@@ -1,6 +1,6 @@
 using Microsoft.PointOfService;
 
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.P60II.pntr.cmd
 {

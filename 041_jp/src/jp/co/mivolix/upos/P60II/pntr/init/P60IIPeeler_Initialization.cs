@@ -3,10 +3,9 @@ using System.Threading;
 using Microsoft.PointOfService;
 
 using jp.co.mivolix.upos.P60II.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.comm;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.P60II.pntr.init {
 	/// <summary>

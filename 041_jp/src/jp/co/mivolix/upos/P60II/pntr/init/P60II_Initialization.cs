@@ -4,13 +4,12 @@ using System.Text;
 using System.Threading;
 using Microsoft.PointOfService;
 
-using jp.co.mivolix.pos.comm.v4_0002;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.upos.P60II.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.init;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.comm;
-using jp.co.mivolix.uposcommon.core.v1_14_0001m.util;
+using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 
 namespace jp.co.mivolix.upos.P60II.pntr.init {
 	/// <summary>
@@ -763,8 +762,8 @@ namespace jp.co.mivolix.upos.P60II.pntr.init {
 				}
 				
 			}
-			m_iCurrentASB = m_iASB;
-			m_iCurrentInkASB = m_iInkASB;
+			m_objDeviceInfo.SetASB(m_iASB);
+			m_objDeviceInfo.SetInkASB(m_iInkASB);
 
 			// Reaching this point always throws an offline error, after the current ASB values
 			// have been stored.

@@ -1,5 +1,5 @@
 using jp.co.mivolix.upos.P60II.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon;
 using Microsoft.PointOfService;
 

@@ -1,7 +1,7 @@
 using opos.constants;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.upos.P60II.pntr.cmd;
 
 namespace jp.co.mivolix.upos.P60II.pntr.state
