@@ -1262,5 +1262,15 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state {
 				throw new jp.co.mivolix.uposcommon.IllegalParameterException(-1004, "");
 			}
 		}
+
+		// Added from core v1_14_0001T1's copy (034_jpcomivolixuposcorev1140001T1/src/pntr/state/printerStateCapStruct.cs):
+		// the memory switch's buffer clearing function that the printer state (CommonPrinterState, taken over from
+		// there) asks for; no initialization of this core sets it.
+		private bool m_bBufferClearingFunction = false;
+
+		public virtual bool GetBufferClearingFunction()
+		{
+			return m_bBufferClearingFunction;
+		}
 	}
 }

@@ -44,6 +44,15 @@ public class PrinterStatePropStruct : jp.co.mivolix.uposcommon.core.v1_14_0001.u
 	/// </summary>
 	private int m_iPowerSupplyState=1015;
 
+	// Added from core v1_14_0001T1's copy (034_jpcomivolixuposcorev1140001T1/src/pntr/state/PrinterStatePropStruct.cs):
+	// the paper taken sensor status that the printer state (CommonPrinterState, taken over from there) sets.
+	private int m_iPaerTakenSensorStatus = - 1;
+
+	public virtual void  SetPaerTakenSensorStatus(int iStatus)
+	{
+		m_iPaerTakenSensorStatus = iStatus;
+	}
+
 	//*************************************************************************
 	//	Constructor:
 
