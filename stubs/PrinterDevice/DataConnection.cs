@@ -40,6 +40,9 @@ namespace PrinterDevice
 		// FS ( g 40 48 m: the scan color (1 monochrome, 8 grayscale); the scan's packets not yet sent,
 		// the next one going out on each ACK.
 		private int m_iScanColor = 1;
+		// FS ( g 50 m n: the image's format; "10" (monochrome) and "02" (grayscale) ask for a TIFF file,
+		// anything else for the bare raster.
+		private bool m_bScanTiff = false;
 		private readonly Queue<byte[]> m_queueScanPackets = new Queue<byte[]>();
 
 		// Job-end replies (37 22 ...) wait here while the printer is halted.
@@ -391,10 +394,14 @@ namespace PrinterDevice
 			switch (c[2])
 			{
 				case 0x67:
-					// FS ( g 40 48 color ...: the scan's color.
+					// FS ( g 40 48 color ...: the scan's color; FS ( g 50 m n: its format.
 					if (c[5] == 0x28 && c.Length >= 8)
 					{
 						m_iScanColor = c[7];
+					}
+					else if (c[5] == 0x32 && c.Length >= 8)
+					{
+						m_bScanTiff = (c[6] == 0x31 && c[7] == 0x30) || (c[6] == 0x30 && c[7] == 0x32);
 					}
 					break;
 				case 0x65:
@@ -499,6 +506,10 @@ namespace PrinterDevice
 				m_queueScanPackets.Enqueue(new byte[] { 0x37, 0x74, 0x43, 0x46, 0x30, 0x1F, 0x40, 0x40, 0x00 });
 				m_queueScanPackets.Enqueue(Concat(new byte[] { 0x37, 0x74, 0x43, 0x53, 0x1F },
 					Encoding.ASCII.GetBytes(string.Join("\u001F", "0", "1", bMono ? "1" : "8", "0", iRow.ToString(), objImage.Height.ToString())), new byte[] { 0x00 }));
+				if (m_bScanTiff)
+				{
+					abyRaster = Tiff(abyRaster, objImage.Width, objImage.Height, bMono);
+				}
 				const int PACKET_BYTES = 2048;
 				for (int i = 0; i < abyRaster.Length; i += PACKET_BYTES)
 				{
@@ -509,6 +520,32 @@ namespace PrinterDevice
 				}
 			}
 			Send(m_queueScanPackets.Dequeue());
+		}
+
+		// The raster as an uncompressed TIFF file, one strip: 1 bit a pixel with bit set black
+		// (photometric 0), or 8 bits a pixel gray (photometric 1).
+		private static byte[] Tiff(byte[] abyRaster, int iWidth, int iHeight, bool bMono)
+		{
+			int[][] aaiTags = {
+				new int[] { 256, 4, iWidth }, new int[] { 257, 4, iHeight }, new int[] { 258, 3, bMono ? 1 : 8 },
+				new int[] { 259, 3, 1 }, new int[] { 262, 3, bMono ? 0 : 1 }, new int[] { 273, 4, 0 },
+				new int[] { 277, 3, 1 }, new int[] { 278, 4, iHeight }, new int[] { 279, 4, abyRaster.Length } };
+			int iData = 8 + 2 + aaiTags.Length * 12 + 4;
+			MemoryStream objStream = new MemoryStream();
+			BinaryWriter objWriter = new BinaryWriter(objStream);
+			objWriter.Write(new byte[] { 0x49, 0x49, 0x2A, 0x00 });
+			objWriter.Write(8);
+			objWriter.Write((short)aaiTags.Length);
+			foreach (int[] aiTag in aaiTags)
+			{
+				objWriter.Write((short)aiTag[0]);
+				objWriter.Write((short)aiTag[1]);
+				objWriter.Write(1);
+				objWriter.Write(aiTag[0] == 273 ? iData : aiTag[2]);
+			}
+			objWriter.Write(0);
+			objWriter.Write(abyRaster);
+			return objStream.ToArray();
 		}
 
 		// The image of a check without one given: white, 800 x 360.

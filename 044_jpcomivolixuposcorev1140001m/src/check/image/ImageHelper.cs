@@ -133,13 +133,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 
         	BitmapData objCopyDest = objDest.LockBits(new Rectangle(Point.Empty, objDest.Size), ImageLockMode.WriteOnly, objDest.PixelFormat);
         	// ToInt32 limits these pointers to 32-bit addresses.
-        	IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt32());
+        	IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt64());
         	y = 0;
         	iIndex = 0;
         	while (y < iHeight) {
         		// Copies one packed row into each destination row, skipping the stride padding.
         		Marshal.Copy(abyData, iIndex, objPtr, iRowLength);
-        		objPtr = new IntPtr(objPtr.ToInt32() + objCopyDest.Stride);
+        		objPtr = new IntPtr(objPtr.ToInt64() + objCopyDest.Stride);
         		y++;
         		iIndex += iRowLength;
         	}
@@ -165,14 +165,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 			BitmapData objCopyDest = rCanvas.LockBits(new Rectangle(Point.Empty, rCanvas.Size), ImageLockMode.WriteOnly, rCanvas.PixelFormat);
 			// Must match the row length GetRasterData used, or rows would shift.
 			int iRowLength = GetRasterRowLength(objRect.Width, rCanvas.PixelFormat);
-			IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt32());
+			IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt64());
 			{
 				int y = 0;
 				{
 					int iIndex = 0;
 					while (y < objCopyDest.Height) {
 						Marshal.Copy(abyData, iIndex, objPtr, iRowLength);
-						objPtr = new IntPtr(objPtr.ToInt32() + objCopyDest.Stride);
+						objPtr = new IntPtr(objPtr.ToInt64() + objCopyDest.Stride);
 						y++;
 						iIndex += iRowLength;
 					}
@@ -197,7 +197,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 			// Compares width in pixels with stride in bytes; equal only for 8bpp rows with no
 			// padding, which allows one bulk copy.
 			if (objRect.Width != objCopyDest.Stride) {
-				IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt32());
+				IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt64());
 				{
 					int y = 0;
 					{
@@ -207,7 +207,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 								break;
 							}
 							Marshal.Copy(abyData, iIndex, objPtr, iRowLength);
-							objPtr = new IntPtr(objPtr.ToInt32() + objCopyDest.Stride);
+							objPtr = new IntPtr(objPtr.ToInt64() + objCopyDest.Stride);
 							y++;
 							iIndex += iRowLength;
 						}
@@ -231,7 +231,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 			byte[] abyData = new byte[iRowLength * objRect.Height];
 			// Same width-versus-stride test as DrawImage; otherwise rows are copied one at a time.
 			if (objRect.Width != objCopySrc.Stride) {
-				IntPtr objPtr = new IntPtr(objCopySrc.Scan0.ToInt32());
+				IntPtr objPtr = new IntPtr(objCopySrc.Scan0.ToInt64());
 				{
 					int y = 0;
 					{
@@ -241,7 +241,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 								break;
 							}
 							Marshal.Copy(objPtr, abyData, iIndex, iRowLength);
-							objPtr = new IntPtr(objPtr.ToInt32() + objCopySrc.Stride);
+							objPtr = new IntPtr(objPtr.ToInt64() + objCopySrc.Stride);
 							y++;
 							iIndex += iRowLength;
 						}
