@@ -18,6 +18,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
 
 namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 	/// <summary>
@@ -383,7 +384,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
         });
 
 			m_objProperties.SetCoverOpen(false);
-			m_objProperties.SetErrorLevel((int)ErrorLevel.STATION_ERROR_SEVERITY);
+			m_objProperties.SetErrorLevel((int)PrinterErrorLevel.None);
 			m_objProperties.SetErrorStation((int)Station.OPOS_S_RECEIPT);
 			m_objProperties.SetErrorString("");
 			m_objProperties.SetFlagWhenIdle(false);
@@ -751,7 +752,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			AddBarCodeList(iStationIndex, (int)(BarCodeType.QRCODE));
 			AddBarCodeList(iStationIndex, (int)(BarCodeType.QRCODEMODEL1));
 			AddBarCodeList(iStationIndex, (int)(BarCodeType.QRCODEMODEL2));
-			if ((int)(m_objPrinterInit.GetDeviceSetting(BasePrinterSetting.OPT_MODEL_NAME)) == (int)(OptType.TRUE))
+			if ((int)(m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_MODEL_NAME)) == (int)(OptType.TRUE))
 				AddBarCodeList(iStationIndex, (int)(BarCodeType.PDF417));
 		}
 
@@ -764,8 +765,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		protected override void UpdateProperties() {
 			int iStationIndex = (int)StationIndex.OPOS_S_RECEIPT;
 
-			int iModelType = (int)m_objPrinterInit.GetDeviceSetting(BasePrinterSetting.OPT_MODEL_NAME);
-			int lDeviceSetting5 = (int)(m_objPrinterInit.GetDeviceSetting(BasePrinterSetting.OPT_PARALLEL));
+			int iModelType = (int)m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_MODEL_NAME);
+			int lDeviceSetting5 = (int)(m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_PARALLEL));
 			int iMainPaperWidth = (lDeviceSetting5 & 0xFFFF) / 100;
 
 			//Line width
@@ -826,7 +827,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			UpdateSidewaysMaxLines(iStationIndex);
 
 			// Attribute setting
-			if (0 != (m_objPrinterInit.GetDeviceSetting(BasePrinterSetting.OPT_COLOR) & 2))  // In the case of multi-color printing
+			if (0 != ((int)m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_COLOR) & 2))  // In the case of multi-color printing
 			{
 				m_objProperties.SetCapStn2Color(true, iStationIndex);
 				//Colors supported
@@ -869,7 +870,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			int iKanjiFontNumber = 1;
 			int dpi = 180;
 
-			int iModelType = (int)m_objPrinterInit.GetDeviceSetting(BasePrinterSetting.OPT_MODEL_NAME);
+			int iModelType = (int)m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_MODEL_NAME);
 			CharacterInformationStruct objCharacterInformationDefault = new CharacterInformationStruct();
 			CharacterInformationStruct objCharacterInformationFont1 = new CharacterInformationStruct();
 
@@ -918,7 +919,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		/// <since>VersionIndex_1_2_0000</since>
 		protected override void SetRecCharcterFontInfo() {
 			int iStationIndex = (int)StationIndex.OPOS_S_RECEIPT;
-			int iModelType = (int)m_objPrinterInit.GetDeviceSetting(BasePrinterSetting.OPT_MODEL_NAME);
+			int iModelType = (int)m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_MODEL_NAME);
 
 			// One-byte model
 			if (iModelType != (int)optKanji.TRUE) {
@@ -1315,7 +1316,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 					m_BarCodeImageStruct.SetTransparent(bTransparent);
 
 					byte[] PDF_HIGH_SPEED_FIT_COMMAND;
-					if (((int)m_objPrinterInit.GetDeviceSetting(BasePrinterSetting.OPT_PARALLEL) & 0xFFFF) / 100 == (int)PaperSize.SIZE58) {
+					if (((int)m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_PARALLEL) & 0xFFFF) / 100 == (int)PaperSize.SIZE58) {
 						// 1 Pixel = 0.125 mm
 						// Command of 2-dimensional bar code printing speed setting
 						// 58 mm
