@@ -16,6 +16,7 @@ namespace PrinterJobs.Tests
         [Theory]
         [InlineData("TM-T88V", "TwoColor=0")]
         [InlineData("TM-T81II")]
+        [InlineData("TM-T70", "TwoColor=0")]
         // The TM-U220IIB reads its paper and options from the entry: receipt paper, cutter, no peeler, one colour.
         [InlineData("TM-U220IIB", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
         public void PrintsTwoLinesAndCuts(string device, params string[] properties)
