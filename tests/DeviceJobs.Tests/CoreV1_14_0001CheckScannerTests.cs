@@ -39,6 +39,8 @@ namespace DeviceJobs.Tests
                 // Memory switch 1 as the TM-H6000III initialization wants it (else it rewrites it and waits for a reset).
                 Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
                 CheckScanner scanner = rig.Enabled<CheckScanner>(DeviceType.CheckScanner, "TM-H6000III");
+                // Grayscale: Mono's System.Drawing loads a monochrome (bilevel) TIFF as colour, which the service's
+                // monochrome path cannot take (README, Core v1_14_0001).
                 scanner.Color = CheckColors.Grayscale;
                 Assert.StartsWith("OK", rig.Command("check insert"));
                 scanner.BeginInsertion(5000);
