@@ -1,12 +1,14 @@
 // Stand-in for the printer hardware, not the real product: one data connection (TCP) to the stand-in
 // printer. It records every byte received, walks the ESC/POS stream and answers the requests the
 // service objects wait for (automatic status, real-time status, GS I, the 37 xx replies, job ids),
-// plays the scanner attached to the printer (peripheral status, FS ( P data reads) and the check unit's
+// plays the scanner attached to the printer (peripheral status, FS ( P data reads; a plain scanner's raw
+// labels on a connection that never switched the scanner input on) and the check unit's
 // MICR reader (FS a reads, form feed ejects the check) and check scanner (GS ( G scans, the image sent
 // in 37 74 packets, one per ACK).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;
@@ -37,12 +39,13 @@ namespace PrinterDevice
 		private bool m_bScannerInput = false;
 		private byte[] m_abyScanned = new byte[0];
 
-		// FS ( g 40 48 m: the scan color (1 monochrome, 8 grayscale); the scan's packets not yet sent,
-		// the next one going out on each ACK.
+		// FS ( g 40 48 m: the scan color (1 monochrome, 8 grayscale); FS ( g 50 n1 n2: the image format
+		// (30 30 raw rows, 30 31 BMP, 31 30 / 30 32 TIFF, 32 31 JPEG); the scan's packets not yet sent, the
+		// next one going out on each ACK.
 		private int m_iScanColor = 1;
-		// FS ( g 50 m n: the image's format; "10" (monochrome) and "02" (grayscale) ask for a TIFF file,
-		// anything else for the bare raster.
-		private bool m_bScanTiff = false;
+		private ImageFormat m_objScanFormat = null;
+		// MICR reading setting 4 on (FS ( f 0): the MICR line is sent encoded, each character as 7E minus it.
+		private bool m_bMicrEncoded;
 		private readonly Queue<byte[]> m_queueScanPackets = new Queue<byte[]>();
 
 		// Job-end replies (37 22 ...) wait here while the printer is halted.
@@ -208,6 +211,12 @@ namespace PrinterDevice
 				Log("DLE EOT " + c[2]);
 				Send(new byte[] { m_objState.GetRealtimeStatus(c[2]) });
 			}
+			else if (c[1] == 0x14 && c.Length == 4 && c[2] == 0x07)
+			{
+				// DLE DC4 7 m: the battery status (37 45, power supply, battery): on mains power, no battery.
+				Log("DLE DC4 7 battery status");
+				Send(new byte[] { 0x37, 0x45, 0x30, 0x30, 0x00 });
+			}
 			else if (c[1] == 0x14 && c.Length >= 5)
 			{
 				switch (c[2])
@@ -301,8 +310,15 @@ namespace PrinterDevice
 					}
 					break;
 				case 0x47:
-					// GS ( G 32 48: the check unit's condition, ':' and nothing in process. GS ( G 65: scan the check.
-					if (byFn == 0x20)
+					// GS ( G 48: take the check to the print position (select the slip). GS ( G 32 48: the check
+					// unit's condition, ':' and nothing in process. GS ( G 65: scan the check. The TM-J7200's
+					// MICR sequence: GS ( G 81 wait for a check, 60 read it, 85 eject it (or end the wait).
+					if (byFn == 0x30)
+					{
+						Log("GS ( G select the check");
+						m_objState.SelectCheck();
+					}
+					else if (byFn == 0x20)
 					{
 						Log("GS ( G check condition");
 						Send(new byte[] { 0x37, 0x3A, 0x40, 0x00 });
@@ -310,6 +326,23 @@ namespace PrinterDevice
 					else if (byFn == 0x41)
 					{
 						ScanCheck();
+					}
+					else if (byFn == 0x51)
+					{
+						Log("GS ( G Q wait for a check");
+						m_objState.WaitCheck(true);
+					}
+					else if (byFn == 0x3C)
+					{
+						// GS ( G 60: the reader takes the check in and sends its line as FS a 0 does.
+						ReadMicr();
+						m_objState.ReadCheckIn();
+					}
+					else if (byFn == 0x55)
+					{
+						Log("GS ( G U eject the check, end the wait");
+						m_objState.WaitCheck(false);
+						m_objState.EjectCheck();
 					}
 					break;
 				case 0x43:
@@ -387,21 +420,45 @@ namespace PrinterDevice
 				ReadMicr();
 				return;
 			}
+			if (c[1] == 0x61 && c[2] == 0x31)
+			{
+				Log("FS a 1 end of MICR read");
+				m_objState.SelectCheck();
+				return;
+			}
 			if (c[1] != 0x28 || c.Length < 6)
 			{
 				return;
 			}
 			switch (c[2])
 			{
+				case 0x66:
+					// FS ( f 0 FF (setting, value)...: the MICR reading settings the services send before FS a 0.
+					// Setting 4 (which the TM-H6000VI service adds to 1 to 3) sends the line encoded, as that
+					// service decodes it.
+					if (c[5] == 0x00)
+					{
+						for (int i = 7; i + 1 < c.Length; i += 2)
+						{
+							if (c[i] == 0x04)
+							{
+								m_bMicrEncoded = c[i + 1] == 0x01;
+							}
+						}
+						Log("FS ( f 0 MICR reading settings, encoded " + m_bMicrEncoded);
+					}
+					break;
 				case 0x67:
-					// FS ( g 40 48 color ...: the scan's color; FS ( g 50 m n: its format.
+					// FS ( g 40 48 color ...: the scan's color; FS ( g 50 n1 n2: its image format.
 					if (c[5] == 0x28 && c.Length >= 8)
 					{
 						m_iScanColor = c[7];
 					}
 					else if (c[5] == 0x32 && c.Length >= 8)
 					{
-						m_bScanTiff = (c[6] == 0x31 && c[7] == 0x30) || (c[6] == 0x30 && c[7] == 0x32);
+						int iFormat = (c[6] << 8) | c[7];
+						m_objScanFormat = iFormat == 0x3031 ? ImageFormat.Bmp : iFormat == 0x3130 || iFormat == 0x3032 ? ImageFormat.Tiff
+							: iFormat == 0x3231 ? ImageFormat.Jpeg : null;
 					}
 					break;
 				case 0x65:
@@ -443,14 +500,16 @@ namespace PrinterDevice
 			}
 		}
 
-		/// <summary>FS a 0 n: the MICR reader takes the check in and reads its line. Reply 37 2A, status 48
+		/// <summary>FS a 0 n: the MICR reader reads the line of the check in the path. Reply 37 2A, status 48
 		/// (bit 3: a read state and a line after the last 1F follow), read state 40 + code (0 read, 2 no
-		/// check, 6 no characters), 1F, the line, 00.</summary>
+		/// check, 6 no characters), 1F, the line (encoded with FS ( f setting 4), 00. The check is taken to the print position (selected)
+		/// by the end of the read, FS a 1 or GS ( G 48.</summary>
 		private void ReadMicr()
 		{
 			byte[] abyLine = new byte[0];
 			int iCode = 0;
-			if (!m_objState.SelectCheck())
+			if (m_objState.Check != PrinterState.CHECK_INSERTED && m_objState.Check != PrinterState.CHECK_SELECTED
+				&& m_objState.Check != PrinterState.CHECK_READ)
 			{
 				iCode = 2;
 			}
@@ -460,6 +519,10 @@ namespace PrinterDevice
 				if (abyLine.Length == 0)
 				{
 					iCode = 6;
+				}
+				for (int i = 0; m_bMicrEncoded && i < abyLine.Length; i++)
+				{
+					abyLine[i] = (byte)(0x7E - abyLine[i]);
 				}
 			}
 			Log("FS a 0 MICR read, state " + iCode);
@@ -502,14 +565,33 @@ namespace PrinterDevice
 						}
 					}
 				}
-				Log("GS ( G scan: " + objImage.Width + "x" + objImage.Height + (bMono ? " monochrome" : " grayscale"));
+				if (m_objScanFormat == ImageFormat.Bmp)
+				{
+					abyRaster = IndexedBmp(abyRaster, iRow, objImage.Width, objImage.Height, bMono);
+				}
+				else if (m_objScanFormat != null)
+				{
+					// A file of the format asked for, its pixels black and white or gray as the color asks.
+					using (Bitmap objFile = new Bitmap(objImage.Width, objImage.Height))
+					{
+						for (int y = 0; y < objImage.Height; y++)
+						{
+							for (int x = 0; x < objImage.Width; x++)
+							{
+								int iLevel = bMono ? ((abyRaster[y * iRow + x / 8] & (0x80 >> (x % 8))) != 0 ? 0 : 255) : abyRaster[y * iRow + x];
+								objFile.SetPixel(x, y, Color.FromArgb(iLevel, iLevel, iLevel));
+							}
+						}
+						MemoryStream objStream = new MemoryStream();
+						objFile.Save(objStream, m_objScanFormat);
+						abyRaster = objStream.ToArray();
+					}
+				}
+				Log("GS ( G scan: " + objImage.Width + "x" + objImage.Height + (bMono ? " monochrome" : " grayscale")
+					+ (m_objScanFormat != null ? " " + m_objScanFormat : " raw"));
 				m_queueScanPackets.Enqueue(new byte[] { 0x37, 0x74, 0x43, 0x46, 0x30, 0x1F, 0x40, 0x40, 0x00 });
 				m_queueScanPackets.Enqueue(Concat(new byte[] { 0x37, 0x74, 0x43, 0x53, 0x1F },
 					Encoding.ASCII.GetBytes(string.Join("\u001F", "0", "1", bMono ? "1" : "8", "0", iRow.ToString(), objImage.Height.ToString())), new byte[] { 0x00 }));
-				if (m_bScanTiff)
-				{
-					abyRaster = Tiff(abyRaster, objImage.Width, objImage.Height, bMono);
-				}
 				const int PACKET_BYTES = 2048;
 				for (int i = 0; i < abyRaster.Length; i += PACKET_BYTES)
 				{
@@ -522,29 +604,31 @@ namespace PrinterDevice
 			Send(m_queueScanPackets.Dequeue());
 		}
 
-		// The raster as an uncompressed TIFF file, one strip: 1 bit a pixel with bit set black
-		// (photometric 0), or 8 bits a pixel gray (photometric 1).
-		private static byte[] Tiff(byte[] abyRaster, int iWidth, int iHeight, bool bMono)
+		// A BMP file of the rows as they are: 1 bit a pixel (palette white, black) or 8 (a gray palette),
+		// rows bottom up, each padded to 4 bytes.
+		private static byte[] IndexedBmp(byte[] abyRows, int iRow, int iWidth, int iHeight, bool bMono)
 		{
-			int[][] aaiTags = {
-				new int[] { 256, 4, iWidth }, new int[] { 257, 4, iHeight }, new int[] { 258, 3, bMono ? 1 : 8 },
-				new int[] { 259, 3, 1 }, new int[] { 262, 3, bMono ? 0 : 1 }, new int[] { 273, 4, 0 },
-				new int[] { 277, 3, 1 }, new int[] { 278, 4, iHeight }, new int[] { 279, 4, abyRaster.Length } };
-			int iData = 8 + 2 + aaiTags.Length * 12 + 4;
+			int iColors = bMono ? 2 : 256;
+			int iStride = (iRow + 3) & ~3;
+			int iOffset = 14 + 40 + iColors * 4;
 			MemoryStream objStream = new MemoryStream();
 			BinaryWriter objWriter = new BinaryWriter(objStream);
-			objWriter.Write(new byte[] { 0x49, 0x49, 0x2A, 0x00 });
-			objWriter.Write(8);
-			objWriter.Write((short)aaiTags.Length);
-			foreach (int[] aiTag in aaiTags)
+			objWriter.Write((byte)'B'); objWriter.Write((byte)'M');
+			objWriter.Write(iOffset + iStride * iHeight); objWriter.Write(0); objWriter.Write(iOffset);
+			objWriter.Write(40); objWriter.Write(iWidth); objWriter.Write(iHeight); objWriter.Write((short)1);
+			objWriter.Write((short)(bMono ? 1 : 8)); objWriter.Write(0); objWriter.Write(iStride * iHeight);
+			objWriter.Write(7874); objWriter.Write(7874); objWriter.Write(iColors); objWriter.Write(0);
+			for (int i = 0; i < iColors; i++)
 			{
-				objWriter.Write((short)aiTag[0]);
-				objWriter.Write((short)aiTag[1]);
-				objWriter.Write(1);
-				objWriter.Write(aiTag[0] == 273 ? iData : aiTag[2]);
+				int iLevel = bMono ? (i == 0 ? 255 : 0) : i;
+				objWriter.Write(new byte[] { (byte)iLevel, (byte)iLevel, (byte)iLevel, 0 });
 			}
-			objWriter.Write(0);
-			objWriter.Write(abyRaster);
+			for (int y = iHeight - 1; y >= 0; y--)
+			{
+				objWriter.Write(abyRows, y * iRow, iRow);
+				objWriter.Write(new byte[iStride - iRow]);
+			}
+			objWriter.Flush();
 			return objStream.ToArray();
 		}
 
@@ -559,18 +643,19 @@ namespace PrinterDevice
 			return objBlank;
 		}
 
-		/// <summary>The scanner read a label: it waits in the buffer until FS ( P 50 fetches it. False
-		/// while the scanner input is off.</summary>
-		public bool Scan(byte[] abyLabel)
+		/// <summary>The scanner read a label, closed by CR: it waits in the buffer until FS ( P 50 fetches it.
+		/// While the scanner input is off the connection is a plain scanner's: the label is sent on it at once.</summary>
+		public void Scan(byte[] abyLabel)
 		{
 			lock (this)
 			{
 				if (!m_bScannerInput)
 				{
-					return false;
+					Log("scan sent raw");
+					Send(Concat(abyLabel, new byte[] { 0x0D }));
+					return;
 				}
 				SetScanned(Concat(m_abyScanned, abyLabel, new byte[] { 0x0D }));
-				return true;
 			}
 		}
 

@@ -24,5 +24,16 @@ namespace DeviceJobs.Tests
                 Assert.True(drawer.DrawerOpened);
             }
         }
+
+        /// <summary>The TM-H6000VI MICR (015 on core v1_14_0001m) reads a check from the stand-in's check unit into the
+        /// DataEvent's fields, on a printer whose memory switch 1-8 is on as the TM-H6000 family sets it.</summary>
+        [Fact]
+        public void H6000VIMicrReadsACheckIntoTheDataEventFields()
+        {
+            using (DeviceRig rig = MicrJobsTests.MicrRig("TM-H6000VI", "ConfigurationFile", "mivolix/xml/TM-H6000VI-MICR.xml"))
+            {
+                MicrJobsTests.ReadsACheck(rig, 0x1C, 0x61, 0x30);
+            }
+        }
     }
 }

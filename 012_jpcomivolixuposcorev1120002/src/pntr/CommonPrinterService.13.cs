@@ -2,24 +2,8 @@ using System;
 using System.Threading;
 
 using Microsoft.PointOfService;
-using Mivolix.OPOS;
-using Mivolix.OPOS.UnifiedPOS;
 
-using UPOSException = jp.co.mivolix.uposcommon.UPOSException;
 using IllegalParameterException = jp.co.mivolix.uposcommon.IllegalParameterException;
-using EposUtility = jp.co.mivolix.uposcommon.util.EposUtility;
-using StringFormatter = jp.co.mivolix.uposcommon.util.StringFormatter;
-using ConfigPropertyType = jp.co.mivolix.uposcommon.util.ConfigPropertyType;
-using AttributeTranslator = jp.co.mivolix.uposcommon.util.AttributeTranslator;
-using IWaitTimer = jp.co.mivolix.pos.util.IWaitTimer;
-using WaitTimer = jp.co.mivolix.pos.util.WaitTimer;
-using DeviceState = jp.co.mivolix.uposcommon.manager.DeviceState;
-using DeviceStateManager = jp.co.mivolix.uposcommon.manager.DeviceStateManager;
-using EventListener = jp.co.mivolix.uposcommon.EventListener;
-using EventControl = jp.co.mivolix.uposcommon.EventControl;
-using EventThread = jp.co.mivolix.uposcommon.EventThread;
-using EventParam = jp.co.mivolix.uposcommon.EventParam;
-using jp.co.mivolix.uposcommon.xml;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 {
@@ -78,7 +62,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             {
                 return this.m_objPort.GetConnectedPortName();
             }
-            catch (jp.co.mivolix.pos.comm.v3_0002.CommControlException e)
+            catch (jp.co.mivolix.pos.comm.v4_0001.CommControlException e)
             {
                 throw m_objUPOSExceptionCreator.CreatePosControlException(e);
             }

@@ -8,20 +8,15 @@ using System.Drawing.Imaging ;
 
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.firm;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_12_0002.firm;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.pageMode;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.util.Java;
 using jp.co.mivolix.uposcommon.util.XML;
-using jp.co.mivolix.uposcommon.util.logger;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util ;
-using jp.co.mivolix.uposcommon.core.v1_12_0002.exec;
 using Opos.PointOfService;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
@@ -529,21 +524,21 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 		/// <param name="iStationIndex">ステーションの番号</param>
 		/// <returns>有効な印刷モード</returns>
 		protected virtual int GetRotateModeFromPageModeDirection(int iStationIndex) {
-			int iRotateMode = BasePrinterSetting.NORMAL;
+			int iRotateMode = CommonPrinterSetting.NORMAL;
 			if (m_aobjPageMode[iStationIndex] != null && m_aobjPageMode[iStationIndex].IsPageMode()) {
 				int iPageModeDirection = m_objProperties.GetPageModePrintDirection( iStationIndex );
 				switch( iPageModeDirection ) {
 					case PosPrinterConst.PTR_PM_TOP_TO_BOTTOM:
-						iRotateMode = BasePrinterSetting.NORMAL;
+						iRotateMode = CommonPrinterSetting.NORMAL;
 						break;
 					case PosPrinterConst.PTR_PM_RIGHT_TO_LEFT:
-						iRotateMode = BasePrinterSetting.RIGHT90_P;
+						iRotateMode = CommonPrinterSetting.RIGHT90_P;
 						break;
 					case PosPrinterConst.PTR_PM_LEFT_TO_RIGHT:
-						iRotateMode = BasePrinterSetting.LEFT90_P;
+						iRotateMode = CommonPrinterSetting.LEFT90_P;
 						break;
 					case PosPrinterConst.PTR_PM_BOTTOM_TO_TOP:
-						iRotateMode = BasePrinterSetting.ROTATE180_P;
+						iRotateMode = CommonPrinterSetting.ROTATE180_P;
 						break;
 				}
 			}
@@ -629,7 +624,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 				// 文字セットに従ってByte配列に変換
 				default:
                     try {
-                        string strCharSet = jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageString(jp.co.mivolix.uposcommon.core.v1_12_0002.util.ByteArray.GetCodePageIndex(this.CharacterSet));
+                        string strCharSet = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageString(jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray.GetCodePageIndex(this.CharacterSet));
                         System.Text.Encoding conv = System.Text.Encoding.GetEncoding(strCharSet);
                         bData = conv.GetBytes(strData);
                     }
@@ -745,7 +740,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 			// 印刷データに関わる設定のコピー
 			BasePrinterSetting objPrinterSetting = m_objPrinterSetting.GetPrinterSetting( iStationIndex );
 			// ビットマップ印刷の場合は回転方向を固定
-			objPrinterSetting.SetRotationMode( BasePrinterSetting.NORMAL );
+			objPrinterSetting.SetRotationMode( CommonPrinterSetting.NORMAL );
 			objPrinterSetting.SetBuffer( true );
 			BasePrinterSetting objAfterProcessPrinterSetting = (BasePrinterSetting)objPrinterSetting.Clone();
 			objAfterProcessPrinterSetting.SetBuffer( false );

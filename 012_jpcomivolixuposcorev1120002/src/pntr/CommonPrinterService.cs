@@ -6,7 +6,6 @@ using Microsoft.PointOfService;
 using Microsoft.PointOfService.BaseServiceObjects;
 using Opos.PointOfService.BasicShimServiceObjects;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.util.Log;
 using jp.co.mivolix.upos.core.v1_12_0002;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
@@ -17,12 +16,9 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.nv;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
-using jp.co.mivolix.upos.core.v1_12_0002.util;
-using jp.co.mivolix.pos.comm.v3_0002;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon.util.XML;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
-using jp.co.mivolix.uposcommon.core.v1_12_0002.property;
-using Common.jp.co.mivolix.upos.core.v1_12_0002.job;
 using jp.co.mivolix.upos.core.v1_12_0002.firm;
 using Service.jp.co.mivolix.upos;
 
@@ -574,7 +570,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
         /// <summary>
         /// メンバ変数の初期化を行う。
         /// </summary>
-        protected abstract void InitializePrintingProperties();
+        // The printer services of core v1_12_0001 (010) that build on this class set none here.
+        protected virtual void InitializePrintingProperties()
+        {
+        }
 
         /// <summary>
         /// プリンタ毎のコマンドセットに応じて、コマンドインスタンスを
@@ -707,7 +706,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                     // Already opened and claimed state is confirmed.
                     CheckOpenClaim();
                     
-                    strVersion = CommonProperties.GetUposVersion();
+                    strVersion = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
                     // The power check runs only when GetUposVersion returns the string "false";
                     // under "true" the device is enabled without querying power. It also runs
                     // before the no-change test below, so enabling an already enabled device still

@@ -1,11 +1,9 @@
 using System.Collections;
 using System.IO;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.uposcommon.log.error;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.device;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd

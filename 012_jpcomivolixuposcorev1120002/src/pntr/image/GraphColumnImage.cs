@@ -2,8 +2,6 @@ using System;
 using System.IO;
 
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.ptr;
-using jp.co.mivolix.upos.core.v1_12_0002.pntr.util;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using jp.co.mivolix.upos.core.v1_12_0002.check.image;
 

@@ -1,10 +1,11 @@
 using System;
 using Microsoft.PointOfService;
-using jp.co.mivolix.pos.comm.v3_0002;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.uposcommon.property;
 using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
+using GetPHInfomation = jp.co.mivolix.uposcommon.core.v1_12_0002.util.GetPHInfomation;
+using UnitConversion = jp.co.mivolix.uposcommon.core.v1_12_0002.util.UnitConversion;
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 {
