@@ -22,6 +22,9 @@ using jp.co.mivolix.upos.L90LinerFree.pntr.init.preInit;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.uposcommon.util;
+using L90LinerFree_BarCodeControlFactory = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode.BarCodeControlFactory;
+using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
+using CommonStruct = jp.co.mivolix.uposcommon.core.v1_14_0001.util.CommonStruct;
 
 namespace jp.co.mivolix.upos.L90LinerFree.pntr
 {
@@ -53,7 +56,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             BasePrinterInitialization objOldBasePrinterInit = null;
             try
             {
-                string strUposVersion = CommonProperties.GetUposVersion();
+                string strUposVersion = core.v1_14_0001T1.CommonProperties.GetUposVersion();
                 if (strUposVersion == "false")
                 {
                     InitializeDevice(); // Initialize device
@@ -83,7 +86,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             catch (Exception e)
             {
                 // Get the current upos version
-                if (CommonProperties.GetUposVersion() == "false")
+                if (core.v1_14_0001T1.CommonProperties.GetUposVersion() == "false")
                 {
                     // Resume object at the time of preprocessing.
                     m_objPrinterInit = objOldBasePrinterInit;
@@ -257,8 +260,8 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     CommonProperties.CapPowerReporting = PowerReporting.None;
                     break;
             }
-            CommonProperties.SetCapStatisticsReporting(m_bXmlSupportStats);
-            CommonProperties.SetCapUpdateStatistics(m_bXmlSupportStats);
+            m_objProperties.SetCapStatisticsReporting(m_bXmlSupportStats);
+            m_objProperties.SetCapUpdateStatistics(m_bXmlSupportStats);
             m_objProperties.SetCapCharacterSet(PrinterCommonProperties.PTR_CHAR_SET_UNICODE);
             m_objProperties.SetCapConcurrentJrnRec(false);
             m_objProperties.SetCapConcurrentJrnSlp(false);
@@ -266,13 +269,13 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             m_objProperties.SetCapCoverSensor(true);
             m_objProperties.SetCapMapCharacterSet(true);
             m_objProperties.SetCapTransaction(true);
-            CommonProperties.SetCheckHealthText("");
-            CommonProperties.SetClaimed(false);
-            CommonProperties.SetDeviceEnabled(false);
-            CommonProperties.SetFreezeEvents(false);
-            CommonProperties.SetOutputID(0);
-            CommonProperties.SetPowerNotify((int)PowerNotification.Disabled);
-            CommonProperties.SetState((int)ControlState.Idle);
+            m_objProperties.SetCheckHealthText("");
+            m_objProperties.SetClaimed(false);
+            m_objProperties.SetDeviceEnabled(false);
+            m_objProperties.SetFreezeEvents(false);
+            m_objProperties.SetOutputID(0);
+            m_objProperties.SetPowerNotify((int)PowerNotification.Disabled);
+            m_objProperties.SetState((int)ControlState.Idle);
 
             m_objProperties.SetAsyncMode(false);
             m_objProperties.SetCartridgeNotify(PrinterCommonProperties.PTR_CART_NOTIFY_DISABLE);
@@ -358,11 +361,11 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             m_objProperties.SetStnNearEnd(false, iStationIndex);
             m_objProperties.SetStnSidewaysMaxChars(69, iStationIndex);
             m_objProperties.SetStnSidewaysMaxLines(17, iStationIndex);
-            m_objProperties.SetPageModeDescriptor((int)(PageModeDescriptor.PTR_PM_LEFT_MODE |
-                PageModeDescriptor.PTR_PM_RIGHT_MODE |
-                PageModeDescriptor.PTR_PM_UP_MODE |
-                PageModeDescriptor.PTR_PM_DOWN_MODE), iStationIndex);
-            m_objProperties.SetPageModePrintDirection(PageModePrintDirection.PTR_PD_LEFT_TO_RIGHT, iStationIndex);
+            m_objProperties.SetPageModeDescriptor((int)(PageModeDescriptorMode.PTR_PM_LEFT_MODE |
+                PageModeDescriptorMode.PTR_PM_RIGHT_MODE |
+                PageModeDescriptorMode.PTR_PM_UP_MODE |
+                PageModeDescriptorMode.PTR_PM_DOWN_MODE), iStationIndex);
+            m_objProperties.SetPageModePrintDirection((int)PageModePrintDirection.PTR_PD_LEFT_TO_RIGHT, iStationIndex);
             m_objProperties.SetPageModePrintArea(new Rectangle(0, 0, 0, 0), iStationIndex);
             m_objProperties.SetPageModeHorizontalPosition(0, iStationIndex);
             m_objProperties.SetPageModeVerticalPosition(0, iStationIndex);
@@ -1977,8 +1980,8 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                         // I/F the height of the output method is changed to
                         bPageRet = true;
                         int iPageModePrintDirection = m_objProperties.GetPageModePrintDirection(stationIdx);
-                        if ((PageModePrintDirection.PTR_PD_TOP_TO_BOTTOM == iPageModePrintDirection) ||
-                               (PageModePrintDirection.PTR_PD_BOTTOM_TO_TOP == iPageModePrintDirection)
+                        if (((int)PageModePrintDirection.PTR_PD_TOP_TO_BOTTOM == iPageModePrintDirection) ||
+                               ((int)PageModePrintDirection.PTR_PD_BOTTOM_TO_TOP == iPageModePrintDirection)
                             )
                         {
                             stationDPI = m_objCapStruct.GetPrintDpiY(stationIdx);
@@ -2045,7 +2048,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 BasePrintBitmap objPrintBitmap =
                     objImageControlFactory.CreatePrintBitmap(m_objXMLDeviceInfo);
                 byte[] abyCommand = GetPrintBitmapCommand(stationIdx,
-                    ImageDataType.IMAGE_DATA_TYPE_FILE,
+                    ImageDataType.FileName,
                     fileName,
                     null,
                     0,
@@ -2148,8 +2151,8 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                         // I/F the height of the output method is changed to
                         bPageRet = true;
                         int iPageModePrintDirection = m_objProperties.GetPageModePrintDirection(stationIdx);
-                        if ((PageModePrintDirection.PTR_PD_TOP_TO_BOTTOM == iPageModePrintDirection) ||
-                            (PageModePrintDirection.PTR_PD_BOTTOM_TO_TOP == iPageModePrintDirection)
+                        if (((int)PageModePrintDirection.PTR_PD_TOP_TO_BOTTOM == iPageModePrintDirection) ||
+                            ((int)PageModePrintDirection.PTR_PD_BOTTOM_TO_TOP == iPageModePrintDirection)
                            )
                         {
                             stationDPI = m_objCapStruct.GetPrintDpiY(stationIdx);
@@ -2215,7 +2218,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 BasePrintBitmap objPrintBitmap =
                     objImageControlFactory.CreatePrintBitmap(m_objXMLDeviceInfo);
                 byte[] abyCommand = GetPrintBitmapCommand(stationIdx,
-                    ImageDataType.IMAGE_DATA_TYPE_MEMORY,
+                    ImageDataType.BitmapObject,
                     null,
                     objDrawBitmap,
                     type,

@@ -21,6 +21,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 		public const int PTR_CART_UNKNOWN = 268435456;
 		public const int PTR_PD_LEFT_TO_RIGHT = 1;
 		public const int PTR_RM_NORMAL = 1;
+		// Named by the TM-L90LinerFree service (042): the UPOS value.
+		public const int PTR_EL_NONE = 1;
 		// Constants its users name that were missing here (values: the literals other core versions use at the same places, else UPOS values).
 		public const int CMDCTRLIST_BIG_FIVE = 950;
 		public const int PTR_CCS_UNICODE = 997;

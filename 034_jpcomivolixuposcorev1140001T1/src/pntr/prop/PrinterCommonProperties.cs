@@ -11,6 +11,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop
     /// </summary>
     public class PrinterCommonProperties : CommonProperties
     {
+        // Named by the TM-L90LinerFree service (042): the UPOS values their names mean (character set Unicode 997,
+        // no cartridge sensor 0, colour primary 1, rotations 1/257/258/259, cartridge OK 0, receipt station 2, dots 1).
+        public const int PTR_CHAR_SET_UNICODE = 997, PTR_CART_NOTIFY_DISABLE = 0, PTR_CART_NOT_SUPPORTED = 0, PTR_CL_PRIMARY = 1,
+            PTR_CC_MONO = 1, PTR_TP_TP_NORMAL = 0, PTR_S_RECEIPT = 2, PTR_MM_DOTS = 1, PTR_RP_NORMAL = 1,
+            PTR_BC_ROTATION_NORMAL = 1, PTR_BC_ROTATION_RIGHT = 257, PTR_BC_ROTATION_LEFT = 258, PTR_BC_ROTATION_ROTATE180 = 259,
+            PTR_BM_ROTATION_NORMAL = 1, PTR_BM_ROTATION_RIGHT = 257, PTR_BM_ROTATION_LEFT = 258, PTR_BM_ROTATION_ROTATE180 = 259;
+
         /// <summary>
         /// These are the station indexes that every per-station accessor switches on. The slip
         /// sides are 3 and 4.
