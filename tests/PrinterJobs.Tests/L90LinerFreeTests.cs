@@ -1,0 +1,31 @@
+using Microsoft.PointOfService;
+using Xunit;
+
+namespace PrinterJobs.Tests
+{
+    /// <summary>
+    /// The TM-L90LinerFree (042, on core v1_14_0001T1): two lines with an escape sequence, then a cut, from
+    /// PosExplorer.CreateInstance through Open, Claim and DeviceEnabled.
+    /// </summary>
+    public class L90LinerFreeTests
+    {
+        [Fact]
+        public void PrintsTwoLinesAndCuts()
+        {
+            // The service reads its auto-scaling and T88-compatible column settings from the entry, and its
+            // pre-initialization the paper and options: receipt paper, cutter, no peeler.
+            using (var rig = new PrinterRig("TM-L90LinerFree", "AutoScaling=0", "T88Compatible=2", "RecPaperType=0",
+                "preCutterFunction=1", "preORCBFunction=0", "Peeler=0"))
+            {
+                PosPrinter printer = rig.Enabled();
+                // ESC|bC: bold, which the service turns into ESC E 1.
+                printer.PrintNormal(PrinterStation.Receipt, "\u001b|bCFirst line on the TM-L90LinerFree\nSecond line\n");
+                printer.CutPaper(100);
+                Assert.True(rig.Received("First line on the TM-L90LinerFree"));
+                Assert.True(rig.Received("Second line"));
+                Assert.True(rig.Received(0x1B, 0x45, 0x01), "ESC E 1");
+                Assert.True(rig.Received(0x1D, 0x56), "GS V");
+            }
+        }
+    }
+}
