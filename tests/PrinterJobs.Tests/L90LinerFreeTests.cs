@@ -17,8 +17,8 @@ namespace PrinterJobs.Tests
             using (var rig = new PrinterRig("TM-L90LinerFree", "AutoScaling=0", "T88Compatible=2", "RecPaperType=0",
                 "preCutterFunction=1", "preORCBFunction=0", "Peeler=0"))
             {
-                // Its initialization sets memory switch 1 bit 8 unless the printer has it, then waits for the printer's reset, which the
-                // stand-in does not play: the stand-in's switch is set as the service wants it.
+                // Its initialization sets memory switch 1 bit 8 unless the printer has it, then waits for the
+                // printer's reset, which the stand-in does not play: the stand-in's switch is set as the service wants.
                 Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
                 PosPrinter printer = rig.Enabled();
                 // ESC|bC: bold, which the service turns into ESC E 1.
