@@ -53,7 +53,9 @@ namespace DeviceJobs.Tests
                 Assert.Equal(new Size(64, 16), scanned.Size);
                 Assert.Equal(Color.Black.ToArgb(), scanned.GetPixel(10, 8).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), scanned.GetPixel(40, 8).ToArgb());
-
+                // Created past the rig (which closes only what it creates): closed here, so that the printer state
+                // it shares by device does not outlive it.
+                scanner.Close();
             }
         }
 
