@@ -17,6 +17,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
     using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
     using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
     using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+    using jp.co.mivolix.upos.H2000.pntr.prop;
     using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode;
     using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
@@ -1897,7 +1898,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
         /// <summary>
         /// Send extraction confirmation command
         /// </summary>
-        protected override void SendLoadingCommand(int iSlipSelect)
+        protected virtual void SendLoadingCommand(int iSlipSelect)
         {
             byte[] abyData = new byte[] { };
             // Station tilt stamp staple tilt
@@ -2195,7 +2196,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
         /// Sending method of the command of horizontal direction transmission/stamp tilt
         /// </summary>
         /// <param name="iChangeSide">SationState(sideways / stamp)</param>
-        protected override void SendChangeSideCommand(int iChangeSide)
+        protected virtual void SendChangeSideCommand(int iChangeSide)
         {
             //Check exception storage instance
             PosControlException exResult = null;
@@ -2333,7 +2334,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
             }
         }
 
-        protected override void CheckSlipPosition(int iChangeSide)
+        protected virtual void CheckSlipPosition(int iChangeSide)
         {
             //Form of OFFSET remaining amount confirmation
             ByteArray objData = new ByteArray();
@@ -3664,7 +3665,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 do
                 {
                     //The response to the command which acquires whether Form Feeding is possible is confirmed.
-                    bSlipPrintable = ((state.H2kPrinterState)m_objConfirmState).GetSlipPrintable();
+                    bSlipPrintable = ((state.H2kPrinterStateForOfflineCommand)m_objConfirmState).GetSlipPrintable();
 
                     //After the skew adjustment time, it passes if the slip is printable in the reverse direction.
                     if(lbiastime < DateTime.Now.Ticks / 10000 && bSlipPrintable && m_iSlipSideState == 2)
@@ -3801,7 +3802,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
         /// </summary>
         /// <param name="iSelect">Station (of RECEIPT, SLIP, or JOURNAL) to confirm</param>
         /// <param name="iTimeout">Timeout time (ms)</param>
-        protected override void WaitLoading(int iSelect, int iTimeout)
+        protected virtual void WaitLoading(int iSelect, int iTimeout)
         {
             object waitLock = new object();
 

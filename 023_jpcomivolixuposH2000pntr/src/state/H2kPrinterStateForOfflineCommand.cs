@@ -3,7 +3,7 @@ namespace jp.co.mivolix.upos.H2000.pntr.state
 	/// <summary>
 	/// OFFLINE R}hł̏Ԃ̐܂
 	/// </summary>
-	public class H2kPrinterStateForOfflineCommand : jp.co.mivolix.upos.core.v1_11_0002.pntr.state.PrinterState_USBSerialCompatibleForOfflineCommand
+	public class H2kPrinterStateForOfflineCommand : jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.PrinterState_USBSerialCompatible
 	{
 		/// <summary> tA[h\ȂԂԂ擾</summary>
 		/// <returns><c>true</c>̏ꍇ tA[h\<br>

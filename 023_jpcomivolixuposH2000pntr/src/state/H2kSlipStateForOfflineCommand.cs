@@ -1,5 +1,7 @@
 using System;
-using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using CommonSlipStateForOfflineCommand = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.CommonSlipState;
 using jp.co.mivolix.uposcommon;
 
 namespace jp.co.mivolix.upos.H2000.pntr.state
