@@ -21,13 +21,7 @@ namespace PrinterJobs.Tests
         {
             using (var rig = new PrinterRig(device, properties))
             {
-                PosPrinter printer = rig.Enabled();
-                printer.PrintNormal(PrinterStation.Receipt, "\x1b|bCFirst line on " + device + "\x1b|N\nSecond line\n");
-                printer.CutPaper(100);
-                Assert.True(rig.Received("First line on " + device));
-                Assert.True(rig.Received("Second line"));
-                Assert.True(rig.Received(0x1B, 0x45, 0x01), "ESC E 1 (bold)");
-                Assert.True(rig.Received(0x1D, 0x56), "GS V");
+                rig.PrintsTwoLinesAndCuts();
             }
         }
 

@@ -5,17 +5,20 @@ using Xunit;
 namespace PrinterJobs.Tests
 {
     /// <summary>
-    /// The printers on core v1_14_0001 (026) and its device parts: two lines with an escape sequence, then a cut,
-    /// from PosExplorer.CreateInstance through Open, Claim and DeviceEnabled.
+    /// The printers on core v1_14_0001 (026) and its device parts, and the TM-T88III of core v1_12_0001 (010, on core
+    /// v1_12_0002's CommonPrinterService): two lines with an escape sequence, then a cut, a barcode and a checked
+    /// mistake, from PosExplorer.CreateInstance through Open, Claim and DeviceEnabled.
     /// </summary>
     public class CoreV1_14_0001PrintersTests
     {
         // The TM-T88V reads its two-colour setting from the entry.
-        private static readonly string[] T88V = { "TwoColor=0" };
+        private const string T88V = "TwoColor=0";
+        private const string T88III = "ConfigurationFile=mivolix/xml/TM-T88III_v1_12_0001.xml";
 
         [Theory]
         [InlineData("TM-T88V", "TwoColor=0")]
         [InlineData("TM-T81II")]
+        [InlineData("TM-T88III", T88III)]
         [InlineData("TM-T70", "TwoColor=0")]
         // The TM-U220IIB reads its paper and options from the entry: receipt paper, cutter, no peeler, one colour.
         [InlineData("TM-U220IIB", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
@@ -23,21 +26,16 @@ namespace PrinterJobs.Tests
         {
             using (var rig = new PrinterRig(device, properties))
             {
-                PosPrinter printer = rig.Enabled();
-                // ESC|bC: bold, which the service turns into ESC E 1.
-                printer.PrintNormal(PrinterStation.Receipt, "\u001b|bCFirst line on " + device + "\nSecond line\n");
-                printer.CutPaper(100);
-                Assert.True(rig.Received("First line on " + device));
-                Assert.True(rig.Received("Second line"));
-                Assert.True(rig.Received(0x1B, 0x45, 0x01), "ESC E 1");
-                Assert.True(rig.Received(0x1D, 0x56), "GS V");
+                rig.PrintsTwoLinesAndCuts();
             }
         }
 
-        [Fact]
-        public void PrintsABarCodeOnTheT88V()
+        [Theory]
+        [InlineData("TM-T88V", T88V)]
+        [InlineData("TM-T88III", T88III)]
+        public void PrintsABarCode(string device, string property)
         {
-            using (var rig = new PrinterRig("TM-T88V", T88V))
+            using (var rig = new PrinterRig(device, property))
             {
                 PosPrinter printer = rig.Enabled();
                 printer.PrintBarCode(PrinterStation.Receipt, "4901234567894", BarCodeSymbology.EanJan13, 100, 2,
@@ -48,10 +46,12 @@ namespace PrinterJobs.Tests
             }
         }
 
-        [Fact]
-        public void PrintNormalOnAStationTheT88VLacksIsIllegal()
+        [Theory]
+        [InlineData("TM-T88V", T88V)]
+        [InlineData("TM-T88III", T88III)]
+        public void PrintNormalOnTheSlipTheModelLacksIsIllegal(string device, string property)
         {
-            using (var rig = new PrinterRig("TM-T88V", T88V))
+            using (var rig = new PrinterRig(device, property))
             {
                 PosPrinter printer = rig.Enabled();
                 var error = Assert.Throws<PosControlException>(() => printer.PrintNormal(PrinterStation.Slip, "Slip\n"));

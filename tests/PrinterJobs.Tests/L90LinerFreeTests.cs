@@ -20,14 +20,7 @@ namespace PrinterJobs.Tests
                 // Its initialization sets memory switch 1 bit 8 unless the printer has it, then waits for the
                 // printer's reset, which the stand-in does not play: the stand-in's switch is set as the service wants.
                 Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
-                PosPrinter printer = rig.Enabled();
-                // ESC|bC: bold, which the service turns into ESC E 1.
-                printer.PrintNormal(PrinterStation.Receipt, "\u001b|bCFirst line on the TM-L90LinerFree\nSecond line\n");
-                printer.CutPaper(100);
-                Assert.True(rig.Received("First line on the TM-L90LinerFree"));
-                Assert.True(rig.Received("Second line"));
-                Assert.True(rig.Received(0x1B, 0x45, 0x01), "ESC E 1");
-                Assert.True(rig.Received(0x1D, 0x56), "GS V");
+                rig.PrintsTwoLinesAndCuts();
             }
         }
     }

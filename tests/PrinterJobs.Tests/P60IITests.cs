@@ -18,13 +18,7 @@ namespace PrinterJobs.Tests
             using (var rig = new PrinterRig("TM-P60II"))
             {
                 Assert.StartsWith("OK", rig.Command("memsw 8 00000001"));
-                PosPrinter printer = rig.Enabled();
-                printer.PrintNormal(PrinterStation.Receipt, "\x1b|bCFirst line on TM-P60II\x1b|N\nSecond line\n");
-                printer.CutPaper(100);
-                Assert.True(rig.Received("First line on TM-P60II"));
-                Assert.True(rig.Received("Second line"));
-                Assert.True(rig.Received(0x1B, 0x45, 0x01), "ESC E 1 (bold)");
-                Assert.True(rig.Received(0x1D, 0x56), "GS V");
+                rig.PrintsTwoLinesAndCuts();
             }
         }
 

@@ -1,5 +1,6 @@
 using System.Linq;
 using Microsoft.PointOfService;
+using Xunit;
 
 namespace PrinterJobs.Tests
 {
@@ -43,6 +44,19 @@ namespace PrinterJobs.Tests
         public bool Received(string text)
         {
             return Find(0, text) >= 0;
+        }
+
+        /// <summary>The receipt job: Open, Claim, DeviceEnabled, two lines, the first in bold (ESC|bC, which the
+        /// services send as ESC E 1), then a cut; the stand-in has received the text, the bold and the cut (GS V).</summary>
+        public void PrintsTwoLinesAndCuts()
+        {
+            PosPrinter printer = Enabled();
+            printer.PrintNormal(PrinterStation.Receipt, "\x1b|bCFirst line on " + LogicalName + "\x1b|N\nSecond line\n");
+            printer.CutPaper(100);
+            Assert.True(Received("First line on " + LogicalName));
+            Assert.True(Received("Second line"));
+            Assert.True(Received(0x1B, 0x45, 0x01), "ESC E 1 (bold)");
+            Assert.True(Received(0x1D, 0x56), "GS V");
         }
     }
 }
