@@ -312,8 +312,13 @@ namespace PrinterDevice
 				case 0x47:
 					// GS ( G 48: take the check to the print position (select the slip). GS ( G 32 48: the check
 					// unit's condition, ':' and nothing in process. GS ( G 65: scan the check. The TM-J7200's
-					// MICR sequence: GS ( G 81 wait for a check, 60 read it, 85 eject it (or end the wait).
-					if (byFn == 0x30)
+					// MICR sequence: GS ( G 81 wait for a check, 60 read it, 48 end the read, 85 eject it (or end the wait).
+					if (byFn == 0x30 && m_objState.WaitingCheck)
+					{
+						Log("GS ( G end the read");
+						m_objState.ReadCheckIn();
+					}
+					else if (byFn == 0x30)
 					{
 						Log("GS ( G select the check");
 						m_objState.SelectCheck();
@@ -334,9 +339,9 @@ namespace PrinterDevice
 					}
 					else if (byFn == 0x3C)
 					{
-						// GS ( G 60: the reader takes the check in and sends its line as FS a 0 does.
+						// GS ( G 60: the reader reads the check and sends its line as FS a 0 does; the unit's status
+						// stays until GS ( G 48 ends the read.
 						ReadMicr();
-						m_objState.ReadCheckIn();
 					}
 					else if (byFn == 0x55)
 					{

@@ -19,7 +19,7 @@ namespace PrinterDevice
 		public const int CHECK_INSERTED = 1;	// in the slot, not taken in
 		public const int CHECK_SELECTED = 2;	// taken in (clamped) at the print position
 		public const int CHECK_EJECTED = 3;	// pushed out, waiting to be taken
-		public const int CHECK_READ = 4;		// taken in by the MICR reader (GS ( G 60), not yet at the print position
+		public const int CHECK_READ = 4;		// read by the MICR reader (GS ( G 60) and turning to its print side (GS ( G 48)
 
 		/// <summary>Raised (outside the lock) whenever a status bit may have changed.</summary>
 		public event Action StatusChanged;
@@ -34,7 +34,7 @@ namespace PrinterDevice
 		private int m_iDrawerTime;
 		private Timer m_objDrawerTimer = null;
 		private int m_iCheck = CHECK_NONE;
-		// GS ( G 81: the unit waits for a check (the slip selected, not printable) until the reader takes it in.
+		// GS ( G 81: the unit waits for a check (the slip selected, not printable) until GS ( G 48 ends its read.
 		private bool m_bWaitCheck = false;
 		private string m_strMicrLine = "";
 		private byte[] m_abyCheckImage = null;
@@ -119,6 +119,7 @@ namespace PrinterDevice
 		}
 
 		public int Check { get { lock (m_objLock) return m_iCheck; } }
+		public bool WaitingCheck { get { lock (m_objLock) return m_bWaitCheck; } }
 
 		/// <summary>The MICR line printed on the check in the unit ("" for none).</summary>
 		public string MicrLine { get { lock (m_objLock) return m_strMicrLine; } }
@@ -169,7 +170,7 @@ namespace PrinterDevice
 			FireChanged();
 		}
 
-		/// <summary>The MICR reader takes the check in the slot in; the wait for a check ends.</summary>
+		/// <summary>The read of the check in the slot ends: the wait for a check ends and the check turns to its print side.</summary>
 		public void ReadCheckIn()
 		{
 			lock (m_objLock)
