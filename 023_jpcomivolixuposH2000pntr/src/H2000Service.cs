@@ -25,9 +25,11 @@ namespace jp.co.mivolix.upos.H2000.pntr
     using jp.co.mivolix.pos.comm.v4_0001;
     using jp.co.mivolix.uposcommon;
     using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+    using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
+    using static H2kServiceConst;
 
     [ServiceObject(DeviceType.PosPrinter, "TM-H2000", "MIVOLIX TM-H2000", 1, 14)]
-    public class H2000Service : core.v1_14_0001T1.pntr.CommonPrinterService, BaseAccessToService
+    public partial class H2000Service : core.v1_14_0001T1.pntr.CommonPrinterService, BaseAccessToService
     {
         /// <summary>
         /// Error code used for general failures
@@ -2588,7 +2590,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 CheckOpenClaimEnable();
                 int iSlipSelection = m_objPrinterSetting.GetSlipSelection();
                 if(iStation != (int)Microsoft.PointOfService.PrinterStation.Slip
-                    || iSlipSelection != core.v1_14_0001T1.pntr.CommonPrinterService.SLIP_SIDEWAYS)
+                    || iSlipSelection != SLIP_SIDEWAYS)
                 {
                     base.PrintBitmap(station, fileName, width, alignment);
                     return;
@@ -2691,7 +2693,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 BasePrintBitmap objPrinterBitmap = new ImageControlFactory().CreatePrintBitmap(this.m_objXMLDeviceInfo);
 
                 //7. Image command acquisition
-                byte[] abyData = GetPrintBitmapCommand(iStationIndex, ImageDataType.File, strFileName, null
+                byte[] abyData = GetPrintBitmapCommand(iStationIndex, ImageDataType.FileName, strFileName, null
                                       , 0, iBitmapWidth, iBitmapAlignment, objPrinterBitmap, iCurrentRotateMode);
 
                 // Normal bit image printing
@@ -3593,7 +3595,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
             byte[] abyData = objPaper.GetBytes();
 
             // 4. Slip paper feed Mode = PTR_SFM_STAMPING_ONLY(offset tilt cannot be done in it)
-            m_objConfirmState.SetFormControlMode(1116);
+            ((state.H2kPrinterStateForOfflineCommand)m_objConfirmState).SetFormControlMode(1116);
 
             // 5. Update of station selection (REQUEST state)
             try
@@ -3637,7 +3639,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
             finally
             {
                 //Form feeding mode (release "the feature which holds preliminary the current mode" (Hold Set Print Mode))
-                m_objConfirmState.SetFormControlMode(-1);
+                ((state.H2kPrinterStateForOfflineCommand)m_objConfirmState).SetFormControlMode(-1);
             }
         }
 
@@ -3917,7 +3919,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 this.m_objDeviceSetting.SetStation(-1);
 
                 //Acquisition of station index
-                this.m_objConfirmState.SelectSlipInstance(iCurrentSlipIndex);
+                ((state.H2kPrinterStateForOfflineCommand)this.m_objConfirmState).SelectSlipInstance(iCurrentSlipIndex);
                 //It is called from EventHandler so it can not confirmstation
                 this.m_objPrinterSetting.SetSlipSelection(iCurrentSlipIndex);
                 this.m_objProperties.SetSlipSelection(iCurrentSlipIndex);

@@ -3,6 +3,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
 using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
 using CommonSlipStateForOfflineCommand = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.CommonSlipState;
 using jp.co.mivolix.uposcommon;
+using ErrorCode = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.ErrorCodeConst;
 
 namespace jp.co.mivolix.upos.H2000.pntr.state
 {

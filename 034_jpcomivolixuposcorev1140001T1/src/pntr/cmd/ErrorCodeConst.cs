@@ -5,6 +5,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 	public class ErrorCodeConst
 	{
 		public const int E_ILLEGAL = 106;
+		// Named by the TM-H2000's slip state (023): the UPOS value.
+		public const int E_FAILURE = 111;
 	}
 
 	/// <summary>The station and rotation numbers UnicodeAnalyzeESCSequence_UTF8 names as PrinterStation.* (aliased there).</summary>
