@@ -14,10 +14,11 @@ namespace jp.co.mivolix.upos.H2000.pntr
 	/// <c>using static</c>).</summary>
 	public static class H2kServiceConst
 	{
-		// Station indexes; EXTRA is the service's third station (H2kStationSetting), the slip's extra side.
+		// Station indexes; EXTRA is the service's third station (H2kStationSetting), the slip's reverse side, whose
+		// properties it sets under SLIPSIDE_EXTRA: the same index.
 		public const int REC = PrinterCommonSpecifier.STATION_RECEIPT;
 		public const int SLIP = PrinterCommonSpecifier.STATION_SLIP;
-		public const int EXTRA = ConstPrinter.SLST_VALIDATION;
+		public const int EXTRA = ConstPrinter.SLST_SLIP_REVERSE;
 		// Slip selections (core's ConstPrinter.SLST_*).
 		public const int SLIP_NOT_SELECTED = ConstPrinter.SLST_NULL;
 		public const int SLIPSIDE_EXTRA = ConstPrinter.SLST_SLIP_REVERSE;
