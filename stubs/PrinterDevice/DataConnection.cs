@@ -1,6 +1,6 @@
 // Stand-in for the printer hardware, not the real product: one data connection (TCP) to the stand-in
 // printer. It records every byte received, walks the ESC/POS stream and answers the requests the
-// service objects wait for (automatic status, real-time status, GS I, the 37 xx replies, job ids),
+// service objects wait for (automatic status, ink status, real-time status, GS I, the 37 xx replies, job ids),
 // plays the scanner attached to the printer (peripheral status, FS ( P data reads; a plain scanner's raw
 // labels on a connection that never switched the scanner input on) and the check unit's
 // MICR reader (FS a reads, form feed ejects the check) and check scanner (GS ( G scans, the image sent
@@ -260,6 +260,15 @@ namespace PrinterDevice
 					if (m_iAsbMask != 0)
 					{
 						SendAsb(true);
+					}
+					break;
+				case 0x6A:
+					// GS j n: ink status back on/off; on answers the ink status at once (35, two bytes with 0x40
+					// set, NUL): no cartridge near its end or out.
+					Log("GS j " + c[2]);
+					if (c[2] != 0)
+					{
+						Send(new byte[] { 0x35, 0x40, 0x40, 0x00 });
 					}
 					break;
 				case 0x49:

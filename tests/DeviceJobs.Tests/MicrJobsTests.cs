@@ -27,7 +27,14 @@ namespace DeviceJobs.Tests
         /// DataEvent, then BeginRemoval and EndRemoval until the check is taken.</summary>
         internal static void ReadsACheck(DeviceRig rig, params byte[] read)
         {
-            Micr micr = Enabled(rig);
+            ReadsACheck(rig, "00000001", read);
+        }
+
+        /// <summary>The same on a printer whose memory switch 1 is <paramref name="memorySwitch1"/>, as the
+        /// model's start-up class sets it (else the first enable writes it and waits out the reset).</summary>
+        internal static void ReadsACheck(DeviceRig rig, string memorySwitch1, params byte[] read)
+        {
+            Micr micr = Enabled(rig, memorySwitch1);
             var events = new BlockingCollection<string>();
             micr.DataEvent += (s, e) => events.Add(string.Join("|", micr.RawData, micr.TransitNumber,
                 micr.AccountNumber, micr.SerialNumber, micr.Amount));
@@ -70,9 +77,9 @@ namespace DeviceJobs.Tests
 
         // Enabled on a printer whose memory switch 1-8 is already on as the TM-H6000 family sets it: else the
         // first enable writes it and waits out the printer's reset (82 s).
-        private static Micr Enabled(DeviceRig rig)
+        private static Micr Enabled(DeviceRig rig, string memorySwitch1 = "00000001")
         {
-            Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
+            Assert.StartsWith("OK", rig.Command("memsw 1 " + memorySwitch1));
             return rig.Enabled<Micr>(DeviceType.Micr, "Micr1");
         }
 

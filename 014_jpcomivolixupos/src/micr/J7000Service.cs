@@ -1,7 +1,9 @@
 using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.micr.decode;
+using jp.co.mivolix.upos.core.v1_14_0001m.micr.decode;
 using jp.co.mivolix.uposcommon.util;
+// The unversioned core's CommonMICRService is not in yet (see README): core v1_14_0001m's sequential MICR base and properties.
+using jp.co.mivolix.upos.core.v1_14_0001m.micr;
 
 namespace jp.co.mivolix.upos.micr
 {

@@ -3,6 +3,8 @@ using Microsoft.PointOfService;
 using jp.co.mivolix.upos;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.pos.comm.v3_0001;
+// The unversioned core's printer start-up base is not in yet (see README): core v1_14_0001T1's.
+using AbstractPrinterInitialization = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.AbstractPrinterInitialization;
 
 namespace jp.co.mivolix.upos.pntr.init
 {
