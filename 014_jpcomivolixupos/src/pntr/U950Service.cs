@@ -13,6 +13,18 @@ namespace jp.co.mivolix.upos.pntr
     using jp.co.mivolix.uposcommon;
     using jp.co.mivolix.uposcommon.util;
     using Microsoft.PointOfService;
+    // The unversioned core's CommonPrinterService is not in yet (see README): core v1_12_0002's, which holds the slip
+    // hooks this service overrides, with the types its members take.
+    using CommonPrinterService = jp.co.mivolix.upos.core.v1_12_0002.pntr.CommonPrinterService;
+    using ImageCommandStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct;
+    using ImageCommandInfo = jp.co.mivolix.upos.core.v1_12_0002.pntr.ImageCommandInfo;
+    using BaseCommandSetter = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.BaseCommandSetter;
+    using BaseAnalyzeESCSequence = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.BaseAnalyzeESCSequence;
+    using CharacterInformationStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.CharacterInformationStruct;
+    using PrinterCommandException = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.PrinterCommandException;
+    using BasePrinterSetting = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting;
+    using OutputDataStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.io.OutputDataStruct;
+    using StatisticsPrintStruct = jp.co.mivolix.upos.core.v1_12_0002.stat.StatisticsPrintStruct;
 
     [ServiceObject(DeviceType.PosPrinter, "TM-U950", "MIVOLIX TM-U950", 1, 0x0e)]
     public class U950Service : CommonPrinterService
@@ -88,11 +100,11 @@ namespace jp.co.mivolix.upos.pntr
 
         protected override void InitializeCommonProperties()
         {
-            m_objProperties = new jp.co.mivolix.upos.pntr.prop.PrinterCommonProperties();
-            m_objPrinterSetting = new jp.co.mivolix.upos.pntr.prop.CommonPrinterSetting(0);
-            m_aobjStationSetting[2] = new jp.co.mivolix.upos.pntr.prop.CommonStationSetting();
-            m_aobjStationSetting[0] = new jp.co.mivolix.upos.pntr.prop.CommonStationSetting();
-            m_aobjStationSetting[1] = new jp.co.mivolix.upos.pntr.prop.CommonStationSetting();
+            m_objProperties = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties();
+            m_objPrinterSetting = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonPrinterSetting(0);
+            m_aobjStationSetting[2] = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonStationSetting();
+            m_aobjStationSetting[0] = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonStationSetting();
+            m_aobjStationSetting[1] = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonStationSetting();
             int iPowerStatus = this.m_objPort.GetCapPowerStatus();
             if (iPowerStatus == 1)
             {
@@ -393,7 +405,7 @@ namespace jp.co.mivolix.upos.pntr
             {
                 throw new PosControlException("Could not create an instance.", ErrorCode.NoService);
             }
-            base.m_objCapStruct = new jp.co.mivolix.upos.pntr.cmd.DeviceCapabilityStruct();
+            base.m_objCapStruct = new jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.DeviceCapabilityStruct();
         }
 
         protected override void InitializeUsingCommand()
