@@ -10,16 +10,19 @@ using Xunit;
 namespace DeviceJobs.Tests
 {
     /// <summary>
-    /// The TM-H6000III check scanner of core v1_14_0001 (026) on core v1_14_0001m's CommonCheckScannerService scanning
-    /// a check in the stand-in's check unit: the check put in the slot with an image, BeginInsertion sees it,
-    /// EndInsertion has the unit take it in and send the image (grayscale, as a BMP file), RetrieveImage gives it back.
+    /// The TM-H6000III and TM-H6000II check scanners of core v1_14_0001 (026) on core v1_14_0001m's
+    /// CommonCheckScannerService scanning a check in the stand-in's check unit: the check put in the slot with an image,
+    /// BeginInsertion sees it, EndInsertion has the unit take it in and send the image (grayscale, as a BMP file),
+    /// RetrieveImage gives it back.
     /// </summary>
     public class CheckScannerJobsTests
     {
-        [Fact]
-        public void TheScannedImageIsTheOneTheCheckCarries()
+        [Theory]
+        [InlineData("TM-H6000III")]
+        [InlineData("TM-H6000II")]
+        public void TheScannedImageIsTheOneTheCheckCarries(string model)
         {
-            using (DeviceRig rig = ScannerRig())
+            using (DeviceRig rig = ScannerRig(model))
             {
                 // 64 x 16: white paper with a black block (x 8-23, y 4-11), as a check is light on the scanner's
                 // dark background, which the service's trimming looks for.
@@ -73,11 +76,11 @@ namespace DeviceJobs.Tests
             return scanner;
         }
 
-        private static DeviceRig ScannerRig()
+        private static DeviceRig ScannerRig(string model)
         {
             DeviceRig rig = new DeviceRig("--check-time", "200");
-            return rig.Entry(DeviceType.CheckScanner, "TM-H6000III", "Check1", "TM-H6000III",
-                "PhysicalPrinterName", "TM-H6000III", "SupportStatistics", "false",
+            return rig.Entry(DeviceType.CheckScanner, model, "Check1", model,
+                "PhysicalPrinterName", model, "SupportStatistics", "false",
                 "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0",
                 "preMICRFunction", "1", "preValidationFunction", "0", "preEndorseFunction", "0",
                 "SharpnessWith", "0", "RotateImage", "false", "DeviceStorageMode", "0", "PreScan", "false",
