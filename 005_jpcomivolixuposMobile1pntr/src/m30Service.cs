@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
-using jp.co.mivolix.upos.core.v1_12_0001.pntr.prop;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.Mobile1.pntr.prop;
-using jp.co.mivolix.upos.uposcommon;
+using jp.co.mivolix.uposcommon;
 
 namespace jp.co.mivolix.upos.Mobile1.pntr    
 {

@@ -19,6 +19,8 @@ namespace PrinterJobs.Tests
         [InlineData("TM-T88V", "TwoColor=0")]
         [InlineData("TM-T81II")]
         [InlineData("TM-T88III", T88III)]
+        // The Mobile1 TM-m30 (005) of core v1_12_0001, on the same printer service as the TM-T88III.
+        [InlineData("TM-m30")]
         [InlineData("TM-T70", "TwoColor=0")]
         // The TM-U220IIB reads its paper and options from the entry: receipt paper, cutter, no peeler, one colour.
         [InlineData("TM-U220IIB", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]

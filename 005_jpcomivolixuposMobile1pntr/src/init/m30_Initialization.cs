@@ -2,10 +2,8 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using Microsoft.PointOfService;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr;
-using jp.co.mivolix.upos.extfontctrl.v1_12_0001;
 using jp.co.mivolix.upos.Mobile1.pntr.prop;
-using jp.co.mivolix.upos.uposcommon;
-using jp.co.mivolix.upos.xml.v1_12_0001.pntr.xms;
+using jp.co.mivolix.uposcommon;
 
 namespace jp.co.mivolix.upos.Mobile1.pntr.init
 {
