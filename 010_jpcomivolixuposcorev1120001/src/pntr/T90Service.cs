@@ -168,8 +168,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
         protected override void InitializeCommonProperties()
         {
             m_objProperties = new PrinterCommonProperties();
-            m_objPrinterSetting = new UnicodePrinterSetting(BasePrinterSetting.RECEIPT_STATION);
-            m_aobjStationSetting[BasePrinterSetting.RECEIPT_STATION] = new CommonStationSetting();
+            m_objPrinterSetting = new UnicodePrinterSetting(CommonPrinterSetting.RECEIPT_STATION);
+            m_aobjStationSetting[CommonPrinterSetting.RECEIPT_STATION] = new CommonStationSetting();
 
             int iPowerStatus = m_objPort.GetCapPowerStatus();
             switch (iPowerStatus)
@@ -269,7 +269,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
         /// </summary>
         protected override void InitializeReceiptProperties()
         {
-            int iStationIndex = BasePrinterSetting.RECEIPT_STATION;
+            int iStationIndex = CommonPrinterSetting.RECEIPT_STATION;
 
             m_objProperties.SetCapStn2Color(false, iStationIndex);
 
@@ -287,7 +287,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
             m_objProperties.SetCapStnEmptySensor(true, iStationIndex);
             m_objProperties.SetCapStnItalic(false, iStationIndex);
             m_objProperties.SetCapStnLeft90(true, iStationIndex);
-            m_objProperties.SetCapRecMarkFeed(BasePrinterSetting.MARK_NONE);
+            m_objProperties.SetCapRecMarkFeed(CommonPrinterSetting.MARK_NONE);
             m_objProperties.SetCapStnNearEndSensor(true, iStationIndex);
 
             m_objProperties.SetCapRecPapercut(true);
@@ -481,7 +481,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
         /// This property can change after "Open" method.
         protected override void UpdateProperties()
         {
-            int iStationIndex = BasePrinterSetting.RECEIPT_STATION;
+            int iStationIndex = CommonPrinterSetting.RECEIPT_STATION;
             int iPaperSize = (int)m_objPrinterInit.GetDeviceSetting(3);
             int iTransType = (int)m_objPrinterInit.GetDeviceSetting(2);
 
@@ -515,20 +515,20 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
             m_objPrinterSetting.SetBuffer(false);
 
             // Font typeface setting
-            m_objPrinterSetting.SetFontTypeface(BasePrinterSetting.ROMAN);
+            m_objPrinterSetting.SetFontTypeface(CommonPrinterSetting.ROMAN);
             m_objPrinterSetting.SetFontTypefaceName("");
 
             // ESC/POS setting
-            m_objPrinterSetting.SetIncludeEscSequence(BasePrinterSetting.NONE);
+            m_objPrinterSetting.SetIncludeEscSequence(CommonPrinterSetting.NONE);
 
             // Station setting
-            m_objPrinterSetting.SetStation(BasePrinterSetting.RECEIPT_STATION);
+            m_objPrinterSetting.SetStation(CommonPrinterSetting.RECEIPT_STATION);
 
             // IndependentProperties setting
             // ALIGNMENTMASK + ASPECTRATIOMASK = 0x0400 + 0x0100 = 0x0500
             long lIndependentProperties =
-                (uint)BasePrinterSetting.ALIGNMENTMASK |
-                BasePrinterSetting.ASPECTRATIOMASK;
+                (uint)CommonPrinterSetting.ALIGNMENTMASK |
+                CommonPrinterSetting.ASPECTRATIOMASK;
             m_objPrinterSetting.SetIndependentProperties(lIndependentProperties);
             
             // Device Setting
@@ -584,7 +584,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
         /// </summary>
         protected virtual void InitializeRecUsingCommand()
         {
-            int iStationIndex = BasePrinterSetting.RECEIPT_STATION;
+            int iStationIndex = CommonPrinterSetting.RECEIPT_STATION;
 
             m_objCapStruct.SetDefaultCharHeight(24, iStationIndex);
             m_objCapStruct.SetDefaultCharWidth(12, iStationIndex);
@@ -648,28 +648,28 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 
             // Font information setting
             CharacterInformationStruct objFontInfo = new CharacterInformationStruct();
-            objFontInfo.SetFontType(BasePrinterSetting.ROMAN);
+            objFontInfo.SetFontType(CommonPrinterSetting.ROMAN);
             objFontInfo.SetWidth(12);
             objFontInfo.SetHeight(24);
             objFontInfo.SetUnit(0);
             objFontInfo.SetKanjiWidth(24);
             objFontInfo.SetKanjiHeight(24);
             objFontInfo.SetKanjiUnit(0);
-            m_objCapStruct.SetFontInfo(objFontInfo, BasePrinterSetting.ROMAN, iStationIndex);
+            m_objCapStruct.SetFontInfo(objFontInfo, CommonPrinterSetting.ROMAN, iStationIndex);
 
             if (m_iXmlTwoByteCharacter != 1)
             {
                 CharacterInformationStruct objFontInfo1b = (CharacterInformationStruct)objFontInfo.Clone();
-                objFontInfo1b.SetFontType(BasePrinterSetting.FONT_1B);
+                objFontInfo1b.SetFontType(CommonPrinterSetting.FONT_1B);
                 objFontInfo1b.SetWidth(9);
                 objFontInfo1b.SetHeight(17);
                 objFontInfo1b.SetUnit(0);
-                m_objCapStruct.SetFontInfo(objFontInfo1b, BasePrinterSetting.FONT_1B, iStationIndex);
+                m_objCapStruct.SetFontInfo(objFontInfo1b, CommonPrinterSetting.FONT_1B, iStationIndex);
             }
             else
             {
                 CharacterInformationStruct objFontInfoB = new CharacterInformationStruct();
-                objFontInfoB.SetFontType(BasePrinterSetting.FONT_1B);
+                objFontInfoB.SetFontType(CommonPrinterSetting.FONT_1B);
                 objFontInfoB.SetWidth(10);
                 objFontInfoB.SetHeight(24);
                 objFontInfoB.SetUnit(0);
@@ -678,7 +678,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
                 objFontInfoB.SetKanjiUnit(0);
 
                 CharacterInformationStruct objFontInfoC = new CharacterInformationStruct();
-                objFontInfoC.SetFontType(BasePrinterSetting.FONT_1C);
+                objFontInfoC.SetFontType(CommonPrinterSetting.FONT_1C);
                 objFontInfoC.SetWidth(8);
                 objFontInfoC.SetHeight(16);
                 objFontInfoC.SetUnit(0);
@@ -686,8 +686,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
                 objFontInfoC.SetKanjiHeight(16);
                 objFontInfoC.SetKanjiUnit(0);
 
-                m_objCapStruct.SetFontInfo(objFontInfoB, BasePrinterSetting.FONT_1B, iStationIndex);
-                m_objCapStruct.SetFontInfo(objFontInfoC, BasePrinterSetting.FONT_1C, iStationIndex);
+                m_objCapStruct.SetFontInfo(objFontInfoB, CommonPrinterSetting.FONT_1B, iStationIndex);
+                m_objCapStruct.SetFontInfo(objFontInfoC, CommonPrinterSetting.FONT_1C, iStationIndex);
             }
             
 
@@ -810,7 +810,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
         /// </summary>
         protected override void UpdateUsingCommand()
         {
-            int iStationIndex = BasePrinterSetting.RECEIPT_STATION;
+            int iStationIndex = CommonPrinterSetting.RECEIPT_STATION;
             int iDpiMode = 180;
             int iUseFontIndex = 1;
             int iDeviceSetting = (int)m_objPrinterInit.GetDeviceSetting(2);
@@ -885,8 +885,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
             if(m_objNVControl != null){
                 ImageCommandStruct objCommandStruct = new ImageCommandStruct();
                 objCommandStruct.SetCommandType(0x322);
-                objCommandStruct.SetHeightScale(BasePrinterSetting.IMAGE_NORMAL);
-                objCommandStruct.SetWidthScale(BasePrinterSetting.IMAGE_NORMAL);
+                objCommandStruct.SetHeightScale(CommonPrinterSetting.IMAGE_NORMAL);
+                objCommandStruct.SetWidthScale(CommonPrinterSetting.IMAGE_NORMAL);
 
                 // satisfied
                 objCommandInfo.SetNormal(true);
@@ -904,8 +904,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
             ImageCommandStruct objCommandStruct2 = new ImageCommandStruct();
             objCommandStruct2.SetCommandType(0x101);
 
-            objCommandStruct2.SetHeightScale(BasePrinterSetting.IMAGE_NORMAL);
-            objCommandStruct2.SetWidthScale(BasePrinterSetting.IMAGE_NORMAL);
+            objCommandStruct2.SetHeightScale(CommonPrinterSetting.IMAGE_NORMAL);
+            objCommandStruct2.SetWidthScale(CommonPrinterSetting.IMAGE_NORMAL);
             objCommandStruct2.SetFunctionType(0);
 
             // satisfied
@@ -924,8 +924,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
             ImageCommandStruct objCommandStruct3 = new ImageCommandStruct();
             objCommandStruct3.SetCommandType(0x22);
 
-            objCommandStruct3.SetHeightScale(BasePrinterSetting.IMAGE_NORMAL);
-            objCommandStruct3.SetWidthScale(BasePrinterSetting.IMAGE_NORMAL);
+            objCommandStruct3.SetHeightScale(CommonPrinterSetting.IMAGE_NORMAL);
+            objCommandStruct3.SetWidthScale(CommonPrinterSetting.IMAGE_NORMAL);
             objCommandStruct3.SetMaxCommandHeight(128);
 
             // satisfied
@@ -940,7 +940,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 
             // ImageCommandInfo
             m_objImageCommandControl.SetIndependedStation(false);
-            m_objImageCommandControl.SetStationIndex(BasePrinterSetting.RECEIPT_STATION);
+            m_objImageCommandControl.SetStationIndex(CommonPrinterSetting.RECEIPT_STATION);
             m_objImageCommandControl.SetImageCommandInfo(objImageCommandInfo);
             m_objImageCommandControl.SetDownloadMemorySize(0x600);
         }
@@ -950,7 +950,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
         /// </summary>
         protected override void SetRecCharcterFontInfo()
         {
-            int iStationIndex = BasePrinterSetting.RECEIPT_STATION;
+            int iStationIndex = CommonPrinterSetting.RECEIPT_STATION;
 
             int iFlat = (int)m_objPrinterInit.GetDeviceSetting(2);
 
@@ -959,14 +959,14 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
                 // standard
                 switch (m_aobjStationSetting[iStationIndex].GetFontIndex())
                 {
-                    case BasePrinterSetting.ROMAN:
+                    case CommonPrinterSetting.ROMAN:
                         m_objProperties.SetStnLineHeight(24, iStationIndex);
                         m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(24);
                         m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(12);
                         m_aobjStationSetting[iStationIndex].SetCurrentCharAboveBaseLine(21);
                         break;
 
-                    case BasePrinterSetting.FONT_1B:
+                    case CommonPrinterSetting.FONT_1B:
                         m_objProperties.SetStnLineHeight(17, iStationIndex);
                         m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(17);
                         m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(9);
@@ -979,7 +979,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
                 // wide
                 switch (m_aobjStationSetting[iStationIndex].GetFontIndex())
                 {
-                    case BasePrinterSetting.ROMAN:
+                    case CommonPrinterSetting.ROMAN:
                         m_objProperties.SetStnLineHeight(24, iStationIndex);
                         m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(24);
                         m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(12);
@@ -989,7 +989,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(21);
                         break;
 
-                    case BasePrinterSetting.FONT_1B:
+                    case CommonPrinterSetting.FONT_1B:
                         m_objProperties.SetStnLineHeight(24, iStationIndex);
                         m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(24);
                         m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(10);
@@ -999,7 +999,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(21);
                         break;
 
-                    case BasePrinterSetting.FONT_1C:
+                    case CommonPrinterSetting.FONT_1C:
                         m_objProperties.SetStnLineHeight(16, iStationIndex);
                         m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(16);
                         m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(8);
@@ -1019,7 +1019,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
         /// </summary>
         protected override void SetBarCodeList()
         {
-            int iStationIndex = BasePrinterSetting.RECEIPT_STATION;
+            int iStationIndex = CommonPrinterSetting.RECEIPT_STATION;
 
             AddBarCodeList(iStationIndex, PrinterSetting.CB_UPCA);
             AddBarCodeList(iStationIndex, PrinterSetting.CB_UPCE);

@@ -139,6 +139,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
         /// </summary>
         protected int m_iXmlRecPaperSize = 80;
         /// <summary>
+        /// RecPaperSize values [mm] that core v1_12_0001's TM-T90 accepts (from their names).
+        /// </summary>
+        protected const int CS_XML_PAPERSIZE_58 = 58;
+        protected const int CS_XML_PAPERSIZE_60 = 60;
+        protected const int CS_XML_PAPERSIZE_80 = 80;
+        /// <summary>
         /// NV Memory length. Kb or Mb.
         /// </summary>
         protected int m_iXmlNVRAMLevel = 1;

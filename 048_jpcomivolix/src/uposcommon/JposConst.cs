@@ -33,5 +33,13 @@ namespace jp.co.mivolix.uposcommon
         public const int PTR_BC_LEFT = -1;
         public const int PTR_BC_CENTER = -2;
         public const int PTR_BC_RIGHT = -3;
+        /// <summary>
+        /// The rotations and page mode direction core v1_12_0001's TM-T90 names here (UPOS PTR_RP and PTR_PD numbers).
+        /// </summary>
+        public const int JPOS_RP_RP_NORMAL = 0x0001;
+        public const int JPOS_RP_RP_RIGHT90 = 0x0101;
+        public const int JPOS_RP_RP_LEFT90 = 0x0102;
+        public const int JPOS_RP_RP_ROTATE180 = 0x0103;
+        public const int JPOS_RP_PD_LEFT_TO_RIGHT = 1;
     }
 }

@@ -14,6 +14,19 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.prop
 		public const int RIGHT90_P = 257;
 		public const int LEFT90_P = 258;
 		public const int ROTATE180_P = 259;
+		// Added for core v1_12_0001's TM-T90: the settings it names on the interface BasePrinterSetting, with the numbers
+		// core v1_11_0002's printer services pass at the same places (station 0 the receipt, image scale 1, font index
+		// 0 Font A and 1 Font B, no escape sequence 0, no mark feed 0); FONT_1C, the third font index, from its name; the
+		// masks as the TM-T90 service's comment gives them.
+		public const int RECEIPT_STATION = 0;
+		public const int IMAGE_NORMAL = 1;
+		public const int ROMAN = 0;
+		public const int FONT_1B = 1;
+		public const int FONT_1C = 2;
+		public const int NONE = 0;
+		public const int MARK_NONE = 0;
+		public const int ALIGNMENTMASK = 0x0400;
+		public const int ASPECTRATIOMASK = 0x0100;
 
 		// --------------------------------------------
 		//                 constant

@@ -27,6 +27,34 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.prop
         /// </summary>
         private const int CART_STATE_UNKNOWN = 0x10000000;
 
+        // Added for core v1_12_0001's TM-T90, which names these values here: the numbers core v1_11_0002's printer
+        // services pass at the same places (power and cartridge notify off 0, error level none 1, map mode dots 1,
+        // colour and cartridge 1, no cartridge sensor 0, cartridge state unknown 0x10000000), the character sets
+        // their code pages (UPOS: Unicode 997, ANSI 999); CA_COLOR2, the second colour, UPOS PTR_COLOR_CUSTOM1.
+        public const int PN_DISABLED = 0;
+        public const int CN_DISABLED = 0;
+        public const int EL_NONE = 1;
+        public const int MM_DOTS = 1;
+        public const int CA_COLOR1 = 1;
+        public const int CA_COLOR2 = 2;
+        public const int CSS_NONE = 0;
+        public const int CART_UNKNOWN = CART_STATE_UNKNOWN;
+        public const int CART_SINGLE = 1;
+        public const int CS_UNICODE = 997;
+        public const int CS_999 = 999;
+        public const int CS_437 = 437;
+        public const int CS_850 = 850;
+        public const int CS_852 = 852;
+        public const int CS_858 = 858;
+        public const int CS_860 = 860;
+        public const int CS_863 = 863;
+        public const int CS_865 = 865;
+        public const int CS_866 = 866;
+        public const int CS_932 = 932;
+        public const int CS_936 = 936;
+        public const int CS_950 = 950;
+        public const int CS_1252 = 1252;
+
         protected int m_iCapCharacterSet;
         protected bool m_bCapConcurrentJrnRec;
         protected bool m_bCapConcurrentJrnSlp;
