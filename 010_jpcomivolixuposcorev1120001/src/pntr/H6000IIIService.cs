@@ -14,6 +14,8 @@ using jp.co.mivolix.upos.core.v1_12_0002.stat;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+using AsyncThread = jp.co.mivolix.upos.core.v1_12_0002.pntr.io.AsyncThread;
+using BarCodeCommandStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BarCodeCommandStruct;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 {
@@ -57,7 +59,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 
                 int iWidth = m_objProperties.GetStnLineWidth(iPaperWidth);
                 int iMapMode = m_objProperties.GetMapMode();
-                if (iMapMode != MapMode.MODE_DOTS)
+                if (iMapMode != (int)MapMode.MODE_DOTS)
                 {
                     // In map modes other than dots, the dot width is converted using 127 as the
                     // third argument.
@@ -432,7 +434,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 				// PrintBarCode command processing
 				//==========================================================
 				CheckOpenClaimEnable();			
-                string strVer = CommonProperties.GetUposVersion();
+                string strVer = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 				// The initialization check runs only when the UPOS version string is "false", the
 				// same string EnableDevice tests.
 				if (strVer == "false")
@@ -473,7 +475,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 				
 				// Only positive height, width and alignment are converted to dots. Zero and
 				// negative values keep their meaning as given.
-				if( iMapMode != MapMode.MODE_DOTS )
+				if( iMapMode != (int)MapMode.MODE_DOTS )
 				{
 					if( iHeight > 0 )
 					{
@@ -1075,7 +1077,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 		/// </summary>
 		protected override void EnableDevice()
 		{
-		    string ver = CommonProperties.GetUposVersion();
+		    string ver = jp.co.mivolix.upos.core.v1_12_0002.CommonProperties.GetUposVersion();
 			// Listeners are added only until the status update has been done, so repeated enables
 			// do not register duplicates.
 			if (!m_bStatusUpdateDone) 
@@ -1223,7 +1225,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 			// holds it, the call fails with Busy and nothing is queued. Otherwise the lock count
 			// is raised once for each send.
 			int lockCount = m_PrinterLock.TestLock(this);
-			if (lockCount == PrinterLock.LOCK_OTHER)
+			if (lockCount == PrinterLock.PRINTER_LOCK_OTHER)
 			{
 				throw new PosControlException("Printer is being used by another process.", ErrorCode.Busy, 0);
 			}
@@ -1251,7 +1253,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 				// A synchronous send releases its count here. An asynchronous send keeps its count
 				// until FireOposEvent sees the matching OutputCompleteEvent, so the port stays
 				// locked while queued data is still being written.
-				if (!bAsync && (m_PrinterLock.TestLock(this) == PrinterLock.LOCK_MINE))
+				if (!bAsync && (m_PrinterLock.TestLock(this) == PrinterLock.PRINTER_LOCK_SELF))
 				{
 					m_PrinterLock.DecrementLockCount(this);
 				}
@@ -1276,7 +1278,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 			{
 				// This is the second half of the async lock pairing. Each OutputCompleteEvent
 				// removes one count, and only if this object still holds the lock.
-				if( this.m_PrinterLock.TestLock(this) == PrinterLock.LOCK_MINE )
+				if( this.m_PrinterLock.TestLock(this) == PrinterLock.PRINTER_LOCK_SELF )
 				{
 					this.m_PrinterLock.DecrementLockCount(this);
 				}
@@ -1294,7 +1296,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 			// will arrive for it. Every count this object still holds is therefore released here.
 			if( this.m_iErrorResponse == OposErrorResponseConst.OPOS_ER_CLEAR)
 			{
-				while( this.m_PrinterLock.TestLock(this) == PrinterLock.LOCK_MINE )
+				while( this.m_PrinterLock.TestLock(this) == PrinterLock.PRINTER_LOCK_SELF )
 				{
 					this.m_PrinterLock.DecrementLockCount(this);
 				}
@@ -1311,7 +1313,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 		{
 			// Counts are removed one at a time until this object no longer holds the lock, however
 			// many sends were pending.
-			while( this.m_PrinterLock.TestLock(this) == PrinterLock.LOCK_MINE )
+			while( this.m_PrinterLock.TestLock(this) == PrinterLock.PRINTER_LOCK_SELF )
 			{
 				this.m_PrinterLock.DecrementLockCount(this);
 			}

@@ -761,7 +761,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
 			        m_objConfirmState.SelectSlipInstance(1);
                 }
                 catch (jp.co.mivolix.uposcommon.IllegalParameterException){} 
-                catch (jp.co.mivolix.upos.core.v1_12_0001.pntr.state.PrinterStateException){}
+                catch (jp.co.mivolix.upos.core.v1_12_0002.pntr.state.PrinterStateException){}
 	        }
             base.DeleteOutputInstance();
         }
@@ -806,7 +806,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
 			}
 
 			// two-dimensional codes, max-height value is 255 dots.
-			if (GetBarCodeType(m_iCurrentSymbology) == 1 || GetBarCodeType(m_iCurrentSymbology) == 99)
+			if (GetBarCodeType(m_iBarCodeSymbology) == 1 || GetBarCodeType(m_iBarCodeSymbology) == 99)
 			{
 				int max_height_upper_limit = 255;
 				int iMapMode = m_objProperties.GetMapMode();
@@ -993,7 +993,7 @@ namespace  jp.co.mivolix.upos.core.v1_12_0001.pntr
 		            }
 
 		            // Command
-		            jp.co.mivolix.upos.core.v1_12_0001.pntr.barcode.BarCodeCommandStruct barCommand = null;
+		            jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BarCodeCommandStruct barCommand = null;
 		            try
 		            {
                         Creator = CreateBarCodeInstance(iStationIndex, iRealHeight, iRealWidth, iRealAlignment, iTextPosition, iRotateMode);

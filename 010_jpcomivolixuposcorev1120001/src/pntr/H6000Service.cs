@@ -4,7 +4,7 @@ using System.Threading;
 
 using Microsoft.PointOfService;
 
-using jp.co.mivolix.pos.comm.v3_0001;
+using jp.co.mivolix.pos.comm.v4_0001;
 using jp.co.mivolix.upos.core.v1_12_0001.pntr.image;
 using jp.co.mivolix.upos.core.v1_12_0001.stat;
 using jp.co.mivolix.uposcommon;
@@ -17,6 +17,7 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_12_0002.stat;
 using jp.co.mivolix.upos.core.v1_14_0001T1.disp.util;
+using jp.co.mivolix.uposcommon.core.v1_12_0002.util;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 {    

@@ -10,5 +10,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 		public const int SCP_CODEPAGE_SIM = 936;
 		public const int STP_CODEPAGE_TRAD = 950;
 		public const string PS_COMMAND_CLEARERRORR_PNTR = "";
+		// Core v1_12_0001's TM-H6000 service names these for the data and error clear and its slip commands it does
+		// not send: empty, as core v1_14_0001T1 passes at the same places.
+		public const string PRINTER_COMMAND_CLEARDATA = "";
+		public const string PRINTER_COMMAND_CLEARERROR = "";
+		public const string PRINTER_COMMAND_DUMMY = "";
 	}
 }
