@@ -118,12 +118,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             }
 
             if (m_bXMLDefalutICSMatchingUnicodeModule) {
-                jp.co.mivolix.uposcommon.core.v1_12_0001.util.ByteArray baIntBytes = null;
+                jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray baIntBytes = null;
 
                 if (m_abyInitializeCommand == null) {
-                    baIntBytes = new jp.co.mivolix.uposcommon.core.v1_12_0001.util.ByteArray();
+                    baIntBytes = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray();
                 } else {
-                    baIntBytes = new jp.co.mivolix.uposcommon.core.v1_12_0001.util.ByteArray(m_abyInitializeCommand);
+                    baIntBytes = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(m_abyInitializeCommand);
                 }
             
                 baIntBytes.Append((int)0x1B);  // ESC
@@ -188,7 +188,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
                                                     254, 255, 437, 850, 858, 860, 863, 865
                                                 });
             m_objProperties.SetCoverOpen(false);
-            m_objProperties.SetErrorLevel((int)ErrorLevel.PTR_EL_NONE);
+            m_objProperties.SetErrorLevel((int)PrinterErrorLevel.PTR_EL_NONE);
             m_objProperties.SetErrorStation((int)StationNumber.STATION_RECEIPT);
             m_objProperties.SetErrorString("");
 
@@ -364,12 +364,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
                 // カバーオープン有無（無）
                 m_objProperties.SetCapRecPapercut(false);
                 // カバーオープン有無をデバイス能力構造体に反映
-                m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.CutterType.CUTTER_FULL_CUT,iStationType);
+                m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd.CutterType.CUTTER_FULL_CUT,iStationType);
             }
             else if(strUPOSVersion == "false")
             {
                 m_objProperties.SetCapRecPapercut(true);
-                m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.CutterType.CUTTER_NOT_SPTD,iStationType);
+                m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd.CutterType.CUTTER_NOT_SPTD,iStationType);
             }
 
             //--------------------------------
@@ -454,7 +454,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             m_objCapStruct.SetCapLeftMargin(false,iStationIndex);
             m_objCapStruct.SetCapReverseVideo(false,iStationIndex);
             m_objCapStruct.SetCapShading(false,iStationIndex);
-            m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.CutterType.CUTTER_NOT_SPTD,iStationIndex);
+            m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd.CutterType.CUTTER_NOT_SPTD,iStationIndex);
             m_objCapStruct.SetDistanceHeadToCutter((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.DFLT_DISTANCE_HEAD_TO_CUTTER,iStationIndex);
             m_objCapStruct.SetDistanceStampToCutter((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.DFLT_DISTANCE_STAMP_TO_CUTTER,iStationIndex);
             m_objCapStruct.SetFixedKanjiFont((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.FIXED_24X24,iStationIndex);

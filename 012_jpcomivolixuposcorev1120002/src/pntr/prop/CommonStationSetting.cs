@@ -6,6 +6,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.prop {
     /// </summary>
     public class CommonStationSetting : BaseStationSetting
     {
+        // Added for core v1_12_0001's TM-U210 service, which names it here: font A, font index 0 (as core v1_11_0002's
+        // TM-U210 service sets it).
+        public const int FONT_TYPE_A = 0;
+
         /// <summary>
         /// Alignment starts at 0, not -1, because -1 is one of its valid values (see SetAlignment).
         /// </summary>
