@@ -16,7 +16,7 @@ namespace DeviceJobs.Tests
             using (new DeviceRig())
             {
                 var listed = new PosExplorer().GetDevices().Cast<DeviceInfo>().Select(d => d.Type + " " + d.ServiceObjectName).ToArray();
-                foreach (string name in new[] { "LineDisplay DM-D30(v1_12_0001)", "CheckScanner TM-H6000II", "CheckScanner TM-H6000III", "Micr TM-H6000III", "PosPrinter TM-T90", "PosPrinter TM-H6000III" })
+                foreach (string name in new[] { "LineDisplay DM-D30(v1_12_0001)", "CheckScanner TM-H6000II", "CheckScanner TM-H6000III", "Micr TM-H6000III", "PosPrinter TM-T90", "PosPrinter TM-H6000III", "PosPrinter TM-U220B" })
                 {
                     Assert.Contains(name, listed);
                 }

@@ -22,5 +22,18 @@ namespace PrinterJobs.Tests
                 Assert.Equal(1005, error.ErrorCodeExtended);
             }
         }
+
+        [Fact]
+        public void U220BRefusesAMarkFeedOnPlainPaper()
+        {
+            // Only twill paper (RecPaperType 2) gives the TM-U220 its mark feed to the cutter.
+            using (var rig = new PrinterRig("TM-U220B", "ConfigurationFile=mivolix/xml/TM-U220B_v1_12_0001.xml", "RecPaperType=0"))
+            {
+                PosPrinter printer = rig.Enabled();
+                var error = Assert.Throws<PosControlException>(() => printer.MarkFeed(PrinterMarkFeeds.ToCutter));
+                Assert.Equal(ErrorCode.Illegal, error.ErrorCode);
+                Assert.Equal(1003, error.ErrorCodeExtended);
+            }
+        }
     }
 }
