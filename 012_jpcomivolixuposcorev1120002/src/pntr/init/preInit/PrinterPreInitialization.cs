@@ -798,6 +798,9 @@ using Microsoft.PointOfService;
             switch (iID) {
             // Only the exact text "1" gives 1. A missing property, a failed read or any other text
             // gives 0, boxed as an int.
+            // The two-way kanji printing (added for core v1_12_0001's TM-U220 service, which reads it here before the
+            // printer is initialized) is answered from the same key, as core v1_14_0001T1's PrinterPreInitialization does.
+            case PrinterInitializeConst.PTR_SET_ID_KANJI_TWOWAYS_PRINT:
             case (int)DeviceSettingID.DeviceSettingIDEnum.PRN_TWO_COLOR:				
                 String strTwoColor= "";
                 try { 
@@ -826,22 +829,6 @@ using Microsoft.PointOfService;
 
                 break;
                 
-            // Added for core v1_12_0001's TM-U220 service, which reads the two-way kanji printing here before the
-            // printer is initialized; as core v1_14_0001T1's PrinterPreInitialization answers it (from the TwoColor key).
-            case PrinterInitializeConst.PTR_SET_ID_KANJI_TWOWAYS_PRINT:
-                String strAddTwowayPrint = "";
-                try {
-                	strAddTwowayPrint = m_objService.GetPropertyValue("TwoColor");
-                } catch { }
-
-                if (strAddTwowayPrint == "1") {
-                    objReturn = 1;
-                } else {
-                    objReturn = 0;
-                }
-
-                break;
-
             default:
             	// Any other setting ID is answered by the base class.
             	objReturn = base.GetDeviceSetting(iID);
