@@ -798,6 +798,9 @@ using Microsoft.PointOfService;
             switch (iID) {
             // Only the exact text "1" gives 1. A missing property, a failed read or any other text
             // gives 0, boxed as an int.
+            // The two-way kanji printing (added for core v1_12_0001's TM-U220 service, which reads it here before the
+            // printer is initialized) is answered from the same key, as core v1_14_0001T1's PrinterPreInitialization does.
+            case PrinterInitializeConst.PTR_SET_ID_KANJI_TWOWAYS_PRINT:
             case (int)DeviceSettingID.DeviceSettingIDEnum.PRN_TWO_COLOR:				
                 String strTwoColor= "";
                 try { 
