@@ -4,6 +4,8 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using static jp.co.mivolix.upos.T81II.pntr.T81IIIDefine;
+using DeviceCommonStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.DeviceCapabilityStruct;
 namespace jp.co.mivolix.upos.T81II.pntr {
     #region T81III Print Service for POS for .NET
 
@@ -445,8 +447,8 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             prop.SetStnNearEnd(false, iStationIndex);
             prop.SetStnSidewaysMaxChars(127, iStationIndex);
             prop.SetStnSidewaysMaxLines(18, iStationIndex);
-            prop.SetPageModeDescriptor((int)PageModeDescriptor.Left + (int)PageModeDescriptor.Right +
-                (int)PageModeDescriptor.Horizontal + (int)PageModeDescriptor.Down, iStationIndex);
+            prop.SetPageModeDescriptor((int)T81IIIDefine.PageModeDescriptor.Left + (int)T81IIIDefine.PageModeDescriptor.Right +
+                (int)T81IIIDefine.PageModeDescriptor.Horizontal + (int)T81IIIDefine.PageModeDescriptor.Down, iStationIndex);
             prop.SetPageModePrintDirection((int)PageModeDirection.Horizontal, iStationIndex);// Horizontal.
             prop.SetPageModePrintArea(new System.Drawing.Rectangle(0, 0, 0, 0), iStationIndex);
             prop.SetPageModeHorizontalPosition(0, iStationIndex);                   // Horizontal direction "0" dot.
