@@ -4,6 +4,7 @@ using Microsoft.PointOfService;
 
 using jp.co.mivolix.upos.J7K.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 
 namespace jp.co.mivolix.upos.J7K.pntr
 {

@@ -1,8 +1,5 @@
 using jp.co.mivolix.upos.core.v1_14_0001.pntr;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.info.devcap;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.info.tm2;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.init;
-using jp.co.mivolix.upos.core.v1_14_0001.pntr.prt.cmd;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
 
 namespace jp.co.mivolix.upos.J7K.pntr.init
 {
