@@ -19,6 +19,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
         BaseCheckState,
         StateCallback
 	{
+		// The slip, MICR and check modes of m_iCurrentSlipMode by name, as the TM-H6000VI slip states (015) name them:
+		// the modes of PrinterStateConst.
+		public const int SLIP_CHANGING_SIDE = PrinterStateConst.PTR_STATE_SLIP_CHANGING_SIDE_MODE;
+		public const int MICR_WAIT_INSERTION = PrinterStateConst.PTR_STATE_MICR_WAIT_INSERTION_MODE;
+		public const int MICR_SELECTED = PrinterStateConst.PTR_STATE_MICR_SELECTED_MODE;
+		public const int MICR_EJECT = PrinterStateConst.PTR_STATE_MICR_EJECT_MODE;
+		public const int CHECK_WAIT_INSERTION = PrinterStateConst.PTR_STATE_CHECK_WAIT_INSERTION_MODE;
+		public const int CHECK_SELECTED = PrinterStateConst.PTR_STATE_CHECK_SELECTED_MODE;
+		public const int CHECK_PRESCAN = PrinterStateConst.PTR_STATE_CHECK_PRESCAN_MODE;
+		public const int CHECK_EJECT = PrinterStateConst.PTR_STATE_CHECK_EJECT_MODE;
+
 		/// <summary>
 		/// 通知する状態
 		/// </summary>

@@ -7,6 +7,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 {
 	public class CommonSlipState:BaseSlipState, BaseRollState
 	{
+		// The slip paper states (m_iSlipPaperState) and print sides (m_iSlipPrintSide) by name, as the TM-H6000VI slip
+		// states (015) name them: the values this class sets at the same places (no side -1, side 1 and 2, the
+		// transient side 4 that FireEvent reports once and then drops).
+		public const int SLIP_PAPER_NORMAL = 0;
+		public const int SLIP_PAPER_NEAREND = 1;
+		public const int SLIP_PAPER_EMPTY = 2;
+		public const int SLIP_NEWSIDE_NO_SENSOR = -1;
+		public const int SLIP_NEWSIDE_SURFACE = PrinterStateConst.PTR_STATE_SLIP_SIDE1;
+		public const int SLIP_NEWSIDE_BACK = PrinterStateConst.PTR_STATE_SLIP_SIDE2;
+		public const int SLIP_NEWSIDE_CENTER = 4;
+
 		//ASB Value
 		protected int m_iASB_TOF_Bit;
 		protected int m_iASB_BOF_Bit;

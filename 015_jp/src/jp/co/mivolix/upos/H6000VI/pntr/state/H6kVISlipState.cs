@@ -1,5 +1,7 @@
 using System;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using CommonPrinterState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.CommonPrinterState;
 using UPOS = jp.co.mivolix.uposcommon;
 
 namespace jp.co.mivolix.upos.H6000VI.pntr.state

@@ -1,4 +1,6 @@
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
+using CommonPrinterState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.CommonPrinterState;
 
 namespace jp.co.mivolix.upos.H6000VI.pntr.state
 {
