@@ -11,6 +11,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop
     /// </summary>
     public class PrinterCommonProperties : CommonProperties
     {
+        // Named by the TM-H6000VI multi-font service (015): the code pages (character sets) their names give.
+        public const int Code_120 = 120, Code_121 = 121, Code_126 = 126, Code_130 = 130, Code_131 = 131,
+            Code_150 = 150, Code_151 = 151, Code_152 = 152, Code_153 = 153, Code_154 = 154, Code_155 = 155,
+            Code_437 = 437, Code_720 = 720, Code_737 = 737, Code_775 = 775, Code_850 = 850, Code_851 = 851,
+            Code_852 = 852, Code_853 = 853, Code_855 = 855, Code_857 = 857, Code_858 = 858, Code_860 = 860,
+            Code_861 = 861, Code_862 = 862, Code_863 = 863, Code_864 = 864, Code_865 = 865, Code_866 = 866,
+            Code_869 = 869, Code_936 = 936, Code_949 = 949, Code_950 = 950, Code_997 = 997, Code_998 = 998,
+            Code_999 = 999, Code_1098 = 1098, Code_1125 = 1125, Code_1250 = 1250, Code_1251 = 1251, Code_1252 = 1252,
+            Code_1253 = 1253, Code_1254 = 1254, Code_1255 = 1255, Code_1256 = 1256, Code_1257 = 1257,
+            Code_1258 = 1258;
         // Named by the TM-L90LinerFree service (042): the UPOS values their names mean (character set Unicode 997,
         // no cartridge sensor 0, colour primary 1, rotations 1/257/258/259, cartridge OK 0, receipt station 2, dots 1).
         public const int PTR_CHAR_SET_UNICODE = 997, PTR_CART_NOTIFY_DISABLE = 0, PTR_CART_NOT_SUPPORTED = 0, PTR_CL_PRIMARY = 1,
