@@ -19,7 +19,7 @@ namespace DeviceJobs.Tests
         {
             using (DeviceRig rig = ScannerRig())
             {
-                Scanner scanner = Enabled(rig);
+                Scanner scanner = rig.EnabledScanner("Scanner1");
                 var events = new BlockingCollection<string>();
                 scanner.DataEvent += (s, e) => events.Add(Encoding.ASCII.GetString(scanner.ScanData) + "|"
                     + scanner.ScanDataLabel.Length + "|" + scanner.ScanDataType);
@@ -41,7 +41,7 @@ namespace DeviceJobs.Tests
         {
             using (DeviceRig rig = ScannerRig())
             {
-                Scanner scanner = Enabled(rig);
+                Scanner scanner = rig.EnabledScanner("Scanner1");
                 var errors = new BlockingCollection<DeviceErrorEventArgs>();
                 scanner.ErrorEvent += (s, e) => errors.Add(e);
                 scanner.DataEventEnabled = true;
@@ -59,18 +59,6 @@ namespace DeviceJobs.Tests
             return new DeviceRig().Entry(DeviceType.Scanner, "StandardScanner", "Scanner1", "StandardScanner",
                 "PhysicalPrinterName", "TM-m30II_MltFont", "SupportStatistics", "false",
                 "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0");
-        }
-
-        // Enabled, and the scan thread through its start (mode out, buffer clear, mode out): a label read
-        // before that is cleared with the buffer.
-        private static Scanner Enabled(DeviceRig rig)
-        {
-            Scanner scanner = rig.Enabled<Scanner>(DeviceType.Scanner, "Scanner1");
-            int clear = rig.Find(0, 0x1B, 0x3D, 0x01, 0x1C, 0x28, 0x50, 0x03, 0x00, 0x31);
-            Assert.True(clear >= 0, "the scan thread cleared the scanner buffer");
-            Assert.True(rig.Find(clear, 0x10, 0x14, 0x06, 0x01, 0x01) > clear, "and ended the mode");
-            Thread.Sleep(500);
-            return scanner;
         }
     }
 }

@@ -168,6 +168,18 @@ namespace Shared.Tests
             }
         }
 
+        /// <summary>The scanner enabled, and its scan thread through its start (mode out, buffer clear, mode out):
+        /// a label read before that is cleared with the buffer.</summary>
+        public Scanner EnabledScanner(string logicalName)
+        {
+            Scanner scanner = Enabled<Scanner>(DeviceType.Scanner, logicalName);
+            int clear = Find(0, 0x1B, 0x3D, 0x01, 0x1C, 0x28, 0x50, 0x03, 0x00, 0x31);
+            Assert.True(clear >= 0, "the scan thread cleared the scanner buffer");
+            Assert.True(Find(clear, 0x10, 0x14, 0x06, 0x01, 0x01) > clear, "and ended the mode");
+            Thread.Sleep(500);
+            return scanner;
+        }
+
         /// <summary>Index of the bytes in the record after position <paramref name="from"/>, waiting up to
         /// 5 s for them (output that doesn't wait for the printer's reply may still be on its way); -1 when
         /// they don't come.</summary>

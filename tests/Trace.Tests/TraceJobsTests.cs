@@ -76,14 +76,11 @@ namespace Trace.Tests
                 TraceProperties(r, "true", "1000", "PhysicalPrinterName", "TM-m30II_MltFont", "SupportStatistics", "false",
                     "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0"))))
             {
-                Scanner scanner = rig.Enabled<Scanner>(DeviceType.Scanner, "Scanner1");
+                Scanner scanner = rig.EnabledScanner("Scanner1");
                 Assert.Equal("jp.co.mivolix.upos.trace.core.v1_14_0001T1.scan.StandardScannerTraceService", scanner.GetType().FullName);
                 var events = new BlockingCollection<string>();
                 scanner.DataEvent += (s, e) => events.Add(Encoding.ASCII.GetString(scanner.ScanData));
                 scanner.DataEventEnabled = true;
-                // The scan thread clears the scanner buffer when it starts: a label read before that is dropped.
-                Assert.True(rig.Find(0, 0x1C, 0x28, 0x50, 0x03, 0x00, 0x31) >= 0, "the scan thread started");
-                System.Threading.Thread.Sleep(500);
 
                 Assert.StartsWith("OK", rig.Command("scan 4901234567894"));
 
