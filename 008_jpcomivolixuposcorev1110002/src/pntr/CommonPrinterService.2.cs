@@ -11,6 +11,7 @@ using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_11_0002.firm;
 using Service.jp.co.mivolix.upos;
+using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 {

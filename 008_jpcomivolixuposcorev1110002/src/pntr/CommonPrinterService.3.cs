@@ -12,6 +12,8 @@ using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
 using jp.co.mivolix.uposcommon.util.XML;
 using Opos.PointOfService.BasicShimServiceObjects;
+using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
+using XposConst = jp.co.mivolix.upos.core.v1_11_0002.pntr.PosPrinterConst;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 {
@@ -391,7 +393,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 					throw new PosControlException("Could not create an instance.", ErrorCode.NoService, 0);
 				}
 
-				m_objResponseAnalyzer.SetStateAnalyze(m_objConfirmState);
+				m_objResponseAnalyzer.SetStateAnalyze((BaseStateAnalyzer)m_objConfirmState);
 
 				if( m_objPort is jp.co.mivolix.pos.comm.v3_0001.PortControl_USBSerialCompatible )
 				{

@@ -12,6 +12,8 @@ using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using jp.co.mivolix.upos.core.v1_11_0002.firm;
 using jp.co.mivolix.pos.comm.v2_0002;
 using jp.co.mivolix.pos.comm.v3_0001;
+using CommHelper = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper;
+using PortControlFactory = jp.co.mivolix.pos.comm.v2_0002.PortControlFactory;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 {

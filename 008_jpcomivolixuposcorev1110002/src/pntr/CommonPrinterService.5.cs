@@ -23,6 +23,7 @@ using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;
 using PrintBitmapType = Opos.PointOfService.PrintBitmapType;
 using BaseGetConfirmState = Service.jp.co.mivolix.upos.BaseGetConfirmState;
+using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 {
@@ -545,7 +546,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
         /// <since>1.0.1.0</since>
         protected virtual void ExecutePageModePrintFileBitmap(int iStationIndex, string strFileName, int iWidthDots, int iAlignmentDots)
         {
-            ExecutePageModePrintBitmap(iStationIndex, ImageDataType.FileName, strFileName, null, PrintBitmapType.CT_NORMAL, iWidthDots, iAlignmentDots);
+            ExecutePageModePrintBitmap(iStationIndex, ImageDataType.FileName, strFileName, null, 0, iWidthDots, iAlignmentDots); // CT_NORMAL stands nowhere: 0 as core v1_12_0002 passes here
         }
 
         /// <summary>
@@ -699,7 +700,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
         /// <since>1.0.1.0</since>
         protected virtual ImageDataStruct GetImageDataStruct(int iStationIndex, int iRotateMode)
         {
-            string uposVersion = CommonProperties.GetUposVersion();
+            string uposVersion = jp.co.mivolix.upos.core.v1_11_0002.CommonProperties.GetUposVersion();
             if ( uposVersion == "false" ) CheckInitialized();
 
             // The struct is copied, so changes made for one print do not reach the template kept

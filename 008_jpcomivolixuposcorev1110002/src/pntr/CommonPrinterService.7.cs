@@ -101,7 +101,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
                 CheckOpenClaimEnable();
                 // The "false" version string selects the older behaviour that also requires the
                 // device to be initialized.
-                String sVersion = CommonProperties.GetUposVersion();
+                String sVersion = jp.co.mivolix.upos.core.v1_11_0002.CommonProperties.GetUposVersion();
                 if (sVersion == "false")
                 {
                     CheckInitialized();
@@ -496,7 +496,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
         {
             lock (this)
             {
-                string sVersion = CommonProperties.GetUposVersion();
+                string sVersion = jp.co.mivolix.upos.core.v1_11_0002.CommonProperties.GetUposVersion();
                 int iStation = (int)station;
                 int iWidth = (int)width;
                 int iAlignment = (int)alignment;

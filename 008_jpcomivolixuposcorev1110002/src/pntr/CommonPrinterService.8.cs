@@ -184,7 +184,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
                 // Open and Claim possible check.
                 CheckOpenClaimEnable();
 
-                string strUacharte = CommonProperties.GetUposVersion();
+                string strUacharte = jp.co.mivolix.upos.core.v1_11_0002.CommonProperties.GetUposVersion();
                 // The initialization check is skipped unless the version string reads exactly
                 // "false".
                 if (strUacharte == "false")
@@ -231,7 +231,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
         /// </summary>
         public override void EndInsertion()
         {
-            string strUacharte = CommonProperties.GetUposVersion();
+            string strUacharte = jp.co.mivolix.upos.core.v1_11_0002.CommonProperties.GetUposVersion();
             lock (this)
             {
                 // Open and Claim possible check.
@@ -284,7 +284,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
         /// <param name="iTimeout">Timeout time.</param>
         public override void BeginRemoval(int iTimeout)
         {
-            string strUacharte = CommonProperties.GetUposVersion();
+            string strUacharte = jp.co.mivolix.upos.core.v1_11_0002.CommonProperties.GetUposVersion();
             lock (this)
             {
                 // Open and Claim possible check.
@@ -328,7 +328,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
         /// </summary>
         public override void EndRemoval()
         {
-            string strUacharte = CommonProperties.GetUposVersion();
+            string strUacharte = jp.co.mivolix.upos.core.v1_11_0002.CommonProperties.GetUposVersion();
             lock (this)
             {
                 // Open and Claim possible check.
@@ -589,7 +589,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
         public override void PageModePrint(PageModePrintControl objControl)
         {
             CheckOpenClaimEnable();
-            string strUacharte = CommonProperties.GetUposVersion();
+            string strUacharte = jp.co.mivolix.upos.core.v1_11_0002.CommonProperties.GetUposVersion();
             // The initialization check is skipped unless the version string reads exactly "false".
             if (strUacharte == "false")
             {

@@ -20,6 +20,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
     {
         #region 変数宣言
 
+        // Written from the pieces that name them: the station indexes as GetStationIndex gives them.
+        protected const int STATION_RECEIPT_INDEX = 0;
+        protected const int STATION_SLIP_INDEX = 1;
+        protected const int STATION_JOURNAL_INDEX = 2;
+
         //------------------------------------------------------
         /// <summary>
         /// UPOSEntryクラス
@@ -552,7 +557,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
                     // Open and claim are checked before the power check, so an unclaimed device
                     // fails here and never queries the port.
                     CheckOpenClaim();
-                    string strUposVersion = CommonProperties.GetUposVersion();
+                    string strUposVersion = jp.co.mivolix.upos.core.v1_11_0002.CommonProperties.GetUposVersion();
                     // The power check and the initialization sequence run only when the version
                     // string is exactly "false". Any other value skips both, and only "true"
                     // reaches EnableDevice on enable.

@@ -68,5 +68,13 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 		public const int PTR_TP_TRANSACTION = 11;
 		public const int PTR_TP_NORMAL = 12;
 
+		// The rotations and the Unicode character set that the rotate-print classes name (UPOS numbers).
+		public const int PTR_RP_NORMAL = 0x0001;
+		public const int PTR_RP_RIGHT90 = 0x0101;
+		public const int PTR_RP_LEFT90 = 0x0102;
+		public const int PTR_RP_BARCODE = 0x1000;
+		public const int PTR_RP_BITMAP = 0x2000;
+		public const int PTR_CS_UNICODE = 997;
+
 	}
 }

@@ -7,6 +7,7 @@ using jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.image;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_11_0002.stat;
+using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 {

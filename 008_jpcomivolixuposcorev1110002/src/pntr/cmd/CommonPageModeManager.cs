@@ -554,8 +554,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 				}
 
 				pageModeData = objTransactionData.GetBytes();
+				return pageModeData;
 			}
-			return pageModeData;
 		}
 
 		/// <summary>

@@ -6,6 +6,7 @@ using jp.co.mivolix.upos.core.v1_11_0002.pntr.prop;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 using UPOSCommon = jp.co.mivolix.uposcommon;
+using jp.co.mivolix.upos.core.v1_11_0002.stat;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 {
@@ -125,7 +126,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
             // 変換対象の文字列
             string buf = strData;
             int len = buf.Length;
-            UPOSCommon.core.v1_11_0002.util.UnicodeByteArray dstBuffer = new UPOSCommon.core.v1_11_0002.util.UnicodeByteArray();
+            UPOSCommon.core.v1_14_0001.util.UnicodeByteArray dstBuffer = new UPOSCommon.core.v1_14_0001.util.UnicodeByteArray();
             // A flexible font code page for the current station and font takes precedence; -1
             // means none is set and the character set property is used.
             if (m_objDeviceCapabilityStruct is ExtentionFontDeviceCapabilityStruct)

@@ -286,7 +286,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                                     stringArea_FirstLetterPosition = this.AppendActualStringData(text, stringArea_FirstLetterPosition, i);
                                     if (this.m_bKanjiMode)
                                     {
-                                        ((UnicodeByteArray)this.m_objBufferData).Append_Kanji(c, this.m_iKanjiSet);
+                                        ((UnicodeByteArray)this.m_objBufferData).Append_Kanji(c.ToString(), this.m_iKanjiSet);
                                     }
                                     else
                                     {
@@ -528,7 +528,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                                     stringArea_FirstLetterPosition = this.AppendActualStringData(text, stringArea_FirstLetterPosition, i);
                                     if (this.m_bKanjiMode)
                                     {
-                                        ((UnicodeByteArray)this.m_objBufferData).Append_Kanji(c, this.m_iKanjiSet);
+                                        ((UnicodeByteArray)this.m_objBufferData).Append_Kanji(c.ToString(), this.m_iKanjiSet);
                                     }
                                     else
                                     {

@@ -363,7 +363,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.init.preInit
             }
 
             /* TM-H5200 firmware check */
-            if (this.m_objService is H5200Service)
+            if (this.m_objService.GetType().Name == "H5200Service")
             {
                 if (firmVersion < 1) // TM-H5200
                 {
@@ -376,7 +376,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.init.preInit
             }
 
             /* TM-H5000II firmware check */
-            if (this.m_objService is H5000IIService)
+            if (this.m_objService.GetType().Name == "H5000IIService")
             {
                 if (firmVersion == 3.14)
                 {
