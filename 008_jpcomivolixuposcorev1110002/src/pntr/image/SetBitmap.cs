@@ -3,6 +3,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
     using System;
     using System.IO;
     using System.Reflection;
+    using ResultCode = jp.co.mivolix.upos.v194.pntr.ResultCodeConstants;
 
     /*************************************************************************
      * <clsDesc> SetBitmap
