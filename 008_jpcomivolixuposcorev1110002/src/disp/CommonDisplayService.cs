@@ -17,6 +17,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp
 	using jp.co.mivolix.upos.core.v1_11_0002.disp.image;
 	using jp.co.mivolix.upos.core.v1_11_0002.disp.glyph;
 	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+	using CommonProperties = jp.co.mivolix.upos.core.v1_11_0002.CommonProperties;
 	
 	/// <summary>
 	/// LineDisplay共通クラス
