@@ -25,5 +25,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002
 		public const int SERVICE_OPOS_NET_MICRO_VERSION =  1;
 
 		public const string SERVICE_RELEASE_COPYRIGHT_YEAR =  "2011";
+
+		// Written from the line display's DisplayPortControl: the send event type that ends a send (1 at the same place
+		// in core v1_14_0001T1).
+		public const int SEND_END = 1;
 	}
 }

@@ -18,6 +18,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp
 	using jp.co.mivolix.upos.core.v1_11_0002.disp.glyph;
 	using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 	using CommonProperties = jp.co.mivolix.upos.core.v1_11_0002.CommonProperties;
+	using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
+	using CommHelper = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper;
 	
 	/// <summary>
 	/// LineDisplay共通クラス

@@ -14,6 +14,9 @@ namespace jp.co.mivolix.uposcommon
         public const int ERR_PARAM = ErrorExtendedConst.MIVOLIX_EX_INVALID_VALUE;
         public const int CODE_PARAM_1004_ILLEGALPARAM = ErrorExtendedConst.MIVOLIX_EX_INVALID_VALUE;
         public const int CODE_PARAM_0206_IMAGETOOBIG = 206;
+        // The code core v1_11_0002's line display port control throws for a missing parameter (1004 there in core
+        // v1_14_0001T1).
+        public const int PARAMETER_NULL = ErrorExtendedConst.MIVOLIX_EX_INVALID_VALUE;
 
         public enum Code
         {

@@ -8,6 +8,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.glyph
 	/// </summary>
 	public class DisplayGlyphException : Exception
 	{
+		// Written from its caller GlyphRegistryInfo: the code core v1_14_0001T1's GlyphRegistryInfo throws there.
+		public const int UCODE_USE_OVER = 2;
+
 
 		/// <summary>
 		/// エラーコードを保持します。

@@ -14,6 +14,21 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 	/// </summary>
 	public class DisplayIOException : Exception
 	{
+		// Written for core v1_11_0002 from its DisplayPortControl: the codes core v1_14_0001T1's DisplayPortControl
+		// throws at the same places.
+		public const int NOT_INITIALIZED = 2;
+		public const int FAILURE = 3;
+		public const int ALREADY_OPENED = 4;
+		public const int NOT_OPENED = 5;
+		public const int TIME_OUT = 7;
+		public const int PRINTER_INSTANCE_ERROR = 20;
+		public const int POWER_OFF = 30;
+		public const int OFFLINE = 31;
+		public const int OFFLINE_BUSY = 32;
+		public const int PRINTER_INIT_FAILED = 100;
+		public const int CONTROL_LOW_LAYER_PROCESSING_ERROR = 101;
+		public const int PRINTER_DETAILED_ERROR = 102;
+
 		/// <summary>
 		/// Error code
 		/// </summary>

@@ -12,6 +12,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 	using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
 	using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
 	using Microsoft.PointOfService;
+	using ByteArray = jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray;
+	using CommHelper = jp.co.mivolix.uposcommon.core.v1_11_0003.util.CommHelper;
+	using PortControlFactory = jp.co.mivolix.pos.comm.v2_0002.PortControlFactory;
+	using GetPHInfomation = jp.co.mivolix.uposcommon.core.v1_11_0003.util.GetPHInfomation;
 
 	/// <summary>This class controls the port of display</summary>
 	///
@@ -640,8 +644,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
              * Initialization request check of the printer.
              */
 			if (
-				objEvent.GetResponseType() == BasePrinterResponseAnalyzer.RESPTYPE_INT &&
-				objEvent.GetResponseObjectType() == BasePrinterResponseAnalyzer.RESPOBJTYPE_RESETREASON &&
+				objEvent.GetResponseType() == DisplayResponseConst.RESPTYPE_INT &&
+				objEvent.GetResponseObjectType() == DisplayResponseConst.RESPOBJTYPE_RESETREASON &&
 				objEvent.GetResponseInt() == PrinterResetReason.POWERON_RESET
 				)
 			{
@@ -653,7 +657,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 					m_objPrinterInit.InitializeDevice(iresetcount);
 					// The state machine enters initialization only when the init object is not
 					// just waiting.
-					if (m_objPrinterInit.CheckInitializeProgress(iresetcount) != BasePrinterInitialization.WAITING_INIT)
+					if (m_objPrinterInit.CheckInitializeProgress(iresetcount) != DisplayInitializeConst.WAITING_INIT)
 					{
                         // Shift to the initialization processing state.
 						m_objBaseConfirmState.StartInitialize(iresetcount);
@@ -754,7 +758,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 
 					/* If initialization is not completed during initialization. */
 					if (m_objPrinterInit.CheckInitializeProgress(iresetcount)
-							!= BasePrinterInitialization.WAITING_INIT)
+							!= DisplayInitializeConst.WAITING_INIT)
 					{
 						// The helper is notified before the state machine starts, and only when
 						// the init object is not just waiting.
@@ -1221,7 +1225,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 			{
 				try
 				{
-					m_objBaseConfirmState.ConfirmCondition(BasePrinterResponseAnalyzer.RESPTYPE_ASB);
+					m_objBaseConfirmState.ConfirmCondition(DisplayResponseConst.RESPTYPE_ASB);
 				}
 				catch (IllegalParameterException)
 				{

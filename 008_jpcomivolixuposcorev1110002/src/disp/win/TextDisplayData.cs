@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using ErrorCode = jp.co.mivolix.upos.core.v1_11_0002.disp.win.TextDataErrorCode;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 {
