@@ -38,6 +38,19 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej
 		public const int ERROR_FILE_CORRUPT_MEDIUM				= 22;
 		public const int ERROR_MARKER_ILLEGAL_LOG_POS			= 23;
 		public const int ERROR_MEDIUM_NOT_ENOUGH_SPACE			= 24;
+
+		// Written from the electronic journal's files, which name these: the numbers core v1_14_0001T1's same classes
+		// throw with the same messages, which are those of the list above.
+		public const int ERR_EJ_FILENAME = ERROR_FILE_NAME_NOT_FOUND;
+		public const int ERR_EJ_FILE_INVALID = ERROR_FILE_HEADER_ERROR;
+		public const int ERR_EJ_OS_ERROR = ERROR_FILE_AUTHORIZATION_ERROR;
+		public const int ERR_EJ_OPENFILE = ERROR_FILE_OPEN_ERROR;
+		public const int ERR_EJ_CREATEFILE = ERROR_FILE_CREATE_ERROR;
+		public const int ERR_EJ_RECORDDATA_TOO_LARGE = ERROR_FILE_SIZE_EXCEEDED;
+		public const int ERR_EJ_MFULL = ERROR_MEDIUM_FULL;
+		public const int ERR_EJ_OPEN = ERROR_INTERNAL;
+		// The byte size of an int, which QueryFile reads and writes.
+		public const int BYTE_SIZE_INT = 4;
         
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using jp.co.mivolix.upos.core.v1_11_0002.ej.cmd;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
+using PrinterConst = jp.co.mivolix.upos.UPOSConst;
 
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.ej

@@ -1,4 +1,5 @@
 using System;
+using jp.co.mivolix.upos.core.v1_11_0002.ej.state;
 using System.Threading;
 using jp.co.mivolix.upos.core.v1_11_0002.ej.io;
 using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
