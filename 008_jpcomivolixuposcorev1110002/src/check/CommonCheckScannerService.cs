@@ -16,6 +16,7 @@ using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
 using jp.co.mivolix.upos.core.v1_11_0002.check.image;
 using jp.co.mivolix.upos.core.v1_11_0002.check.scan;
 using Microsoft.PointOfService;
+using PortControlFactory = jp.co.mivolix.pos.comm.v2_0002.PortControlFactory;
 
 namespace jp.co.mivolix.upos.core.v1_11_0002.check
 {
@@ -3841,7 +3842,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 			{
 			}
 
-			m_objPrinterResponse.SetStateAnalyze(m_objCheckState);
+			m_objPrinterResponse.SetStateAnalyze((BaseStateAnalyzer)m_objCheckState);
 			m_objPrinterInit.SetInitializeTimeout(m_iPrinterInitializeTimeout);
 			m_objPrinterInit.SetInitializeThreadTime(m_iPrinterInitializeInterval);
 			m_objPrinterInit.CheckDetailInformation(m_bSupportStatistics);

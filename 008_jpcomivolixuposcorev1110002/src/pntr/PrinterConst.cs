@@ -76,5 +76,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 		public const int PTR_RP_BITMAP = 0x2000;
 		public const int PTR_CS_UNICODE = 997;
 
+		// The input error the check scanner's ScanningControl tests (1, as core v1_14_0001m's ScanningControl tests it).
+		public const int PTR_IE_UNRECOVERABLE_ERROR = 1;
+
 	}
 }

@@ -13,7 +13,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 		{
 			// Rotation is the only default set here; the other defaults come from the field
 			// initializers.
-			m_iRotate = POSPrinterConst.PTR_RP_NORMAL;
+			m_iRotate = jp.co.mivolix.upos.core.v1_11_0002.pntr.PosPrinterConst.PTR_RP_NORMAL;
 			return ;
 		}
 		

@@ -31,8 +31,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 		protected override int CheckSizeInfoBlock(byte[] abyData)
 		{
 			int iRet = 0;
-			iRet = AnalyzeSizeInformationData(abyData, 5);
-			// Here the analysis result is overwritten, so only the header read state is returned.
+			AnalyzeSizeInformationData(abyData, 5);
 			iRet = CheckReadState(abyData[2]);
 			return iRet;
 		}

@@ -9,6 +9,12 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 	/// </summary>
 	public abstract class CommonPacketAnalyzer
 	{
+		// Written from ScanningControl, which names these: the analysis results core v1_14_0001m's ScanningControl
+		// tests at the same places (ScanConst.CHECK_ANALYZE_*).
+		public const int RESULT_NG = ScanConst.CHECK_ANALYZE_NEXT;
+		public const int RESULT_OK = ScanConst.CHECK_ANALYZE_END;
+		public const int RESULT_ERR = ScanConst.CHECK_ANALYZE_ERROR;
+
 		// Result value
 		protected int m_iResult;
 		// Image data

@@ -375,6 +375,33 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 
 		#endregion
 		#endregion //End of #region Check Relacionado Constantes
+
+		// Written for core v1_11_0002 from ScanningControl, which names these: the numbers of this class's CHECK_*
+		// constants of the same meaning, which are also the numbers (or UposConst names) core v1_14_0001m's
+		// ScanningControl uses at the same places; the colours and formats by the number their names give.
+		public const bool REQUIRED_EXCLUSIVE = true;
+		public const int PROCESS_FINISH = CHECK_PROCESS_END;
+		public const int PROCESS_CONTINUE = CHECK_PROCESS_CONTINUE;
+		public const int PROCESS_EXIT = CHECK_PROCESS_CANCEL;
+		public const int TYPE_PAPER = CHECK_IO_TYPE_IMAGE_CHECK;
+		public const int TYPE_CARD = CHECK_IO_TYPE_IMAGE_CARD;
+		public const int TYPE_RETRIEVE = CHECK_IO_TYPE_IMAGE_MEMORY;
+		public const int SIDE_FBONT = CHECK_IO_SIDE_OBVERSE;
+		public const int SIDE_BACK = CHECK_IO_SIDE_REVERSE;
+		public const int SLIP_SIDE_FRONT = jp.co.mivolix.uposcommon.UposConst.PTR_SS_SLIP_FACEUP;
+		public const int SLIP_SIDE_BACK = jp.co.mivolix.uposcommon.UposConst.PTR_SS_SLIP_FACEDOWN;
+		public const int SCAN_TARGET_NONE = jp.co.mivolix.uposcommon.UposConst.PTR_S_UNKNOWN;
+		public const int SCAN_TARGET_PREPARE = 3;
+		public const int SCAN_TARGET_CARD = CHECK_SELECT_SHEET_CARD;
+		public const int STORAGE_ID_DEFAULT = 1;
+		public const int STORAGE_ID_OVER_WRITE = 0xFFFF;
+		public const int COLOR_ONE = 1;
+		public const int COLOR_TWO = 2;
+		public const int FORMAT_THREE = 3;
+		public const int FORMAT_FOUR = 4;
+		public const int FORMAT_FIVE = 5;
+		public const int MODE_ENDORSE = 1;
+		public const int ERR_LOCUS_OUTSIDE = 1;
 	}
 	//end of class ScanConst
 }

@@ -12,6 +12,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 	using CommPortEvent = jp.co.mivolix.pos.comm.v3_0001.CommPortEvent;
 	using jp.co.mivolix.upos.core.v1_11_0002.pntr.state;
 	using jp.co.mivolix.upos.core.v1_11_0002.pntr.io;
+	using PrinterConst = jp.co.mivolix.upos.core.v1_11_0002.pntr.PrinterConst;
 
 	/// <summary>
 	///  <p>This class implements specific process of the scanning for the check scanners</p>

@@ -6,6 +6,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io {
     /// </remarks>
     //--------------------------------------------------------------------
     public class PrinterResponseEvent {
+        // Written for core v1_11_0002 from the check scanner's ScanningControl, which names these: the response types
+        // core v1_14_0001m's ScanningControl tests in the same branches.
+        public const int RESP_BACKGROUND_ERROR = 8;
+        public const int RESP_STATUS = 64;
+        public const int RESP_STATUS_NOTIFY_REQUEST = 1024;
+        public const int RESP_PACKET_RECEIVE = 2048;
+        public const int RESP_POWER_RESUME = 8192;
+        public const int RESP_COMM_HARDWARE_ERROR = 65536;
+
         // Response type
         private int m_iResponseType;
         // Response object type
