@@ -1,5 +1,8 @@
 namespace jp.co.mivolix.upos.pntr.state
 {
+    // The unversioned core holds no CommonSlipState: core v1_12_0002's, on whose CommonPrinterService U950Service runs.
+    using CommonSlipState = jp.co.mivolix.upos.core.v1_12_0002.pntr.state.CommonSlipState;
+
     /// Class is a state class that retains the U950 slip printer state.
     public class U950SlipState : CommonSlipState
     {
