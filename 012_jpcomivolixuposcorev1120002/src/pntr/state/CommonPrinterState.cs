@@ -1,4 +1,7 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/state/CommonPrinterState.cs).
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/state/CommonPrinterState.cs),
+// with the slip station of the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/pntr/state/CommonPrinterState.cs: its
+// slip state, made from the device XML's StateSlip, which the slip members, the status analysis, the slip's condition
+// check and the slip properties reach; one slip instance, no validation or reverse side).
 using jp.co.mivolix.uposcommon;
 using CommonPrinterStateDefine = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.CommonPrinterStateDefine;
 using PrinterStateDefine = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateDefine;
@@ -39,6 +42,8 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
   protected BaseRollState m_JournalState;
   //Receipt用
   protected BaseRollState m_ReceiptState;
+  //Slip用
+  protected BaseSlipState m_SlipState;
 
   //CalledService用
   protected bool m_bCalledService;
@@ -125,6 +130,10 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
         {
           m_ReceiptState.SetPrinterCapStruct(objCapStruct);
         }
+        if (m_SlipState != null)
+        {
+          m_SlipState.SetPrinterCapStruct(objCapStruct);
+        }
       }
       catch (jp.co.mivolix.uposcommon.IllegalParameterException ex)
       {
@@ -152,28 +161,46 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
   }
 
   /// <summary>
-  /// This state has no slip station, so no slip can be selected.
+  /// 印字ステーションの選択を行う（Slipクラス）。Without a slip state no slip can be selected.
   /// </summary>
   public void SetSlipSelect(int iSlipSelect)
   {
-    throw new PrinterStateException(-1, "Slip is not supported.");
+    lock (this)
+    {
+      if (m_SlipState == null)
+      {
+        throw new PrinterStateException(-1, "Slip is not supported.");
+      }
+      m_SlipState.SetSelect(iSlipSelect);
+    }
   }
 
   // Added for this core's BasePrinterState: the members below are its slip, ink and battery members, which the
-  // v1_14_0001T1 interface lacks. This state has no slip station and no ink state.
+  // v1_14_0001T1 interface lacks. This state has one slip instance and no ink state.
 
   public virtual void SelectSlipInstance(int iInstance)
   {
-    throw new PrinterStateException(-1, "Slip is not supported.");
+    if (iInstance != 1 || m_SlipState == null)
+    {
+      throw new PrinterStateException(-1, "Does not exist a selected station.");
+    }
   }
 
   public virtual void SetFormControlMode(int iFormControl)
   {
+    if (m_SlipState != null)
+    {
+      m_SlipState.SetFormControlMode(iFormControl);
+    }
   }
 
   public virtual bool IsRemovalSuccess()
   {
-    return false;
+    if (m_SlipState == null)
+    {
+      return false;
+    }
+    return m_SlipState.IsRemovalSuccess();
   }
 
   public PrinterStateInkStruct GetPrinterInkStruct()
@@ -332,11 +359,29 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
         }
       }
 
-      // Any failure to build the receipt state clears it and throws. An empty class name skips
-      // creation and keeps the current receipt state.
+      //Slip代表ステート
+      string strSlipClass = objClassStruct.GetSlipClassName();
+      string strSlipAssem = objClassStruct.GetSlipClassAssemName();
+      if (!bInternalException && !strSlipClass.Equals(""))
+      {
+        try
+        {
+          System.Type slipClass = (strSlipAssem == null || "".Equals(strSlipAssem)) ? System.Type.GetType(strSlipClass) : System.Type.GetType(strSlipClass + "," + strSlipAssem);
+          m_SlipState = (BaseSlipState)System.Activator.CreateInstance(slipClass, new object[] { });
+          m_SlipState.AddStateCallback(this);
+        }
+        catch (System.Exception)
+        {
+          bInternalException = true;
+        }
+      }
+
+      // Any failure to build the receipt or slip state clears them and throws. An empty class name skips
+      // creation and keeps the current state.
       if (bInternalException)
       {
         m_ReceiptState = null;
+        m_SlipState = null;
         throw new PrinterStateException(jp.co.mivolix.uposcommon.IllegalParameterException.ERR_PARAM, "Sub class instance is not created.");
       }
 
@@ -753,10 +798,16 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
     }
     switch (iStation)
     {
-      case CommonPrinterStateDefine.POS_S_STATION_SLIP:
       case CommonPrinterStateDefine.POS_S_STATION_CUTTER:
       case CommonPrinterStateDefine.POS_S_STATION_PARTIALCUT:
         throw new jp.co.mivolix.uposcommon.IllegalParameterException(IllegalParameterException.ERR_PARAM);
+      case CommonPrinterStateDefine.POS_S_STATION_SLIP:
+        if (m_SlipState == null)
+        {
+          throw new jp.co.mivolix.uposcommon.IllegalParameterException(IllegalParameterException.ERR_PARAM);
+        }
+        bConfirmConditionSt = true;
+        goto case -1;
       case CommonPrinterStateDefine.POS_S_STATION_RECEIPT:
         if (m_ReceiptState == null)
         {
@@ -1054,7 +1105,12 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
     switch (iStation)
     {
       case CommonPrinterStateDefine.POS_S_STATION_SLIP:
-        throw new jp.co.mivolix.uposcommon.IllegalParameterException(IllegalParameterException.ERR_PARAM);
+        if (m_SlipState == null)
+        {
+          throw new jp.co.mivolix.uposcommon.IllegalParameterException(IllegalParameterException.ERR_PARAM);
+        }
+        m_SlipState.ConfirmCondition(iStation);
+        break;
       case CommonPrinterStateDefine.POS_S_STATION_RECEIPT:
         if (m_ReceiptState == null)
         {
@@ -1547,6 +1603,10 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
           {
             m_ReceiptState.Analyze37Header(abyData);
           }
+          if (m_SlipState != null)
+          {
+            m_SlipState.Analyze37Header(abyData);
+          }
           break;
         case (byte)'%':
           // A '%' response ends the pending clear started when the cover opened.
@@ -1643,6 +1703,10 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
       {
         m_ReceiptState.AnalyzeASB(iASB);
       }
+      if (m_SlipState != null)
+      {
+        m_SlipState.AnalyzeASB(iASB);
+      }
 
       // The raw ASB is stored last. CheckASB calls in the Confirm methods read this field.
       m_iAsb = iASB;
@@ -1703,6 +1767,10 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
         // レシートステートにASB(自動復旧のエラー(自動復旧－紙押さえ))情報を渡して回収物検知センサ
         // 状態を解析する
         m_ReceiptState.AnalyzeExtASB(iExtASB);
+      }
+      if (m_SlipState != null)
+      {
+        m_SlipState.AnalyzeExtASB(iExtASB);
       }
 
       UpdatePropStruct();
@@ -1947,6 +2015,20 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
       catch (jp.co.mivolix.uposcommon.IllegalParameterException)
       {
         //デバイス範囲外の場合は発生しない
+      }
+    }
+    //SLIP
+    if (m_SlipState != null)
+    {
+      m_PrinterStatePropStruct.SetSlpOffline(m_SlipState.GetStnOffline());
+      try
+      {
+        m_PrinterStatePropStruct.SetPaperState(CommonPrinterStateDefine.POS_S_STATION_SLIP, m_SlipState.GetPaperState());
+        // Whether a service call is running changes how the slip selection is read.
+        m_PrinterStatePropStruct.SetSlipSelect(m_SlipState.GetSelect(1, m_bCalledService));
+      }
+      catch (jp.co.mivolix.uposcommon.IllegalParameterException)
+      {
       }
     }
   }
