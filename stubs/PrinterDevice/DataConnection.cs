@@ -46,6 +46,9 @@ namespace PrinterDevice
 		private ImageFormat m_objScanFormat = null;
 		// MICR reading setting 4 on (FS ( f 0): the MICR line is sent encoded, each character as 7E minus it.
 		private bool m_bMicrEncoded;
+		// ESC f 0 n: the time (n x 100 ms) the slip unit waits after ESC c 0 before it takes the inserted form in.
+		private int m_iSlipWaitTime = 0;
+		private System.Threading.Timer m_objSlipTimer;
 		private readonly Queue<byte[]> m_queueScanPackets = new Queue<byte[]>();
 
 		// Job-end replies (37 22 ...) wait here while the printer is halted.
@@ -193,6 +196,19 @@ namespace PrinterDevice
 					{
 						Log("ESC p drawer kick");
 						m_objState.KickDrawer();
+					}
+					else if (c[1] == 0x66 && c.Length == 4 && c[2] == 0x30)
+					{
+						m_iSlipWaitTime = c[3] * 100;
+					}
+					else if (c[1] == 0x63 && c.Length == 4 && c[2] == 0x30 && (c[3] & 0x0C) != 0
+						&& m_objState.Check == PrinterState.CHECK_INSERTED)
+					{
+						// ESC c 0 n with the slip (4) or validation (8) station: the unit takes the form in the slot
+						// to the print position (TM-U950's end of insertion), after the wait ESC f 0 set.
+						Log("ESC c 0 slip: the form taken in after " + m_iSlipWaitTime + " ms");
+						m_objSlipTimer = new System.Threading.Timer(o => m_objState.SelectCheck(), null, m_iSlipWaitTime,
+							System.Threading.Timeout.Infinite);
 					}
 					break;
 				case 0x1D:

@@ -44,6 +44,9 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
   protected BaseRollState m_ReceiptState;
   //Slip用
   protected BaseSlipState m_SlipState;
+  // The slip in this core's station numbering (its service's ConfirmStation(1), the property struct, core v1_14_0001m's
+  // state); core v1_14_0001T1's CommonPrinterStateDefine numbers the journal 1, which this state does not hold.
+  protected const int SLIP_STATION = 1;
 
   //CalledService用
   protected bool m_bCalledService;
@@ -798,10 +801,11 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
     }
     switch (iStation)
     {
+      case CommonPrinterStateDefine.POS_S_STATION_SLIP:
       case CommonPrinterStateDefine.POS_S_STATION_CUTTER:
       case CommonPrinterStateDefine.POS_S_STATION_PARTIALCUT:
         throw new jp.co.mivolix.uposcommon.IllegalParameterException(IllegalParameterException.ERR_PARAM);
-      case CommonPrinterStateDefine.POS_S_STATION_SLIP:
+      case SLIP_STATION:
         if (m_SlipState == null)
         {
           throw new jp.co.mivolix.uposcommon.IllegalParameterException(IllegalParameterException.ERR_PARAM);
@@ -817,7 +821,6 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
         // Jumps into the shared cover and label check, with bConfirmConditionSt set so the receipt
         // roll is also checked.
         goto case -1;  //以下の処理へ進む（オフライン状態のチェック）
-      case CommonPrinterStateDefine.POS_S_STATION_JOURNAL:
       case CommonPrinterStateDefine.POS_S_STATION_PARTIALCUT_FP:
       case CommonPrinterStateDefine.POS_S_STATION_NEARENDSENSOR:
         throw new jp.co.mivolix.uposcommon.IllegalParameterException(IllegalParameterException.ERR_PARAM);
@@ -1105,6 +1108,8 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
     switch (iStation)
     {
       case CommonPrinterStateDefine.POS_S_STATION_SLIP:
+        throw new jp.co.mivolix.uposcommon.IllegalParameterException(IllegalParameterException.ERR_PARAM);
+      case SLIP_STATION:
         if (m_SlipState == null)
         {
           throw new jp.co.mivolix.uposcommon.IllegalParameterException(IllegalParameterException.ERR_PARAM);
@@ -1125,7 +1130,6 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
           throw pe;
         }
         break;
-      case CommonPrinterStateDefine.POS_S_STATION_JOURNAL:
       case CommonPrinterStateDefine.POS_S_STATION_PARTIALCUT_FP:
       case CommonPrinterStateDefine.POS_S_STATION_NEARENDSENSOR:
         throw new jp.co.mivolix.uposcommon.IllegalParameterException(IllegalParameterException.ERR_PARAM);
@@ -2023,7 +2027,7 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
       m_PrinterStatePropStruct.SetSlpOffline(m_SlipState.GetStnOffline());
       try
       {
-        m_PrinterStatePropStruct.SetPaperState(CommonPrinterStateDefine.POS_S_STATION_SLIP, m_SlipState.GetPaperState());
+        m_PrinterStatePropStruct.SetPaperState(SLIP_STATION, m_SlipState.GetPaperState());
         // Whether a service call is running changes how the slip selection is read.
         m_PrinterStatePropStruct.SetSlipSelect(m_SlipState.GetSelect(1, m_bCalledService));
       }

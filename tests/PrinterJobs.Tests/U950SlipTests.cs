@@ -1,0 +1,28 @@
+using Microsoft.PointOfService;
+using Xunit;
+
+namespace PrinterJobs.Tests
+{
+    /// <summary>
+    /// The TM-U950 of the unversioned core (014) on core v1_12_0002's CommonPrinterService: a form put in the
+    /// stand-in's slot, BeginInsertion sees it, EndInsertion has the printer take it in (ESC c 0 4) after the entry's
+    /// clamp time (ESC f 0 n), and a line is printed on the slip station.
+    /// </summary>
+    public class U950SlipTests
+    {
+        [Fact]
+        public void PrintsOnTheSlipAfterInsertion()
+        {
+            using (var rig = new PrinterRig("TM-U950", "POSPrinterSlpClampTime=1000"))
+            {
+                PosPrinter printer = rig.Enabled();
+                Assert.StartsWith("OK", rig.Command("check insert"));
+                printer.BeginInsertion(10000);
+                printer.EndInsertion();
+                printer.PrintNormal(PrinterStation.Slip, "Slip line on TM-U950\n");
+                Assert.True(rig.Received(0x1B, 0x63, 0x30, 0x04), "ESC c 0 4");
+                Assert.True(rig.Received("Slip line on TM-U950"));
+            }
+        }
+    }
+}
