@@ -24,5 +24,17 @@ namespace PrinterJobs.Tests
                 Assert.True(rig.Received("Slip line on TM-U950"));
             }
         }
+
+        [Fact]
+        public void BeginInsertionTimesOutWithoutAForm()
+        {
+            using (var rig = new PrinterRig("TM-U950", "POSPrinterSlpClampTime=1000"))
+            {
+                PosPrinter printer = rig.Enabled();
+                // No form at the top sensor: the slip state never reaches the wait-insertion mode.
+                var error = Assert.Throws<PosControlException>(() => printer.BeginInsertion(500));
+                Assert.Equal(ErrorCode.Timeout, error.ErrorCode);
+            }
+        }
     }
 }
