@@ -30,6 +30,11 @@ namespace PrinterJobs.Tests
         [InlineData("TM-T70", "TwoColor=0")]
         // The TM-U220IIB reads its paper and options from the entry: receipt paper, cutter, no peeler, one colour.
         [InlineData("TM-U220IIB", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
+        [InlineData("TM-T81III")]
+        // The TM-H2000 and the TM-H6000VI multi-font read their slip functions from the entry (as SetupPOS writes
+        // them): no validation, endorsement or MICR; the TM-H6000VI multi-font its colour as well.
+        [InlineData("TM-H2000", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0")]
+        [InlineData("TM-H6000VI_MltFont", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0", "TwoColor=0")]
         public void PrintsTwoLinesAndCuts(string device, params string[] properties)
         {
             using (var rig = new PrinterRig(device, properties))
@@ -75,7 +80,7 @@ namespace PrinterJobs.Tests
             {
                 string[] names = new PosExplorer().GetDevices().Cast<DeviceInfo>().Select(d => d.ServiceObjectName).ToArray();
                 foreach (string name in new[] { "TM-T88V", "TM-T81II", "TM-U220IIA", "TM-U220IIB", "TM-U220IID", "DM-D110(v1_14_0001)", "DM-D120(v1_14_0001)",
-                    "DM-D210(v1_14_0001)", "DM-D30(v1_14_0001)" })
+                    "DM-D210(v1_14_0001)", "DM-D30(v1_14_0001)", "TM-H2000", "TM-T81III", "TM-T81II-42C", "TM-J7700", "TM-H6000VI_MltFont" })
                 {
                     Assert.Contains(name, names);
                 }

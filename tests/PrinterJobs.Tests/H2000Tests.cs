@@ -1,35 +1,16 @@
-using System.Linq;
 using Microsoft.PointOfService;
 using Xunit;
 
 namespace PrinterJobs.Tests
 {
     /// <summary>
-    /// The TM-H2000 (023, on core v1_14_0001T1's printer service): PosExplorer lists it, it prints two lines with an
-    /// escape sequence and cuts, and its own slip insertion check turns an illegal timeout away.
+    /// The TM-H2000 (023, on core v1_14_0001T1's printer service): its own slip insertion check turns an illegal
+    /// timeout away (its print job runs in CoreV1_14_0001PrintersTests).
     /// </summary>
     public class H2000Tests
     {
         // The slip functions its start-up reads from the entry (as SetupPOS writes them): no validation, endorsement or MICR.
         private static readonly string[] Entry = { "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0" };
-
-        [Fact]
-        public void PosExplorerListsTheTmH2000()
-        {
-            using (new DeviceRig())
-            {
-                Assert.Contains("TM-H2000", new PosExplorer().GetDevices().Cast<DeviceInfo>().Select(d => d.ServiceObjectName));
-            }
-        }
-
-        [Fact]
-        public void PrintsTwoLinesAndCuts()
-        {
-            using (var rig = new PrinterRig("TM-H2000", Entry))
-            {
-                rig.PrintsTwoLinesAndCuts();
-            }
-        }
 
         [Fact]
         public void BeginInsertionWithANegativeTimeoutOtherThanForeverIsIllegal()

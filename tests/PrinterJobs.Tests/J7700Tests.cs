@@ -1,4 +1,3 @@
-using System.Linq;
 using Microsoft.PointOfService;
 using Xunit;
 
@@ -19,15 +18,6 @@ namespace PrinterJobs.Tests
                 // for the printer's reset, which the stand-in does not play: the switch is set as the service wants.
                 Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
                 rig.PrintsTwoLinesAndCuts();
-            }
-        }
-
-        [Fact]
-        public void PosExplorerListsTheTMJ7700()
-        {
-            using (new DeviceRig())
-            {
-                Assert.Contains("TM-J7700", new PosExplorer().GetDevices().Cast<DeviceInfo>().Select(d => d.ServiceObjectName));
             }
         }
     }
