@@ -15,6 +15,9 @@ using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+using BarCodeCommandStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BarCodeCommandStruct;
+using PrinterMapMode = Microsoft.PointOfService.MapMode;
+using BarCodeAlignment = Opos.PointOfService.BarCodeAlignment;
 
 namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 {
@@ -544,8 +547,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
                 // CommandSetter is set.
                 m_aobjCommandSetter[iStationIndex].SetCommandAlignment("\u001Ba");
                 m_aobjCommandSetter[iStationIndex].SetCommandBold("\u001BE");
-                m_aobjCommandSetter[iStationIndex].SetCommandClearData(CMD_PRINTER_CLEARDATA);
-                m_aobjCommandSetter[iStationIndex].SetCommandClearError(CMD_PRINTER_CLEARERROR);
+                m_aobjCommandSetter[iStationIndex].SetCommandClearData(CommonPrinterConst.PRINTER_COMMAND_CLEARDATA);
+                m_aobjCommandSetter[iStationIndex].SetCommandClearError(CommonPrinterConst.PRINTER_COMMAND_CLEARERROR);
                 m_aobjCommandSetter[iStationIndex].SetCommandCodepage("\u001Bt");
                 m_aobjCommandSetter[iStationIndex].SetCommandColor("\u001D(N\u0002\u00000");
                 m_aobjCommandSetter[iStationIndex].SetCommandCutter("\u001DV");
