@@ -32,6 +32,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 		public const int MYPCPRINTERM_DIRECTIO = 1;
 		public const int MYPCPRINTERM_USBDIRECT = 3;
 		public const int MYPCPRINTERM_NET = 5;
+		// Named by core v1_14_0001's TM-H6000III printer service (026): the UPOS normal rotation, as core v1_14_0001T1's copy has it.
+		public const int PTR_RP_NORMAL = 1;
 		public const int PTR_RP_TOP_TO_BOTTOM = 257;
 		public const int PTR_RP_BOTTOM_TO_TOP = 258;
 		public const int PTR_MM_DOTS = 1;

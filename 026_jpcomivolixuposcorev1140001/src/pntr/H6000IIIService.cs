@@ -7,17 +7,19 @@ using Opos.PointOfService;
 
 using jp.co.mivolix.upos.core.v1_14_0001;
 using jp.co.mivolix.upos.core.v1_14_0001T1;
-using jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd;
+using jp.co.mivolix.upos.core.v1_12_0002.ej.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+using jp.co.mivolix.upos.core.v1_12_0002.stat;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.uposcommon.util;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+using AsyncThread = jp.co.mivolix.upos.core.v1_12_0002.pntr.io.AsyncThread;
 
 
 namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
@@ -84,7 +86,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 				//Mapping mode?
 				int iMapMode = m_objProperties.GetMapMode();
 
-				if (iMapMode != CommonProperties.PTR_MM_DOTS)
+				if (iMapMode != PrinterConst.PTR_MM_DOTS)
 				{
 					//Convert to mapping unit.
 					//mm/10, inches/1000 are truncated(if the figure after the decimal point exists).
@@ -312,7 +314,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			{
 				// Any control value other than TRANSACTION or NORMAL falls to the default case and
 				// is ignored.
-				case CommonProperties.PTR_TP_TRANSACTION:	//Start transaction print.
+				case PrinterConst.PTR_TP_TRANSACTION:	//Start transaction print.
 					//In rotation printing?
 					if ((m_aobjRotatePrint[iStationIndex] != null) && (m_aobjRotatePrint[iStationIndex].IsRotate90()))
 					{
@@ -330,7 +332,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 						m_aobjTransactionPrint[iStationIndex] = (BaseTransactionPrint)CreateInstance(m_astrXmlTransClass[iStationIndex], 
 																									 m_astrXmlTransClassAssem[iStationIndex]);
 						//Initialize the created instance.
-						m_aobjTransactionPrint[iStationIndex].SetMode(CommonProperties.PTR_TP_TRANSACTION);
+						m_aobjTransactionPrint[iStationIndex].SetMode(PrinterConst.PTR_TP_TRANSACTION);
 						// The start setting and the print setting are both taken from the current
 						// printer setting. The buffered data is later replayed from this starting
 						// state.
@@ -353,7 +355,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 					}
 					break;
 
-				case CommonProperties.PTR_TP_NORMAL:	//Finish the transaction print.
+				case PrinterConst.PTR_TP_NORMAL:	//Finish the transaction print.
 
 					// PTR_TP_NORMAL with no open transaction does nothing, so ending twice is
 					// harmless.
@@ -366,7 +368,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 							//Store the current role.
 							int bufMode = m_aobjRotatePrint[iStationIndex].GetMode();
 							//Stop the rotation.
-							ExecuteRotatePrint(iStationIndex, CommonProperties.PTR_RP_NORMAL, bAsyncMode);
+							ExecuteRotatePrint(iStationIndex, PrinterConst.PTR_RP_NORMAL, bAsyncMode);
 							//裁断後のために格納しておいた回転を戻す
 							ExecuteRotatePrint(iStationIndex, bufMode, bAsyncMode);
 						}
@@ -567,7 +569,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 				//Mapping mode?
 				int iMapMode = m_objProperties.GetMapMode();
 
-				if (iMapMode != CommonProperties.PTR_MM_DOTS)
+				if (iMapMode != PrinterConst.PTR_MM_DOTS)
 				{
 					//Mapping to the barcode height.(In case there is the entry) 
 					if (iHeight > 0)
@@ -630,7 +632,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 					return;
 				}
 
-				int iRotate = CommonProperties.PTR_RP_NORMAL;
+				int iRotate = PrinterConst.PTR_RP_NORMAL;
 				bool bSidewaysFlag = false;//Printed with sideways?
 				bool bForceCreaterotate = false;//Print after creating normal.
 				bool bPrintTrans = false;//The printer contrloler is transaction?
@@ -653,7 +655,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 				// A rotation that isn't sideways is built as a normal-direction command, and
 				// iRotate is then reset to NORMAL. This stops the rotation from being applied
 				// twice.
-				if (!bSidewaysFlag && iRotate != CommonProperties.PTR_RP_NORMAL)
+				if (!bSidewaysFlag && iRotate != PrinterConst.PTR_RP_NORMAL)
 				{
 					bForceCreaterotate = true; // 通常印刷向きで作成して印刷
 				}
@@ -680,7 +682,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 					//通常印刷向きで作成したはずなので印刷時は回転向きを選ばないようにする
 					if (bForceCreaterotate)
 					{
-						iRotate = CommonProperties.PTR_RP_NORMAL;
+						iRotate = PrinterConst.PTR_RP_NORMAL;
 					}
 				}
 				catch (PrintBarCodeException e) 

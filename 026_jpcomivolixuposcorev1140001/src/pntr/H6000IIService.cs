@@ -8,14 +8,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
     using jp.co.mivolix.uposcommon;
     using jp.co.mivolix.uposcommon.util;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+    using jp.co.mivolix.upos.core.v1_12_0002.stat;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+    using H6000Service = jp.co.mivolix.upos.core.v1_12_0001.pntr.H6000Service;
 
     /// <summary>
     /// TM-H6000II利用時のPrinterServiceクラスです。
