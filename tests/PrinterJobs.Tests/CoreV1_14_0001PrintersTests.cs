@@ -79,6 +79,12 @@ namespace PrinterJobs.Tests
                 {
                     Assert.Contains(name, names);
                 }
+                // The TM-H6000II/III printers of core v1_14_0001 (UPOS 1.14), beside core v1_12_0001's of the same names.
+                foreach (string name in new[] { "TM-H6000II", "TM-H6000III" })
+                {
+                    Assert.Contains(new PosExplorer().GetDevices().Cast<DeviceInfo>(), d => d.Type == DeviceType.PosPrinter
+                        && d.ServiceObjectName == name && d.UposVersion == new System.Version(1, 14));
+                }
             }
         }
     }
