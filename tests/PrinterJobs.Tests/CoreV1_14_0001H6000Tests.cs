@@ -4,15 +4,17 @@ using Xunit;
 namespace PrinterJobs.Tests
 {
     /// <summary>
-    /// The TM-H6000III printer of core v1_14_0001 (026, UPOS 1.14, on core v1_12_0001's H6000Service), picked beside
-    /// core v1_12_0001's service object of the same name by its UPOS version, on the same seed device XML.
+    /// The TM-H6000II/III printers of core v1_14_0001 (026, UPOS 1.14, on core v1_12_0001's H6000Service), picked beside
+    /// core v1_12_0001's service objects of the same names by their UPOS version, on the seed devices' XML.
     /// </summary>
     public class CoreV1_14_0001H6000Tests
     {
-        [Fact]
-        public void H6000IIIPrintsTwoLinesAndCuts()
+        [Theory]
+        [InlineData("TM-H6000II", "ConfigurationFile=mivolix/xml/TM-H6000II_Printer_v1_12_0001.xml")]
+        [InlineData("TM-H6000III", "ConfigurationFile=mivolix/xml/TM-H6000III_Printer_v1_12_0001.xml")]
+        public void PrintsTwoLinesAndCuts(string device, string configurationFile)
         {
-            using (var rig = new PrinterRig("TM-H6000III", "ConfigurationFile=mivolix/xml/TM-H6000III_Printer_v1_12_0001.xml"))
+            using (var rig = new PrinterRig(device, configurationFile))
             {
                 rig.UposVersion = new Version(1, 14);
                 rig.PrintsTwoLinesAndCuts();
