@@ -1,5 +1,7 @@
 using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
+// The unversioned core's CommonMICRService is not in yet (see README): core v1_14_0001m's simple MICR base and properties.
+using jp.co.mivolix.upos.core.v1_14_0001m.micr;
 
 namespace jp.co.mivolix.upos.micr
 {
