@@ -36,7 +36,8 @@ namespace HookJobs.Tests
                 var listed = new PosExplorer().GetDevices().Cast<DeviceInfo>()
                     .Where(d => d.ManufacturerName == "IXVOMEX MIVOLIX").Select(d => d.Type + " " + d.ServiceObjectName).ToList();
                 foreach (string name in new[] { "Msr DM-MX112", "Msr DM-MX123", "Keylock DM-KX060", "Scanner ZE-84RMSMV",
-                    "Micr TM-H5000II", "Micr TM-H5200", "Micr TM-H6000", "Micr TM-U675", "Micr TM-U950" })
+                    "Micr TM-H5000II", "Micr TM-H5200", "Micr TM-H6000", "Micr TM-U675", "Micr TM-U950",
+                    "PosPrinter TM-U210A", "PosPrinter TM-U210B", "PosPrinter TM-U210D" })
                 {
                     Assert.Contains(name, listed);
                 }

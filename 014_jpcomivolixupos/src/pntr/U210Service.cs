@@ -6,6 +6,18 @@ using Microsoft.PointOfService;
 
 namespace jp.co.mivolix.upos.pntr
 {
+	// The unversioned core's CommonPrinterService is not in yet (see README): core v1_14_0001T1's, with the types its members take.
+	using CommonPrinterService = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService;
+	using ImageCommandStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image.ImageCommandStruct;
+	using ImageCommandInfo = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.ImageCommandInfo;
+	using BaseCommandSetter = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.BaseCommandSetter;
+	using CharacterInformationStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.CharacterInformationStruct;
+	using DeviceCapabilityStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.DeviceCapabilityStruct;
+	using BasePrinterSetting = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting;
+	using CommonPrinterSetting = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.CommonPrinterSetting;
+	using CommonStationSetting = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.CommonStationSetting;
+	using PrinterCommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.PrinterCommonProperties;
+
 	public abstract class U210Service : CommonPrinterService
 	{
 		// KPMigrate.jar version:13.00
@@ -112,10 +124,10 @@ namespace jp.co.mivolix.upos.pntr
 		/// </summary>
 		protected override void InitializeCommonProperties()
 		{
-			m_objProperties = new jp.co.mivolix.upos.pntr.prop.PrinterCommonProperties();
-			m_objPrinterSetting = new jp.co.mivolix.upos.pntr.prop.CommonPrinterSetting(0);
+			m_objProperties = new PrinterCommonProperties();
+			m_objPrinterSetting = new CommonPrinterSetting(0);
 
-			m_aobjStationSetting[0] = new jp.co.mivolix.upos.pntr.prop.CommonStationSetting();
+			m_aobjStationSetting[0] = new CommonStationSetting();
 
 			PrinterCommonProperties prop = (PrinterCommonProperties)m_objProperties;
 
@@ -310,7 +322,7 @@ namespace jp.co.mivolix.upos.pntr
 		protected override void UpdateProperties()
 		{
 			int iStationIndex = 0;
-			System.String strUPOSVersion = jp.co.mivolix.upos.CommonProperties.GetUposVersion();
+			System.String strUPOSVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 			int iKanjitype = (int)m_objPrinterInit.GetDeviceSetting(2);
 
 			SetCharacterSetProperties(iKanjitype);
@@ -387,7 +399,7 @@ namespace jp.co.mivolix.upos.pntr
 
 			try
 			{
-				m_aobjCommandSetter[0] = (jp.co.mivolix.upos.pntr.cmd.BaseCommandSetter)CreateInstance(m_astrXmlCmdSetClass[0], m_astrXmlCmdSetClassAssem[0]);
+				m_aobjCommandSetter[0] = (BaseCommandSetter)CreateInstance(m_astrXmlCmdSetClass[0], m_astrXmlCmdSetClassAssem[0]);
 			}
 			catch (System.Exception)
 			{
@@ -395,7 +407,7 @@ namespace jp.co.mivolix.upos.pntr
 			}
 
 			//Generate the device capability structure
-			m_objCapStruct = new jp.co.mivolix.upos.pntr.cmd.DeviceCapabilityStruct();
+			m_objCapStruct = new DeviceCapabilityStruct();
 		}
 
 		/// <summary>
@@ -526,11 +538,11 @@ namespace jp.co.mivolix.upos.pntr
 			ImageCommandInfo[] aImageCommandInfo = new ImageCommandInfo[1];	//Generate image command information
 			int index = 0;
 			ImageCommandInfo imageCommandInfo = new ImageCommandInfo();				//Generate image command information
-			jp.co.mivolix.upos.pntr.image.ImageCommandStruct imageCommandStruct = new jp.co.mivolix.upos.pntr.image.ImageCommandStruct();	//Generate image command structure
+			ImageCommandStruct imageCommandStruct = new ImageCommandStruct();	//Generate image command structure
 
 			//180 degree rotation
 			imageCommandInfo = new ImageCommandInfo();
-			imageCommandStruct = new jp.co.mivolix.upos.pntr.image.ImageCommandStruct();
+			imageCommandStruct = new ImageCommandStruct();
 			imageCommandStruct.SetCommandType(1);								//Stretch graphic mode = 24-point mode of 8-bit vertical direction + 8-bit horizontal direction
 			imageCommandStruct.SetHeightScale(1);							//Default value of vertical magnification factor
 			imageCommandStruct.SetWidthScale(1);								//Default value of horizontal magnification factor
@@ -567,9 +579,9 @@ namespace jp.co.mivolix.upos.pntr
 		/// <param name="iRotateMode">Rotation flag</param>
 		/// <param name="iKeyCode">key cord</param>
 		/// <returns>Image command structure of the object name</returns>
-		protected override jp.co.mivolix.upos.pntr.image.ImageCommandStruct GetImageCommandStruct(int iStationIndex, int iRotateMode, int iKeyCode)
+		protected override ImageCommandStruct GetImageCommandStruct(int iStationIndex, int iRotateMode, int iKeyCode)
 		{
-			jp.co.mivolix.upos.pntr.image.ImageCommandStruct imgCommandStruct = base.GetImageCommandStruct(iStationIndex, iRotateMode, iKeyCode);
+			ImageCommandStruct imgCommandStruct = base.GetImageCommandStruct(iStationIndex, iRotateMode, iKeyCode);
 
 			if (imgCommandStruct != null)
 			{
