@@ -13,6 +13,29 @@ using System.IO;
 
 namespace jp.co.mivolix.upos.pntr
 {
+	// The unversioned core's CommonPrinterService is not in yet (see README): core v1_12_0002's, which holds the slip
+	// hooks this service overrides, with the types its members take.
+	using CommonPrinterService = jp.co.mivolix.upos.core.v1_12_0002.pntr.CommonPrinterService;
+	using ImageCommandStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct;
+	using ImageDataStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageDataStruct;
+	using ImageCommandInfo = jp.co.mivolix.upos.core.v1_12_0002.pntr.ImageCommandInfo;
+	using BaseCommandSetter = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.BaseCommandSetter;
+	using BaseAnalyzeESCSequence = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.BaseAnalyzeESCSequence;
+	using CharacterInformationStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.CharacterInformationStruct;
+	using PrinterCommandException = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.PrinterCommandException;
+	using BasePrinterSetting = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting;
+	using OutputDataStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.io.OutputDataStruct;
+	using StatisticsPrintStruct = jp.co.mivolix.upos.core.v1_12_0002.stat.StatisticsPrintStruct;
+	using PrinterStateException = jp.co.mivolix.upos.core.v1_12_0002.pntr.state.PrinterStateException;
+	using PrinterImageException = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.PrinterImageException;
+	using NVImageControl = jp.co.mivolix.upos.core.v1_12_0002.pntr.nv.NVImageControl;
+	using PrinterCommonProperties = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties;
+	using CommonPrinterSetting = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonPrinterSetting;
+	using CommonStationSetting = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonStationSetting;
+	using DeviceCapabilityStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.DeviceCapabilityStruct;
+	// The station indexes it names bare (written from it, see PrinterInfo.cs).
+	using static jp.co.mivolix.upos.pntr.CommonConst;
+
 	/**
 	 * <summary>
 	 * Represents TM-J7000 Model POSPrinter control driver.

@@ -8,7 +8,7 @@ using jp.co.mivolix.upos.pntr.cmd;
 
 namespace jp.co.mivolix.upos.pntr
 {
-    [ServiceObject(jp.co.mivolix.upos.core.DeviceType.PosPrinter, "TM-J7100", "MIVOLIX TM-J7100", 1, 14)]
+    [ServiceObject(DeviceType.PosPrinter, "TM-J7100", "MIVOLIX TM-J7100", 1, 14)]
     public class J7100Service : J7000Service
     {
         /// <summary>

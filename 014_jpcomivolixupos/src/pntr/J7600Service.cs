@@ -8,7 +8,7 @@ using jp.co.mivolix.upos.pntr.cmd;
 
 namespace jp.co.mivolix.upos.pntr
 {
-    [ServiceObject(jp.co.mivolix.upos.core.DeviceType.PosPrinter, "TM-J7600", "MIVOLIX TM-J7600", 1, 14)]
+    [ServiceObject(DeviceType.PosPrinter, "TM-J7600", "MIVOLIX TM-J7600", 1, 14)]
     public class J7600Service : J7500Service
     {
         /// <summary>
