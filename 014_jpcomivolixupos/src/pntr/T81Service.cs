@@ -5,10 +5,15 @@ using jp.co.mivolix.upos.pntr;
 using Microsoft.PointOfService;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.pntr.cmd;
+// The unversioned core holds no T88IVService: 019's, on core v1_14_0001T1, with that core's types its members take.
+using T88IVService = jp.co.mivolix.upos.T88V.pntr.T88IVService;
+using DeviceCapabilityStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.DeviceCapabilityStruct;
+using BaseCommandSetter = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.BaseCommandSetter;
+using CharacterInformationStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.CharacterInformationStruct;
 
 namespace jp.co.mivolix.upos.pntr
 {
-    [ServiceObject(jp.co.mivolix.upos.core.DeviceType.PosPrinter, "TM-T81", "MIVOLIX TM-T81", 1, 14)]
+    [ServiceObject(DeviceType.PosPrinter, "TM-T81", "MIVOLIX TM-T81", 1, 14)]
     public class T81Service : T88IVService
     {
         #region JavaPOS に定義されていない機能 JavaPOS not defined
