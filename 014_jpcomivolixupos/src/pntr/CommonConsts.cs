@@ -33,4 +33,13 @@ namespace jp.co.mivolix.upos.pntr
         /// SetCommandClearError takes (and sends back from GetCommandClearError).</summary>
         public const string CMDCLEARERROR = "\u0000";
     }
+
+    /// <summary>
+    /// The TM-P60's buffer-clear and clear-error commands: none, as the TM-P20's service (025) passes at the same calls.
+    /// </summary>
+    public static class COMMAND
+    {
+        public const string COMMAND_CLEAR_DATA = "";
+        public const string COMMAND_CLEAR_ERROR = "";
+    }
 }

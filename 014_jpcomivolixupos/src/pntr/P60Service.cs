@@ -8,6 +8,18 @@ using jp.co.mivolix.upos.pntr.image;
 
 namespace jp.co.mivolix.upos.pntr
 {
+    // The unversioned core's CommonPrinterService is not in yet (see README): core v1_14_0001T1's, with the types its members take.
+    using CommonPrinterService = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService;
+    using ImageCommandStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image.ImageCommandStruct;
+    using ImageDataStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image.ImageDataStruct;
+    using ImageCommandInfo = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.ImageCommandInfo;
+    using BaseCommandSetter = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.BaseCommandSetter;
+    using CharacterInformationStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.CharacterInformationStruct;
+    using DeviceCapabilityStruct = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.DeviceCapabilityStruct;
+    using BasePrinterSetting = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.BasePrinterSetting;
+    using CommonPrinterSetting = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.CommonPrinterSetting;
+    using CommonStationSetting = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.CommonStationSetting;
+    using PrinterCommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop.PrinterCommonProperties;
 
     [ServiceObject(DeviceType.PosPrinter, "TM-P60", "MIVOLIX TM-P60", 1, 12)]
     public class P60Service : CommonPrinterService
@@ -591,7 +603,7 @@ namespace jp.co.mivolix.upos.pntr
             int i = 0;
             //Nv Graphics　Command info
             ImageCommandInfo objImageCommandInfo = new ImageCommandInfo();
-            var objImageCommandStruct = new jp.co.mivolix.upos.pntr.image.ImageCommandStruct();
+            var objImageCommandStruct = new ImageCommandStruct();
             if (m_objNVControl != null)
             {
                 objImageCommandStruct.SetCommandType(802);
@@ -607,7 +619,7 @@ namespace jp.co.mivolix.upos.pntr
             }
 
             objImageCommandInfo = new ImageCommandInfo();
-            objImageCommandStruct = new jp.co.mivolix.upos.pntr.image.ImageCommandStruct();
+            objImageCommandStruct = new ImageCommandStruct();
             objImageCommandStruct.SetCommandType(34);
             objImageCommandStruct.SetFunctionType(368);
             objImageCommandStruct.SetHeightScale(1);
@@ -708,7 +720,7 @@ namespace jp.co.mivolix.upos.pntr
         }
 
         protected override void AdjustImageStruct(int iStationIndex, int iRotateMode,
-                                        jp.co.mivolix.upos.pntr.image.ImageCommandStruct objCommandStruct, ImageDataStruct objDataStruct)
+                                        ImageCommandStruct objCommandStruct, ImageDataStruct objDataStruct)
         {
             bool bDotsShift = ((iRotateMode == 257) || (iRotateMode == 258));
             int iCommectTypeBitMap = objCommandStruct.GetCommandType();
@@ -722,9 +734,9 @@ namespace jp.co.mivolix.upos.pntr
                 objCommandStruct.SetMaxCommandHeight(400);
             }
         }
-        protected override jp.co.mivolix.upos.pntr.image.ImageCommandStruct GetImageCommandStruct(int iStationIndex, int iRotateMode, int iKeyCode)
+        protected override ImageCommandStruct GetImageCommandStruct(int iStationIndex, int iRotateMode, int iKeyCode)
         {
-            jp.co.mivolix.upos.pntr.image.ImageCommandStruct objImageCmdStruct = base.GetImageCommandStruct(iStationIndex, iRotateMode, iKeyCode);
+            ImageCommandStruct objImageCmdStruct = base.GetImageCommandStruct(iStationIndex, iRotateMode, iKeyCode);
             if (objImageCmdStruct != null)
             {
                 if (GetLetterQuality(iStationIndex) == false)
