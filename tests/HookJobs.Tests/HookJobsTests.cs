@@ -38,7 +38,7 @@ namespace HookJobs.Tests
                 foreach (string name in new[] { "Msr DM-MX112", "Msr DM-MX123", "Keylock DM-KX060", "Scanner ZE-84RMSMV",
                     "Micr TM-H5000II", "Micr TM-H5200", "Micr TM-H6000", "Micr TM-U675", "Micr TM-U950",
                     "PosPrinter TM-U210A", "PosPrinter TM-U210B", "PosPrinter TM-U210D",
-                    "PosPrinter TM-J7000", "PosPrinter TM-J7100", "PosPrinter TM-J7500", "PosPrinter TM-J7600", "PosPrinter TM-T81", "PosPrinter TM-P60" })
+                    "PosPrinter TM-J7000", "PosPrinter TM-J7100", "PosPrinter TM-J7500", "PosPrinter TM-J7600", "PosPrinter TM-T81", "PosPrinter TM-P60", "PosPrinter TM-U675" })
                 {
                     Assert.Contains(name, listed);
                 }

@@ -19,6 +19,34 @@ using jp.co.mivolix.upos.stat;
 
 namespace jp.co.mivolix.upos.pntr 
 {
+	// The unversioned core's CommonPrinterService is not in yet (see README): core v1_12_0002's, which holds the slip
+	// hooks this service overrides, with the types its members take.
+	using CommonPrinterService = jp.co.mivolix.upos.core.v1_12_0002.pntr.CommonPrinterService;
+	using ImageCommandStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageCommandStruct;
+	using ImageDataStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.ImageDataStruct;
+	using ImageCommandInfo = jp.co.mivolix.upos.core.v1_12_0002.pntr.ImageCommandInfo;
+	using BaseCommandSetter = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.BaseCommandSetter;
+	using BaseAnalyzeESCSequence = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.BaseAnalyzeESCSequence;
+	using CharacterInformationStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.CharacterInformationStruct;
+	using DeviceCapabilityStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.DeviceCapabilityStruct;
+	using PrinterCommandException = jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd.PrinterCommandException;
+	using BasePrinterSetting = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting;
+	using CommonPrinterSetting = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonPrinterSetting;
+	using CommonStationSetting = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonStationSetting;
+	using PrinterCommonProperties = jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties;
+	using PrinterStateException = jp.co.mivolix.upos.core.v1_12_0002.pntr.state.PrinterStateException;
+	using PrinterImageException = jp.co.mivolix.upos.core.v1_12_0002.pntr.image.PrinterImageException;
+	using NVImageControl = jp.co.mivolix.upos.core.v1_12_0002.pntr.nv.NVImageControl;
+	using OutputDataStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.io.OutputDataStruct;
+	using StatisticsPrintStruct = jp.co.mivolix.upos.core.v1_12_0002.stat.StatisticsPrintStruct;
+	using PrinterInitializeEvent = jp.co.mivolix.upos.core.v1_12_0002.pntr.init.PrinterInitializeEvent;
+	using PrinterResponseEvent = jp.co.mivolix.upos.core.v1_12_0002.pntr.io.PrinterResponseEvent;
+	using BaseBarCodeCommandCreator = jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BaseBarCodeCommandCreator;
+	using BarCodeCommandStruct = jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.BarCodeCommandStruct;
+	using PrintBarCodeException = jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.PrintBarCodeException;
+	// its port is core v1_12_0002's, on comm v4_0001
+	using CommControlException = jp.co.mivolix.pos.comm.v4_0001.CommControlException;
+
 	/// <summary>
 	/// This class is Device Service of Printer Device for TM-U675 series.
 	/// </summary>
