@@ -538,8 +538,7 @@ namespace PrinterDevice
 		{
 			byte[] abyLine = new byte[0];
 			int iCode = 0;
-			if (m_objState.Check != PrinterState.CHECK_INSERTED && m_objState.Check != PrinterState.CHECK_SELECTED
-				&& m_objState.Check != PrinterState.CHECK_READ)
+			if (!m_objState.CheckInPath)
 			{
 				iCode = 2;
 			}

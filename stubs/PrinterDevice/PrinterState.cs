@@ -120,6 +120,13 @@ namespace PrinterDevice
 
 		public int Check { get { lock (m_objLock) return m_iCheck; } }
 		public bool WaitingCheck { get { lock (m_objLock) return m_bWaitCheck; } }
+		/// <summary>Whether a check is in the unit's path: in the slot, taken in or read.</summary>
+		public bool CheckInPath { get { lock (m_objLock) return InPath(m_iCheck); } }
+
+		private static bool InPath(int iCheck)
+		{
+			return iCheck == CHECK_INSERTED || iCheck == CHECK_SELECTED || iCheck == CHECK_READ;
+		}
 
 		/// <summary>The MICR line printed on the check in the unit ("" for none).</summary>
 		public string MicrLine { get { lock (m_objLock) return m_strMicrLine; } }
@@ -153,7 +160,7 @@ namespace PrinterDevice
 		{
 			lock (m_objLock)
 			{
-				if (m_iCheck != CHECK_INSERTED && m_iCheck != CHECK_SELECTED && m_iCheck != CHECK_READ)
+				if (!InPath(m_iCheck))
 				{
 					return false;
 				}
@@ -303,7 +310,7 @@ namespace PrinterDevice
 					case 5:
 						// The check unit: slip not selected, no paper at the top / bottom sensor.
 						if (m_iCheck != CHECK_SELECTED && m_iCheck != CHECK_READ) byStatus |= 0x04;
-						if (m_iCheck != CHECK_SELECTED && m_iCheck != CHECK_INSERTED && m_iCheck != CHECK_READ) byStatus |= 0x60;
+						if (!InPath(m_iCheck)) byStatus |= 0x60;
 						break;
 				}
 				return byStatus;
