@@ -168,7 +168,7 @@ namespace Programs.Tests
             List<string> shown = Messages(() => Call(form, "cmdPrint_Click"));
             Assert.Equal(new[] { "印字が終了しました。" }, shown);
             Assert.Contains(NewLog(), l => l.StartsWith("job ") && l.Contains(" printed"));
-            Assert.StartsWith("%!PS", NewRecord());
+            Assert.True(Until(() => NewRecord().StartsWith("%!PS")));
             Call(form, "cmdClose_Click");
             Assert.True(form.IsDisposed);
         }
@@ -208,8 +208,10 @@ namespace Programs.Tests
                 form.Show();
                 Call(form, "cmdPrint_Click");
                 Assert.True(Until(() => NewLog().Any(l => l.Contains(" printed"))));
-                // The text as the PostScript shows it: the strings of its TJ arrays.
-                Assert.Contains("Hello APD!", string.Concat(Regex.Matches(NewRecord(), @"\(([^)]*)\)").Cast<Match>().Select(m => m.Groups[1].Value)));
+                // The text as the PostScript shows it: the strings of its TJ arrays. The server's log line comes
+                // once it has sent the job; the printer may still be taking it in.
+                Assert.True(Until(() => string.Concat(Regex.Matches(NewRecord(), @"\(([^)]*)\)").Cast<Match>()
+                    .Select(m => m.Groups[1].Value)).Contains("Hello APD!")));
                 var api = Member<com.mivolix.pos.driver.StatusAPI>(form, "m_objAPI");
                 Assert.False(api.IsValid);
                 var other = new com.mivolix.pos.driver.StatusAPI();
