@@ -5,7 +5,7 @@ using Xunit;
 namespace PrinterJobs.Tests
 {
     /// <summary>
-    /// The printers on core v1_14_0001 (026) and its device parts, and the TM-T88III, TM-T90, TM-H6000III and TM-U220B of
+    /// The printers on core v1_14_0001 (026) and its device parts, and the TM-T88III, TM-T90, TM-H6000III, TM-U220B and TM-T70 of
     /// core v1_12_0001 (010, on core v1_12_0002's CommonPrinterService): two lines with an escape sequence, then a cut, a barcode and a checked
     /// mistake, from PosExplorer.CreateInstance through Open, Claim and DeviceEnabled.
     /// </summary>
@@ -17,6 +17,7 @@ namespace PrinterJobs.Tests
         private const string T90 = "ConfigurationFile=mivolix/xml/TM-T90_v1_12_0001.xml";
         private const string H6000III = "ConfigurationFile=mivolix/xml/TM-H6000III_Printer_v1_12_0001.xml";
         private const string U220B = "ConfigurationFile=mivolix/xml/TM-U220B_v1_12_0001.xml";
+        private const string T70 = "ConfigurationFile=mivolix/xml/TM-T70_v1_12_0001.xml";
 
         [Theory]
         [InlineData("TM-T88V", "TwoColor=0")]
@@ -27,7 +28,7 @@ namespace PrinterJobs.Tests
         [InlineData("TM-T90", T90)]
         [InlineData("TM-H6000III", H6000III)]
         [InlineData("TM-U220B", U220B)]
-        [InlineData("TM-T70", "TwoColor=0")]
+        [InlineData("TM-T70", T70)]
         // The TM-U220IIB reads its paper and options from the entry: receipt paper, cutter, no peeler, one colour.
         [InlineData("TM-U220IIB", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
         [InlineData("TM-T81III")]
