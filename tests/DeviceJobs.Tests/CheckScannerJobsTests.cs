@@ -1,9 +1,7 @@
-using System;
 using System.Collections.Concurrent;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Linq;
 using Microsoft.PointOfService;
 using Xunit;
 
@@ -62,14 +60,11 @@ namespace DeviceJobs.Tests
             }
         }
 
-        // The check scanner of core v1_14_0001 (UPOS 1.14): core v1_12_0001 declares one under the same name.
         private static CheckScanner Enabled(DeviceRig rig)
         {
             Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
             var explorer = new PosExplorer();
-            DeviceInfo info = explorer.GetDevices().Cast<DeviceInfo>().Single(d => d.Type == DeviceType.CheckScanner
-                && d.LogicalNames.Contains("Check1") && d.UposVersion == new Version(1, 14));
-            var scanner = (CheckScanner)explorer.CreateInstance(info);
+            var scanner = (CheckScanner)explorer.CreateInstance(explorer.GetDevice(DeviceType.CheckScanner, "Check1"));
             scanner.Open();
             scanner.Claim(10000);
             scanner.DeviceEnabled = true;

@@ -15,10 +15,10 @@ namespace DeviceJobs.Tests
         {
             using (new DeviceRig())
             {
-                // With the UPOS version: core v1_14_0001's service objects of the same names are UPOS 1.14.
+                // With the UPOS version: those of core v1_12_0001 are UPOS 1.12.
                 var listed = new PosExplorer().GetDevices().Cast<DeviceInfo>().Select(d => d.Type + " " + d.ServiceObjectName + " " + d.UposVersion).ToArray();
-                foreach (string name in new[] { "LineDisplay DM-D30(v1_12_0001)", "CheckScanner TM-H6000II", "CheckScanner TM-H6000III", "Micr TM-H6000III", "PosPrinter TM-T90", "PosPrinter TM-H6000III", "PosPrinter TM-U220B",
-                    "PosPrinter TM-H6000II", "PosPrinter TM-T88III", "PosPrinter TM-m30", "PosPrinter TM-T70" })
+                foreach (string name in new[] { "LineDisplay DM-D30(v1_12_0001)", "Micr TM-H6000III", "PosPrinter TM-T90", "PosPrinter TM-U220B",
+                    "PosPrinter TM-T88III", "PosPrinter TM-m30" })
                 {
                     Assert.Contains(name + " 1.12", listed);
                 }

@@ -4,25 +4,11 @@ using Xunit;
 namespace PrinterJobs.Tests
 {
     /// <summary>
-    /// The TM-H6000III and TM-U220B printers of core v1_12_0001 (010, on core v1_12_0002's CommonPrinterService; their
-    /// receipt job runs in CoreV1_14_0001PrintersTests' theory): the checked mistakes their own services add.
+    /// The TM-U220B printer of core v1_12_0001 (010, on core v1_12_0002's CommonPrinterService; its receipt job runs in
+    /// CoreV1_14_0001PrintersTests' theory): the checked mistake its own service adds.
     /// </summary>
     public class Core12_0001PrintersTests
     {
-        [Fact]
-        public void H6000IIIRefusesATransactionUnderRotation()
-        {
-            using (var rig = new PrinterRig("TM-H6000III", "ConfigurationFile=mivolix/xml/TM-H6000III_Printer_v1_12_0001.xml"))
-            {
-                PosPrinter printer = rig.Enabled();
-                printer.RotatePrint(PrinterStation.Receipt, PrintRotation.Left90);
-                var error = Assert.Throws<PosControlException>(() =>
-                    printer.TransactionPrint(PrinterStation.Receipt, PrinterTransactionControl.Transaction));
-                Assert.Equal(ErrorCode.Illegal, error.ErrorCode);
-                Assert.Equal(1005, error.ErrorCodeExtended);
-            }
-        }
-
         [Fact]
         public void U220BRefusesAMarkFeedOnPlainPaper()
         {

@@ -5,8 +5,8 @@ using Xunit;
 namespace PrinterJobs.Tests
 {
     /// <summary>
-    /// The printers on core v1_14_0001 (026) and its device parts, and the TM-T88III, TM-T90, TM-H6000III, TM-U220B and TM-T70 of
-    /// core v1_12_0001 (010, on core v1_12_0002's CommonPrinterService): two lines with an escape sequence, then a cut, a barcode and a checked
+    /// The printers on core v1_14_0001 (026) and its device parts, and the TM-T88III, TM-T90 and TM-U220B of core
+    /// v1_12_0001 (010, on core v1_12_0002's CommonPrinterService): two lines with an escape sequence, then a cut, a barcode and a checked
     /// mistake, from PosExplorer.CreateInstance through Open, Claim and DeviceEnabled.
     /// </summary>
     public class CoreV1_14_0001PrintersTests
@@ -15,9 +15,9 @@ namespace PrinterJobs.Tests
         private const string T88V = "TwoColor=0";
         private const string T88III = "ConfigurationFile=mivolix/xml/TM-T88III_v1_12_0001.xml";
         private const string T90 = "ConfigurationFile=mivolix/xml/TM-T90_v1_12_0001.xml";
+        private const string H6000II = "ConfigurationFile=mivolix/xml/TM-H6000II_Printer_v1_12_0001.xml";
         private const string H6000III = "ConfigurationFile=mivolix/xml/TM-H6000III_Printer_v1_12_0001.xml";
         private const string U220B = "ConfigurationFile=mivolix/xml/TM-U220B_v1_12_0001.xml";
-        private const string T70 = "ConfigurationFile=mivolix/xml/TM-T70_v1_12_0001.xml";
 
         [Theory]
         [InlineData("TM-T88V", "TwoColor=0")]
@@ -26,9 +26,10 @@ namespace PrinterJobs.Tests
         // The Mobile1 TM-m30 (005) of core v1_12_0001, on the same printer service as the TM-T88III.
         [InlineData("TM-m30")]
         [InlineData("TM-T90", T90)]
+        [InlineData("TM-H6000II", H6000II)]
         [InlineData("TM-H6000III", H6000III)]
         [InlineData("TM-U220B", U220B)]
-        [InlineData("TM-T70", T70)]
+        [InlineData("TM-T70", "TwoColor=0")]
         // The TM-U220IIB reads its paper and options from the entry: receipt paper, cutter, no peeler, one colour.
         [InlineData("TM-U220IIB", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
         [InlineData("TM-T81III")]
@@ -75,6 +76,20 @@ namespace PrinterJobs.Tests
         }
 
         [Fact]
+        public void H6000IIIRefusesATransactionUnderRotation()
+        {
+            using (var rig = new PrinterRig("TM-H6000III", H6000III))
+            {
+                PosPrinter printer = rig.Enabled();
+                printer.RotatePrint(PrinterStation.Receipt, PrintRotation.Left90);
+                var error = Assert.Throws<PosControlException>(() =>
+                    printer.TransactionPrint(PrinterStation.Receipt, PrinterTransactionControl.Transaction));
+                Assert.Equal(ErrorCode.Illegal, error.ErrorCode);
+                Assert.Equal(1005, error.ErrorCodeExtended);
+            }
+        }
+
+        [Fact]
         public void PosExplorerListsTheServiceObjectsOfCoreV1_14_0001AndItsPrinters()
         {
             using (new DeviceRig())
@@ -85,11 +100,12 @@ namespace PrinterJobs.Tests
                 {
                     Assert.Contains(name, names);
                 }
-                // The TM-H6000II/III printers of core v1_14_0001 (UPOS 1.14), beside core v1_12_0001's of the same names.
-                foreach (string name in new[] { "TM-H6000II", "TM-H6000III" })
+                // Core v1_12_0001 declares these names too: one service object of each is built, core v1_14_0001's.
+                DeviceInfo[] devices = new PosExplorer().GetDevices().Cast<DeviceInfo>().ToArray();
+                foreach (string name in new[] { "PosPrinter TM-T70", "PosPrinter TM-H6000II", "PosPrinter TM-H6000III",
+                    "CheckScanner TM-H6000II", "CheckScanner TM-H6000III" })
                 {
-                    Assert.Contains(new PosExplorer().GetDevices().Cast<DeviceInfo>(), d => d.Type == DeviceType.PosPrinter
-                        && d.ServiceObjectName == name && d.UposVersion == new System.Version(1, 14));
+                    Assert.Equal(new System.Version(1, 14), Assert.Single(devices, d => d.Type + " " + d.ServiceObjectName == name).UposVersion);
                 }
             }
         }

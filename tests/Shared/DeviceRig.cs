@@ -123,17 +123,11 @@ namespace Shared.Tests
             }
         }
 
-        /// <summary>The UPOS version of the service object that Create takes, or null for the first PosExplorer finds.</summary>
-        public Version UposVersion;
-
         /// <summary>The service object, created as an application does: PosExplorer, then CreateInstance.</summary>
         public T Create<T>(string type, string logicalName) where T : PosCommon
         {
             var explorer = new PosExplorer();
-            // Where two service objects take the same name, the one of the UPOS version asked for (as an application picks).
-            DeviceInfo info = UposVersion == null ? explorer.GetDevice(type, logicalName) : explorer.GetDevices().Cast<DeviceInfo>()
-                .Single(d => d.Type == type && d.LogicalNames.Contains(logicalName) && d.UposVersion == UposVersion);
-            var device = (T)explorer.CreateInstance(info);
+            var device = (T)explorer.CreateInstance(explorer.GetDevice(type, logicalName));
             m_opened.Add(device);
             return device;
         }
