@@ -205,7 +205,7 @@ public class Mivolix : ServicedComponent,IMivolix
 		              case "underline":
 		                if (sValue == "1") 
 		                {
-		                  strLinea = strLinea + "\x1b|sC";
+		                  strLinea = strLinea + "\x1b|uC";
 		                }
 		                break;
 		              case "imagen":
@@ -227,10 +227,10 @@ public class Mivolix : ServicedComponent,IMivolix
 		          }
 		          else
 		          {
-		          	// The \x1b|N reset comes first so size, bold or alignment from the previous
-		          	// line do not carry over. Any underline code set while reading attributes is
-		          	// overwritten here.
-		          	strLinea = "\x1b|N" + size + bold + align + linea.InnerText;
+		          	// The \x1b|N reset comes first so size, bold, alignment or underline from the
+		          	// previous line do not carry over; the underline code set while reading
+		          	// attributes follows it.
+		          	strLinea = "\x1b|N" + size + bold + align + strLinea + linea.InnerText;
 		          }
 		          
 		          if(!validarQr)

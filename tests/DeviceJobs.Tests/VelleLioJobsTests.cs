@@ -8,8 +8,8 @@ using Xunit;
 namespace DeviceJobs.Tests
 {
     /// <summary>
-    /// The VelleLio.Printer example (002): a ticket with text, a logo and a QR image on the
-    /// TM-m30II_MltFont stand-in, then the drawer of the printer's logical name + "_CD".
+    /// The VelleLio.Printer example (002): a ticket with text (a line underlined), a logo and a QR
+    /// image on the TM-m30II_MltFont stand-in, then the drawer of the printer's logical name + "_CD".
     /// </summary>
     public class VelleLioJobsTests
     {
@@ -41,13 +41,17 @@ namespace DeviceJobs.Tests
                 var example = new VelleLio.Printer.Mivolix();
 
                 bool printed = example.Imprimir("Receipt1",
-                    "<Documento><Linea size=\"2\" align=\"center\">EMPRESA</Linea><Linea>Ticket: 1</Linea>" +
+                    "<Documento><Linea size=\"2\" align=\"center\">EMPRESA</Linea><Linea underline=\"1\">Ticket: 1</Linea>" +
                     "<Linea imagen=\"qr\"></Linea><Linea>Gracias</Linea></Documento>", logo, qr);
 
                 Assert.True(printed, example.Mensaje);
                 int company = rig.Find(0, "EMPRESA");
                 int thanks = rig.Find(0, "Gracias");
                 Assert.True(company >= 0 && thanks > company, "the ticket's lines in order");
+                // The underlined line: the printer's underline command (ESC - 1) comes before its text.
+                int ticket = rig.Find(company, "Ticket: 1");
+                int underline = rig.Find(company, 0x1B, 0x2D, 0x01);
+                Assert.True(underline > company && underline < ticket, "the underline before the underlined line");
                 // Each image is downloaded (GS *) and printed (GS /): the logo before the first line,
                 // the QR code between the lines before and after its place in the document.
                 int logoImage = rig.Find(0, 0x1D, 0x2A);
