@@ -114,6 +114,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 			{
 				case 1:
 				{
+					// A resource that isn't embedded (a device without its own statistics file) fails
+					// as a parse failure, which the category table falls back on.
+					try
+					{
 					objFile = GetResourceStream(m_strFileName);
 					objFile = new BufferedStream(objFile);
 					objFileForValidation = new BufferedStream(GetResourceStream(m_strFileName));
@@ -126,9 +130,6 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 					{
 						//statistics.xml
 						m_iParseMode = 4;
-						// GetResourceStream matches by file-name suffix and returns null when
-						// nothing matches, so a missing embedded schema fails inside
-						// XmlSchema.Read, outside the try block.
 						objXmlSchema = XmlSchema.Read(GetResourceStream("mivolix/xml/statistics.xsd"), objValidationEventHandler);
 					}
 					else
@@ -136,6 +137,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 						//UPOSPrinter_device.xml
 						m_iParseMode = 3;
 						objXmlSchema = XmlSchema.Read(GetResourceStream("mivolix/xml/device.xsd"), objValidationEventHandler);
+					}
+					}
+					catch(Exception exception)
+					{
+						throw new PosControlException("A resource wasn't opened. (" + m_strFileName + ")", ErrorCode.Illegal, exception);
 					}
 					break;
 				}
