@@ -50,6 +50,8 @@ namespace PrinterDevice
 		private int m_iSlipWaitTime = 0;
 		private System.Threading.Timer m_objSlipTimer;
 		private readonly Queue<byte[]> m_queueScanPackets = new Queue<byte[]>();
+		// A scan under way: the answer to its last packet ejects the check.
+		private bool m_bScanning = false;
 
 		// Job-end replies (37 22 ...) wait here while the printer is halted.
 		private readonly List<byte[]> m_listHeld = new List<byte[]>();
@@ -161,7 +163,8 @@ namespace PrinterDevice
 		{
 			if (c[0] == 0x06 || c[0] == 0x18)
 			{
-				// ACK: the next packet of a scan; CAN: the scan is stopped.
+				// ACK: the next packet of a scan; CAN: the scan is stopped. The answer to the last packet (or CAN) ends
+				// the scan: the check leaves the scanner path, ejected.
 				if (c[0] == 0x18)
 				{
 					m_queueScanPackets.Clear();
@@ -169,6 +172,12 @@ namespace PrinterDevice
 				if (m_queueScanPackets.Count > 0)
 				{
 					Send(m_queueScanPackets.Dequeue());
+				}
+				else if (m_bScanning)
+				{
+					m_bScanning = false;
+					Log("scan end: the check ejected");
+					m_objState.EjectCheck();
 				}
 				return;
 			}
@@ -567,7 +576,7 @@ namespace PrinterDevice
 		private void ScanCheck()
 		{
 			m_queueScanPackets.Clear();
-			if (!m_objState.SelectCheck())
+			if (!m_objState.SelectCheck(true))
 			{
 				Log("GS ( G scan: no check");
 				Send(new byte[] { 0x37, 0x74, 0x42, 0x46, 0x30, 0x1F, 0x60, 0x41, 0x00 });
@@ -597,6 +606,10 @@ namespace PrinterDevice
 				if (m_objScanFormat == ImageFormat.Bmp)
 				{
 					abyRaster = IndexedBmp(abyRaster, iRow, objImage.Width, objImage.Height, bMono);
+				}
+				else if (m_objScanFormat == ImageFormat.Tiff && bMono)
+				{
+					abyRaster = BilevelTiff(abyRaster, objImage.Width, objImage.Height);
 				}
 				else if (m_objScanFormat != null)
 				{
@@ -630,6 +643,7 @@ namespace PrinterDevice
 					m_queueScanPackets.Enqueue(Concat(new byte[] { 0x37, 0x74, byId }, abyHex, new byte[] { 0x00 }));
 				}
 			}
+			m_bScanning = true;
 			Send(m_queueScanPackets.Dequeue());
 		}
 
@@ -656,6 +670,31 @@ namespace PrinterDevice
 			{
 				objWriter.Write(abyRows, y * iRow, iRow);
 				objWriter.Write(new byte[iStride - iRow]);
+			}
+			objWriter.Flush();
+			return objStream.ToArray();
+		}
+
+		// A 1-bit TIFF file of the rows: uncompressed, one strip, black is zero (so the bits are inverted), its
+		// entries of one value each (SHORT or LONG) in tag order.
+		private static byte[] BilevelTiff(byte[] abyRows, int iWidth, int iHeight)
+		{
+			int[,] aiEntries = { { 256, iWidth }, { 257, iHeight }, { 258, 1 }, { 259, 1 }, { 262, 1 },
+				{ 273, 8 + 2 + 9 * 12 + 4 }, { 277, 1 }, { 278, iHeight }, { 279, abyRows.Length } };
+			MemoryStream objStream = new MemoryStream();
+			BinaryWriter objWriter = new BinaryWriter(objStream);
+			objWriter.Write(new byte[] { 0x49, 0x49, 0x2A, 0x00 }); objWriter.Write(8);
+			objWriter.Write((short)9);
+			for (int i = 0; i < 9; i++)
+			{
+				int iTag = aiEntries[i, 0];
+				objWriter.Write((short)iTag); objWriter.Write((short)(iTag == 258 || iTag == 259 || iTag == 262 || iTag == 277 ? 3 : 4));
+				objWriter.Write(1); objWriter.Write(aiEntries[i, 1]);
+			}
+			objWriter.Write(0);
+			foreach (byte byRow in abyRows)
+			{
+				objWriter.Write((byte)~byRow);
 			}
 			objWriter.Flush();
 			return objStream.ToArray();
@@ -716,7 +755,7 @@ namespace PrinterDevice
 				case 0x02: return new byte[] { 0x02 };	// type id: autocutter, one-byte characters
 				case 0x03: return new byte[] { 0x01 };	// version id
 				case 0x04: return new byte[] { 0x00 };
-				case 0x21: return new byte[] { 0x3D, 0x21, 0x42, 0x40, 0x40, 0x00 };
+				case 0x21: return new byte[] { 0x3D, 0x21, 0x4A, 0x40, 0x40, 0x00 };	// type information: autocutter, MICR reader (the check unit's)
 				case 0x24: return Concat(new byte[] { 0x3D, 0x24 }, Encoding.ASCII.GetBytes("32"), new byte[] { 0x00 });
 				case 0x6E: return new byte[] { 0x3D, 0x6E, (byte)(m_objState.PaperWidth == 58 ? 0x41 : 0x40), 0x00 };	// paper width (TM-T70 init): bit 0 for 58 mm
 				case 0x6F: return new byte[] { 0x3D, 0x6F, 0x40, 0x40, 0x00 };	// error/jam status (TM-T88IV init): none

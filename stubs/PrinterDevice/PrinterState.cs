@@ -38,6 +38,8 @@ namespace PrinterDevice
 		private bool m_bWaitCheck = false;
 		private string m_strMicrLine = "";
 		private byte[] m_abyCheckImage = null;
+		// The check was taken in through the scanner path (GS ( G 65): the MICR path stays selected until it is taken.
+		private bool m_bScanPath = false;
 		private int m_iCheckTime;
 		private Timer m_objCheckTimer = null;
 
@@ -155,8 +157,8 @@ namespace PrinterDevice
 			lock (m_objLock) m_abyCheckImage = abyImage;
 		}
 
-		/// <summary>The unit takes the inserted check in (reading or printing on it).</summary>
-		public bool SelectCheck()
+		/// <summary>The unit takes the inserted check in (reading or printing on it, or through the scanner path).</summary>
+		public bool SelectCheck(bool bScanPath = false)
 		{
 			lock (m_objLock)
 			{
@@ -165,6 +167,7 @@ namespace PrinterDevice
 					return false;
 				}
 				m_iCheck = CHECK_SELECTED;
+				m_bScanPath |= bScanPath;
 			}
 			FireChanged();
 			return true;
@@ -214,6 +217,7 @@ namespace PrinterDevice
 			lock (m_objLock)
 			{
 				m_iCheck = CHECK_NONE;
+				m_bScanPath = false;
 				if (m_objCheckTimer != null)
 				{
 					m_objCheckTimer.Dispose();
@@ -276,12 +280,12 @@ namespace PrinterDevice
 		}
 
 		/// <summary>Extended status: 39 s 40 00, s with bit 6 set, bit 2 for "offline", bits 0 and 1 set
-		/// (the MICR and card paths of the check unit not selected).</summary>
+		/// (the MICR and card paths of the check unit not selected; bit 0 clear while a scanned check is in the unit).</summary>
 		public byte[] GetExtAsb()
 		{
 			lock (m_objLock)
 			{
-				byte byStatus = 0x43;
+				byte byStatus = (byte)(m_bScanPath ? 0x42 : 0x43);
 				if (m_bCoverOpen || m_iPaper == PAPER_OUT || m_bOffline) byStatus |= 0x04;
 				return new byte[] { 0x39, byStatus, 0x40, 0x00 };
 			}

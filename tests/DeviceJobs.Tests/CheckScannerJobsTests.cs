@@ -11,51 +11,60 @@ namespace DeviceJobs.Tests
 {
     /// <summary>
     /// The TM-H6000III and TM-H6000II check scanners of core v1_14_0001 (026) on core v1_14_0001m's
-    /// CommonCheckScannerService scanning a check in the stand-in's check unit: the check put in the slot with an image,
-    /// BeginInsertion sees it, EndInsertion has the unit take it in and send the image (grayscale, as a BMP file),
-    /// RetrieveImage gives it back.
+    /// CommonCheckScannerService scanning checks in the stand-in's check unit: the check put in the slot with an image,
+    /// BeginInsertion sees it, EndInsertion has the unit take it in and send the image, RetrieveImage gives it back,
+    /// BeginRemoval and EndRemoval see it ejected and taken; then the next check, before Close.
     /// </summary>
     public class CheckScannerJobsTests
     {
         [Theory]
         [InlineData("TM-H6000III")]
         [InlineData("TM-H6000II")]
-        public void TheScannedImageIsTheOneTheCheckCarries(string model)
+        public void ScansTwoChecksWithTheirImages(string model)
         {
             using (DeviceRig rig = ScannerRig(model))
             {
-                // 64 x 16: white paper with a black block (x 8-23, y 4-11), as a check is light on the scanner's
-                // dark background, which the service's trimming looks for.
+                // White paper with a black block (x 40-119, y 20-59): a check is light on the scanner's dark
+                // background, which the service's trimming cuts off, down to the check's last row.
                 string image = Path.Combine(rig.Folder, "check.png");
-                using (var check = new Bitmap(64, 16))
+                using (var check = new Bitmap(400, 100))
                 {
-                    for (int y = 0; y < 16; y++)
+                    for (int y = 0; y < check.Height; y++)
                     {
-                        for (int x = 0; x < 64; x++)
+                        for (int x = 0; x < check.Width; x++)
                         {
-                            check.SetPixel(x, y, x >= 8 && x < 24 && y >= 4 && y < 12 ? Color.Black : Color.White);
+                            check.SetPixel(x, y, x >= 40 && x < 120 && y >= 20 && y < 60 ? Color.Black : Color.White);
                         }
                     }
                     check.Save(image, ImageFormat.Png);
                 }
                 Assert.StartsWith("OK", rig.Command("check image " + image));
-                Assert.StartsWith("OK", rig.Command("check insert"));
 
                 CheckScanner scanner = Enabled(rig);
-                scanner.Color = CheckColors.Grayscale;
-                scanner.ImageFormat = CheckImageFormats.Bmp;
-                scanner.BeginInsertion(5000);
-                scanner.EndInsertion();
                 // The image comes with the DataEvent that RetrieveImage queues.
                 var images = new BlockingCollection<Bitmap>();
                 scanner.DataEvent += (s, e) => images.Add(scanner.ImageData);
-                scanner.DataEventEnabled = true;
-                scanner.RetrieveImage(-1);  // the entire image
-                Bitmap scanned;
-                Assert.True(images.TryTake(out scanned, 10000), "DataEvent");
-                Assert.Equal(new Size(64, 16), scanned.Size);
-                Assert.Equal(Color.Black.ToArgb(), scanned.GetPixel(10, 8).ToArgb());
-                Assert.Equal(Color.White.ToArgb(), scanned.GetPixel(40, 8).ToArgb());
+                // The default settings (monochrome TIFF), then grayscale BMP.
+                foreach (bool gray in new[] { false, true })
+                {
+                    Assert.StartsWith("OK", rig.Command("check insert"));
+                    if (gray)
+                    {
+                        scanner.Color = CheckColors.Grayscale;
+                        scanner.ImageFormat = CheckImageFormats.Bmp;
+                    }
+                    scanner.BeginInsertion(5000);
+                    scanner.EndInsertion();
+                    scanner.DataEventEnabled = true;
+                    scanner.RetrieveImage(-1);  // the entire image
+                    Bitmap scanned;
+                    Assert.True(images.TryTake(out scanned, 10000), "DataEvent");
+                    Assert.Equal(new Size(400, 100), scanned.Size);
+                    Assert.Equal(Color.Black.ToArgb(), scanned.GetPixel(40, 59).ToArgb());
+                    Assert.Equal(Color.White.ToArgb(), scanned.GetPixel(120, 40).ToArgb());
+                    scanner.BeginRemoval(5000);
+                    scanner.EndRemoval();
+                }
                 // Created past the rig (which closes only what it creates): closed here, so that the printer state
                 // it shares by device does not outlive it.
                 scanner.Close();

@@ -63,6 +63,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 				}
 				catch (System.Exception )
 				{
+					// Mono's System.Drawing writes no 1-bit TIFF: the image is written as an RGB one.
+					stMemoryStream = new MemoryStream();
+					new Bitmap(objRendered).Save(stMemoryStream, imageEncoder, null);
+					return stMemoryStream.ToArray();
 				}
 
 				//デフォルトのTIFF画像の中の白黒画像データ領域開始場所を取得
@@ -397,6 +401,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 
 			if (objImage.GetColor() == 1)
 			{
+				// Mono's System.Drawing decodes every TIFF to RGB: its dark pixels are the set bits of a 1-bit image.
+				if (objRendered.PixelFormat != PixelFormat.Format1bppIndexed)
+				{
+					objRendered = ToMono(objRendered);
+				}
 				// Index 0 is white and index 1 is black, matching the data after inversion.
 				ColorPalette objPallet = objRendered.Palette;
 				objPallet.Entries[0] = Color.FromArgb(255, 255, 255);
@@ -404,6 +413,35 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 				objRendered.Palette = objPallet;
 			}
 			return objRendered;
+		}
+
+		/// <summary>
+		/// A 1-bit image of an RGB one (24 or 32 bits a pixel): a pixel darker than half is a set bit.
+		/// </summary>
+		protected virtual Bitmap ToMono(Bitmap objColor)
+		{
+			int iRow = ImageHelper.GetRasterRowLength(objColor.Width, PixelFormat.Format1bppIndexed);
+			int iPixel = Image.GetPixelFormatSize(objColor.PixelFormat) / 8;
+			byte[] abyRows = new byte[iRow * objColor.Height];
+			BitmapData objData = objColor.LockBits(new Rectangle(Point.Empty, objColor.Size), ImageLockMode.ReadOnly, objColor.PixelFormat);
+			byte[] abyColor = new byte[objData.Stride * objColor.Height];
+			System.Runtime.InteropServices.Marshal.Copy(objData.Scan0, abyColor, 0, abyColor.Length);
+			objColor.UnlockBits(objData);
+			for (int y = 0; y < objColor.Height; y++)
+			{
+				for (int x = 0; x < objColor.Width; x++)
+				{
+					int i = y * objData.Stride + x * iPixel;
+					if (abyColor[i] + abyColor[i + 1] + abyColor[i + 2] < 3 * 128)
+					{
+						abyRows[y * iRow + x / 8] |= (byte)(0x80 >> (x % 8));
+					}
+				}
+			}
+			Bitmap objMono = new Bitmap(objColor.Width, objColor.Height, PixelFormat.Format1bppIndexed);
+			ImageHelper.DrawImage(objMono, new Rectangle(Point.Empty, objMono.Size), abyRows);
+			objMono.SetResolution(objColor.HorizontalResolution, objColor.VerticalResolution);
+			return objMono;
 		}
 
 		/// <summary>

@@ -837,5 +837,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
                 base.CheckMIVOLIXDevice();
             }
         }
+
+        /// <summary>
+        /// No device information file is read: the functions are asked at each start-up, as CheckPrinterFunction
+        /// registers from them the slip unit's statuses (extended status) and commands, which the file does not keep.
+        /// </summary>
+        protected override bool CheckInfomationFile()
+        {
+            return false;
+        }
     }
 }
