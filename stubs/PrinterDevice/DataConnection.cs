@@ -4,7 +4,7 @@
 // plays the scanner attached to the printer (peripheral status, FS ( P data reads; a plain scanner's raw
 // labels on a connection that never switched the scanner input on) and the check unit's
 // MICR reader (FS a reads, form feed ejects the check) and check scanner (GS ( G scans, the image sent
-// in 37 74 packets, one per ACK).
+// in 37 74 packets, one per ACK, the check ejected at the scan's end).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
