@@ -1,0 +1,48 @@
+using Microsoft.PointOfService;
+using Xunit;
+
+namespace PrinterJobs.Tests
+{
+    /// <summary>
+    /// The slip station of the printers that have one, each on a printer service and state holding the slip path
+    /// (core v1_12_0002's CommonPrinterService and printer state) with its own slip state: a form put in the
+    /// stand-in's slot, BeginInsertion sees it, EndInsertion has the printer take it in (ESC c 0 4, the slip's
+    /// selection), two lines printed on it, BeginRemoval pushes it out and EndRemoval ends once it is taken.
+    /// </summary>
+    public class SlipTests
+    {
+        [Theory]
+        [InlineData("TM-U950", "POSPrinterSlpClampTime=1000")]
+        [InlineData("TM-H6000III", "ConfigurationFile=mivolix/xml/TM-H6000III_Printer_v1_12_0001.xml")]
+        public void PrintsTwoLinesBetweenInsertionAndRemoval(string device, params string[] properties)
+        {
+            using (var rig = new PrinterRig(device, properties))
+            {
+                PosPrinter printer = rig.Enabled();
+                Assert.StartsWith("OK", rig.Command("check insert"));
+                printer.BeginInsertion(10000);
+                printer.EndInsertion();
+                printer.PrintNormal(PrinterStation.Slip, "First slip line on " + device + "\nSecond slip line\n");
+                int selected = rig.Find(0, 0x1B, 0x63, 0x30, 0x04);
+                Assert.True(selected >= 0, "ESC c 0 4");
+                Assert.True(rig.Find(selected, "First slip line on " + device) > selected);
+                Assert.True(rig.Find(selected, "Second slip line") > selected);
+                printer.BeginRemoval(10000);
+                printer.EndRemoval();
+                Assert.Contains("check none", rig.Command("status"));
+            }
+        }
+
+        [Fact]
+        public void BeginInsertionTimesOutWithoutAForm()
+        {
+            using (var rig = new PrinterRig("TM-U950", "POSPrinterSlpClampTime=1000"))
+            {
+                PosPrinter printer = rig.Enabled();
+                // No form at the top sensor: the slip state never reaches the wait-insertion mode.
+                var error = Assert.Throws<PosControlException>(() => printer.BeginInsertion(500));
+                Assert.Equal(ErrorCode.Timeout, error.ErrorCode);
+            }
+        }
+    }
+}
