@@ -8,20 +8,20 @@ namespace jp.co.mivolix.upos.H2000.pntr
     using Microsoft.PointOfService;
     using Opos.PointOfService;
     using jp.co.mivolix.upos.core.v1_14_0001;
-    using jp.co.mivolix.upos.core.v1_14_0001T1;
+    using jp.co.mivolix.upos.core.v1_12_0002;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr.cmd;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.io;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
     using jp.co.mivolix.upos.H2000.pntr.prop;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.image;
     using jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode;
-    using jp.co.mivolix.upos.core.v1_14_0001T1.stat;
+    using jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode;
+    using jp.co.mivolix.upos.core.v1_12_0002.stat;
     using jp.co.mivolix.pos.comm.v4_0001;
     using jp.co.mivolix.uposcommon;
     using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
@@ -29,7 +29,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
     using static H2kServiceConst;
 
     [ServiceObject(DeviceType.PosPrinter, "TM-H2000", "MIVOLIX TM-H2000", 1, 14)]
-    public partial class H2000Service : core.v1_14_0001T1.pntr.CommonPrinterService, BaseAccessToService
+    public partial class H2000Service : core.v1_12_0002.pntr.CommonPrinterService, BaseAccessToService
     {
         /// <summary>
         /// Error code used for general failures
@@ -840,7 +840,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 this.m_aobjCommandSetter[iStationIndex].SetCommandPageModePrintDirection("\u001BT");
                 this.m_aobjCommandSetter[iStationIndex].SetCommandPageModePrintArea("\u001BW");
                 // Bitmap flashed print(color specification)
-                this.m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmap2("");
+                this.m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmapColor("");
             }
             catch(IllegalParameterException Description)
             {
@@ -2743,7 +2743,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
         /// <param name="objPrintBitmap">Instances of Image Analysis class</param>
         /// <param name="iRotateMode">Specifying RotateMode</param>
         /// <returns>Bit image printing command</returns>
-        protected override byte[] GetPrintBitmapCommand(int iStationIndex, core.v1_14_0001T1.pntr.CommonPrinterService.ImageDataType eImageDataType,
+        protected override byte[] GetPrintBitmapCommand(int iStationIndex, core.v1_12_0002.pntr.CommonPrinterService.ImageDataType eImageDataType,
                                                              string strFileName, Bitmap objBitmap, Opos.PointOfService.PrintBitmapType type, int iWidth,
                                                              int iAlignment, BasePrintBitmap objPrintBitmap, int iRotateMode)
         {

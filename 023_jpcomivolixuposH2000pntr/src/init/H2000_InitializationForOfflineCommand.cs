@@ -1,8 +1,8 @@
 using jp.co.mivolix.uposcommon;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init;
-using H2000_Initialization = jp.co.mivolix.upos.core.v1_14_0001m.pntr.init.H6000_Initialization;
-using PrinterStateCapStructForOfflineCommand = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateCapStruct;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.init;
+using H2000_Initialization = jp.co.mivolix.upos.core.v1_12_0002.pntr.init.H6000_Initialization;
+using PrinterStateCapStructForOfflineCommand = jp.co.mivolix.upos.core.v1_12_0002.pntr.state.PrinterStateCapStruct;
 
 namespace jp.co.mivolix.upos.H2000.pntr.init
 {

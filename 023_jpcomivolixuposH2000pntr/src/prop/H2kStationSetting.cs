@@ -1,4 +1,4 @@
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.prop;
 
 namespace jp.co.mivolix.upos.H2000.pntr.prop
 {

@@ -1,7 +1,6 @@
 using System;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
-using jp.co.mivolix.upos.core.v1_14_0001m.pntr.state;
-using CommonSlipStateForOfflineCommand = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.CommonSlipState;
+using jp.co.mivolix.upos.core.v1_12_0002.pntr.state;
+using CommonSlipStateForOfflineCommand = jp.co.mivolix.upos.core.v1_12_0002.pntr.state.CommonSlipState;
 using jp.co.mivolix.uposcommon;
 using ErrorCode = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd.ErrorCodeConst;
 
