@@ -34,6 +34,20 @@ namespace PrinterJobs.Tests
         }
 
         [Fact]
+        public void PrintNormalOnTheSlipBeforeInsertionIsRefused()
+        {
+            using (var rig = new PrinterRig("TM-H6000III", "ConfigurationFile=mivolix/xml/TM-H6000III_Printer_v1_12_0001.xml"))
+            {
+                PosPrinter printer = rig.Enabled();
+                // No form taken in: the slip state refuses the print as an illegal state.
+                var error = Assert.Throws<PosControlException>(() => printer.PrintNormal(PrinterStation.Slip, "No form\n"));
+                Assert.Equal(ErrorCode.Illegal, error.ErrorCode);
+                Assert.Equal(1005, error.ErrorCodeExtended);
+                Assert.False(rig.Received("No form"));
+            }
+        }
+
+        [Fact]
         public void BeginInsertionTimesOutWithoutAForm()
         {
             using (var rig = new PrinterRig("TM-U950", "POSPrinterSlpClampTime=1000"))
