@@ -49,6 +49,8 @@ namespace PrinterDevice
 		// ESC f 0 n: the time (n x 100 ms) the slip unit waits after ESC c 0 before it takes the inserted form in.
 		private int m_iSlipWaitTime = 0;
 		private System.Threading.Timer m_objSlipTimer;
+		// ESC c 0 took a form in and no GS ( G 48 has turned it yet.
+		private bool m_bSlipTakingIn;
 		private readonly Queue<byte[]> m_queueScanPackets = new Queue<byte[]>();
 
 		// Job-end replies (37 22 ...) wait here while the printer is halted.
@@ -209,6 +211,7 @@ namespace PrinterDevice
 						Log("ESC c 0 slip: the form taken in after " + m_iSlipWaitTime + " ms");
 						m_objSlipTimer = new System.Threading.Timer(o => m_objState.SelectCheck(), null, m_iSlipWaitTime,
 							System.Threading.Timeout.Infinite);
+						m_bSlipTakingIn = true;
 					}
 					break;
 				case 0x1D:
@@ -342,6 +345,15 @@ namespace PrinterDevice
 					{
 						Log("GS ( G end the read");
 						m_objState.ReadCheckIn();
+					}
+					else if (byFn == 0x30 && c.Length >= 7 && (c[6] & 0x40) != 0 && m_bSlipTakingIn)
+					{
+						// GS ( G 48 with the lower platen side (TM-H2000) after ESC c 0 took a form: once it is in,
+						// the unit turns it over (selected, not printable) and brings it back to the print position.
+						Log("GS ( G turn the form to its lower side");
+						m_bSlipTakingIn = false;
+						m_objSlipTimer = new System.Threading.Timer(o => m_objState.TurnCheck(), null, m_iSlipWaitTime + 200,
+							System.Threading.Timeout.Infinite);
 					}
 					else if (byFn == 0x30)
 					{

@@ -170,6 +170,23 @@ namespace PrinterDevice
 			return true;
 		}
 
+		/// <summary>The unit turns the form at the print position over: selected and not printable for a moment,
+		/// then printable again.</summary>
+		public void TurnCheck()
+		{
+			lock (m_objLock)
+			{
+				if (m_iCheck != CHECK_SELECTED)
+				{
+					return;
+				}
+				m_iCheck = CHECK_READ;
+			}
+			FireChanged();
+			Thread.Sleep(200);
+			SelectCheck();
+		}
+
 		/// <summary>The unit waits for a check, or stops waiting (GS ( G 81 / 85).</summary>
 		public void WaitCheck(bool bWait)
 		{

@@ -1,7 +1,8 @@
 // Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/state/CommonPrinterState.cs),
 // with the slip station of the v1_14_0001m copy (044_jpcomivolixuposcorev1140001m/src/pntr/state/CommonPrinterState.cs: its
 // slip state, made from the device XML's StateSlip, which the slip members, the status analysis, the slip's condition
-// check and the slip properties reach; one slip instance, no validation or reverse side).
+// check and the slip properties reach; one slip instance, which also serves the reverse side where the device XML's
+// StateSlipReverse names the same class, as that copy shares it; no validation or other reverse side).
 using jp.co.mivolix.uposcommon;
 using CommonPrinterStateDefine = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.CommonPrinterStateDefine;
 using PrinterStateDefine = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateDefine;
@@ -44,6 +45,8 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
   protected BaseRollState m_ReceiptState;
   //Slip用
   protected BaseSlipState m_SlipState;
+  //BackTransaction: the slip instance serves the reverse side too (StateSlipReverse names the slip's class)
+  protected bool m_bSlipReverse;
   // The slip in this core's station numbering (its service's ConfirmStation(1), the property struct, core v1_14_0001m's
   // state); core v1_14_0001T1's CommonPrinterStateDefine numbers the journal 1, which this state does not hold.
   protected const int SLIP_STATION = 1;
@@ -183,7 +186,7 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
 
   public virtual void SelectSlipInstance(int iInstance)
   {
-    if (iInstance != 1 || m_SlipState == null)
+    if ((iInstance != 1 && (iInstance != 4 || !m_bSlipReverse)) || m_SlipState == null)
     {
       throw new PrinterStateException(-1, "Does not exist a selected station.");
     }
@@ -372,6 +375,7 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
           System.Type slipClass = (strSlipAssem == null || "".Equals(strSlipAssem)) ? System.Type.GetType(strSlipClass) : System.Type.GetType(strSlipClass + "," + strSlipAssem);
           m_SlipState = (BaseSlipState)System.Activator.CreateInstance(slipClass, new object[] { });
           m_SlipState.AddStateCallback(this);
+          m_bSlipReverse = strSlipClass.Equals(objClassStruct.GetSlipReverseClassName());
         }
         catch (System.Exception)
         {
