@@ -49,8 +49,11 @@ namespace PrinterDevice
 		// ESC f 0 n: the time (n x 100 ms) the slip unit waits after ESC c 0 before it takes the inserted form in.
 		private int m_iSlipWaitTime = 0;
 		private System.Threading.Timer m_objSlipTimer;
-		// ESC c 0 took a form in and no GS ( G 48 has turned it yet.
+		// The time the unit takes to bring a form to the print position once the wait is over, and whether GS ( G 48
+		// with the lower platen side came while it did (the form is turned over then).
+		private const int SLIP_TAKE_IN_TIME = 500;
 		private bool m_bSlipTakingIn;
+		private bool m_bSlipTurn;
 		private readonly Queue<byte[]> m_queueScanPackets = new Queue<byte[]>();
 
 		// Job-end replies (37 22 ...) wait here while the printer is halted.
@@ -207,11 +210,19 @@ namespace PrinterDevice
 						&& m_objState.Check == PrinterState.CHECK_INSERTED)
 					{
 						// ESC c 0 n with the slip (4) or validation (8) station: the unit takes the form in the slot
-						// to the print position (TM-U950's end of insertion), after the wait ESC f 0 set.
+						// to the print position (the end of insertion), after the wait ESC f 0 set and its take-in time.
 						Log("ESC c 0 slip: the form taken in after " + m_iSlipWaitTime + " ms");
-						m_objSlipTimer = new System.Threading.Timer(o => m_objState.SelectCheck(), null, m_iSlipWaitTime,
-							System.Threading.Timeout.Infinite);
 						m_bSlipTakingIn = true;
+						m_bSlipTurn = false;
+						m_objSlipTimer = new System.Threading.Timer(o =>
+						{
+							m_bSlipTakingIn = false;
+							m_objState.SelectCheck();
+							if (m_bSlipTurn)
+							{
+								m_objState.TurnCheck();
+							}
+						}, null, m_iSlipWaitTime + SLIP_TAKE_IN_TIME, System.Threading.Timeout.Infinite);
 					}
 					break;
 				case 0x1D:
@@ -348,12 +359,10 @@ namespace PrinterDevice
 					}
 					else if (byFn == 0x30 && c.Length >= 7 && (c[6] & 0x40) != 0 && m_bSlipTakingIn)
 					{
-						// GS ( G 48 with the lower platen side (TM-H2000) after ESC c 0 took a form: once it is in,
+						// GS ( G 48 with the lower platen side (TM-H2000) while ESC c 0 takes a form in: once it is in,
 						// the unit turns it over (selected, not printable) and brings it back to the print position.
 						Log("GS ( G turn the form to its lower side");
-						m_bSlipTakingIn = false;
-						m_objSlipTimer = new System.Threading.Timer(o => m_objState.TurnCheck(), null, m_iSlipWaitTime + 200,
-							System.Threading.Timeout.Infinite);
+						m_bSlipTurn = true;
 					}
 					else if (byFn == 0x30)
 					{

@@ -14,7 +14,7 @@ namespace PrinterJobs.Tests
         [Theory]
         [InlineData("TM-U950", "POSPrinterSlpClampTime=1000")]
         [InlineData("TM-H6000III", "ConfigurationFile=mivolix/xml/TM-H6000III_Printer_v1_12_0001.xml")]
-        [InlineData("TM-H2000", "POSPrinterSlpClampTime=1000", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0")]
+        [InlineData("TM-H2000", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0")]
         public void PrintsTwoLinesBetweenInsertionAndRemoval(string device, params string[] properties)
         {
             using (var rig = new PrinterRig(device, properties))
