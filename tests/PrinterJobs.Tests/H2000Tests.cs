@@ -4,7 +4,7 @@ using Xunit;
 namespace PrinterJobs.Tests
 {
     /// <summary>
-    /// The TM-H2000 (023, on core v1_14_0001T1's printer service): its own slip insertion check turns an illegal
+    /// The TM-H2000 (023, on core v1_12_0002's printer service): its own slip insertion check turns an illegal
     /// timeout away (its print job runs in CoreV1_14_0001PrintersTests).
     /// </summary>
     public class H2000Tests
