@@ -22,9 +22,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
 		// Slip selections (core's ConstPrinter.SLST_*).
 		public const int SLIP_NOT_SELECTED = ConstPrinter.SLST_NULL;
 		public const int SLIPSIDE_EXTRA = ConstPrinter.SLST_SLIP_REVERSE;
-		// The slip's front side, beside its reverse side (SLIPSIDE_EXTRA): the slip selection the printer setting keeps
-		// the slip's station setting under, and the one slip instance the printer state holds.
-		public const int SLIP_SIDEWAYS = ConstPrinter.SLST_SLIP;
+		public const int SLIP_SIDEWAYS = ConstPrinter.SLST_WIDTH;
 		// Slip page-mode areas (H6000Service: TOF to TOF, TOF to BM) and the slip's maximum lines (core
 		// v1_12_0001's H6000IIService).
 		public const int LINEMODE_SLP_MAX = 2;
