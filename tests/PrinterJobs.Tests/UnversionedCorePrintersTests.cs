@@ -13,6 +13,11 @@ namespace PrinterJobs.Tests
         [InlineData("TM-T88IIIX", "TwoColor=0")]
         // The TM-U230 reads its paper and options as the TM-U220IIB initialization does.
         [InlineData("TM-U230", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
+        [InlineData("TM-U210A", "RecPaperType=0", "preCutterFunction=0", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
+        [InlineData("TM-U210B", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
+        [InlineData("TM-U210D", "RecPaperType=0", "preCutterFunction=0", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
+        [InlineData("TM-P60")]
+        [InlineData("TM-T81", "TwoColor=0")]
         public void PrintsTwoLines(string device, params string[] properties)
         {
             using (var rig = new PrinterRig(device, properties))

@@ -1,3 +1,5 @@
+// The unversioned core's printer start-up base is not in yet (see README): core v1_14_0001T1's.
+using AbstractPrinterInitialization = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.AbstractPrinterInitialization;
 using System;
 using jp.co.mivolix.pos.comm.v3_0001;
 using Microsoft.PointOfService;

@@ -1,3 +1,6 @@
+// The unversioned core's printer start-up base is not in yet (see README): core v1_14_0001T1's.
+using AbstractPrinterInitialization = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.AbstractPrinterInitialization;
+using Verifiability = jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.Verifiability;
 using Microsoft.PointOfService;
 using System;
 using jp.co.mivolix.upos.pntr;
