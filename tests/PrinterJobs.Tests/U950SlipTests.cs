@@ -10,18 +10,21 @@ namespace PrinterJobs.Tests
     /// </summary>
     public class U950SlipTests
     {
-        [Fact]
-        public void PrintsOnTheSlipAfterInsertion()
+        [Theory]
+        [InlineData("TM-U950", "POSPrinterSlpClampTime=1000")]
+        [InlineData("TM-U675", "POSPrinterSlpClampTime=1000", "ConfigurationFile=mivolix/xml/TM-U675_Printer.xml")]
+        [InlineData("TM-J7100", "POSPrinterSlpClampTime=1000", "ConfigurationFile=mivolix/xml/TM-J7000_Printer.xml")]
+        public void PrintsOnTheSlipAfterInsertion(string device, params string[] properties)
         {
-            using (var rig = new PrinterRig("TM-U950", "POSPrinterSlpClampTime=1000"))
+            using (var rig = new PrinterRig(device, properties))
             {
                 PosPrinter printer = rig.Enabled();
                 Assert.StartsWith("OK", rig.Command("check insert"));
                 printer.BeginInsertion(10000);
                 printer.EndInsertion();
-                printer.PrintNormal(PrinterStation.Slip, "Slip line on TM-U950\n");
+                printer.PrintNormal(PrinterStation.Slip, "Slip line on " + device + "\n");
                 Assert.True(rig.Received(0x1B, 0x63, 0x30, 0x04), "ESC c 0 4");
-                Assert.True(rig.Received("Slip line on TM-U950"));
+                Assert.True(rig.Received("Slip line on " + device));
             }
         }
 

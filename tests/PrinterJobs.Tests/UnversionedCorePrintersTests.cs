@@ -18,6 +18,11 @@ namespace PrinterJobs.Tests
         [InlineData("TM-U210D", "RecPaperType=0", "preCutterFunction=0", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
         [InlineData("TM-P60")]
         [InlineData("TM-T81", "TwoColor=0")]
+        [InlineData("TM-U675", "ConfigurationFile=mivolix/xml/TM-U675_Printer.xml")]
+        [InlineData("TM-J7000", "ConfigurationFile=mivolix/xml/TM-J7000_Printer.xml")]
+        [InlineData("TM-J7100", "ConfigurationFile=mivolix/xml/TM-J7000_Printer.xml")]
+        [InlineData("TM-J7500", "ConfigurationFile=mivolix/xml/TM-J7000_Printer.xml")]
+        [InlineData("TM-J7600", "ConfigurationFile=mivolix/xml/TM-J7000_Printer.xml")]
         public void PrintsTwoLines(string device, params string[] properties)
         {
             using (var rig = new PrinterRig(device, properties))
