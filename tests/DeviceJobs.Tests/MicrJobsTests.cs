@@ -34,6 +34,13 @@ namespace DeviceJobs.Tests
         /// model's start-up class sets it (else the first enable writes it and waits out the reset).</summary>
         internal static void ReadsACheck(DeviceRig rig, string memorySwitch1, params byte[] read)
         {
+            ReadsACheck(rig, memorySwitch1, "check none", read);
+        }
+
+        /// <summary>The same, the check unit in <paramref name="removed"/> after EndRemoval: taken ("check none") where
+        /// the model's removal waits until the check is taken, else ejected ("check ejected").</summary>
+        internal static void ReadsACheck(DeviceRig rig, string memorySwitch1, string removed, byte[] read)
+        {
             Micr micr = Enabled(rig, memorySwitch1);
             var events = new BlockingCollection<string>();
             micr.DataEvent += (s, e) => events.Add(string.Join("|", micr.RawData, micr.TransitNumber,
@@ -50,7 +57,7 @@ namespace DeviceJobs.Tests
 
             micr.BeginRemoval(5000);
             micr.EndRemoval();
-            Assert.EndsWith("check none", rig.Command("status"));
+            Assert.EndsWith(removed, rig.Command("status"));
         }
 
         [Fact]
