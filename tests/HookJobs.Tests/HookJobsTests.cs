@@ -10,8 +10,8 @@ using Xunit;
 namespace HookJobs.Tests
 {
     /// <summary>
-    /// The keyboard-wedge devices of the unversioned core (014): the MSR DM-MX123 and the keylock DM-KX060 read
-    /// what the device types through the keyboard hook (its stand-in reads the keystrokes from a named pipe).
+    /// The keyboard-wedge devices of the unversioned core (014): the MSRs DM-MX123 and DM-MX112 and the keylock DM-KX060
+    /// read what the device types through the keyboard hook (its stand-in reads the keystrokes from a named pipe).
     /// </summary>
     public class HookJobsTests
     {
@@ -45,20 +45,22 @@ namespace HookJobs.Tests
             }
         }
 
-        private static DeviceRig MsrRig()
+        private static DeviceRig MsrRig(string device)
         {
-            return new DeviceRig().Entry("Msr", "DM-MX123", "DM-MX123", "DM-MX123",
+            return new DeviceRig().Entry("Msr", device, device, device,
                 "CharIntervalTimeout", "100", "GeneralFooter", "", "HookThreadStopTimeout", "5000", "KeyboardType", "101",
                 "Track1StartSentinel", "%", "Track1EndSentinel", "?", "Track2StartSentinel", ";", "Track2EndSentinel", "?",
                 "Track3StartSentinel", "+", "Track3EndSentinel", "?", "Track4StartSentinel", "", "Track4EndSentinel", "");
         }
 
-        [Fact]
-        public void ASwipeGivesItsTracksAndTheParsedAccountAndExpiryAndABadTrackGivesAnErrorEvent()
+        [Theory]
+        [InlineData("DM-MX123")]
+        [InlineData("DM-MX112")]
+        public void ASwipeGivesItsTracksAndTheParsedAccountAndExpiryAndABadTrackGivesAnErrorEvent(string device)
         {
-            using (DeviceRig rig = MsrRig())
+            using (DeviceRig rig = MsrRig(device))
             {
-                Msr msr = rig.Enabled<Msr>("Msr", "DM-MX123");
+                Msr msr = rig.Enabled<Msr>("Msr", device);
                 var events = new BlockingCollection<string>();
                 msr.DataEvent += (s, e) => events.Add(Encoding.ASCII.GetString(msr.Track1Data) + "|" + Encoding.ASCII.GetString(msr.Track2Data)
                     + "|" + msr.AccountNumber + "|" + msr.ExpirationDate + "|" + msr.Surname);
