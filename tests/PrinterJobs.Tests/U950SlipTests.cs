@@ -4,9 +4,9 @@ using Xunit;
 namespace PrinterJobs.Tests
 {
     /// <summary>
-    /// The TM-U950 of the unversioned core (014) on core v1_12_0002's CommonPrinterService: a form put in the
-    /// stand-in's slot, BeginInsertion sees it, EndInsertion has the printer take it in (ESC c 0 4) after the entry's
-    /// clamp time (ESC f 0 n), and a line is printed on the slip station.
+    /// The slip printers of the unversioned core (014) on core v1_12_0002's CommonPrinterService (TM-U950, TM-U675,
+    /// the TM-J7000 family): a form put in the stand-in's slot, BeginInsertion sees it, EndInsertion has the printer
+    /// take it in (ESC c 0 4) after the entry's clamp time (ESC f 0 n), and a line is printed on the slip station.
     /// </summary>
     public class U950SlipTests
     {
