@@ -17,6 +17,11 @@ namespace PrinterJobs.Tests
         [InlineData("TM-H6000VI", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0", "TwoColor=0")]
         // The T20 services read the printer's colour setting from the entry (TwoColor, as SetupPOS writes it).
         [InlineData("TM-T20-42C", "TwoColor=0")]
+        [InlineData("TM-T20III-42C", "TwoColor=0")]
+        [InlineData("TM-T20IIIL", "TwoColor=0")]
+        [InlineData("TM-T20X-42C", "TwoColor=0")]
+        [InlineData("TM-T82III-42C", "TwoColor=0")]
+        [InlineData("TM-T82IIIL")]
         public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device, params string[] properties)
         {
             using (var rig = new PrinterRig(device, properties))

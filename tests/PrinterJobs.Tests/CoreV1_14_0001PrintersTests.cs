@@ -36,6 +36,10 @@ namespace PrinterJobs.Tests
         // them): no validation, endorsement or MICR; the TM-H6000VI multi-font its colour as well.
         [InlineData("TM-H2000", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0")]
         [InlineData("TM-H6000VI_MltFont", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0", "TwoColor=0")]
+        [InlineData("TM-T81II-42C", "TwoColor=0")]
+        [InlineData("TM-T88VI_MltIF")]
+        [InlineData("TM-U220IIA", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
+        [InlineData("TM-U220IID", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=0")]
         public void PrintsTwoLinesAndCuts(string device, params string[] properties)
         {
             using (var rig = new PrinterRig(device, properties))
