@@ -94,13 +94,14 @@ namespace DeviceJobs.Tests
     }
 
     /// <summary>
-    /// The line displays of core v1_14_0001T1, hanging on the TM-m30II_MltFont stand-in's port.
+    /// The line displays of core v1_14_0001T1, and those of core v1_14_0001 and the TM-T20 part (032) on its classes,
+    /// hanging on the TM-m30II_MltFont stand-in's port.
     /// </summary>
     public class LineDisplayJobsTests
     {
-        private static DeviceRig Display(string device)
+        private static DeviceRig Display(string device, string part = "v1_14_0001T1")
         {
-            return new DeviceRig().Entry(DeviceType.LineDisplay, device + "(v1_14_0001T1)", device, device,
+            return new DeviceRig().Entry(DeviceType.LineDisplay, device + "(" + part + ")", device, device,
                 "ConnectionType", "1", "PhysicalPrinterName", "TM-m30II_MltFont",
                 "PrinterConfigurationFile", "mivolix/xml/TM-m30II_MltFont.xml");
         }
@@ -108,9 +109,21 @@ namespace DeviceJobs.Tests
         [Theory]
         [InlineData("DM-D30")]
         [InlineData("DM-D110")]
-        public void DisplayTextAndClearTextReachTheDisplayThroughThePrinter(string device)
+        [InlineData("DM-D120")]
+        [InlineData("DM-D210")]
+        [InlineData("DM-D500")]
+        [InlineData("DM-D70")]
+        [InlineData("DM-D70SA")]
+        [InlineData("DM-D30", "v1_14_0001")]
+        [InlineData("DM-D120", "v1_14_0001")]
+        [InlineData("DM-D210", "v1_14_0001")]
+        [InlineData("DM-D110", "TM-T20")]
+        [InlineData("DM-D120", "TM-T20")]
+        [InlineData("DM-D210", "TM-T20")]
+        [InlineData("DM-D500", "TM-T20")]
+        public void DisplayTextAndClearTextReachTheDisplayThroughThePrinter(string device, string part = "v1_14_0001T1")
         {
-            using (DeviceRig rig = Display(device))
+            using (DeviceRig rig = Display(device, part))
             {
                 LineDisplay display = rig.Enabled<LineDisplay>(DeviceType.LineDisplay, device);
 
@@ -120,9 +133,12 @@ namespace DeviceJobs.Tests
                 int select = rig.Find(0, 0x1B, 0x3D, 0x02);
                 Assert.True(select >= 0 && select < text, "ESC = 2 (display selected) first");
 
-                // The window is redrawn from the cursor's home (US $ 1 1) with empty cells (0x7F).
+                // The window is redrawn from the cursor's home (US $ 1 1) with empty cells (0x7F); the DM-D500 and
+                // DM-D70 select their fonts and character table again between the two.
                 display.ClearText();
-                Assert.True(rig.Find(text, 0x1F, 0x24, 0x01, 0x01, 0x7F, 0x7F, 0x7F, 0x7F, 0x7F) > text, "blank cells after the text");
+                int home = rig.Find(text, 0x1F, 0x24, 0x01, 0x01);
+                Assert.True(home > text, "cursor home after the text");
+                Assert.True(rig.Find(home, 0x7F, 0x7F, 0x7F, 0x7F, 0x7F) > home, "blank cells after it");
             }
         }
 
