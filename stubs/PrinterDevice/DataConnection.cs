@@ -46,7 +46,7 @@ namespace PrinterDevice
 		private ImageFormat m_objScanFormat = null;
 		// MICR reading setting 4 on (FS ( f 0): the MICR line is sent encoded, each character as 7E minus it.
 		private bool m_bMicrEncoded;
-		// ESC f 0 n: the time (n x 100 ms) the slip unit waits after ESC c 0 before it takes the inserted form in.
+		// ESC f t n, t 0 or 0x30: the time (n x 100 ms) the slip unit waits after ESC c 0 before it takes the inserted form in.
 		private int m_iSlipWaitTime = 0;
 		private System.Threading.Timer m_objSlipTimer;
 		private readonly Queue<byte[]> m_queueScanPackets = new Queue<byte[]>();
@@ -197,7 +197,7 @@ namespace PrinterDevice
 						Log("ESC p drawer kick");
 						m_objState.KickDrawer();
 					}
-					else if (c[1] == 0x66 && c.Length == 4 && c[2] == 0x30)
+					else if (c[1] == 0x66 && c.Length == 4 && (c[2] == 0x00 || c[2] == 0x30))
 					{
 						m_iSlipWaitTime = c[3] * 100;
 					}
