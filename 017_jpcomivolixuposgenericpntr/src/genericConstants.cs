@@ -103,7 +103,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 	{
 		public class Id
 		{
-			public const int DefaultPapercutModeBit = 0x0002;
+			public const int DefaultPapercutModeBit = 0x1000;	// the cutter function: the entry's preCutterFunction before the start-up, the type ID's autocutter after it
 		}
 	}
 

@@ -1178,7 +1178,6 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             {
                 strNewCommand = "";
             }
-            m_strCutterCommand = "";
             //指定したコマンドに不備がないか
             if (strNewCommand.Equals("") || strNewCommand.Equals(((char)0x1d).ToString() + "V")
                 || strNewCommand.Equals(((char)0x1b).ToString()))
