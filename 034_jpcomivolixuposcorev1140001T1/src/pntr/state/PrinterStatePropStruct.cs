@@ -277,6 +277,52 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state
 			return m_iSlipSelect;
 		}
 		
+		/// <summary>
+		/// Sets the slip selection, as core v1_14_0001m's printer states do; the values its copy of this class accepts.
+		/// </summary>
+		public virtual void  SetSlipSelect(int iSlipSelect)
+		{
+			lock (this)
+			{
+				// The mode list covers most CurrentMode constants but not MICR_INITIALIZE (1122)
+				// or CHECK_PRESCAN (1133), so those two throw 1004.
+				if (iSlipSelect != PrinterStateConst.PTR_STATE_UNKNOWN_MODE)
+				{
+					switch (iSlipSelect)
+					{
+						
+						case PrinterStateConst.PTR_STATE_UNSELECTED_MODE: 
+						case PrinterStateConst.PTR_STATE_ANOTHER_MODE: 
+						case PrinterStateConst.PTR_STATE_SLIP_WAIT_INSERTION_MODE: 
+						case PrinterStateConst.PTR_STATE_SLIP_INSERTED_MODE: 
+						case PrinterStateConst.PTR_STATE_SLIP_LOADING_MODE: 
+						case PrinterStateConst.PTR_STATE_SLIP_SELECTED_MODE: 
+						case PrinterStateConst.PTR_STATE_SLIP_EJECT_MODE: 
+						case PrinterStateConst.PTR_STATE_SLIP_WAITING_REMOVAL_MODE: 
+						case PrinterStateConst.PTR_STATE_SLIP_CHANGING_SIDE_MODE: 
+						case PrinterStateConst.PTR_STATE_MICR_WAIT_INSERTION_MODE: 
+						case PrinterStateConst.PTR_STATE_MICR_INSERTED_MODE: 
+						case PrinterStateConst.PTR_STATE_MICR_SELECTED_MODE: 
+						case PrinterStateConst.PTR_STATE_MICR_VALIDATE_PRINT_MODE: 
+						case PrinterStateConst.PTR_STATE_MICR_EJECT_MODE: 
+						case PrinterStateConst.PTR_STATE_MICR_WAITING_REMOVAL_MODE: 
+						case PrinterStateConst.PTR_STATE_CHECK_WAIT_INSERTION_MODE: 
+						case PrinterStateConst.PTR_STATE_CHECK_INSERTED_MODE: 
+						case PrinterStateConst.PTR_STATE_CHECK_SELECTED_MODE: 
+						case PrinterStateConst.PTR_STATE_CHECK_WAITING_REMOVAL_MODE: 
+							//ok.
+							break;
+						
+						default: 
+							throw new IllegalParameterException(1004);
+						
+					}
+				}
+				
+				m_iSlipSelect = iSlipSelect;
+			}
+		}
+		
 		
 		/// <summary>
 		/// 電源：AC電源状態値

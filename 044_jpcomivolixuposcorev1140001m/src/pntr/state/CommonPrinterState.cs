@@ -3277,5 +3277,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 		public void SetUsbSerialMode(bool bSet)
 		{
 		}
+
+		/// <summary>
+		/// Core v1_14_0001T1's BasePrinterState, which that core's printer service holds this state as: nothing is
+		/// updated from the entry (as that core's printer state).
+		/// </summary>
+		public virtual void SetPrinterStateObjectByUposEntry(jp.co.mivolix.uposcommon.util.UPOSEntry objEntry)
+		{
+		}
 	}
 }
