@@ -219,19 +219,9 @@ namespace PrinterDevice
 						&& m_objState.Check == PrinterState.CHECK_INSERTED)
 					{
 						// ESC c 0 n with the slip (4) or validation (8) station: the unit takes the form in the slot
-						// to the print position (the end of insertion), after the wait ESC f 0 set and its take-in time.
+						// to the print position (the end of insertion).
 						Log("ESC c 0 slip: the form taken in after " + m_iSlipWaitTime + " ms");
-						m_bSlipTakingIn = true;
-						m_bSlipTurn = false;
-						m_objSlipTimer = new System.Threading.Timer(o =>
-						{
-							m_bSlipTakingIn = false;
-							m_objState.SelectCheck();
-							if (m_bSlipTurn)
-							{
-								m_objState.TurnCheck();
-							}
-						}, null, m_iSlipWaitTime + SLIP_TAKE_IN_TIME, System.Threading.Timeout.Infinite);
+						TakeSlipIn();
 					}
 					break;
 				case 0x1D:
@@ -241,6 +231,24 @@ namespace PrinterDevice
 					HandleFs(c);
 					break;
 			}
+		}
+
+		/// <summary>The unit takes the form in the slot to the print position after the wait ESC f 0 set and its
+		/// take-in time, ending a wait for a form.</summary>
+		private void TakeSlipIn()
+		{
+			m_bSlipTakingIn = true;
+			m_bSlipTurn = false;
+			m_objSlipTimer = new System.Threading.Timer(o =>
+			{
+				m_bSlipTakingIn = false;
+				m_objState.SelectCheck();
+				m_objState.WaitCheck(false);
+				if (m_bSlipTurn)
+				{
+					m_objState.TurnCheck();
+				}
+			}, null, m_iSlipWaitTime + SLIP_TAKE_IN_TIME, System.Threading.Timeout.Infinite);
 		}
 
 		private void HandleRealtime(byte[] c)
@@ -391,6 +399,12 @@ namespace PrinterDevice
 					{
 						Log("GS ( G Q wait for a check");
 						m_objState.WaitCheck(true);
+					}
+					else if (byFn == 0x52 && m_objState.WaitingCheck && m_objState.Check == PrinterState.CHECK_INSERTED)
+					{
+						// GS ( G 82: the end of the insertion the unit waited for (TM-J7700): it takes the form in.
+						Log("GS ( G R take the form in");
+						TakeSlipIn();
 					}
 					else if (byFn == 0x3C)
 					{

@@ -5,9 +5,10 @@ namespace PrinterJobs.Tests
 {
     /// <summary>
     /// The slip station of the printers that have one, each on a printer service and state holding the slip path
-    /// (core v1_12_0002's CommonPrinterService and printer state) with its own slip state: a form put in the
-    /// stand-in's slot, BeginInsertion sees it, EndInsertion has the printer take it in (ESC c 0 4, the slip's
-    /// selection), two lines printed on it, BeginRemoval pushes it out and EndRemoval ends once it is taken.
+    /// (core v1_12_0002's CommonPrinterService and printer state; the TM-J7700's service on core v1_14_0001m's
+    /// printer state) with its own slip state: a form put in the stand-in's slot, BeginInsertion sees it, EndInsertion
+    /// has the printer take it in, two lines printed on it after the slip's selection (ESC c 0 4), BeginRemoval
+    /// pushes it out and EndRemoval ends once it is taken.
     /// </summary>
     public class SlipTests
     {
@@ -15,10 +16,14 @@ namespace PrinterJobs.Tests
         [InlineData("TM-U950", "POSPrinterSlpClampTime=1000")]
         [InlineData("TM-H6000III", "ConfigurationFile=mivolix/xml/TM-H6000III_Printer_v1_12_0001.xml")]
         [InlineData("TM-H2000", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0")]
+        [InlineData("TM-J7700")]
         public void PrintsTwoLinesBetweenInsertionAndRemoval(string device, params string[] properties)
         {
             using (var rig = new PrinterRig(device, properties))
             {
+                // The TM-H6000 family's start-up (the TM-J7700's) sets memory switch 1-8 unless the printer has it, then
+                // waits for the printer's reset, which the stand-in does not play: the switch is set as it wants.
+                Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
                 PosPrinter printer = rig.Enabled();
                 Assert.StartsWith("OK", rig.Command("check insert"));
                 printer.BeginInsertion(10000);

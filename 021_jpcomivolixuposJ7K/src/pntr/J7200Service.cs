@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading;
 
 using Microsoft.PointOfService;
 
@@ -9,6 +10,8 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
+using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
+using BaseMICRState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.BaseMICRState;
 
 namespace jp.co.mivolix.upos.J7K.pntr
 {
@@ -382,6 +385,9 @@ namespace jp.co.mivolix.upos.J7K.pntr
 			InitializeStationUsingCommand(iStation);
 			try
 			{
+				m_aobjCommandSetter[iStation].SetCommandSlipBeginInsertion("\u001D(G\u0002\0Q0");
+				m_aobjCommandSetter[iStation].SetCommandSlipEndInsertion("\u001D(G\u0002\0R0");
+				m_aobjCommandSetter[iStation].SetCommandSlipRemove("\u001D(G\u0002\0U0");
 				m_aobjCommandSetter[iStation].SetCommandSlipRelease("\u001Bq");
 				m_aobjCommandSetter[iStation].SetCommandUnitReverseFeed("\u001BK");
 				m_aobjCommandSetter[iStation].SetCommandReverseFeed("\u001Be");
@@ -391,6 +397,86 @@ namespace jp.co.mivolix.upos.J7K.pntr
 				throw new PosControlException(exc.Message, (ErrorCode)(-1), exc);
 			}
 			UpdateSidewaysMaxChars(iStation);
+		}
+
+		/// <summary>
+		/// The slip's insertion and removal, which the core's printer service only checks: its device XML names core
+		/// v1_14_0001m's printer state with the model's slip state, and each step tells that state the step's form
+		/// control and slip selection (its modes 1110 selected, 1111 form waiting, 1112 loading, 1113 at the print
+		/// position, 1114 ejecting, 1100 none) before the printer's status answers the step's command, then waits for
+		/// the mode the status brings, as core v1_12_0002's printer service does with its own states.
+		/// </summary>
+		public override void BeginInsertion(int iTimeout)
+		{
+			lock (this)
+			{
+				base.BeginInsertion(iTimeout);
+				SlipStep(1, 1110, m_aobjCommandSetter[1].GetCommandSlipBeginInsertion(), 1111, iTimeout);
+			}
+		}
+
+		public override void EndInsertion()
+		{
+			lock (this)
+			{
+				base.EndInsertion();
+				SlipStep(2, 1112, m_aobjCommandSetter[1].GetCommandSlipEndInsertion(1), 1113, 10000 + m_iXmlSlipClampTime);
+			}
+		}
+
+		public override void BeginRemoval(int iTimeout)
+		{
+			lock (this)
+			{
+				base.BeginRemoval(iTimeout);
+				SlipStep(3, 1114, m_aobjCommandSetter[1].GetCommandSlipRemove(), 1100, iTimeout);
+			}
+		}
+
+		public override void EndRemoval()
+		{
+			lock (this)
+			{
+				base.EndRemoval();
+				SlipStep(4, 0, null, 0, 0);
+			}
+		}
+
+		/// <summary>
+		/// One slip step: the state confirms the form control (1 begin insertion, 2 end insertion, 3 begin removal,
+		/// 4 end removal) and takes the slip selection, the command goes out, and the mode awaited comes within the
+		/// timeout (-1: forever).
+		/// </summary>
+		private void SlipStep(int iFormControl, int iSlipSelect, byte[] abyCommand, int iAwaited, int iTimeout)
+		{
+			try
+			{
+				lock (m_objConfirmState)
+				{
+					((BaseMICRState)m_objConfirmState).SetFormControlMode(iFormControl);
+					m_objConfirmState.ConfirmCondition(1);
+				}
+				if (iSlipSelect == 0)
+				{
+					return;
+				}
+				m_objConfirmState.SetSlipSelect(iSlipSelect);
+				SendOutputCommand(abyCommand, true, true);
+				long lEnd = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + iTimeout;
+				while (m_objConfirmState.GetPrinterPropStruct().GetSlipSelect() != iAwaited)
+				{
+					m_objConfirmState.ConfirmOffline();
+					if (iTimeout != -1 && DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond > lEnd)
+					{
+						throw new PosControlException("Could not complete processing within the given amount of time.", ErrorCode.Timeout);
+					}
+					Thread.Sleep(50);
+				}
+			}
+			catch (PrinterStateException e)
+			{
+				throw m_objUPOSExceptionCreator.CreatePosControlException(e, false);
+			}
 		}
 
 		/// <summary>
