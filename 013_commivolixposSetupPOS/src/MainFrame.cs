@@ -1967,7 +1967,8 @@ namespace com.mivolix.pos.SetupPOS
 							bRetVal = true;
 							// BUG11738
 							// CoreVersion 変更対応
-							if (entr["ServiceObject.Name"].Equals("DM-D30"))
+							// The DM-D30 is put on one of the 1.14 cores; one on an earlier core keeps its version.
+							if (entr["ServiceObject.Name"].Equals("DM-D30") && (entr["CoreVersion"] == null || entr["CoreVersion"].StartsWith("1.14")))
 							{
 								int nType = -1;
 								try
@@ -2114,14 +2115,14 @@ namespace com.mivolix.pos.SetupPOS
 						{
 							if (entr["ServiceObject.Type"] != null && entr["ServiceObject.Name"] != null)
 							{
-								// Entries without EPuras support lose any "(...)" suffix on
+								// Entries without EPuras support lose the "(v1_...)" version suffix on
 								// LineDisplay and CashDrawer names. This undoes the suffixing if
-								// support was turned off.
-								if ((entr["ServiceObject.Name"].IndexOf("(") != -1) && (entr["ServiceObject.Name"].IndexOf(")") != -1))
+								// support was turned off; a model suffix such as "(TM-T20)" stays.
+								if ((entr["ServiceObject.Name"].IndexOf("(v1_") != -1) && (entr["ServiceObject.Name"].IndexOf(")") != -1))
 								{
 									if (entr["ServiceObject.Type"].Equals("LineDisplay") || entr["ServiceObject.Type"].Equals("CashDrawer"))
 									{
-										int pos = entr["ServiceObject.Name"].IndexOf("(");
+										int pos = entr["ServiceObject.Name"].IndexOf("(v1_");
 										entr["ServiceObject.Name"] = entr["ServiceObject.Name"].Substring(0, pos);
 									}
 								}
