@@ -115,8 +115,27 @@ namespace com.mivolix.pos.SetupPOS
 		{
 			get
 			{
-				string strName = this[EntryManager.PROP_SERVICEOBJECT_NAME];
+				string strName = DefinitionName;
 				return strName != null && Definitions.Contains(Constants.FOLDER_SETUPXML + strName + ".xml");
+			}
+		}
+
+		/// <summary>
+		/// The name the device's definition stands under: the service object name, with the
+		/// "(v1_...)" suffix that Restore cuts off and Save puts back from CoreVersion on an EPuras
+		/// entry ("DM-D30" and 1.14.0001T1 give "DM-D30(v1_14_0001T1)").
+		/// </summary>
+		private string DefinitionName
+		{
+			get
+			{
+				string strName = this[EntryManager.PROP_SERVICEOBJECT_NAME];
+				string strCore = this[Constants.CORE_VERSION];
+				if (strName != null && strCore != null && strName.IndexOf("(") == -1 && Constants.EPURAS_TRUE.Equals(this[Constants.EPURAS_EPURASSUPPORT]))
+				{
+					strName += "(v" + strCore.Replace(".", "_") + ")";
+				}
+				return strName;
 			}
 		}
 
@@ -134,7 +153,7 @@ namespace com.mivolix.pos.SetupPOS
 				}
 				if (IsSupportedDevice)
 				{
-					return Constants.FOLDER_SETUPXML + this[EntryManager.PROP_SERVICEOBJECT_NAME] + ".xml";
+					return Constants.FOLDER_SETUPXML + DefinitionName + ".xml";
 				}
 				return Constants.FOLDER_SETUPXML + "Other.xml";
 			}
