@@ -70,6 +70,18 @@ public sealed class SetupPOSFixture : IDisposable
         Directory.SetCurrentDirectory(oldDirectory);
     }
 
+    // SetupPOS's main window, its components created once as SetupPOS.Main does
+    static bool created;
+    internal static MainFrame Frame
+    {
+        get
+        {
+            if (!created) MainFrame.Instance.CreateComponents();
+            created = true;
+            return MainFrame.Instance;
+        }
+    }
+
     internal static Entry Printer(string name)
     {
         Entry entry = new Entry();
@@ -145,7 +157,54 @@ public class ConfigurationFileTests
             manager.Update();
         }
     }
+    // File › Save on the seed, as install.sh puts it in place: SetupPOS lists every device under the maker, and the
+    // file it writes names the same service objects and logical names, which PosExplorer looks the devices up by.
+    [Fact]
+    public void Seed_LoadsWholeAndSavesTheSameServiceObjectsAndLogicalNames()
+    {
+        string seed = Path.Combine(Path.GetDirectoryName(typeof(SetupPOSFixture).Assembly.Location), "..", "..", "mivolix", "Configuration.xml");
+        string empty = File.ReadAllText(fixture.ConfigPath), ports = Path.GetFullPath("PCSConfig.ports");
+        bool hadPorts = File.Exists(ports);
+        List<string> devices = Devices(seed);
+        MainFrame frame = SetupPOSFixture.Frame;
+        File.Copy(seed, fixture.ConfigPath, true);
+        EntryManager manager = EntryManager.Instance;
+        try
+        {
+            manager.Restore();
+            Assert.Equal(devices.Count, manager.GetEntries().Length);
+            Assert.All(manager.GetEntries(), e => Assert.True(e.IsSupportedDevice, e["ServiceObject.Name"] + " filed under Other"));
+            Assert.EndsWith("Other.xml", new Entry { [EntryManager.PROP_SERVICEOBJECT_NAME] = "SomeOtherMaker" }.ResourceName);
+
+            typeof(MainFrame).GetMethod("Save", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frame, null);
+            Assert.Equal(devices, Devices(fixture.ConfigPath));
+            manager.Restore();
+            Assert.Equal(devices.Count, manager.GetEntries().Length);
+        }
+        finally
+        {
+            File.WriteAllText(fixture.ConfigPath, empty);
+            manager.Restore();
+            if (!hadPorts) File.Delete(ports);
+        }
+    }
+
+    // "type service-object logical-name" of every device of a configuration file
+    static List<string> Devices(string path)
+    {
+        var doc = new System.Xml.XmlDocument();
+        doc.Load(path);
+        var devices = new List<string>();
+        foreach (System.Xml.XmlElement name in doc.SelectNodes("//ServiceObject/Device/LogicalName"))
+        {
+            var so = (System.Xml.XmlElement)name.ParentNode.ParentNode;
+            devices.Add(so.GetAttribute("Type") + " " + so.GetAttribute("Name") + " " + name.GetAttribute("Name"));
+        }
+        devices.Sort(StringComparer.Ordinal);
+        return devices;
+    }
 }
+
 
 [Collection("SetupPOS")]
 public class DefinitionTests
@@ -180,21 +239,6 @@ public class DefinitionTests
         UIParent bad = new UIParent(new Entry());
         Assert.Throws<SetupPOSException>(() => DynamicUIParser.Parse(
             new MemoryStream(Encoding.UTF8.GetBytes("<xmlroot><page colour=\"red\"/></xmlroot>")), bad));
-    }
-
-    [Fact]
-    public void EverySeedDevice_IsFiledUnderTheMakerWithItsOwnDefinition()
-    {
-        string seed = Path.Combine(Path.GetDirectoryName(typeof(SetupPOSFixture).Assembly.Location), "..", "..", "mivolix", "Configuration.xml");
-        var missing = new List<string>();
-        var doc = new System.Xml.XmlDocument();
-        doc.Load(seed);
-        foreach (System.Xml.XmlElement so in doc.SelectNodes("//ServiceObject"))
-        {
-            if (!new Entry { [EntryManager.PROP_SERVICEOBJECT_NAME] = so.GetAttribute("Name") }.IsSupportedDevice) missing.Add(so.GetAttribute("Name"));
-        }
-        Assert.Empty(missing);
-        Assert.EndsWith("Other.xml", new Entry { [EntryManager.PROP_SERVICEOBJECT_NAME] = "SomeOtherMaker" }.ResourceName);
     }
 
     [Fact]
@@ -297,7 +341,7 @@ public class ServiceSettingTests
     {
         string key = ProcessBitness.Is64BitOperatingSystem()
             ? @"SOFTWARE\Wow6432Node\POSfor.NET\ControlAssemblies" : @"SOFTWARE\POSfor.NET\ControlAssemblies";
-        MainFrame.Instance.CreateComponents();
+        _ = SetupPOSFixture.Frame;
         using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key)) k.SetValue(SetupPOSFixture.TraceValueName, @"C:\out");
         Assert.Equal(@"C:\out\trace", Apply(true, key));
         Assert.Equal(@"C:\out", Apply(false, key));

@@ -21,6 +21,12 @@ public class T81DrawerDefinitionTests
         Assert.Equal("TM-T81_203", entry["PhysicalPrinterName"]);
         Assert.Equal("mivolix/xml/TM-T81_203.xml", entry["ConfigurationFile"]);
         Assert.True(entry.IsSupportedDevice);
+
+        // a model looked at and left takes its properties along
+        parent.IDManager.GetObject("category").Select("PosPrinter");
+        parent.IDManager.GetObject("model").Select("TM-P20");
+        Assert.Equal("TM-P20", entry["PhysicalPrinterName"]);
+        Assert.Null(entry["PinNumber"]);
         parent.Unload();
     }
 }
