@@ -438,6 +438,48 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
         protected int m_iDeviceSharpnessWith { get { return m_objDeviceInfo.GetSharpness(); } set { m_objDeviceInfo.SetSharpness(value); } }
         protected int m_iDeviceImageCommType { get { return m_objDeviceInfo.GetImageCommType(); } set { m_objDeviceInfo.SetImageCommType(value); } }
         protected int m_iCustomID { get { return m_objDeviceInfo.GetCustomID(); } set { m_objDeviceInfo.SetCustomID(value); } }
+        protected long m_lTypeInfo { get { return m_objDeviceInfo.GetTypeInfo(); } set { m_objDeviceInfo.SetTypeInfo(value); } }
+
+        // Names the TM-H6000VI start-ups (015) give the device's bits, commands and queries, with the values
+        // the TM-H6000II/III start-ups of core v1_14_0001m and this core's m30II start-up use at the same places.
+        public const int SUPPORT_ENDORSE = 0x40, SUPPORT_GRAPHIC_GRAY = 0x02, SUPPORT_EXT_GRAPHIC_GRAY = 0x04,
+            SUPPORT_IMAGE_COMM_NV_IMAGE_BLOCK_TRANSMISSION = 0x08, SUPPORT_MULTIPLE_LANGUAGE = 0x1000,
+            SUPPORT_RECEIPT_OFFLINE = 0x2000, SUPPORT_SLIP_OFFLINE = 0x4000, SUPPORT_FONT_C = 0x80000,
+            SUPPORT_FONT_D = 0x100000, SUPPORT_RASTER_GRAY = 0x200000, SUPPORT_TWOBYTE_CHARACTER = 0x400000,
+            SUPPORT_NV_IMAGE = int.MinValue;
+        public const int SLIP_BIDIRECTIONAL = 0x01, SLIP_COLOR_DETAILED = 0x02, SLIP_MULTI_COMPATIBLE = 0x08,
+            SLIP_IMAGE_COMMUNICATION_UNDEFINED_COLOR = 0x10, SLIP_COLOR_SUPPORTED = 0x20;
+        public const int PORT_TYPE_USB = 1, PORT_TYPE_ETHERNET = 3, PORT_TYPE_BLUETOOTH = 5;
+        public const int PAPER_UNKNOWN = int.MinValue, PAPER_58MM = 5800, PAPER_80MM = 8000;
+        public const int NV_IMAGE_COMM_UNDEF = -1, NV_IMAGE_COMM_0 = 0, NV_IMAGE_COMM_1 = 1;
+        public const int BUFSIZE_GET_PRINTERID_RESPONSE = 4, BUFSIZE_GET_IMAGE_COMM_TYPE = 8, BUFSIZE_GET_STATE_IMAGE_COMMAND = 12;
+        public const int DEF_SW_1 = 1, PTR_CL_BLACK = 1, PTR_CL_MONOCHROME = 2, LANGUAGE_TYPE_CODE89 = 1;
+        public const int TYPE_INFO_ENGLISH = 0x01, TYPE_INFO_MULTIPLELANGUAGE = 0x02;
+        public const long TIMEOUT = 30000L;
+        // Real-time status requests (DLE EOT n [m]), the function types and options their replies come back under.
+        protected static readonly byte[] CMD_NONE = new byte[] { }, CMD_ST_PAPER_SENSOR = new byte[] { 0x00, 0x01 },
+            CMD_ST_DRAWER_1 = new byte[] { 0x01 }, CMD_ST_DRAWER_2 = new byte[] { 0x02 }, CMD_ST_PRINTER = new byte[] { 0x03 },
+            CMD_ST_OFF_LINE = new byte[] { 0x04 }, CMD_ST_ERROR_SLIP = new byte[] { 0x08, 0x01 };
+        public const int FST_SLIP = 0, FST_PRINTER = 4, FST_ERROR = 6, FST_ERROR_SLIP = 8, OPT_ST_PAPER_SENSOR = 1, OPT_ST_SLIP_SHEET = 2;
+        // Status bits (ASB and extended ASB).
+        public const int ASB_SELECTSLIP = 0x01, ASB_PRINTABLESLIP = 0x02, ASB_SelectVali = 0x04, ASB_PrintableVali = 0x08,
+            ASB_Vali = 0x20, ASB_Card = 0x20, ASB_EJECTION = 0x40, ASB_RECNEAREMPTY = 0x100, ASB_WAITINSERTION = 0x200,
+            ASB_RECEMPTY = 0x400, ASB_WAITREMOVAL = 0x800, ASB_SLPNEAREMPTY = 0x2000, ASB_TOF = 0x2000, ASB_BOF = 0x4000,
+            ASB_WAITONLINE = 0x10000, ASB_FEED_BUTTON = 0x20000, ASB_MECHANICAL = 0x40000, ASB_AUTOCUTTER = 0x80000,
+            ASB_UNRECOVERABLE = 0x200000, ASB_AUTORECOVERED = 0x400000, ASB_OFFLINE = 0x8000000, ASB_COVER = 0x20000000,
+            ASB_PAPERFEED = 0x40000000;
+        public const int ASB_MECHANICAL_SIGNAL = 0x08, ASB_AUTOCUTTER_ERROR = 0x04, ASB_MECHANICAL_ERROR = 0x20,
+            ASB_EXT_UPDATE_TOP_EDGE = 0x40, ASB_RECOVERY_ERROR = 0x100, ASB_AUTO_RECOVERY_ERROR = 0x400;
+        public const int ExtASB_SelectMICR = 0x1000000, ExtASB_SelectCard = 0x2000000, ExtASB_RecOffline = 0x4000000,
+            ExtASB_SlpOffline = 0x8000000, ExtASB_OfflineExecute = 0x10000000, ExtASB_SelectReverse = 0x20000000;
+        // Port-handler device information: key and request.
+        public const string INFO_FIRM_VERSION = "TM.PrinterID.65", INFO_MANUFACTURER_NAME = "TM.PrinterID.66",
+            INFO_MODEL_NAME = "TM.PrinterID.67", INFO_SERIAL_NO = "TM.PrinterID.68", INFO_PROTOCOL = "TM.PrinterID.69",
+            INFO_PRINTER_TYPE_ID = "TM.PrinterID.2", INFO_PRINTER_TYPEINFO = "TM.PrinterID.33", INFO_CUSTOM_3 = "TM.CustomValue.3";
+        public const int INFOHANDLE_PARAM_FIRM_VERSION = 0x4007000B, INFOHANDLE_PARAM_MANUFACTURER_NAME = 0x4007000B,
+            INFOHANDLE_PARAM_MODEL_NAME = 0x4007000B, INFOHANDLE_PARAM_SERIAL_NO = 0x4007000B, INFOHANDLE_PARAM_PROTOCOL = 0x4007000B,
+            INFOHANDLE_PARAM_PRINTER_TYPE_ID = 0x4007000A, INFOHANDLE_PARAM_PRINTER_TYPEINFO = 0x4007000A,
+            INFOHANDLE_PARAM_CUSTERM_3 = 0x4007000A;
         protected int m_iTypeID { get { return m_objDeviceInfo.GetTypeID(); } set { m_objDeviceInfo.SetTypeID(value); } }
         protected int m_iFirmID { get { return m_objDeviceInfo.GetFirmID(); } set { m_objDeviceInfo.SetFirmID(value); } }
         protected string m_strManufacturerName { get { return m_objDeviceInfo.GetManufacturerName(); } set { m_objDeviceInfo.SetManufacturerName(value); } }

@@ -809,7 +809,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.init
 					} while (bDleEOT == false);
 				}
 
-				abyReturn = new jp.co.mivolix.upos.core.v1_14_0001.pntr.nv.CheckNVImage().GetNVImageSetting(m_strLogicalName, stream.ToArray(), m_iNVLevel);
+				abyReturn = new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv.CheckNVImage().GetNVImageSetting(m_strLogicalName, stream.ToArray(), m_iNVLevel);
 
 				// No image data to write means the stored images already match, so the check ends.
 				if (abyReturn == null || abyReturn.Length == 0)
@@ -843,7 +843,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.init
 			base.CheckMIVOLIXDevice();
 
 			// Invalid command
-			Verifiability verifiability = new jp.co.mivolix.upos.core.v1_14_0001.pntr.init.Verifiability();
+			Verifiability verifiability = new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.Verifiability();
             // 32639 is 0x7F7F, then the value is masked to one byte, so high is always 0 and the
             // value is in the range 0 to 255.
             int iRandomValue = new System.Random((int)(System.DateTime.Now.Ticks / 10000L)).Next() & 32639;

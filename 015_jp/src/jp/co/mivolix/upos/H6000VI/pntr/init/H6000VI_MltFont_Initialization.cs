@@ -13,6 +13,11 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.init
 	/// </summary>
 	public class H6000VI_MltFont_Initialization : H6000VI_Initialization
 	{
+		/// <summary>
+		/// UTF-8 enable command (FS ( C), as m30II_MltFont's start-up holds it
+		/// </summary>
+		protected byte[] m_abyUTF8EnabeldCommand;
+
         ////////////////////////////////////////////////////////////////////////////////////
 
         #region PROTECTED FUNCTION
