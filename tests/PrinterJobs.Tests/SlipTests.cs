@@ -19,6 +19,7 @@ namespace PrinterJobs.Tests
         [InlineData("TM-H6000III", "ConfigurationFile=mivolix/xml/TM-H6000III_Printer_v1_12_0001.xml")]
         [InlineData("TM-H2000", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0")]
         [InlineData("TM-J7700")]
+        [InlineData("TM-H6000VI", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0", "TwoColor=0")]
         public void PrintsTwoLinesBetweenInsertionAndRemoval(string device, params string[] properties)
         {
             using (var rig = new PrinterRig(device, properties))

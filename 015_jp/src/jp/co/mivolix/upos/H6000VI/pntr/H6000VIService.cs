@@ -25,6 +25,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
     using Opos.PointOfService;
     using MivolixCommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
     using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
+    using BaseMICRState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.BaseMICRState;
 
     [ServiceObject(DeviceType.PosPrinter, "TM-H6000VI", "MIVOLIX TM-H6000VI", 1, 14)]
     public class H6000VIService : CommonPrinterService, BaseAccessToServiceEJ, BaseAccessToService
@@ -2401,6 +2402,86 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                     }
                     throw new PosControlException(exception.Message, UnspecifiedErrorCode, exception);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The slip's insertion and removal, which the core's printer service only checks: the device XML names core
+        /// v1_14_0001m's printer state with H6kVISlipState, and each step tells that state its form control (1 begin
+        /// insertion, 2 end insertion, 3 begin removal, 4 end removal), takes its slip selection (1110 selected, the
+        /// loading SendLoadingCommand sends, 1114 ejecting) and waits for the mode the status brings (1111 form
+        /// waiting, 1113 at the print position, 1100 none), as the TM-J7200 printer service does.
+        /// </summary>
+        public override void BeginInsertion(int iTimeout)
+        {
+            lock (this)
+            {
+                base.BeginInsertion(iTimeout);
+                this.SlipStep(1, () => this.m_objConfirmState.SetSlipSelect(1110), 1111, iTimeout);
+            }
+        }
+
+        public override void EndInsertion()
+        {
+            lock (this)
+            {
+                base.EndInsertion();
+                this.SlipStep(2, () => this.SendLoadingCommand(0x457), 1113, 10000 + this.m_iXmlSlipClampTime);
+            }
+        }
+
+        public override void BeginRemoval(int iTimeout)
+        {
+            lock (this)
+            {
+                base.BeginRemoval(iTimeout);
+                this.SlipStep(3, () =>
+                {
+                    this.m_objConfirmState.SetSlipSelect(1114);
+                    this.SendOutputCommand(this.m_aobjCommandSetter[1].GetCommandSlipRemove(), true, true);
+                }, 1100, iTimeout);
+            }
+        }
+
+        public override void EndRemoval()
+        {
+            lock (this)
+            {
+                base.EndRemoval();
+                this.SlipStep(4, null, 0, 0);
+            }
+        }
+
+        /// <summary>One slip step: the state confirms the form control, the step is sent, and the mode awaited comes
+        /// within the timeout (-1: forever).</summary>
+        private void SlipStep(int iFormControl, Action objSend, int iAwaited, int iTimeout)
+        {
+            try
+            {
+                lock (this.m_objConfirmState)
+                {
+                    ((BaseMICRState)this.m_objConfirmState).SetFormControlMode(iFormControl);
+                    this.m_objConfirmState.ConfirmCondition(1);
+                }
+                if (objSend == null)
+                {
+                    return;
+                }
+                objSend();
+                long lEnd = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + iTimeout;
+                while (this.m_objConfirmState.GetPrinterPropStruct().GetSlipSelect() != iAwaited)
+                {
+                    this.m_objConfirmState.ConfirmOffline();
+                    if (iTimeout != -1 && DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond > lEnd)
+                    {
+                        throw new PosControlException("Could not complete processing within the given amount of time.", ErrorCode.Timeout);
+                    }
+                    Thread.Sleep(50);
+                }
+            }
+            catch (PrinterStateException e)
+            {
+                throw this.m_objUPOSExceptionCreator.CreatePosControlException(e, false);
             }
         }
 
