@@ -5,8 +5,8 @@ namespace PrinterJobs.Tests
 {
     /// <summary>
     /// The slip station of the printers that have one, each on a printer service and state holding the slip path
-    /// (core v1_12_0002's CommonPrinterService and printer state; the TM-J7700's service on core v1_14_0001m's
-    /// printer state) with its own slip state: a form put in the stand-in's slot, BeginInsertion sees it, EndInsertion
+    /// (core v1_12_0002's CommonPrinterService and printer state; the TM-J7700's and TM-H6000VI's services on core
+    /// v1_14_0001m's printer state) with its own slip state: a form put in the stand-in's slot, BeginInsertion sees it, EndInsertion
     /// has the printer take it in, two lines printed on it after the slip's selection (ESC c 0 4), BeginRemoval
     /// pushes it out and EndRemoval ends once it is taken.
     /// </summary>
