@@ -95,15 +95,17 @@ namespace DeviceJobs.Tests
 
     /// <summary>
     /// The line displays of core v1_14_0001T1, and those of core v1_14_0001 and the TM-T20 part (032) on its classes,
-    /// hanging on the TM-m30II_MltFont stand-in's port.
+    /// hanging on the TM-m30II_MltFont stand-in's port (core v1_14_0001's on the TM-H6000VI's, the printer SetupPOS
+    /// gives that core's DM-D30).
     /// </summary>
     public class LineDisplayJobsTests
     {
         private static DeviceRig Display(string device, string part = "v1_14_0001T1")
         {
+            string printer = part == "v1_14_0001" ? "TM-H6000VI" : "TM-m30II_MltFont";
             return new DeviceRig().Entry(DeviceType.LineDisplay, device + "(" + part + ")", device, device,
-                "ConnectionType", "1", "PhysicalPrinterName", "TM-m30II_MltFont",
-                "PrinterConfigurationFile", "mivolix/xml/TM-m30II_MltFont.xml");
+                "ConnectionType", "1", "PhysicalPrinterName", printer,
+                "PrinterConfigurationFile", "mivolix/xml/" + printer + ".xml");
         }
 
         [Theory]
