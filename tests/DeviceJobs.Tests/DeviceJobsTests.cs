@@ -103,9 +103,15 @@ namespace DeviceJobs.Tests
         private static DeviceRig Display(string device, string part = "v1_14_0001T1")
         {
             string printer = part == "v1_14_0001" ? "TM-H6000VI" : "TM-m30II_MltFont";
-            return new DeviceRig().Entry(DeviceType.LineDisplay, device + "(" + part + ")", device, device,
+            var rig = new DeviceRig().Entry(DeviceType.LineDisplay, device + "(" + part + ")", device, device,
                 "ConnectionType", "1", "PhysicalPrinterName", printer,
                 "PrinterConfigurationFile", "mivolix/xml/" + printer + ".xml");
+            // The TM-H6000VI's start-up sets memory switch 1-8 unless the printer has it, then waits out a reset.
+            if (printer == "TM-H6000VI")
+            {
+                Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
+            }
+            return rig;
         }
 
         [Theory]
