@@ -599,6 +599,12 @@ namespace PrinterDevice
 				}
 			}
 			Log("FS a 0 MICR read, state " + iCode);
+			if (m_objState.ModelName == "TM-U950")
+			{
+				// The TM-U950's reader answers in a block: 5F, the read state, the line, 00.
+				Send(Concat(new byte[] { 0x5F, (byte)(0x40 + iCode) }, abyLine, new byte[] { 0x00 }));
+				return;
+			}
 			Send(Concat(new byte[] { 0x37, 0x2A, 0x48, (byte)(0x40 + iCode), 0x1F }, abyLine, new byte[] { 0x00 }));
 		}
 

@@ -20,6 +20,7 @@ namespace DeviceJobs.Tests
         [InlineData("TM-H5000II", "TM-H5000II", "00000001", false, "check ejected")]
         [InlineData("TM-H5200", "TM-H5000II", "00000001", false, "check ejected")]
         [InlineData("TM-U675", "TM-U675", "00000001", false, "check ejected")]
+        [InlineData("TM-U950", "TM-U950_MICR", "00000001", false, "check ejected")]
         public void ACheckIsReadIntoTheDataEventFieldsAndRemoved(string device, string file, string memorySwitch1, bool sequential, string removed)
         {
             using (DeviceRig rig = MicrJobsTests.MicrRig(device, "ConfigurationFile", "mivolix/xml/" + file + ".xml"))

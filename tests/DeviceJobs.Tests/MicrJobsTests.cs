@@ -90,8 +90,8 @@ namespace DeviceJobs.Tests
             return rig.Enabled<Micr>(DeviceType.Micr, "Micr1");
         }
 
-        /// <summary>The stand-in with a Micr1 entry for the service object and device named (the TM-H6000IV by
-        /// default), holding the MICR settings the core's service reads, plus the given properties.</summary>
+        /// <summary>The stand-in playing the device named (the TM-H6000IV by default) with a Micr1 entry for its service
+        /// object, holding the MICR settings the core's service reads, plus the given properties.</summary>
         internal static DeviceRig MicrRig(string device = "TM-H6000IV", params string[] properties)
         {
             var values = new System.Collections.Generic.List<string> {
@@ -100,7 +100,7 @@ namespace DeviceJobs.Tests
                 "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0",
                 "preMICRFunction", "1", "preValidationFunction", "0", "preEndorseFunction", "0" };
             values.AddRange(properties);
-            return new DeviceRig("--check-time", "200").Entry(DeviceType.Micr, device, "Micr1", device, values.ToArray());
+            return new DeviceRig("--check-time", "200", "--model", device).Entry(DeviceType.Micr, device, "Micr1", device, values.ToArray());
         }
     }
 }

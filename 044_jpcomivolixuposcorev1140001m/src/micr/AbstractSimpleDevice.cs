@@ -152,8 +152,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
             {
             }
 
-            //CheckType settings
-            m_abyMICRRead[19] = (byte)(m_iCheckType & 0xFF);
+            //CheckType settings: the read command's last byte (FS a 0 n), whatever its length in the model's command
+            m_abyMICRRead[m_abyMICRRead.Length - 1] = (byte)(m_iCheckType & 0xFF);
 
             //Combine the clamp time command and the MICR read command.
             int iLenClampTime = m_abyClampTimeCommand.Length;
