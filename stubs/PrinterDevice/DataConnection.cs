@@ -787,7 +787,7 @@ namespace PrinterDevice
 			}
 		}
 
-		// GS I n: single bytes for 1-4, "=" blocks for 33/36/110/111, "_" blocks for the strings.
+		// GS I n: single bytes for 1-4, "=" blocks for 33/36/111, "_" blocks for the strings.
 		private byte[] GsIReply(int n)
 		{
 			switch (n)
@@ -798,7 +798,6 @@ namespace PrinterDevice
 				case 0x04: return new byte[] { 0x00 };
 				case 0x21: return new byte[] { 0x3D, 0x21, 0x4A, 0x40, 0x40, 0x00 };	// type information: autocutter, MICR reader (the check unit's)
 				case 0x24: return Concat(new byte[] { 0x3D, 0x24 }, Encoding.ASCII.GetBytes("32"), new byte[] { 0x00 });
-				case 0x6E: return new byte[] { 0x3D, 0x6E, (byte)(m_objState.PaperWidth == 58 ? 0x41 : 0x40), 0x00 };	// paper width (TM-T70 init): bit 0 for 58 mm
 				case 0x6F: return new byte[] { 0x3D, 0x6F, 0x40, 0x40, 0x00 };	// error/jam status (TM-T88IV init): none
 				case 0x41: return Block(m_objState.FirmVersion);
 				case 0x42: return Block("MIVOLIX");
