@@ -92,14 +92,19 @@ namespace Trace.Tests
             }
         }
 
-        [Fact]
-        public void ThePrinterWrapperPrintsTwoLinesThroughTheRealServiceObject()
+        /// <summary>The TM-T20III (050) and core v1_12_0001's printers (010, on core v1_12_0002's printer service).</summary>
+        [Theory]
+        [InlineData("TM-T20III", "TM-T20III", "T20III.pntr.T20IIITraceService")]
+        [InlineData("TM-T88III", "TM-T88III_v1_12_0001", "core.v1_12_0001.pntr.T88IIITraceService")]
+        [InlineData("TM-T90", "TM-T90_v1_12_0001", "core.v1_12_0001.pntr.T90TraceService")]
+        [InlineData("TM-U220B", "TM-U220B_v1_12_0001", "core.v1_12_0001.pntr.U220BTraceService")]
+        public void ThePrinterWrapperPrintsTwoLinesThroughTheRealServiceObject(string device, string xml, string wrapper)
         {
-            using (DeviceRig rig = Traced(r => r.Entry(DeviceType.PosPrinter, "TM-T20III", "TM-T20III", "TM-T20III",
-                TraceProperties(r, "true", "1000", "PhysicalPrinterName", "TM-T20III", "RecPaperSize", "80"))))
+            using (DeviceRig rig = Traced(r => r.Entry(DeviceType.PosPrinter, device, device, device, TraceProperties(r, "true",
+                "1000", "PhysicalPrinterName", device, "RecPaperSize", "80", "ConfigurationFile", "mivolix/xml/" + xml + ".xml"))))
             {
-                PosPrinter printer = rig.Enabled<PosPrinter>(DeviceType.PosPrinter, "TM-T20III");
-                Assert.Equal("jp.co.mivolix.upos.trace.T20III.pntr.T20IIITraceService", printer.GetType().FullName);
+                PosPrinter printer = rig.Enabled<PosPrinter>(DeviceType.PosPrinter, device);
+                Assert.Equal("jp.co.mivolix.upos.trace." + wrapper, printer.GetType().FullName);
 
                 printer.PrintNormal(PrinterStation.Receipt, "First line\nSecond line\n");
 
@@ -107,6 +112,38 @@ namespace Trace.Tests
                 Assert.True(rig.Find(0, "Second line") >= 0, "the second line");
                 printer.Close();
                 Logged(File.ReadAllText(TraceFile(rig)), "CallMethod", @"PrintNormal\( Receipt,""First line\nSecond line\n"" \)", "CallEnd", "PrintNormal");
+            }
+        }
+
+        [Fact]
+        public void TheMicrWrapperHandsOnACheckReadThroughTheRealServiceObject()
+        {
+            // The MICR settings the service reads, as DeviceJobs' MICR rig gives them; the TM-H6000 family's memory
+            // switch 1-8 already on, as its start-up sets it.
+            using (DeviceRig rig = new DeviceRig("--check-time", "200", "--model", "TM-H6000III"))
+            {
+                rig.Tracing(true);
+                rig.Entry(DeviceType.Micr, "TM-H6000III", "Micr1", "TM-H6000III", TraceProperties(rig, "true", "1000",
+                    "ConfigurationFile", "mivolix/xml/TM-H6000III_v1_12_0001.xml", "PhysicalPrinterName", "TM-H6000III",
+                    "SupportStatistics", "false", "MICRType", "0", "VerifyCheckDigit", "1", "ResponseTime", "10000",
+                    "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0",
+                    "preMICRFunction", "1", "preValidationFunction", "0", "preEndorseFunction", "0"));
+                Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
+                Micr micr = rig.Enabled<Micr>(DeviceType.Micr, "Micr1");
+                Assert.Equal("jp.co.mivolix.upos.trace.core.v1_12_0001.micr.H6000IIITraceService", micr.GetType().FullName);
+                var events = new BlockingCollection<string>();
+                micr.DataEvent += (s, e) => events.Add(micr.TransitNumber + "|" + micr.AccountNumber);
+                micr.DataEventEnabled = true;
+
+                Assert.StartsWith("OK", rig.Command("check insert t123456780t 1234567890o 0123"));
+                micr.BeginInsertion(5000);
+                micr.EndInsertion();
+
+                string fields;
+                Assert.True(events.TryTake(out fields, 10000), "DataEvent");
+                Assert.Equal("123456780|1234567890", fields);
+                micr.Close();
+                Logged(File.ReadAllText(TraceFile(rig)), "CallMethod", @"EndInsertion\(  \)", "CallEnd", "EndInsertion");
             }
         }
 
