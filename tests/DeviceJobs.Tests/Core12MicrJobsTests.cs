@@ -15,7 +15,7 @@ namespace DeviceJobs.Tests
         {
             using (DeviceRig rig = MicrJobsTests.MicrRig("TM-H6000III", "ConfigurationFile", "mivolix/xml/TM-H6000III_v1_12_0001.xml"))
             {
-                MicrJobsTests.ReadsACheck(rig, 0x1C, 0x61, 0x30);
+                rig.ReadsACheck(0x1C, 0x61, 0x30);
             }
         }
     }

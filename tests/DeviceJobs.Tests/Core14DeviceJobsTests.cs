@@ -32,7 +32,7 @@ namespace DeviceJobs.Tests
         {
             using (DeviceRig rig = MicrJobsTests.MicrRig("TM-H6000VI", "ConfigurationFile", "mivolix/xml/TM-H6000VI-MICR.xml"))
             {
-                MicrJobsTests.ReadsACheck(rig, 0x1C, 0x61, 0x30);
+                rig.ReadsACheck(0x1C, 0x61, 0x30);
             }
         }
     }

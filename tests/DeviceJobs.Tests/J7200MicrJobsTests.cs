@@ -15,7 +15,7 @@ namespace DeviceJobs.Tests
         {
             using (DeviceRig rig = MicrJobsTests.MicrRig("TM-J7200"))
             {
-                MicrJobsTests.ReadsACheck(rig, 0x1D, 0x28, 0x47, 0x04, 0x00, 0x3C);
+                rig.ReadsACheck(0x1D, 0x28, 0x47, 0x04, 0x00, 0x3C);
             }
         }
     }

@@ -1,6 +1,7 @@
 // Compiled into each test assembly that drives the printer stand-in (DeviceJobs, PrinterJobs): ../Shared/*.cs.
 global using Shared.Tests;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -178,6 +179,64 @@ namespace Shared.Tests
             Assert.True(Find(clear, 0x10, 0x14, 0x06, 0x01, 0x01) > clear, "and ended the mode");
             Thread.Sleep(500);
             return scanner;
+        }
+
+        /// <summary>Adds a Micr entry, logical name Micr1, for the device's service object, holding the MICR settings
+        /// the cores' services read, plus the given properties.</summary>
+        public DeviceRig MicrEntry(string device, params string[] properties)
+        {
+            return Entry(DeviceType.Micr, device, "Micr1", device, new[] {
+                "PhysicalPrinterName", device, "SupportStatistics", "false", "MICRType", "0",
+                "VerifyCheckDigit", "1", "ResponseTime", "10000",
+                "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0",
+                "preMICRFunction", "1", "preValidationFunction", "0", "preEndorseFunction", "0" }.Concat(properties).ToArray());
+        }
+
+        /// <summary>The MICR Micr1 enabled on a printer whose memory switch 1-8 is already on as the TM-H6000 family
+        /// sets it (or as <paramref name="memorySwitch1"/> gives it): else the first enable writes it and waits out the
+        /// printer's reset (82 s).</summary>
+        public Micr EnabledMicr(string memorySwitch1 = "00000001")
+        {
+            Assert.StartsWith("OK", Command("memsw 1 " + memorySwitch1));
+            return Enabled<Micr>(DeviceType.Micr, "Micr1");
+        }
+
+        /// <summary>A MICR job on Micr1: the check put in the slot, BeginInsertion and EndInsertion, the reader's
+        /// command (<paramref name="read"/>) seen by the stand-in, the line's fields in the DataEvent, then
+        /// BeginRemoval and EndRemoval until the check is taken.</summary>
+        public void ReadsACheck(params byte[] read)
+        {
+            ReadsACheck("00000001", read);
+        }
+
+        /// <summary>The same on a printer whose memory switch 1 is <paramref name="memorySwitch1"/>, as the
+        /// model's start-up class sets it (else the first enable writes it and waits out the reset).</summary>
+        public void ReadsACheck(string memorySwitch1, params byte[] read)
+        {
+            ReadsACheck(memorySwitch1, "check none", read);
+        }
+
+        /// <summary>The same, the check unit in <paramref name="removed"/> after EndRemoval: taken ("check none") where
+        /// the model's removal waits until the check is taken, else ejected ("check ejected").</summary>
+        public void ReadsACheck(string memorySwitch1, string removed, byte[] read)
+        {
+            Micr micr = EnabledMicr(memorySwitch1);
+            var events = new BlockingCollection<string>();
+            micr.DataEvent += (s, e) => events.Add(string.Join("|", micr.RawData, micr.TransitNumber,
+                micr.AccountNumber, micr.SerialNumber, micr.Amount));
+            micr.DataEventEnabled = true;
+
+            Assert.StartsWith("OK", Command("check insert t123456780t 1234567890o 0123"));
+            micr.BeginInsertion(5000);
+            micr.EndInsertion();
+            Assert.True(Find(0, read) >= 0, "the MICR read");
+            string delivered;
+            Assert.True(events.TryTake(out delivered, 10000), "DataEvent");
+            Assert.Equal("t123456780t 1234567890o 0123|123456780|1234567890|0123|", delivered);
+
+            micr.BeginRemoval(5000);
+            micr.EndRemoval();
+            Assert.EndsWith(removed, Command("status"));
         }
 
         /// <summary>Index of the bytes in the record after position <paramref name="from"/>, waiting up to

@@ -118,31 +118,14 @@ namespace Trace.Tests
         [Fact]
         public void TheMicrWrapperHandsOnACheckReadThroughTheRealServiceObject()
         {
-            // The MICR settings the service reads, as DeviceJobs' MICR rig gives them; the TM-H6000 family's memory
-            // switch 1-8 already on, as its start-up sets it.
             using (DeviceRig rig = new DeviceRig("--check-time", "200", "--model", "TM-H6000III"))
             {
                 rig.Tracing(true);
-                rig.Entry(DeviceType.Micr, "TM-H6000III", "Micr1", "TM-H6000III", TraceProperties(rig, "true", "1000",
-                    "ConfigurationFile", "mivolix/xml/TM-H6000III_v1_12_0001.xml", "PhysicalPrinterName", "TM-H6000III",
-                    "SupportStatistics", "false", "MICRType", "0", "VerifyCheckDigit", "1", "ResponseTime", "10000",
-                    "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0",
-                    "preMICRFunction", "1", "preValidationFunction", "0", "preEndorseFunction", "0"));
-                Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
-                Micr micr = rig.Enabled<Micr>(DeviceType.Micr, "Micr1");
-                Assert.Equal("jp.co.mivolix.upos.trace.core.v1_12_0001.micr.H6000IIITraceService", micr.GetType().FullName);
-                var events = new BlockingCollection<string>();
-                micr.DataEvent += (s, e) => events.Add(micr.TransitNumber + "|" + micr.AccountNumber);
-                micr.DataEventEnabled = true;
+                rig.MicrEntry("TM-H6000III", TraceProperties(rig, "true", "1000",
+                    "ConfigurationFile", "mivolix/xml/TM-H6000III_v1_12_0001.xml"));
+                rig.ReadsACheck(0x1C, 0x61, 0x30);
 
-                Assert.StartsWith("OK", rig.Command("check insert t123456780t 1234567890o 0123"));
-                micr.BeginInsertion(5000);
-                micr.EndInsertion();
-
-                string fields;
-                Assert.True(events.TryTake(out fields, 10000), "DataEvent");
-                Assert.Equal("123456780|1234567890", fields);
-                micr.Close();
+                // Only the wrapper writes the trace.
                 Logged(File.ReadAllText(TraceFile(rig)), "CallMethod", @"EndInsertion\(  \)", "CallEnd", "EndInsertion");
             }
         }
