@@ -11,19 +11,19 @@ namespace DeviceJobs.Tests
     /// The TM-H6000III and TM-H6000II check scanners of core v1_14_0001 (026) on core v1_14_0001m's
     /// CommonCheckScannerService scanning checks in the stand-in's check unit: the check put in the slot with an image,
     /// BeginInsertion sees it, EndInsertion has the unit take it in and send the image, RetrieveImage gives it back,
-    /// BeginRemoval and EndRemoval see it ejected and taken; then the next check, before Close.
+    /// BeginRemoval and EndRemoval see it ejected and taken; then the next checks, before Close.
     /// </summary>
     public class CheckScannerJobsTests
     {
         [Theory]
         [InlineData("TM-H6000III")]
         [InlineData("TM-H6000II")]
-        public void ScansTwoChecksWithTheirImages(string model)
+        public void ScansChecksWithTheirImages(string model)
         {
             using (DeviceRig rig = ScannerRig(model))
             {
-                // White paper with a black block (x 40-119, y 20-59): a check is light on the scanner's dark
-                // background, which the service's trimming cuts off, down to the check's last row.
+                // White paper with a black block (x 40-119, y 20-59) and a mid-gray one (x 200-279): a check is light
+                // on the scanner's dark background, which the service's trimming cuts off, down to the check's last row.
                 string image = Path.Combine(rig.Folder, "check.png");
                 using (var check = new Bitmap(400, 100))
                 {
@@ -31,7 +31,8 @@ namespace DeviceJobs.Tests
                     {
                         for (int x = 0; x < check.Width; x++)
                         {
-                            check.SetPixel(x, y, x >= 40 && x < 120 && y >= 20 && y < 60 ? Color.Black : Color.White);
+                            check.SetPixel(x, y, y < 20 || y >= 60 ? Color.White : x >= 40 && x < 120 ? Color.Black
+                                : x >= 200 && x < 280 ? Color.FromArgb(128, 128, 128) : Color.White);
                         }
                     }
                     check.Save(image, ImageFormat.Png);
@@ -42,14 +43,15 @@ namespace DeviceJobs.Tests
                 // The image comes with the DataEvent that RetrieveImage queues.
                 var images = new BlockingCollection<Bitmap>();
                 scanner.DataEvent += (s, e) => images.Add(scanner.ImageData);
-                // The default settings (monochrome TIFF), then grayscale BMP.
-                foreach (bool gray in new[] { false, true })
+                // The default settings (monochrome TIFF), then grayscale BMP and TIFF.
+                bool gray = false;
+                foreach (CheckImageFormats format in new[] { CheckImageFormats.Tiff, CheckImageFormats.Bmp, CheckImageFormats.Tiff })
                 {
                     Assert.StartsWith("OK", rig.Command("check insert"));
                     if (gray)
                     {
                         scanner.Color = CheckColors.Grayscale;
-                        scanner.ImageFormat = CheckImageFormats.Bmp;
+                        scanner.ImageFormat = format;
                     }
                     scanner.BeginInsertion(5000);
                     scanner.EndInsertion();
@@ -60,8 +62,11 @@ namespace DeviceJobs.Tests
                     Assert.Equal(new Size(400, 100), scanned.Size);
                     Assert.Equal(Color.Black.ToArgb(), scanned.GetPixel(40, 59).ToArgb());
                     Assert.Equal(Color.White.ToArgb(), scanned.GetPixel(120, 40).ToArgb());
+                    // Mid-gray is white in monochrome, its level kept in grayscale.
+                    Assert.Equal((gray ? Color.FromArgb(128, 128, 128) : Color.White).ToArgb(), scanned.GetPixel(279, 59).ToArgb());
                     scanner.BeginRemoval(5000);
                     scanner.EndRemoval();
+                    gray = true;
                 }
                 // Created past the rig (which closes only what it creates): closed here, so that the printer state
                 // it shares by device does not outlive it.

@@ -156,6 +156,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 				}
 				catch (System.Exception )
 				{
+					// Nor an 8-bit indexed (grayscale) TIFF: the image is written as an RGB one.
+					stMemoryStream = new MemoryStream();
+					new Bitmap(objRendered).Save(stMemoryStream, imageEncoder, objEncode);
 				}
 			}
 			// A failed save is swallowed, so the result may be empty or partial.
@@ -404,7 +407,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 				// Mono's System.Drawing decodes every TIFF to RGB: its dark pixels are the set bits of a 1-bit image.
 				if (objRendered.PixelFormat != PixelFormat.Format1bppIndexed)
 				{
-					objRendered = ToMono(objRendered);
+					objRendered = ToIndexed(objRendered, PixelFormat.Format1bppIndexed);
 				}
 				// Index 0 is white and index 1 is black, matching the data after inversion.
 				ColorPalette objPallet = objRendered.Palette;
@@ -412,15 +415,24 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 				objPallet.Entries[1] = Color.FromArgb(0, 0, 0);
 				objRendered.Palette = objPallet;
 			}
+			else if ((objImage.GetColor() == 2) && (objRendered.PixelFormat != PixelFormat.Format8bppIndexed))
+			{
+				// And a grayscale one: its gray levels are the indexes of an 8-bit image with a gray palette.
+				objRendered = ToIndexed(objRendered, PixelFormat.Format8bppIndexed);
+				ColorPalette objGray = objRendered.Palette;
+				ImageHelper.GetGrayscalePalette(objGray);
+				objRendered.Palette = objGray;
+			}
 			return objRendered;
 		}
 
 		/// <summary>
-		/// A 1-bit image of an RGB one (24 or 32 bits a pixel): a pixel darker than half is a set bit.
+		/// A 1-bit or 8-bit image of an RGB one (24 or 32 bits a pixel): in 1 bit a pixel darker than half is a set
+		/// bit, in 8 a pixel's byte is its gray level.
 		/// </summary>
-		protected virtual Bitmap ToMono(Bitmap objColor)
+		protected virtual Bitmap ToIndexed(Bitmap objColor, PixelFormat objFormat)
 		{
-			int iRow = ImageHelper.GetRasterRowLength(objColor.Width, PixelFormat.Format1bppIndexed);
+			int iRow = ImageHelper.GetRasterRowLength(objColor.Width, objFormat);
 			int iPixel = Image.GetPixelFormatSize(objColor.PixelFormat) / 8;
 			byte[] abyRows = new byte[iRow * objColor.Height];
 			BitmapData objData = objColor.LockBits(new Rectangle(Point.Empty, objColor.Size), ImageLockMode.ReadOnly, objColor.PixelFormat);
@@ -432,16 +444,21 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 				for (int x = 0; x < objColor.Width; x++)
 				{
 					int i = y * objData.Stride + x * iPixel;
-					if (abyColor[i] + abyColor[i + 1] + abyColor[i + 2] < 3 * 128)
+					int iLevel = (abyColor[i] + abyColor[i + 1] + abyColor[i + 2]) / 3;
+					if (objFormat == PixelFormat.Format8bppIndexed)
+					{
+						abyRows[y * iRow + x] = (byte)iLevel;
+					}
+					else if (iLevel < 128)
 					{
 						abyRows[y * iRow + x / 8] |= (byte)(0x80 >> (x % 8));
 					}
 				}
 			}
-			Bitmap objMono = new Bitmap(objColor.Width, objColor.Height, PixelFormat.Format1bppIndexed);
-			ImageHelper.DrawImage(objMono, new Rectangle(Point.Empty, objMono.Size), abyRows);
-			objMono.SetResolution(objColor.HorizontalResolution, objColor.VerticalResolution);
-			return objMono;
+			Bitmap objIndexed = new Bitmap(objColor.Width, objColor.Height, objFormat);
+			ImageHelper.DrawImage(objIndexed, new Rectangle(Point.Empty, objIndexed.Size), abyRows);
+			objIndexed.SetResolution(objColor.HorizontalResolution, objColor.VerticalResolution);
+			return objIndexed;
 		}
 
 		/// <summary>
