@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Threading;
 
 using Microsoft.PointOfService;
 
@@ -10,8 +9,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image;
 using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
-using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state;
-using BaseMICRState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.BaseMICRState;
+using MICRSlipStep = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.MICRSlipStep;
 
 namespace jp.co.mivolix.upos.J7K.pntr
 {
@@ -411,7 +409,11 @@ namespace jp.co.mivolix.upos.J7K.pntr
 			lock (this)
 			{
 				base.BeginInsertion(iTimeout);
-				SlipStep(1, 1110, m_aobjCommandSetter[1].GetCommandSlipBeginInsertion(), 1111, iTimeout);
+				MICRSlipStep.Run(m_objConfirmState, 1, () =>
+				{
+					m_objConfirmState.SetSlipSelect(1110);
+					SendOutputCommand(m_aobjCommandSetter[1].GetCommandSlipBeginInsertion(), true, true);
+				}, 1111, iTimeout, m_objUPOSExceptionCreator);
 			}
 		}
 
@@ -420,7 +422,11 @@ namespace jp.co.mivolix.upos.J7K.pntr
 			lock (this)
 			{
 				base.EndInsertion();
-				SlipStep(2, 1112, m_aobjCommandSetter[1].GetCommandSlipEndInsertion(1), 1113, 10000 + m_iXmlSlipClampTime);
+				MICRSlipStep.Run(m_objConfirmState, 2, () =>
+				{
+					m_objConfirmState.SetSlipSelect(1112);
+					SendOutputCommand(m_aobjCommandSetter[1].GetCommandSlipEndInsertion(1), true, true);
+				}, 1113, 10000 + m_iXmlSlipClampTime, m_objUPOSExceptionCreator);
 			}
 		}
 
@@ -429,7 +435,11 @@ namespace jp.co.mivolix.upos.J7K.pntr
 			lock (this)
 			{
 				base.BeginRemoval(iTimeout);
-				SlipStep(3, 1114, m_aobjCommandSetter[1].GetCommandSlipRemove(), 1100, iTimeout);
+				MICRSlipStep.Run(m_objConfirmState, 3, () =>
+				{
+					m_objConfirmState.SetSlipSelect(1114);
+					SendOutputCommand(m_aobjCommandSetter[1].GetCommandSlipRemove(), true, true);
+				}, 1100, iTimeout, m_objUPOSExceptionCreator);
 			}
 		}
 
@@ -438,44 +448,7 @@ namespace jp.co.mivolix.upos.J7K.pntr
 			lock (this)
 			{
 				base.EndRemoval();
-				SlipStep(4, 0, null, 0, 0);
-			}
-		}
-
-		/// <summary>
-		/// One slip step: the state confirms the form control (1 begin insertion, 2 end insertion, 3 begin removal,
-		/// 4 end removal) and takes the slip selection, the command goes out, and the mode awaited comes within the
-		/// timeout (-1: forever).
-		/// </summary>
-		private void SlipStep(int iFormControl, int iSlipSelect, byte[] abyCommand, int iAwaited, int iTimeout)
-		{
-			try
-			{
-				lock (m_objConfirmState)
-				{
-					((BaseMICRState)m_objConfirmState).SetFormControlMode(iFormControl);
-					m_objConfirmState.ConfirmCondition(1);
-				}
-				if (iSlipSelect == 0)
-				{
-					return;
-				}
-				m_objConfirmState.SetSlipSelect(iSlipSelect);
-				SendOutputCommand(abyCommand, true, true);
-				long lEnd = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + iTimeout;
-				while (m_objConfirmState.GetPrinterPropStruct().GetSlipSelect() != iAwaited)
-				{
-					m_objConfirmState.ConfirmOffline();
-					if (iTimeout != -1 && DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond > lEnd)
-					{
-						throw new PosControlException("Could not complete processing within the given amount of time.", ErrorCode.Timeout);
-					}
-					Thread.Sleep(50);
-				}
-			}
-			catch (PrinterStateException e)
-			{
-				throw m_objUPOSExceptionCreator.CreatePosControlException(e, false);
+				MICRSlipStep.Run(m_objConfirmState, 4, null, 0, 0, m_objUPOSExceptionCreator);
 			}
 		}
 

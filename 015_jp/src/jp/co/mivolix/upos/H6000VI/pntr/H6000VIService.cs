@@ -25,7 +25,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
     using Opos.PointOfService;
     using MivolixCommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
     using UnitConversion = jp.co.mivolix.uposcommon.util.UnitConversion;
-    using BaseMICRState = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.BaseMICRState;
+    using MICRSlipStep = jp.co.mivolix.upos.core.v1_14_0001m.pntr.state.MICRSlipStep;
 
     [ServiceObject(DeviceType.PosPrinter, "TM-H6000VI", "MIVOLIX TM-H6000VI", 1, 14)]
     public class H6000VIService : CommonPrinterService, BaseAccessToServiceEJ, BaseAccessToService
@@ -2417,7 +2417,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             lock (this)
             {
                 base.BeginInsertion(iTimeout);
-                this.SlipStep(1, () => this.m_objConfirmState.SetSlipSelect(1110), 1111, iTimeout);
+                MICRSlipStep.Run(this.m_objConfirmState, 1, () => this.m_objConfirmState.SetSlipSelect(1110), 1111, iTimeout, this.m_objUPOSExceptionCreator);
             }
         }
 
@@ -2426,7 +2426,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             lock (this)
             {
                 base.EndInsertion();
-                this.SlipStep(2, () => this.SendLoadingCommand(0x457), 1113, 10000 + this.m_iXmlSlipClampTime);
+                MICRSlipStep.Run(this.m_objConfirmState, 2, () => this.SendLoadingCommand(0x457), 1113, 10000 + this.m_iXmlSlipClampTime, this.m_objUPOSExceptionCreator);
             }
         }
 
@@ -2435,11 +2435,11 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             lock (this)
             {
                 base.BeginRemoval(iTimeout);
-                this.SlipStep(3, () =>
+                MICRSlipStep.Run(this.m_objConfirmState, 3, () =>
                 {
                     this.m_objConfirmState.SetSlipSelect(1114);
                     this.SendOutputCommand(this.m_aobjCommandSetter[1].GetCommandSlipRemove(), true, true);
-                }, 1100, iTimeout);
+                }, 1100, iTimeout, this.m_objUPOSExceptionCreator);
             }
         }
 
@@ -2448,40 +2448,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             lock (this)
             {
                 base.EndRemoval();
-                this.SlipStep(4, null, 0, 0);
-            }
-        }
-
-        /// <summary>One slip step: the state confirms the form control, the step is sent, and the mode awaited comes
-        /// within the timeout (-1: forever).</summary>
-        private void SlipStep(int iFormControl, Action objSend, int iAwaited, int iTimeout)
-        {
-            try
-            {
-                lock (this.m_objConfirmState)
-                {
-                    ((BaseMICRState)this.m_objConfirmState).SetFormControlMode(iFormControl);
-                    this.m_objConfirmState.ConfirmCondition(1);
-                }
-                if (objSend == null)
-                {
-                    return;
-                }
-                objSend();
-                long lEnd = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + iTimeout;
-                while (this.m_objConfirmState.GetPrinterPropStruct().GetSlipSelect() != iAwaited)
-                {
-                    this.m_objConfirmState.ConfirmOffline();
-                    if (iTimeout != -1 && DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond > lEnd)
-                    {
-                        throw new PosControlException("Could not complete processing within the given amount of time.", ErrorCode.Timeout);
-                    }
-                    Thread.Sleep(50);
-                }
-            }
-            catch (PrinterStateException e)
-            {
-                throw this.m_objUPOSExceptionCreator.CreatePosControlException(e, false);
+                MICRSlipStep.Run(this.m_objConfirmState, 4, null, 0, 0, this.m_objUPOSExceptionCreator);
             }
         }
 
