@@ -54,6 +54,8 @@ namespace PrinterDevice
 		private const int SLIP_TAKE_IN_TIME = 500;
 		private bool m_bSlipTakingIn;
 		private bool m_bSlipTurn;
+		// Whether GS ( G 60 read the check the unit waits for: GS ( G 48 then ends the read, else it selects the side.
+		private bool m_bMicrRead;
 		private readonly Queue<byte[]> m_queueScanPackets = new Queue<byte[]>();
 		// A scan under way: the answer to its last packet ejects the check.
 		private bool m_bScanning = false;
@@ -369,10 +371,15 @@ namespace PrinterDevice
 					// GS ( G 48: take the check to the print position (select the slip). GS ( G 32 48: the check
 					// unit's condition, ':' and nothing in process. GS ( G 65: scan the check. The TM-J7200's
 					// MICR sequence: GS ( G 81 wait for a check, 60 read it, 48 end the read, 85 eject it (or end the wait).
-					if (byFn == 0x30 && m_objState.WaitingCheck)
+					if (byFn == 0x30 && m_objState.WaitingCheck && m_bMicrRead)
 					{
 						Log("GS ( G end the read");
 						m_objState.ReadCheckIn();
+					}
+					else if (byFn == 0x30 && m_objState.WaitingCheck)
+					{
+						// GS ( G 48 before GS ( G 82 (the TM-J7000 family): the side the form is taken in on.
+						Log("GS ( G side of the form to take in");
 					}
 					else if (byFn == 0x30 && c.Length >= 7 && (c[6] & 0x40) != 0 && m_bSlipTakingIn)
 					{
@@ -398,6 +405,7 @@ namespace PrinterDevice
 					else if (byFn == 0x51)
 					{
 						Log("GS ( G Q wait for a check");
+						m_bMicrRead = false;
 						m_objState.WaitCheck(true);
 					}
 					else if (byFn == 0x52 && m_objState.WaitingCheck && m_objState.Check == PrinterState.CHECK_INSERTED)
@@ -411,6 +419,7 @@ namespace PrinterDevice
 						// GS ( G 60: the reader reads the check and sends its line as FS a 0 does; the unit's status
 						// stays until GS ( G 48 ends the read.
 						ReadMicr();
+						m_bMicrRead = true;
 					}
 					else if (byFn == 0x55)
 					{
