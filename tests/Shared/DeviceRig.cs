@@ -206,18 +206,13 @@ namespace Shared.Tests
         /// BeginRemoval and EndRemoval until the check is taken.</summary>
         public void ReadsACheck(params byte[] read)
         {
-            ReadsACheck("00000001", read);
+            ReadsACheck("00000001", "check none", read);
         }
 
-        /// <summary>The same on a printer whose memory switch 1 is <paramref name="memorySwitch1"/>, as the
-        /// model's start-up class sets it (else the first enable writes it and waits out the reset).</summary>
-        public void ReadsACheck(string memorySwitch1, params byte[] read)
-        {
-            ReadsACheck(memorySwitch1, "check none", read);
-        }
-
-        /// <summary>The same, the check unit in <paramref name="removed"/> after EndRemoval: taken ("check none") where
-        /// the model's removal waits until the check is taken, else ejected ("check ejected").</summary>
+        /// <summary>The same on a printer whose memory switch 1 is <paramref name="memorySwitch1"/>, as the model's
+        /// start-up class sets it (else the first enable writes it and waits out the reset), the check unit in
+        /// <paramref name="removed"/> after EndRemoval: taken ("check none") where the model's removal waits until the
+        /// check is taken, else ejected ("check ejected").</summary>
         public void ReadsACheck(string memorySwitch1, string removed, byte[] read)
         {
             Micr micr = EnabledMicr(memorySwitch1);
