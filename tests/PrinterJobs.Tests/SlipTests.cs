@@ -17,6 +17,7 @@ namespace PrinterJobs.Tests
         [InlineData("TM-U675", "POSPrinterSlpClampTime=1000", "ConfigurationFile=mivolix/xml/TM-U675_Printer.xml")]
         [InlineData("TM-J7100", "POSPrinterSlpClampTime=1000", "ConfigurationFile=mivolix/xml/TM-J7000_Printer.xml")]
         [InlineData("TM-H6000III", "ConfigurationFile=mivolix/xml/TM-H6000III_Printer_v1_12_0001.xml")]
+        [InlineData("TM-H6000II", "ConfigurationFile=mivolix/xml/TM-H6000II_Printer_v1_12_0001.xml")]
         [InlineData("TM-H2000", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0")]
         [InlineData("TM-J7700")]
         [InlineData("TM-H6000VI", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0", "TwoColor=0")]
