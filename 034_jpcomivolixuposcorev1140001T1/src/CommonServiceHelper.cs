@@ -23,6 +23,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1
 	/// Check Health helper class.
 	/// </summary>
 		protected BaseCheckHealth m_objHealth;
+
+	/// <summary>
+	/// The owner of the default dialog, held so that it outlives the dialog: under Mono, ShowDialog makes the
+	/// active form the dialog's owner, and a collected owner form takes the dialog's window away.
+	/// </summary>
+		protected Form m_objHealthOwner;
 		
 	/// <summary>
 	/// The CheckHealth Method that can be executed is stored.
@@ -408,9 +414,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1
 			// only when none is present.
 			if (m_objHealth == null)
 			{
-				Form dlgForm = new Form();
-				m_objHealth = new CommonCheckHealthDialog(dlgForm);
-				dlgForm = null;
+				m_objHealthOwner = new Form();
+				m_objHealth = new CommonCheckHealthDialog(m_objHealthOwner);
 			}
 			m_objHealth.AddActionCallback(cb);
 		}

@@ -1553,11 +1553,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
             lock (this)
             {
                 CheckOpenClaimEnable();
+                Form objOwner = null;
                 if (level == HealthCheckLevel.Interactive)
                 {
                     // Only the interactive level gets a dialog. The dialog is removed in the
-                    // finally block whatever the outcome.
-                    CheckScannerHealthDialog dlg = new CheckScannerHealthDialog(new Form());
+                    // finally block whatever the outcome; its owner is kept alive until then.
+                    objOwner = new Form();
+                    CheckScannerHealthDialog dlg = new CheckScannerHealthDialog(objOwner);
                     dlg.SetComponentFactory(m_objImageComponentFactory);
                     m_objServiceHelper.SetHealthDialog(dlg);
                 }
@@ -1574,6 +1576,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                         m_objProperties.SetCheckHealthText(m_objServiceHelper.GetCheckHealthText());
                     }
                     m_objServiceHelper.SetHealthDialog(null);
+                    GC.KeepAlive(objOwner);
                 }
                 return m_objProperties.GetCheckHealthText();
             }
