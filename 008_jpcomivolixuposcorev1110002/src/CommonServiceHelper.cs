@@ -33,6 +33,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002
 
         // HealthCheckを行うダイアログ
         protected BaseCheckHealth m_objHealth = null;
+        // The default dialog's owner, held so that it outlives the dialog: under Mono, ShowDialog makes the
+        // active form the dialog's owner, and a collected owner form takes the dialog's window away.
+        protected System.Windows.Forms.Form m_objHealthOwner;
         // CheckHealthをサポートするレベル
         protected int m_iSupportCheckHealth;
         // HealthCheckのタイトル
@@ -304,11 +307,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002
             // ダイアログがない場合
             if (m_objHealth == null)
             {
-                System.Windows.Forms.Form objDlg = new System.Windows.Forms.Form();
-                m_objHealth = new CommonCheckHealthDialog(objDlg);
-                // Only the wrapper keeps the form. Clearing the local variable does not dispose
-                // it.
-                objDlg = null;
+                m_objHealthOwner = new System.Windows.Forms.Form();
+                m_objHealth = new CommonCheckHealthDialog(m_objHealthOwner);
             }
             // コールバックの登録
             m_objHealth.AddActionCallback(cb);
