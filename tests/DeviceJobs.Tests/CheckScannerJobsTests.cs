@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using Microsoft.PointOfService;
 using Xunit;
 
@@ -85,10 +86,12 @@ namespace DeviceJobs.Tests
             return scanner;
         }
 
-        private static DeviceRig ScannerRig(string model)
+        /// <summary>The stand-in with a Check1 entry for the model's check scanner, holding the settings the core's
+        /// service reads, plus the given properties.</summary>
+        internal static DeviceRig ScannerRig(string model, params string[] properties)
         {
             DeviceRig rig = new DeviceRig("--check-time", "200");
-            return rig.Entry(DeviceType.CheckScanner, model, "Check1", model,
+            return rig.Entry(DeviceType.CheckScanner, model, "Check1", model, new[] {
                 "PhysicalPrinterName", model, "SupportStatistics", "false",
                 "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0",
                 "preMICRFunction", "1", "preValidationFunction", "0", "preEndorseFunction", "0",
@@ -98,7 +101,7 @@ namespace DeviceJobs.Tests
                 "Threshold", "128", "BlackThreshold", "0", "WhiteThreshold", "255",
                 "SharpnessGrayScaleCenterWeight", "1", "SharpnessGrayScaleEdgesWeight", "0", "SharpnessGrayScaleTableSize", "3",
                 "SharpnessMonoCenterWeight", "1", "SharpnessMonoEdgesWeight", "0", "SharpnessMonoTableSize", "3",
-                "CropingThreshold", "128");
+                "CropingThreshold", "128" }.Concat(properties).ToArray());
         }
     }
 }

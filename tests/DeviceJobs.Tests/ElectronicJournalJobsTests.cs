@@ -79,7 +79,7 @@ namespace DeviceJobs.Tests
 
         /// <summary>The journal of the device (TM-T88VI unless named; storing, EJDirectory under the rig's folder) and its
         /// printer, both enabled.</summary>
-        private static ElectronicJournal JournalAndPrinter(DeviceRig rig, out PosPrinter printer, string device = "TM-T88VI",
+        internal static ElectronicJournal JournalAndPrinter(DeviceRig rig, out PosPrinter printer, string device = "TM-T88VI",
             params string[] printerProperties)
         {
             rig.Entry(DeviceType.ElectronicJournal, device, "EJ1", device,
@@ -96,7 +96,7 @@ namespace DeviceJobs.Tests
         /// <summary>Runs the call, again while the service object refuses it as not yet initialized (ErrorCode.Failure),
         /// up to 20 s: DeviceEnabled returns while the shared initialization goes on (on its own thread when the printer
         /// answered late), and the service objects send no event when it ends.</summary>
-        private static void WhenInitialized(Action call)
+        internal static void WhenInitialized(Action call)
         {
             for (int i = 0; ; i++)
             {

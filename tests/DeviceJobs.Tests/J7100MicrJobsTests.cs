@@ -25,7 +25,7 @@ namespace DeviceJobs.Tests
         {
             using (DeviceRig rig = MicrJobsTests.MicrRig(device, "ConfigurationFile", "mivolix/xml/" + file + ".xml"))
             {
-                rig.ReadsACheck(memorySwitch1, removed, sequential
+                rig.ReadsACheck(rig.EnabledMicr(memorySwitch1), removed, sequential
                     ? new byte[] { 0x1D, 0x28, 0x47, 0x04, 0x00, 0x3C } : new byte[] { 0x1C, 0x61, 0x30 });
             }
         }

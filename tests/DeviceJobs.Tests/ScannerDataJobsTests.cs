@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using Microsoft.PointOfService;
@@ -54,11 +55,12 @@ namespace DeviceJobs.Tests
             }
         }
 
-        private static DeviceRig ScannerRig()
+        /// <summary>The stand-in with a Scanner1 entry for StandardScanner on the printer, plus the given properties.</summary>
+        internal static DeviceRig ScannerRig(params string[] properties)
         {
-            return new DeviceRig().Entry(DeviceType.Scanner, "StandardScanner", "Scanner1", "StandardScanner",
+            return new DeviceRig().Entry(DeviceType.Scanner, "StandardScanner", "Scanner1", "StandardScanner", new[] {
                 "PhysicalPrinterName", "TM-m30II_MltFont", "SupportStatistics", "false",
-                "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0");
+                "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000", "MemorySwitch", "0" }.Concat(properties).ToArray());
         }
     }
 }

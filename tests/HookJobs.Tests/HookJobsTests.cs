@@ -45,20 +45,12 @@ namespace HookJobs.Tests
             }
         }
 
-        private static DeviceRig MsrRig(string device)
-        {
-            return new DeviceRig().Entry("Msr", device, device, device,
-                "CharIntervalTimeout", "100", "GeneralFooter", "", "HookThreadStopTimeout", "5000", "KeyboardType", "101",
-                "Track1StartSentinel", "%", "Track1EndSentinel", "?", "Track2StartSentinel", ";", "Track2EndSentinel", "?",
-                "Track3StartSentinel", "+", "Track3EndSentinel", "?", "Track4StartSentinel", "", "Track4EndSentinel", "");
-        }
-
         [Theory]
         [InlineData("DM-MX123")]
         [InlineData("DM-MX112")]
         public void ASwipeGivesItsTracksAndTheParsedAccountAndExpiryAndABadTrackGivesAnErrorEvent(string device)
         {
-            using (DeviceRig rig = MsrRig(device))
+            using (DeviceRig rig = new DeviceRig().MsrEntry(device))
             {
                 Msr msr = rig.Enabled<Msr>("Msr", device);
                 var events = new BlockingCollection<string>();

@@ -192,6 +192,16 @@ namespace Shared.Tests
                 "preMICRFunction", "1", "preValidationFunction", "0", "preEndorseFunction", "0" }.Concat(properties).ToArray());
         }
 
+        /// <summary>Adds an Msr entry for the keyboard-wedge MSR's service object, under its own name, holding the
+        /// settings the service reads, plus the given properties.</summary>
+        public DeviceRig MsrEntry(string device, params string[] properties)
+        {
+            return Entry("Msr", device, device, device, new[] {
+                "CharIntervalTimeout", "100", "GeneralFooter", "", "HookThreadStopTimeout", "5000", "KeyboardType", "101",
+                "Track1StartSentinel", "%", "Track1EndSentinel", "?", "Track2StartSentinel", ";", "Track2EndSentinel", "?",
+                "Track3StartSentinel", "+", "Track3EndSentinel", "?", "Track4StartSentinel", "", "Track4EndSentinel", "" }.Concat(properties).ToArray());
+        }
+
         /// <summary>The MICR Micr1 enabled on a printer whose memory switch 1-8 is already on as the TM-H6000 family
         /// sets it (or as <paramref name="memorySwitch1"/> gives it): else the first enable writes it and waits out the
         /// printer's reset (82 s).</summary>
@@ -206,16 +216,14 @@ namespace Shared.Tests
         /// BeginRemoval and EndRemoval until the check is taken.</summary>
         public void ReadsACheck(params byte[] read)
         {
-            ReadsACheck("00000001", "check none", read);
+            ReadsACheck(EnabledMicr(), "check none", read);
         }
 
-        /// <summary>The same on a printer whose memory switch 1 is <paramref name="memorySwitch1"/>, as the model's
-        /// start-up class sets it (else the first enable writes it and waits out the reset), the check unit in
-        /// <paramref name="removed"/> after EndRemoval: taken ("check none") where the model's removal waits until the
-        /// check is taken, else ejected ("check ejected").</summary>
-        public void ReadsACheck(string memorySwitch1, string removed, byte[] read)
+        /// <summary>The same on the MICR enabled (<see cref="EnabledMicr"/> with the memory switch its model's start-up
+        /// class sets), the check unit in <paramref name="removed"/> after EndRemoval: taken ("check none") where the
+        /// model's removal waits until the check is taken, else ejected ("check ejected").</summary>
+        public void ReadsACheck(Micr micr, string removed, byte[] read)
         {
-            Micr micr = EnabledMicr(memorySwitch1);
             var events = new BlockingCollection<string>();
             micr.DataEvent += (s, e) => events.Add(string.Join("|", micr.RawData, micr.TransitNumber,
                 micr.AccountNumber, micr.SerialNumber, micr.Amount));
