@@ -23,10 +23,7 @@ namespace DeviceJobs.Tests
         [InlineData("TM-U950", "TM-U950_MICR", "00000001", false, "check ejected")]
         public void ACheckIsReadIntoTheDataEventFieldsAndRemoved(string device, string file, string memorySwitch1, bool sequential, string removed)
         {
-            // A check that the removal leaves ejected stays so until taken by hand (--check-time 0), so that the status
-            // read after EndRemoval sees it however late it comes.
-            using (DeviceRig rig = new DeviceRig("--check-time", removed == "check ejected" ? "0" : "200", "--model", device)
-                .MicrEntry(device, "ConfigurationFile", "mivolix/xml/" + file + ".xml"))
+            using (DeviceRig rig = MicrJobsTests.MicrRig(device, "ConfigurationFile", "mivolix/xml/" + file + ".xml"))
             {
                 rig.ReadsACheck(rig.EnabledMicr(memorySwitch1), removed, sequential
                     ? new byte[] { 0x1D, 0x28, 0x47, 0x04, 0x00, 0x3C } : new byte[] { 0x1C, 0x61, 0x30 });
