@@ -13,6 +13,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002
 	using jp.co.mivolix.pos.comm.v4_0001;
 	using jp.co.mivolix.uposcommon.util;
 	using jp.co.mivolix.upos.core.v1_12_0002.stat;
+	// The statistics object is core v1_14_0001T1's CommonStatistics, which the device XMLs name.
+	using BaseStatistics = jp.co.mivolix.upos.core.v1_14_0001T1.stat.BaseStatistics;
+	using StatisticsDataStruct = jp.co.mivolix.upos.core.v1_14_0001T1.stat.StatisticsDataStruct;
+	using StatisticsFactory = jp.co.mivolix.upos.core.v1_14_0001T1.stat.StatisticsFactory;
 	using jp.co.mivolix.upos.core.v1_12_0002.firm;
 	
 	/// <summary>
@@ -643,12 +647,20 @@ namespace jp.co.mivolix.upos.core.v1_12_0002
 		/// <param name="objPrintStruct">Output the campaign statistics Structure</param>
 		public void SetPrintData(StatisticsPrintStruct objPrintStruct)
 		{
-			if (m_objStatistics == null)
+			if (m_objStatistics == null || objPrintStruct == null)
 			{
 				return;
 			}
 
-			m_objStatistics.SetPrintData(objPrintStruct);
+			// This core's counts, handed on in the statistics core's print structure.
+			v1_14_0001T1.stat.StatisticsPrintStruct objCounts = new v1_14_0001T1.stat.StatisticsPrintStruct(objPrintStruct.GetStationIndex());
+			objCounts.SetCharPrintedCount(objPrintStruct.GetCharPrintedCount());
+			objCounts.SetLinePrintedCount(objPrintStruct.GetLinePrintedCount());
+			objCounts.SetLineFeedCount(objPrintStruct.GetLineFeedCount());
+			objCounts.SetRecPaperCutCount(objPrintStruct.GetRecPaperCutCount());
+			objCounts.SetStampFireCount(objPrintStruct.GetStampFireCount());
+			objCounts.SetBarCodePrintedCount(objPrintStruct.GetBarCodePrintedCount());
+			m_objStatistics.SetPrintData(objCounts);
 		}
 
 		/// <summary>
