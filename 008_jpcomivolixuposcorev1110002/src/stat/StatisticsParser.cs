@@ -186,23 +186,18 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 			}
 
 			XmlDocument objDocumentForValidation = null;
-			XmlTextReader objReader = null;
-			XmlValidatingReader objValidation = null;
+			// Core v1_14_0001T1's validating settings: XmlValidatingReader finds no declaration under Mono.
+			XmlReaderSettings objSettings = v1_14_0001T1.stat.StatisticsParser.ValidatingSettings(objValidationEventHandler);
+			XmlReader objValidation = null;
 			try
 			{
+				objSettings.Schemas.Add(objXmlSchema);
 				// Mode 2 makes a full extra validation pass over a separate stream and then throws
 				// that document away. A schema error therefore stops loading before m_objDocument
 				// is assigned.
 				if(m_iParseMode == 2)
 				{
-					objReader = new XmlTextReader(objFileForValidation);
-					// With the resolver set to null, external entities and DTDs are never fetched
-					// during the read.
-					objReader.XmlResolver = null;
-					objValidation = new XmlValidatingReader(objReader);
-					objValidation.XmlResolver = null;
-					objValidation.ValidationEventHandler += objValidationEventHandler;
-					objValidation.Schemas.Add(objXmlSchema);
+					objValidation = XmlReader.Create(objFileForValidation, objSettings);
 					objDocumentForValidation = new XmlDocument();
 					objDocumentForValidation.Load(objValidation);
 					objValidation.Close();
@@ -210,12 +205,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 				}
 
 				//Parse of the xml file
-				objReader = new XmlTextReader(objFile);
-				objReader.XmlResolver = null;
-				objValidation = new XmlValidatingReader(objReader);
-				objValidation.XmlResolver = null;
-				objValidation.ValidationEventHandler += objValidationEventHandler;
-				objValidation.Schemas.Add(objXmlSchema);
+				objValidation = XmlReader.Create(objFile, objSettings);
 				// m_objDocument is assigned before Load, so a failed load leaves a fresh empty
 				// document rather than null.
 				m_objDocument = new XmlDocument();
@@ -232,8 +222,6 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 				if(objValidation != null)
 				{				
 					objValidation.Close();
-					// In mode 2 the validation stream was already closed together with its reader,
-					// so this second Close has no further effect.
 					objFileForValidation.Close();
 					objFile.Close();
 				}

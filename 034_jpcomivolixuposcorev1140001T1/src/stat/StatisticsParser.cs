@@ -178,13 +178,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
                     break;
             }
 
-            // The validating XmlReader (not XmlValidatingReader, which finds no declaration in the
-            // schemas added to it under Mono) reports warnings too, as XmlValidatingReader does.
-            XmlReaderSettings objSettings = new XmlReaderSettings();
-            objSettings.ValidationType = ValidationType.Schema;
-            objSettings.ValidationFlags |= XmlSchemaValidationFlags.ReportValidationWarnings;
-            objSettings.ValidationEventHandler += validationError;
-            objSettings.XmlResolver = null;
+            XmlReaderSettings objSettings = ValidatingSettings(validationError);
             XmlReader xmlValidatingReader = null;
             try
             {
@@ -217,6 +211,21 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
                     objFileStream.Close();
                 }
             }
+        }
+
+        /// <summary>
+        /// The settings of a validating XmlReader (not XmlValidatingReader, which finds no declaration in the
+        /// schemas added to it under Mono): it reports warnings too, as XmlValidatingReader does, to the handler,
+        /// and fetches no external entities or DTDs.
+        /// </summary>
+        public static XmlReaderSettings ValidatingSettings(ValidationEventHandler validationError)
+        {
+            XmlReaderSettings objSettings = new XmlReaderSettings();
+            objSettings.ValidationType = ValidationType.Schema;
+            objSettings.ValidationFlags |= XmlSchemaValidationFlags.ReportValidationWarnings;
+            objSettings.ValidationEventHandler += validationError;
+            objSettings.XmlResolver = null;
+            return objSettings;
         }
 
         /// <summary>
