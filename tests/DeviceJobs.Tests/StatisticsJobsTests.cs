@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Microsoft.PointOfService;
@@ -15,7 +17,26 @@ namespace DeviceJobs.Tests
     {
         private static readonly string[] Statistics = { "SupportStatistics", "1" };
 
+        // The printer's, display's and drawer's seed entries: service object, PhysicalDevice, then the properties
+        // their services read.
+        private static readonly Dictionary<string, string[]> Entries = new Dictionary<string, string[]>
+        {
+            // 023, on core v1_12_0002's printer service.
+            { "TM-H2000", new[] { "TM-H2000", "TM-H2000", "PhysicalPrinterName", "TM-H2000", "RecPaperSize", "80",
+                "preValidationFunction", "0", "preEndorseFunction", "0", "preMICRFunction", "0" } },
+            // Core v1_12_0002's own display service.
+            { "DM-D500_v1_12_0002", new[] { "DM-D500(v1_12_0002)", "DM-D500",
+                "ConfigurationFile", "mivolix/xml/DM-D500_v1_12_0002.xml", "ConnectionType", "0" } },
+            // 006, on core v1_11_0002's drawer service and statistics.
+            { "TM-T81_203_CD", new[] { "Standard(TM-T81_203)", "TM-T81_203", "PhysicalPrinterName", "TM-T81_203",
+                "PinNumber", "0", "OpenWaitTimeout", "5000", "MemorySwitch", "0", "PulseStep", "100",
+                "InitializeResponseTimeout", "1000", "InitializeThreadTime", "1000" } },
+        };
+
         [Theory]
+        [InlineData(DeviceType.PosPrinter, "TM-H2000", "ReceiptLinePrintedCount")]
+        [InlineData(DeviceType.LineDisplay, "DM-D500_v1_12_0002", "OnlineTransitionCount")]
+        [InlineData(DeviceType.CashDrawer, "TM-T81_203_CD", "DrawerGoodOpenCount")]
         [InlineData(DeviceType.Micr, "TM-H6000IV", "GoodReadCount")]
         [InlineData(DeviceType.Scanner, "StandardScanner", "GoodScanCount")]
         [InlineData(DeviceType.CheckScanner, "TM-H6000III", "ChecksScannedCount")]
@@ -60,8 +81,11 @@ namespace DeviceJobs.Tests
                     return CheckScannerJobsTests.ScannerRig(device, Statistics);
                 case DeviceType.Msr:
                     return new DeviceRig().MsrEntry(device, Statistics);
-                default:
+                case DeviceType.ElectronicJournal:
                     return new DeviceRig();
+                default:
+                    string[] entry = Entries[device];
+                    return new DeviceRig().Entry(type, entry[0], device, entry[1], entry.Skip(2).Concat(Statistics).ToArray());
             }
         }
 
@@ -84,11 +108,21 @@ namespace DeviceJobs.Tests
             }
         }
 
-        /// <summary>One use: a check read, a label scanned, a check scanned, the journal erased, a card swiped.</summary>
+        /// <summary>One use: a line printed, a text displayed, the drawer opened, a check read, a label scanned, a check
+        /// scanned, the journal erased, a card swiped.</summary>
         private static void Use(DeviceRig rig, string type, PosCommon device)
         {
             switch (type)
             {
+                case DeviceType.PosPrinter:
+                    ((PosPrinter)device).PrintNormal(PrinterStation.Receipt, "One line\n");
+                    break;
+                case DeviceType.LineDisplay:
+                    ((LineDisplay)device).DisplayText("ONE TEXT");
+                    break;
+                case DeviceType.CashDrawer:
+                    ((CashDrawer)device).OpenDrawer();
+                    break;
                 case DeviceType.Micr:
                     rig.ReadsACheck((Micr)device, "check none", new byte[] { 0x1C, 0x61, 0x30 });
                     break;
