@@ -2494,8 +2494,6 @@ namespace com.mivolix.pos.SetupPOS
 				{
 					m_objLocalize.Release();
 				}
-				
-				Dispose();
 			}
 			catch (SetupPOSException e)
 			{

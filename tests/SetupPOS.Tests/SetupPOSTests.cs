@@ -359,3 +359,19 @@ public class ServiceSettingTests
         using (RegistryKey k = Registry.LocalMachine.OpenSubKey(key)) return (string)k.GetValue(SetupPOSFixture.TraceValueName);
     }
 }
+
+[Collection("SetupPOS")]
+public class MainFrameTests
+{
+    public MainFrameTests(SetupPOSFixture fixture) { }
+
+    // File › Exit disposes the main frame; its Disposed handler releases the helpers and the disposal returns (Mono
+    // raises Disposed on every Dispose of a form, so a handler that disposes again never ends).
+    [Fact]
+    public void Dispose_Returns()
+    {
+        var frame = (MainFrame)Activator.CreateInstance(typeof(MainFrame), true);
+        frame.Dispose();
+        Assert.True(frame.IsDisposed);
+    }
+}
