@@ -82,15 +82,21 @@ namespace DeviceJobs.Tests
         internal static ElectronicJournal JournalAndPrinter(DeviceRig rig, out PosPrinter printer, string device = "TM-T88VI",
             params string[] printerProperties)
         {
+            Entries(rig, device, printerProperties);
+            ElectronicJournal journal = rig.Enabled<ElectronicJournal>(DeviceType.ElectronicJournal, "EJ1");
+            journal.StorageEnabled = true;
+            printer = rig.Enabled<PosPrinter>(DeviceType.PosPrinter, "Printer1");
+            return journal;
+        }
+
+        /// <summary>The entries of the journal EJ1 and the printer Printer1 of the device.</summary>
+        internal static void Entries(DeviceRig rig, string device, params string[] printerProperties)
+        {
             rig.Entry(DeviceType.ElectronicJournal, device, "EJ1", device,
                     "EJDirectory", Path.Combine(rig.Folder, "ej"), "InitializeResponseTimeout", "1000",
                     "InitializeThreadTime", "1000", "PhysicalPrinterName", device)
                 .Entry(DeviceType.PosPrinter, device, "Printer1", device,
                     new[] { "PhysicalPrinterName", device }.Concat(printerProperties).ToArray());
-            ElectronicJournal journal = rig.Enabled<ElectronicJournal>(DeviceType.ElectronicJournal, "EJ1");
-            journal.StorageEnabled = true;
-            printer = rig.Enabled<PosPrinter>(DeviceType.PosPrinter, "Printer1");
-            return journal;
         }
 
         /// <summary>Runs the call, again while the service object refuses it as not yet initialized (ErrorCode.Failure),

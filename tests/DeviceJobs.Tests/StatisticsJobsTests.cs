@@ -101,8 +101,11 @@ namespace DeviceJobs.Tests
                     Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
                     return rig.Enabled<CheckScanner>(type, "Check1");
                 case DeviceType.ElectronicJournal:
-                    // The journal reports statistics whatever its entry says.
-                    return ElectronicJournalJobsTests.JournalAndPrinter(rig, out PosPrinter printer, device);
+                    // The journal reports statistics whatever its entry says. Its printer is enabled first, so the
+                    // journal knows the printer's serial from the start.
+                    ElectronicJournalJobsTests.Entries(rig, device);
+                    rig.Enabled<PosPrinter>(DeviceType.PosPrinter, "Printer1");
+                    return rig.Enabled<ElectronicJournal>(type, "EJ1");
                 default:
                     return rig.Enabled<PosCommon>(type, device);
             }

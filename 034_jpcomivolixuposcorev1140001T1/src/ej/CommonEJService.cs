@@ -3397,7 +3397,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej
 														m_objPrinterInit.GetSerialNo(),
 														m_objPrinterInit.GetFirmVersion(),
 														m_objPortInitStruct.GetPortType(),
-														CommonProperties.DeviceName);
+														m_strXmlDeviceName);
 				m_objServiceHelper.CreateStatisticsInstance(m_objPort);
 
 				// Failed claim attempts are added to both helpers, then the counter is cleared so
@@ -3411,7 +3411,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej
 															m_objPrinterInit.GetSerialNo(),
 															"UNKNOWN",
 															4,
-															CommonProperties.DeviceName);
+															m_strXmlDeviceName);
 				m_objPrinterServiceHelper.CreateStatisticsInstance(m_objPort);
 				m_objPrinterServiceHelper.CountData(1012, m_iClaimErrorCount);
 				m_iClaimErrorCount = 0; //Reset the error count
