@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using Microsoft.PointOfService;
 using Xunit;
 
@@ -33,6 +35,28 @@ namespace PrinterJobs.Tests
                 Assert.Contains("<Value>0</Value>", cut);
                 Assert.DoesNotContain("HoursPoweredCount", cut);
             }
+        }
+
+        /// <summary>A printed text counts each character once and a space not, through the Unicode print analyzers: core
+        /// v1_14_0001T1's, its UTF-8 one (the TM-m30II_MltFont's) and core v1_12_0002's (the TM-H2000's).</summary>
+        [Theory]
+        [InlineData("TM-T88VI")]
+        [InlineData(Device)]
+        [InlineData("TM-H2000", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0")]
+        public void PrintedCharactersAreCountedOnce(string device, params string[] properties)
+        {
+            using (var rig = new PrinterRig(device, properties.Concat(new[] { "SupportStatistics=1" }).ToArray()))
+            {
+                PosPrinter printer = rig.Enabled();
+                int before = Characters(printer);
+                printer.PrintNormal(PrinterStation.Receipt, "A B\n");
+                Assert.Equal(before + 2, Characters(printer));
+            }
+        }
+
+        private static int Characters(PosPrinter printer)
+        {
+            return int.Parse(Regex.Match(printer.RetrieveStatistic("ReceiptCharacterPrintedCount"), "<Value>(\\d+)</Value>").Groups[1].Value);
         }
 
         [Fact]

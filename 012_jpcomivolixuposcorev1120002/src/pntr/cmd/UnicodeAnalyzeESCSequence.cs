@@ -651,7 +651,10 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
                                     bMultibyteStartIsKanji = false;
                                 }
                             }
-                            m_objPrintStruct.SetCharPrintedCount( 1 );
+                            if( wc > 0x7F ) {
+
+                                m_objPrintStruct.SetCharPrintedCount( 1 );
+                            }
                         }
 
                         bMultibyteStartIsKanjiPrevious = false;

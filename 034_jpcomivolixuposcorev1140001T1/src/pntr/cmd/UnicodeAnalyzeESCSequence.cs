@@ -885,7 +885,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                             //--------------------------------------
                             bKanji = false;
                         }
-                        m_objPrintStruct.SetCharPrintedCount(1);
+                        if (cTarget > 0x7F)
+                            m_objPrintStruct.SetCharPrintedCount(1);
                     }
 
                     bPreKanji = false; 

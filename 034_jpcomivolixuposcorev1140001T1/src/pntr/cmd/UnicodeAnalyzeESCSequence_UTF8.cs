@@ -435,8 +435,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     }
                     m_iCursorPosition++;
                     // Counts only visible ASCII here. Full-width and other half-width characters
-                    // are counted again in the branches below, so an ASCII character is counted
-                    // twice.
+                    // are counted in the branches below, and a space never.
                     if ((cData >= 0x21) && (cData <= 0x7e))
                     {
                         m_objPrintStruct.SetCharPrintedCount(1);
@@ -488,7 +487,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                             }
                             bIsTwoByteChar = false;
                         }
-                        m_objPrintStruct.SetCharPrintedCount(1);
+                        if (cData > 0x7F)
+                        {
+                            m_objPrintStruct.SetCharPrintedCount(1);
+                        }
                     }
 
                     bFlag = false;
