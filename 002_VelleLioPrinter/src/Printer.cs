@@ -247,16 +247,23 @@ public class Mivolix : ServicedComponent,IMivolix
 		        {
 		        	ImprimirImagen(ruta, 0);
 		        }
-		        // Uses the second entry of the printer's supported line widths for every ticket.
-		        m_Printer.RecLineChars = m_Printer.RecLineCharsList[1];
+		        // Uses the second entry of the printer's supported line widths, or the only one
+		        // when the printer reports a single width.
+		        m_Printer.RecLineChars = m_Printer.RecLineCharsList[m_Printer.RecLineCharsList.Length > 1 ? 1 : 0];
 		        
 		        if(validarQr)
 		        {
 		        	// Drops the last newline so the QR image follows the text without an extra
 		        	// blank line.
-		        	sb.Remove(sb.Length-1,1);
+		        	if(sb.Length > 0)
+		        	{
+		        		sb.Remove(sb.Length-1,1);
+		        	}
 			        m_Printer.PrintNormal(Microsoft.PointOfService.PrinterStation.Receipt, sb.ToString());
-			        ImprimirImagen(rutaQr, 1);
+			        if(imgQr != null)
+			        {
+			        	ImprimirImagen(rutaQr, 1);
+			        }
 			        // The trailing sequence feeds paper and cuts, so it must stay on the last
 			        // block printed for the Documento.
 			        m_Printer.PrintNormal(Microsoft.PointOfService.PrinterStation.Receipt, sbQr.ToString() + "\x1b|200uF\x1b|P");
@@ -271,16 +278,24 @@ public class Mivolix : ServicedComponent,IMivolix
 		      }
 		      #endregion
 		      #region cerrar puertos
-		      //liberar puerto
-		      cerrarPuerto();
+		      //liberar puerto (en el finally)
 		      
 		      #endregion
 		    }
 		    catch (Microsoft.PointOfService.PosControlException ex) 
 		    {
-		    	// Errors from the printer are printed on the receipt and reported as false.
-		    	m_Printer.PrintNormal(Microsoft.PointOfService.PrinterStation.Receipt, ex.Message );
+		    	// Errors from the printer are printed on the receipt when possible and reported as false.
+		    	try
+		    	{
+		    		m_Printer.PrintNormal(Microsoft.PointOfService.PrinterStation.Receipt, ex.Message );
+		    	}
+		    	catch (Microsoft.PointOfService.PosControlException)
+		    	{}
 				resultado = false;
+		    }
+		    finally
+		    {
+		    	cerrarPuerto();
 		    }
 		    
         }
