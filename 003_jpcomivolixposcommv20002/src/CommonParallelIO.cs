@@ -267,7 +267,17 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 					m_bOpen = true;		// CheckPowerStatus() needs the open flag.
 					// Runs under m_objSyncObject, which it locks again; Monitor locks are
 					// re-entrant, so this does not deadlock.
-					int iPower = CheckPowerStatus();
+					int iPower;
+					try
+					{
+						iPower = CheckPowerStatus();
+					}
+					catch(Exception)
+					{
+						m_bOpen = bFlag;	// Flag recovery.
+						PortCloseImpl();
+						throw;
+					}
 					if(iPower == POWER_STATUS_OFFLINE)  // OFFLINE.
 					{
 						// Lowered before the throw, so the port is never left marked open when the
