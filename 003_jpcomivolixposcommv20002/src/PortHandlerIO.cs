@@ -206,7 +206,12 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			m_JNIHandle					= pHandle[0];
 			m_bOpen						= true;
 
-			m_iCapPowerStatus			= GetCapPowerStatus();
+			try {
+				m_iCapPowerStatus		= GetCapPowerStatus();
+			} catch {
+				CloseAfterOpenFailure();
+				throw;
+			}
 
 			int iPowerStatus = -1;
 			long tmDummy = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + 3000;
@@ -254,16 +259,30 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 
 			// Flow control is forced back to normal on every open, whatever was set before, and
 			// m_iFlowType becomes 1.
-			SetFlowType(PH_FLOW_CONTROL_NORMAL);
+			try {
+				SetFlowType(PH_FLOW_CONTROL_NORMAL);
 
-			WaitforPHInitialize();
+				WaitforPHInitialize();
 			
-			// One read of up to 4096 bytes after start-up takes in whatever the device has already
-			// sent, so later reads begin with fresh data.
-			int iRecvLength				= 4096;
-			Byte[] abyRecvData			= new Byte[iRecvLength];
-			PortRead(abyRecvData, abyRecvData.Length);
-			abyRecvData					= null;
+				// One read of up to 4096 bytes after start-up takes in whatever the device has already
+				// sent, so later reads begin with fresh data.
+				int iRecvLength				= 4096;
+				Byte[] abyRecvData			= new Byte[iRecvLength];
+				PortRead(abyRecvData, abyRecvData.Length);
+				abyRecvData					= null;
+			} catch {
+				CloseAfterOpenFailure();
+				throw;
+			}
+		}
+
+		private void CloseAfterOpenFailure()
+		{
+			try {
+				Close(m_JNIHandle);
+			} catch {
+			}
+			m_bOpen						= false;
 		}
 
 		public override void PortClose()
