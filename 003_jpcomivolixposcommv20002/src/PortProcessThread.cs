@@ -252,7 +252,10 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 					{
 						try
 						{
-							Monitor.Wait(this);
+							if(m_bSuspend)
+							{
+								Monitor.Wait(this);
+							}
 						}
 						catch(ThreadInterruptedException)
 						{
