@@ -444,6 +444,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
                 }
             }
 
+            GCHandle hData = GCHandle.Alloc(abyData, GCHandleType.Pinned);
             try
             {
 
@@ -467,6 +468,10 @@ namespace jp.co.mivolix.pos.comm.v2_0002
                 // Any exception during the write is reported as zero bytes written instead of
                 // being thrown.
                 iWriteSize = 0;
+            }
+            finally
+            {
+                hData.Free();
             }
 
             return iWriteSize;
@@ -525,15 +530,26 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 
             m_objReadCompleteEvent.Reset();
 
-            Win32API.ReadFile( m_objHandle,
-                               abyDataBuffer,
-                               uiExpectRead,
-                               out uiRead,
-                               m_pReadOverlapped);//Synchronous
+            GCHandle hBuffer = GCHandle.Alloc(abyDataBuffer, GCHandleType.Pinned);
+            bool bCompleted = false;
+            try
+            {
+                Win32API.ReadFile( m_objHandle,
+                                   abyDataBuffer,
+                                   uiExpectRead,
+                                   out uiRead,
+                                   m_pReadOverlapped);//Synchronous
 
-            // Blocks until the read ends: when iLength bytes arrive, the gap between bytes exceeds
-            // the interval timeout, or the total timeout passes.
-            if (Win32API.GetOverlappedResult(m_objHandle, m_pReadOverlapped, out uiRead, true))
+                // Blocks until the read ends: when iLength bytes arrive, the gap between bytes exceeds
+                // the interval timeout, or the total timeout passes.
+                bCompleted = Win32API.GetOverlappedResult(m_objHandle, m_pReadOverlapped, out uiRead, true);
+            }
+            finally
+            {
+                hBuffer.Free();
+            }
+
+            if (bCompleted)
             {
                 iReadSize = System.Convert.ToInt32(uiRead);
 
