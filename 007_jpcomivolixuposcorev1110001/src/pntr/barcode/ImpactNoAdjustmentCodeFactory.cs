@@ -28,19 +28,19 @@ namespace jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode {
 			// Linear codes share one impact creator; 2D codes each map to their own creator class.
 			switch (iSymbologyType) {
             case 101:													// 101: UPC-A
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.ImpactNoAdjustmentCodeCreator";
 				break;
 
 			case 102:													// 102: UPC-E
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.ImpactNoAdjustmentCodeCreator";
 				break;
 
 			case 103:													// 103: EAN 8
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.ImpactNoAdjustmentCodeCreator";
 				break;
 
 			case 104:												// 104: EAN 13
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.ImpactNoAdjustmentCodeCreator";
 				break;
 
 			// POSTNET has no creator here, so callers get null just as for unknown types.
@@ -48,55 +48,55 @@ namespace jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode {
 				return null;
 
 			case 106:												// 106: CODE39
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.ImpactNoAdjustmentCodeCreator";
 				break;
 
 			case 107:													// 107: ITF
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.ImpactNoAdjustmentCodeCreator";
 				break;
 
 			case 108:												// 108: Codabar
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.ImpactNoAdjustmentCodeCreator";
 				break;
 
 			case 109:												// 109: CODE93
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.ImpactNoAdjustmentCodeCreator";
 				break;
 
 			case 110:												// 110: CODE128
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.ImpactNoAdjustmentCodeCreator";
 				break;
 
 			case 123:										// 123: GS1-128 Standard
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.ImpactNoAdjustmentCodeCreator";
 				break;
 
 			case 201:												// 201: PDF417
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.PDF417Creator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.PDF417Creator";
 				break;
 
 			case 202:											// 202: MaxiCode Mode2
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi2Creator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.Maxi2Creator";
 				break;
 
 			case 501:											// 501: MaxiCode Mode3
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi3Creator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.Maxi3Creator";
 				break;
 
 			case 502:											// 502: MaxiCode Mode4, Mode5
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi4_5Creator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.Maxi4_5Creator";
 				break;
 
 			case 503:											// 503: MaxiCode Mode6
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi6Creator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.Maxi6Creator";
 				break;
 
 			case 504:													// 504:QR Code Model 1
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.QR1Creator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.QR1Creator";
 				break;
 
 			case 505:													// 505:QR Code Model 2
-				strClassName = "jp.co.mivolix.upos.pntr.barcode.QR2Creator";
+				strClassName = "jp.co.mivolix.upos.core.v1_11_0001.pntr.barcode.QR2Creator";
 				break;
 
 
