@@ -79,9 +79,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 					{
 						throw new PosControlException("The 4th parameter is illegal.", ErrorCode.Illegal, 1004);
 					}
-					// A value of -1 means "to the edge of the image". Int32.MaxValue lets the
-					// later intersection clip the area to the image size.
-					iArea_W = Int32.MaxValue;
+					// A value of -1 means "to the edge of the image". A right edge at Int32.MaxValue
+					// lets the later intersection clip the area to the image size.
+					iArea_W = Int32.MaxValue - iX;
 				}
 				if (iCY <= 0)
 				{
@@ -89,7 +89,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 					{
 						throw new PosControlException("The 5th parameter is illegal.", ErrorCode.Illegal, 1004);
 					}
-					iArea_H = Int32.MaxValue;
+					iArea_H = Int32.MaxValue - iY;
 				}
 
 				m_aobjDefineAreas[iIndex] = new Rectangle(iX, iY, iArea_W, iArea_H);
