@@ -236,6 +236,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 	#if DEBUG
 					Console.Error.WriteLine(ex.StackTrace);
 	#endif
+				throw;
 			}
 
 			return baos.ToArray();
