@@ -145,9 +145,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 
             for (row = 0; row < iHeight; ++ row)
             {
-                if (workBits <= 4)                              // 下位ビットが整理できているか
+                if (workBits > 0)                              // 下位ビットが整理できているか
                 {
-                    pDstImg[offsetDst] = Convert.ToByte((pDstImg[offsetDst] << 4));   // 下位ビットを整理するための暫定処理
+                    pDstImg[offsetDst] = Convert.ToByte((pDstImg[offsetDst] << (8 - workBits)));   // 下位ビットを整理するための暫定処理
                 }
                 workBits = 0;
                 offsetDst = (row * dstRowLen);
@@ -158,8 +158,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
                         pSrcImg[offsetSrc + 1], pSrcImg[offsetSrc]);
                     if (objImage.PixelFormat == PixelFormat.Format1bppIndexed)
                     {
-                        // Mono bits are placed starting from the low bit of each byte.
-                        pDstImg[offsetDst] |= Convert.ToByte(Convert.ToByte(m_tblMonoColors[c]) << workBits);
+                        // Mono bits are shifted in at the low bit, so the first pixel of each byte ends in the high bit.
+                        pDstImg[offsetDst] = Convert.ToByte((pDstImg[offsetDst] << 1) | Convert.ToByte(m_tblMonoColors[c]));
                         ++ workBits;
 
                         if (workBits >= 8)                  // もし、下位ビットに１バイト分データを設定し終えていたら
@@ -177,6 +177,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
                     offsetSrc += 4;
                 }
             } // end for height
+            if (workBits > 0)
+            {
+                pDstImg[offsetDst] = Convert.ToByte((pDstImg[offsetDst] << (8 - workBits)));
+            }
 
             objTemp.UnlockBits(srcImageData);
 
@@ -184,12 +188,12 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 
             BitmapData dstImageData = objResult.LockBits(new Rectangle(Point.Empty, 
             	objResult.Size), ImageLockMode.WriteOnly, objResult.PixelFormat);
-            IntPtr pDstRaster32 = new IntPtr(dstImageData.Scan0.ToInt32());
+            IntPtr pDstRaster32 = new IntPtr(dstImageData.Scan0.ToInt64());
             for (row = 0, offsetDst = 0; row < iHeight; ++ row)
             {
                 // Rows are copied one at a time so the stride padding of the target is skipped.
                 Marshal.Copy(pDstImg, offsetDst, pDstRaster32, dstRowLen);
-                pDstRaster32 = new IntPtr(pDstRaster32.ToInt32() + dstImageData.Stride);
+                pDstRaster32 = new IntPtr(pDstRaster32.ToInt64() + dstImageData.Stride);
                 offsetDst += dstRowLen;
             }
 
@@ -220,11 +224,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
             BitmapData objSrc = objResult.LockBits(new Rectangle(Point.Empty, 
             	objResult.Size), ImageLockMode.WriteOnly, objResult.PixelFormat);
             int iLength = GetRasterRowLength(objRect.Width, objResult.PixelFormat);
-            IntPtr ptr = new IntPtr(objSrc.Scan0.ToInt32());
+            IntPtr ptr = new IntPtr(objSrc.Scan0.ToInt64());
             for (int row = 0, offset = 0; row < objSrc.Height; ++ row)
             {
                 Marshal.Copy(abyData, offset, ptr, iLength);
-                ptr = new IntPtr(ptr.ToInt32() + objSrc.Stride);
+                ptr = new IntPtr(ptr.ToInt64() + objSrc.Stride);
                 offset += iLength;
             }
 
@@ -252,7 +256,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
             // enough. Otherwise rows are copied one by one.
             if (objRect.Width != objSrc.Stride)
             {
-                IntPtr ptr32 = new IntPtr(objSrc.Scan0.ToInt32());
+                IntPtr ptr32 = new IntPtr(objSrc.Scan0.ToInt64());
 
                 int l3 = 0; 
                 int l4 = 0; 
@@ -263,7 +267,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
                         break; 
                     } 
                     Marshal.Copy(abyData, l4, ptr32, l1); 
-                    ptr32 = new IntPtr(ptr32.ToInt32() + objSrc.Stride); 
+                    ptr32 = new IntPtr(ptr32.ToInt64() + objSrc.Stride); 
                     ++ l3; 
                     l4 += l1; 
                 }
@@ -294,14 +298,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
             // bytes.
             if (objRect.Width != objSrc.Stride)
             {
-                IntPtr ptr = new IntPtr(objSrc.Scan0.ToInt32());
+                IntPtr ptr = new IntPtr(objSrc.Scan0.ToInt64());
                 for (int row = 0, offset = 0; row < objSrc.Height; ++ row)
                 {
                     if (row >= objRect.Height)
                         break;
 
                     Marshal.Copy(ptr, abyData, offset, iLength);
-                    ptr = new IntPtr(ptr.ToInt32() + objSrc.Stride);
+                    ptr = new IntPtr(ptr.ToInt64() + objSrc.Stride);
                     offset += iLength;
                 }
             }
