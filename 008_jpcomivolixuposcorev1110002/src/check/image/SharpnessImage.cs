@@ -261,7 +261,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 			}
 			
 			// iStartOrgY moves forward one source row for each target row written.
-			for (int iCount2 = iStartNewY; iCount2 < iCopyHeight; iCount2++)
+			for (int iCount2 = iStartNewY; (iCount2 < iStartNewY + iCopyHeight) && (iCount2 < m_iBaseImageHeight); iCount2++)
 			{
 				System.Array.Copy(m_abyOrgImage, iStartOrgY * m_iOrgImageWidth + iStartOrgX, m_abyBaseImage[iCount2], iStartNewX, iCopyWidth);
 				iStartOrgY++;
