@@ -320,11 +320,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
             // when find color, considering tolerance from bottom
             if (bFind == true)
             {
-                // The loop variable was decremented once more after the match, so this compares
-                // height minus the row above the hit.
-                if ((iHeight - iLoop1) > m_iBottomLimit)
+                // The result never moves above the bottom limit row.
+                if (iResult < m_iBottomLimit)
                 {
-                    iResult = iHeight - m_iBottomLimit;
+                    iResult = m_iBottomLimit;
                 }
             }
 
@@ -408,11 +407,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
             // when find color, considering tolerance from right
             if (bFind == true)
             {
-                // As with the bottom edge, the loop variable has already moved one column past the
-                // hit when this comparison runs.
-                if ((iWidth - iLoop2) > m_iRightLimit)
+                // As with the bottom edge, the result never moves left of the right limit column.
+                if (iResult < m_iRightLimit)
                 {
-                    iResult = iWidth - m_iRightLimit;
+                    iResult = m_iRightLimit;
                 }
             }
 
@@ -510,13 +508,13 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
                 }
             }
 
-            // when find color, considering tolerance from bottom
+            // when find color, considering tolerance from top
             if (bFind == true)
             {
-                // The top result is checked against the bottom limit rather than the top limit.
-                if ((iHeight - iLoop1) > m_iBottomLimit)
+                // The top result is checked against the top limit.
+                if (iResult > m_iTopLimit)
                 {
-                    iResult = iHeight - m_iBottomLimit;
+                    iResult = m_iTopLimit;
                 }
             }
 
@@ -557,9 +555,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
                     if ((iMax - iMin) > m_iThreshold)
                     {
                         bFind = true;
-                        // The value returned here is a distance from the bottom, not a row index,
-                        // yet TrimImageForGrayScale uses it as the lower edge.
-                        iResult = iHeight - iLoop1;
+                        // The value returned here is a row index, which TrimImageForGrayScale
+                        // uses as the lower edge.
+                        iResult = iLoop1;
                     }
                 }
             }
@@ -567,7 +565,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
             // when find color, considering tolerance from bottom
             if (bFind == true)
             {
-                // The returned distance is raised to at least the bottom limit.
+                // The returned row is raised to at least the bottom limit.
                 if (iResult < m_iBottomLimit)
                 {
                     iResult = m_iBottomLimit;
@@ -664,9 +662,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
                     if ((iMax - iMin) > m_iThreshold)
                     {
                         bFind = true;
-                        // The value returned here is a distance from the right, not a column
-                        // index, yet it is used as the right edge.
-                        iResult = iWidth - iLoop2;
+                        // The value returned here is a column index, which is used as the right
+                        // edge.
+                        iResult = iLoop2;
                     }
                 }
             }
@@ -674,9 +672,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
             // when find color, considering tolerance from right
             if (bFind == true)
             {
-                if ((iWidth - iLoop2) > m_iRightLimit)
+                if (iResult < m_iRightLimit)
                 {
-                    iResult = iWidth - m_iRightLimit;
+                    iResult = m_iRightLimit;
                 }
             }
 
