@@ -129,6 +129,7 @@ public class TiffCodec : CommonCodec
 	#if DEBUG
 					Console.Error.WriteLine(ex.StackTrace);
 	#endif
+				throw;
 			}
 		}
 		else
@@ -142,6 +143,7 @@ public class TiffCodec : CommonCodec
 	#if DEBUG
 					Console.Error.WriteLine(ex.StackTrace);
 	#endif
+				throw;
 			}
 		}
 
