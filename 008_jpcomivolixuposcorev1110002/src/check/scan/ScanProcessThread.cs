@@ -136,9 +136,12 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 			base.StopThread();
 
             // CancelScan runs before the wait object is cleared because it locks on that object.
-            m_objWaitData = null;
+            if (!m_bScanning)
+            {
+                m_objWaitData = null;
 
-			m_objProcess = null;
+                m_objProcess = null;
+            }
         }
 
         /// <summary>
@@ -281,6 +284,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
                 {
                     //受信してた
                     abyData = m_abyReceivedData;
+                    m_bReceived = false;
                 }
             }
 
@@ -327,7 +331,6 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 				}
 
 				//受信済み
-				m_bReceived = false;
 
 				//エラー受信
 				if (m_bError)
