@@ -902,12 +902,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 				case CommonPacketAnalyzer.RESULT_OK:
 					iType = ScanConst.PROCESS_FINISH;
 					// On the last packet CAN is sent in place of ACK, and the completion event is
-					// raised here as well as below.
+					// raised below, after the answer.
 					abyData1 = m_abyResponseCAN;
-					NotifyScanEnd(m_objAnalyzer.GetImageData());
 					break;
 				
-				// OK The packet in the middle
+				// Storage end (file information block) or an unknown packet: the scan ends
 				default :
 					iType = ScanConst.PROCESS_FINISH;
 					break;
