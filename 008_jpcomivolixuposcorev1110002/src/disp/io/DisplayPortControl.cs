@@ -830,12 +830,20 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 				{
 					try
 					{
-						// The remaining time is recomputed only after an interrupt, so a normal
-						// wake or timeout waits the full remaining time again.
+						// The remaining time is recomputed after every wake, timeout or interrupt,
+						// and the wait ends once it runs out.
 						Monitor.Wait(m_objWaitingSendEnd, TimeSpan.FromMilliseconds(lRestTime));
 
 						// Exit when transmission is ended
 						if (m_bFireSendEvent && m_iSendEventID == iCurrentID)
+						{
+							break;
+						}
+
+						lEnd = DateTime.Now.Ticks / 10000;
+						lRestTime = lTimeout - (lEnd - lStart);
+
+						if (lRestTime <= 0)
 						{
 							break;
 						}
@@ -1051,6 +1059,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 		protected virtual void CreatePrinterInstance(UPOSEntry objEntry) 
         {
 			string strResult = CommonProperties.GetUposVersion();
+			try
+			{
+				// This is read before the printer setup, so InitalizePrinter below uses the
+				// configured value.
+				m_iXmlOutputBufferSize = objEntry.GetIntValue("OutputBufferSize");
+			}
+			catch (Exception)
+			{
+			}
 			// The printer objects are created only for a serial port with a printer name set.
 			// Otherwise they stay null and later printer checks pass without doing anything.
 			if ((!m_objDisplayPortStruct.GetPOSPrinterName().Equals("")) &&
@@ -1133,15 +1150,6 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 				// Start monitoring of initialization completion.
 				m_objPrinterInit.AddPrinterInitializeListener(
 						new NotifyInitComplete(NotifyInitComplete));
-			}
-			try
-			{
-				// This is read after the printer setup, so InitalizePrinter above used the value
-				// from before this call.
-				m_iXmlOutputBufferSize = objEntry.GetIntValue("OutputBufferSize");
-			}
-			catch (Exception)
-			{
 			}
 		}
 
