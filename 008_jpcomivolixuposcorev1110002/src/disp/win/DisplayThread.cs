@@ -716,12 +716,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		protected virtual void ThreadTeletypeProcess()
 		{
 			// Process only if to have Output data or.
-			if (!m_bReady || m_objBaseDisplayTeletype == null)
+			// The field is copied to a local so a concurrent ClearTeletypeData cannot null it
+			// during this step.
+			BaseDisplayTeletype objTeletype = m_objBaseDisplayTeletype;
+			if (!m_bReady || objTeletype == null)
 			{
 				return ;
 			}
 			
-			byte[] cData = m_objBaseDisplayTeletype.GetOutputCommand();
+			byte[] cData = objTeletype.GetOutputCommand();
 			
 			int iAttribute, iNotification, iControl;
 			try
@@ -729,14 +732,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 				m_bOutputError = false;
 				
 				// ※ default order : Original Attribute → control
-				iAttribute = m_objBaseDisplayTeletype.GetAttribute();
+				iAttribute = objTeletype.GetAttribute();
 				
 				iNotification = 0;
 				
 				// Control attribute bits: 1 marks graphics and 2 marks normal characters. If
 				// neither bit is set, both are notified (3). Example: iControl 2 on a later
 				// character gives notification 2.
-				iControl = m_objBaseDisplayTeletype.GetTeletypeAttribute();
+				iControl = objTeletype.GetTeletypeAttribute();
 				if (iControl != -1)
 				{
 					if (m_bFirst)
@@ -797,19 +800,24 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			}
 			
 			// Delete teletype attribute
-			m_objBaseDisplayTeletype.CompleteOutput();
+			objTeletype.CompleteOutput();
 			
 			// If the end flag is set.
 			BaseDisplayTeletype objDisp;
 			// A finished teletype hands its displayed text to the next queued one, which restarts
 			// with m_bFirst set. DeleteInstance runs after the lock is released.
-			if (m_objBaseDisplayTeletype.IsEndFlag())
+			if (objTeletype.IsEndFlag())
 			{
-				objDisp = m_objBaseDisplayTeletype;
+				objDisp = objTeletype;
 				
 				System.Threading.Monitor.Enter(this);
 				try
 				{
+					// The teletype data was cleared (and possibly replaced) meanwhile.
+					if (m_objBaseDisplayTeletype != objTeletype)
+					{
+						return ;
+					}
 					// Object deletion
 					m_vTeletype.Remove(m_objBaseDisplayTeletype);
 					
@@ -823,6 +831,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 					{
 						m_objBaseDisplayTeletype = null;
 					}
+					objTeletype = m_objBaseDisplayTeletype;
 				}
 				finally
 				{
@@ -833,11 +842,19 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			}
 			
 			// Create the next data.
-			if (m_objBaseDisplayTeletype != null)
+			System.Threading.Monitor.Enter(this);
+			try
 			{
-				// This is skipped when the queue emptied. The next loop then finds no teletype and
-				// suspends.
-				m_objBaseDisplayTeletype.CreateNextOutputData();
+				if (m_objBaseDisplayTeletype != null && m_objBaseDisplayTeletype == objTeletype)
+				{
+					// This is skipped when the queue emptied. The next loop then finds no teletype and
+					// suspends.
+					m_objBaseDisplayTeletype.CreateNextOutputData();
+				}
+			}
+			finally
+			{
+				System.Threading.Monitor.Exit(this);
 			}
 			
 			// Wait
