@@ -739,8 +739,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 				objCommand.Append( 0x30 );
 				objCommand.Append( m_abyHeaderKanjiSystem );
 				objCommand.Append( 0x31 );
+			} else {
+				objCommand.Append( 0x30 );
 			}
-			// Any other character set returns only the header with no argument byte.
+			// Any other character set turns kanji mode off.
 			return objCommand.GetBytes();
 		}
 
