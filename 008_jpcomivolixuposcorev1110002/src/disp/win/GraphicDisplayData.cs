@@ -321,7 +321,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		protected virtual int CheckImageAlignment(int iAlignment, int iCursorPosition, int iLogicalWindowSize, int iCharacterSize, int iImageSize)
 		{
 			// Alignment -1 places the image at the cursor. -3 aligns its far edge to the character
-			// cell: cursor 10, char 16, image 8 gives 10+16-1-8 = 17. -2 centres it: centre
+			// cell: cursor 10, char 16, image 8 gives 10+16-8 = 18. -2 centres it: centre
 			// 10+16/2 = 18, minus 8/2 gives 14. Any other value is taken as an absolute position.
 			int iImagePosition = -1;
 			switch (iAlignment)
@@ -330,7 +330,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 					iImagePosition = iCursorPosition;
 					break;
 				case -3:
-					iImagePosition = iCursorPosition + iCharacterSize - 1 - iImageSize;
+					iImagePosition = iCursorPosition + iCharacterSize - iImageSize;
 					break;
 				case -2:
 					// 中央揃えのとき、文字の中心を基準に、イメージの中心を合わせる
