@@ -947,10 +947,13 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			if (objEventObject != null)
 			{
 				// The delegate is copied before the call. With no subscriber it is null, and the
-				// call then throws.
+				// call is skipped.
 				TeletypeNotifyHandler eventMulticaster = mTeletypeNotifyEventMulticaster;
 				
-				eventMulticaster(objEventObject);
+				if (eventMulticaster != null)
+				{
+					eventMulticaster(objEventObject);
+				}
 			}
 		}
 	}
