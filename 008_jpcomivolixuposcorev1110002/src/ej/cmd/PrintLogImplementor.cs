@@ -234,9 +234,11 @@ namespace  jp.co.mivolix.upos.core.v1_11_0002.ej.cmd
 								DeviceErrorEventArgs deEvent = new DeviceErrorEventArgs(pose.ErrorCode,pose.ErrorCodeExtended,Microsoft.PointOfService.ErrorLocus.Output,Microsoft.PointOfService.ErrorResponse.Retry);
 								m_EJService.FireOposEvent(deEvent,this);
 							}//catch
-							// In async mode a printer-state failure only fires an error event and
-							// returns; the position was not advanced by a print, and the loop
-							// keeps running without suspending.
+							// In async mode a printer-state failure fires an error event, rewinds to
+							// the unprinted transaction and suspends, so resuming retries it.
+							m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_ERROR);
+							m_DataIO.SetCurrentTransaction(m_CurrentTrans);
+							m_bSuspend=true;
 							return ;
 						}//if
 					}//catch
