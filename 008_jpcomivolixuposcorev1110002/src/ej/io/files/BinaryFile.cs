@@ -362,16 +362,19 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.files
 			//First Validate that file is the same as its name..
 			if(m_HeaderStruct.GetFileName() != m_strFileName)
 			{
+				base.Close();
 				throw new EJException(EJException.EJ_E_FORMAT,"Error verifying marker file header");
 			}
 			//Second.. Verify the Device
 			if(m_HeaderStruct.GetDeviceName() != m_strDeviceName)
 			{
+				base.Close();
 				throw new EJException(EJException.EJ_E_FORMAT,"Error verifying marker file header");
 			}
 			//Third.. Verify the Port
 			if(m_HeaderStruct.GetPortName() != m_strPortName)
 			{
+				base.Close();
 				throw new EJException(EJException.EJ_E_FORMAT,"Error verifying marker file header");
 			}
 			//Fourth...Verify the Last Transaction against the file size
@@ -384,6 +387,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.files
 			//Fifth... Verify the Log Number also
 			if(m_HeaderStruct.GetLogNumber() != m_CurrentLogNumber)
 			{
+				base.Close();
 				throw new EJException(EJException.EJ_E_FORMAT,"Error verifying marker file header");
 			}
 			m_LastTransaction =  m_HeaderStruct.GetLastTransaction();
