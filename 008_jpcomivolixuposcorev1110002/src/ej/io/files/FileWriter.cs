@@ -80,6 +80,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.files
             {
                 try
                 {
+                    m_stringWriter.Flush();
                     m_binaryWriter.Write(BytesToWrite);
                     m_binaryWriter.Flush();
                     m_filestream.Flush();
