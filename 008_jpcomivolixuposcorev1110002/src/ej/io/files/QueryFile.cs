@@ -155,12 +155,19 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.files
 			{
 				m_objFileWriter.Writelines(strHeader);
 			}
-			catch (System.Exception)
+			catch (System.Exception pE)
 			{
-				// On a failed header write the partial file is removed, but no exception is raised
-				// here, so execution continues to the padding step.
+				// On a failed header write the partial file is removed and the error is raised
+				// the same way as for the padding step.
 				Close();
 				System.IO.File.Delete(path);
+
+				if ((pE is EJException) &&
+					((EJException)pE).GetErrorCode() == ErrorCodeConverter.OS_IOE_MEDIUM_END)
+				{
+					throw new EJException(EJConst.ERR_EJ_MFULL, "The medium is full");
+				}
+				throw;
 			}
             //ヘッダのサイズから、ヘッダの書き込みに使用した量を減算する。
 			int nSize = (int)(m_iHeaderSize - 
