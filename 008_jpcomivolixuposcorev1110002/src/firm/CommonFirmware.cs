@@ -1056,6 +1056,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.firm {
                     EndFirmwareProcessSetting();
                     return;
                 }
+                EndFirmwareProcessSetting();
                 return;
             }
 
@@ -1070,6 +1071,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.firm {
 
             // Notification because the process was interrupted by the progress faux pas progress ends.
             if (iProcessEndResult == 2200 &&
+                m_iFirmProgressRange != 0 &&
                 (m_iCurrentProcess & 2)==0)
             {
                 int iEndProgress = 0;
