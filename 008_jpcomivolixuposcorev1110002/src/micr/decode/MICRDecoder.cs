@@ -155,9 +155,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.micr.decode
 		{
 			lock (this)
 			{
-				// Only the value -4 is accepted; any other setting throws.
+				// Mask -4 leaves only bits 0 and 1 free; a setting with any other bit throws.
 				int iSettingMask = -4;
-				if (iSetting != iSettingMask)
+				if ((iSetting & iSettingMask) != 0)
 				{
 					throw new MICRDecoderException(2);
 				}
