@@ -137,9 +137,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.micr.decode
 		{
 			lock (this)
 			{
-				// Only the value -4 is accepted; any other value throws, and nothing is stored.
+				// Any bit other than bits 0 and 1 set rejects the value, and nothing is stored.
 				int iInValidCbit = -4;
-				if (iSetting != iInValidCbit)
+				if ((iSetting & iInValidCbit) != 0)
 				{
 					throw new MICRDecoderException(2);
 				}
@@ -872,8 +872,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.micr.decode
 				int iNum = 0;
 
 				// The three-digit case assumes the first three characters are the digits; other
-				// characters there make int.Parse throw.
-				iNum = int.Parse(strCheckData.Substring(0, (3) - (0)));
+				// characters there mean it is not a serial.
+				if (!int.TryParse(strCheckData.Substring(0, (3) - (0)), out iNum))
+				{
+					iNum = 0;
+				}
 				if (iNum >= 10)
 				{
 					bRetVal = true;
