@@ -135,13 +135,13 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 										iAreaIndex = iIndex;
 										iRegisterKey = iKeyCode;
 										iCount++;
+										abyDeleteCommand = m_objNVControl.GetDeleteNVImageCommand(iData);
 									
 										break;
 									}
 								}
-								// abyDeleteCommand is still empty on this path. This break and the
-								// send below therefore never run, and single-key deletion only
-								// clears the key code above.
+								// Once the delete command has been fetched for the matching key,
+								// the search stops at this area.
 								if (abyDeleteCommand.Length != 0)
 								{
 									break;
@@ -620,6 +620,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 
 					// Each queued job takes the next output ID, for example 41 becomes 42.
 					// Synchronous and immediate sends reuse the current ID without advancing it.
+					iOutPutID = m_objProperties.GetOutputID();
 					iOutPutID++;
 					m_objProperties.SetOutputID(iOutPutID);
 					
@@ -1000,8 +1001,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 				m_objAsyncThread.WaitImmediateRequest(true, m_lXmlTransmitTimeout);
 
 				// Waiting for print completion is switched off only around this one immediate
-				// send. If the send throws, the flag stays true, because only the finally block
-				// runs afterwards.
+				// send. If the send throws, the finally block switches it back on.
 				m_objOutputToPrinter.SetIgnoreWaitForPrint(true);
 				SendOutputData(outputData, 1, false, false, true);
 				m_objOutputToPrinter.SetIgnoreWaitForPrint(false);
@@ -1024,6 +1024,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 			}
 			finally
 			{
+				m_objOutputToPrinter.SetIgnoreWaitForPrint(false);
 				m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
 			}
 		}
