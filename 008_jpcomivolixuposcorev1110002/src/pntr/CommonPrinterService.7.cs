@@ -793,11 +793,16 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
                 // immediate print wait because this is immediate print
                 m_objAsyncThread.WaitImmediateRequest(true, m_lXmlTransmitTimeout);
 
-                // Normal print
-                ExecuteNormalPrint(iStationIndex, strSendData, false, true, true);
-
-                // immediate print wait revise release
-                m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+                try
+                {
+                    // Normal print
+                    ExecuteNormalPrint(iStationIndex, strSendData, false, true, true);
+                }
+                finally
+                {
+                    // immediate print wait revise release
+                    m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+                }
             }//END lock
         }
 
