@@ -706,7 +706,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 					}
 
 					//ページモード行く
-					abyNewCommand = Append(abyNewCommand, GetPageCommand_Enter(struct_Renamed.GetRightMargin(), struct_Renamed.GetAboveLine(), PAGE_DIRECTION_BOTTOM_TO_TOP));
+					abyNewCommand = Append(abyNewCommand, GetPageCommand_Enter(iRotateMargin, struct_Renamed.GetAboveLine(), PAGE_DIRECTION_BOTTOM_TO_TOP));
 
 					//文字を表示する
 					abyNewCommand = Append(abyNewCommand, abyCommand);
