@@ -216,6 +216,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 							strExceptionMessage = "Other Errors";
 							throw new IllegalParameterException( 1004, strExceptionMessage );
 					}
+					throw new IllegalParameterException( 1004, strExceptionMessage );
 				}
 				
 				// The result is only read back after a zero return code, since every nonzero code
