@@ -787,9 +787,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
             
             // No.1 GS(k)command (Module Width) : 
             byte[] abyFun_empty_1 = { 0x1d, 0x28, 0x6b, 0x03, 0x00, 0x33, 0x43, 0x00 };
-            // The cast keeps only the low 8 bits of m_iModuleWidth. Nothing in this class sets
-            // that field, so it stays 0 unless a subclass or another member assigns it.
-            abyFun_empty_1[7] = (byte)m_iModuleWidth;
+            // The cast keeps only the low 8 bits of m_iModuleSize, which CheckSize sets from the
+            // encoder's computed module size.
+            abyFun_empty_1[7] = (byte)m_iModuleSize;
             byte[] abyFun_1 = abyFun_empty_1;
             
             // No.2 GS(k)command (Maximum width): 
