@@ -141,7 +141,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 		/// <param name="iWidth">width</param>
 		public virtual void SetWidth(int iWidth)
 		{
-			if(m_iWidth < 0 || m_iWidth > m_iMaxWidth)
+			if(iWidth < 0 || iWidth > m_iMaxWidth)
 			{
 				throw new IllegalParameterException(1004, "width");
 			}
