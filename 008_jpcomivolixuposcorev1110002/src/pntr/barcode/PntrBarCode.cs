@@ -138,7 +138,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 		
 		public virtual void SetHeight(int iHeight)
 		{
-			if (iHeight >= 1 || iHeight <= 255)
+			if (iHeight >= 1 && iHeight <= 255)
 			{
                 m_iHeight = iHeight;
 			}
@@ -449,7 +449,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 			// becomes "{C" followed by bytes 12 and 34. Other text is copied unchanged.
 			for (sb = new System.Text.StringBuilder();;)
 			{
-				iNowPos = sData.IndexOf(sSig1, iBegin);
+				iNowPos = bParse ? -1 : sData.IndexOf(sSig1, iBegin);
 				if (iNowPos != -1)
 				{
 					// get "{C"
@@ -536,10 +536,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 							else
 							{
 								// end of {B {A
-								sb.Append(sSig3);
-								// Skips only the "{"; the following set letter is copied on the
-								// next pass.
-								iBegin = iPos2 + 1;
+								// The "{" is left for the next pass, which copies it with the
+								// following set letter, or parses it when it starts another {C.
+								iBegin = iPos2;
 							}
 						}
 						else
