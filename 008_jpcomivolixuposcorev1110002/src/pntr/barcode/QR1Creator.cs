@@ -230,7 +230,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode {
 					case MODE_KANJI: 
 						// A kanji run counts two bytes per character, so iRest is a byte count and
 						// is halved here.
-						iSegmentBits = (iRest / 2) * 8;
+						iSegmentBits = (iRest / 2) * 13;
 						++iModeKj;
 						break;
 					}
