@@ -290,6 +290,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
             int beginOfText = -1;
             bool isFirstChar = true;
             bool iskanji = false;
+            int iLineStart = 0;
 
             // m_iNeedFeed records what comes first in this string. -1 means nothing yet. 0 means
             // text or a feed came first. 1 means a cut, bitmap, barcode or typeface change came
@@ -313,13 +314,13 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                         {
                             // Pending text is flushed when the line ends. If neither cA nor rA
                             // appeared on this line, a left-alignment command is inserted at the
-                            // very start of the whole buffer, not just before this line.
+                            // start of this line.
                             if (beginOfText != -1)
                             {
                                 if (!m_balignmentcheck)
                                 {
                                     byte[] ProlutionCommand = { 0x1B, (byte)'a', 0x00 };
-                                    objCommand.Insert(0, ProlutionCommand);
+                                    objCommand.Insert(iLineStart, ProlutionCommand);
                                 }
                                 objCommand.Append(ExtractStringData(strTemp, beginOfText, i));
                                 beginOfText = -1;
@@ -328,6 +329,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                                 m_balignmentcheck = false;
                             }
                             objCommand.Append("\n");
+                            iLineStart = objCommand.Length();
                             m_iCursorPosition = 0;
                             if (m_iNeedFeed == -1)
                             {
