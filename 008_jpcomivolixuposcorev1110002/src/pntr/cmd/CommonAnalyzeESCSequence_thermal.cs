@@ -454,9 +454,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd {
 				iL += 2;
 
                 m_bAbsoluteAlign = true;
-                // Selecting the alignment that is already active leaves bIgnoreParameter false.
-                // With exceptions enabled that is reported as a non-sequence. lA is the only
-                // alignment code that is always accepted.
+                // Selecting the alignment that is already active is accepted as well, in the same
+                // way as for lA.
                 if (this.m_iAlignment != -2) {
                     m_iBeforAlignment = m_iAlignment;
                     m_iAlignment = -2;
@@ -464,6 +463,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd {
                     bIgnoreParameter = true;
                 } else {
                     m_iBeforAlignment = m_iAlignment;
+                    bCheck = false;
+                    bIgnoreParameter = true;
                 }
 			} else if (szEsc[0] == 'r' && szEsc[1] == 'A') {
 				iL += 2;
@@ -476,6 +477,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd {
 					bIgnoreParameter = true;
                 }else {
                     m_iBeforAlignment = m_iAlignment;
+                    bCheck = false;
+                    bIgnoreParameter = true;
                 }
 			} else if (szEsc[0] == 'l' && szEsc[1] == 'A') {
 				iL += 2;
@@ -1155,8 +1158,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd {
 			SidewayPrintImageStruct objPrintImageStruct = null;
 			try {
 				objPrintImageStruct = m_objSetBitmap.GetSidewayPrintImageStruct(iNumber, 258);
-				this.m_objPrintStruct.SetCharPrintedCount(objPrintImageStruct.GetDotHeight(), objPrintImageStruct.GetDotHeight(), objPrintImageStruct.GetDotWidth(), 
-					m_objDeviceCapabilityStruct.GetDefaultCharHeight(iStation), m_objDeviceCapabilityStruct.GetDefaultCharWidth(iStation), m_objPrinterSetting.GetLineSpacing());
+				if (objPrintImageStruct != null) {
+					this.m_objPrintStruct.SetCharPrintedCount(objPrintImageStruct.GetDotHeight(), objPrintImageStruct.GetDotHeight(), objPrintImageStruct.GetDotWidth(), 
+						m_objDeviceCapabilityStruct.GetDefaultCharHeight(iStation), m_objDeviceCapabilityStruct.GetDefaultCharWidth(iStation), m_objPrinterSetting.GetLineSpacing());
+				}
 			} catch (PrinterImageException) {
 			} catch (IllegalParameterException) {
 			}
