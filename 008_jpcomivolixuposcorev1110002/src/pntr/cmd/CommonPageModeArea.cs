@@ -741,7 +741,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 				// call.
 				int iESCSpecified = m_objCurrentPrinterSetting.GetIncludeEscSequence();
 				int iImageSize = m_objCurrentPrinterSetting.GetTransmitImageSize();
-				objPrinterSetting.IncrementTransmitImageSize(iImageSize);
+				if(!Object.ReferenceEquals(objPrinterSetting, m_objCurrentPrinterSetting))
+				{
+					objPrinterSetting.IncrementTransmitImageSize(iImageSize);
+				}
 
 				m_objCurrentPrinterSetting = objPrinterSetting;
 				m_objCurrentPrinterSetting.SetIncludeEscSequence(iESCSpecified);
@@ -1019,6 +1022,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 
 							// Setting of tab character
 							m_objBufferData.Append(ch);
+
+							// Position renewal
+							m_iWidthCursor = iNext;
 						}
 						else
 						{
@@ -1033,7 +1039,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 							{
 								objFindFontData = m_objDeviceCapabilityStruct.GetFontInfo(j, iStation);
 
-								if (objFindFontData != null && iWidth == objFindFontData.GetWidth() && iHeight == objFindFontData.GetHeight())
+								if (objFindFontData != null && m_objDeviceCapabilityStruct.GetDefaultCharWidth(iStation) == objFindFontData.GetWidth() && iHeight == objFindFontData.GetHeight())
 								{
 									// Standard fixed character was found.
 									break;
@@ -3555,7 +3561,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 				{
 					iHeight = m_objDeviceCapabilityStruct.GetMaxTimesFontHeight(iStation);
 				}
-				else
+				else if(iHeight < 0)
 				{
 					return (new byte[0]);
 				}
@@ -3569,7 +3575,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 				{
 					iWidth = m_objDeviceCapabilityStruct.GetMaxTimesFontWidth(iStation);
 				}
-				else
+				else if(iWidth < 0)
 				{
 					return (new byte[0]);
 				}
