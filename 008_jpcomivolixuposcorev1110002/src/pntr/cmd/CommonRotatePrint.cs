@@ -375,14 +375,12 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 						iUnitFeedCount += objInfo.GetLineFeedDots();
 					}
 					else{
-						// On the first printed line, feed only by the amount its ascent exceeds
-						// the device baseline. For example, ascent 24 with baseline 21 feeds 3
-						// dots, and ascent 18 feeds 0.
+						// On the first printed line, feed the leading blank lines plus the amount
+						// its ascent exceeds the device baseline. For example, ascent 24 with
+						// baseline 21 adds 3 dots, and ascent 18 adds 0.
 						if(bFirstLine){
 							if(objInfo.GetAboveBaseLineDots() > m_objDeviceCapabilityStruct.GetBaseLineDots(iStation)){
-								iUnitFeedCount = objInfo.GetAboveBaseLineDots() - m_objDeviceCapabilityStruct.GetBaseLineDots(iStation);
-							}else{
-								iUnitFeedCount = 0;
+								iUnitFeedCount += objInfo.GetAboveBaseLineDots() - m_objDeviceCapabilityStruct.GetBaseLineDots(iStation);
 							}
 						}else{
 							// For later lines, the remainder left from the previous line is added
@@ -1203,6 +1201,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 			this.m_iWidthCursor		= 0;
 			this.m_iWidthCharCursor = 0;
 			this.m_iHeightCursor	= 0;
+			this.m_iPageModeWidth	= 0;
 
 			this.m_objBufferData	= null;
 			this.m_objBufferData = new ByteArray();
@@ -2865,7 +2864,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 					iHeight = 1;
 				}else if(iHeight > m_objDeviceCapabilityStruct.GetMaxTimesFontHeight(iStation)){
 					iHeight = m_objDeviceCapabilityStruct.GetMaxTimesFontHeight(iStation);
-				}else{
+				}else if(iHeight < 0){
 					return new byte[0];
 				}
 				
@@ -2873,7 +2872,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 					iWidth = 1;
 				}else if(iWidth > m_objDeviceCapabilityStruct.GetMaxTimesFontWidth(iStation)){
 					iWidth = m_objDeviceCapabilityStruct.GetMaxTimesFontWidth(iStation);
-				}else{
+				}else if(iWidth < 0){
 					return new byte[0];
 				}
 			}
