@@ -44,6 +44,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
             , int[] iaCharacterSetList)
         {
 
+            CreateStationTable();
+
             // A null list keeps the character set stored earlier.
             if (iaCharacterSetList != null)
             {
@@ -329,6 +331,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                 // stay in m_iaExtendedCharSet and m_iaExtendedPlankPage.
                 if (!baParseOk[i])
                 {
+                    CreateStationTable();
                     m_iFontCount = 0;
                     return;
                 }
@@ -471,6 +474,18 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                 j++;
             }
 
+        }
+
+        /// <summary>
+        /// Creates an empty table of 5 station rows by 7 font slots.
+        /// </summary>
+        private void CreateStationTable()
+        {
+            m_aobjStrcuts = new ExtentionCharacterStruct[5][];
+            for (int s = 0; s < 5; s++)
+            {
+                m_aobjStrcuts[s] = new ExtentionCharacterStruct[7];
+            }
         }
 
         public virtual void SetCharacterSetList(int[] iaCharacterSetList)
@@ -647,9 +662,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                     switch (j)
                     {
                         case 0:
-                            // GetCharacterStruct searches every station and ignores its station
-                            // argument, so the first font found with registration 1, 2 or 3 on any
-                            // station fills slot j of every station.
+                            // GetCharacterStruct searches only station i, so a font with
+                            // registration 1, 2 or 3 fills slot j of the stations it is set for.
                             objNewStruct = (ExtentionCharacterStruct)this.GetCharacterStruct(i, 1);
                             iPrintCommand = 0;
                             break;
@@ -804,17 +818,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
         public virtual ExtentionCharacterStruct GetCharacterStruct(
             int iStationIndex, int iFontType)
         {
-            // The search runs station by station and then slot by slot, so the lowest station
-            // index that holds the registration wins; iStationIndex is never read.
-            for (int i = 0; i < m_aobjStrcuts.Length; i++)
+            // Only the row of iStationIndex is searched, slot by slot.
+            int i = iStationIndex;
+            for (int j = 0; j < m_aobjStrcuts[i].Length; j++)
             {
-                for (int j = 0; j < m_aobjStrcuts[i].Length; j++)
+                if (m_aobjStrcuts[i][j] != null
+                    && m_aobjStrcuts[i][j].GetRegisterd() == iFontType)
                 {
-                    if (m_aobjStrcuts[i][j] != null
-                        && m_aobjStrcuts[i][j].GetRegisterd() == iFontType)
-                    {
-                        return m_aobjStrcuts[i][j];
-                    }
+                    return m_aobjStrcuts[i][j];
                 }
             }
 
@@ -823,8 +834,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 
         public virtual bool IsFlexibleFontAvailableReplaced(int iStationIndex)
         {
-            // The stations table exists only after InitInstance reached validation, so a count of
-            // 0 is checked first to avoid reading a null table.
+            // The stations table exists only after InitInstance has run, so a count of 0 is
+            // checked first to avoid reading a null or empty table.
             if (0 == m_iFontCount)
             {
                 return false;
@@ -1331,33 +1342,31 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
         public virtual int GetRegistFontValue(int iStationIndex, int iRegistType, int iValueType)
         {
             int iRet = 0;
+            ExtentionCharacterStruct objFont = m_aobjStrcuts[iStationIndex][ConvertFontTypeToFontIndex(iRegistType)];
+            if (objFont == null)
+            {
+                return iRet;
+            }
             switch (iValueType)
             {
                 case 1:
-                    // This indexes m_aobjStrcuts with no null check, so it throws when the station
-                    // has no font in the converted slot; iRegistType is not read.
-                    iRet = m_aobjStrcuts[iStationIndex][ConvertFontTypeToFontIndex(
-                        m_iaDefaultFontIndex[iStationIndex])].GetWidth();
+                    // The slot is taken from iRegistType; an empty slot gives 0.
+                    iRet = objFont.GetWidth();
                     break;
                 case 2:
-                    iRet = m_aobjStrcuts[iStationIndex][
-                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetHeight();
+                    iRet = objFont.GetHeight();
                     break;
                 case 3:
-                    iRet = m_aobjStrcuts[iStationIndex][
-                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetBaseLine();
+                    iRet = objFont.GetBaseLine();
                     break;
                 case 4:
-                    iRet = m_aobjStrcuts[iStationIndex][ConvertFontTypeToFontIndex(
-                        m_iaDefaultFontIndex[iStationIndex])].GetLineFeed();
+                    iRet = objFont.GetLineFeed();
                     break;
                 case 5:
-                    iRet = m_aobjStrcuts[iStationIndex][ConvertFontTypeToFontIndex(
-                        m_iaDefaultFontIndex[iStationIndex])].GetRegisterd();
+                    iRet = objFont.GetRegisterd();
                     break;
                 case 6:
-                    iRet = m_aobjStrcuts[iStationIndex][ConvertFontTypeToFontIndex(
-                        m_iaDefaultFontIndex[iStationIndex])].GetCodePage();
+                    iRet = objFont.GetCodePage();
                     break;
             }
             return iRet;
