@@ -329,11 +329,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                             {
                                 if (bKanji)
                                 {
-                                    dstBuffer.Append_Kanji(ExtractStringData(buf, nStart, buf.Length), kanjiMode);
+                                    dstBuffer.Append_Kanji(ExtractStringData(buf, nStart, baseP), kanjiMode);
                                 }
                                 else
                                 {
-                                    dstBuffer.Append_Unicode(ExtractStringData(buf, nStart, buf.Length));
+                                    dstBuffer.Append_Unicode(ExtractStringData(buf, nStart, baseP));
                                 }
                                 nStart = -1;
                             }
@@ -434,7 +434,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                                 {
                                     if (nStart != -1)
                                     {
-                                        dstBuffer.Append_Unicode(ExtractStringData(buf, nStart, baseP));
+                                        if (bKanji)
+                                        {
+                                            dstBuffer.Append_Kanji(ExtractStringData(buf, nStart, baseP), kanjiMode);
+                                        }
+                                        else
+                                        {
+                                            dstBuffer.Append_Unicode(ExtractStringData(buf, nStart, baseP));
+                                        }
                                         nStart = -1;
                                     }
                                     this.FeedLine("\n", dstBuffer);
