@@ -326,7 +326,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                                     // The font index is searched for the font whose size matches
                                     // the default character size. Without a match the tab cannot
                                     // be expanded, so it throws.
-                                    while ((characterInformationStruct = this.m_objDeviceCapabilityStruct.GetFontInfo(defaultFontIndex, station)) != null && (defaultCharWidth != characterInformationStruct.GetWidth() || defaultCharHeight != characterInformationStruct.GetHeight()))
+                                    while ((characterInformationStruct = this.m_objDeviceCapabilityStruct.GetFontInfo(defaultFontIndex, station)) != null && (this.m_objDeviceCapabilityStruct.GetDefaultCharWidth(station) != characterInformationStruct.GetWidth() || defaultCharHeight != characterInformationStruct.GetHeight()))
                                     {
                                         defaultFontIndex++;
                                     }
