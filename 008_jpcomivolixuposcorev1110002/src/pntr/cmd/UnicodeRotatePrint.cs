@@ -232,12 +232,6 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                             }
                             else
                             {
-                                if (m_iHeightCursor + iLineSpacing > m_iPageModeMaxHeight)
-                                {
-                                    throw new PrinterCommandException(106, 1004, "The print data is sticking out of the valid print area.");
-                                }
-                                m_iHeightCursor += m_objCurrentPrinterSetting.GetLineSpacing();
-
                                 CRLF(m_objCurrentPrinterSetting.GetLineSpacing());
                                 iLineFeedCount++;
                             }
@@ -1041,11 +1035,12 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                         // negative result is raised to 0.
                         if (checkFirstLine == true)
                         {
-                            iAboveBaseLineDots = objRotateLineFeedInfo.GetAboveBaseLineDots() - m_objDeviceCapabilityStruct.GetBaseLineDots(iStation);
-                            if( iAboveBaseLineDots < 0 )
+                            int iFirstLineDots = objRotateLineFeedInfo.GetAboveBaseLineDots() - m_objDeviceCapabilityStruct.GetBaseLineDots(iStation);
+                            if( iFirstLineDots < 0 )
                             {
-                                iAboveBaseLineDots = 0;
+                                iFirstLineDots = 0;
                             }
+                            iAboveBaseLineDots += iFirstLineDots;
                         }
                         else
                         {
