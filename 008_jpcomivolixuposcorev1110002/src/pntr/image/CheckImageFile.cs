@@ -308,10 +308,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 					
 					MemoryStream ms = new MemoryStream(result.Length);
 					ms.Write(result, 0, result.Length);
+					ms.Position = 0;
 					input = ms;
 				}
 				
-				image = new Bitmap(input);
+				using (Bitmap loaded = new Bitmap(input))
+				{
+					image = new Bitmap(loaded);
+				}
 				
 				input.Close();
 				input = null;
