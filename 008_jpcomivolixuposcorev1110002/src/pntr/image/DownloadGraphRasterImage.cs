@@ -145,7 +145,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
             }
             if (iSetNum == 2) {
                 // In the short form only 16 bits of length fit, so image data above 65535 bytes is
-                // not representable and is cut to its low 16 bits.
+                // not representable and yields null.
+                if (buflen > 65535)
+                {
+                    return null;
+                }
                 def[3] = (byte)(buflen & 0xff) ;						// bufferlen
                 def[4] = (byte)((buflen & 0xff00) >> 8) ;
             } else {
