@@ -78,7 +78,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 			{
 				bSidewayPrint = true;
 			}
-			if (bSidewayPrint && commandStruct.GetLineFeedDots() != 0)
+			if (bSidewayPrint)
 			{
 				// The feed is capped at 254 in sideways printing, since the line-advance command
 				// carries the amount in one byte.
