@@ -168,6 +168,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 				m_iPageHeight = objPageModeSize.Height;
 				break;
 			default:
+				m_bPageMode = false;
 				throw new IllegalParameterException(1004, "iRotateMode");
 			}
 
@@ -660,6 +661,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 			{
 				ms.Flush();
 				m_SidewayImageStruct = null;
+				throw;
 			}
 
 			return ms.ToArray();
