@@ -258,7 +258,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 
 			// The low bits of the last byte, which lie past the zone's right edge, are set to 1 so
 			// the AND keeps the image bits there.
-			iAlignment = (m_iQuietZoneWidth - iAlignment) % 8;
+			iAlignment = (8 - (iAlignment + m_iQuietZoneWidth) % 8) % 8;
 			if (iAlignment != 0)
 			{
 				//---create bitmask of clearning bit---
@@ -271,7 +271,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 				//---clearning tail bit---
 				for (int j = 0; j < abyResiduum.Length; j++)
 				{
-					abyResiduum[j][abyResiduum[j].Length - 1] = bySetBit;
+					abyResiduum[j][abyResiduum[j].Length - 1] = (byte)(abyResiduum[j][abyResiduum[j].Length - 1] | bySetBit);
 				}
 			}
 
@@ -466,9 +466,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 
             byte[][] abyResiduum = ConvertImageArray.ConvRasterWithinMargin(abyBarCode, iBarCodeWidth, iBitCurl);
             int iXChunksMin = m_iBarCodeX / 8;
-            // The +6 rounding differs from the +7 used in CreateWhiteSpace. For some widths the
-            // last partial byte is not included.
-            int iXChunksMax = (m_iBarCodeX + iBarCodeWidth + 6) / 8;
+            // The +7 rounding matches CreateWhiteSpace, so the last partial byte is included.
+            int iXChunksMax = (m_iBarCodeX + iBarCodeWidth + 7) / 8;
 
             int iBarCodeUpCord = m_iBarCodeY;
             int iBarCodeDnCord = m_iBarCodeY + iBarCodeHeight;
