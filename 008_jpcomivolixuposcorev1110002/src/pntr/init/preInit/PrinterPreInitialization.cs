@@ -296,7 +296,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.init.preInit
         /// </returns>
         public override int GetFirmID()
         {
-            double firmVersion = double.Parse(GetFirmVersion());
+            double firmVersion = double.Parse(GetFirmVersion(), System.Globalization.CultureInfo.InvariantCulture);
 
             /* TM-U210/TM-U210II firmware check */
             if (this.m_objService is U210Service)
