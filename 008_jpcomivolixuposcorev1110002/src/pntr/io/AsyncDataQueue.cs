@@ -164,6 +164,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
                 {
                     m_iProcessingCount = 0;
                 }
+                Monitor.Pulse(this);
             }
         }
 
