@@ -438,7 +438,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 			int iCompareLength = comparisonData.Length;
 			bool isContinue = true;
 			
-			for (int i = 0; i < iCommandLength; i++)
+			// The bound keeps the sequence and both length bytes inside the array.
+			for (int i = 0; i + iCompareLength + 1 < iCommandLength; i++)
 			{
 				for (int j = 0; j < iCompareLength; j++)
 				{
@@ -524,7 +525,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 			bool isContinue = true;
 			
 			//指定バイトまで検索
-			while (i < (iTol - iLen))
+			while (i <= (iTol - iLen))
 			{
 				for (int j = i; j < (i + iLen); j++)
 				{
