@@ -338,7 +338,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 				{
 					for (int i = 0; i < setting.Length; i++)
 					{
-						m_Service.UpdateDeviceSetting(m_aiStationIndex[i], null);
+						m_Service.UpdateDeviceSetting(dataStruct.GetStationIndex()[i], null);
 					}
 				}
 			}
@@ -453,7 +453,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 			int addressLength = address.Length;
 			
 			bool bFind = true;
-			for (int i = 0; i < length; i++)
+			for (int i = 0; i < length - addressLength - 1; i++)
 			{
 				for (int j = 0; j < addressLength; j++)
 				{
@@ -570,9 +570,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 			
 			int posByte = 0;
 			bool bFind = true;
-			// A match that ends exactly on the last byte is never checked, because the loop stops
-			// one position short of length - replaceLength.
-			while (posByte < length - replaceLength)
+			// A match that ends exactly on the last byte is checked too.
+			while (posByte < length - replaceLength + 1)
 			{
 				for (int i = posByte; i < posByte + replaceLength; i++)
 				{
