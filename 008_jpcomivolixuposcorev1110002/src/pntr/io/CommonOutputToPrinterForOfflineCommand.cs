@@ -80,6 +80,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 		{
 			m_objPort = port;
 			m_Service = service;
+			m_ResponseAnalyzer = responseAnalyzer;
 			
 			if (m_objPort != null)
 			{
