@@ -412,8 +412,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 				try
 				{
 					// SaveEntry sees the header as a Hashtable and each device as an ArrayList.
-					// Devices whose record is null were not added, yet SaveEntry still counts its
-					// own index over g_vStructs.
+					// Devices whose record is null were not added, and SaveEntry passes over the
+					// same records while counting its own index over g_vStructs.
 					SaveEntry(props.GetEnumerator());
 				}
 				catch (Exception)
@@ -492,9 +492,12 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 				}
 				else
 				{
-					// iIndex counts list entries, not device positions. After a device whose
-					// record is null has been skipped, later devices are written under the wrong
-					// index.
+					// iIndex counts device positions. Records without images were not added to
+					// the list, so they are passed over here as well.
+					while (g_vStructs[iIndex] == null || ((NVImageStruct[])g_vStructs[iIndex])[0] == null)
+					{
+						iIndex++;
+					}
 					NVImageStructs = (NVImageStruct[])g_vStructs[iIndex];
 					if (NVImageStructs != null)
 					{
