@@ -101,10 +101,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 				NVImageStruct objNVImageStruct;
 				bool bSearched = false;
 				// Structs fill slots from the front, so the first null slot gives the next free
-				// index. With all nine slots filled, the counter is set to 9, which means full.
-				// This loop reads exactly nine entries, so an array shorter than nine with no null
-				// entry would overrun it.
-				for (int i = 0; i < 9; i++)
+				// index. With every slot filled, the counter is set to the array length, which means full.
+				// This loop reads every entry of the array, which holds at most nine.
+				for (int i = 0; i < m_NVImageStructs.Length; i++)
 				{
 					objNVImageStruct = m_NVImageStructs[i];
 					if (objNVImageStruct == null)
@@ -113,13 +112,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 						bSearched = true;
 						break;
 					}
-					// SetKeyCode runs through CheckKeyCode, so a code equal to or next to one
-					// already loaded is left out of the table.
-					SetKeyCode(objNVImageStruct.GetKeyCode());
+					// Loaded codes are appended directly, so the table keeps the same indices as
+					// the slots.
+					Array.Resize(ref m_aiKeyCodeTable, i + 1);
+					m_aiKeyCodeTable[i] = objNVImageStruct.GetKeyCode();
 				}
 				if (!bSearched)
 				{
-					m_iRegistoryCounter = 9;
+					m_iRegistoryCounter = m_NVImageStructs.Length;
 				}
 			}
 			else
@@ -554,9 +554,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 			if (m_NVImageStructs != null)
 			{
 				NVImageStruct NVImageStruct;
-				for (int i = 0; i < 9; i++)
+				for (int i = 0; i < m_NVImageStructs.Length; i++)
 				{
-					// This reads exactly nine slots and stops at the first empty one. The result
+					// This reads every slot and stops at the first empty one. The result
 					// is the key code of a matching struct, or -1.
 					NVImageStruct = m_NVImageStructs[i];
 					if (NVImageStruct == null)
@@ -614,7 +614,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 				}
 			}
 
-			if (m_iRegistoryCounter == 9)
+			if (m_iRegistoryCounter == 9 || m_iRegistoryCounter >= m_NVImageStructs.Length)
 			{
 				return -1;
 			}
@@ -636,7 +636,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 		/// <returns>[true]：依然余裕あり        [false]：一杯一杯</returns>
 		public virtual bool CanRegistoryFile()
 		{
-			if (m_iRegistoryCounter == 9)
+			if (m_iRegistoryCounter == 9 || (m_NVImageStructs != null && m_iRegistoryCounter >= m_NVImageStructs.Length))
 			{
 				return false;
 			}
@@ -798,7 +798,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 			lock (this)
 			{
 				//キーコードの整理
-				aiUseKeyCode = ReviceKeyCodeTable(aiSpecifiedKeyCode);
+				aiUseKeyCode = (aiSpecifiedKeyCode == null) ? null : ReviceKeyCodeTable(aiSpecifiedKeyCode);
 
 				// A null, empty or all-invalid request falls back to every locally registered key.
 				if (aiUseKeyCode == null || aiUseKeyCode.Length == 0)
