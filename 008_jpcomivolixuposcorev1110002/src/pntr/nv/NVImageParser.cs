@@ -184,7 +184,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 			m_iNodeIndex = -1;
 
 			bool blnFound = true;
-			for (int iCountNodeList = 0; iCountNodeList < m_objNodeList.Count; iCountNodeList++) {
+			for (int iCountNodeList = 0; m_objNodeList != null && iCountNodeList < m_objNodeList.Count; iCountNodeList++) {
 				XmlNode objNodeTemp = m_objNodeList.Item(iCountNodeList);
 				if (objNodeTemp.NodeType == XmlNodeType.Element) {
 					XmlElement objElemTemp = (XmlElement) objNodeTemp;
@@ -213,7 +213,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 		{
 			// m_iLevel counts successful MoveChildNode steps, so this stops at the node chosen by
 			// ReadRootNode and never climbs above it.
-			if (m_iLevel <= 0) {
+			if (m_iLevel <= 0 || m_objNode == null) {
 				return;
 			}
 			m_objNode = m_objNode.ParentNode;
