@@ -1844,7 +1844,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 
 			if (iStationIndex == ConstPrinter.STATIONINT_SLIP)
 			{
-				objPrinterSetting.SetSlipSelection(iWorkIndex);
+				objPrinterSetting.SetSlipSelection(m_iSlipSelection);
 			}
 
 
