@@ -489,9 +489,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 							case 5:
 							case 6:
 								// On a slip-type station that is offline, a held 201 is raised
-								// before the shared status is compared. This casts m_SlipState,
-								// not m_CurrentSlipState.
-								if (((BaseSlipStateForOfflineCommand)m_SlipState).GetSlpOffline() == true)
+								// before the shared status is compared. This casts
+								// m_CurrentSlipState.
+								if (((BaseSlipStateForOfflineCommand)m_CurrentSlipState).GetSlpOffline() == true)
 								{
 									if (posOfflineException != null)
 									{
