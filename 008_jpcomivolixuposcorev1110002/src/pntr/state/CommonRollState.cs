@@ -256,10 +256,12 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 				{
 					StateEvent editStateEvent = new StateEvent(
 						1, m_aiSUEPaper[m_iPaperState]);
-					// With no callback registered this call fails with a NullReferenceException,
-					// which is not caught here.
-					m_objStateCallBack.UpdateState(editStateEvent,
-						16);
+					// With no callback registered no event is sent.
+					if (m_objStateCallBack != null)
+					{
+						m_objStateCallBack.UpdateState(editStateEvent,
+							16);
+					}
 				}
 				catch (jp.co.mivolix.uposcommon.IllegalParameterException)
 				{
