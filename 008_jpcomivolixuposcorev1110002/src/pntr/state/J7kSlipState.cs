@@ -149,7 +149,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
                     // Reports the out-of-form code 204 instead of the busy code 1 when the slip is
                     // known to be empty, so the caller can tell a missing form from a busy
                     // station.
-                    if (m_iSlipPaperState == 204)
+                    if (m_iSlipPaperState == 2)
                     {
                         throw new PrinterStateException(204, "Out of slip form");
                     }
