@@ -150,8 +150,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 
 
 			// ----- Waiting for the FEED button operation. -----
-			if (((m_iNewASB & m_iWaitingOnlineASB) == m_iWaitingOnlineASB) &&
-				((m_iNewASB & m_iOfflineASB) == m_iOfflineASB))
+			if (m_iWaitingOnlineASB != 0 && ((m_iNewASB & m_iWaitingOnlineASB) == m_iWaitingOnlineASB) &&
+				m_iOfflineASB != 0 && ((m_iNewASB & m_iOfflineASB) == m_iOfflineASB))
 			{
 				m_iButtonOperation = 1024;		// Operation required
 			}
