@@ -1835,7 +1835,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 				// The clear time is in milliseconds (see SetClear), and the 5000 is compared
 				// against the time elapsed since it. Either branch means the clear-time check is
 				// taken once; the else branch clears the flag so later calls skip this block.
-				if (m_lExecuteClearTime + 5000 < (DateTime.Now.Ticks / 10000))
+				if (m_lExecuteClearTime + 5000 >= (DateTime.Now.Ticks / 10000))
 				{
                     throw new PrinterStateException(ERR_CLEARING, "Deleting the data within the printer.");
 				}
@@ -2456,7 +2456,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
                         // chosen only when a check side (both, front or back) is selected.
                         // Otherwise, or if it does not take extended errors, the high-priority
                         // listener is tried, then priorities from 0 upward.
-                        switch (m_CurrentSlipState.GetSelect(SELECT_CHECK, false))
+                        switch (m_CurrentSlipState != null ? m_CurrentSlipState.GetSelect(SELECT_CHECK, false) : -1)
                         {
 							case SIDE_BOTH:
 							case SIDE_FRONT:
@@ -2469,11 +2469,19 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
                            objListener = GetTargetListener(PRIORITY_HIGH, NOTIFY_EXT_ERROR);
                        }
                        // This scan ends when a priority slot holds a listener that accepts
-                       // extended errors.
+                       // extended errors, or after the highest priority in use.
                        if (objListener == null && m_hListenerPriority.Count > 0)
                        {
                            int iPriority = 0;
-                           while (objListener == null)
+                           int iMaxPriority = 0;
+                           foreach (object key in m_hListenerPriority.Keys)
+                           {
+                               if ((int)key > iMaxPriority)
+                               {
+                                   iMaxPriority = (int)key;
+                               }
+                           }
+                           while (objListener == null && iPriority <= iMaxPriority)
                            {
                                objListener = GetTargetListener(iPriority, NOTIFY_EXT_ERROR);
                                iPriority++;
