@@ -455,11 +455,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 					case 5: 
 					case 6: 
 					{
-						// This cast requires that a current slip station exists, which means
-						// m_SlipState itself must be set. A validation-only or reverse-only setup
-						// would fail here.
+						// This cast requires that a current slip station exists, which the
+						// station check above already ensures.
 						bool noSlipPaper = ((BaseSlipStateForOfflineCommand)
-							m_SlipState).GetSlpOffline();
+							m_CurrentSlipState).GetSlpOffline();
 						if (noSlipPaper == true && bfError != null && 
 							bfError.GetErrorCode() == 201)
 						{
