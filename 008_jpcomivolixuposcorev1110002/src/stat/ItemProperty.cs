@@ -546,11 +546,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat {
 					break;
 				
 				case 12: 
-					// The addition is done in int and can wrap before ReviseValue runs, so a value
-					// near Int32.MaxValue plus a positive count can become negative; ReviseValue
-					// cannot undo that.
-					m_aiValue[iKind] += iValue;
-					m_aiValue[iKind] = ReviseValue(m_aiValue[iKind]);
+					// The addition is done in long, so ReviseValue clamps the sum into int range.
+					m_aiValue[iKind] = ReviseValue((long) m_aiValue[iKind] + iValue);
 					break;
 				
 				case 13: 
@@ -581,11 +578,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat {
 					break;
 				
 				case 12: 
-					// The increment is clamped first, but the sum is still int arithmetic and can
-					// wrap before the second clamp.
+					// The increment is clamped first, and the sum is done in long before the
+					// second clamp.
 					int iTemp = ReviseValue(lValue);
-					m_aiValue[iKind] += iTemp;
-					m_aiValue[iKind] = ReviseValue(m_aiValue[iKind]);
+					m_aiValue[iKind] = ReviseValue((long) m_aiValue[iKind] + iTemp);
 					break;
 				
 				case 13: 
