@@ -192,7 +192,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
                     if (objDataStruct.GetAssemName() == null || objDataStruct.GetAssemName().Equals(""))
                     {
                         //   If there is no AssemblyName
-                        Type type = System.Type.GetType( objDataStruct.GetClassName() );
+                        Type type = System.Type.GetType( strClassName.ToString() );
                         ConstructorInfo ctor = type.GetConstructor(System.Type.EmptyTypes);
                         object[] args = null;
                         objStatistics = (BaseStatistics)ctor.Invoke(args);
