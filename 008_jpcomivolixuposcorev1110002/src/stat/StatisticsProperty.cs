@@ -337,7 +337,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 				while (objParser.HasMoreNodes())
 				{
 					strItemName = objParser.GetCurrentAttributeValue("Name");
-					iItmeIndex = GetIndex(strCategories[i], strItemName);
+					iItmeIndex = m_objItemSystemID[EditKey(strCategories[i], strItemName)] == null ? - 1 : GetIndex(strCategories[i], strItemName);
 					// Items in the file that are not recognised are skipped, not treated as an
 					// error.
 					if (iItmeIndex == - 1)
@@ -766,7 +766,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 			long elapsedMin = elapsedTime / (1000 * 60); 
 			if (elapsedMin != 0)
 			{
-				elapsedTime = currTime % elapsedMin;
+				elapsedTime = elapsedTime % (1000 * 60);
 			}
 			
 			m_lStartTime = currTime - (elapsedTime);
