@@ -25,6 +25,8 @@ public class H6000IIIService : H6000IIService {
 	//---------------- メンバ変数 ----------------
 	// 引き抜き割り込み検知フラグ
 	protected volatile bool m_bPullout;
+	// 引き抜き割り込み検知回数
+	private volatile int m_iPulloutCount;
 
 	/// <summary>
 	/// コンストラクタ
@@ -273,6 +275,7 @@ public class H6000IIIService : H6000IIService {
 		bool bStateChanged = false;
 		bool bInfinite = false;
 		Object objWait = new Object();
+		int iPulloutCount = m_iPulloutCount;
 
 		// With -1 the deadline is ignored and the loop only ends on the state being reached or a
 		// pullout.
@@ -288,7 +291,7 @@ public class H6000IIIService : H6000IIService {
 			}
 
 			// 引き抜き割り込みを感知した場合
-			if (m_bPullout) {
+			if (m_bPullout || m_iPulloutCount != iPulloutCount) {
 				break;
 			}
 
@@ -304,7 +307,7 @@ public class H6000IIIService : H6000IIService {
 		} while(DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond <= lTimeOut || bInfinite);
 
 		// 引き抜き割り込みがあったのなら
-		if (m_bPullout) {
+		if (m_bPullout || m_iPulloutCount != iPulloutCount) {
 			throw CreateScanProcessException(205);
 		}
 
@@ -372,6 +375,7 @@ public class H6000IIIService : H6000IIService {
 	protected virtual void RecoverPullout() {
 		// Set for the duration so WaitCheckStateChange aborts with error 205 while recovery runs.
 		m_bPullout = true;
+		m_iPulloutCount++;
 
 		m_objScanControl.SetPreScanCancel(true);
 
