@@ -294,7 +294,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.micr
                 iJudge = abyResponse[3] & 0x3F;
 
                 // データ開始位置を記憶
-                for (int i = 0; i < abyResponse.Length; i++)
+                for (int i = 0; i < iIndex; i++)
                 {
                     if (abyResponse[i] == 0x1F)
                     {
