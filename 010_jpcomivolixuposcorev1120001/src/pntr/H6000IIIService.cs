@@ -413,6 +413,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 					this.m_IsWriteToEJ = true;
 				}
 
+				try
+				{
 				int iStation = (int)station;
 				int iStationIndex;
 				int iSymbology = (int)symbology;
@@ -509,7 +511,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 						GetRotateModeFromPageModeDirection( iStationIndex ) );
 					ExecutePageModePrintBarcode( iStationIndex, iSymbology, iAlignment, abyData, objCmdCreator );
 					
-					// Page mode returns early, and the EJ flag is left set on this path.
+					// Page mode returns early, and the finally block below clears the EJ flag.
 					return;
 				}
 				
@@ -605,9 +607,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 					}
 					objPrintStruct = null;
 				}
-				// This is not reached when an exception is thrown, so the flag can stay set after
-				// a failed receipt barcode.
+				}
+				finally
+				{
+				// The flag is cleared on every exit, including exceptions and early returns.
 				this.m_IsWriteToEJ = false;
+				}
 			}
 		}
 
@@ -1246,6 +1251,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 			}
 			catch (Exception)
 			{
+				if (bAsync && (m_PrinterLock.TestLock(this) == PrinterLock.PRINTER_LOCK_SELF))
+				{
+					m_PrinterLock.DecrementLockCount(this);
+				}
 				throw;
 			}
 			finally
