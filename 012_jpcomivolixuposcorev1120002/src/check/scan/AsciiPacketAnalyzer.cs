@@ -148,13 +148,13 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.scan
 			}
 
 			int iLen = abyData.Length;
-			if (iLen < 2)
+			if (iLen < 4)
 			{
 				return false;
 			}
 			
-			// Both header bytes must match exactly; only the first two bytes are checked, so later
-			// reads of index 2 and 3 rely on the caller.
+			// Both header bytes must match exactly; the length check above keeps later reads of
+			// index 2 and 3 in range.
 			if (abyData[0] != 0x37 || abyData[1] != 0x74)
 			{
 				return false;
