@@ -44,7 +44,7 @@ using jp.co.mivolix.uposcommon.core.v1_14_0001.util;
 					//	Transition to a non-nearly-end-state.
 					stateStruct.SetIsMediumNearFull(false);
 				}
-				else if (stateStruct.GetIsMediumNearFull() && lMediumFree < 1 && !m_bMediumFull)
+				else if (lMediumFree < 1 && !m_bMediumFull)
 				{
 					//	Transition to an end state.
 					m_EJService.FireOposEvent(new StatusUpdateEventArgs(2), this);
