@@ -406,6 +406,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io
 				{
 					m_iCurrentLog++;
 				}
+				else
+				{
+					return null;
+				}
 				LoadFile(m_iCurrentLog);
 				//ロードしたファイルを先頭からにする
 				SetCurrentTransaction(0);
@@ -438,6 +442,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io
 				if (m_iCurrentLog < m_iEndLog)
 				{
 					m_iCurrentLog++;
+				}
+				else
+				{
+					return null;
 				}
 				LoadFile(m_iCurrentLog);
 				//ロードしたファイルを先頭からにする
