@@ -649,8 +649,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                 // asynchronous queue. It is never added to a transaction, whatever the station's
                 // transaction state.
                 m_objAsyncThread.WaitImmediateRequest( true, m_lXmlTransmitTimeout );
-                ExecuteNormalPrint( iStationIndex, strDataClone, false, true, true );
-                m_objAsyncThread.WaitImmediateRequest( false, m_lXmlTransmitTimeout );
+                try {
+                    ExecuteNormalPrint( iStationIndex, strDataClone, false, true, true );
+                } finally {
+                    m_objAsyncThread.WaitImmediateRequest( false, m_lXmlTransmitTimeout );
+                }
             }
         }
 
