@@ -1047,7 +1047,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.micr.decode
 			if (GetNumLength(strCheckData) == 3)
 			{
 				int i = 0;
-				i = int.Parse(strCheckData.Substring(0, 3));
+				int.TryParse(strCheckData.Substring(0, 3), out i);
 
 				if (i >= 10)
 				{
