@@ -1048,6 +1048,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 			}
 			finally
 			{
+				m_objOutputToPrinter.SetIgnoreWaitForPrint(false);
 				// Resume write thread suspended above
 				m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
 			}
