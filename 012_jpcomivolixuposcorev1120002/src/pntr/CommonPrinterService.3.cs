@@ -167,7 +167,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 				if( mapmode != (int)MapMode.Dots ){
 
 					// Acquire a resolution
-					int resolution = m_objCapStruct.GetPrintDpiX(iStationIndex);
+					int resolution = m_objCapStruct.GetPrintDpiY(iStationIndex);
 
 					// Convert it into the unit refer to MapMode Property
 					length = UnitConversion.ConvertDotToMap( length, mapmode, resolution );
