@@ -1287,6 +1287,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 										iHitStation= iStationGrp[iCountStation];
 										iHitKeyCode= iCount;
 										iHitDataCount++;
+										aryCommand = m_objNVControl.GetDeleteNVImageCommand(iData);
 										break;
 									}
 								}
