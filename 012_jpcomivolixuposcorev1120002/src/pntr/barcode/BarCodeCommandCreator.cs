@@ -818,8 +818,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 
 				case BarCodeCommandConst.PTR_RP_LEFT90:
 					// When the barcode plus right margin overflows, the margin is fed as separate
-					// paper feed before page mode. Page mode is still entered with the original
-					// right margin.
+					// paper feed before page mode. Page mode is then entered with no right
+					// margin.
 					if(m_iWidth + iRightMargin > m_iMaxWidth)
 					{
 						abyNew		= Append(abyNew, 
@@ -829,7 +829,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 
 					abyNew		= Append(abyNew,
 										GetPageCommand_Enter(
-											objBCCS.GetRightMargin()
+											iRightMargin
 											,objBCCS.GetAboveLine()
 											,BarCodeCommandConst.PTR_CRP_LEFT90));
 
