@@ -181,10 +181,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 						break;
 					default:
 						strErrorReason = "Other Errors";
-						// Only unknown codes throw here; known codes just set a reason and
-						// decoding continues.
+						// Unknown codes throw here; known codes set a reason and throw
+						// after the switch.
 						throw new IllegalParameterException(1004, strErrorReason);
 				}
+				throw new IllegalParameterException(1004, strErrorReason);
 			}
 			
 			SymbolData = (t_symbol_data)Marshal.PtrToStructure(ps_SymbolData, typeof(t_symbol_data));
