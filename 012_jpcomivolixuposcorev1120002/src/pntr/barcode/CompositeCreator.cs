@@ -1365,7 +1365,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 			byte bSimbol = (byte) ('I');
 
 			/* Check barcode data */
-			CheckParameter_GS1_L(abyBarCodeData);
+			CheckParameter_GS1(abyBarCodeData);
 			
 			/* Check size */
 			CheckSize();
@@ -2163,12 +2163,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 		/// </returns>
 		public virtual int GetBelowLine()
 		{
-			// GetHeight already includes the HRI height and gap, and this adds the HRI height
-			// again. Example: height 1000 and HRI height 300 give 1602.
+			// GetHeight already includes the HRI height and gap. Example: height 1000 and HRI
+			// height 300 give 1302.
 			if (m_iText != jp.co.mivolix.uposcommon.POSPrinterConst.PTR_BC_TEXT_NONE)
 			{
 				/* Calculate HRI height */
-				return GetHeight() + GetHRIFontSizeY();
+				return GetHeight();
 			}
 			return GetHeight();
 		}
