@@ -30,30 +30,30 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 				// These linear symbologies all share the one impact creator without width
 				// adjustment.
 				case 123:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.ImpactNoAdjustmentCodeCreator";
 					break;
 				case 201:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.PDF417Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.PDF417Creator";
 					break;
 				case 202:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi2Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.Maxi2Creator";
 					break;
 				case 501:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi3Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.Maxi3Creator";
 					break;
 				case 502:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi4_5Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.Maxi4_5Creator";
 					break;
 				case 503:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi6Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.Maxi6Creator";
 					break;
 				case 504:
 					// Only 504 and 505 reach the QR creators, matching the models
 					// BarCodeQRImageCreator accepts.
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.QR1Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.QR1Creator";
 					break;
 				case 505:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.QR2Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.QR2Creator";
 					break;
 				default:
 					return null;
