@@ -63,12 +63,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 		}
 
 		/// <summary>
-		/// The range check reads the stored width, not iWidth, so the new value itself is not
-		/// checked against 0 or the maximum.
+		/// The range check reads iWidth, so the new value itself is checked against 0 and the
+		/// maximum.
 		/// </summary>
 		public virtual void SetWidth(int iWidth)
 		{
-			if (m_iWidth < 0 || m_iWidth > m_iMaxWidth)
+			if (iWidth < 0 || iWidth > m_iMaxWidth)
 			{
 				throw new IllegalParameterException(1004, "width");
 			}
