@@ -441,6 +441,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 					m_objPrinterSetting.GetCharacterSet()));
 
             m_bFirstData = false;
+			// Where the current line starts in objCommand; ESC a 0 goes there.
+			int iLineStart = 0;
 			// 入力文字列を一文字ずつ解析していく
 			for( int iLoopCount = 0; iLoopCount < iStrLength; iLoopCount++ )
 			{
@@ -458,15 +460,15 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                             // 左寄せを入れる
                             byte[] synbol2 = new byte[] { 27, 97, 0 };
                             // When no alignment sequence came before this line, an ESC a 0 (left
-                            // align) is placed at the very start of the command buffer, not in
-                            // front of this line's text.
-                            objCommand.Insert(0, synbol2);
+                            // align) is placed at the start of this line.
+                            objCommand.Insert(iLineStart, synbol2);
                         }
 						objCommand.Append( ExtractStringData( strAllPrintData, iExtractStart, iLoopCount ) );
 						iExtractStart = -1;
                         m_balignmentcheck = false;
 					}
 					objCommand.Append("\n");
+					iLineStart = objCommand.Length();
 					// カーソルは初期位置にもどる
 					m_iCursorPosition = 0;
 					// 改行が二つ以上連続してきたら
@@ -506,12 +508,14 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 						if (m_abCanCR[iPrinterStation] == true)
 						{
 							objCommand.Append("\r");
+							iLineStart = objCommand.Length();
 							if (-1 == m_iNeedFeed){m_iNeedFeed = 0;}
 						}
 						// Spec_Table_i・j行において、印字指示位置戻し量最小値が0以上の場合
 						else
 						{
 							objCommand.Append("\n");
+							iLineStart = objCommand.Length();
 							// 統計情報
 							m_objPrintStruct.SetLineFeedCount(1);
 							if (-1 == m_iNeedFeed){m_iNeedFeed = 0;}
