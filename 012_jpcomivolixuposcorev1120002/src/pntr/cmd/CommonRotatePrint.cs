@@ -421,18 +421,15 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 					}
 					else
 					{
-						// The first printed line feeds only by how far its above-baseline part
-						// exceeds the device baseline. For example, 30 above the baseline on a
-						// 24-dot baseline gives a 6-dot feed, and 20 gives 0.
+						// The first printed line feeds any blank-line feed gathered before it plus
+						// how far its above-baseline part exceeds the device baseline. For example,
+						// with no blank lines before it, 30 above the baseline on a 24-dot
+						// baseline gives a 6-dot feed, and 20 gives 0.
 						if (firstFeedFlag)
 						{
                             if (objLineFeed.GetAboveBaseLineDots() > m_objDeviceCapabilityStruct.GetBaseLineDots(iOldStation))
 							{
-                                lineFeedDots = objLineFeed.GetAboveBaseLineDots() - m_objDeviceCapabilityStruct.GetBaseLineDots(iOldStation);
-							}
-							else
-							{
-								lineFeedDots = 0;
+                                lineFeedDots += objLineFeed.GetAboveBaseLineDots() - m_objDeviceCapabilityStruct.GetBaseLineDots(iOldStation);
 							}
 						}
 						else
