@@ -441,7 +441,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			m_objCopyStrikeThroughData.SetCharacterTable(m_iCharacterTable);
 			m_objCopyStrikeThroughData.SetInternationalCharset(m_iInternationalCharset);
 			m_objCopyStrikeThroughData.SetKanjiMode(m_iKanjiMode);
-			m_objStrikeThroughData.Append(m_abyLineTopCommand);
+			m_objCopyStrikeThroughData.Append(m_abyLineTopCommand);
 		}	// FlushSavedStrikeThroughData
 		/// <summary>
 		/// Save strike through data
