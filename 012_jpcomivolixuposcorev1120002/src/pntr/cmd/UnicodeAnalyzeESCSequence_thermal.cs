@@ -1058,9 +1058,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 					//エンコードしていない文字を入れる
 					if (iDataStart != - 1)
 					{
-						// The end index is the string length, not i. Check ExtractStringData
-						// before relying on this range.
-						strTempString = ExtractStringData(strByteData, iDataStart, strByteData.Length);
+						// The end index is i, so the run stops before this control character.
+						strTempString = ExtractStringData(strByteData, iDataStart, i);
 
 						//2byteの場合
 						if (bKanjiFlag)
