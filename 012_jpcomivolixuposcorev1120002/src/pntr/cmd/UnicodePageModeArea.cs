@@ -959,8 +959,6 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                             arrbyCommand = new byte[0];
 
                             //コマンドそのままAppend
-                            ((UnicodeByteArray)m_objBufferData).Append_Unicode(cCharacter);
-
                             if (m_bKanjiMode)
                             {
                                 ((UnicodeByteArray)m_objBufferData).Append_Kanji(cCharacter.ToString(), m_iKanjiSet);
@@ -1104,6 +1102,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                     m_objPrintStruct.SetCharPrintedCount(iCountPrintedChar);
                     m_objPrintStruct.SetLineFeedCount(iCountLineFeed);
                 }
+
+                UndoPageModeData();
+                throw;
             }
             finally
             {
