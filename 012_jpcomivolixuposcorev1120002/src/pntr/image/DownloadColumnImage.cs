@@ -67,6 +67,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 				case 1: 
 					break;
 				
+				case 2: 
+					break;
+				
 				case 3: 
 					break;
 
