@@ -169,6 +169,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 
             if (def_byte == 2)
             {
+                if (pl > 65535)
+                {
+                    // データ長の最大値超過
+                    return result;
+                }
                 abyInitCommand[3] = (byte) (pl & 0xff);
                 abyInitCommand[4] = (byte) ((pl & 0xff00) >> 8);
             }
