@@ -149,7 +149,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 					PageHeigth /= 2;
 				}
 			
-				// Only the low 8 bits of FooterDot go into the feed byte.
+				// Feeds larger than 255 dots are written as several feed commands.
 				feedUnit[2] = (byte)FooterDot;
 			}
 
@@ -251,14 +251,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 						// feed by FooterDot. The last block sends no feed.
 						if (LastPageTime == (LastPageDot - 1))
 						{
-							feedUnit[2] = (byte)PageHeigth;
-							animalData = feedUnit;
-							memStream.Write(animalData, 0, animalData.Length);
+							WriteFeed(memStream, feedUnit, PageHeigth);
 						}
 						else if (LastPageTime < LastPageDot)
 						{
-							animalData = feedUnit;
-							memStream.Write(animalData, 0, animalData.Length);
+							WriteFeed(memStream, feedUnit, FooterDot);
 						}
 					}
 				}
@@ -303,6 +300,17 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 			}
 			returnData = memStream.ToArray();
 			return returnData;
+		}
+
+		private static void WriteFeed(MemoryStream memStream, byte[] feedUnit, int dots)
+		{
+			do
+			{
+				int step = Math.Min(dots, 255);
+				feedUnit[2] = (byte)step;
+				memStream.Write(feedUnit, 0, feedUnit.Length);
+				dots -= step;
+			} while (dots > 0);
 		}
 	}
 }
