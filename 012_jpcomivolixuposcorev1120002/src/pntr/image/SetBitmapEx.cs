@@ -210,10 +210,17 @@ public class SetBitmapEx : SetBitmap
             BarCodeImageStruct BarCodeImageStructSpot = new BarCodeImageStruct();
 
             BarCodeImageStructSpot = BarCodeImageStruct.Clone();
-            BarCodeImageStructSpot.GetImageData().Initialize();
+            // The clone shares the barcode's image arrays, so the spot copy gets its own blank
+            // image of the same size: the barcode is not printed in the spot colour.
+            byte[][] abySpotImageData = new byte[BarCodeImageStruct.GetImageData().Length][];
+            for (int i = 0; i < abySpotImageData.Length; i++)
+            {
+                abySpotImageData[i] = new byte[BarCodeImageStruct.GetImageData()[i].Length];
+            }
+            BarCodeImageStructSpot.SetImageData(abySpotImageData);
 
             unitedImageSpot.UniteImageWithBarcode(
-                BarCodeImageStruct,
+                BarCodeImageStructSpot,
                 m_CheckImageFile.GetCostom1ColorData(),
                 iAlignment,
                 iUniteImageWidth,
