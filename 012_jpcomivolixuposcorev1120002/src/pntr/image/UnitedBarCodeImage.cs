@@ -342,9 +342,9 @@ public class UnitedBarCodeImage {
             }
         }
         
-        // Same for the trailing bits past the zone's right edge: with width 20 and offset 3 there
-        // are 17 pixels, 1 left over, giving mask 0x01.
-        iMarginLeft = (m_iQuietZoneWidth - iMarginLeft) % 8;
+        // Same for the trailing bits past the zone's right edge: with width 20 and offset 3 the
+        // zone ends at bit 23, leaving 1 bit in the last byte, giving mask 0x01.
+        iMarginLeft = (8 - (iMarginLeft + m_iQuietZoneWidth) % 8) % 8;
         
         if (iMarginLeft != 0) {
             byte byTmp2 = 0x00;
@@ -542,9 +542,9 @@ public class UnitedBarCodeImage {
         byte[][] abyBarCodeMargin = ConvertImageArray.ConvRasterWithinMargin(abyBarCode, iBarCodeWidth, iMarginLeft);
         
         int iFirstColumn = m_iBarCodeX / 8;
-        // The +6 sets the column end past the barcode's last pixel in bytes; the shifted barcode
+        // The +7 sets the column end past the barcode's last pixel in bytes; the shifted barcode
         // rows must have at least this many bytes or the index goes out of range.
-        int iLastColumn = (m_iBarCodeX + iBarCodeWidth + 6) / 8;
+        int iLastColumn = (m_iBarCodeX + iBarCodeWidth + 7) / 8;
         
         for (int i = m_iBarCodeY + iBarCodeHeight, j = m_iBarCodeY; j < i; j++) {
             for (int k = iFirstColumn; k < iLastColumn; k++) {
