@@ -969,8 +969,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 					if (m_iPowerCounter >= iResetCounter) return;
 
 					// Reset内から設定不可の値を使用し後からResetが発生したとき値が置き換わるのを防ぐ
-					iResetCounter = m_iResetCounter + iResetCounter - m_iPowerCounter;
+					int iShiftedCounter = m_iResetCounter + iResetCounter - m_iPowerCounter;
 					m_iPowerCounter = iResetCounter;
+					iResetCounter = iShiftedCounter;
 				}
 			}
 			InitializeDevice(iResetCounter);
@@ -4023,13 +4024,13 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 					|| m_iResponseDataType ==  8)
 				{
 					int iSize = GetTempDataSize();
-					if (byData < 0 && iSize == 1)
+					if ((byData & 0x80) != 0 && iSize == 1)
 					{
 						m_bDataFlag = false;
 						ClearTempData();
 						return false;
 					}
-					else if (byData < 0 && iSize == 2)
+					else if ((byData & 0x80) != 0 && iSize == 2)
 					{
 						iReturnType = DecodeData(GetTempData());
 						if (iReturnType == 8)
