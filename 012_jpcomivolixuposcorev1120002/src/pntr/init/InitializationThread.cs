@@ -69,7 +69,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			}
 
 			/* skip when Reset Counter of target process is old */
-			if (m_iLastInitCounter >= m_iResetCounter)
+			int iCounter;
+			lock (this)
+			{
+				iCounter = m_iResetCounter;
+			}
+			if (m_iLastInitCounter >= iCounter)
 			{
 				return ;
 			}
@@ -80,13 +85,19 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 				// locks the same callback object.
 				lock (m_Init)
 				{
-					m_Init.Initialize(m_iResetCounter);
-					m_iLastInitCounter = m_iResetCounter;
+					m_Init.Initialize(iCounter);
+					m_iLastInitCounter = iCounter;
 					// These flags are set only after Initialize succeeds. On a PosControlException
 					// neither the counter nor the flags change, so the next pass retries with the
 					// same counter.
-					m_bSuspend = true;
-					m_bSuspendedThread = true;
+					lock (this)
+					{
+						if (iCounter == m_iResetCounter)
+						{
+							m_bSuspend = true;
+							m_bSuspendedThread = true;
+						}
+					}
 				}
 			}
 			catch (Microsoft.PointOfService.PosControlException e)
