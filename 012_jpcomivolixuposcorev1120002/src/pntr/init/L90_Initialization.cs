@@ -710,6 +710,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 							// peeler flag that switches status conversion.
 							m_iOtherFunction |= 1024;
 							m_bPeelerFunction = true;
+							UpdateDLEEOTSupport();
 						}
 					} // lock (responcelock) end
 
@@ -914,7 +915,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 				}
 			}
 
-			if (this.m_iDeviceColorSetting != m_iColorSetting)
+			if ((this.m_iDeviceColorSetting != m_iColorSetting) && ((long)this.m_iColorSetting != -1))
 			{
 				byCommand2 = new byte[] /* 印刷色数変更 */		{
 																	(byte)0x1D, (byte)0x28, (byte)0x45, 0x04, 0x00, 0x05, 0x00, 0, 0
