@@ -299,7 +299,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 					{
 						// This assumes m_aiStationIndex has at least as many entries as
 						// endSetting.
-						m_Service.UpdateDeviceSetting ( m_aiStationIndex [ i ], endSetting [ i ] );
+						if ( m_Service != null )
+						{
+							m_Service.UpdateDeviceSetting ( m_aiStationIndex [ i ], endSetting [ i ] );
+						}
 					}
 				}
 				else if ( m_bAppendedLF )
@@ -351,7 +354,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 					startSetting [ 0 ].SetStation ( 1 );
 					startSetting [ 0 ].SetStation ( 0 );
 				}
-				if ( startSetting != null )
+				if ( startSetting != null && m_aiStationIndex != null )
 				{
 					for ( int i = 0; i < startSetting.Length; i++ )
 					{
@@ -441,9 +444,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 			int comLength = baseCommand.Length;
 			int confirmLength = confirm_command.Length;
 			bool isSame = true;
-			// The inner loop reads past the end of the array for matches near the tail. Any
-			// out-of-range index throws.
-			for ( int i = 0; i < comLength; ++i )
+			// The loop only tests positions where the command and its two length bytes still fit
+			// in the array.
+			for ( int i = 0; i + confirmLength + 1 < comLength; ++i )
 			{
 				for ( int j = 0; j < confirmLength; ++j )
 				{
@@ -525,10 +528,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 			int repLength = replaceCommand.Length;
 			int i = 0;
 			bool isSame = true;
-			// A match that ends exactly at the last byte is never tested, because the loop stops
-			// at orgLength - repLength. Matches are zeroed in place, so the caller's array
+			// The loop tests every position where a full match fits, up to one ending at the
+			// last byte. Matches are zeroed in place, so the caller's array
 			// changes.
-			while ( i < ( orgLength - repLength ) )
+			while ( i <= ( orgLength - repLength ) )
 			{
 				for ( int j = i; j < i + repLength; ++j )
 				{
