@@ -95,8 +95,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.nv
 
 				// The loop stops at the first null slot and treats that slot as the count.
 				// CheckNVImageStructs guarantees that the entries are packed before the first
-				// null. The loop indexes up to NV_REGISTORY_MAX, so an array that is shorter yet
-				// fully populated will throw.
+				// null. A shorter array is first padded with null slots up to NV_REGISTORY_MAX.
+				if (m_NVImageStructs.Length < NVImageConst.NV_REGISTORY_MAX) {
+					Array.Resize(ref m_NVImageStructs, NVImageConst.NV_REGISTORY_MAX);
+				}
 				for (int i = 0; i < NVImageConst.NV_REGISTORY_MAX; ++i) {
 					NVImageStruct nvimg = m_NVImageStructs[i];
 
@@ -782,8 +784,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.nv
 				}
 
 				//Beginning +-1
-				if (iKeyCode == m_aiKeyCodeTable[m_aiKeyCodeTable.Length - 1] + 1 ||
-					iKeyCode == m_aiKeyCodeTable[m_aiKeyCodeTable.Length - 1] - 1)
+				if (m_aiKeyCodeTable.Length > 0 &&
+					(iKeyCode == m_aiKeyCodeTable[m_aiKeyCodeTable.Length - 1] + 1 ||
+					iKeyCode == m_aiKeyCodeTable[m_aiKeyCodeTable.Length - 1] - 1))
 				{
 					return false;
 				}
