@@ -331,6 +331,13 @@ namespace com.mivolix.pos.SetupPOS
 			try
 			{
 				Restore();
+			}
+			catch (SetupPOSException e)
+			{
+				Log.Warn(e);
+			}
+			try
+			{
 				// Added for EPurasSupport 2011/4/1
 				LoadPortSetting();
 			}
@@ -822,7 +829,7 @@ namespace com.mivolix.pos.SetupPOS
 						objWriter.WriteLine(FILE_SERVICEOBJECT_IN, Properties.Encode(strServicetype), Properties.Encode(strServicename));
 						blnSO = true;
 					}
-					else if (strServicename.StartsWith("DM-D30") && connectionType.Equals("0") && blnSO)
+					if (strServicename.StartsWith("DM-D30") && connectionType.Equals("0") && blnSO)
 					{
 						entry["PhysicalPrinterName"] = "";
 						entry["PortName"] = "DM-D30";
@@ -1094,7 +1101,7 @@ namespace com.mivolix.pos.SetupPOS
 						string strPath = Entry[PROP_DEVICE_PATH];
 						if (device_check != null && device_Duplicate)
 						{
-							if ((strName == strLogicalName && strPath == device_check) || strType == device_check)
+							if (strName == strLogicalName && (strPath == device_check || strType == device_check))
 							{
 								device_check = null;
 								return Entry;
@@ -1764,7 +1771,7 @@ namespace com.mivolix.pos.SetupPOS
 			}
 
 			// search in SetupPOSList
-			if(strConnectionType == null)
+			if(strConnectionType == null || strConnectionType.Equals(""))
 			{
 				foreach (string strKey in m_objhtSetupPOSPortList.Keys)
 				{
@@ -1799,7 +1806,7 @@ namespace com.mivolix.pos.SetupPOS
 				}
 			}
 
-			if (strConnectionType != null && m_htVaguenessModelNameList.ContainsValue(strConnectionType))
+			if (strConnectionType != null && m_htVaguenessModelNameList != null && m_htVaguenessModelNameList.ContainsValue(strConnectionType))
 			{
 				ICollection oKeys = m_htVaguenessModelNameList.Keys;
 				// A ServiceObject header is written only when none is open. If type or name is
