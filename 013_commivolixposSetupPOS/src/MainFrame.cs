@@ -222,9 +222,9 @@ namespace com.mivolix.pos.SetupPOS
 		/// </summary>
 		private void ClearEditComposite()
 		{
-			// Disposing a control removes it from its parent, so enumerating Controls while
-			// disposing may skip every other control.
-			foreach (Control objControl in m_objEditComposite.Controls)
+			// Disposing a control removes it from its parent, so a copy of Controls is enumerated
+			// while disposing.
+			foreach (Control objControl in new System.Collections.ArrayList(m_objEditComposite.Controls))
 			{
 				objControl.Dispose();
 			}
@@ -2187,10 +2187,11 @@ namespace com.mivolix.pos.SetupPOS
 			catch (SetupPOSException e)
 			{
 				Log.Error(e);
+				bSucceeded = false;
 			}
 
-			// On success the save buttons are disabled even if an exception was logged in the try
-			// block above, because bSucceeded stays true in that case.
+			// On success the save buttons are disabled. An exception in the try block above
+			// leaves the save enabled.
 			if (bSucceeded)
 			{
 				EnableSave(false);
