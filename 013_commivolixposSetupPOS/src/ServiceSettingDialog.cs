@@ -317,6 +317,10 @@ namespace com.mivolix.pos.SetupPOS
                 {
                     objEventArgs.Handled = true;
                 }
+                catch (FormatException)
+                {
+                    objEventArgs.Handled = true;
+                }
             }
             else if (Char.IsControl(ch))
             {
