@@ -98,6 +98,9 @@ namespace com.mivolix.pos.SetupPOS
                         catch (System.IO.IOException)
                         {
                         }
+                        catch (UnauthorizedAccessException)
+                        {
+                        }
                     }
                 }
                 MainFrame objMF = MainFrame.Instance;
