@@ -48,6 +48,11 @@ namespace com.mivolix.pos.SetupPOS.dynamic
         private static Graphics m_objGraphics;               
 
         /// <summary>
+        /// True while a managed control is being re-added with a new element
+        /// </summary>
+        private bool m_bReplacing = false;
+
+        /// <summary>
         /// constructor
         /// </summary>
         /// <param name="objParent"></param>
@@ -169,12 +174,14 @@ namespace com.mivolix.pos.SetupPOS.dynamic
                 Log.Fatal("adding disposed object");
                 return;
             }
-            // This replaces any earlier element for the same control, and the earlier element's
-            // Remove disposes that control.
+            // This replaces any earlier element for the same control; the earlier element's
+            // Remove keeps that control undisposed so it can be wrapped again.
             LayoutElement objElement = GetElement(objControl);
             if (objElement != null)
             {
+                m_bReplacing = true;
                 objElement.Remove();
+                m_bReplacing = false;
                 m_objElementList.Remove(objElement);
                 objElement = null;
             }
@@ -730,8 +737,12 @@ namespace com.mivolix.pos.SetupPOS.dynamic
                 {
                     m_objLabel.Dispose();
                 }
-                // The control is disposed too, so an element cannot be re-added after removal.
-                m_objControl.Dispose();
+                // Unless it is being re-added, the control is disposed too, so an element cannot
+                // be re-added after removal.
+                if (!m_objParent.m_bReplacing)
+                {
+                    m_objControl.Dispose();
+                }
             }
 
             /// <summary>
@@ -921,7 +932,10 @@ namespace com.mivolix.pos.SetupPOS.dynamic
                 {
                     m_objTooltip.Dispose();
                 }
-                m_objControl.Dispose();
+                if (!m_objParent.m_bReplacing)
+                {
+                    m_objControl.Dispose();
+                }
             }
         }
 
