@@ -161,6 +161,8 @@ namespace com.mivolix.pos.SetupPOS.prop
 						 8),
 			new PropertyHandler.PropertyInfo(WIRELESS_NETWORK, TREE_IMAGES_LOCATION + WIRELESS_NETWORK,
 					   8),
+			new PropertyHandler.PropertyInfo(BLUETOOTH, TREE_IMAGES_LOCATION + BLUETOOTH,
+						 8),
 			new PropertyHandler.PropertyInfo(BUMPBAR, TREE_IMAGES_LOCATION + BUMPBAR,
 						 8),
 			new PropertyHandler.PropertyInfo(CASH_CHANGER, TREE_IMAGES_LOCATION + CASH_CHANGER,
@@ -193,8 +195,7 @@ namespace com.mivolix.pos.SetupPOS.prop
 					 8),
 			  };
 
-			// Lists the same names as the large set, with one difference. The large set has no
-			// BLUETOOTH entry, so the two sets do not cover exactly the same names. Only the
+			// Lists the same names as the large set. Only the
 			// toolbar entries point to a different folder; tree entries and POS_ICON use the same
 			// resource in both sets.
 			m_aobjPropertyInfoSmall =
@@ -351,9 +352,8 @@ namespace com.mivolix.pos.SetupPOS.prop
 
 		/// <summary>
 		/// Reloads the icon-size preference and the resource location and discards cached
-		/// properties. If reading the preference throws, SmallIcons is not assigned and the current
-		/// icon set stays as it was. The assembly helper is then also left unchanged, because it is
-		/// fetched after the preference.
+		/// properties. If reading the preference throws, the small icon set is used. The assembly
+		/// helper is fetched whether or not the preference could be read.
 		/// </summary>
 		internal override void Refresh()
 		{
@@ -362,15 +362,19 @@ namespace com.mivolix.pos.SetupPOS.prop
 
 		  m_objProperties.Clear();
 		  m_bDirty = false;
-		  // This default is only used if GetBoolean returns; it is never applied on its own when
-		  // the read fails.
+		  // This default is applied when the read fails.
 		  Boolean bSmall = true;
 		  try
 		  {
 			bSmall = objSetupPOSProps.GetBoolean("Config.SmallIcons");
-			// Assigned only after the read succeeds, so the icon set never switches on a failed
-			// read.
-			SmallIcons = bSmall;
+		  }
+		  catch (SetupPOSException e)
+		  {
+			Log.Error( e.Message );
+		  }
+		  SmallIcons = bSmall;
+		  try
+		  {
 			m_objAssemblyHelper = objSetupPOSProps.GetAssemblyHelper("Location.SetupRES");
 		  }
 		  catch (SetupPOSException e)
