@@ -84,7 +84,7 @@ namespace com.mivolix.pos.SetupPOS.util
 		{
 			// Only one or two parts are kept; a locale with more hyphen-separated parts leaves all
 			// three fields empty, so StartsWith and EndsWith then match every string and Compare
-			// gives only equality and -1.
+			// ranks non-empty entries as equal.
 			string[] strLoclaes = strDefaultLocale.Split('-');
 			switch (strLoclaes.Length)
 			{
@@ -153,10 +153,9 @@ namespace com.mivolix.pos.SetupPOS.util
 				// ex)DefaultLocale = "ja", strFirst = "ja-JP"
 				if (strFirst.StartsWith(m_strDefaultLanguage))
 				{
-					// Both items passed the StartsWith test above, so this always returns -1, even
-					// with the arguments swapped; the result is not symmetric for two variants
-					// such as "ja-JP" and "ja-XX".
-					return -1;
+					// Both items passed the StartsWith test above, so two variants such as
+					// "ja-JP" and "ja-XX" rank as equal.
+					return 0;
 				}
 				if (strSecond.StartsWith(m_strDefaultLanguage))
 				{
@@ -195,9 +194,9 @@ namespace com.mivolix.pos.SetupPOS.util
 					// ex)DefaultLocale = "JP", strFirst = "ja-JP"
 					if (strFirst.EndsWith(m_strDefaultCountry))
 					{
-						// As above, this always returns -1 here because both entries end with the
-						// default country.
-						return -1;
+						// As above, both entries end with the default country here, so they rank
+						// as equal.
+						return 0;
 					}
 					if (strSecond.EndsWith(m_strDefaultCountry))
 					{
