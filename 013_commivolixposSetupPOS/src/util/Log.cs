@@ -249,10 +249,9 @@ namespace com.mivolix.pos.SetupPOS.util
 		/// <param Name="objInput">The input to display</param>
 		public static void Debug(IDictionary objInput) 
 		{
-			// Logs the collection itself and then each key. A key that is not a string makes the
-			// foreach cast throw.
+			// Logs the collection itself and then each key. Keys of any type are written as text.
 			Log.Debug((ICollection) objInput);
-			foreach (string strKey in objInput.Keys) 
+			foreach (object strKey in objInput.Keys) 
 			{
 				Log.Debug("->" + strKey);
 			}
@@ -327,8 +326,8 @@ namespace com.mivolix.pos.SetupPOS.util
 			{
 				StackFrame sf = st.GetFrame(i);
 				// Frames from this file are skipped so the trace starts at the caller. The check
-				// is case-sensitive, unlike the one in OutputData.
-				if (!sf.GetFileName().EndsWith("log.cs")) 
+				// ignores case, like the one in OutputData. Frames without file info are skipped.
+				if (sf.GetFileName() != null && !sf.GetFileName().ToLower().EndsWith("log.cs")) 
 				{
 					if (bFirst) 
 					{
@@ -367,7 +366,7 @@ namespace com.mivolix.pos.SetupPOS.util
 			for (int i = 0;i < st.FrameCount;i++) 
 			{
 				StackFrame sf = st.GetFrame(i);
-				if (!sf.GetFileName().EndsWith("log.cs")) 
+				if (sf.GetFileName() != null && !sf.GetFileName().ToLower().EndsWith("log.cs")) 
 				{
 					// iLevel counts the non-log frames printed. A value of 0 or less still prints
 					// one frame before the loop breaks.
@@ -502,9 +501,8 @@ namespace com.mivolix.pos.SetupPOS.util
 							{
 								StackFrame sf = st.GetFrame(i);
 								// Takes the first frame outside this file as the caller location.
-								// Frames without file info return a null file name, which throws
-								// here and drops the message through the catch below.
-								if (!sf.GetFileName().ToLower().EndsWith("log.cs")) 
+								// Frames without file info return a null file name and are skipped.
+								if (sf.GetFileName() != null && !sf.GetFileName().ToLower().EndsWith("log.cs")) 
 								{
 									string strClassname = sf.GetFileName();
 									strClassname = strClassname.Substring(strClassname.LastIndexOf(@"\") + 1);
@@ -622,7 +620,13 @@ namespace com.mivolix.pos.SetupPOS.util
 		{ 
 			// Flushes synchronously before aborting, so messages queued after the last periodic
 			// flush still reach the file.
-			FlushQueue();
+			try 
+			{
+				FlushQueue();
+			}
+			catch (Exception) 
+			{
+			}
 			if (m_objLogThread.IsAlive) 
 			{
 				m_objLogThread.Abort();
@@ -636,9 +640,9 @@ namespace com.mivolix.pos.SetupPOS.util
 		public static void Tock(string strMessage) 
 		{
 			TimeSpan ts = DateTime.Now.Subtract(objDateTime);
-			// TimeSpan.Milliseconds is only the 0–999 component, so intervals of a second or more
-			// are reported wrongly. For example, 1.2 s shows as 200 ms.
-			Log.Trace(strMessage + "=> " + ((TimeSpan) ts).Milliseconds + " ms"); 
+			// TimeSpan.TotalMilliseconds covers the whole interval. For example, 1.2 s shows as
+			// 1200 ms.
+			Log.Trace(strMessage + "=> " + (long) ((TimeSpan) ts).TotalMilliseconds + " ms"); 
 		}
 
 		private static void ThreadRun() 
@@ -647,7 +651,13 @@ namespace com.mivolix.pos.SetupPOS.util
 			{
 				while (true) 
 				{
-					FlushQueue();
+					try 
+					{
+						FlushQueue();
+					}
+					catch (Exception) 
+					{
+					}
 					Thread.Sleep(m_objLogThreadInterval);
 				}
 			}
@@ -657,7 +667,13 @@ namespace com.mivolix.pos.SetupPOS.util
 			}
 			finally 
 			{
-				FlushQueue();
+				try 
+				{
+					FlushQueue();
+				}
+				catch (Exception) 
+				{
+				}
 			}
 		}
 	}
