@@ -849,7 +849,7 @@ internal class PortHandlerIO {
 											break;
 										case EPurasPort.PORT_USB:
 											foreach(EPurasPort port in listTmPorts) {
-												if(port.m_PortType == EPurasPort.PORT_USB && port.m_ModelName.Equals(entry["PortName"])) {
+												if(port.m_PortType == EPurasPort.PORT_USB && port.m_ModelName != null && port.m_ModelName.Equals(entry["PortName"])) {
 													flag = true;
 													entry["LogicalPortName"] = EPurasPort.EPURAS_PIPE_TM + port.m_LogicalPortName;
 													break;
