@@ -672,11 +672,13 @@ namespace jp.co.mivolix.upos.disp.io
 					if (m_bFireSendEvent && m_iSendEventID == iCurrentID) break;
 					try 
 					{
-						// A normal timeout of Monitor.Wait also returns here, and the loop then
-						// waits again with the same remaining time; the remaining time is
-						// recomputed only when the thread is interrupted.
+						// A normal timeout of Monitor.Wait also returns here; the remaining time
+						// is recomputed after every wait, and the loop ends once it is used up.
 						System.Threading.Monitor.Wait(m_objWaitingSendEnd, TimeSpan.FromMilliseconds(ltime3));
 						if (m_bFireSendEvent && m_iSendEventID == iCurrentID) break;
+						ltime2 = System.DateTime.Now.Ticks / 10000L;
+						ltime3 = lTimeout - (ltime2 - ltime1);
+						if (ltime3 <= 0) break;
 					}
 					catch (System.Threading.ThreadInterruptedException )
 					{
