@@ -113,6 +113,10 @@ namespace jp.co.mivolix.upos.drw
 			{
 				ClosePort();
 			}
+			if (m_bPrinterInstanceCreated)
+			{
+				DestroyPrinterInstance();
+			}
 			
 			// Delete the object of the communication control part.
 			jp.co.mivolix.pos.comm.PortControlFactory.DeleteInstance(m_objPortInitStruct);
