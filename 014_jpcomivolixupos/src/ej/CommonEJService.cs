@@ -1756,6 +1756,11 @@ namespace jp.co.mivolix.upos.ej
                     base.Close();
                     throw ex;
                 }
+                catch (Exception ex)
+                {
+                    base.Close();
+                    throw new PosControlException("The information is not described in XML.", ErrorCode.NoService, ex);
+                }
 
                 //CheckHealthの機能設定を行う
                 //Set the function of CheckHealth
@@ -3076,9 +3081,10 @@ namespace jp.co.mivolix.upos.ej
                     break;
             }
 
-            // strStatistic is replaced by the retrieved statistics text, and that whole text plus
-            // "=" and the value is then passed to UpdateStatisticsImp.
-            RetrieveStatisticsImp(ref strStatistic);
+            // The statistics are retrieved into a copy, so the medium values are refreshed, and
+            // the category prefix plus "=" and the value is then passed to UpdateStatisticsImp.
+            string strRetrieved = strStatistic;
+            RetrieveStatisticsImp(ref strRetrieved);
 
             // value.ToString throws when value is null.
             UpdateStatisticsImp(strStatistic + "=" + value.ToString());
