@@ -277,6 +277,7 @@ namespace jp.co.mivolix.upos.ej.cmd
 							DeviceErrorEventArgs de = new DeviceErrorEventArgs( pose.ErrorCode,
 								pose.ErrorCodeExtended,ErrorLocus.Output,ErrorResponse.Retry);
 							m_EJService.FireOposEvent(de, this);
+							m_DataIO.SetCurrentTransaction(m_CurrentTrans);
 							// In async mode a bad printer condition only fires an error event and
 							// returns without suspending, so the next loop pass checks the printer
 							// again for the same record.
@@ -346,7 +347,7 @@ namespace jp.co.mivolix.upos.ej.cmd
 
 			// The time is checked after the loop, so a confirmation that comes in at or past the
 			// deadline still throws 1007.
-			if (DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond >= endTime)
+			if (timeout > 0 && DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond >= endTime)
 			{
 				throw new PosControlException("It could not complete output within the specified period.", ErrorCode.Failure, 1007, null);
 			}
