@@ -280,9 +280,11 @@ namespace jp.co.mivolix.upos.ej.cmd
 							DeviceErrorEventArgs de = new DeviceErrorEventArgs( pose.ErrorCode,
 								pose.ErrorCodeExtended,ErrorLocus.Output,ErrorResponse.Retry);
 							m_EJService.FireOposEvent(de, this);
-							// The record is not marked failed and the loop retries it; only a
-							// PosControlException from the output moves the thread to error and
-							// suspends it.
+							// The read position is restored and the thread moves to error and
+							// suspends, so the record is retried when the thread resumes.
+							m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_ERROR);
+							m_DataIO.SetCurrentTransaction(m_CurrentTrans);
+							m_bSuspend = true;
 							return;
 						}
 					} // catch
