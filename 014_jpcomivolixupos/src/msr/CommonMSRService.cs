@@ -1036,7 +1036,10 @@ namespace jp.co.mivolix.upos.msr
             MSRCardStruct objCardStruct = new MSRCardStruct();
             if (aiDeviceError[0] == 0)
             {
-                objCardStruct = ParseCardData(objCardData);
+                lock (m_hMSREventHash)
+                {
+                    objCardStruct = ParseCardData(objCardData);
+                }
 
                 aiDeviceError = GetCardErrorStatus(objCardStruct);
             }
@@ -1259,12 +1262,12 @@ namespace jp.co.mivolix.upos.msr
                     }
                     catch (Exception)
                     {
-                        m_objMSRSettings.SetThreadStopTimeout(GetThreadStopTimeout());
+                        lTimeout = GetThreadStopTimeout();
+                        m_objMSRSettings.SetThreadStopTimeout(lTimeout);
                     }
 
                     // Allowed range for supported keyboards is 100 to 10000. When the entry is
-                    // missing, lTimeout keeps the value read earlier, or 0 if that read also
-                    // failed, so it is rejected here even though a default was already set.
+                    // missing, the device-specific default is the value checked here.
                     if (lTimeout < 100L ||
                         lTimeout > 10000L)
                     {
