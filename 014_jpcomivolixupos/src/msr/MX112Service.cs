@@ -50,7 +50,7 @@ namespace jp.co.mivolix.upos.msr
                 '%',
                 ';',
                 MSRIOConst.NO_SENTINEL,// for not set
-				' ',// for not set
+				MSRIOConst.NO_SENTINEL,// for not set
             };
 		}
 
@@ -61,7 +61,7 @@ namespace jp.co.mivolix.upos.msr
 				'?',
 				'?',
 				MSRIOConst.NO_SENTINEL,// for not set
-				' ',// for not set
+				MSRIOConst.NO_SENTINEL,// for not set
 			};
 		}
 
