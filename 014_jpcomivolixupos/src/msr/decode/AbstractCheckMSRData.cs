@@ -167,8 +167,8 @@ namespace jp.co.mivolix.upos.msr.decode
 		public virtual MSRCardStruct GetMSRCardStruct()
 		{
 			
-			// A new card structure is built on each call. m_iCardStatus is not reset here, so an
-			// error status from an earlier call carries over.
+			// A new card structure is built on each call. m_iCardStatus is not reset here; it is
+			// reset by ClearDatas before each new read.
 			m_objMSRCardStruct = new MSRCardStruct();
 			
 			MSRDecodeStruct objMsrDecodeStruct = null;
@@ -237,6 +237,7 @@ namespace jp.co.mivolix.upos.msr.decode
 		public virtual void  ClearDatas()
         {
             m_vMSRTrackData.Clear();
+            m_iCardStatus = - 1;
         }
 
         /// <summary>It stores data each track analyzed.</summary>
