@@ -154,13 +154,13 @@ namespace jp.co.mivolix.upos.msr.decode
 			length = strArray.Length;
 
 			int j = length - 2;
-			for (x = j; x > 0; x--) {
+			for (x = j; x >= 0; x--) {
 				if (strArray[x] != null) {
 					strArray[x + 1] = strRest;
 					break;
 				}
 			}
-			if (x == 0) {
+			if (x < 0) {
 				strArray[strArray.Length-1] = strRest;
 			}
 			j = 0;
