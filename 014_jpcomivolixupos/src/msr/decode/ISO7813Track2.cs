@@ -103,11 +103,11 @@ namespace jp.co.mivolix.upos.msr.decode
 			m_objMSRDecodeStruct.SetAccountNumber(strWork);
 
 			// Moves past the account number and the '='. Account numbers starting with "59" skip
-			// two more characters before the expiration date.
+			// three more characters (country code) before the expiration date.
 			iIndexOld = iIndexOld + iLenWork + "=".Length;
 			if (strWork.StartsWith("59"))
 			{
-				iIndexOld = iIndexOld + 2;
+				iIndexOld = iIndexOld + 3;
 			}
 
 
