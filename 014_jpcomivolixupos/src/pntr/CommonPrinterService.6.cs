@@ -313,10 +313,13 @@ using CommonProperties = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties;
 
 				// SendRequestバッファ待ち(対象は非同期スレッド出力の時のみ)
 				m_objAsyncThread.WaitImmediateRequest(true, m_lXmlTransmitTimeout);
-				// 即時印刷
-				ExecuteNormalPrint(iStationIndex, strConvert, false, true, true);
-				// SendRequestバッファ待ち解除(対象は非同期スレッド出力の時のみ)
-				m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+				try{
+					// 即時印刷
+					ExecuteNormalPrint(iStationIndex, strConvert, false, true, true);
+				}finally{
+					// SendRequestバッファ待ち解除(対象は非同期スレッド出力の時のみ)
+					m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+				}
 			}
 		}
 
