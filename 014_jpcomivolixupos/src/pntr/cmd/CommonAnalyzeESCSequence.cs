@@ -525,7 +525,8 @@ namespace jp.co.mivolix.upos.pntr.cmd
                 else if (cTemp == '\r')
                 {
                     // CR
-                    if ((!m_abCanCR[iStationIndex]) && (!checkLF))  // No LF following CR?
+                    if ((!m_abCanCR[iStationIndex]) && (!checkLF)
+                        && (i >= strData.Length - 1 || strData[i + 1] != '\n'))  // No LF following CR?
                     {
                         throw new PrinterCommandException(111, "CR is not supported.");
                     }
