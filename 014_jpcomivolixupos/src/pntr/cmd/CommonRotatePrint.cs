@@ -2165,6 +2165,14 @@ namespace jp.co.mivolix.upos.pntr.cmd
                     }
                     return new byte[0];
                 }
+                catch (PrinterCommandException)
+                {
+                    if (bThrowException)
+                    {
+                        throw;
+                    }
+                    return new byte[0];
+                }
                 catch (Exception)
                 {
                     if (bThrowException)
