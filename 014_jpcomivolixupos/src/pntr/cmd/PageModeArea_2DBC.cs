@@ -103,6 +103,9 @@ namespace jp.co.mivolix.upos.pntr.cmd
 				throw e;
 			}
 			catch(System.Exception) {
+				if (bThrowException){
+					throw new PrinterCommandException(106, "Embedded attribute is invalid. It does not match the attribute specification.");
+				}
 			}
 			return new byte[0];
 		}
