@@ -82,13 +82,20 @@ namespace jp.co.mivolix.upos.pntr.init
 				//　よって、callback関数全体をsynchronizeする
 				lock(m_Init)
 				{
-					m_Init.Initialize(m_iResetCounter);		// 引数はコールバックの判別用
+					int iInitCounter = m_iResetCounter;
+					m_Init.Initialize(iInitCounter);		// 引数はコールバックの判別用
 
 					// (リセットカウンタを用いず)リセットごとにスレッドを作成・削除は生成コストが高いので
 					// 再度初期化必要ならば無限ループ終了後、再度実行されるようにする
-					m_iLastInitCounter = m_iResetCounter;
-					m_bSuspend = true;
-					m_bSuspendedThread = true;
+					lock(this)
+					{
+						m_iLastInitCounter = iInitCounter;
+						if (iInitCounter == m_iResetCounter)
+						{
+							m_bSuspend = true;
+							m_bSuspendedThread = true;
+						}
+					}
 				}
 			}
 			catch (PosControlException){}
