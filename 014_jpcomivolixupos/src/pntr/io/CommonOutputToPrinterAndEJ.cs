@@ -355,7 +355,7 @@ namespace jp.co.mivolix.upos.pntr.io
                 /* 保持しているSetting情報の更新 */
                 if (endSetting != null)
                 {
-                    for (int i = 0; i < endSetting.Length; i++)
+                    for (int i = 0; i < endSetting.Length && m_Service != null; i++)
                     {
                         // Each end setting is paired with m_aiStationIndex by position, so both
                         // arrays must have the same length.
@@ -534,13 +534,13 @@ namespace jp.co.mivolix.upos.pntr.io
             int extensiondataLength = extensionData.Length;
             bool isExtensionDataFound = true;
 
-            for (int i = 0; i < nLength; i++)
+            for (int i = 0; i + extensiondataLength + 1 < nLength; i++)
             {
                 // 拡張ステータスデータを検索
                 for (int j = 0; j < extensiondataLength; j++)
                 {
-                    // The index i+j is not checked against the array length, so data that ends
-                    // within the last two bytes can read past the array.
+                    // The outer loop leaves room for the sequence and its two length bytes, so
+                    // the index i+j stays within the array.
                     if (baseCommand[i + j] != extensionData[j])
                     {
                         isExtensionDataFound = false;
@@ -622,9 +622,9 @@ namespace jp.co.mivolix.upos.pntr.io
             int i = 0;
             bool flag_Command = true;
 
-            // The window stops before the last possible start position, so a command that ends
-            // exactly at the end of the array is not replaced.
-            while (i < arrayLength - cutterLength)
+            // The window includes the last possible start position, so a command that ends
+            // exactly at the end of the array is also replaced.
+            while (i <= arrayLength - cutterLength)
             {
                 for (int j = i; j < (i + cutterLength); j++)
                 {
