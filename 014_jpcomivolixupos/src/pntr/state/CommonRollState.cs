@@ -184,9 +184,11 @@ namespace jp.co.mivolix.upos.pntr.state {
                 try {
                     StateEvent objEvent = new StateEvent(
                         1, m_aiSUEPaper[m_iPaperState]);
-                    // With no callback registered this dereferences null; only
+                    // With no callback registered no event is sent; only
                     // IllegalParameterException from the callback is swallowed.
-                    m_objStateCallBack.UpdateState(objEvent, 16);
+                    if (m_objStateCallBack != null) {
+                        m_objStateCallBack.UpdateState(objEvent, 16);
+                    }
                 } catch (jp.co.mivolix.uposcommon.IllegalParameterException) {
                     ;
                 }
