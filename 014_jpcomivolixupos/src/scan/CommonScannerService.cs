@@ -1371,17 +1371,19 @@ namespace jp.co.mivolix.upos.scan
 		{
 			// 現在のErrorCodeExtended値を保存
 			int iSendErrorCodeExtended = iErrorCodeExtended;
+			ErrorLocus objErrorLocus = ErrorLocus.Input;
 			
 			// デバイスからの通信状態受信中で、データが残されている場合はErrorCodeExtended = 6003(読み込みデータ残り)を送る
 			if(this.DataCount > 0)
 			{
 				iSendErrorCodeExtended = 6003;
+				objErrorLocus = ErrorLocus.InputData;
 			}
 
 			DeviceErrorEventArgs devErr = new DeviceErrorEventArgs(
 				ErrorCode.Failure,
 				iSendErrorCodeExtended, 
-				ErrorLocus.Input,
+				objErrorLocus,
 				ErrorResponse.ContinueInput
 				);
 			base.QueueEvent(devErr);
