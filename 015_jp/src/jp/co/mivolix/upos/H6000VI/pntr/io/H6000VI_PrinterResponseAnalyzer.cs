@@ -80,13 +80,13 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.io
                 {
                     int	nTempDataSize = GetTempDataSize();
 
-                    if (byData < 0 && nTempDataSize == 1)
+                    if ((sbyte)byData < 0 && nTempDataSize == 1)
                     {
                         this.m_bDataFlag = false;
                         ClearTempData();
                         return (false);
                     }
-                    else if (byData < 0 && nTempDataSize == 2)
+                    else if ((sbyte)byData < 0 && nTempDataSize == 2)
                     {
                         int	iResult = DecodeData(GetTempData());
                         if (iResult == 512 ||
