@@ -51,7 +51,7 @@ namespace jp.co.mivolix.upos.trace {
 			path = Path.Combine(strPath, strAssemblyName);
 			// The extension check ignores case, so "X.DLL" and "x.dll" are both taken as they are.
 			// Any other extension, or none, gets ".dll" appended.
-			if ("DLL".CompareTo(Path.GetExtension(path).ToUpper()) != 0) {
+			if (".DLL".CompareTo(Path.GetExtension(path).ToUpper()) != 0) {
 				path += ".dll";
 			}
 			System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFrom(path);
