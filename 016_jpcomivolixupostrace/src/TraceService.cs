@@ -166,7 +166,7 @@ namespace jp.co.mivolix.upos.trace {
 			}
 
 			this.m_objFileInfo = info;
-			this.m_objFileLock = new object();
+			if (this.m_objFileLock == null) { this.m_objFileLock = new object(); }
 			// The version header is written only when this call created the file. Appending to an
 			// existing file does not repeat it.
 			if (bFirst) {
