@@ -287,7 +287,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 int.Parse(GetPropertyValue("CharacterWidthTCFontCColumnEmulate"));
                 m_iPropCharacterHeightTCFontC_ColumnEmulate =
                 int.Parse(GetPropertyValue("CharacterHeightTCFontCColumnEmulate"));
-                m_iPropBaseLineDotsTCFontC =
+                m_iPropBaseLineDotsTCFontC_ColumnEmulate =
                 int.Parse(GetPropertyValue("BaseLineDotsTCFontCColumnEmulate"));
                 m_iPropCharacterWidthSCFontA_ColumnEmulate =
                 int.Parse(GetPropertyValue("CharacterWidthSCFontAColumnEmulate"));
