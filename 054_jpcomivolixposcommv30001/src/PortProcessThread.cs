@@ -210,7 +210,9 @@ namespace jp.co.mivolix.pos.comm.v3_0001 {
                         // checked again.
                         try {
                             //スレッドが待機中ならば接続待ち
-                            Monitor.Wait(this);
+                            if (m_bSuspend) {
+                                Monitor.Wait(this);
+                            }
                         } catch (ThreadInterruptedException exThreadInterruptedException) {
                             //Monitor.Wait(this)の状態で処理が停止する可能性があるため、
                             //終了依頼があるかをチェックすることを促すために追加しています。
