@@ -315,6 +315,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
             bool bWaitEnd;
             bool bWaitForever;
             object objLockWaitState;
+            int iPulloutCount = m_iPulloutCount;
 
             // Calculate the wait finish time.
             DateTime objSTime = DateTime.Now;
@@ -342,7 +343,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
                 }
 
                 // Check pullout
-                if (m_bPullout)
+                if (m_bPullout || m_iPulloutCount != iPulloutCount)
                 {
                     break;
                 }
@@ -373,7 +374,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
             // Status update of continuous thread execution (boot thread execution) was not carried out
             // By same reason "this.UpdateState(state)" forbidding
 
-            if (m_bPullout)
+            if (m_bPullout || m_iPulloutCount != iPulloutCount)
             {
                 throw CreateScanProcessException(
                     (int)H6000ErrorCode.PrinterError_MechanicalError);
@@ -454,6 +455,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
             // m_bPullout is volatile, so a WaitCheckStateChange running on another thread sees it
             // and stops waiting. It is cleared again once the eject finishes.
             m_bPullout = true;
+            m_iPulloutCount++;
 
             // Cancel pre-scan.
             this.m_objScanControl.SetPreScanCancel(true);
@@ -482,6 +484,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
         /// true : The paper was pulled out while processing.
         /// </summary>
         protected volatile bool m_bPullout;
+
+        /// <summary>
+        /// Number of pullouts seen, so a wait that misses the short-lived flag still notices one.
+        /// </summary>
+        private volatile int m_iPulloutCount;
 
         #endregion
     }
