@@ -507,6 +507,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 					m_IsWriteToEJ = true;
 				}
 
+				try
+				{
 				//Set parameter.
 				uint tempStation = (uint)station;
 				uint tempSymbology = (uint)symbology;
@@ -627,8 +629,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 						CreateBarCodeInstance(iStationIndex, iHeight, iWidth, 0, (int)tempTextPosition,
 											  GetRotateModeFromPageModeDirection(iStationIndex));
 					ExecutePageModePrintBarcode(iStationIndex, (int)tempSymbology, iAlignment, abyData, objCommandCreator);
-					// The page-mode path returns early, without clearing m_IsWriteToEJ and without
-					// recording barcode statistics.
+					// The page-mode path returns early, without recording barcode statistics; the
+					// finally block below clears m_IsWriteToEJ.
 					return;
 				}
 
@@ -741,9 +743,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 
 					objPrtStruct = null;
 				}
-
+				}
+				finally
+				{
 				//restore
 				m_IsWriteToEJ = false;
+				}
 			}
 		}
 
@@ -1470,6 +1475,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			}
 			catch (Exception)
 			{
+				// No OutputCompleteEvent follows a failed asynchronous send, so its count is
+				// released here.
+				if (bAsync && (m_PrinterLock.TestLock(this) == 1))
+				{
+					m_PrinterLock.DecrementLockCount(this);
+				}
 				//Enum error occurrence.
 				throw;
 			}
