@@ -1384,6 +1384,8 @@ namespace jp.co.mivolix.upos.T88V.pntr
 				{
 					this.m_IsWriteToEJ = true;
 				}
+				try
+				{
 				if (this.m_BarCodeImageStruct == null)
 				{
 					int intStation = (int)station;
@@ -1635,7 +1637,11 @@ namespace jp.co.mivolix.upos.T88V.pntr
 						barCodeQRImageCreator.CreateBarCodeImage(data2, intSymbology);
 					}
 				}
+				}
+				finally
+				{
 				this.m_IsWriteToEJ = false;
+				}
 			}
 		}
 		protected override void CheckBarCodeSize(int iStationIndex, int iHeight, int iWidth, int iAlignment, int iRotateMode)
