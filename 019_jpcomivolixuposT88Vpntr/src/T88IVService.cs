@@ -1102,6 +1102,8 @@ namespace jp.co.mivolix.upos.T88V.pntr
                 {
                     m_IsWriteToEJ = true;
                 }
+                try
+                {
                 if (null == m_BarCodeImageStruct)
                 {
                     int iStation = (int)station;
@@ -1436,7 +1438,11 @@ namespace jp.co.mivolix.upos.T88V.pntr
                     objImageCommand.SetBarCodeImageStruct(m_BarCodeImageStruct);
                     objImageCommand.CreateBarCodeImage(newData, iSymbology);
                 }
+                }
+                finally
+                {
                 m_IsWriteToEJ = false;
+                }
             }
         }
 
