@@ -269,7 +269,16 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					// open once setup has succeeded.
 					m_bOpen = true;
 					
-					iPowerStatus = CheckPowerStatus();
+					try
+					{
+						iPowerStatus = CheckPowerStatus();
+					}
+					catch (System.Exception)
+					{
+						m_bOpen = bTemp;
+						PortCloseImpl();
+						throw;
+					}
 					
 					// Only POWEROFF aborts the open. OFFLINE and the other states still let it
 					// proceed.
