@@ -131,7 +131,14 @@ namespace jp.co.mivolix.pos.comm.v4_0001 {
                     // CheckPowerStatus calls CheckOpenPort, so the flag has to be true for the
                     // check to run during opening.
                     this.m_bOpen = true; // チェックパワー対策
-                    int iPowerStatus = this.CheckPowerStatus();
+                    int iPowerStatus;
+                    try {
+                        iPowerStatus = this.CheckPowerStatus();
+                    } catch (Exception) {
+                        this.m_bOpen = iClosedFlushBuffer;
+                        this.PortCloseImpl();
+                        throw;
+                    }
                     if (iPowerStatus == ICommControlConst.PORT_POWER_POWEROFF) {
                         // A powered-off printer fails the open with PORT_ERROR_BADPORT. The flag
                         // is cleared first so the port does not appear open.
