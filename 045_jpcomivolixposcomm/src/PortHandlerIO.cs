@@ -529,7 +529,15 @@ namespace jp.co.mivolix.pos.comm
 
             // Queried by service URL, port name and device type, not through the handle just
             // opened.
-            m_iCapPowerStatus = GetCapPowerStatus();
+            try
+            {
+                m_iCapPowerStatus = GetCapPowerStatus();
+            }
+            catch
+            {
+                CloseAfterOpenFailure();
+                throw;
+            }
 
 
             // Confirmation of the power supply state
@@ -608,7 +616,15 @@ namespace jp.co.mivolix.pos.comm
             }
 
             // Set flow control
-            SetFlowType(1);
+            try
+            {
+                SetFlowType(1);
+            }
+            catch
+            {
+                CloseAfterOpenFailure();
+                throw;
+            }
 
             // Clear the receive buffer
 			const int area_bytes = 4096;
@@ -617,6 +633,22 @@ namespace jp.co.mivolix.pos.comm
 			byte[] receive_area  = new byte[area_bytes];
             PortRead(receive_area , receive_area.Length);
             receive_area = null;
+        }
+
+        /// <summary>
+        /// Closes the native handle of a failed open and clears the open flag.
+        /// </summary>
+        private void CloseAfterOpenFailure()
+        {
+            try
+            {
+                Close(m_JNIHandle);
+            }
+            catch(Exception)
+            {
+                ;
+            }
+            m_bOpen = false;
         }
 
 
