@@ -596,7 +596,22 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			m_bOpen = true;
 
 			//プリンタの電源ステータス情報ケパビリティ値を先に取得しておく
-			m_iCapPowerStatus = GetCapPowerStatus();
+			try
+			{
+				m_iCapPowerStatus = GetCapPowerStatus();
+			}
+			catch
+			{
+				try
+				{
+					Close(m_JNIHandle);
+				}
+				catch(Exception)
+				{
+				}
+				m_bOpen = false;
+				throw;
+			}
 
 			//オープン後ステータス取得モードで取得
 			int iStatus = CommControlConst.PORT_POWER_UNKNOWN;
