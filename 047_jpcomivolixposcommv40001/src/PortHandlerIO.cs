@@ -361,7 +361,22 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             m_JNIHandle = handle[0];
 
             m_bOpen = true;
-            m_iCapPowerStatus = this.GetCapPowerStatus();
+            try
+            {
+                m_iCapPowerStatus = this.GetCapPowerStatus();
+            }
+            catch
+            {
+                try
+                {
+                    Close(m_JNIHandle);
+                }
+                catch (System.Exception)
+                {
+                }
+                m_bOpen = false;
+                throw;
+            }
 
             // PowerStatusを取り、結果により、OPEN_RESULTが決まる。
             int iPWStatus = JNI_PORT_POWER_UNKNOWN;
