@@ -64,5 +64,50 @@ namespace DeviceJobs.Tests
                 Assert.True(rig.Find(thanks, 0x10, 0x14, 0x01, 0x00) > thanks, "the drawer kick after the ticket");
             }
         }
+
+        [Fact]
+        public void ImprimirPrintsATicketThatStartsWithItsQrCode()
+        {
+            using (var rig = new DeviceRig()
+                .Entry(DeviceType.PosPrinter, "TM-m30II_MltFont", "Receipt1", "TM-m30II_MltFont",
+                    "PhysicalPrinterName", "TM-m30II_MltFont"))
+            {
+                string qr = Image(rig.Folder, "qr.png", g => g.FillRectangle(Brushes.Black, 0, 0, 60, 60));
+                var example = new VelleLio.Printer.Mivolix();
+
+                bool printed = example.Imprimir("Receipt1",
+                    "<Documento><Linea imagen=\"qr\"></Linea><Linea>Gracias</Linea></Documento>", "", qr);
+
+                Assert.True(printed, example.Mensaje);
+                int codePrint = rig.Find(rig.Find(0, 0x1D, 0x2A), 0x1D, 0x2F);
+                int thanks = rig.Find(0, "Gracias");
+                Assert.True(codePrint >= 0 && thanks > codePrint, "the QR code before the line after its place");
+                // The printer was released: the next ticket prints.
+                Assert.True(example.Imprimir("Receipt1", "<Documento><Linea>Ticket: 2</Linea></Documento>"), example.Mensaje);
+                Assert.True(rig.Find(thanks, "Ticket: 2") > thanks, "the second ticket");
+            }
+        }
+
+        [Fact]
+        public void ImprimirPrintsNoQrCodeWhenTheTicketGivesNone()
+        {
+            using (var rig = new DeviceRig()
+                .Entry(DeviceType.PosPrinter, "TM-m30II_MltFont", "Receipt1", "TM-m30II_MltFont",
+                    "PhysicalPrinterName", "TM-m30II_MltFont"))
+            {
+                string qr = Image(rig.Folder, "qr.png", g => g.FillRectangle(Brushes.Black, 0, 0, 60, 60));
+                var example = new VelleLio.Printer.Mivolix();
+                string ticket = "<Documento><Linea>Ticket</Linea><Linea imagen=\"qr\"></Linea><Linea>Gracias</Linea></Documento>";
+                Assert.True(example.Imprimir("Receipt1", ticket, "", qr), example.Mensaje);
+                int first = rig.Find(0, "Gracias");
+
+                // The same ticket without a QR address: the earlier ticket's QR code is not printed again.
+                Assert.True(example.Imprimir("Receipt1", ticket), example.Mensaje);
+
+                int second = rig.Find(first + 1, "Ticket");
+                Assert.True(second > first, "the second ticket");
+                Assert.True(rig.Find(second, 0x1D, 0x2F) < 0, "no image in the second ticket");
+            }
+        }
     }
 }
