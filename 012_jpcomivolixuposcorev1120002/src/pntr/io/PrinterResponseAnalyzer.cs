@@ -814,16 +814,16 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 				if(m_iDataType == 256 || m_iDataType == 512)
 				{
 					int iDataCount = this.GetTempDataSize();
-					// byData is a byte and is never below zero, so these two early-exit branches
-					// cannot run for 256 or 512.
-					if(byData < 0 && iDataCount == 1)
+					// A byte with the high bit set (negative as a signed byte) drops the frame when it
+					// comes second, or third after a 512 or 64 type.
+					if((sbyte)byData < 0 && iDataCount == 1)
 					{
 						//2バイト目まで判定してから次の文字を入れる
 						m_bDataFlag = false;
 						this.ClearTempData();
 						return false;
 					}
-					else if(byData < 0 && iDataCount == 2)
+					else if((sbyte)byData < 0 && iDataCount == 2)
 					{
 						int iType = DecodeData(this.GetTempData());
 						if(iType == 512
