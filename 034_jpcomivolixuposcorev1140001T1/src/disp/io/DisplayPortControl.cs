@@ -683,15 +683,19 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.io{
 			lock (m_objWaitingSendEnd) {
 				startTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
 
-				// Loops until a completion with this ID arrives. Monitor.Wait returning after its
-				// timeout does not throw, so a timeout with no matching event keeps looping; only
-				// the interrupt branch recomputes the remaining time and can leave.
+				// Loops until a completion with this ID arrives. The remaining time is recomputed
+				// after every wake, timeout or interrupt, and the wait ends once it runs out.
 				while ((m_bFireSendEvent != true) ||
 						(m_iSendEventID != iCurrentID)) {
 					try {
 						System.Threading.Monitor.Wait(m_objWaitingSendEnd, TimeSpan.FromMilliseconds(elapsedTime));
 						if ((m_bFireSendEvent == true) &&
 							(m_iSendEventID == iCurrentID)) {
+							break;
+						}
+						endTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
+						elapsedTime = lTimeout - (endTime - startTime);
+						if (elapsedTime <= 0 ) {
 							break;
 						}
 					} catch (System.Threading.ThreadInterruptedException) {
