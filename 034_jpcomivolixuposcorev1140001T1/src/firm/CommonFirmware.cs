@@ -1015,8 +1015,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.firm
             
             int iUposValue = 0;
             // If the device fails to finish, the event reports 2205 when the rewrite itself
-            // succeeded. Otherwise it reports the mapped failure. An illegal file falls through,
-            // because that failure is raised to the caller of UpdateFirmware.
+            // succeeded. Otherwise it reports the mapped failure. An illegal file only releases
+            // the process flag, because that failure is raised to the caller of UpdateFirmware.
             try {
                 FinishProcess();
                 EndFirmwareProcessSetting();
@@ -1036,6 +1036,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.firm
                     EndFirmwareProcessSetting();
                     return;
                 }
+                EndFirmwareProcessSetting();
+                return;
             }
             
             // Illegal-file failures raise no ProcessEnd event.
