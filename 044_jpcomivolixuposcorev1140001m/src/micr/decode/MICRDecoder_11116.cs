@@ -150,16 +150,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 		/// </param>
 		///
 		/// <exception cref="MICRDecoderException">
-		/// <para>設定値が -4 以外の場合に発生します。</para>
+		/// <para>設定値に bit 0, 1 以外のビットが含まれる場合に発生します。</para>
 		/// </exception>
 		public virtual void SetSetting(int iSetting) 
 		{
 				lock (this)
 				{
-					// Only the value -4 is accepted. Any other value throws, and nothing is
+					// Any bit other than bits 0 and 1 set rejects the value, and nothing is
 					// stored.
 					int canSetting = -4;
-					if(canSetting != iSetting)
+					if((iSetting & canSetting) != 0)
 					{
 						throw new MICRDecoderException(2);
 
@@ -1211,8 +1211,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 				bResult = true;
 			}
 			// Three digits count only if their value is 10 or more, so "005" is rejected.
-			// Substring(0,3) assumes the first 3 characters are the digits.
-			if((this.GetNumLength(strCheckData) == 3) && int.Parse(strCheckData.Substring(0, 3)) >= 10)
+			// Other characters among the first 3 mean it is not a serial.
+			int iNum;
+			if((this.GetNumLength(strCheckData) == 3) && int.TryParse(strCheckData.Substring(0, 3), out iNum) && iNum >= 10)
 			{
 				bResult = true;
 			}
