@@ -274,6 +274,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd
 								DeviceErrorEventArgs deviceEx = new DeviceErrorEventArgs(posex.ErrorCode, posex.ErrorCodeExtended,
 									ErrorLocus.Output, ErrorResponse.Retry);
 								m_EJService.FireOposEvent(deviceEx, this);
+								// Rewinds to the unprinted record and suspends, so resuming retries it.
+								m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_ERROR);
+								m_DataIO.SetCurrentTransaction(m_CurrentTrans);
+								m_bSuspend = true;
 								return;
 							}
 						}
