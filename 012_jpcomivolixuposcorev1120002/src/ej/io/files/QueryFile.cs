@@ -115,10 +115,21 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
             {
                 m_objFileWriter.Writelines(strHeaderToWrite);
             }
-            catch
+            catch (EJException ex)
             {
                 this.Close();
                 System.IO.File.Delete(path);
+                if (ex.GetErrorCode() == 24)
+                {
+                    throw new EJException(18, "The medium is full");
+                }
+                throw;
+            }
+            catch (Exception)
+            {
+                this.Close();
+                System.IO.File.Delete(path);
+                throw;
             }
 
             int iPaddingLength = (int)(m_iHeaderSize - this.GetCurrentPosition() - System.Environment.NewLine.Length);
