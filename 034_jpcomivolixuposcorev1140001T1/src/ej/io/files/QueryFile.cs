@@ -114,10 +114,21 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.io.files
             {
                 m_objFileWriter.Writelines(strHeaderToWrite);
             }
-            catch
+            catch (EJException ex)
             {
                 this.Close();
                 System.IO.File.Delete(path);
+                if (ex.GetErrorCode() == 24)
+                {
+                    throw new EJException(18, "The medium is full");
+                }
+                throw;
+            }
+            catch (Exception)
+            {
+                this.Close();
+                System.IO.File.Delete(path);
+                throw;
             }
 
             int iPaddingLength = (int)(m_iHeaderSize - this.GetCurrentPosition() - System.Environment.NewLine.Length);
