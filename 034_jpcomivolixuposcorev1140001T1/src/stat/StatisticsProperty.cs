@@ -392,7 +392,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
 				while (objParser.HasMoreNodes())
 				{
 					strName = objParser.GetCurrentAttributeValue("Name");
-					iIndex = GetIndex(strCategories[iCnt], strName);
+					iIndex = m_objItemSystemID[EditKey(strCategories[iCnt], strName)] == null ? - 1 : GetIndex(strCategories[iCnt], strName);
 				
 					// Saved items that are not defined any more are skipped instead of making the
 					// load fail.
@@ -792,7 +792,7 @@ int iLength = strCategories.Length;
 			long lResult = lBaseTime / 60000;	//Min=6000*10
 			if (lResult != 0)
 			{
-				lBaseTime = lCurTime % (long) lResult;
+				lBaseTime = lBaseTime % 60000;
 			}
 
 			m_lStartTime = lCurTime - lBaseTime;
@@ -889,8 +889,8 @@ int iLength = strCategories.Length;
 			
 			if (strConvertName == null)
 			{
-				// Unknown names return a throwaway item with index 0. GetIndex then gives 0, not
-				// -1, so the -1 check in ReadSaveData never fires and the data lands in slot 0.
+				// Unknown names return a throwaway item with index 0. ReadSaveData looks the name
+				// up first, so its saved data never lands in slot 0.
 				return new ItemProperty(0, strName, strName, strCategory);
 			}
 			return GetPropertyObjectID(strConvertName);
