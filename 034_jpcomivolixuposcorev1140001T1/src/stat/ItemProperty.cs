@@ -372,10 +372,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
 					m_astrValue[iKind] = System.Convert.ToString(iValue);
 					break;
 				case 12:	// Numeric
-					// The int add can wrap before ReviseValue runs, e.g. Int32.MaxValue + 1 gives
-					// Int32.MinValue, and ReviseValue leaves that unchanged.
-					m_aiValue[iKind] += (int)iValue;
-					m_aiValue[iKind] = ReviseValue(m_aiValue[iKind]);
+					// The add is done in long, so ReviseValue clamps the sum into int range.
+					m_aiValue[iKind] = ReviseValue((long)m_aiValue[iKind] + iValue);
 					break;
 				case 13:	// Hours
 					m_alValue[iKind] += (long)iValue;
@@ -395,11 +393,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
 					m_astrValue[iKind] = System.Convert.ToString(lValue);
 					break;
 				case 12:	// Numeric
-					// The increment is clamped to int first, so a huge long adds at most
-					// Int32.MaxValue, but the sum can still wrap as above.
+					// The increment is clamped to int first, and the sum is done in long before
+					// the second clamp.
 					long lData = ReviseValue(lValue);
-					m_aiValue[iKind] += (int)lData;
-					m_aiValue[iKind] = ReviseValue(m_aiValue[iKind]);
+					m_aiValue[iKind] = ReviseValue((long)m_aiValue[iKind] + lData);
 					break;
 				case 13:	// Hours
 					m_alValue[iKind] += lValue;
