@@ -92,8 +92,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
 					throw new PosControlException("The 3rd parameter is illegal.",ErrorCode.Illegal, (int)H6000IIErrorCode.IllegalParameter);
 				}
 
-				// A size of -1 means "to the edge of the image". It is stored as Int32.MaxValue
-				// and clipped later in GetCropArea. Zero and other negative sizes are rejected.
+				// A size of -1 means "to the edge of the image". It is stored so that the far edge
+				// is Int32.MaxValue and clipped later in GetCropArea. Zero and other negative sizes
+				// are rejected.
 				if(iCX <= 0)
 				{
 					if(iCX != -1)
@@ -102,7 +103,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
 					}
 					else
 					{
-						iAdjustCX = Int32.MaxValue;
+						iAdjustCX = Int32.MaxValue - iX;
 					}
 				}
 
@@ -114,7 +115,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
 					}
 					else
 					{
-						iAdjustCY = Int32.MaxValue;
+						iAdjustCY = Int32.MaxValue - iY;
 					}
 				}
 
@@ -147,7 +148,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
 				Rectangle objImageArea = new Rectangle(0, 0,iWidth, iHeight);
 				Rectangle objRect = Rectangle.Empty;
 				// Clips the defined area to the actual image size. For example, area
-				// (10,10,MaxValue,50) on a 100x40 image gives (10,10,90,30).
+				// (10,10,MaxValue-10,50) on a 100x40 image gives (10,10,90,30).
 				if(m_aobjDefineAreas[iCropAreaIndex].IntersectsWith(objImageArea))
 				{
 					objRect = Rectangle.Intersect(m_aobjDefineAreas[iCropAreaIndex], objImageArea);
