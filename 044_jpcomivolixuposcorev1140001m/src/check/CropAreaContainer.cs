@@ -98,9 +98,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 					}
 					else
 					{
-						// Int32.MaxValue as width lets Intersect in GetCropArea clip the area to
-						// the image width, whatever it is.
-						iCXout = System.Int32.MaxValue;
+						// A right edge at Int32.MaxValue lets Intersect in GetCropArea clip the area
+						// to the image width, whatever it is.
+						iCXout = System.Int32.MaxValue - iX;
 					}
 				}
 				if (iCY <= 0)
@@ -111,7 +111,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 					}
 					else
 					{
-						iCYout = System.Int32.MaxValue;
+						iCYout = System.Int32.MaxValue - iY;
 					}
 				}
 				
