@@ -793,11 +793,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 					//// It is assumed that the response was already received also to a
 					//// binary described at the time of prescan.
 					iReturn = 0;
-					// On the final block CAN is sent instead of ACK. NotifyScanEnd runs here and
-					// again after the send, so ScanComplete is raised twice.
+					// On the final block CAN is sent instead of ACK. NotifyScanEnd runs once,
+					// after the send.
 					abyReturn = m_abyResponseCAN;
-					
-					NotifyScanEnd(m_objAnalyzer.GetImageData());
 					break;
 				
 				
