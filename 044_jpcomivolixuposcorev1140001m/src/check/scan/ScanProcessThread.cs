@@ -87,8 +87,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 			CancelScan();
 			base.StopThread();
 			
-			m_objWaitData = null;
-			m_objProcess = null;
+			// A running scan's worker still uses both after it wakes.
+			if (!m_bScanning)
+			{
+				m_objWaitData = null;
+				m_objProcess = null;
+			}
 		}
 		
 		#endregion
@@ -200,6 +204,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 				if (m_bReceived && !m_bCanceled)
 				{
 					abyReturn = m_abyReceivedData;
+					m_bReceived = false;
 				}
 			}
 			
@@ -242,9 +247,6 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 					break;
 				}
 
-				//// event detection -> the state where it can be received is confirmed.
-				m_bReceived = false;
-				
 				//// It shifts if it is an error packet.
 				if (m_bError)
 				{
