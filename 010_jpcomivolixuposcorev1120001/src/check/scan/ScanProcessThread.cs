@@ -93,8 +93,11 @@ public class ScanProcessThread : MivolixCommonThread {
 		// Cancel first so a thread blocked in WaitAndGetPacketData wakes before the base stops it.
 		CancelScan();
 		base.StopThread();
-		m_objWaitData = null;
-		m_objProcess = null;
+		// A running scan's worker still uses both after it wakes.
+		if (!m_bScanning) {
+			m_objWaitData = null;
+			m_objProcess = null;
+		}
 	}
 
 	// <summary>
@@ -183,6 +186,7 @@ public class ScanProcessThread : MivolixCommonThread {
 			// ends the scan.
 			if (m_bReceived && !m_bCanceled) {
 				abyData = m_abyReceivedData;
+				m_bReceived = false;
 			}
 		}
 		return(abyData);
@@ -213,9 +217,6 @@ public class ScanProcessThread : MivolixCommonThread {
 				break;
 			}
 
-			// Cleared before handling the packet so a packet arriving during processing is not
-			// lost to a stale flag.
-			m_bReceived = false;
 			if (m_bError) {
 				m_bError = false;
 				iRet = m_objProcess.ReceiveErrorPacket();
