@@ -75,6 +75,43 @@ namespace DeviceJobs.Tests
             }
         }
 
+        [Fact]
+        public void ACropAreaToTheRightEdgeKeepsItsHeight()
+        {
+            using (DeviceRig rig = ScannerRig("TM-H6000III"))
+            {
+                string image = Path.Combine(rig.Folder, "check.png");
+                using (var check = new Bitmap(400, 100))
+                {
+                    using (Graphics g = Graphics.FromImage(check))
+                    {
+                        g.Clear(Color.White);
+                        g.FillRectangle(Brushes.Black, 40, 20, 80, 40);
+                    }
+                    check.Save(image, ImageFormat.Png);
+                }
+                Assert.StartsWith("OK", rig.Command("check image " + image));
+
+                CheckScanner scanner = Enabled(rig);
+                var images = new BlockingCollection<Bitmap>();
+                scanner.DataEvent += (s, e) => images.Add(scanner.ImageData);
+                Assert.StartsWith("OK", rig.Command("check insert"));
+                scanner.BeginInsertion(5000);
+                scanner.EndInsertion();
+                // In dots: from x 40, y 20 to the right edge (width -1), 40 rows high.
+                scanner.MapMode = MapMode.Dots;
+                scanner.DefineCropArea(1, 40, 20, -1, 40);
+                scanner.DataEventEnabled = true;
+                scanner.RetrieveImage(1);
+                Bitmap cropped;
+                Assert.True(images.TryTake(out cropped, 10000), "DataEvent");
+                Assert.Equal(new Size(360, 40), cropped.Size);
+                scanner.BeginRemoval(5000);
+                scanner.EndRemoval();
+                scanner.Close();
+            }
+        }
+
         private static CheckScanner Enabled(DeviceRig rig)
         {
             Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
