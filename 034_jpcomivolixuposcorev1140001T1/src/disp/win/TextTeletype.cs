@@ -1082,8 +1082,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 		{
 			if (objEventObject != null)
 			{
-				// Raising the event throws NullReferenceException when no handler is subscribed.
-				TeletypeNotifyEvent(objEventObject);
+				// With no handler subscribed the event is not raised.
+				TeletypeNotifyHandler objHandler = TeletypeNotifyEvent;
+				if (objHandler != null)
+				{
+					objHandler(objEventObject);
+				}
 			}
 		}
 		
