@@ -836,7 +836,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.disp.win
         {
             if (objEventObject != null)
             {
-                this.TeletypeNotifyEvent(objEventObject);
+                TeletypeNotifyHandler objHandler = this.TeletypeNotifyEvent;
+                if (objHandler != null)
+                {
+                    objHandler(objEventObject);
+                }
             }          
         }
 
