@@ -399,9 +399,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 				case -3: 
 					 
 					// Bottom or right alignment: the image ends on the last dot of the character
-					// cell. Example: cursor 10, character size 16, image 8 gives 10 + 16 - 1 - 8 =
-					// 17.
-					iResult = iCursorPosition + iCharacterSize - 1 - iImageSize;
+					// cell. Example: cursor 10, character size 16, image 8 gives 10 + 16 - 8 = 18.
+					iResult = iCursorPosition + iCharacterSize - iImageSize;
 					break;
 				
 				case -2: 
