@@ -101,10 +101,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
         	
 			int iStride = objCopySrc.Stride;
         	for (y = 0; y < iHeight; y++) {
-				// Shifts the last byte written in the previous row left by four when it held at
-				// most four pixels.
-				if (byPos <= 4) {
-					abyData[iDataIndex] = Convert.ToByte(abyData[iDataIndex] << 4);
+				// Moves the pixels of a partial last byte of the previous row to its high bits.
+				if (byPos > 0) {
+					abyData[iDataIndex] = Convert.ToByte(abyData[iDataIndex] << (8 - byPos));
 				}
         		byPos = 0;
 				iDataIndex = y * iRowLength;
@@ -115,8 +114,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
         			if(objImage.PixelFormat == PixelFormat.Format1bppIndexed) {
         				// Looks up the exact colour in the mono table; a colour that is neither
         				// pure white nor pure black has no entry and the lookup gives null. The
-        				// bit goes in at position byPos counting from the low bit.
-        				abyData[iDataIndex] |= Convert.ToByte(Convert.ToByte(m_tblMonoColors[objColor]) << byPos);
+        				// bit is shifted in at the low bit, so the first pixel of each byte ends in the
+        				// high bit.
+        				abyData[iDataIndex] = Convert.ToByte((abyData[iDataIndex] << 1) | Convert.ToByte(m_tblMonoColors[objColor]));
         				byPos++;
         				if(byPos >= 8) {
         					byPos = 0;
@@ -130,17 +130,19 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
         			iIndex += 4;
         		}
         	}
+        	if (byPos > 0) {
+        		abyData[iDataIndex] = Convert.ToByte(abyData[iDataIndex] << (8 - byPos));
+        	}
         	objScratch.UnlockBits(objCopySrc);
 
         	BitmapData objCopyDest = objDest.LockBits(new Rectangle(Point.Empty, objDest.Size), ImageLockMode.WriteOnly, objDest.PixelFormat);
-        	// ToInt32 limits these pointers to 32-bit addresses.
-        	IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt32());
+        	IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt64());
         	y = 0;
         	iIndex = 0;
         	while (y < iHeight) {
         		// Copies one packed row into each destination row, skipping the stride padding.
         		Marshal.Copy(abyData, iIndex, objPtr, iRowLength);
-        		objPtr = new IntPtr(objPtr.ToInt32() + objCopyDest.Stride);
+        		objPtr = new IntPtr(objPtr.ToInt64() + objCopyDest.Stride);
         		y++;
         		iIndex += iRowLength;
         	}
@@ -166,14 +168,14 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 			BitmapData objCopyDest = rCanvas.LockBits(new Rectangle(Point.Empty, rCanvas.Size), ImageLockMode.WriteOnly, rCanvas.PixelFormat);
 			// Must match the row length GetRasterData used, or rows would shift.
 			int iRowLength = GetRasterRowLength(objRect.Width, rCanvas.PixelFormat);
-			IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt32());
+			IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt64());
 			{
 				int y = 0;
 				{
 					int iIndex = 0;
 					while (y < objCopyDest.Height) {
 						Marshal.Copy(abyData, iIndex, objPtr, iRowLength);
-						objPtr = new IntPtr(objPtr.ToInt32() + objCopyDest.Stride);
+						objPtr = new IntPtr(objPtr.ToInt64() + objCopyDest.Stride);
 						y++;
 						iIndex += iRowLength;
 					}
@@ -198,7 +200,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 			// Compares width in pixels with stride in bytes; equal only for 8bpp rows with no
 			// padding, which allows one bulk copy.
 			if (objRect.Width != objCopyDest.Stride) {
-				IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt32());
+				IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt64());
 				{
 					int y = 0;
 					{
@@ -208,7 +210,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 								break;
 							}
 							Marshal.Copy(abyData, iIndex, objPtr, iRowLength);
-							objPtr = new IntPtr(objPtr.ToInt32() + objCopyDest.Stride);
+							objPtr = new IntPtr(objPtr.ToInt64() + objCopyDest.Stride);
 							y++;
 							iIndex += iRowLength;
 						}
@@ -232,7 +234,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 			byte[] abyData = new byte[iRowLength * objRect.Height];
 			// Same width-versus-stride test as DrawImage; otherwise rows are copied one at a time.
 			if (objRect.Width != objCopySrc.Stride) {
-				IntPtr objPtr = new IntPtr(objCopySrc.Scan0.ToInt32());
+				IntPtr objPtr = new IntPtr(objCopySrc.Scan0.ToInt64());
 				{
 					int y = 0;
 					{
@@ -242,7 +244,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 								break;
 							}
 							Marshal.Copy(objPtr, abyData, iIndex, iRowLength);
-							objPtr = new IntPtr(objPtr.ToInt32() + objCopySrc.Stride);
+							objPtr = new IntPtr(objPtr.ToInt64() + objCopySrc.Stride);
 							y++;
 							iIndex += iRowLength;
 						}
