@@ -100,10 +100,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
         	
 			int iStride = objCopySrc.Stride;
         	for (y = 0; y < iHeight; y++) {
-				// Shifts the last byte written in the previous row left by four when it held at
-				// most four pixels.
-				if (byPos <= 4) {
-					abyData[iDataIndex] = Convert.ToByte(abyData[iDataIndex] << 4);
+				// Moves the pixels of a partial last byte of the previous row to its high bits.
+				if (byPos > 0) {
+					abyData[iDataIndex] = Convert.ToByte(abyData[iDataIndex] << (8 - byPos));
 				}
         		byPos = 0;
 				iDataIndex = y * iRowLength;
@@ -114,8 +113,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
         			if(objImage.PixelFormat == PixelFormat.Format1bppIndexed) {
         				// Looks up the exact colour in the mono table; a colour that is neither
         				// pure white nor pure black has no entry and the lookup gives null. The
-        				// bit goes in at position byPos counting from the low bit.
-        				abyData[iDataIndex] |= Convert.ToByte(Convert.ToByte(m_tblMonoColors[objColor]) << byPos);
+        				// bit is shifted in at the low bit, so the first pixel of each byte ends in the
+        				// high bit.
+        				abyData[iDataIndex] = Convert.ToByte((abyData[iDataIndex] << 1) | Convert.ToByte(m_tblMonoColors[objColor]));
         				byPos++;
         				if(byPos >= 8) {
         					byPos = 0;
@@ -129,10 +129,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
         			iIndex += 4;
         		}
         	}
+        	if (byPos > 0) {
+        		abyData[iDataIndex] = Convert.ToByte(abyData[iDataIndex] << (8 - byPos));
+        	}
         	objScratch.UnlockBits(objCopySrc);
 
         	BitmapData objCopyDest = objDest.LockBits(new Rectangle(Point.Empty, objDest.Size), ImageLockMode.WriteOnly, objDest.PixelFormat);
-        	// ToInt32 limits these pointers to 32-bit addresses.
         	IntPtr objPtr = new IntPtr(objCopyDest.Scan0.ToInt64());
         	y = 0;
         	iIndex = 0;
