@@ -291,9 +291,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 					}
 				}
 			}
-			if ((bFind == true) && ((iHeight - y) > m_iBottomLimit))
+			if ((bFind == true) && (iBottom < m_iBottomLimit))
 			{
-				iBottom = iHeight - m_iBottomLimit;
+				iBottom = m_iBottomLimit;
 			}
 			return iBottom;
 		}
@@ -373,9 +373,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 					}
 				}
 			}
-			if ((bFind == true) && ((iWidth - x) > m_iRightLimit))
+			if ((bFind == true) && (iRight < m_iRightLimit))
 			{
-				iRight = iWidth - m_iRightLimit;
+				iRight = m_iRightLimit;
 			}
 			return iRight;
 		}
@@ -472,9 +472,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 					}
 				}
 			}
-			if ((bFind == true) && ((iHeight - y) > (m_iBottomLimit)))
+			if ((bFind == true) && (iTop > m_iTopLimit))
 			{
-				iTop = iHeight - m_iBottomLimit;
+				iTop = m_iTopLimit;
 			}
 			return iTop;
 		}
@@ -518,7 +518,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 					if ((iMax - iMin) > m_iThreshold)
 					{
 						bFind = true;
-						iBottom = iHeight - y;
+						iBottom = y;
 					}
 				}
 			}
@@ -618,13 +618,13 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 					if ((iMax - iMin) > m_iThreshold)
 					{
 						bFind = true;
-						iRight = iWidth - x;
+						iRight = x;
 					}
 				}
 			}
-			if ((bFind == true) && ((iWidth - x) > m_iRightLimit))
+			if ((bFind == true) && (iRight < m_iRightLimit))
 			{
-				iRight = iWidth - m_iRightLimit;
+				iRight = m_iRightLimit;
 			}
 			return iRight;
 		}
