@@ -274,8 +274,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image {
 				iHeight = m_iBaseImageHeight;
 			}
 			
-			// The loop runs up to iHeight, with source rows advancing one per destination row.
-			for (int iTmp = iDstY; iTmp < iHeight; iTmp++)
+			// The loop copies iHeight rows, within the padded height, with source rows advancing
+			// one per destination row.
+			for (int iTmp = iDstY; (iTmp < iDstY + iHeight) && (iTmp < m_iBaseImageHeight); iTmp++)
 			{
 				Array.Copy(m_abyOrgImage, iSrcY * m_iOrgImageWidth + iSrcX, m_abyBaseImage[iTmp], iDstX, iWidth);
 				iSrcY++;
