@@ -290,9 +290,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 					}
 				}
 			}
-			if ((bFind == true) && ((iHeight - y) > m_iBottomLimit))
+			if ((bFind == true) && (iBottom < m_iBottomLimit))
 			{
-				iBottom = iHeight - m_iBottomLimit;
+				iBottom = m_iBottomLimit;
 			}
 			return iBottom;
 		}
@@ -372,9 +372,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 					}
 				}
 			}
-			if ((bFind == true) && ((iWidth - x) > m_iRightLimit))
+			if ((bFind == true) && (iRight < m_iRightLimit))
 			{
-				iRight = iWidth - m_iRightLimit;
+				iRight = m_iRightLimit;
 			}
 			return iRight;
 		}
@@ -471,9 +471,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 					}
 				}
 			}
-			if ((bFind == true) && ((iHeight - y) > (m_iBottomLimit)))
+			if ((bFind == true) && (iTop > m_iTopLimit))
 			{
-				iTop = iHeight - m_iBottomLimit;
+				iTop = m_iTopLimit;
 			}
 			return iTop;
 		}
@@ -517,7 +517,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 					if ((iMax - iMin) > m_iThreshold)
 					{
 						bFind = true;
-						iBottom = iHeight - y;
+						iBottom = y;
 					}
 				}
 			}
@@ -617,13 +617,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 					if ((iMax - iMin) > m_iThreshold)
 					{
 						bFind = true;
-						iRight = iWidth - x;
+						iRight = x;
 					}
 				}
 			}
-			if ((bFind == true) && ((iWidth - x) > m_iRightLimit))
+			if ((bFind == true) && (iRight < m_iRightLimit))
 			{
-				iRight = iWidth - m_iRightLimit;
+				iRight = m_iRightLimit;
 			}
 			return iRight;
 		}
