@@ -153,6 +153,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 				}
 				catch
 				{
+					throw;
 				}
 				
 			}
@@ -163,6 +164,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 				}
 				catch
 				{
+					throw;
 				}
 			}
 			return objResult.ToArray();
