@@ -194,9 +194,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 				objRendered.Save(objStream, objImageCodec, objEncode);
 			}
 			catch (Exception) {
+				throw;
 			}
 
-			// If Save throws, whatever the stream holds is returned, possibly nothing.
 			return objStream.ToArray();
 		}
 
