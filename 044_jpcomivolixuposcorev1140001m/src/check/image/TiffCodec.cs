@@ -146,6 +146,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 				}
 				catch (System.Exception )
 				{
+					throw;
 				}
 			}
 			else
