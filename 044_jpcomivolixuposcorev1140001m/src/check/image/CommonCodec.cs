@@ -193,9 +193,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 				objRendered.Save(objStream, objImageCodec, objEncode);
 			}
 			catch (Exception) {
+				throw;
 			}
 
-			// If Save throws, whatever the stream holds is returned, possibly nothing.
 			return objStream.ToArray();
 		}
 
