@@ -642,22 +642,25 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 		/// <summary> Processing threads.</summary>
 		protected virtual void  ThreadTeletypeProcess()
 		{
-			if (! m_bReady || m_objBaseDisplayTeletype == null)
+			// The field is copied to a local so a concurrent ClearTeletypeData cannot null it
+			// during this step.
+			BaseDisplayTeletype objTeletype = m_objBaseDisplayTeletype;
+			if (! m_bReady || objTeletype == null)
 			{
 				return ;
 			}
 			
-			byte[] bCom = m_objBaseDisplayTeletype.GetOutputCommand();
+			byte[] bCom = objTeletype.GetOutputCommand();
 			
 			try
 			{
 				// The error flag is cleared before the write. If the write fails again, the catch
 				// sets the flag once more.
 				m_bOutputError = false;
-				int iAttribute = m_objBaseDisplayTeletype.GetAttribute();
+				int iAttribute = objTeletype.GetAttribute();
 				int iMask = 0;
 				
-				int iTeletypeAttribute = m_objBaseDisplayTeletype.GetTeletypeAttribute();
+				int iTeletypeAttribute = objTeletype.GetTeletypeAttribute();
 				// On the first output, the teletype attributes are combined with the base
 				// attribute and all attributes are set. After that, only the attribute bits that
 				// are present are masked.
@@ -716,14 +719,19 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 			
 			// A series of character string output, it is positioned to complete.
 			// The output data busy to complete the position will be applied to the next symbol character string
-			m_objBaseDisplayTeletype.CompleteOutput();
+			objTeletype.CompleteOutput();
 			
 			// Character string output is completed, releases the list.
-			if (m_objBaseDisplayTeletype.IsEndFlag())
+			if (objTeletype.IsEndFlag())
 			{
-				BaseDisplayTeletype objBaseDisplayTeletypeTmp = m_objBaseDisplayTeletype;
+				BaseDisplayTeletype objBaseDisplayTeletypeTmp = objTeletype;
 				lock (this)
 				{
+					// The teletype data was cleared (and possibly replaced) meanwhile.
+					if (m_objBaseDisplayTeletype != objTeletype)
+					{
+						return ;
+					}
 					// The process of removing next character string to be output of the list
 					m_vTeletype.Remove(m_objBaseDisplayTeletype);
 					// Set a new to be written next time character string
@@ -738,6 +746,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 					{
 						m_objBaseDisplayTeletype = null;
 					}
+					objTeletype = m_objBaseDisplayTeletype;
 				}
 				// The finished teletype is deleted outside the lock, after it has been removed
 				// from the list.
@@ -746,9 +755,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 			}
 
 			// Set the character string for the next output
-			if (m_objBaseDisplayTeletype != null)
+			lock (this)
 			{
-				m_objBaseDisplayTeletype.CreateNextOutputData();
+				if (m_objBaseDisplayTeletype != null && m_objBaseDisplayTeletype == objTeletype)
+				{
+					m_objBaseDisplayTeletype.CreateNextOutputData();
+				}
 			}
 			
 			// Status end of processing
