@@ -312,16 +312,19 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
 			
 			if (this.m_HeaderStruct.GetFileName () != m_strFileName)
 			{
+				base.Close();
 				throw new EJException(3, "Error verifying marker file header");
 			}
 			
 			if (this.m_HeaderStruct.GetDeviceName () != m_strDeviceName)
 			{
+				base.Close();
 				throw new EJException(3, "Error verifying marker file header");
 			}
 			
 			if (m_HeaderStruct.GetPortName() != m_strPortName)
 			{
+				base.Close();
 				throw new EJException(3, "Error verifying marker file header");
 			}
 
@@ -335,6 +338,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
 			
 			if (this.m_HeaderStruct.GetLogNumber () != m_CurrentLogNumber)
 			{
+				base.Close();
 				throw new EJException(3, "Error verifying marker file header");
 			}
 			
