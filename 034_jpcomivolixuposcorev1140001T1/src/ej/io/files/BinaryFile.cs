@@ -311,16 +311,19 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.io.files
 			
 			if (this.m_HeaderStruct.GetFileName () != m_strFileName)
 			{
+				base.Close();
 				throw new EJException(3, "Error verifying marker file header");
 			}
 			
 			if (this.m_HeaderStruct.GetDeviceName () != m_strDeviceName)
 			{
+				base.Close();
 				throw new EJException(3, "Error verifying marker file header");
 			}
 			
 			if (m_HeaderStruct.GetPortName() != m_strPortName)
 			{
+				base.Close();
 				throw new EJException(3, "Error verifying marker file header");
 			}
 
@@ -334,6 +337,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.io.files
 			
 			if (this.m_HeaderStruct.GetLogNumber () != m_CurrentLogNumber)
 			{
+				base.Close();
 				throw new EJException(3, "Error verifying marker file header");
 			}
 			
