@@ -1359,6 +1359,7 @@ public abstract partial class CommonPrinterService : PosPrinterShimBasic, jp.co.
 		}
 		finally
 		{
+			m_objOutputToPrinter.SetIgnoreWaitForPrint(false);
 			// Stop sending priority instruction.
 			m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
 		}
