@@ -936,11 +936,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 
             // 保留中の非同期印刷を待つ
             m_objAsyncThread.WaitImmediateRequest(true, m_lXmlTransmitTimeout);
-            // 即時印刷送信
-            ExecuteNormalPrint(nStationIndex, strTmpData, false, true, true);
-
-            // 非同期印刷の完了を待つ
-            m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+            try
+            {
+                // 即時印刷送信
+                ExecuteNormalPrint(nStationIndex, strTmpData, false, true, true);
+            }
+            finally
+            {
+                // 非同期印刷の完了を待つ
+                m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+            }
             return;
             }
             finally
