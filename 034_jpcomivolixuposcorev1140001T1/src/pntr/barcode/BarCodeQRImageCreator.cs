@@ -182,9 +182,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
                 {
                     switch (iRet)
                     {
-                        // Only the default branch throws; known error codes just set a message and
-                        // fall through, so the symbol read back after the switch is whatever the
-                        // encoder left.
+                        // Unknown codes throw here; known codes set a message and throw after
+                        // the switch.
                         case 1:
                             strErrorMessage = "Error in Input Message";
                             break;
@@ -222,6 +221,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
                             strErrorMessage = "Other Errors";
                             throw new IllegalParameterException(1004, strErrorMessage);
                     }
+                    throw new IllegalParameterException(1004, strErrorMessage);
                 }
 
                 // Copies the encoder output back; width and height come from the native side.
