@@ -330,6 +330,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
             int iStringTailDataOffset, iLoopCount;
             bool bKanjiPrev = false, bKanjiTop = true, bKanji;
+            int iLineStart = 0;
 
             // -1 means nothing has been output yet. The first output decides the flag: 1 if it is
             // a cut, bitmap, barcode or font change, 0 for text or feeds.
@@ -364,12 +365,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     if (iStringTailDataOffset != -1)
                     {
                         // With no center or right alignment seen since the last line feed, the
-                        // fixed alignment command is inserted at the very start of the output
-                        // buffer, ahead of everything already written.
+                        // left alignment command is inserted at the start of this line.
                         if (!m_balignmentcheck)
                         {
                             byte[] objAlignment12 = new byte[] { 0x1B, 0x61, 0x00 };
-                            objWorkByte.Insert(0, objAlignment12);
+                            objWorkByte.Insert(iLineStart, objAlignment12);
                         }
                         objWorkByte.Append(ExtractStringData(strTailData, iStringTailDataOffset, iCharacterCount));
                         iStringTailDataOffset = -1;
@@ -377,6 +377,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     }
 
                     objWorkByte.Append("\n");
+                    iLineStart = objWorkByte.Length();
 
                     m_iCursorPosition = 0;
 
