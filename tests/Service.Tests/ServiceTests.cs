@@ -68,6 +68,16 @@ namespace Service.Tests
         }
 
         [Fact]
+        public void ALineWithoutAlignmentAfterACenteredLineIsLeftAligned()
+        {
+            byte[] command = Analyzer().CreatePrintCommand("\x1b|cAmid\nleft\n", new PrinterCommonProperties(), ReceiptSetting());
+
+            int center = IndexOf(command, new byte[] { 0x1b, 0x61, 0x01, (byte)'m', (byte)'i', (byte)'d' });
+            int left = IndexOf(command, new byte[] { (byte)'\n', 0x1b, 0x61, 0x00, (byte)'l', (byte)'e', (byte)'f', (byte)'t' });
+            Assert.True(center >= 0 && left > center, BitConverter.ToString(command));
+        }
+
+        [Fact]
         public void BadEscapeSequencesAreRefusedWithTheirUposErrorCode()
         {
             var analyzer = Analyzer();
