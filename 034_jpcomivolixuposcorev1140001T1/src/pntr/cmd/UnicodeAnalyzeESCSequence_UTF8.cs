@@ -75,6 +75,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             byte[] byteTmp = new byte[0];
             int i = 0;
             int iIndex = -1;
+            int iLineStart = 0;
             bool bFlag = true;
             bool bIsTwoByteChar = false;
             int iPos = 0;
@@ -188,11 +189,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     {
                         if (m_balignmentcheck == false)
                         {
-                            // ESC a 0, left alignment, is put at the very start of the buffer, not
-                            // at the current position. This happens only once until
-                            // m_balignmentcheck is cleared again after the flush.
+                            // ESC a 0, left alignment, is put at the start of this line. This
+                            // happens only once until m_balignmentcheck is cleared again after
+                            // the flush.
                             byte[] tnarrayalignment = { 0x1b, 0x61, 0x00 };
-                            tbyteOut.Insert(0, tnarrayalignment);
+                            tbyteOut.Insert(iLineStart, tnarrayalignment);
                         }
                         sTemp = ExtractStringData(strTarget, iIndex, i);
                         tbyteOut.Append_Unicode_UTF8(sTemp);
@@ -209,6 +210,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     m_objESCStrikeThrough.AddStrikeThroughData(GetAttributeCommand());
                     
                     tbyteOut.Append("\n");
+                    iLineStart = tbyteOut.Length();
                     m_iWidthCursor = 0;
                     m_iCursorPosition = 0;
                     if (m_iNeedFeed == -1)
@@ -264,6 +266,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                                 m_iNeedFeed = 0;
                             }
                         }
+                        iLineStart = tbyteOut.Length();
                         m_iCursorPosition = 0;
                     }
                 }
@@ -395,7 +398,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                                 if (m_balignmentcheck == false)
                                 {
                                     byte[] tnarrayalignment = { 0x1b, 0x61, 0x00 };
-                                    tbyteOut.Insert(0, tnarrayalignment);
+                                    tbyteOut.Insert(iLineStart, tnarrayalignment);
                                 }
                                 sTemp = ExtractStringData(strTarget, iIndex, i);
                                 tbyteOut.Append_Unicode_UTF8(sTemp);
@@ -411,6 +414,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                             m_objESCStrikeThrough.Initialize();
                             m_objESCStrikeThrough.AddStrikeThroughData(GetAttributeCommand());
                             tbyteOut.Append("\n");
+                            iLineStart = tbyteOut.Length();
                             m_iCursorPosition = 0;
                             if (m_iNeedFeed == -1)
                             {
@@ -506,7 +510,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                                 if (m_balignmentcheck == false)
                                 {
                                     byte[] tnarrayalignment = { 0x1b, 0x61, 0x00 };
-                                    tbyteOut.Insert(0, tnarrayalignment);
+                                    tbyteOut.Insert(iLineStart, tnarrayalignment);
                                 }
                                 sTemp = ExtractStringData(strTarget, iIndex, i);
                                 tbyteOut.Append_Unicode_UTF8(sTemp);
@@ -523,6 +527,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                             m_objESCStrikeThrough.AddStrikeThroughData(GetAttributeCommand());
 
                             tbyteOut.Append("\n");
+                            iLineStart = tbyteOut.Length();
 
                             m_iCursorPosition = 0;
                             if (m_iNeedFeed == -1)
