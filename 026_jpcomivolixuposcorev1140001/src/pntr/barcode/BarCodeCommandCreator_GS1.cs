@@ -62,7 +62,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode
 			{
 				((GS1DataStackedCreator)objBaseCode).SetSymbologyType(iSymbologyType);
 				((GS1DataStackedCreator)objBaseCode).SetPrintDpiX(m_iPrintDpiX);
-				((GS1DataStackedCreator)objBaseCode).SetPrintDpiY(m_iPrintDpiX);
+				((GS1DataStackedCreator)objBaseCode).SetPrintDpiY(m_iPrintDpiY);
 				((GS1DataStackedCreator)objBaseCode).SetPrintAreaX(m_iPrintAreaX);
 				((GS1DataStackedCreator)objBaseCode).SetPrintAreaY(m_iPrintAreaY);
 				((GS1DataStackedCreator)objBaseCode).SetHRIFontSizeX(0);
@@ -101,7 +101,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode
 				}
 
 				((CompositeCreator)objBaseCode).SetPrintDpiX(m_iPrintDpiX);
-				((CompositeCreator)objBaseCode).SetPrintDpiY(m_iPrintDpiX);
+				((CompositeCreator)objBaseCode).SetPrintDpiY(m_iPrintDpiY);
 				((CompositeCreator)objBaseCode).SetPrintAreaX(m_iPrintAreaX);
 				((CompositeCreator)objBaseCode).SetPrintAreaY(m_iPrintAreaY);
 				((CompositeCreator)objBaseCode).SetHRIFontSizeX(m_iHRIFontSizeX);
