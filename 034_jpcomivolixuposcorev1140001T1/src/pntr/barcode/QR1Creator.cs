@@ -394,8 +394,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 						break;
 					
 					case MODE_KANJI:
-						// In this mode the count is in bytes, two per character.
-						iRealLength	= iCount / 2 * 8; 						// 全角漢字
+						// In this mode the count is in bytes, two per character of 13 bits.
+						iRealLength	= iCount / 2 * 13; 						// 全角漢字
 						iBitD++;
 						
 						break;
