@@ -350,8 +350,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 					
 					case MODE_KANJI: 
 						// iCount holds the byte count and each double-byte character is counted as
-						// 8 bits here.
-						iLnBits = (iCount / 2) * 8;
+						// 13 bits here.
+						iLnBits = (iCount / 2) * 13;
 						iKnCnt++;
 						break;
 				}
