@@ -799,7 +799,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 						leftMargin = 0;
 					}
 					abyCommandRotate = Append(abyCommandRotate, 
-						GetPageCommand_Enter(struct_Renamed.GetRightMargin(), struct_Renamed.GetAboveLine(), 1)); // PageMode開始
+						GetPageCommand_Enter(leftMargin, struct_Renamed.GetAboveLine(), 1)); // PageMode開始
 					abyCommandRotate = Append(abyCommandRotate, abyCommand);
 					abyCommandRotate = Append(abyCommandRotate, GetPageCommand_Exit()); // PageMode終了
 					abyCommandRotate = Append(abyCommandRotate, 
