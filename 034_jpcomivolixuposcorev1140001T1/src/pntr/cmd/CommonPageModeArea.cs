@@ -819,8 +819,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 // ----------<ビットマップ転送可能バッファサイズ更新>----------
                 int iSimageSize = m_objCurrentPrinterSetting.GetTransmitImageSize();
                 // Adds the image transfer size already used to the new setting, so the running
-                // total is kept when the setting object is replaced.
-                objPrinterSetting.IncrementTransmitImageSize(iSimageSize);
+                // total is kept when the setting object is replaced; the same object keeps it.
+                if (!Object.ReferenceEquals(objPrinterSetting, m_objCurrentPrinterSetting))
+                {
+                    objPrinterSetting.IncrementTransmitImageSize(iSimageSize);
+                }
 
                 m_objCurrentPrinterSetting = objPrinterSetting;
 
@@ -1069,9 +1072,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						else if (m_iAlignment == -1)
 						{
 							// Under plain alignment the tab character is passed to the printer as
-							// a raw byte. The cursor is not moved, so the wrap check can drift.
+							// a raw byte, and the cursor moves to the tab stop.
 							iCheckForSubStr = AppendActualStringData(strConvertData, iCheckForSubStr, i);
 							m_objBufferData.Append(cOneOffset);
+							m_iWidthCursor = iNextExpansionWidth;
 						}
 						else
 						{
@@ -1091,7 +1095,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 							do
 							{
                                 objEscFont = m_objDeviceCapabilityStruct.GetFontInfo(iMatchFont, iStation);
-								if (objEscFont != null && iDefaultFontWidth == objEscFont.GetWidth() && iDefaultFontHeight == objEscFont.GetHeight())
+								if (objEscFont != null && m_objDeviceCapabilityStruct.GetDefaultCharWidth(iStation) == objEscFont.GetWidth() && iDefaultFontHeight == objEscFont.GetHeight())
 								{
 									break;
 								}
@@ -3533,7 +3537,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				{
 					iHeight = m_objDeviceCapabilityStruct.GetMaxTimesFontHeight(iStation);
 				}
-				else
+				else if (iHeight < 0)
 				{
 					return new byte[0];
 				}
@@ -3546,7 +3550,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				{
 					iWidth = m_objDeviceCapabilityStruct.GetMaxTimesFontWidth(iStation);
 				}
-				else
+				else if (iWidth < 0)
 				{
 					return new byte[0];
 				}
