@@ -706,9 +706,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				//Center アライメント
 				iAnalyzedLength = iAnalyzedLength + 2;
 				m_bAbsoluteAlign = true;
-				// When a centre request repeats the current alignment, it does not set validESC.
-				// In exception mode it is reported as not an escape sequence, yet it is still
-				// consumed.
+				// A centre request that repeats the current alignment is accepted as well, in the
+				// same way as for lA.
 				if (m_iAlignment != - 2)
 				{
 					bParameterCheck = false;
@@ -722,6 +721,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				{
 					//!PG R1.06 #57862 5.24a Equals
 					m_iBeforAlignment = m_iAlignment;
+					bParameterCheck = false;
+					validESC = true;
 				}
 			}
 			else if (achcompareData[0] == 'r' && achcompareData[1] == 'A')
@@ -742,6 +743,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				{
 					//!PG R1.06 #57862 5.24a Equals
 					m_iBeforAlignment = m_iAlignment;
+					bParameterCheck = false;
+					validESC = true;
 				}
 			}
 			else if (achcompareData[0] == 'l' && achcompareData[1] == 'A')
@@ -1951,7 +1954,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				sttSubInfo = m_objSetBitmap.GetSidewayPrintImageStruct(iNumber, 258);
 				// If the image details cannot be read, the print statistics are left unchanged and
 				// the bytes are still returned.
-				m_objPrintStruct.SetCharPrintedCount(sttSubInfo.GetDotHeight(), sttSubInfo.GetDotHeight(), sttSubInfo.GetDotWidth(), m_objDeviceCapabilityStruct.GetDefaultCharHeight(codePage), m_objDeviceCapabilityStruct.GetDefaultCharWidth(codePage), m_objPrinterSetting.GetLineSpacing());
+				if (sttSubInfo != null)
+				{
+					m_objPrintStruct.SetCharPrintedCount(sttSubInfo.GetDotHeight(), sttSubInfo.GetDotHeight(), sttSubInfo.GetDotWidth(), m_objDeviceCapabilityStruct.GetDefaultCharHeight(codePage), m_objDeviceCapabilityStruct.GetDefaultCharWidth(codePage), m_objPrinterSetting.GetLineSpacing());
+				}
 			}
 			catch (jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image.PrinterImageException)
 			{
