@@ -26,13 +26,17 @@ namespace Service.Tests
         /// for an ESC/POS printer that can align text.</summary>
         private static CommonAnalyzeESCSequence Analyzer()
         {
+            return Analyzer(new CommonAnalyzeESCSequence());
+        }
+
+        private static CommonAnalyzeESCSequence Analyzer(CommonAnalyzeESCSequence analyzer)
+        {
             var capability = new DeviceCapabilityStruct();
             capability.SetStationPresent(true, 0);
             capability.SetCapAlignment(true, 0);
             var creator = new CommonCommandCreator();
             creator.SetDeviceCapability(capability);
             creator.SetCommandAlignment("\x1b" + "a");
-            var analyzer = new CommonAnalyzeESCSequence();
             analyzer.SetDeviceCapability(capability);
             analyzer.SetCommandCreator(creator);
             return analyzer;
@@ -75,6 +79,15 @@ namespace Service.Tests
             int center = IndexOf(command, new byte[] { 0x1b, 0x61, 0x01, (byte)'m', (byte)'i', (byte)'d' });
             int left = IndexOf(command, new byte[] { (byte)'\n', 0x1b, 0x61, 0x00, (byte)'l', (byte)'e', (byte)'f', (byte)'t' });
             Assert.True(center >= 0 && left > center, BitConverter.ToString(command));
+        }
+
+        [Fact]
+        public void TwoCenteredOrRightAlignedLinesInARowAreValidData()
+        {
+            var analyzer = Analyzer(new CommonAnalyzeESCSequence_thermal());
+
+            analyzer.ValidateData("\x1b|cAfirst\n\x1b|cAsecond\n", new PrinterCommonProperties(), ReceiptSetting());
+            analyzer.ValidateData("\x1b|rAfirst\n\x1b|rAsecond\n", new PrinterCommonProperties(), ReceiptSetting());
         }
 
         [Fact]
