@@ -264,11 +264,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						{
 							if (objLineFeedInfo.GetAboveBaseLineDots() > m_objDeviceCapabilityStruct.GetBaseLineDots(iStation))
 							{
-								iLineFeedData = objLineFeedInfo.GetAboveBaseLineDots() - m_objDeviceCapabilityStruct.GetBaseLineDots(iStation);
-							}
-							else
-							{
-								iLineFeedData = 0;
+								iLineFeedData += objLineFeedInfo.GetAboveBaseLineDots() - m_objDeviceCapabilityStruct.GetBaseLineDots(iStation);
 							}
 						}
 						else
@@ -2925,7 +2921,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					
 					iHeight = m_objDeviceCapabilityStruct.GetMaxTimesFontHeight(iStation);
 				}
-				else
+				else if (iHeight < 0)
 				{
 					return new byte[0];
 				}
@@ -2944,7 +2940,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					
 					iWidth = m_objDeviceCapabilityStruct.GetMaxTimesFontWidth(iStation);
 				}
-				else
+				else if (iWidth < 0)
 				{
 					return new byte[0];
 				}
