@@ -239,11 +239,6 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                             }
                             else
                             {
-                                if (m_iHeightCursor + iLineSpacing > m_iPageModeMaxHeight)
-                                {
-                                    throw new PrinterCommandException(PrinterConst.OPOS_E_ILLEGAL, ErrorInfo.E_ILLEGAL, "The print data is sticking out of the valid print area.");
-                                }
-                                m_iHeightCursor += m_objCurrentPrinterSetting.GetLineSpacing();
                                 CRLF(m_objCurrentPrinterSetting.GetLineSpacing());
                                 iLineFeedCount++;
                             }
@@ -1414,11 +1409,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                         {
                         	if(objRotateLineFeedInfo.GetAboveBaseLineDots() > m_objDeviceCapabilityStruct.GetBaseLineDots(iStnType))
 							{
-								linefeedValue = objRotateLineFeedInfo.GetAboveBaseLineDots() - m_objDeviceCapabilityStruct.GetBaseLineDots(iStnType);
-							}
-							else
-							{
-								linefeedValue = 0;
+								linefeedValue += objRotateLineFeedInfo.GetAboveBaseLineDots() - m_objDeviceCapabilityStruct.GetBaseLineDots(iStnType);
 							}
 						}
 						else
