@@ -443,7 +443,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                                 {
                                     objAlignmentFontInfo = m_objDeviceCapabilityStruct.GetFontInfo(iAligIndex, iStation);
                                     if (objAlignmentFontInfo != null &&
-                                        iDefCharWidth == objAlignmentFontInfo.GetWidth() &&
+                                        m_objDeviceCapabilityStruct.GetDefaultCharWidth(iStation) == objAlignmentFontInfo.GetWidth() &&
                                         iDefCharHeight == objAlignmentFontInfo.GetHeight())
                                     {
                                         break;
