@@ -430,7 +430,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                             {
                                 objDefaultCharInfo = m_objDeviceCapabilityStruct.GetFontInfo(iFontIndex2, iStationIndex);
 
-                                if ((objDefaultCharInfo != null) && (iDefaultCharWidth == objDefaultCharInfo.GetWidth()) &&
+                                if ((objDefaultCharInfo != null) && (m_objDeviceCapabilityStruct.GetDefaultCharWidth(iStationIndex) == objDefaultCharInfo.GetWidth()) &&
                                     (iDefaultCharHeight == objDefaultCharInfo.GetHeight()))
                                 {
                                     break;
