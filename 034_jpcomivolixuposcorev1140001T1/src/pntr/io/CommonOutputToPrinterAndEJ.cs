@@ -407,7 +407,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io
 				{
 					for (int j = 0; j < setting.Length; j++)
 					{
-						m_Service.UpdateDeviceSetting(m_aiStationIndex[j], null);
+						m_Service.UpdateDeviceSetting(dataStruct.GetStationIndex()[j], null);
 					}
 				}
 			}
@@ -512,7 +512,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io
 
 			bool matched = true;
 
-			for (int i = 0; i < baseLen; i++)
+			// The bound keeps the marker and both length bytes inside the array.
+			for (int i = 0; i + matchingLen + 1 < baseLen; i++)
 			{
 				for (int j = 0; j < matchingLen; j++)
 				{
