@@ -178,8 +178,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
             }
             if (iIndex == 2)
             {
-                // The short form holds the length in two bytes, so any value over 0xFFFF loses its
-                // high bits.
+                // The short form holds the length in two bytes, so a value over 0xFFFF is not
+                // representable and yields null.
+                if (iParam > 0xFFFF)
+                {
+                    return null;
+                }
                 abyDownLoadStart[3] = (byte)(iParam & 0x00FF);
                 abyDownLoadStart[4] = (byte)((iParam & 0xFF00) >> 8);
             }
