@@ -136,6 +136,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 
 			if (offset == 2)
 			{
+				// The short form holds the length in two bytes only.
+				if (yloopcnt > 0xFFFF)
+				{
+					return null;
+				}
 				abyBuffer[3] = (byte)(yloopcnt & 0xFF);
 				abyBuffer[4] = (byte)((yloopcnt & 0xFF00) >> 8);
 			}
