@@ -406,11 +406,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr.image {
     /// <return>Copied data.</return>
     /// <since>3.1.0</since>
     protected virtual byte[][] CreateByteArrayClone(byte[][] abyOrgData) {
-      // Every row is sized to the length of the first row, so the data must be rectangular. A
-      // longer row later would make Array.Copy throw, and a null row throws.
+      // Every row is sized to the length of its own source row; a null row throws.
       byte[][] abyResult = new byte[abyOrgData.Length][];
       for (int index =0; index < abyOrgData.Length; index++) {
-        abyResult[index] = new byte[abyOrgData[0].Length];
+        abyResult[index] = new byte[abyOrgData[index].Length];
       }
       for (int index = 0; index < abyOrgData.Length; index++ ) {
         System.Array.Copy(abyOrgData[index], 0, abyResult[index], 0, abyOrgData[index].Length);
