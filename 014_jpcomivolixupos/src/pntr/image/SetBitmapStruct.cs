@@ -481,10 +481,9 @@ namespace jp.co.mivolix.upos.pntr.image {
             byte[][] abyData = new byte[abyOrgData.Length][];
 
             for (int i = 0; i < abyOrgData.Length; i++) {
-                // Every new row is sized from the length of the first source row. For example, if
-                // row 0 has 48 bytes and row 2 has 40, row 2 of the copy still has 48 bytes, and
-                // only its first 40 are filled.
-                abyData[i] = new byte[abyOrgData[0].Length];
+                // Every new row is sized from the length of its own source row. For example, if
+                // row 0 has 48 bytes and row 2 has 40, row 2 of the copy also has 40 bytes.
+                abyData[i] = new byte[abyOrgData[i].Length];
             }
             for (int i = 0; i < abyOrgData.Length; i++) {
                 // This loop copies each row using that row's own length into the row allocated
