@@ -302,12 +302,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 		}
 		protected virtual byte[][] CreateByteArrayClone(byte[][] abyOrgData)
 		{
-			// Every row is sized from row 0. Rows must all be the same length, or Array.Copy
-			// throws when a longer row is copied.
+			// Every row is sized from its own source row, so rows of any length are copied as they are.
 			byte[][] abyCloneData = new byte[abyOrgData.Length][];
 			for (int i = 0; i < abyOrgData.Length; i++)
 			{
-				abyCloneData[i] = new byte[abyOrgData[0].Length];
+				abyCloneData[i] = new byte[abyOrgData[i].Length];
 			}
 			for (int i = 0; i < abyOrgData.Length; i++)
 			{
