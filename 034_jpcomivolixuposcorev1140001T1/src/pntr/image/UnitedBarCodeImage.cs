@@ -296,8 +296,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 				}
 				
 				// The trailing bits past the quiet zone's end are set to 1 in the same way. For
-				// example, width 20 with offset 3 gives 17 % 8 = 1 bit.
-				iBitoffset = (m_iQuietZoneWidth - iBitoffset) % 8;
+				// example, width 18 with offset 3 ends at bit 21 of 24, which gives 3 bits.
+				iBitoffset = (8 - (iBitoffset + m_iQuietZoneWidth) % 8) % 8;
 				if (iBitoffset != 0)
 				{
 					byte mask = 0x00;
@@ -308,7 +308,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 					
 					for (int j = 0; j < abyQuietZone.Length; j++)
 					{
-						abyQuietZone[j][abyQuietZone[j].Length - 1] = mask;
+						abyQuietZone[j][abyQuietZone[j].Length - 1] |= mask;
 					}
 				}
 				
@@ -559,8 +559,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			
 			// 左端と右端のバイト位置の計算
 			int iFirst = (int) ((m_iBarCodeX / 8));
-			// This is the end byte index of the barcode span, used as an exclusive bound.
-			int iLast = (int) (((m_iBarCodeX + iBarCodeWidth + 6) / 8));
+			// This is the end byte index of the barcode span, used as an exclusive bound; the
+			// last partial byte is included.
+			int iLast = (int) (((m_iBarCodeX + iBarCodeWidth + 7) / 8));
 			
 			int m = m_iBarCodeY + iBarCodeHeight;
 			for (int j = m_iBarCodeY; j < m; j++)
