@@ -409,9 +409,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
                     // reads from a stream.
                     System.IO.MemoryStream ms = new System.IO.MemoryStream(buff.Length);
                     ms.Write(buff, 0, buff.Length);
+                    ms.Position = 0;
                     stream = ms;
                 }
-                bitmap = new System.Drawing.Bitmap(stream);
+                // The bitmap is copied, since a bitmap made from a stream needs it open.
+                using (System.Drawing.Bitmap loaded = new System.Drawing.Bitmap(stream))
+                {
+                    bitmap = new System.Drawing.Bitmap(loaded);
+                }
                 stream.Close();
                 stream = null;
             }
