@@ -390,10 +390,10 @@ using Microsoft.PointOfService;
         /// </since_tag>
         public override int GetFirmID() 
         {   
-            // Single.Parse uses the current culture, so the version text must parse under it. If
-            // the read fails, GetFirmVersion falls back to "0.00", which gives the lowest-version
-            // branch of each model.
-            Single ver = Single.Parse(GetFirmVersion());
+            // The version text is parsed with the invariant culture, so its dot is the decimal
+            // point. If the read fails, GetFirmVersion falls back to "0.00", which gives the
+            // lowest-version branch of each model.
+            Single ver = Single.Parse(GetFirmVersion(), System.Globalization.CultureInfo.InvariantCulture);
             
             // The service checks below are independent if statements, not else-if. For a service
             // that matches none of them, m_iFirmID keeps whatever value it held before.
