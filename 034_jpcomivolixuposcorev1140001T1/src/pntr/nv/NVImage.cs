@@ -540,6 +540,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv
                 }
                 else
                 {
+                    // Records without images were not added to the list, so they are passed
+                    // over here as well.
+                    while (g_vStructs[iCount] == null || ((NVImageStruct[])g_vStructs[iCount])[0] == null)
+                    {
+                        iCount++;
+                    }
                     // NVイメージ情報取得
                     NVImageStruct[] objNVImageStructs = (NVImageStruct[])g_vStructs[iCount];
 
