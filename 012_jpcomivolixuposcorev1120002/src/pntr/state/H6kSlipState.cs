@@ -51,6 +51,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 			{
 				return;
 			}
+			if (h6kSlipState == null)
+			{
+				return;
+			}
 			this.m_iNewASB = h6kSlipState.m_iNewASB;
 			// Forcing -1 makes every bit differ in the XOR edge tests of CheckPaperSide, so a set
 			// printable or feed bit counts as newly changed on this first pass.
