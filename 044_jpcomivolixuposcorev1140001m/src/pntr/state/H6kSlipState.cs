@@ -70,6 +70,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 			{
 				return;
 			}
+			if (objSlipState == null)
+			{
+				return;
+			}
 
 			m_iNewASB = objSlipState.m_iNewASB;
 			// -1 forces every ASB bit to look changed when compared against m_iNewASB during the
