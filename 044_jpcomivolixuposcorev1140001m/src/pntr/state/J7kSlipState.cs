@@ -149,9 +149,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 				
 				case 1113: 
 				case 1124: 
-					// When slip paper state is 204 the caller gets the paper-out code 204 instead
-					// of the general code 1.
-					if (204 == m_iSlipPaperState)
+					// When the slip is empty (paper state 2) the caller gets the paper-out code 204
+					// instead of the general code 1.
+					if (2 == m_iSlipPaperState)
 					{
 						throw new PrinterStateException(204, "Out of slip form");
 					}
