@@ -130,8 +130,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 			}
 
 			//PDF301:Online復帰ボタン操作待ち
-			if ((m_iNewASB & m_iWaitingOnlineASB) == m_iWaitingOnlineASB &&
-				(m_iNewASB & m_iOfflineASB) == m_iOfflineASB)
+			if (m_iWaitingOnlineASB != 0 && (m_iNewASB & m_iWaitingOnlineASB) == m_iWaitingOnlineASB &&
+				m_iOfflineASB != 0 && (m_iNewASB & m_iOfflineASB) == m_iOfflineASB)
 			{
 				m_iButtonOperation = 1024;
 			}
