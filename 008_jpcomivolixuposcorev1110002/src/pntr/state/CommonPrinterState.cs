@@ -2575,7 +2575,12 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 								if (objListener == null && m_hListenerPriority.Count > 0)
 								{
 									int iCount = 0;
-									while (objListener == null)
+									int iMaxPriority = 0;
+									foreach (object key in m_hListenerPriority.Keys)
+									{
+										iMaxPriority = Math.Max(iMaxPriority, (int)key);
+									}
+									while (objListener == null && iCount <= iMaxPriority)
 									{
 										objListener = GetTargetListener(iCount, 64);
 										iCount++;
