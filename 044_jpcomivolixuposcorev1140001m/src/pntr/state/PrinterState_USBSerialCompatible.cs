@@ -2953,7 +2953,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 							if (objListener == null && m_hListenerPriority.Count > 0)
 							{
 								int iTargetPriority = 0;
-								while (objListener == null)
+								int iMaxPriority = 0;
+								foreach (object key in m_hListenerPriority.Keys)
+								{
+									iMaxPriority = Math.Max(iMaxPriority, (int)key);
+								}
+								while (objListener == null && iTargetPriority <= iMaxPriority)
 								{
 									objListener = GetTargetListener(iTargetPriority, NOTIFY_STATION_OFFLINE);
 									iTargetPriority++;
