@@ -3050,8 +3050,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 							int iPriorityCount = 0;
 							// Walks priority keys 0, 1, 2, ... and takes the first listener whose
 							// notify type contains every bit of 64. It is entered only when at
-							// least one priority entry exists.
-							while (objListener == null) {
+							// least one priority entry exists, and ends after the highest key in use.
+							int iMaxPriority = 0;
+							foreach (object key in m_hListenerPriority.Keys) {
+								iMaxPriority = Math.Max(iMaxPriority, (int)key);
+							}
+							while (objListener == null && iPriorityCount <= iMaxPriority) {
 								objListener = GetTargetListener(iPriorityCount++, 64);
 							}
 						}
