@@ -495,9 +495,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state
 				{
 					// There is a change in the paper state of each station
 					StateEvent eve = new StateEvent(1, m_aiSUEPaper[m_iPaperState]);
-					// If no listener was added or RemoveStateCallback cleared it, this throws
-					// NullReferenceException, which the catch below does not handle.
-					m_objStateCallBack.UpdateState(eve, 16);
+					// If no listener was added or RemoveStateCallback cleared it, no event is sent.
+					if (m_objStateCallBack != null)
+					{
+						m_objStateCallBack.UpdateState(eve, 16);
+					}
 				}
 				catch(IllegalParameterException)
 				{
