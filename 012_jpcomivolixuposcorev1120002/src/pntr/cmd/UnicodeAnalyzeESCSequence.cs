@@ -228,6 +228,8 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
 		
         // m_bFirstData is set true below by any printable or registered character.
         m_bFirstData = false;
+        // Where the current line starts in objCmdWork; ESC a 0 goes there.
+        int iLineStart = 0;
 
         for( int i = 0; i < iCount; i++ ) {
 
@@ -241,11 +243,11 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
                 if (iMultibyteStart != -1) {
 
                     // When no alignment has been seen, left alignment (ESC a 0) is inserted at the
-                    // very start of the buffer, not at the current position.
+                    // start of this line.
                     if (m_balignmentcheck == false) {
 
                         byte[] align = { 0x1B, 0x61, 0x00 };
-                        objCmdWork.Insert(0, align);
+                        objCmdWork.Insert(iLineStart, align);
                     }
 
                     strAdditionalCommands = ExtractStringData( strTmp, iMultibyteStart, i );
@@ -274,6 +276,7 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
                 m_objESCStrikeThrough.AddStrikeThroughData(GetAttributeCommand());
 
                 objCmdWork.Append("\n");
+                iLineStart = objCmdWork.Length();
                 m_iWidthCursor = 0;
                 m_iCursorPosition = 0;
 
@@ -335,6 +338,7 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
                         if( m_abCanCR[iStation] ) {
 
                             objCmdWork.Append("\n");
+                            iLineStart = objCmdWork.Length();
 
                             if (m_iNeedFeed == -1) {
 
@@ -344,6 +348,7 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
                         else {
 
                             objCmdWork.Append("\n");
+                            iLineStart = objCmdWork.Length();
                             m_objPrintStruct.SetLineFeedCount(1);
 
                             if (m_iNeedFeed == -1) {
@@ -519,7 +524,7 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
                                 if (m_balignmentcheck == false) {
 
                                     byte[] align = { 0x1B, 0x61, 0x00 };
-                                    objCmdWork.Insert(0, align);
+                                    objCmdWork.Insert(iLineStart, align);
                                 }
 
                                 strAdditionalCommands = ExtractStringData(strTmp, iMultibyteStart, i);
@@ -549,6 +554,7 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
                             m_objESCStrikeThrough.AddStrikeThroughData(GetAttributeCommand());
 
                             objCmdWork.Append("\n");
+                            iLineStart = objCmdWork.Length();
                             m_iCursorPosition = 0;
 
                             if (m_iNeedFeed == -1) {
@@ -670,7 +676,7 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
                                     if (m_balignmentcheck == false) {
 
                                         byte[] align = { 0x1B, 0x61, 0x00 };
-                                        objCmdWork.Insert(0, align);
+                                        objCmdWork.Insert(iLineStart, align);
                                     }
 
                                     strAdditionalCommands = ExtractStringData(strTmp, iMultibyteStart, i);
@@ -701,6 +707,7 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
                                 m_objESCStrikeThrough.AddStrikeThroughData(GetAttributeCommand());
 
                                 objCmdWork.Append("\n");
+                                iLineStart = objCmdWork.Length();
                                 m_iCursorPosition = 0;
 
                                 if (m_iNeedFeed == -1) {
