@@ -59,7 +59,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd
                     state.SetIsMediumNearFull(false);
                 }
                 //check to see if its full since the near full detection may have been missed if properties where not pulled at correct time
-                else if(state.GetIsMediumNearFull() && fileSize < 1 && !m_bMediumFull)
+                else if(fileSize < 1 && !m_bMediumFull)
                 {
                     m_EJService.FireOposEvent(new StatusUpdateEventArgs(2), this);
                     m_bMediumFull = true;
