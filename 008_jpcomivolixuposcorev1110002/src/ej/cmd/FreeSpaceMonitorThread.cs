@@ -40,7 +40,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.cmd
 					{
 						state.SetIsMediumNearFull(false);
 					}
-				else if(state.GetIsMediumNearFull() && lFreeSpace < 1 && !m_bMediumFull)
+				else if(lFreeSpace < 1 && !m_bMediumFull)
 				{
 					m_EJService.FireOposEvent(new StatusUpdateEventArgs(2), this);
 					m_bMediumFull = true;
