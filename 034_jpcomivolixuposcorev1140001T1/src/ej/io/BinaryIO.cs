@@ -407,6 +407,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.io
 				{
 					m_iCurrentLog++;
 				}
+				else
+				{
+					return null;
+				}
 				LoadFile(m_iCurrentLog);
 				//ロードしたファイルを先頭からにする
 				SetCurrentTransaction(0);
@@ -439,6 +443,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.io
 				if (m_iCurrentLog < m_iEndLog)
 				{
 					m_iCurrentLog++;
+				}
+				else
+				{
+					return null;
 				}
 				LoadFile(m_iCurrentLog);
 				//ロードしたファイルを先頭からにする
