@@ -294,10 +294,11 @@ namespace  jp.co.mivolix.upos.core.v1_11_0002.ej.io
 				return null;
 			if (IsEndofFile())     //if end of this file
 			{
-				// On the last log the number is not advanced, so the same log is reloaded from its
-				// start.
+				// On the last log there is no next file: the read ends.
 				if (m_iCurrentLog < m_iEndLog)
 					m_iCurrentLog++;	//proceed to next file
+				else
+					return null;
 				LoadFile(m_iCurrentLog);
 				SetCurrentTransaction(0);
 			}
@@ -316,6 +317,8 @@ namespace  jp.co.mivolix.upos.core.v1_11_0002.ej.io
 			{
 				if (m_iCurrentLog < m_iEndLog)
 					m_iCurrentLog++;	//proceed to next file
+				else
+					return null;
 				LoadFile(m_iCurrentLog);
 				SetCurrentTransaction(0);
 			}
