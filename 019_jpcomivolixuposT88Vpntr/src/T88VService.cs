@@ -2045,8 +2045,14 @@ namespace jp.co.mivolix.upos.T88V.pntr
 					text = this.ReplaceCharacter(text);
 					text = NativeAdditionalProcessingModule.ConvertText(text);
 					this.m_objAsyncThread.WaitImmediateRequest(true, this.m_lXmlTransmitTimeout);
-					this.ExecuteNormalPrint(stationIndex, text, false, true, true);
-					this.m_objAsyncThread.WaitImmediateRequest(false, this.m_lXmlTransmitTimeout);
+					try
+					{
+						this.ExecuteNormalPrint(stationIndex, text, false, true, true);
+					}
+					finally
+					{
+						this.m_objAsyncThread.WaitImmediateRequest(false, this.m_lXmlTransmitTimeout);
+					}
 				}
 				else
 				{
