@@ -158,12 +158,10 @@ public abstract partial class CommonPrinterService : PosPrinterShimBasic, jp.co.
 									iMemIndex = j;
 									iKeyCodeIndex = i;
 									iCommandLength++;
+									abyCommand = m_objNVControl.GetDeleteNVImageCommand(iData);
 									break;
 								}
 							}
-							// abyCommand stays empty in this branch, so this break and the send
-							// below are never reached; only the key code removal above takes
-							// effect for a single image number.
 							if (abyCommand.Length != 0)
 							{
 								break;
