@@ -81,7 +81,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 				{
 					throw new PosControlException("Function is not supported.", ErrorCode.Illegal, 1003);
 				}
-				if (m_aobjRotatePrint[0].GetStartSetting().GetSlipSelection() != m_objPrinterSetting.GetSlipSelection())
+				if (m_aobjRotatePrint[iStationIndex].GetStartSetting().GetSlipSelection() != m_objPrinterSetting.GetSlipSelection())
 				{
 					throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, 1005);
 				}
