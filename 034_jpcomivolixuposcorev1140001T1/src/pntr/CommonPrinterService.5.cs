@@ -362,6 +362,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 					}
 					objByteArray.Append(abyBarCodeData[idx]);
 				}
+				// No "\|" pair: the copy is dropped and the loop below takes the whole data.
+				if (startIndex == 0)
+				{
+					objByteArray = new ByteArray();
+				}
 			}
 			
 			// Conversion of CompositeData (first shoot of GS SEPARATOR to {)
