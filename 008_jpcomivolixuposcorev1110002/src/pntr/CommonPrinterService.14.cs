@@ -246,8 +246,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr {
 					// it.
 					if( bEsqFlag == true && abyBarCodeData[ i ] == 0x7c ) {
 						byWork.Append( abyBarCodeData[ i ] );
-						// If no terminator is found, iSkip stays 0 and the whole data is appended
-						// a second time by the loop below, after the copy made here.
+						// If no terminator is found, iSkip stays 0 and the copy made here is
+						// discarded, so the loop below handles the whole data.
 						iSkip = i+1;
 						break;
 					} else if( abyBarCodeData[ i ] == 0x5c ) {	// '\'
@@ -258,6 +258,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr {
 					// Bytes are copied as they are scanned, so the prefix up to the terminator
 					// appears once in the output and is never passed through the 0x1D replacement.
 					byWork.Append( abyBarCodeData[ i ] );
+				}
+				if( iSkip == 0 ) {
+					byWork = new ByteArray();
 				}
 			}
 
