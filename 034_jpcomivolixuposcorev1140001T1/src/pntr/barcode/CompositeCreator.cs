@@ -1098,7 +1098,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			int symbology = (int)'I';
 			
 			// check parameter
-			this.CheckParameter_GS1_L(abyBarCodeData);
+			this.CheckParameter_GS1(abyBarCodeData);
 			// check size.
 			this.CheckSize();
 			// adjust Quit Zone
@@ -1871,9 +1871,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
         {
             if (m_iText != jp.co.mivolix.upos.v194.pntr.Constants.PTR_BC_NONE)
             {
-                // This adds the HRI font height on top of GetHeight, which already includes it
-                // once when text is on.
-                return GetHeight() + GetHRIFontSizeY();  // HRI Height
+                // GetHeight already includes the HRI height when text is on.
+                return GetHeight();  // HRI Height
             }
             else
             {
