@@ -806,8 +806,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 			byte bType = 0x30;
 			byte bSimbol = 0x49;
 			
-			// This shares the GS1-L rule: 13 digits with a first digit of 0 or 1.
-			CheckParameter_GS1_L(abyBarCodeData);
+			CheckParameter_GS1(abyBarCodeData);
 			CheckSize();
 			CheckQuietZone();
 
