@@ -177,7 +177,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			//*--------------------------------------
 			//* 引数(幅)チェック
 			//*--------------------------------------
-			if (m_iWidth < 0 || m_iWidth > m_iMaxWidth) {
+			if (iWidth < 0 || iWidth > m_iMaxWidth) {
 				throw new IllegalParameterException( 1004, "width");
 			}
 
