@@ -117,9 +117,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 		public virtual void  SetWidth(int iWidth)
 		{
 			
-			// The range check reads the current m_iWidth rather than the iWidth argument, so the
-			// incoming value is stored unchecked.
-			if (m_iWidth < 0 || m_iWidth > m_iMaxWidth)
+			if (iWidth < 0 || iWidth > m_iMaxWidth)
 			{
 				throw new jp.co.mivolix.uposcommon.IllegalParameterException(1004, "width");
 			}
