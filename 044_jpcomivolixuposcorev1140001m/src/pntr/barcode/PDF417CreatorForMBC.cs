@@ -126,8 +126,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 		///	 Set the invalid value.</exception>
 		public virtual void  SetWidth(int iWidth)
 		{
-			// As in PDF417Creator, the check reads m_iWidth rather than iWidth.
-			if (m_iWidth < 0 || m_iWidth > m_iMaxWidth)
+			if (iWidth < 0 || iWidth > m_iMaxWidth)
 			{
 				throw new jp.co.mivolix.uposcommon.IllegalParameterException(1004, "width");
 			}
