@@ -25,31 +25,29 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 				case 109:
 				case 110:
 				case 123:
-					// These names use a different namespace from the base factory, so reflection
-					// resolves them only if such types exist in this assembly.
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.HiResCodeCreator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.HiResCodeCreator";
 					break;
 				case 201:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.PDF417Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.PDF417Creator";
 					break;
 				case 202:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi2Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.Maxi2Creator";
 					break;
 				case 501:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi3Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.Maxi3Creator";
 					break;
 				case 502:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi4_5Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.Maxi4_5Creator";
 					break;
 				case 503:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi6Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.Maxi6Creator";
 					break;
 				case 504:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.QR1Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.QR1Creator";
 					break;
 				// Unlike the base factory, 204 is not mapped to QR here.
 				case 505:
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.QR2Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode.QR2Creator";
 					break;
 	
 				default:
