@@ -206,9 +206,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				int  iMapMode = m_objProperties.GetMapMode();
 				if (iMapMode != OposPrt.PTR_MM_DOTS)
 				{
-					// The page height is converted with the horizontal DPI, just like the line
-					// width above.
-					int iDpi = m_objCapStruct.GetPrintDpiX(iStationIndex);
+					// The page height is converted with the vertical DPI.
+					int iDpi = m_objCapStruct.GetPrintDpiY(iStationIndex);
 					
 					iMaxPageHeight = UnitConversion.ConvertDotToMap(iMaxPageHeight, iMapMode, iDpi);
 				}
