@@ -151,9 +151,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 				int iMapMode = m_objProperties.GetMapMode();
 				if( iMapMode != XposConst.PTR_MM_DOTS )
 				{
-					// The horizontal DPI is used here for a height value as well.
-					int iDpiX = m_objCapStruct.GetPrintDpiX(iStationIndex);
-					iResult = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(iResult, iMapMode, iDpiX);
+					int iDpiY = m_objCapStruct.GetPrintDpiY(iStationIndex);
+					iResult = jp.co.mivolix.uposcommon.util.UnitConversion.ConvertDotToMap(iResult, iMapMode, iDpiY);
 				}
 			}
 			return iResult;
