@@ -1416,8 +1416,8 @@ namespace jp.co.mivolix.upos.pntr
                 if (iMapMode != (int)MapMode.Dots)
                 {
                     //MapModeがDotでなかったら
-                    int iPrintDpiX = m_objCapStruct.GetPrintDpiX(iStationIndex);    //横解像度
-                    iHeight = UnitConversion.ConvertDotToMap(iHeight, iMapMode, iPrintDpiX);
+                    int iPrintDpiY = m_objCapStruct.GetPrintDpiY(iStationIndex);    //縦解像度
+                    iHeight = UnitConversion.ConvertDotToMap(iHeight, iMapMode, iPrintDpiY);
                 }
             }
             return iHeight;
