@@ -50,5 +50,21 @@ namespace PrinterJobs.Tests
                 Assert.True(rig.Received(0x1D, 0x56, 0x62, 66), "GS V b 66");
             }
         }
+
+        [Fact]
+        public void ALineWithoutAlignmentAfterACentredLineIsLeftAligned()
+        {
+            // Core v1_12_0002's CommonAnalyzeESCSequence: a line with no alignment sequence gets ESC a 0 at its start.
+            using (var rig = new PrinterRig("TM-U675", "ConfigurationFile=mivolix/xml/TM-U675_Printer.xml"))
+            {
+                PosPrinter printer = rig.Enabled();
+                printer.PrintNormal(PrinterStation.Receipt, "\u001b|cACentred title\nLeft body\n");
+                int body = rig.Find(0, "Left body");
+                int title = rig.Find(0, "Centred title");
+                Assert.True(title >= 0 && body > title);
+                int left = rig.Find(title, 0x1B, 0x61, 0x00);
+                Assert.True(left > title && left < body, "ESC a 0 between the centred line and the next");
+            }
+        }
     }
 }
