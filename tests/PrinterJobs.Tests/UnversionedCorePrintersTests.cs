@@ -66,5 +66,21 @@ namespace PrinterJobs.Tests
                 Assert.True(left > title && left < body, "ESC a 0 between the centred line and the next");
             }
         }
+
+        [Fact]
+        public void AnAsynchronousPrintGoesOutAfterAFailedPrintImmediate()
+        {
+            // Core v1_12_0002's PrintImmediate holds the asynchronous thread while it prints and lets it go again.
+            using (var rig = new PrinterRig("TM-U675", "ConfigurationFile=mivolix/xml/TM-U675_Printer.xml"))
+            {
+                PosPrinter printer = rig.Enabled();
+                rig.Command("cover open");
+                Assert.Throws<PosControlException>(() => printer.PrintImmediate(PrinterStation.Receipt, "Lost\n"));
+                rig.Command("cover close");
+                printer.AsyncMode = true;
+                printer.PrintNormal(PrinterStation.Receipt, "After the failed immediate print\n");
+                Assert.True(rig.Received("After the failed immediate print"));
+            }
+        }
     }
 }
