@@ -80,6 +80,20 @@ namespace PrinterJobs.Tests
         }
 
         [Fact]
+        public void T90SendsCentredTextAroundATabOnce()
+        {
+            using (var rig = new PrinterRig("TM-T90", T90))
+            {
+                PosPrinter printer = rig.Enabled();
+                printer.PrintNormal(PrinterStation.Receipt, "\x1b|cAOne\tTwo\n");
+                int at = rig.Find(0, "Two");
+                Assert.True(at >= 0);
+                // The text after the tab is sent once, not also before the tab.
+                Assert.True(rig.Find(0, "One") < at && rig.Find(at + 3, "Two") < 0);
+            }
+        }
+
+        [Fact]
         public void H6000IIIRefusesATransactionUnderRotation()
         {
             using (var rig = new PrinterRig("TM-H6000III", H6000III))
