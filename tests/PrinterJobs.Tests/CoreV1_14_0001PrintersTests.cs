@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Drawing;
 using Microsoft.PointOfService;
 using Xunit;
 
@@ -90,6 +91,21 @@ namespace PrinterJobs.Tests
                 Assert.True(at >= 0);
                 // The text after the tab is sent once, not also before the tab.
                 Assert.True(rig.Find(0, "One") < at && rig.Find(at + 3, "Two") < 0);
+            }
+        }
+
+        [Fact]
+        public void T90RefusesPageModeTextTallerThanTheArea()
+        {
+            using (var rig = new PrinterRig("TM-T90", T90))
+            {
+                PosPrinter printer = rig.Enabled();
+                printer.PageModeStation = PrinterStation.Receipt;
+                printer.PageModePrint(PageModePrintControl.PageMode);
+                printer.PageModePrintArea = new Rectangle(0, 0, 400, 60);
+                var error = Assert.Throws<PosControlException>(() =>
+                    printer.PrintNormal(PrinterStation.Receipt, "One\nTwo\nThree\nFour\nFive\n"));
+                Assert.Equal(ErrorCode.Illegal, error.ErrorCode);
             }
         }
 
