@@ -962,8 +962,6 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                         iEscByte = iOffset;
                         abyDefinitionCharacter = new byte[0];
 
-                        //Store the control character in Unicode byte array.
-                        ((UnicodeByteArray)m_objBufferData).Append_Unicode(cChar);
                         //Store the Unicode byte in Unicode byte array.
                         if (m_bKanjiMode)
                         {
