@@ -907,7 +907,6 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     {
                         iWordEnd = AppendActualStringData(strAppendLogo, iWordEnd, iData + iSurrogateIndex, abyReplaceCommand);
                         abyReplaceCommand = new byte[0];
-                        ((UnicodeByteArray)m_objBufferData).Append_Unicode(cData);
                         if (this.m_bKanjiMode)
                             ((UnicodeByteArray)m_objBufferData).Append_Kanji(cData.ToString(), m_iKanjiSet);
                         else
