@@ -379,7 +379,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		}
 		
 		/// <summary>
-		/// Resets only the saved copy, then appends another line-top command to the live stream.
+		/// Resets only the saved copy, starting it with the line-top command.
 		/// </summary>
 		public virtual void  FlushSavedStrikeThroughData()
 		{
@@ -395,7 +395,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             m_objCopyStrikeThroughData.SetInternationalCharset(m_iInternationalCharset);
             m_objCopyStrikeThroughData.SetKanjiMode(m_iKanjiMode);
 
-            m_objStrikeThroughData.Append(m_abyLineTopCommand);
+            m_objCopyStrikeThroughData.Append(m_abyLineTopCommand);
 		}
 		
 		public virtual void  SaveStrikeThroughData()
