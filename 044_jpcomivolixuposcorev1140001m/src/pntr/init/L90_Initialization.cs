@@ -590,6 +590,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 						{
 							m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_PEELER;
 							m_bPeelerFunction = true;
+							UpdateDLEEOTSupport();
 						}
 					}
 					m_abyMemSWSupportNo = null;
@@ -836,7 +837,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 			}
 			//
 			// Color
-			if (m_iDeviceColorSetting != m_iColorSetting)
+			if ((m_iDeviceColorSetting != m_iColorSetting) && (m_iColorSetting != PrinterInitializeConst.PTR_SET_NOT_SETTING))
 			{
 				abyUserParam2 = new byte[] 
 				{
