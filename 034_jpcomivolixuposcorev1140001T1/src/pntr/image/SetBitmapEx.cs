@@ -167,12 +167,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			{
 				UnitedBarCodeImage objUnitedBarCodeImage2 = new UnitedBarCodeImage();
 				BarCodeImageStruct barCodeImageStruct = new BarCodeImageStruct();
-				// This clone is not passed on. The second unite call below receives
-				// m_BarCodeImageStruct.
+				// The clone shares the barcode's image arrays, so it gets its own blank image of the
+				// same size: the barcode is not printed in the spot colour.
 				barCodeImageStruct = m_BarCodeImageStruct.Clone() as BarCodeImageStruct;
-				barCodeImageStruct.GetImageData().Initialize();
+				byte[][] abySpotImageData = new byte[m_BarCodeImageStruct.GetImageData().Length][];
+				for (int i = 0; i < abySpotImageData.Length; i++)
+				{
+					abySpotImageData[i] = new byte[m_BarCodeImageStruct.GetImageData()[i].Length];
+				}
+				barCodeImageStruct.SetImageData(abySpotImageData);
 				objUnitedBarCodeImage2.UniteImageWithBarcode(
-					m_BarCodeImageStruct,							// Barcode information
+					barCodeImageStruct,								// Barcode information
 					m_CheckImageFile.GetCostom1ColorData(),			// Bitmap information
 					iAlignment,
 					iPrintWidth,									// Maximum width of barcode.
