@@ -1961,19 +1961,21 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.scan
         protected virtual void SetErrorEvent(int iErrorCodeExtended)
         {
             int iErrorCodeEvent = iErrorCodeExtended;
+            ErrorLocus errorLocus = ErrorLocus.Input;
 
             // With data still queued the error is reported with extended code 6003 instead of the
-            // given code.
+            // given code, at locus InputData, so the queued data is kept.
             if (DataCount > 0)
             {
                 iErrorCodeEvent = 6003;
+                errorLocus = ErrorLocus.InputData;
             }
 
             DeviceErrorEventArgs eventError =
             new DeviceErrorEventArgs(
                 ErrorCode.Failure,
                 iErrorCodeEvent,
-                ErrorLocus.Input,
+                errorLocus,
                 ErrorResponse.ContinueInput);
 
             QueueEvent(eventError);
