@@ -250,9 +250,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd
 								DeviceErrorEventArgs deviceEx = new DeviceErrorEventArgs(posex.ErrorCode, posex.ErrorCodeExtended,
 									ErrorLocus.Output, ErrorResponse.Retry);
 								m_EJService.FireOposEvent(deviceEx, this);
+								m_DataIO.SetCurrentTransaction(m_CurrentTrans);
 								// In async mode a state error is reported and the record is left
-								// unsent; the loop tries it again on the next pass without
-								// suspending.
+								// unsent; the read position is rewound, so the loop tries it
+								// again on the next pass without suspending.
 								return;
 							}
 						}
