@@ -73,6 +73,29 @@ namespace HookJobs.Tests
             }
         }
 
+        [Theory]
+        [InlineData("DM-MX123")]
+        [InlineData("DM-MX112")]
+        public void ASwipeGivesTheFirstNameAndAfterA59AccountsCountryCodeTheExpiry(string device)
+        {
+            using (DeviceRig rig = new DeviceRig().MsrEntry(device))
+            {
+                Msr msr = rig.Enabled<Msr>("Msr", device);
+                var events = new BlockingCollection<string>();
+                msr.DataEvent += (s, e) => events.Add(msr.AccountNumber + "|" + msr.ExpirationDate + "|" + msr.ServiceCode
+                    + "|" + msr.Surname + "|" + msr.FirstName + "|" + msr.Title);
+                msr.ErrorEvent += (s, e) => events.Add("error " + e.ErrorCode + " " + e.ErrorCodeExtended);
+                msr.DataEventEnabled = true;
+
+                // An account starting with 59 carries a three-digit country code (392): on track 1 before the name, on track 2
+                // before the expiry.
+                Type("%B5912345678901234^392DOE/JOHN^2512101000000000000?;5912345678901234=3922512101000000000?\n");
+                string delivered;
+                Assert.True(events.TryTake(out delivered, 10000), "DataEvent");
+                Assert.Equal("5912345678901234|2512|101|DOE|JOHN|", delivered);
+            }
+        }
+
         private static DeviceRig KeylockRig()
         {
             return new DeviceRig().Entry("Keylock", "DM-KX060", "DM-KX060", "DM-KX060",
