@@ -55,6 +55,34 @@ namespace DeviceJobs.Tests
             }
         }
 
+        [Fact]
+        public void AnInputErrorWhileScansAreQueuedKeepsTheScansAfterIt()
+        {
+            using (DeviceRig rig = ScannerRig())
+            {
+                Scanner scanner = rig.EnabledScanner("Scanner1");
+                var events = new BlockingCollection<string>();
+                scanner.DataEvent += (s, e) => events.Add(Encoding.ASCII.GetString(scanner.ScanData));
+                scanner.ErrorEvent += (s, e) => events.Add("error " + e.ErrorLocus + " " + e.ErrorCodeExtended);
+
+                // A label, a read without data and a second label, all queued while DataEventEnabled is false.
+                foreach (string command in new[] { "scan 4901234567894", "scan", "scan 4912345678904" })
+                {
+                    Assert.StartsWith("OK", rig.Command(command));
+                    Thread.Sleep(1000);
+                }
+                Assert.Equal(2, scanner.DataCount);
+
+                string delivered;
+                foreach (string expected in new[] { "4901234567894", "error " + ErrorLocus.InputData + " 6003", "4912345678904" })
+                {
+                    scanner.DataEventEnabled = true;
+                    Assert.True(events.TryTake(out delivered, 10000), expected);
+                    Assert.Equal(expected, delivered);
+                }
+            }
+        }
+
         /// <summary>The stand-in with a Scanner1 entry for StandardScanner on the printer, plus the given properties.</summary>
         internal static DeviceRig ScannerRig(params string[] properties)
         {
