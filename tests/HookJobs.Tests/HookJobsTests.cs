@@ -96,6 +96,19 @@ namespace HookJobs.Tests
             }
         }
 
+        [Fact]
+        public void AnMsrEntryWithoutHookThreadStopTimeoutOpensWithTheDevicesDefault()
+        {
+            using (DeviceRig rig = new DeviceRig().Entry("Msr", "DM-MX123", "DM-MX123", "DM-MX123",
+                "CharIntervalTimeout", "100", "GeneralFooter", "", "KeyboardType", "101",
+                "Track1StartSentinel", "%", "Track1EndSentinel", "?", "Track2StartSentinel", ";", "Track2EndSentinel", "?",
+                "Track3StartSentinel", "+", "Track3EndSentinel", "?", "Track4StartSentinel", "", "Track4EndSentinel", ""))
+            {
+                Msr msr = rig.Enabled<Msr>("Msr", "DM-MX123");
+                Assert.True(msr.DeviceEnabled);
+            }
+        }
+
         private static DeviceRig KeylockRig()
         {
             return new DeviceRig().Entry("Keylock", "DM-KX060", "DM-KX060", "DM-KX060",
