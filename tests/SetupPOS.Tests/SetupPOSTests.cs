@@ -189,6 +189,33 @@ public class ConfigurationFileTests
         }
     }
 
+    // Devices of two types may share a logical name; selecting one in the tree (under its type's branch) shows that
+    // device, not the first other device of the same type.
+    [Fact]
+    public void SharedLogicalName_SelectsTheDeviceUnderTheSelectedBranch()
+    {
+        EntryManager manager = EntryManager.Instance;
+        Entry other = SetupPOSFixture.Printer("Other");
+        Entry printer = SetupPOSFixture.Printer("Shared");
+        printer["Device.HardwarePath"] = "TM-m30II_MltFont(2)";
+        Entry drawer = SetupPOSFixture.Printer("Shared");
+        drawer["ServiceObject.Type"] = "CashDrawer";
+        Entry[] entries = { other, printer, drawer };
+        foreach (Entry entry in entries) manager.AddEntry(entry);
+        try
+        {
+            // as MainFrame.Display does for the selected leaf
+            manager.device_check = "PosPrinter";
+            manager.device_Duplicate = manager.Check_DuplicateEntry("Shared");
+            Assert.Same(printer, manager.GetEntry("Shared"));
+        }
+        finally
+        {
+            manager.device_Duplicate = false;
+            foreach (Entry entry in entries) manager.DeleteEntry(entry);
+        }
+    }
+
     // "type service-object logical-name" of every device of a configuration file
     static List<string> Devices(string path)
     {
