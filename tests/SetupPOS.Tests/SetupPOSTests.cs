@@ -8,6 +8,7 @@ using com.mivolix.pos.SetupPOS;
 using com.mivolix.pos.SetupPOS.dynamic;
 using com.mivolix.pos.SetupPOS.dynamic.events;
 using com.mivolix.pos.SetupPOS.dynamic.ui;
+using com.mivolix.pos.SetupPOS.prop;
 using com.mivolix.pos.SetupPOS.util;
 using Microsoft.Win32;
 using Xunit;
@@ -394,6 +395,28 @@ public class MainFrameTests
 
     // File › Exit disposes the main frame; its Disposed handler releases the helpers and the disposal returns (Mono
     // raises Disposed on every Dispose of a form, so a handler that disposes again never ends).
+    // Tools › Preferences › large icons: the next start still builds the tree's icons, Bluetooth's among them.
+    [Fact]
+    public void LargeIcons_StartWithEveryTreeIcon()
+    {
+        MainFrame frame = SetupPOSFixture.Frame;
+        SetupPOSProps props = SetupPOSProps.Instance;
+        ImageHelper images = ImageHelper.Instance;
+        try
+        {
+            props.SetBoolean("Config.SmallIcons", false);
+            images.Refresh();
+            typeof(MainFrame).GetMethod("CreateTreeImageList", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frame, null);
+        }
+        finally
+        {
+            props.SetBoolean("Config.SmallIcons", true);
+            images.Refresh();
+            images.Release();
+            props.Release();
+        }
+    }
+
     [Fact]
     public void Dispose_Returns()
     {
