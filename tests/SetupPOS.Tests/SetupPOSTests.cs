@@ -8,6 +8,7 @@ using com.mivolix.pos.SetupPOS;
 using com.mivolix.pos.SetupPOS.dynamic;
 using com.mivolix.pos.SetupPOS.dynamic.events;
 using com.mivolix.pos.SetupPOS.dynamic.ui;
+using com.mivolix.pos.SetupPOS.prop;
 using com.mivolix.pos.SetupPOS.util;
 using Microsoft.Win32;
 using Xunit;
@@ -189,6 +190,33 @@ public class ConfigurationFileTests
         }
     }
 
+    // Devices of two types may share a logical name; selecting one in the tree (under its type's branch) shows that
+    // device, not the first other device of the same type.
+    [Fact]
+    public void SharedLogicalName_SelectsTheDeviceUnderTheSelectedBranch()
+    {
+        EntryManager manager = EntryManager.Instance;
+        Entry other = SetupPOSFixture.Printer("Other");
+        Entry printer = SetupPOSFixture.Printer("Shared");
+        printer["Device.HardwarePath"] = "TM-m30II_MltFont(2)";
+        Entry drawer = SetupPOSFixture.Printer("Shared");
+        drawer["ServiceObject.Type"] = "CashDrawer";
+        Entry[] entries = { other, printer, drawer };
+        foreach (Entry entry in entries) manager.AddEntry(entry);
+        try
+        {
+            // as MainFrame.Display does for the selected leaf
+            manager.device_check = "PosPrinter";
+            manager.device_Duplicate = manager.Check_DuplicateEntry("Shared");
+            Assert.Same(printer, manager.GetEntry("Shared"));
+        }
+        finally
+        {
+            manager.device_Duplicate = false;
+            foreach (Entry entry in entries) manager.DeleteEntry(entry);
+        }
+    }
+
     // "type service-object logical-name" of every device of a configuration file
     static List<string> Devices(string path)
     {
@@ -367,6 +395,28 @@ public class MainFrameTests
 
     // File › Exit disposes the main frame; its Disposed handler releases the helpers and the disposal returns (Mono
     // raises Disposed on every Dispose of a form, so a handler that disposes again never ends).
+    // Tools › Preferences › large icons: the next start still builds the tree's icons, Bluetooth's among them.
+    [Fact]
+    public void LargeIcons_StartWithEveryTreeIcon()
+    {
+        MainFrame frame = SetupPOSFixture.Frame;
+        SetupPOSProps props = SetupPOSProps.Instance;
+        ImageHelper images = ImageHelper.Instance;
+        try
+        {
+            props.SetBoolean("Config.SmallIcons", false);
+            images.Refresh();
+            typeof(MainFrame).GetMethod("CreateTreeImageList", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frame, null);
+        }
+        finally
+        {
+            props.SetBoolean("Config.SmallIcons", true);
+            images.Refresh();
+            images.Release();
+            props.Release();
+        }
+    }
+
     [Fact]
     public void Dispose_Returns()
     {

@@ -158,12 +158,10 @@ public abstract partial class CommonPrinterService : PosPrinterShimBasic, jp.co.
 									iMemIndex = j;
 									iKeyCodeIndex = i;
 									iCommandLength++;
+									abyCommand = m_objNVControl.GetDeleteNVImageCommand(iData);
 									break;
 								}
 							}
-							// abyCommand stays empty in this branch, so this break and the send
-							// below are never reached; only the key code removal above takes
-							// effect for a single image number.
 							if (abyCommand.Length != 0)
 							{
 								break;
@@ -1359,6 +1357,7 @@ public abstract partial class CommonPrinterService : PosPrinterShimBasic, jp.co.
 		}
 		finally
 		{
+			m_objOutputToPrinter.SetIgnoreWaitForPrint(false);
 			// Stop sending priority instruction.
 			m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
 		}
