@@ -421,6 +421,19 @@ namespace com.mivolix.pos.SetupPOS.util
 			Log.OutputData(objInput, Log.LOG_WARN);
 		}
 
+		/// <summary>Flushes the queue; a write error (an unwritable log file) is dropped, so neither the
+		/// logging thread nor Stop ends the program.</summary>
+		private static void FlushQueueQuietly() 
+		{
+			try 
+			{
+				FlushQueue();
+			}
+			catch (Exception) 
+			{
+			}
+		}
+
 		protected static void FlushQueue() 
 		{
 			// Holds the queue lock for the whole write, so OutputData callers block while a flush
@@ -620,13 +633,7 @@ namespace com.mivolix.pos.SetupPOS.util
 		{ 
 			// Flushes synchronously before aborting, so messages queued after the last periodic
 			// flush still reach the file.
-			try 
-			{
-				FlushQueue();
-			}
-			catch (Exception) 
-			{
-			}
+			FlushQueueQuietly();
 			if (m_objLogThread.IsAlive) 
 			{
 				m_objLogThread.Abort();
@@ -651,13 +658,7 @@ namespace com.mivolix.pos.SetupPOS.util
 			{
 				while (true) 
 				{
-					try 
-					{
-						FlushQueue();
-					}
-					catch (Exception) 
-					{
-					}
+					FlushQueueQuietly();
 					Thread.Sleep(m_objLogThreadInterval);
 				}
 			}
@@ -667,13 +668,7 @@ namespace com.mivolix.pos.SetupPOS.util
 			}
 			finally 
 			{
-				try 
-				{
-					FlushQueue();
-				}
-				catch (Exception) 
-				{
-				}
+				FlushQueueQuietly();
 			}
 		}
 	}
