@@ -393,8 +393,6 @@ public class MainFrameTests
 {
     public MainFrameTests(SetupPOSFixture fixture) { }
 
-    // File › Exit disposes the main frame; its Disposed handler releases the helpers and the disposal returns (Mono
-    // raises Disposed on every Dispose of a form, so a handler that disposes again never ends).
     // Tools › Preferences › large icons: the next start still builds the tree's icons, Bluetooth's among them.
     [Fact]
     public void LargeIcons_StartWithEveryTreeIcon()
@@ -417,6 +415,8 @@ public class MainFrameTests
         }
     }
 
+    // File › Exit disposes the main frame; its Disposed handler releases the helpers and the disposal returns (Mono
+    // raises Disposed on every Dispose of a form, so a handler that disposes again never ends).
     [Fact]
     public void Dispose_Returns()
     {
