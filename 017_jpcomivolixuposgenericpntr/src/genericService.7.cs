@@ -119,9 +119,9 @@ namespace jp.co.mivolix.upos.generic.pntr {
 				}
 				break;
 			}
-			// This overwrites the sideways value set above with the 80 mm paper width, whatever
+			// This sets the sideways maximum characters to the 80 mm character count, whatever
 			// the paper size or emulation mode.
-			common.SetStnSidewaysMaxChars(m_iPropPaparWidth80mm, i);
+			common.SetStnSidewaysMaxChars(m_iPropRecSidewaysMaxChars80mm, i);
 			iVertical = m_iPropPageModeMaxHeight;
 			common.SetPageModeArea(new System.Drawing.Size(iPaperWidth, iVertical), i);
 			common.SetRecLinesToPaperCut(m_iPropRecLineToPaperCut80mm);
