@@ -475,11 +475,11 @@ namespace jp.co.mivolix.upos.generic.pntr.init
                 abyTemp = new byte[iLen];
                 Array.Copy(abyStringI, 0, abyTemp, 0, iLen);
                 m_objDeviceInfo.SetTypeID(Convert.ToInt32(abyTemp[0]));
-                // Each call overwrites the previous one, so only the last combination, byte 2 |
-                // byte 3 << 24, is kept.
+                // Each call overwrites the previous one, so only the last combination, all four
+                // bytes in little-endian order, is kept.
                 m_objDeviceInfo.SetTypeID(abyTemp[0] | abyTemp[1] << 8);
                 m_objDeviceInfo.SetTypeID(abyTemp[1] | abyTemp[2] << 16);
-                m_objDeviceInfo.SetTypeID(abyTemp[2] | abyTemp[3] << 24);
+                m_objDeviceInfo.SetTypeID(abyTemp[0] | abyTemp[1] << 8 | abyTemp[2] << 16 | abyTemp[3] << 24);
             }
 
             //メーカ名
