@@ -226,7 +226,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 					this.m_objDeviceInfo.SetTypeID((int)shiftData[0]);
 					this.m_objDeviceInfo.SetTypeID(shiftData[0] | shiftData[1] << 8);
 					this.m_objDeviceInfo.SetTypeID(shiftData[1] | shiftData[2] << 16);
-					this.m_objDeviceInfo.SetTypeID(shiftData[2] | shiftData[3] << 24);
+					this.m_objDeviceInfo.SetTypeID(shiftData[0] | shiftData[1] << 8 | shiftData[2] << 16 | shiftData[3] << 24);
 				}
 				PortHandlerIOStruct resultManufacturerName = GetPHInfomation.GetDeviceInformation("TM.PrinterID.66", 0x4007000B, this.m_objPortControl);
 				int recvByteManufacturerName = resultManufacturerName.GetRecvByte();
