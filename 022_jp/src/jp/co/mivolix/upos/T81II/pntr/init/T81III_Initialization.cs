@@ -109,7 +109,7 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 			try 
 			{
 				// Convert the byte sequence of the acquisition result to a character (assume UTF-16LE), and use the character when the length is 1 or more.
-				string manufacturerName = new string(System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData()).ToCharArray(), 0, ownPHIOStr.GetRecvByte() - nullCount);
+				string manufacturerName = System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData(), 0, ownPHIOStr.GetRecvByte() - nullCount);
 				if (manufacturerName.Length >= 1) 
 				{
 					m_strManufacturerName = manufacturerName;
@@ -129,7 +129,7 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 			try 
 			{
 				// Convert the byte sequence of the acquisition result to a character (assume UTF-16LE), and use the character when the length is 1 or more.
-				string serial = new string(System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData()).ToCharArray(), 0, ownPHIOStr.GetRecvByte() - nullCount);
+				string serial = System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData(), 0, ownPHIOStr.GetRecvByte() - nullCount);
 				if (serial.Length >= 1) 
 				{
 					m_strSerialNo = serial;
@@ -147,7 +147,7 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 			try 
 			{
 				// Convert the byte sequence of the acquisition result to a character (assume UTF-16LE), and use the character when the length is 1 or more.
-				string firmware = new string(System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData()).ToCharArray(), 0, ownPHIOStr.GetRecvByte() - nullCount);
+				string firmware = System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData(), 0, ownPHIOStr.GetRecvByte() - nullCount);
 				if (firmware.Length >= 1) 
 				{
 					m_strFirmVersion = firmware;
@@ -167,7 +167,7 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 				// Convert the byte sequence of the acquisition result to a character (assume UTF-16LE). 
 				if (ownPHIOStr.GetRecvByte() > 0)
 				{
-					language = new string(System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData()).ToCharArray(), 0, ownPHIOStr.GetRecvByte() - nullCount);
+					language = System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData(), 0, ownPHIOStr.GetRecvByte() - nullCount);
 				}
 				// AnalyzeLanguage still runs when the reply is empty, and it is then given an
 				// empty string.
@@ -187,7 +187,7 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 				try 
 				{
 					// Convert the byte sequence of the acquisition result to a character (assume UTF-16LE), and use the character when the length is 1 or more.
-					string deviceName = new string(System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData()).ToCharArray(), 0, ownPHIOStr.GetRecvByte() - nullCount);
+					string deviceName = System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData(), 0, ownPHIOStr.GetRecvByte() - nullCount);
 					if (deviceName.Length >= 1) 
 					{
 						m_strDeviceName = deviceName;
