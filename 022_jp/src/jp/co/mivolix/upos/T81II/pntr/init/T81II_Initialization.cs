@@ -222,7 +222,7 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 			try 
 			{
 				// Convert the byte sequence of the acquisition result to a character (assume UTF-16LE), and use the character when the length is 1 or more.
-				string manufacturerName = new string(System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData()).ToCharArray(), 0, ownPHIOStr.GetRecvByte() - nullCount);
+				string manufacturerName = System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData(), 0, ownPHIOStr.GetRecvByte() - nullCount);
 				// An empty name leaves m_bFirstInitialized false, so the whole query sequence runs
 				// again on the next call.
 				if (manufacturerName.Length >= 1) 
@@ -242,7 +242,7 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 			try 
 			{
 				// Convert the byte sequence of the acquisition result to a character (assume UTF-16LE), and use the character when the length is 1 or more.
-				string serial = new string(System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData()).ToCharArray(), 0, ownPHIOStr.GetRecvByte() - nullCount);
+				string serial = System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData(), 0, ownPHIOStr.GetRecvByte() - nullCount);
 				if (serial.Length >= 1) 
 				{
 					m_strSerialNo = serial;
@@ -260,7 +260,7 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 			try 
 			{
 				// Convert the byte sequence of the acquisition result to a character (assume UTF-16LE), and use the character when the length is 1 or more.
-				string firmware = new string(System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData()).ToCharArray(), 0, ownPHIOStr.GetRecvByte() - nullCount);
+				string firmware = System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData(), 0, ownPHIOStr.GetRecvByte() - nullCount);
 				if (firmware.Length >= 1) 
 				{
 					m_strFirmVersion = firmware;
@@ -280,7 +280,7 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 				// Convert the byte sequence of the acquisition result to a character (assume UTF-16LE). 
 				if (ownPHIOStr.GetRecvByte() > 0)
 				{
-					language = new string(System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData()).ToCharArray(), 0, ownPHIOStr.GetRecvByte() - nullCount);
+					language = System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData(), 0, ownPHIOStr.GetRecvByte() - nullCount);
 				}
 				AnalyzeLanguage(language);
 			}
@@ -297,7 +297,7 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 				try 
 				{
 					// Convert the byte sequence of the acquisition result to a character (assume UTF-16LE), and use the character when the length is 1 or more.
-					string deviceName = new string(System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData()).ToCharArray(), 0, ownPHIOStr.GetRecvByte() - nullCount);
+					string deviceName = System.Text.Encoding.GetEncoding(terminalEncoding).GetString(ownPHIOStr.GetRecvData(), 0, ownPHIOStr.GetRecvByte() - nullCount);
 					if (deviceName.Length >= 1) 
 					{
 						m_strDeviceName = deviceName;
