@@ -25,7 +25,7 @@ namespace Program09
         private com.mivolix.pos.driver.StatusAPI m_objAPI = null;
 
         /// <summary> monitor flag </summary>
-        private bool isFinish = false;
+        private volatile bool isFinish = false;
 
         /// <summary> cancel error flag </summary>
         private bool cancelErr = false;
