@@ -673,7 +673,7 @@ namespace jp.co.mivolix.upos.P20.pntr.init
 			//Analyze and decide Language in device.
 			try
 			{
-				String strTmpLang = new String(System.Text.Encoding.GetEncoding(strEncordingType).GetString( objTempStruct.GetRecvData()).ToCharArray(), 0, objTempStruct.GetRecvByte() - iTermStrSize);
+				String strTmpLang = System.Text.Encoding.GetEncoding(strEncordingType).GetString(objTempStruct.GetRecvData(), 0, objTempStruct.GetRecvByte() - iTermStrSize);
 				if(strTmpLang.Length >= 1)
 				{
 					AnalyzeLanguage( strTmpLang );
@@ -716,7 +716,7 @@ namespace jp.co.mivolix.upos.P20.pntr.init
             objTempStruct = GetPHInfomation.GetDeviceInformation("TM.PrinterID.66", 1074200587, m_objPortControl);
 			try
 			{
-				String strTmpManufacturerName = new String(System.Text.Encoding.GetEncoding(strEncordingType).GetString(objTempStruct.GetRecvData()).ToCharArray(), 0, objTempStruct.GetRecvByte() - iTermStrSize);
+				String strTmpManufacturerName = System.Text.Encoding.GetEncoding(strEncordingType).GetString(objTempStruct.GetRecvData(), 0, objTempStruct.GetRecvByte() - iTermStrSize);
 				if(strTmpManufacturerName.Length >= 1)
 				{
 					m_strManufacturerName = strTmpManufacturerName;
@@ -729,7 +729,7 @@ namespace jp.co.mivolix.upos.P20.pntr.init
             objTempStruct = GetPHInfomation.GetDeviceInformation("TM.PrinterID.68", 1074200587, m_objPortControl);
 			try
 			{
-				String strTmpSerialNo = new String(System.Text.Encoding.GetEncoding(strEncordingType).GetString(objTempStruct.GetRecvData()).ToCharArray(), 0, objTempStruct.GetRecvByte() - iTermStrSize);
+				String strTmpSerialNo = System.Text.Encoding.GetEncoding(strEncordingType).GetString(objTempStruct.GetRecvData(), 0, objTempStruct.GetRecvByte() - iTermStrSize);
 				if(strTmpSerialNo.Length >= 1)
 				{
 					m_strSerialNo = strTmpSerialNo;
@@ -745,7 +745,7 @@ namespace jp.co.mivolix.upos.P20.pntr.init
 				objTempStruct = GetPHInfomation.GetDeviceInformation("TM.PrinterID.65", 1074200587, m_objPortControl);
 				try
 				{
-					String strTmpFirmVersion = new String(System.Text.Encoding.GetEncoding(strEncordingType).GetString( objTempStruct.GetRecvData()).ToCharArray(), 0, objTempStruct.GetRecvByte() - iTermStrSize);
+					String strTmpFirmVersion = System.Text.Encoding.GetEncoding(strEncordingType).GetString(objTempStruct.GetRecvData(), 0, objTempStruct.GetRecvByte() - iTermStrSize);
 					if(strTmpFirmVersion.Length >= 1)
 					{
 						m_strFirmVersion = strTmpFirmVersion;
@@ -757,7 +757,7 @@ namespace jp.co.mivolix.upos.P20.pntr.init
                 objTempStruct = GetPHInfomation.GetDeviceInformation("TM.PrinterID.67", 1074200587, m_objPortControl);
 				try
 				{
-					String strTmpDeviceName = new String(System.Text.Encoding.GetEncoding(strEncordingType).GetString( objTempStruct.GetRecvData()).ToCharArray(), 0, objTempStruct.GetRecvByte() - iTermStrSize);
+					String strTmpDeviceName = System.Text.Encoding.GetEncoding(strEncordingType).GetString(objTempStruct.GetRecvData(), 0, objTempStruct.GetRecvByte() - iTermStrSize);
 						
 					if(strTmpDeviceName.Length >= 1)
 					{
