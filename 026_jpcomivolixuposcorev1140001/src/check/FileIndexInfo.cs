@@ -204,11 +204,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
 					// File processing error.
 					break;
 				}
-				// Each byte is widened to one char here. A key written by GetBinary with a
-				// multi-byte Encoding.Default character does not read back as the same string.
-				char[] achCharBuffer = new char[abyBuffer.Length];
-				abyBuffer.CopyTo(achCharBuffer, 0);
-				strKey = new string(achCharBuffer, iOffset, (int)iKeyLength);
+				// The key bytes are decoded with Encoding.Default, the same encoding GetBinary
+				// uses, so the key reads back as the same string.
+				strKey = Encoding.Default.GetString(abyBuffer, iOffset, (int)iKeyLength);
 				iOffset += iKeyLength;
 
 				m_objMap[strKey] = iIndex;
