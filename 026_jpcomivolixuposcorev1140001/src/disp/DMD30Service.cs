@@ -237,9 +237,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.disp
 					break;
 				case 4:
 					//韓国語
-					iCodePage = 936;
+					iCodePage = 949;
 					aiCodePageList = new int[] { 150, 151, 152, 437, 737, 775, 850, 852, 855, 857, 858, 860, 861, 862, 863, 865, 866, 869
-							, 936, 999, 1250, 1251, 1252, 1253, 1254, 1255, 1257};
+							, 949, 999, 1250, 1251, 1252, 1253, 1254, 1255, 1257};
 					((LineDisplayProperties)m_objProperties).SetCapCharacterSet(11);
 					break;
 				default:
