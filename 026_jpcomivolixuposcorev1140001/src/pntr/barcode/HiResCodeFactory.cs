@@ -36,37 +36,37 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode
 				case 109:			// Codabar
 				case 110:			// Code39
 				case 123:			// TF
-					// This name has no core.v1_14_0001 segment, unlike this file's namespace;
+					// This name carries the core.v1_14_0001 segment, like this file's namespace;
 					// Type.GetType resolves only the exact full name given.
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.HiResCodeCreator";
+					strClassName = "jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode.HiResCodeCreator";
 					break;
 
 				case 201:			// PDF417
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.PDF417Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode.PDF417Creator";
 					break;
 
 				case 202:			// MaxiCode
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi2Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode.Maxi2Creator";
 					break;
 
 				case 501:			// mode 3 (compatible with MaxiCode barcodes for each symbol)
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi3Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode.Maxi3Creator";
 					break;
 
 				case 502:			// mode 4 or 5 (compatible with MaxiCode barcodes full symbol code)
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi4_5Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode.Maxi4_5Creator";
 					break;
 
 				case 503:			// mode 6 (compatible with MaxiCode barcodes for each symbol)
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.Maxi6Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode.Maxi6Creator";
 					break;
 
 				case 504:			// QR Code barcode model: 1
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.QR1Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode.QR1Creator";
 					break;
 
 				case 505:			// QR Code barcode model:2
-					strClassName = "jp.co.mivolix.upos.pntr.barcode.QR2Creator";
+					strClassName = "jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode.QR2Creator";
 					break;
 				default :
 					return null;
