@@ -382,13 +382,14 @@ namespace jp.co.mivolix.upos.H6000IV.pntr.state
 			// 伝票フォーム位置状態
 			if(m_iLastSlipMode == 1112 && m_iCurrentSlipMode == 1113)
 			{
-				if(m_iLastSlipPrintSide == -1 && m_iSlipPrintSide == 4)
+				if(m_iLastSlipPrintSide == -1 && iSlipPrintSide == 4)
 				{
 					// In the 1112 to 1113 case, the reported values are committed here and the
-					// real side is restored, so the next FireEvent call can report 4 separately.
+					// real side is restored, so the FireEvent call below reports 4 separately.
 					m_iLastSlipPaperState = m_iSlipPaperState;
 					m_iLastSlipPrintSide = m_iSlipPrintSide;
 					m_iSlipPrintSide = iSlipPrintSide;
+					FireEvent();
 				}
 			}
 		}
