@@ -245,8 +245,8 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr.init
             iRead = objPort.GetRecvByte();
             abyBuf = objPort.GetRecvData();
 
-            // Each SetTypeID call replaces the previous one, so only the last combination, byte 2
-            // OR (byte 3 << 24), is kept.
+            // Each SetTypeID call replaces the previous one, so only the last combination, all four
+            // bytes in little-endian order, is kept.
             if (iRead == 4)	//4byte以外だったら受信データが不正なので表記しない
             {
                 byte[] abyTypeID = new byte[iRead];
@@ -254,7 +254,7 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr.init
                 m_objDeviceInfo.SetTypeID(abyTypeID[0]);
                 m_objDeviceInfo.SetTypeID((abyTypeID[0]) | (abyTypeID[1] << 8));
                 m_objDeviceInfo.SetTypeID((abyTypeID[1]) | (abyTypeID[2] << 16));
-                m_objDeviceInfo.SetTypeID((abyTypeID[2]) | (abyTypeID[3] << 24));
+                m_objDeviceInfo.SetTypeID((abyTypeID[0]) | (abyTypeID[1] << 8) | (abyTypeID[2] << 16) | (abyTypeID[3] << 24));
             }
 
             //  メーカー名を取得
