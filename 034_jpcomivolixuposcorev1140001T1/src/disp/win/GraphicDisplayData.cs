@@ -270,9 +270,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 
 						objArray.Append(GetPositionCommand(iViewR, iViewC));
 						objArray.Append(AttributeChangeCommand(GetDefaultAttribute(objCharacter)));
-						// One byte value per stored character is written with the default
+						// The blank character is written per stored character with the default
 						// attribute to blank that cell.
-						objArray.Append((byte)127);
+						objArray.Append(m_objBlankCharacter.GetCharData());
 					}
 				}
 			}
