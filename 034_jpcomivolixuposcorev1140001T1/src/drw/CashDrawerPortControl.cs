@@ -172,6 +172,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.drw
                 ClosePort();
             }
 
+            //destroy printer objects
+            DestroyPrinterInstance();
+
             //destroy port class
             PortControlFactory.DeleteInstance(m_objPortInitStruct);
             m_objPort = null;
