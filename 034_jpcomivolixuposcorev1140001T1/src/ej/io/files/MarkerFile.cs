@@ -26,7 +26,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.io.files
 			m_iHeaderSize = 1024;
 			if (maxfileSize == 0)
 			{
-				maxfileSize = 29;
+				maxfileSize = long.MaxValue;
 			}
 
 			m_MaxFileSize = maxfileSize;
