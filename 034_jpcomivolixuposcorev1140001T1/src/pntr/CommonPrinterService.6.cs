@@ -563,8 +563,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 
 			// 画像をマッチングする
 			object objLockData = new object();
-			SendOutputCommand(abyNVImage, 1, true, true);
-			m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+			try
+			{
+				SendOutputCommand(abyNVImage, 1, true, true);
+			}
+			finally
+			{
+				m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+			}
             #endregion
 
             #region 処理内容３
@@ -765,8 +771,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			try
 			{
 				m_objAsyncThread.WaitImmediateRequest(true, m_lXmlTransmitTimeout);
-				SendOutputCommand(abyCreateImage, true, true);
-				m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+				try
+				{
+					SendOutputCommand(abyCreateImage, true, true);
+				}
+				finally
+				{
+					m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+				}
 			}
 			catch (PosControlException e)
 			{
