@@ -207,6 +207,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                 case 5010:
                 case 5011:
                 case 5013:
+                case 5014:
                     this.m_iErrorCode = (int)Microsoft.PointOfService.ErrorCode.Offline;
                     this.m_iErrorCodeExtended = iOrgErrorCode;
                     break;
