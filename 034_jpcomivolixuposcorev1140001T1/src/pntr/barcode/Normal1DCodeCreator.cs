@@ -957,13 +957,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 		protected virtual void CheckDataCodabar(byte[] abyData)
 		{
 			//NOXBUG#1888 データ変更 {0,1,2,3,4,5,6,7,8,9,:,./+A,B,C,D,#n,#N} → {A,B,C,D,0,1,2,3,4,5,6,7,8,9,:,/,.,$,+,-}
+			m_iWideCount = 0;
 
 			for (int i = 0; i < abyData.Length; i++)
 			{
 
 				// The start and stop characters A to D and the characters : / . + add to
-				// m_iWideCount, which the Codabar width formula uses. m_iWideCount is never reset
-				// in this class, so it carries over between calls on the same instance.
+				// m_iWideCount, which the Codabar width formula uses. m_iWideCount is reset at the
+				// start of this check, so it counts only the current data.
 				if (abyData[i] < 0x30 || abyData[i] > 0x39)
 				{
 					if (abyData[i] >= 0x41 && abyData[i] <= 0x44)
@@ -1028,6 +1029,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 		protected virtual void CheckDataCode93(byte[] abyData)
 		{
 			//NOXBUG#1891 各行でワイドが発生するが m_iWideCount で合計する
+			m_iWideCount = 0;
 			for (int i = 0; i < abyData.Length; i++)
 			{
 				// Every control character and punctuation mark counts as a wide character here;
