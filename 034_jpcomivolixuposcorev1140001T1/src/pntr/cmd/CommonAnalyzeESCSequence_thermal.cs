@@ -1340,10 +1340,6 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						command.Append(CreateRuledLineCommand(iParameter[0], temporaryString, bThrowException));
 						// R1.11 Specification supplement
 						//SP Value 1 and 2 were changed into optional escape code designation
-						if (bOptionalCheccck == true)
-						{
-							iAnalyzedLength = iAnalyzedLength + 1;   //Optional is added
-						}
 						iAnalyzedLength = iAnalyzedLength + iParameter[0];    //Byte of parameter is added
 						validESC = true;
 					}
