@@ -369,7 +369,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			// The above-base-line height is copied only once device capability is known. Set
 			// order: SetDeviceCapability and SetStartSetting each update the base line only if the
 			// other has already been called.
-			if (m_objDeviceCapabilityStruct != null)
+			if (m_objDeviceCapabilityStruct != null && objPrinterSetting != null)
 			{
 				m_iAboveBaseLineDots = objPrinterSetting.GetCurrentCharAboveBaseLine();
 			}
@@ -1115,6 +1115,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			m_iWidthCursor = 0;
 			m_iWidthCharCursor = 0;
 			m_iHeightCursor = 0;
+			m_iPageModeWidth = 0;
 			// This resets everything for a new transaction, including the statistics and the
 			// barcode margins. Only the rotate mode and the settings stay as they were.
 			m_objBufferData = null;
@@ -1559,6 +1560,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			{
 				bUseStationExclusively = true;
 				iOffset++;
+				
+				if (iOffset > strData.Length - 1)
+				{
+					return new byte[0];
+				}
 			}
 			
 			try
