@@ -529,9 +529,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						{
 							if (num2 != -1)
 							{
-								// For a wide surrogate pair, the end index includes the low
-								// surrogate so the pair is not split when wrapping.
-								strData2 = this.ExtractStringData(text, num2, i + num4);
+								// The run ends before the current character, which starts the
+								// next run on the new line.
+								strData2 = this.ExtractStringData(text, num2, i);
 								unicodeByteArray.Append_Unicode_UTF8(strData2);
 								this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
 								num2 = -1;
@@ -635,9 +635,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				{
 					if (num2 != -1)
 					{
-						// A control character below 32 flushes the whole rest of the text as the
-						// run, then the raw character is appended.
-						strData2 = this.ExtractStringData(text, num2, text.Length);
+						// A control character below 32 flushes the pending run, then the raw
+						// character is appended.
+						strData2 = this.ExtractStringData(text, num2, i);
 						unicodeByteArray.Append_Unicode_UTF8(strData2);
 						this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
 						num2 = -1;
