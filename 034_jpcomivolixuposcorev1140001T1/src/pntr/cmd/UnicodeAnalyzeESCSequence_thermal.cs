@@ -878,9 +878,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     // as they are.
                     if (iTemp != -1)
                     {
-                        // The flush runs to the end of the string, not to i, so the rest of the
-                        // string is appended before the control character and iTemp is cleared.
-                        printString = this.ExtractStringData(strTemp, iTemp, strTemp.Length);
+                        // The flush runs up to i, so the pending text is appended before the
+                        // control character and iTemp is cleared.
+                        printString = this.ExtractStringData(strTemp, iTemp, i);
 
                         if (bEscKanji)
                         {
