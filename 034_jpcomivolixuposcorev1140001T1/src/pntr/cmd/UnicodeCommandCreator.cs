@@ -278,11 +278,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
                 if (iLeftMargin != -1)
                 {
-                    // Unlike the line spacing block, this one does not resolve station 1 through
-                    // the slip selection, so the raw station is used.
+                    // As with the line spacing block, station 1 is resolved through the slip
+                    // selection.
                     if (!bSelectSettingSheetFlag)
                     {
                         int iStation = objPrinterSetting.GetStation();
+
+                        if (iStation == 1)
+                        {
+                            iStation = objPrinterSetting.GetSlipSelection();
+                        }
 
                         if (iStation != -1)
                         {
