@@ -443,6 +443,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 										// With no kanji font the character is dropped.
 										// iStartOffset is left unchanged, so it is neither printed
 										// nor measured.
+										tmpReplaceCommand = new byte[0];
 										continue;
 									}
 									iAboveBaseLineDots = m_objCurrentPrinterSetting.GetCurrent2ByteCharAboveBaseLine();
@@ -454,6 +455,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 										|| (iCharWidth == 0)
 										|| (iCharHeight == 0))
 									{
+										tmpReplaceCommand = new byte[0];
 										continue;
 									}
 
