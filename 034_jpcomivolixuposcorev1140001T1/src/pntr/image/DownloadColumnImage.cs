@@ -75,14 +75,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			// gives the x count in 8-dot units; both must fit in one byte.
 			int iImageW = abyPrimaryColor.Length; // image height = print line number
 			int iLineN = (abyPrimaryColor[0].Length + 7) / 8; // byte width = print line number
-			// Only function types 0, 1, 3, 48 and 51 are accepted; the value is also written into
+			// Only function types 0, 1, 2, 3, 48, 49, 50 and 51 are accepted; the value is also written into
 			// the print command.
 			switch (iFunctionType)
 			{
 				case 0:
 				case 1:
+				case 2:
 				case 3:
 				case 48:
+				case 49:
+				case 50:
 				case 51:
 					break;
 				default:
