@@ -679,8 +679,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 								imageCommandStruct.SetHeightScale(1);
 								
 								// 指定位置を８ドット単位に揃え、端数は配列側の余白で調整する
-								iAddLeftMargin = m_iAlignment % 8;
-								m_iAlignment -= iAddLeftMargin;
+								if (m_iAlignment > 0)
+								{
+									iAddLeftMargin = m_iAlignment % 8;
+									m_iAlignment -= iAddLeftMargin;
+								}
 							}
 							else if (m_iAlignment == PTR_BM_CENTER)
 							{
@@ -769,6 +772,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 				
 				// 縦方向印刷情報もここではつかわないのでヌルにしておく
 				m_SidewayImageStruct = null;
+				throw;
 			}
 			return printingData.ToArray();
 		}// メソッド CreateCommand の終了
