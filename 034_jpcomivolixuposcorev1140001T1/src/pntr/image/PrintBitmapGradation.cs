@@ -135,7 +135,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 					}
 					else
 					{
-						FileStream infile = new FileStream(strFileName, FileMode.Open);
+						FileStream infile = new FileStream(strFileName, FileMode.Open, FileAccess.Read);
 						infile.Read(bmpHeader, 0, bmpHeader.Length);
 						infile.Close();
 					}
