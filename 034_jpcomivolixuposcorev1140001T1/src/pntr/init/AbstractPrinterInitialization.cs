@@ -1217,8 +1217,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
                         return;
                     }
                     //リセットされるたびにカウンター情報が変わるためここで計算する
+                    int iPowerCounter = iResetCounter;
                     iResetCounter = m_iResetCounter + (iResetCounter - m_iPowerCounter);
-                    m_iPowerCounter = iResetCounter;
+                    m_iPowerCounter = iPowerCounter;
                 }
             }
             InitializeDevice(iResetCounter);
