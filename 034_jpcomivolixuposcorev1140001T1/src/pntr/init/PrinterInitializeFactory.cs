@@ -127,7 +127,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
 				/*
 				Compare QN of the object in the case of UnifiedPOSDevice2. If not, generate an exception.
 				*/
-				if (!obj.GetType().FullName.Equals(strClassName))
+				if (!obj.GetType().FullName.Equals(strClassName) && (strClassName == null || obj.GetType() != System.Type.GetType(strClassName, false)))
 				{
 					return null;
 				}
