@@ -151,6 +151,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io
 		{
 			m_objPort = port;
 			m_Service = service;
+			m_ResponseAnalyzer = responseAnalyzer;
 			if (m_objPort != null)
 				m_objPort.SendEvent += new jp.co.mivolix.pos.comm.v4_0001.CommSendOccurred(CommSendOccurred);
 		}
