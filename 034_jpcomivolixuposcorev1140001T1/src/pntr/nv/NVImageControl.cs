@@ -115,7 +115,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv
                 }
                 else {
                     //キーコードテーブル初期チェックマップ。
-                    SetKeyCode(obj.GetKeyCode());
+                    int[] tmp = new int[m_aiKeyCodeTable.Length + 1];
+                    Array.Copy(m_aiKeyCodeTable, 0, tmp, 0, m_aiKeyCodeTable.Length);
+                    tmp[m_aiKeyCodeTable.Length] = obj.GetKeyCode();
+                    m_aiKeyCodeTable = tmp;
                 }
             }
             if (!breakFlg) {
