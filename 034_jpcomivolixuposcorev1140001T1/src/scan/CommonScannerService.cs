@@ -1448,7 +1448,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.scan
         {
             m_objConfirmState = (BasePrinterState)PrinterStateFactory.CreateInstance(m_objEntry, m_strDeviceName);
             m_objPrinterInit = PrinterInitializeFactory.CreateInstance(m_objPort, m_strInitClassName, m_strInitAssemblyName); ;
-            m_objPrinterInit.SetInitializeObjectByUposEntry(m_objEntry);
+            if (m_objPrinterInit != null)
+            {
+                m_objPrinterInit.SetInitializeObjectByUposEntry(m_objEntry);
+            }
 
             m_objPrinterResponse = ResponseAnalyzerFactory.CreateInstance(m_objPort, m_strAnalyzerClassName, m_strAnalyzerAssemblyName);
 
@@ -1947,7 +1950,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.scan
             DataEventArgs eventData = new DataEventArgs(0);
             // Data is stored under the event id so PreFireEvent can find it when the event is
             // delivered.
-            m_vReceiveData.Add(eventData.EventId, abyData);
+            lock (((ICollection)m_vReceiveData).SyncRoot)
+            {
+                m_vReceiveData.Add(eventData.EventId, abyData);
+            }
 
             QueueEvent(eventData);
 
@@ -2038,7 +2044,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.scan
         {
             if (m_vReceiveData != null)
             {
-                m_vReceiveData.Clear();
+                lock (((ICollection)m_vReceiveData).SyncRoot)
+                {
+                    m_vReceiveData.Clear();
+                }
             }
         }
 
