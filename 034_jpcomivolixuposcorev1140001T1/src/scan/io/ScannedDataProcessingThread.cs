@@ -207,6 +207,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.scan.io
                                     // the resulting status edge is ignored.
                                     if (m_bForceBufferClear)
                                     {
+                                        m_iLastStatus = iCheckCode;
                                         return;
                                     }
                                     iCurrentMode = MODE_ESC;
@@ -436,24 +437,25 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.scan.io
                     lock (m_objAnalyzeData)
                     {
                         byte[] abyRes = printerResponseEvent.GetResponseByteArray();
+                        int iHeader = (printerResponseEvent.GetResponseType() == 32768) ? 6 : 0;
 
                         //読み取りタイムアウト時(graceTime)はバッファをチェックしない
-                        if ((abyRes[4] == 0x0) && (abyRes[5] == 0x0))
+                        if ((iHeader != 0) && (abyRes[4] == 0x0) && (abyRes[5] == 0x0))
                         {
                             m_iInputErrorCount++;//入力エラー回数をカウントしておく
                             return;
                         }
 
-                        // Bytes after the 6-byte header are appended to any partial barcode left
+                        // Bytes after the 6-byte header, if any, are appended to any partial barcode left
                         // over from the previous packet. For example, 3 leftover bytes plus a
                         // 10-byte response gives a 7-byte buffer tail, so 3 + 4 = 7 bytes in
                         // total.
-                        byte[] abyTmp = new byte[abyRes.Length - 6 + m_abyReceiveBuffer.Length];
+                        byte[] abyTmp = new byte[abyRes.Length - iHeader + m_abyReceiveBuffer.Length];
                         //残りバッファコピー
                         Array.Copy(m_abyReceiveBuffer, 0, abyTmp, 0, m_abyReceiveBuffer.Length);
 
                         //受信バッファコピー
-                        Array.Copy(abyRes, 6, abyTmp, m_abyReceiveBuffer.Length, abyRes.Length - 6);
+                        Array.Copy(abyRes, iHeader, abyTmp, m_abyReceiveBuffer.Length, abyRes.Length - iHeader);
                         m_abyReceiveBuffer = abyTmp;
                         int iCopyCount = 0;
                         // Each 0x0D terminator closes one barcode, which is reported without the
@@ -856,6 +858,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.scan.io
         /// </summary>
         protected virtual void Recovery()
         {
+            lock (m_objDisable)
+            {
+                if (m_iProcessMode == PROCESSMODE_NORMAL)
+                {
+                    m_iProcessMode = PROCESSMODE_RECOVERY;
+                }
+            }
             ExclusivePort(true);
             try
             {
