@@ -172,7 +172,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
             int iPrintWidthFix = (int)(iPrintWidth / iCd);
             int iOrgImageWidthFix = (int )(iOrgImageWidth / iCd);
             // 印刷幅に合わせた画像の高さ
-            int iOrgImageHeightFix = (int)(iOrgImageHeight / iOrgImageWidthFix * iPrintWidthFix);
+            int iOrgImageHeightFix = (int)((long)iOrgImageHeight * iPrintWidthFix / iOrgImageWidthFix);
 
             int iPrintedCount = (iOrgImageHeightFix * iPrintWidth) / (iCharHeight * iCharWidth);
             int iLinePrintedCount = (int)((iOrgImageHeightFix / iCharHeight));
