@@ -35,9 +35,9 @@ namespace jp.co.mivolix.pos.comm.v3_0001_01
 		public const int PCS_PARAM_NAME = 1;
 		
 		/// <summary>
-		/// Serial communication baud rate : It is 11520.
+		/// Serial communication baud rate : It is 115200.
 		/// </summary>
-		public const int SERIAL_BR_115200 = 11520;
+		public const int SERIAL_BR_115200 = 115200;
 	}
 
 	/// <summary>
@@ -212,10 +212,12 @@ namespace jp.co.mivolix.pos.comm.v3_0001_01
                 // All other command IDs keep the base class behaviour unchanged.
                 default:
                     base.PortIoControl(cis);
-                    break;
+                    return;
 				}
 
 			}catch{//	Exception.jni_error exception thrown when COMM_ATTACH_^ USB driver not installed etc. occurs, during install check.
+				if(CommandID != 1)
+					throw;
 				ThrowCommException(10);
 			}
 
@@ -224,8 +226,8 @@ namespace jp.co.mivolix.pos.comm.v3_0001_01
 					ThrowJNIErrorException(ret);
 
 			pStruct.SetRecvData(RecvData);
-			// The reply length comes from nElementCount, not RecvByte: 1 or 4 for command 1, and 0
-			// after the default branch.
+			// The reply length comes from nElementCount, not RecvByte: 1 or 4 for command 1; the
+			// default branch returns with the base class result.
 			pStruct.SetRecvByte(nElementCount[0]);
 
 		}
