@@ -141,6 +141,8 @@ namespace Program14
             else
             {
                 tmrTimer.Stop();
+                _ = m_objAPI.UnlockPrinter();
+                ClosePrinter();
                 _ = MessageBox.Show("Printer is not available.",
                     "Program14", MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
