@@ -3161,7 +3161,6 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                     QueueEvent(statusEvent);
                 }
                 m_bScanning = false;
-                m_iScanError = 0;
                 // Wakes WaitScanEvent. A scan error of 0 means success.
                 Monitor.Pulse(m_objScanning);
             }
