@@ -204,11 +204,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 					break;
 				}
 				
-				// Each byte becomes one char, so only single-byte keys read back as written.
-				char[] ach = new char[abyImage.Length];
-				abyImage.CopyTo(ach, 0);
-				
-				strKey = new System.String(ach,iOffset,iStrLen);
+				// The key bytes are decoded with the same encoding that GetBinary uses.
+				strKey = System.Text.Encoding.Default.GetString(abyImage, iOffset, iStrLen);
 				iOffset += iStrLen;
 				
 				System.Object iVal = iValue;
@@ -272,6 +269,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 				}
 				catch (System.IO.IOException)
 				{
+					try
+					{
+						outFile.Close();
+					}
+					catch (System.IO.IOException)
+					{
+					}
+					throw;
 				}
 			}
 			
@@ -281,6 +286,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 			}
 			catch (System.IO.IOException)
 			{
+				throw;
 			}
 			outFile = null;
 		}
