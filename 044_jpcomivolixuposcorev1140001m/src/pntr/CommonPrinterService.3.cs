@@ -400,11 +400,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr
                 // Immediately in progress to determine the print flag
                 m_objAsyncThread.WaitImmediateRequest(true, m_lXmlTransmitTimeout);
 
-                // Normal print command generation
-                ExecuteNormalPrint(stationIndex, printData, false, true, true);
-
-                // Immediately in progress to determine the print flag
-                m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+                try
+                {
+                    // Normal print command generation
+                    ExecuteNormalPrint(stationIndex, printData, false, true, true);
+                }
+                finally
+                {
+                    // Immediately in progress to determine the print flag
+                    m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+                }
             }
         }
 
