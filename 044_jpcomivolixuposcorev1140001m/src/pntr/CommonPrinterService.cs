@@ -1099,6 +1099,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr
                                     {
                                         if (m_aobjSetBitmap[i].GetKeyCode(j) == iData)
                                         {
+                                            // To obtain the command of the image deleted
+                                            abyCommand = m_objNVControl.GetDeleteNVImageCommand(iData);
                                             iFindArrayIndex = i;
                                             iFindNum = j;
                                             iDelRegistBitmapCount++;
