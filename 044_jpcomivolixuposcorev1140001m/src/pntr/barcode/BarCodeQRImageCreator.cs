@@ -173,7 +173,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
             stInputInfo.Message = Marshal.AllocHGlobal(abyBarCodeData.Length);
             for (int i = 0; i < abyBarCodeData.Length; i++)
             {
-                Marshal.WriteByte((IntPtr)((int)(stInputInfo.Message) + (int)i), abyBarCodeData[i]);
+                Marshal.WriteByte(stInputInfo.Message, i, abyBarCodeData[i]);
             }
             // The native struct holds the length as a 16-bit value.
             stInputInfo.MessageLen = (ushort)abyBarCodeData.Length;
