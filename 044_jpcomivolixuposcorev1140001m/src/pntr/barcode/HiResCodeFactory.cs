@@ -31,22 +31,22 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 				case 123:
 					// All listed 1D types share one creator, which is told its symbology type
 					// later through SetSymbologyType.
-					className = "jp.co.mivolix.upos.pntr.barcode.HiResCodeCreator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.HiResCodeCreator"; break;
 					//2D
 				case 201:
-					className = "jp.co.mivolix.upos.pntr.barcode.PDF417CreatorForMBC"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.PDF417CreatorForMBC"; break;
 				case 202:
-					className = "jp.co.mivolix.upos.pntr.barcode.Maxi2Creator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.Maxi2Creator"; break;
 				case 501:
-					className = "jp.co.mivolix.upos.pntr.barcode.Maxi3Creator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.Maxi3Creator"; break;
 				case 502:
-					className = "jp.co.mivolix.upos.pntr.barcode.Maxi4_5Creator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.Maxi4_5Creator"; break;
 				case 503:
-					className = "jp.co.mivolix.upos.pntr.barcode.Maxi6Creator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.Maxi6Creator"; break;
 				case 504:
-					className = "jp.co.mivolix.upos.pntr.barcode.QR1CreatorForMBC"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.QR1CreatorForMBC"; break;
 				case 505:
-					className = "jp.co.mivolix.upos.pntr.barcode.QR2CreatorForMBC"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.QR2CreatorForMBC"; break;
 				default: return null;
 			}
 			// Type.GetType only finds a type by plain full name in the calling assembly or
