@@ -155,7 +155,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 
 		public virtual void SetHeight(int iHeight)
 		{
-			if ((iHeight >= 1) || (iHeight <= 255))
+			if ((iHeight >= 1) && (iHeight <= 255))
 			{
 				m_iHeight = iHeight;
 			}
@@ -703,6 +703,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 
 		protected virtual void CheckDataCodabar(byte[] abyData)
 		{
+			m_iWideCount = 0;
 			for (int i = 0; i < abyData.Length; i++)
 			{
 				if ((abyData[i] >= 0x30) && (abyData[i] <= 0x39))
@@ -761,6 +762,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 
 		protected virtual void CheckDataCode93(byte[] abyData)
 		{
+			m_iWideCount = 0;
 			for (int i = 0; i < abyData.Length; i++)
 			{
 				if ((abyData[i] >= 0x00) && (abyData[i] <= 0x7f))
