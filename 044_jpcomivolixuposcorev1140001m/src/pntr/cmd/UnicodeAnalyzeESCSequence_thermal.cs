@@ -920,7 +920,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd
                     if(nKanjiStartIndex != -1)
                     {
                         // The control character ends the current text run before it is written.
-                        tempstr = ExtractStringData(strTemp, nKanjiStartIndex, strTemp.Length);
+                        tempstr = ExtractStringData(strTemp, nKanjiStartIndex, iCtrSearch);
                         if(boolPrintWordChar)
                         {
                             objCommandData.Append_Kanji(tempstr, nKanjiKanjiSet);
