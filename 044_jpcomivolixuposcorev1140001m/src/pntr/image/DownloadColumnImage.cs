@@ -64,8 +64,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 			{
 				case 0x00:
 				case 0x01:
+				case 0x02:
 				case 0x03:
 				case 0x30:
+				case 0x31:
+				case 0x32:
 				case 0x33:
 					break;
 				default:
