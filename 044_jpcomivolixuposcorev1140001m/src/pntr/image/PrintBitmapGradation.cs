@@ -92,7 +92,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
                     }
                     else
                     {
-                        System.IO.FileStream fileStream = new System.IO.FileStream(strFileName, System.IO.FileMode.Open);
+                        System.IO.FileStream fileStream = new System.IO.FileStream(strFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                         fileStream.Read(byRead, 0, byRead.Length);
                         fileStream.Close();
                     }
