@@ -125,18 +125,25 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
                 // object.
                 lock (m_Init)
                 {
+                    int iResetCounter = m_iResetCounter;
                     // Initialize the printer.
-                    m_Init.Initialize(m_iResetCounter);
+                    m_Init.Initialize(iResetCounter);
 
                     // Update the reset counter.
-                    m_iLastInitCounter = m_iResetCounter;
+                    m_iLastInitCounter = iResetCounter;
 
 
-                    // Since it is stationary next in a while, it passes in the suspension process.
-                    m_bSuspend = true;
+                    lock (this)
+                    {
+                        if (m_iLastInitCounter >= m_iResetCounter)
+                        {
+                            // Since it is stationary next in a while, it passes in the suspension process.
+                            m_bSuspend = true;
 
-                    // Mark the thread itself as suspended.
-                    m_bSuspendedThread = true;
+                            // Mark the thread itself as suspended.
+                            m_bSuspendedThread = true;
+                        }
+                    }
                 }
 
             }
