@@ -81,6 +81,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
 		{
 			m_objPort = port;
 			m_Service = service;
+			m_ResponseAnalyzer = responseAnalyzer;
 			if (m_objPort != null)
 			{
 				m_objPort.SendEvent += new CommSendOccurred(CommSendOccurred);
