@@ -424,7 +424,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
                 {
                     for (int i = 0; i < aPrinterSetting.Length; i++)
                     {
-                        m_Service.UpdateDeviceSetting(m_aiStationIndex[i], null);
+                        m_Service.UpdateDeviceSetting(dataStruct.GetStationIndex()[i], null);
                     }
                 }
             }
