@@ -678,7 +678,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
                     // An event is sent only when a cartridge's type differs from the type last
                     // recorded for that cartridge, so repeated identical ASB values do not raise
                     // duplicate events.
-                    if (this.m_aiLastCartridgeEventType[i] != aiCartridgeEventType[i])
+                    if (this.m_objStateCallBack != null
+                        && this.m_aiLastCartridgeEventType[i] != aiCartridgeEventType[i])
                     {
                         StateEvent stateEvent = new StateEvent(1, aiCartridgeEventType[i]);
                         try
@@ -703,7 +704,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 
             // The 0x30 event is sent only when every cartridge maps to 0x30, and it is sent even
             // if 0x30 was already reported.
-            if (isNotUpdatedState)
+            if (isNotUpdatedState && this.m_objStateCallBack != null)
             {
                 StateEvent stateEvent = new StateEvent(1, 0x30);
                 try
