@@ -177,6 +177,7 @@ namespace jp.co.mivolix.pos.comm
             }
             catch (System.Exception)
             {
+                throw;
             }
         }
 
