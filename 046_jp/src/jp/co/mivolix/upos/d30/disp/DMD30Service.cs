@@ -399,10 +399,9 @@ namespace jp.co.mivolix.upos.d30.disp
 											};
                     m_objProperties.SetCapCharacterSet(11);
                     break;
-                // This branch selects Cp936 and lists Cp936, exactly as the Simplified Chinese
-                // branch does.
+                // The Korean option adds Cp949 to the base list and makes it the default.
                 case 4: // Korea
-                    iCharacterSet = CharacterSetIndexes.Cp936;
+                    iCharacterSet = CharacterSetIndexes.Cp949;
                     aiCharacterSetList = new int[] {
 												CharacterSetIndexes.Cp150,
 												CharacterSetIndexes.Cp151,
@@ -422,7 +421,7 @@ namespace jp.co.mivolix.upos.d30.disp
 												CharacterSetIndexes.Cp865,
 												CharacterSetIndexes.Cp866,
 												CharacterSetIndexes.Cp869,
-												CharacterSetIndexes.Cp936,
+												CharacterSetIndexes.Cp949,
 												CharacterSetIndexes.Cp999,
 												CharacterSetIndexes.Cp1250,
 												CharacterSetIndexes.Cp1251,
