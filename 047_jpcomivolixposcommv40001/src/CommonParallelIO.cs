@@ -143,6 +143,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001 {
                         // A powered-off printer fails the open with PORT_ERROR_BADPORT. The flag
                         // is cleared first so the port does not appear open.
                         this.m_bOpen = false;
+                        this.PortCloseImpl();
                         ThrowCommException(PORT_ERROR_BADPORT);
                     }
                     // This restores the saved value, false, so the port is not reported open while
