@@ -1041,6 +1041,10 @@ namespace jp.co.mivolix.pos.comm.v4_0001
         {
             long lngFileLength = 0;
             m_objFile.Refresh();
+            if (!m_objFile.Exists)
+            {
+                return;
+            }
             lngFileLength = m_objFile.Length;
             // Rotation happens only once the file is already larger than m_iLogMaxLen, so the live
             // file can exceed the limit by up to one message. With the default 10240, a 10300-byte
@@ -1077,19 +1081,27 @@ namespace jp.co.mivolix.pos.comm.v4_0001
                     fiTemp = new FileInfo(strDirectory + @"\" + strFileName);
                 }
                 ExitLog();
-                // If MoveTo throws here, the exception escapes through WriteLogFile into the
-                // calling port method, because ExitLog has already cleared m_objFile.
-                fi.MoveTo(fiTemp.FullName);
+                // If MoveTo throws here, the current file is kept and logging continues in it.
+                try
+                {
+                    fi.MoveTo(fiTemp.FullName);
+                }
+                catch (Exception)
+                {
+                    m_objFile = fi;
+                    return;
+                }
                 m_objFile = null;
                 fi = null;
                 try
                 {
-                    // A failure to recreate the log is swallowed. m_objFile then stays null, and
-                    // the following lock(m_objFile) in WriteLogFile throws.
+                    // A failure to recreate the log is swallowed. m_objFile then refers to the
+                    // missing file, and the next write tries to create it again.
                     InitializeLog(m_strLogFileName);
                 }
                 catch (CommControlException)
                 {
+                    m_objFile = new FileInfo(m_strLogFileName);
                 }
             }
         }
