@@ -17,7 +17,7 @@ namespace opos.constants
         /// Registry path as a 32-bit process sees it on 64-bit Windows, where 32-bit registry data
         /// is redirected under Wow6432Node.
         /// </summary>
-        public const System.String REGISTRY_SUBKEY_WOW6432NODE_POS_FOR_DOT_NET = "SOFTWARE\\Wow6432Node\\" + REGISTRY_SUBKEY_POS_FOR_DOT_NET;
+        public const System.String REGISTRY_SUBKEY_WOW6432NODE_POS_FOR_DOT_NET = "SOFTWARE\\Wow6432Node\\POSfor.NET";
     }
 
 }
