@@ -34,7 +34,7 @@ namespace jp.co.mivolix.upos {
     /// Extended codes above 200 fall in the same range as the per-device UPOS_E*EXT constants in
     /// the other classes, so an extended value means something only alongside its device class.
     /// </summary>
-    public const int UPOS_ESTATS_ERROR = 299;
+    public const int UPOS_ESTATS_ERROR = 280;
     public const int UPOS_EFIRMWARE_BAD_FILE = 281;
     public const int UPOS_BC_NONE = 0;
     public const int UPOS_BC_NIBBLE = 1;
