@@ -239,7 +239,7 @@ namespace jp.co.mivolix.uposcommon.hook
 			if(iDevType == KbdHookConst.MSR_DEVICE) /* MSR Device */
 			{
 				// A fresh queue drops anything left from a previous session.
-				g_objMSRDataQueue = new Queue();
+				g_objMSRDataQueue = Queue.Synchronized(new Queue());
 
 				Object test  = new MSR();
 				// The struct is boxed so reflection SetValue writes into that same box; on an
@@ -283,7 +283,7 @@ namespace jp.co.mivolix.uposcommon.hook
 			{
 				// Same sequence as the MSR branch, using the keylock sentinel structure.
 				UnmanagedMemory objPin = new UnmanagedMemory();
-				g_objKeylockDataQueue = new Queue();
+				g_objKeylockDataQueue = Queue.Synchronized(new Queue());
 				
 				Object test = new Keylock();
 				test = ConvertKeylockObjectToStruct(objDevstruct,test);
