@@ -181,6 +181,10 @@ namespace jp.co.mivolix.uposcommon.util
                         {
                             continue;
                         }
+                        if (metSetter == null)
+                        {
+                            continue;
+                        }
 
                         object[] setObj = new object[1];
                         if (objTemp != null)
@@ -201,9 +205,8 @@ namespace jp.co.mivolix.uposcommon.util
                                 }
                                 else
                                 {
-                                    // Only the listed primitive element types are copied. For
-                                    // other types, objArray stays null and Array.Copy throws,
-                                    // which ends the loop early.
+                                    // The listed primitive element types get typed arrays. Other
+                                    // element types get an array built from the element type.
                                     Object objArray = null;
                                     if (objTemp is sbyte[])
                                     {
@@ -237,6 +240,10 @@ namespace jp.co.mivolix.uposcommon.util
                                     {
                                         objArray = new bool[iCount];
                                     }
+                                    else
+                                    {
+                                        objArray = Array.CreateInstance(objTemp.GetType().GetElementType(), iCount);
+                                    }
                                     Array.Copy((Array)objTemp, 0, (Array)objArray, 0, iCount);
 
                                     setObj[0] = objArray;
@@ -247,8 +254,8 @@ namespace jp.co.mivolix.uposcommon.util
                                 setObj[0] = objTemp;
                             }
                         }
-                        // When no setter matched, metSetter is null here and the exception ends
-                        // the copy. Any properties not yet reached keep their defaults.
+                        // A getter with no matching setter was skipped above, so metSetter is set
+                        // here.
                         metSetter.Invoke(res, setObj);
                     }
                 }
