@@ -119,12 +119,12 @@ namespace jp.co.mivolix.uposcommon.util
 							
 							System.Type[] aobjParameterTypes;
 
-							aobjParameterTypes = new System.Type[2] {objMine.GetType(), objMine.GetType()};
-							MethodInfo methodEqual = typeof(System.Array).GetMethod("Equals", aobjParameterTypes);
+							aobjParameterTypes = new System.Type[2] {typeof(System.Object), typeof(System.Object)};
+							MethodInfo methodEqual = typeof(System.Collections.IEqualityComparer).GetMethod("Equals", aobjParameterTypes);
 
 							object[] aobjParams = new object[2] {objMine, objOther};
 
-							if ((System.Boolean) methodEqual.Invoke(null, aobjParams))
+							if ((System.Boolean) methodEqual.Invoke(System.Collections.StructuralComparisons.StructuralEqualityComparer, aobjParams))
 							{
 								continue;
 							}
@@ -201,6 +201,10 @@ namespace jp.co.mivolix.uposcommon.util
 							// The setter must be named Set plus the getter's suffix and must take
 							// exactly the getter's return type.
 							objSetMethod = GetType().GetMethod("Set" + objMethds[iMethTest].Name.Substring(3), objDummyType);
+							if (objSetMethod == null)
+							{
+								continue;
+							}
 						}
 						catch (System.Exception)
 						{
