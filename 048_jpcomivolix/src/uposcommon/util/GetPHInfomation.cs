@@ -64,7 +64,7 @@ namespace jp.co.mivolix.uposcommon.util
 			// This picks the encoding locally from the OS variable instead of using
 			// m_CharacterCode. Off Windows, strCharacterCode stays null, GetEncoding throws, and
 			// nullLength keeps its default of 1.
-			if (((System.Object) Environment.GetEnvironmentVariable("OS")).ToString().StartsWith("Windows"))
+			if ((((System.Object) Environment.GetEnvironmentVariable("OS")) ?? "").ToString().StartsWith("Windows"))
 			{
 				// Windows系では UTF-16LE。
 				strCharacterCode = "UTF-16LE";
