@@ -50,9 +50,8 @@ namespace jp.co.mivolix.uposcommon.util
 		/// <returns>Started (true) When it has not been launched (false).</returns>
 		public virtual bool IsAlive()
 		{
-			// This throws NullReferenceException before Start, because the thread is only created
-			// there.
-			return m_objThread.IsAlive;
+			// Returns false before Start, because the thread is only created there.
+			return m_objThread != null && m_objThread.IsAlive;
 		}
 
 		/// <summary>
