@@ -27,7 +27,7 @@ namespace jp.co.mivolix.uposcommon.core.v1_14_0001.util
 		/// <returns></returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return GetType().GetHashCode();
 		}
 
 		/// <summary>
@@ -99,7 +99,7 @@ namespace jp.co.mivolix.uposcommon.core.v1_14_0001.util
 								Type[] methodArgTypes = new Type[] { objGetTarget.GetType(), objGetTarget.GetType() };
 								MethodInfo equalsMethod = typeof(Array).GetMethod("equals", methodArgTypes);
 								object[] param = new object[] { objGetTarget, objGetRecord };
-								if ((bool)equalsMethod.Invoke(null, param))
+								if (((System.Collections.IStructuralEquatable)objGetTarget).Equals(objGetRecord, System.Collections.StructuralComparisons.StructuralEqualityComparer))
 								{
 									continue;
 								}
@@ -249,7 +249,18 @@ namespace jp.co.mivolix.uposcommon.core.v1_14_0001.util
 							args[0] = objTarget;
 						}
 
-						mSet.Invoke(objNew, args);
+						if (mSet == null)
+						{
+							continue;
+						}
+						try
+						{
+							mSet.Invoke(objNew, args);
+						}
+						catch (Exception e)
+						{
+							continue;
+						}
 					}
 				}
 			}
