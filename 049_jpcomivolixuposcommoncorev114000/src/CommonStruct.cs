@@ -92,7 +92,7 @@ namespace jp.co.mivolix.uposcommon.core.v1_14_0001.util
 								Type[] methodArgTypes = new Type[] { objGetTarget.GetType(), objGetTarget.GetType() };
 								MethodInfo equalsMethod = typeof(Array).GetMethod("Equals", methodArgTypes);
 								object[] param = new object[] { objGetTarget, objGetRecord };
-								if ((bool)equalsMethod.Invoke(null, param))
+								if (((System.Collections.IStructuralEquatable)objGetTarget).Equals(objGetRecord, System.Collections.StructuralComparisons.StructuralEqualityComparer))
 								{
 									continue;
 								}
@@ -185,8 +185,11 @@ namespace jp.co.mivolix.uposcommon.core.v1_14_0001.util
 							args[0] = objTarget;
 						}
 
-						// If no matching setter exists, the call fails and the outer catch ends
-						// copying and returns the partly filled object.
+						// If no matching setter exists, this getter is skipped.
+						if (mSet == null)
+						{
+							continue;
+						}
 						mSet.Invoke(objNew, args);
 					}
 				}
