@@ -92,14 +92,13 @@ namespace jp.co.mivolix.uposcommon.core.v1_11_0003.util {
 						if (objComp != null && objThis != null) {
 							if (objComp.GetType().IsArray) {
 								// Reference-element arrays are compared element by element;
-								// primitive arrays use the Equals found on Array by reflection.
+								// primitive arrays are compared element by element as well.
 								if (objComp is object[]) {
 									if (ArraysSupport.IsArrayEqual((Array)objComp, (Array)objThis) == false) {
 										return false;
 									}
 								} else {
-									MethodInfo methodArrayEquals = typeof(Array).GetMethod("Equals", new Type[] { objComp.GetType(), objComp.GetType() });
-									bool boolArrayCheck = (bool)(methodArrayEquals.Invoke(null, new object[] { objComp, objThis }));
+									bool boolArrayCheck = IsPrimitiveArrayEqual((Array)objComp, (Array)objThis);
 									if (boolArrayCheck == false) {
 										return false;
 									}
@@ -119,6 +118,20 @@ namespace jp.co.mivolix.uposcommon.core.v1_11_0003.util {
 				return false;
 			}
 
+			return true;
+		}
+
+		private static bool IsPrimitiveArrayEqual(Array arrA, Array arrB) {
+			if (arrA.Length != arrB.Length || arrA.Rank != arrB.Rank) {
+				return false;
+			}
+			System.Collections.IEnumerator enumA = arrA.GetEnumerator();
+			System.Collections.IEnumerator enumB = arrB.GetEnumerator();
+			while (enumA.MoveNext() && enumB.MoveNext()) {
+				if (Object.Equals(enumA.Current, enumB.Current) == false) {
+					return false;
+				}
+			}
 			return true;
 		}
 
@@ -167,10 +180,13 @@ namespace jp.co.mivolix.uposcommon.core.v1_11_0003.util {
 
 						try {
 							// The setter must take exactly the getter's return type; a getter
-							// without a matching setter leaves objTSetParm null, so Invoke throws
-							// and copying stops for all remaining values.
+							// without a matching setter leaves objTSetParm null, and that value
+							// is skipped.
 							objTSetParm = GetType().GetMethod("Set" + objTOutput[i].Name.Substring(3), typePParm); // Getを除いた関数名+Setで探す
 						} catch (Exception) {
+							continue;
+						}
+						if (objTSetParm == null) {
 							continue;
 						}
 
