@@ -285,6 +285,8 @@ namespace jp.co.mivolix.uposcommon.core.v1_11_0003.util {
 								baRecv = new byte[4];
 								baRecv[0] = (byte)iValue;
 								baRecv[1] = (byte)(iValue >> 8);
+								baRecv[2] = (byte)(iValue >> 16);
+								baRecv[3] = (byte)(iValue >> 24);
 							} else if (objValue is long) {
 								int iValue = (int)(long)objValue;
 
