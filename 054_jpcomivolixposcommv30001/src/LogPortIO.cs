@@ -1282,11 +1282,19 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				//Reinspection
 				oldFile = new System.IO.FileInfo( strFolderName + "\\" + strFileName );
 			}
-			// ExitLog clears m_objFile before the move. If MoveTo throws, the wrapper is left with
-			// no log file, and the next WriteLogFile throws on the null lock target.
+			// ExitLog clears m_objFile before the move. If MoveTo throws, the current log file is
+			// kept and the rotation is tried again on the next write.
 			ExitLog();
 			//Rename the log file to the backup file name
-			fi.MoveTo(oldFile.FullName);
+			try
+			{
+				fi.MoveTo(oldFile.FullName);
+			}
+			catch (IOException)
+			{
+				m_objFile = fi;
+				return;
+			}
 			m_objFile = null;
 			// Log the files information initialization
 			fi = null;
