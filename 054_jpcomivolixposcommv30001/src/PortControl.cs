@@ -201,10 +201,16 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			{
 				if (m_objBasePortIO.IsPortOpen())
 				{
-					// Forces the counter to 1 so the single ClosePort below stops the threads and
-					// closes the driver regardless of how many opens are outstanding.
-					m_iOpenCounter = 1;
-					ClosePort();
+					// Closes once per outstanding open so the shared count drops for each one, and
+					// the last ClosePort stops the threads and closes the driver.
+					if (m_iOpenCounter < 1)
+					{
+						m_iOpenCounter = 1;
+					}
+					while (m_iOpenCounter > 0)
+					{
+						ClosePort();
+					}
 				}
 				try
 				{
