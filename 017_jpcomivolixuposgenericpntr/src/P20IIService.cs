@@ -1277,7 +1277,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 
             // ステーションのカレント文字データ単位の最大印刷可能数を設定
             iMaxHeight = m_iPropPaparWidth58mm;
-            clsProp.SetStnSidewaysMaxChars(m_iPropPaparWidth80mm, iStationIndex);
+            clsProp.SetStnSidewaysMaxChars(m_iPropRecSidewaysMaxChars80mm, iStationIndex);
 
             // ページモード印刷領域 - 0,0,58mm幅
             clsProp.SetPageModeArea(new Size(iMaxHeight, iMaxWidth), iStationIndex);
