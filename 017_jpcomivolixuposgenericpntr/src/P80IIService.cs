@@ -2312,7 +2312,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             }
 
             // アダプター設定の変更対応(BI9-3)
-            objProperties.SetStnSidewaysMaxChars(this.m_iPropPaparWidth80mm, iStationType);
+            objProperties.SetStnSidewaysMaxChars(this.m_iPropRecSidewaysMaxChars80mm, iStationType);
             // アダプター設定の変更対応(BI9-3)
 
             propPageModeMaxHeight = this.m_iPropPageModeMaxHeight;
