@@ -202,12 +202,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp
 															950, 999, 1250, 1251, 1252, 1253, 1254, 1255, 1257 };
 					((LineDisplayProperties)m_objProperties).SetCapCharacterSet((int)CharacterSetCapability.Kanji);
 					break;
-				// Value 4 is configured exactly like GB18030 (936).
+				// Value 4 is Korean (949).
 				case 4:
-					iCharacterSet = 936;
+					iCharacterSet = 949;
 					aiTemporaryValue = new int[] { 150, 151, 152, 437, 737, 775, 850, 852, 855,
 															857, 858, 860, 861, 862, 863, 865, 866, 869,
-															936, 999, 1250, 1251, 1252, 1253, 1254, 1255, 1257 };
+															949, 999, 1250, 1251, 1252, 1253, 1254, 1255, 1257 };
 					((LineDisplayProperties)m_objProperties).SetCapCharacterSet((int)CharacterSetCapability.Kanji);
 					break;
 				// その他
