@@ -21,40 +21,40 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 			{
 					//1D
 				case 101:
-					className = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
 				case 102:
-					className = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
 				case 103:
-					className = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
 				case 104:
-					className = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
 				case 106:
-					className = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
 				case 107:
-					className = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
 				case 108:
-					className = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
 				case 109:
-					className = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
 				case 110:
-					className = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
 				case 123:
-					className = "jp.co.mivolix.upos.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.ImpactNoAdjustmentCodeCreator"; break;
 					//2D
 				case 201:
-					className = "jp.co.mivolix.upos.pntr.barcode.PDF417CreatorForMBC"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.PDF417CreatorForMBC"; break;
 				case 202:
-					className = "jp.co.mivolix.upos.pntr.barcode.Maxi2Creator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.Maxi2Creator"; break;
 				case 501:
-					className = "jp.co.mivolix.upos.pntr.barcode.Maxi3Creator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.Maxi3Creator"; break;
 				case 502:
-					className = "jp.co.mivolix.upos.pntr.barcode.Maxi4_5Creator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.Maxi4_5Creator"; break;
 				case 503:
-					className = "jp.co.mivolix.upos.pntr.barcode.Maxi6Creator"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.Maxi6Creator"; break;
 				case 504:
-					className = "jp.co.mivolix.upos.pntr.barcode.QR1CreatorForMBC"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.QR1CreatorForMBC"; break;
 				case 505:
-					className = "jp.co.mivolix.upos.pntr.barcode.QR2CreatorForMBC"; break;
+					className = "jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode.QR2CreatorForMBC"; break;
 				default: return null;
 			}
 			try
