@@ -1102,7 +1102,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.init
 			phIOStruct = GetPHInfomation.GetDeviceInformation(INFO_MANUFACTURER_NAME, INFOHANDLE_PARAM_MANUFACTURER_NAME, m_objPortControl);
 			try
 			{
-				String strTmp = new String(System.Text.Encoding.GetEncoding(strDeviceCode).GetString(phIOStruct.GetRecvData()).ToCharArray(), 0, phIOStruct.GetRecvByte() - iOverHead);
+				String strTmp = System.Text.Encoding.GetEncoding(strDeviceCode).GetString(phIOStruct.GetRecvData(), 0, phIOStruct.GetRecvByte() - iOverHead);
 				if(strTmp.Length >= 1)
 				{
 					m_strManufacturerName = strTmp;
@@ -1119,7 +1119,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.init
 			phIOStruct = GetPHInfomation.GetDeviceInformation(INFO_SERIAL_NO, INFOHANDLE_PARAM_SERIAL_NO, m_objPortControl);
 			try
 			{
-				String strTmp = new String(System.Text.Encoding.GetEncoding(strDeviceCode).GetString(phIOStruct.GetRecvData()).ToCharArray(), 0, phIOStruct.GetRecvByte() - iOverHead);
+				String strTmp = System.Text.Encoding.GetEncoding(strDeviceCode).GetString(phIOStruct.GetRecvData(), 0, phIOStruct.GetRecvByte() - iOverHead);
 				if (strTmp.Length >= 1)
 				{
 					m_strSerialNo = strTmp;
@@ -1136,7 +1136,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.init
 				phIOStruct = GetPHInfomation.GetDeviceInformation(INFO_FIRM_VERSION, INFOHANDLE_PARAM_FIRM_VERSION, m_objPortControl);
 				try
 				{
-					String strTmp = new String(System.Text.Encoding.GetEncoding(strDeviceCode).GetString(phIOStruct.GetRecvData()).ToCharArray(), 0, phIOStruct.GetRecvByte() - iOverHead);
+					String strTmp = System.Text.Encoding.GetEncoding(strDeviceCode).GetString(phIOStruct.GetRecvData(), 0, phIOStruct.GetRecvByte() - iOverHead);
 					if(strTmp.Length >= 1)
 					{
 						m_strFirmVersion = strTmp;
@@ -1150,7 +1150,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.init
 				phIOStruct = GetPHInfomation.GetDeviceInformation(INFO_MODEL_NAME, INFOHANDLE_PARAM_MODEL_NAME, m_objPortControl);
 				try
 				{
-					String strTmp = new String(System.Text.Encoding.GetEncoding(strDeviceCode).GetString(phIOStruct.GetRecvData()).ToCharArray(), 0, phIOStruct.GetRecvByte() - iOverHead);
+					String strTmp = System.Text.Encoding.GetEncoding(strDeviceCode).GetString(phIOStruct.GetRecvData(), 0, phIOStruct.GetRecvByte() - iOverHead);
 					if(strTmp.Length >= 1)
 					{
 						m_strDeviceName = strTmp;
