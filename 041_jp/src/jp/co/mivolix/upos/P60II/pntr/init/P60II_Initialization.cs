@@ -897,7 +897,7 @@ namespace jp.co.mivolix.upos.P60II.pntr.init {
 													m_objPortControl);
 			try 
 			{
-				string strTmp = new String(Encoding.GetEncoding(strTermEncoding).GetString(objIO.GetRecvData()).ToCharArray(), 0, objIO.GetRecvByte()-iLengthForNULL);
+				string strTmp = Encoding.GetEncoding(strTermEncoding).GetString(objIO.GetRecvData(), 0, objIO.GetRecvByte()-iLengthForNULL);
 				if (strTmp.Length >= 1)
 				{
 					m_strManufacturerName  = strTmp;
@@ -916,7 +916,7 @@ namespace jp.co.mivolix.upos.P60II.pntr.init {
 													m_objPortControl);
 			try 
 			{
-				string strTmp = new String(Encoding.GetEncoding(strTermEncoding).GetString(objIO.GetRecvData()).ToCharArray(), 0, objIO.GetRecvByte()-iLengthForNULL);
+				string strTmp = Encoding.GetEncoding(strTermEncoding).GetString(objIO.GetRecvData(), 0, objIO.GetRecvByte()-iLengthForNULL);
 				if (strTmp.Length >= 1)
 				{
 					m_strSerialNo  = strTmp;
@@ -936,7 +936,7 @@ namespace jp.co.mivolix.upos.P60II.pntr.init {
 														m_objPortControl);
 				try 
 				{
-					string strTmp = new String(Encoding.GetEncoding(strTermEncoding).GetString(objIO.GetRecvData()).ToCharArray(), 0, objIO.GetRecvByte()-iLengthForNULL);
+					string strTmp = Encoding.GetEncoding(strTermEncoding).GetString(objIO.GetRecvData(), 0, objIO.GetRecvByte()-iLengthForNULL);
 					if (strTmp.Length >= 1)
 					{
 						m_strFirmVersion  = strTmp;
@@ -953,7 +953,7 @@ namespace jp.co.mivolix.upos.P60II.pntr.init {
 														m_objPortControl);
 				try 
 				{
-					string strTmp = new String(Encoding.GetEncoding(strTermEncoding).GetString(objIO.GetRecvData()).ToCharArray(), 0, objIO.GetRecvByte()-iLengthForNULL);
+					string strTmp = Encoding.GetEncoding(strTermEncoding).GetString(objIO.GetRecvData(), 0, objIO.GetRecvByte()-iLengthForNULL);
 					if (strTmp.Length >= 1)
 					{
 						m_strDeviceName = strTmp;
