@@ -172,6 +172,22 @@ namespace DeviceJobs.Tests
             }
         }
 
+        // With the Korean two-byte character option (TwoByteCharacter 4) core v1_14_0001's DM-D30 takes code page 949.
+        [Fact]
+        public void CoreV1_14_0001DMD30TakesTheKoreanCodePageForTheKoreanOption()
+        {
+            using (DeviceRig rig = new DeviceRig().Entry(DeviceType.LineDisplay, "DM-D30(v1_14_0001)", "DM-D30", "DM-D30",
+                "ConnectionType", "1", "PhysicalPrinterName", "TM-H6000VI",
+                "PrinterConfigurationFile", "mivolix/xml/TM-H6000VI.xml", "TwoByteCharacter", "4"))
+            {
+                Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));
+                LineDisplay display = rig.Enabled<LineDisplay>(DeviceType.LineDisplay, "DM-D30");
+
+                Assert.Equal(949, display.CharacterSet);
+                Assert.Contains(949, display.CharacterSetList);
+            }
+        }
+
         [Fact]
         public void DisplayTextOnADisabledDisplayIsRefused()
         {
