@@ -964,13 +964,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.io{
 						m_objDisplayPortStruct.GetPrinterInitClassName(),
 						m_objDisplayPortStruct.GetPrinterInitAssemName());
 
-				if (blPrinterCreate) {
+				if (m_objPrinterInit != null) {
+					m_objPrinterInit.SetInitializeObjectByUposEntry(objEntry);
 					m_hmEntry = objEntry.UpdateEntryForHydra();
 	            	if ( m_hmEntry != null ) {
 	        			m_objPrinterInit.SetInitializeObjectByUposEntryForHydra(m_hmEntry);
 	            	}
-				} else {
-					m_objPrinterInit.SetInitializeObjectByUposEntry(objEntry);
 				}
 
 				m_objBasePrinterResponse = ResponseAnalyzerFactory.CreateInstance(
