@@ -147,6 +147,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd
 				{
 
 						((BaseOutputToPrinterForID_EJ)m_OutputToPrinter).SetOutputResponse( m_objPrevCallee );
+					m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_IDLE);
 					throw;
 				}
 
@@ -250,10 +251,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd
 								DeviceErrorEventArgs deviceEx = new DeviceErrorEventArgs(posex.ErrorCode, posex.ErrorCodeExtended,
 									ErrorLocus.Output, ErrorResponse.Retry);
 								m_EJService.FireOposEvent(deviceEx, this);
+								m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_ERROR);
 								m_DataIO.SetCurrentTransaction(m_CurrentTrans);
 								// In async mode a state error is reported and the record is left
-								// unsent; the read position is rewound, so the loop tries it
-								// again on the next pass without suspending.
+								// unsent; the read position is rewound and the worker suspends
+								// until it is resumed.
+								m_bSuspend = true;
 								return;
 							}
 						}
@@ -296,21 +299,26 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd
 			long lTimeLimit = DateTime.Now.Ticks / 10000 + timeout;
 			lock( m_objLockLastReturned ) // synchronized.
 			{
-				// The loop only ends on acknowledgement; each wait lasts up to the timeout, so a
-				// missing ID keeps it waiting, and the time limit is only checked after it exits.
+				// The loop ends on acknowledgement or, with a positive timeout, at the time limit;
+				// each wait lasts only up to the time remaining.
 				while ( m_iLastReturnedID < m_iLastSentProcessID )
 				{
+					long lRemain = lTimeLimit - DateTime.Now.Ticks / 10000;
+					if (timeout > 0 && lRemain <= 0)
+					{
+						break;
+					}
 					try 
 					{
-						System.Threading.Monitor.Wait( m_objLockLastReturned , (int)timeout );
+						System.Threading.Monitor.Wait( m_objLockLastReturned , timeout > 0 ? (int)lRemain : (int)timeout );
 					} 
 					catch ( System.Threading.ThreadInterruptedException )
 					{
 					}
 				}
 			}
-			// Raised when the acknowledgements arrived only at or past the deadline, even though
-			// all of them were received.
+			// Raised when the deadline is reached, whether or not all acknowledgements were
+			// received.
 			if ((DateTime.Now.Ticks / 10000) >= lTimeLimit)
 			{
 				throw new PosControlException("It could not complete output within the specified period.", ErrorCode.Failure, 1007, null);
