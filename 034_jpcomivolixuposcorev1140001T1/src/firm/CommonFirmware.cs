@@ -427,7 +427,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.firm
             int iStopBit = -1;
             
             /** ポートタイプの取得 */
-            iPortType = objPortInitStruct.GetPortType();
+            iPortType = ConvertCommunicationType(objPortInitStruct.GetPortType());
             if (iPortType == -1) {
             	bCreate = false;
             }
@@ -1001,9 +1001,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.firm
                 iFirmValue = FirmErrorIllegalFile;
             }
             int[] aiErrorCodeArray = ConvertErrorCode(iFirmValue);
-            // Result codes with no mapping end the call quietly, without a log entry, an event, or
-            // a release of the operation flag.
+            // Result codes with no mapping end the call quietly, without a log entry or an event,
+            // and the operation flag is released.
             if (aiErrorCodeArray == null) {
+                EndFirmwareProcessSetting();
                 return;
             }
 
