@@ -174,9 +174,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.util
 				"", // CODE_BLANK255
 				"", // CODE_BLANK254
 				"GB18030", // CODE_GB18030
-                "iso8859_7", // CODE150
-                "iso8859_2", // CODE151
-                "iso8859_15", // CODE152
+                "iso-8859-7", // CODE150
+                "iso-8859-2", // CODE151
+                "iso-8859-15", // CODE152
                 "ibm737", // CODE737
                 "ibm775", // CODE775
                 "IBM855", // CODE855
