@@ -90,9 +90,9 @@ namespace jp.co.mivolix.upos.d30.disp.util
 			"",				// CodePage 255
 			"",				// CodePage 254
 			"GB18030",		// GB18030
-			"iso8859_7",	// CodePage 150
-			"iso8859_2",	// CodePage 151
-			"iso8859_15",	// CodePage 152
+			"iso-8859-7",	// CodePage 150
+			"iso-8859-2",	// CodePage 151
+			"iso-8859-15",	// CodePage 152
 			"ibm737",		// CodePage 737
 			"ibm775",		// CodePage 775
 			"IBM855",       // CodePage 855
