@@ -1840,7 +1840,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
 			{
 				int l_iPrintRow = m_iViewRow + m_objCapWindowStruct.GetViewportRows() + iScrollRows - 1;
 				l_iPrintRow = l_iPrintRow - iScrollRows;
-				wCommand.Append(CreateCommand(m_iViewColumn,(m_iViewColumn + m_objCapWindowStruct.GetViewportColumns()),l_iPrintRow,0,false,l_objNextRowData));
+				wCommand.Append(CreateCommand_UTF8(m_iViewColumn,(m_iViewColumn + m_objCapWindowStruct.GetViewportColumns()),l_iPrintRow,0,false,l_objNextRowData));
 			}
 			ScrollUpAllCharacterData(iScrollRows);
 			if(bLastScrollUp && iScrollRows-1 >= 1)
