@@ -531,9 +531,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.win
 			m_iScrollCursorColumn = m_iCurrentColumnPosition;
 			
 			RemoveCurrentOutputData(m_vScrollupData);
-			// Same one-character trim as the non-scroll UTF-8 path; it runs on every scroll step
-			// as well, so both paths consume the original string together.
-			m_strOriginalData = m_strOriginalData.Substring(1, m_strOriginalData.Length - 1);
+			// Replayed cells are not part of the original string, so it is not trimmed here.
 			
 			if (m_vScrollupData.Count == 0)
 			{
