@@ -185,6 +185,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.drw
 				ClosePort();
 			}
 
+			if( m_bPrinterInstanceCreated )
+			{
+				DestroyPrinterInstance();
+			}
+
 			PortControlFactory.DeleteInstance( this.m_objPortInitStruct );
 
 			m_objPort					= null;
