@@ -2418,10 +2418,10 @@ namespace jp.co.mivolix.upos.ej
         /// </summary>
         public override DirectIOData DirectIO(Int32 command, Int32 data, Object obj)
         {
-            // The obj argument is returned cast to DirectIOData. A value of any other type makes
-            // the cast throw.
+            // The obj argument is returned when it is a DirectIOData; a value of any other type is
+            // wrapped with data in a new one.
             DirectIOImp(command, ref data, ref obj);
-            return (DirectIOData)obj;
+            return (obj is DirectIOData) ? (DirectIOData)obj : new DirectIOData(data, obj);
         }
 
         /// <summary>
@@ -3416,6 +3416,7 @@ namespace jp.co.mivolix.upos.ej
             // when "EJDirectory" cannot be read.
             m_strXmlDirectory = new System.IO.DirectoryInfo(
                 System.IO.Directory.GetCurrentDirectory()).Root.ToString();
+            m_objDrive = new System.IO.DriveInfo(m_strXmlDirectory);
 
             /* 各プロパティ値初期化 */
 			/* Each property value initialization */
@@ -3484,8 +3485,8 @@ namespace jp.co.mivolix.upos.ej
             int totalNumberOfClusters = 0;
             int numberOfFreeClusters = 0;
             int sectorsPerCluster = 0;
-            // This reads m_objDrive without a null check. If "EJDirectory" is missing or the
-            // DriveInfo could not be built, this line throws out of Open.
+            // When "EJDirectory" is missing or its DriveInfo could not be built, m_objDrive is
+            // still the drive of the default directory.
             if (GetDiskFreeSpace(m_objDrive.RootDirectory.ToString(),
                     ref sectorsPerCluster, ref bytesPerSector, ref numberOfFreeClusters, ref totalNumberOfClusters))
             {
