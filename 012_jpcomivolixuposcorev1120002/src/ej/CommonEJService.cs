@@ -2114,10 +2114,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej
 		/// <param name="obj">Obj</param>
 		public override DirectIOData DirectIO(int command, int data, object obj)
 		{
-			// The command result is returned through the object argument, so the caller's obj must
-			// be a DirectIOData. DirectIOImp rejects null before doing anything.
+			// When the caller's obj is a DirectIOData it is returned as the result; otherwise data
+			// and obj are wrapped in a new one. DirectIOImp rejects null before doing anything.
 			DirectIOImp(command, ref data, ref obj);
-			return (DirectIOData)obj;
+			return (obj is DirectIOData) ? (DirectIOData)obj : new DirectIOData(data, obj);
 		}
 
 		/// <summary>
@@ -3035,6 +3035,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej
 
 			// The default storage directory is the root of the current directory's drive.
 			m_strXmlDirectory = new DirectoryInfo(Directory.GetCurrentDirectory()).Root.ToString();
+			m_objDrive = new DriveInfo(m_strXmlDirectory);
 
 			try
 			{
