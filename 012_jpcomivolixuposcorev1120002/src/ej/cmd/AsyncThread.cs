@@ -119,6 +119,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
                 // The loop must be suspended before the queue changes, or it could start a runner
                 // that is about to be removed.
                 SuspendThread();
+                if(m_CurrentRunner != null)
+                {
+                    m_CurrentRunner.SuspendThread();
+                    m_CurrentRunner.StopThread();
+                }
                 if(m_CurrentRunner is InputRunner)
                 {
                     ((InputRunner)m_CurrentRunner).Undo();
@@ -141,6 +146,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
                 SuspendThread();
                 if(m_CurrentRunner is InputRunner)
                 {
+                    m_CurrentRunner.SuspendThread();
+                    m_CurrentRunner.StopThread();
                     ((InputRunner)m_CurrentRunner).Undo();
                 }
                 iCleared = m_CommandQueue.ClearAllInputs();
@@ -165,6 +172,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
                 // stay.
                 if(m_CurrentRunner is BinaryFileWriteRunner)
                 {
+                    m_CurrentRunner.SuspendThread();
+                    m_CurrentRunner.StopThread();
                     iCleared = m_CommandQueue.ClearAllOutputs();
                 }
                 else
