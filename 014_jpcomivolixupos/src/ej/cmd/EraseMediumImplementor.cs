@@ -207,6 +207,8 @@ namespace jp.co.mivolix.upos.ej.cmd
 					// fire an error with EXTENDED, RETRY
 					DeviceErrorEventArgs oposEventErr = new DeviceErrorEventArgs(ErrorCode.Extended, 202, ErrorLocus.Output, ErrorResponse.Retry);
 					m_EJService.FireOposEvent(oposEventErr, this);
+					m_bStop = true;
+					return;
 				}
 				else
 				{
@@ -272,6 +274,7 @@ namespace jp.co.mivolix.upos.ej.cmd
 					// fire an error with EXTENDED, RETRY
 					DeviceErrorEventArgs oposEventErr = new DeviceErrorEventArgs(ErrorCode.Extended, 202, ErrorLocus.Output, ErrorResponse.Retry);
 					m_EJService.FireOposEvent(oposEventErr, this);
+					m_bStop = true;
 				}
 				else
 				{
