@@ -225,6 +225,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
                     this.m_EJService.GetEJProperties().GetStateStruct().SetErasingContentState(jp.co.mivolix.upos.core.v1_12_0002.ej.state.EJState.EJ_ERROR);
                     DeviceErrorEventArgs deea = new DeviceErrorEventArgs(ErrorCode.Extended, 202, ErrorLocus.Output, ErrorResponse.Retry);
 					this.m_EJService.FireOposEvent(deea, this);
+					this.m_bStop = true;
+					return ;
 				}
 				else
 				{
@@ -283,6 +285,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
                     this.m_EJService.GetEJProperties().GetStateStruct().SetErasingContentState(jp.co.mivolix.upos.core.v1_12_0002.ej.state.EJState.EJ_ERROR);
                     DeviceErrorEventArgs deea = new DeviceErrorEventArgs(ErrorCode.Extended, 202, ErrorLocus.Output, ErrorResponse.Retry);
 					this.m_EJService.FireOposEvent(deea, this);
+					this.m_bStop = true;
 				}
 				else
 				{
