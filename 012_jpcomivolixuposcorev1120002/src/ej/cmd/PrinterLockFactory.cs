@@ -34,19 +34,22 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
             PrinterLock prnLck = null;
             if(port == null)
                 return null;
-            try
+            lock(g_MapTable.SyncRoot)
             {
-                // Table access is not synchronized, so two services creating a lock for the same
-                // port at the same moment can both reach Add.
-                prnLck = (PrinterLock)g_MapTable[port];
-            }
-            catch(System.Exception)
-            {
-            }
-            if(prnLck == null)
-            {
-                prnLck = new PrinterLock();
-                g_MapTable.Add(port, prnLck);
+                try
+                {
+                    // Lookup and creation are synchronized on the table, so two services creating
+                    // a lock for the same port at the same moment share one instance.
+                    prnLck = (PrinterLock)g_MapTable[port];
+                }
+                catch(System.Exception)
+                {
+                }
+                if(prnLck == null)
+                {
+                    prnLck = new PrinterLock();
+                    g_MapTable.Add(port, prnLck);
+                }
             }
             return prnLck;
         }
