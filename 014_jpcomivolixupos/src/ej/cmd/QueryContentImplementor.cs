@@ -152,9 +152,13 @@ namespace jp.co.mivolix.upos.ej.cmd
 		{
 			try
 			{
-				// Closing the query file comes first; if it throws, base.StopThread is skipped,
-				// but the state is still set to idle.
+				// Closing the query file comes first; if it throws, base.StopThread still runs
+				// and the state is still set to idle.
 				m_QueryIO.CloseCurrentFile();
+			}
+			catch{}
+			try
+			{
 				base.StopThread();
 			}
 			catch{}
