@@ -135,11 +135,17 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
 		/// </summary>
 		public override void StopThread()
 		{
-			// Closing the file comes first; if it throws, base.StopThread is skipped, but the
+			// Closing the file comes first; if it throws, base.StopThread still runs and the
 			// state is still set to idle.
 			try 
 			{
 				m_QueryIO.CloseCurrentFile();
+			} 
+			catch 
+			{
+			}
+			try 
+			{
 				base.StopThread();
 			} 
 			catch 
