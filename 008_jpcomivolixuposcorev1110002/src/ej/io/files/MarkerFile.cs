@@ -47,8 +47,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.files
 			// 最大ファイルサイズ設定
 			if (maxfileSize == 0)
 			{
-				// A size of zero is replaced by 29 bytes.
-				maxfileSize = 29;
+				// A size of zero means no limit.
+				maxfileSize = long.MaxValue;
 			}
 			m_MaxFileSize = maxfileSize;
 
