@@ -27,7 +27,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.io.files
 			m_iHeaderSize = 1024;
 			if (maxfileSize == 0)
 			{
-				maxfileSize = 29;
+				maxfileSize = long.MaxValue;
 			}
 
 			m_MaxFileSize = maxfileSize;
