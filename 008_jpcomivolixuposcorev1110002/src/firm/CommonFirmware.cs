@@ -253,9 +253,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.firm {
             int iStopBit = -1;
 
             // Setting of Communication Type
-            iCommunicationType = objPortInitStruct.GetPortType();
-            // The port type is passed on unconverted; ConvertCommunicationType is not applied to
-            // it.
+            iCommunicationType = ConvertCommunicationType(objPortInitStruct.GetPortType());
             if (iCommunicationType == -1)
             {
                 bCreate = false;
@@ -1012,9 +1010,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.firm {
 
             int[] aiErrorCodeArray = ConvertErrorCode(iFirmwareErrorType);
 
-            // An unmapped result ends the call without logging or events.
+            // An unmapped result ends the call without logging or events, releasing the operation flag.
             if (aiErrorCodeArray == null)
             {
+                EndFirmwareProcessSetting();
                 return;
             }
 
