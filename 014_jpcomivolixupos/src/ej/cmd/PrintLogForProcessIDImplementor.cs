@@ -166,6 +166,7 @@ namespace jp.co.mivolix.upos.ej.cmd
 					((BaseOutputToPrinterForID_EJ)m_OutputToPrinter).SetOutputResponse(m_objPrevCallee);
 					// In sync mode the caller receives the read error directly and no event is
 					// fired.
+					m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_IDLE);
 					throw;
 				}
 				m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_ERROR);
@@ -277,10 +278,12 @@ namespace jp.co.mivolix.upos.ej.cmd
 							DeviceErrorEventArgs de = new DeviceErrorEventArgs( pose.ErrorCode,
 								pose.ErrorCodeExtended,ErrorLocus.Output,ErrorResponse.Retry);
 							m_EJService.FireOposEvent(de, this);
+							m_EJService.GetEJProperties().GetStateStruct().SetPrintingFromFileState(EJState.EJ_ERROR);
 							m_DataIO.SetCurrentTransaction(m_CurrentTrans);
-							// In async mode a bad printer condition only fires an error event and
-							// returns without suspending, so the next loop pass checks the printer
-							// again for the same record.
+							// In async mode a bad printer condition fires an error event and the
+							// worker suspends until it is resumed, then checks the printer again
+							// for the same record.
+							m_bSuspend = true;
 							return;
 						}
 					}
