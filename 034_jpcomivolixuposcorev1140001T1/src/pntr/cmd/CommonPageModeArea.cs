@@ -1067,6 +1067,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						if (iNextExpansionWidth > iPageModePrintAreaWidth)
 						{
 							m_iWidthCursor = iPageModePrintAreaWidth;
+							iCheckForSubStr = AppendActualStringData(strConvertData, iCheckForSubStr, i);
 							CRLF(m_objCurrentPrinterSetting.GetLineSpacing());
 						}
 						else if (m_iAlignment == -1)
