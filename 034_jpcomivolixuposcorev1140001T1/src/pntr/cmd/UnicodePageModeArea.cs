@@ -383,6 +383,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                         if (iPosX > iPageSizeWidth)
                         {
                             m_iWidthCursor = iPageSizeWidth;
+                            iEscByte = AppendActualStringData(strTextData, iEscByte, i, abyDefinitionCharacter);
+                            abyDefinitionCharacter = new byte[0];
                             // Line feed.
                             CRLF(m_objCurrentPrinterSetting.GetLineSpacing());
                         }
