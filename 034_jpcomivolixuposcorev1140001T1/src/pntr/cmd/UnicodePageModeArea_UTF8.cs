@@ -378,6 +378,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                         if (iInterval > iPrintAreaWidth)
                         {
                             m_iWidthCursor = iPrintAreaWidth;
+                            iWordEnd = AppendActualStringData(strAppendLogo, iWordEnd, iData, abyReplaceCommand);
+                            abyReplaceCommand = new byte[0];
                             CRLF(m_objCurrentPrinterSetting.GetLineSpacing());
                         }
                         else if (m_iAlignment == -1)
