@@ -1012,6 +1012,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 						{
 							// Printing right side end.
 							m_iWidthCursor = iX;
+							iLineNumber = AppendActualStringData(strAfter, iLineNumber, i);
 
 							CRLF(m_objCurrentPrinterSetting.GetLineSpacing());
 						}
