@@ -277,6 +277,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                                 if (nextTabPosition > areaWidth)
                                 {
                                     this.m_iWidthCursor = areaWidth;
+                                    stringArea_FirstLetterPosition = this.AppendActualStringData(text, stringArea_FirstLetterPosition, i);
                                     this.CRLF(this.m_objCurrentPrinterSetting.GetLineSpacing());
                                 }
                                 else if (this.m_iAlignment == -1)
