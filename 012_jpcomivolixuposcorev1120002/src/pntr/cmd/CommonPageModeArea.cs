@@ -665,6 +665,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 							{
 								// Set the end point of x.
                                 m_iWidthCursor = iItemWidth;
+                                iOffset = AppendActualStringData(s_tmn, iOffset, i);
 
 								CRLF(m_objCurrentPrinterSetting.GetLineSpacing());
 							}
