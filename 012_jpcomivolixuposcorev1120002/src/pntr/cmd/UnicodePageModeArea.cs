@@ -393,6 +393,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                         if (nextWidthPos > iPageModeCharAreaWidthPage)
                         {
                             m_iWidthCursor = iPageModeCharAreaWidthPage;
+                            iActualStartOffset = AppendActualStringData(strFunction, iActualStartOffset, iOffset, arrbyCommand);
+                            arrbyCommand = new byte[0];
 
                             CRLF(m_objCurrentPrinterSetting.GetLineSpacing());
                         }
