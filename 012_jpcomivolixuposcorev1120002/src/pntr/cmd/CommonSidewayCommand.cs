@@ -391,6 +391,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			}
 			// Command string followed by the single direction byte. For example, direction 3
 			// appends byte 2.
+			if (!m_strPageModePrintDirection.Equals("\u001BT")) return (abyPageModePrintDirection);
 			objByteArray.Append(m_strPageModePrintDirection);
 	        objByteArray.Append(byDirection);
 	        abyPageModePrintDirection = objByteArray.GetBytes();
@@ -451,6 +452,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			dOffset = objArea.Width % 256;
 			dWidth = objArea.Height / 256;
 			dHeight = objArea.Height % 256;
+			if (!m_strPageModePrintArea.Equals("\u001BW")) return abyPageModePrintArea;
 			objByteArray.Append(m_strPageModePrintArea);
 			// Each value is written low byte first, in the order X, Y, Width, Height. For example,
 			// X=10, Y=0, Width=512, Height=300 give 10,0, 0,0, 0,2, 44,1.
