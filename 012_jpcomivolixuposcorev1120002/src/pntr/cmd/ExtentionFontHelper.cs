@@ -1079,9 +1079,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
         /// <returns>??????</returns>
         public virtual ExtentionCharacterStruct GetCharacterStruct(int iStationIndex, int iFontType)
         {
-            // The scan runs through stations 0 to 4 and slots 0 to 6, and returns the first struct
+            // The scan runs through slots 0 to 6 of the given station, and returns the first struct
             // whose registered type matches. It returns null when none matches.
-            for (int i = 0; i < m_aobjStrcuts.Length; i++)
+            for (int i = iStationIndex; i == iStationIndex; i++)
             {
                 for (int j = 0; j < m_aobjStrcuts[i].Length; j++)
                 {
@@ -1747,7 +1747,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                     break;
                 case 3:
                     //???????
-                    objChar = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
+                    objChar = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex);
                     // Cases 3 to 6 return 0 when the slot is empty or holds a plain
                     // CharacterInformationStruct.
                     if(objChar != null)
@@ -1762,7 +1762,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                     break;
                 case 4:
                     //???
-                    objChar = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
+                    objChar = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex);
                     if (objChar != null)
                     {
                         //?????????
@@ -1775,7 +1775,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                     break;
                 case 5:
                     //????
-                    objChar = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
+                    objChar = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex);
                     if (objChar != null)
                     {
                         //?????????
@@ -1788,7 +1788,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                     break;
                 case 6:
                     //???
-                    objChar = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
+                    objChar = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex);
                     if (objChar != null)
                     {
                         //?????????
@@ -1821,32 +1821,32 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                 case 1:
                     //?????
                     iResult = m_aobjStrcuts[iStationIndex][
-                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetWidth();
+                        ConvertFontTypeToFontIndex(iRegistType)].GetWidth();
                     break;
                 case 2:
                     //???
                     iResult = m_aobjStrcuts[iStationIndex][
-                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetHeight();
+                        ConvertFontTypeToFontIndex(iRegistType)].GetHeight();
                     break;
                 case 3:
                     //???????
                     iResult = m_aobjStrcuts[iStationIndex][
-                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetBaseLine();
+                        ConvertFontTypeToFontIndex(iRegistType)].GetBaseLine();
                     break;
                 case 4:
                     //???
                     iResult = m_aobjStrcuts[iStationIndex][
-                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetLineFeed();
+                        ConvertFontTypeToFontIndex(iRegistType)].GetLineFeed();
                     break;
                 case 5:
                     //????
                     iResult = m_aobjStrcuts[iStationIndex][
-                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetRegisterd();
+                        ConvertFontTypeToFontIndex(iRegistType)].GetRegisterd();
                     break;
                 case 6:
                     //???
                     iResult = m_aobjStrcuts[iStationIndex][
-                        ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex])].GetCodePage();
+                        ConvertFontTypeToFontIndex(iRegistType)].GetCodePage();
                     break;
             }
             return iResult;
