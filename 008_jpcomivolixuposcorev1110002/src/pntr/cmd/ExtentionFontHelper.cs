@@ -1293,40 +1293,35 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
             switch (iValueType)
             {
                 case 1:
-                    // Width and height read the capability slot at m_iaDefaultFontIndex directly,
-                    // while cases 3 to 6 first pass that index through ConvertFontTypeToFontIndex,
-                    // so the two groups can read different slots; an index of 1 reads slot 1 here
-                    // but slot 0 below.
+                    // Every value type reads the capability slot at m_iaDefaultFontIndex directly.
                     iRet = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex).GetWidth();
                     break;
                 case 2:
                     iRet = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex).GetHeight();
                     break;
                 case 3:
-                    // ConvertFontTypeToFontIndex maps an index of 0 to 0 through its default
-                    // branch, so for a default index of 0 both groups read slot 0.
-                    objFont = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
+                    objFont = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex);
                     if (objFont != null && objFont is ExtentionCharacterStruct)
                     {
                         iRet = ((ExtentionCharacterStruct)objFont).GetBaseLine();
                     }
                     break;
                 case 4:
-                    objFont = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
+                    objFont = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex);
                     if (objFont != null && objFont is ExtentionCharacterStruct)
                     {
                         iRet = ((ExtentionCharacterStruct)objFont).GetLineFeed();
                     }
                     break;
                 case 5:
-                    objFont = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
+                    objFont = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex);
                     if (objFont != null && objFont is ExtentionCharacterStruct)
                     {
                         iRet = ((ExtentionCharacterStruct)objFont).GetRegisterd();
                     }
                     break;
                 case 6:
-                    objFont = m_aobjNewStrcuts.GetFontInfo(ConvertFontTypeToFontIndex(m_iaDefaultFontIndex[iStationIndex]), iStationIndex);
+                    objFont = m_aobjNewStrcuts.GetFontInfo(m_iaDefaultFontIndex[iStationIndex], iStationIndex);
                     if (objFont != null && objFont is ExtentionCharacterStruct)
                     {
                         iRet = ((ExtentionCharacterStruct)objFont).GetCodePage();
