@@ -1195,9 +1195,6 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 					
                     // Command of ruled line printing
                     objESCData.Append(CreateRuledLineCommand(iNum, strTemp, bThrowException));
-                	// With a macro marker the skip counts one extra character a second time here.
-                	if (isMacroDefinitionFlag)
-					    iSkip++;
 					iSkip += iNum;
 					bRtnValue = true;
 				}
