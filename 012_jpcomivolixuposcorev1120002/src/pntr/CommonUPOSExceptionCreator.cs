@@ -211,6 +211,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 				case 5010:
 				case 5011:
 				case 5013:
+				case 5014:
 					m_iErrorCode = (int)ErrorCode.Offline;
 					m_iErrorCodeExtended = iErr;
 					break;
@@ -253,8 +254,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 
 		/// <summary>
 		/// This is the default table. Unlike the station table, 5002 is always Offline here, codes
-		/// 201 to 216 are always Extended with the same extended value, 5014 is mapped, and 1022 is
-		/// always Illegal.
+		/// 201 to 216 are always Extended with the same extended value, and 1022 is always Illegal.
 		/// </summary>
 		protected virtual void ConvertErrorCode(PrinterStateException orgException)
         {
