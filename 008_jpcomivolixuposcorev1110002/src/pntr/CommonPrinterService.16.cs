@@ -151,8 +151,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
             try
             {
                 m_objAsyncThread.WaitImmediateRequest(true, m_lXmlTransmitTimeout);
-                SendOutputCommand(aryCommand, true, true);
-                m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+                try
+                {
+                    SendOutputCommand(aryCommand, true, true);
+                }
+                finally
+                {
+                    m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+                }
             }
             catch (PosControlException e)
             {
