@@ -923,8 +923,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
             object objTarget = new object();
 
             //"Character opening start, contained in back ground " Data output
-            SendOutputCommand(abyCommand, 1, true, true);
-            m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+            try
+            {
+                SendOutputCommand(abyCommand, 1, true, true);
+            }
+            finally
+            {
+                m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+            }
 
             do
             {
