@@ -709,8 +709,14 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 
             // Receiving completion acquisition
             object objSyncObject = new object();
-            SendOutputCommand(matchingCmd, (int) BufferType.Out_Graphic, true, true);
-            m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+            try
+            {
+                SendOutputCommand(matchingCmd, (int) BufferType.Out_Graphic, true, true);
+            }
+            finally
+            {
+                m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+            }
             do
             {
                 lock (objSyncObject)
@@ -973,8 +979,14 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             try
             {
                 m_objAsyncThread.WaitImmediateRequest(true, m_lXmlTransmitTimeout);
-                SendOutputCommand(aryCommand, true, true);
-                m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+                try
+                {
+                    SendOutputCommand(aryCommand, true, true);
+                }
+                finally
+                {
+                    m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+                }
             }
             catch (PosControlException e)
             {
