@@ -228,9 +228,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 		///
 		public virtual void SetHeight(int iHeight)
 		{
-			// With || this test accepts every int, so an out-of-range height is stored here and
-			// only a height above 255 is refused later in CheckHeightWidth.
-			if (iHeight >= 1 || iHeight <= 255)
+			// A height outside 1 to 255 is refused here.
+			if (iHeight >= 1 && iHeight <= 255)
 			{
 				m_iHeight = iHeight;
 				return;
