@@ -1757,6 +1757,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
             {
                 bBackSlash = true;
                 iOffset++;
+
+                if (iOffset > strData.Length - 1)
+                {
+                    return new byte[0];
+                }
             }
 
             char cCharacter = strData[iOffset];
