@@ -171,6 +171,42 @@ namespace Service.Tests
             Assert.Equal(new byte[] { 0xe0, 0x00 }, rows[0]);
             Assert.Equal(new byte[] { 0xe0, 0x40 }, rows[1]);
         }
+
+        [Fact]
+        public void PageModeTextBeforeATabPastTheRightEdgeStaysOnItsLine()
+        {
+            var capability = new DeviceCapabilityStruct();
+            capability.SetStationPresent(true, 0);
+            var font = new CharacterInformationStruct();
+            font.SetWidth(12);
+            font.SetHeight(24);
+            capability.SetFontInfo(font, 0, 0);
+            capability.SetDefaultCharWidth(12, 0);
+            capability.SetDefaultCharHeight(24, 0);
+            capability.SetBaseLineDots(20, 0);
+            var creator = new CommonCommandCreator();
+            creator.SetDeviceCapability(capability);
+            var area = new CommonPageModeArea();
+            area.InitializePageMode(0, new Size(120, 200), 0);
+            area.SetCommandCreator(creator);
+            area.SetDeviceCapability(capability);
+            var setting = ReceiptSetting();
+            setting.SetFontIndex(0);
+            setting.SetLineSpacing(30);
+            area.SetStartSetting(setting);
+            area.SetPageModeArea(new Rectangle(0, 0, 120, 200));
+            area.SetPrintDirection(1);
+
+            // Eight 12-dot characters fill 96 of the 120 dots, so the tab's next stop (192) lies
+            // past the right edge and the tab breaks the line.
+            area.AppendPrintData("ABCDEFGH\tX\n", setting, new PrinterCommonProperties());
+            byte[] data = area.GetPageModeData();
+
+            int first = IndexOf(data, Encoding.ASCII.GetBytes("ABCDEFGH"));
+            Assert.True(first >= 0, BitConverter.ToString(data));
+            Assert.Equal(-1, IndexOf(data, Encoding.ASCII.GetBytes("H\tX")));
+            Assert.True(IndexOf(data.Skip(first + 8).ToArray(), new byte[] { (byte)'X' }) >= 0, BitConverter.ToString(data));
+        }
     }
 
     public class DiscoveryTests
