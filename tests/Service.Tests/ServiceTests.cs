@@ -91,6 +91,26 @@ namespace Service.Tests
         }
 
         [Fact]
+        public void TextAfterARuledLineWithTheOptionalMarkerIsKept()
+        {
+            var analyzer = Analyzer(new CommonAnalyzeESCSequence_thermal());
+            var capability = new DeviceCapabilityStruct();
+            capability.SetStationPresent(true, 0);
+            var font = new CharacterInformationStruct();
+            font.SetWidth(12);
+            font.SetHeight(24);
+            capability.SetFontInfo(font, 0, 0);
+            analyzer.SetDeviceCapability(capability);
+            var setting = ReceiptSetting();
+            setting.SetFontIndex(0);
+
+            // "2dL" takes the two characters "AB" as ruled-line data; the text after them stays.
+            byte[] command = analyzer.CreatePrintCommand("\x1b|*2dLABtext\n", new PrinterCommonProperties(), setting);
+
+            Assert.True(IndexOf(command, Encoding.ASCII.GetBytes("text\n")) >= 0, BitConverter.ToString(command));
+        }
+
+        [Fact]
         public void BadEscapeSequencesAreRefusedWithTheirUposErrorCode()
         {
             var analyzer = Analyzer();
