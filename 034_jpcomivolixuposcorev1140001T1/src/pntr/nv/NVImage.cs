@@ -764,9 +764,21 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv
         /// <returns></returns>
         public static void SetNVImageDirectory(string strDirectory)
         {
-            // This only takes effect before the first use of NVImage, since the static constructor
-            // reads the directory once.
+            // While no control has been created yet, the information file is read again from
+            // this directory; a failed read leaves no registrations, as at start-up.
             g_strSaveDirectory = strDirectory;
+            if (g_vControl.Count == 0)
+            {
+                try
+                {
+                    RetrieveInfomationFile();
+                }
+                catch (System.Exception)
+                {
+                    g_vStructs.Clear();
+                    g_astrLogicalName = new string[0];
+                }
+            }
         }
     }
 }
