@@ -822,7 +822,7 @@ int iLength = strCategories.Length;
 			}
 			else 
 			{
-				lBaseTime = Int64.MaxValue - m_lStartTime + lCurTime;
+				lBaseTime = 0;
 			}
 			// This returns whole minutes, not hours. The (int) cast drops the high bits of very
 			// large values.
