@@ -125,7 +125,7 @@ namespace jp.co.mivolix.upos.T90II.pntr.image
 					}
 					else
 					{
-						FileStream fileStream = new FileStream(strFileName, FileMode.Open);
+						FileStream fileStream = new FileStream(strFileName, FileMode.Open, FileAccess.Read);
 						fileStream.Read(wAbyData, 0, wAbyData.Length);
 						fileStream.Close();
 					}
