@@ -152,7 +152,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
                     iSidewayMaxLineFeed /= 2;
                     iSidewayLastLineFeed /= 2;
                 }
-                // The feed byte keeps only the low 8 bits, so a full feed above 255 will wrap.
+                // The feed byte keeps only the low 8 bits, so a feed above 255 is written as several feeds.
                 gsBeforeColumnImage[2] = (byte)iSidewayMaxLineFeed;
             }
             //横印刷拡張 終了
@@ -258,12 +258,12 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
                         {
                             gsBeforeColumnImage[2] = (byte)iSidewayLastLineFeed;
                             byte[] b03 = gsBeforeColumnImage;
-                            msPrintingCommand.Write(b03, 0, b03.Length);
+                            WriteFeed(msPrintingCommand, b03, iSidewayLastLineFeed);
                         }
                         else if (iLoop2 < iLogo1)
                         {
                             byte[] b04 = gsBeforeColumnImage;
-                            msPrintingCommand.Write(b04, 0, b04.Length);
+                            WriteFeed(msPrintingCommand, b04, iSidewayMaxLineFeed);
                         }
                     }
                 }
@@ -312,6 +312,19 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
             }
 
             return msPrintingCommand.ToArray();
+        }
+
+        /// <summary>
+        /// Writes the feed command, split into parts of at most 255 dots.
+        /// </summary>
+        private static void WriteFeed(MemoryStream msCommand, byte[] abyFeed, int iDots)
+        {
+            do
+            {
+                abyFeed[2] = (byte)Math.Min(iDots, 255);
+                msCommand.Write(abyFeed, 0, abyFeed.Length);
+                iDots -= abyFeed[2];
+            } while (iDots > 0);
         }
     }
 }
