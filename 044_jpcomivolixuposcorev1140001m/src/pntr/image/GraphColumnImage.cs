@@ -147,7 +147,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
                     rheight = rheight / 2;
                 }
 
-                // The feed amount is one byte, so heights above 255 wrap.
+                // The feed amount is one byte, so heights above 255 are written as several feeds.
                 lineFeed[2] = (byte) height;
             }
 
@@ -248,12 +248,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
                         {
                             lineFeed[2] = (byte) rheight;
                             byte[] aby6 = lineFeed;
-                            os.Write(aby6, 0, aby6.Length);
+                            WriteFeed(os, aby6, rheight);
                         }
                         else if (printCmdIssuCount < vertPrintCmdIssuCount)
                         {
                             byte[] aby7 = lineFeed;
-                            os.Write(aby7, 0, aby7.Length);
+                            WriteFeed(os, aby7, height);
                         }
                     }
                 }
@@ -296,6 +296,19 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
             }
 
             return os.ToArray();
+        }
+
+        /// <summary>
+        /// Writes the feed command, split into parts of at most 255 dots.
+        /// </summary>
+        private static void WriteFeed(System.IO.MemoryStream os, byte[] lineFeed, int dots)
+        {
+            do
+            {
+                lineFeed[2] = (byte) Math.Min(dots, 255);
+                os.Write(lineFeed, 0, lineFeed.Length);
+                dots -= lineFeed[2];
+            } while (dots > 0);
         }
     }
 }
