@@ -584,8 +584,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 						imageCommandStruct.SetHeightScale(1);
 
 						// Margin setup
-						iMarginWidth = m_iAlignment % 8;
-						m_iAlignment = m_iAlignment - iMarginWidth;
+						if (m_iAlignment > 0)
+						{
+							iMarginWidth = m_iAlignment % 8;
+							m_iAlignment = m_iAlignment - iMarginWidth;
+						}
 					}
 					else if (m_iAlignment == CommonPrinterService.Align.PTR_TP_CENTER)
 					{	// PTR_TP_CENTER
