@@ -971,8 +971,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.init
 					if (m_iPowerCounter >= iResetCounter) return;
 
 					// Reset内から設定不可の値を使用し後からResetが発生したとき値が置き換わるのを防ぐ
+					int iPowerCounter = iResetCounter;
 					iResetCounter = m_iResetCounter + iResetCounter - m_iPowerCounter;
-					m_iPowerCounter = iResetCounter;
+					m_iPowerCounter = iPowerCounter;
 				}
 			}
 			InitializeDevice(iResetCounter);
