@@ -108,10 +108,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.nv
 						break;
 					}
 					else {
-						// Rebuilds the in-memory key table in slot order. Codes that CheckKeyCode
-						// rejects, such as duplicates or codes adjacent to the last one, are
-						// silently left out.
-						SetKeyCode(nvimg.GetKeyCode());
+						// Rebuilds the in-memory key table in slot order. Stored codes are added
+						// without the CheckKeyCode rules for new codes, so the table keeps the
+						// same indices as the slots.
+						Array.Resize(ref m_aiKeyCodeTable, m_aiKeyCodeTable.Length + 1);
+						m_aiKeyCodeTable[m_aiKeyCodeTable.Length - 1] = nvimg.GetKeyCode();
 					}
 				}
 
