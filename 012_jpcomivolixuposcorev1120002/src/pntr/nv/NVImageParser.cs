@@ -154,7 +154,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.nv
         /// 現在のNodeの親ノードに移動します。
         /// </summary>
         public virtual void BackParentNode() {
-            if (m_iLevel <= 0) {
+            if (m_iLevel <= 0 || m_objNode == null) {
                 return;
             }
             //
