@@ -582,13 +582,13 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
 		/// </returns>
 		public virtual int GetPaperTakenSensorStatus()
 		{
-			// This reports -1 until the label removal status has been set. Here the label removal
-			// fields drive the result, not the paper-taken fields.
-			if (this.m_iLabelRemovalStatusState == -1)
+			// This reports -1 until the paper taken sensor status has been set. Here the paper-taken
+			// sensor status drives the result.
+			if (this.m_iPaperTakenSensorStatus == -1)
 			{
 				return -1;
 			}
-			else if (this.m_iLabelRemovalState == 1)
+			else if (this.m_iPaperTakenSensorStatus == 1)
 			{
 				return 1;
 			}
