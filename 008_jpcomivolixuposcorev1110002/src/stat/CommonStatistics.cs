@@ -201,7 +201,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat {
 							string strUserName = objItemProperty.GetUserName();
 							string strSystemName = m_objProperty.ConvertSystemName(strCategory, strUserName);
 							string strEntryValue = GetEntryValue(strCategory, strUserName, vParam);
-							if (SelectUpdateStatistics(strCategory, strSystemName, vParam) && objItemProperty.GetCapUpdate()) {
+							if (SelectUpdateStatistics(strCategory, strUserName, vParam) && objItemProperty.GetCapUpdate()) {
 								if (int.Parse(m_objProperty.GetConstID(objItemProperty.GetCategory(), objItemProperty.GetSystemName())) == 1011) {
 									// Input for statistic 1011 is in hours and is stored in
 									// minutes, so 3 becomes 180.
@@ -1091,7 +1091,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat {
 			if (vParams.Count <= 0) {
 				return true;
 			}
-			string strDefine = m_objProperty.GetDefine(strCategory, strName);
+			string strDefine = m_objProperty.GetDefine(strCategory, m_objProperty.ConvertSystemName(strCategory, strName));
 			if (vParams.IndexOf("U_") >= 0 && strDefine.Equals("UPOS")) {
 				return true;
 			}
