@@ -126,10 +126,9 @@ namespace jp.co.mivolix.upos.stat
 			int num2 = this.GetGCD(num, iOrgImageWidth);
 			int num3 = num / num2;
 			int num4 = iOrgImageWidth / num2;
-			// The height is divided before it is multiplied, so the integer truncation happens on
-			// the smaller value. If both widths are 0, the GCD is 0 and this throws.
-			int num5 = iOrgImageHeight / num4;
-			int num6 = num5 * num3;
+			// The height is multiplied before it is divided, so the integer truncation happens only
+			// once, on the scaled height. If both widths are 0, the GCD is 0 and this throws.
+			int num6 = (int)((long)iOrgImageHeight * num3 / num4);
 			int num7 = num6 * num / (iCharHeight * iCharWidth);
 			int num8 = num6 / iCharHeight;
 			int num9 = num6 / iCharHeight;
