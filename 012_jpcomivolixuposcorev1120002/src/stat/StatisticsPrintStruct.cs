@@ -158,15 +158,15 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.stat
             int iGCD = GetGCD(printimgwidth, iOrgImageWidth);
             int x = printimgwidth / iGCD;
             int y = iOrgImageWidth / iGCD;
-            // Scaled height is the original height / y * x, using integer steps. For example, 100
-            // / 2 * 1 = 50 dots.
-            int z = iOrgImageHeight / y;
+            // Scaled height is the original height * x / y, multiplied first so that only the
+            // result is truncated. For example, 100 * 1 / 2 = 50 dots.
+            int z = (int)((long)iOrgImageHeight * x / y);
 
             // Dot area of the printed image is scaled height times printed width: 50 * 288 =
             // 14400.
-            int iLineCnt = (z * x) * printimgwidth; 
-            int iLinePrintCnt = (z * x) / iCharHeight;
-            int iFeedCnt = (z * x) / iCharHeight;
+            int iLineCnt = z * printimgwidth; 
+            int iLinePrintCnt = z / iCharHeight;
+            int iFeedCnt = z / iCharHeight;
 
 			// Characters are area over char cell. With 24x12 that is 14400 / 288 = 50.
 			int iCharPrintCnt = iLineCnt / (iCharHeight * iCharWidth);
