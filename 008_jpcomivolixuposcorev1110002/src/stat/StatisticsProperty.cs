@@ -795,7 +795,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 			}
 			else
 			{
-				elapsedTime = System.Int64.MaxValue - m_lStartTime + currTime;
+				elapsedTime = 0;
 			}
 			// Milliseconds are turned into whole minutes, rounded down. For example, 150000 ms
 			// gives 2.
