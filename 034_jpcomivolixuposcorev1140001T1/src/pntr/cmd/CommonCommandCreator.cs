@@ -423,6 +423,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     if (!bSelectSettingSheet)
                     {
                         int iTempStation = objPrinterSetting.GetStation(); // 印字面
+                        if (iTempStation == (int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)
+                        {
+                            iTempStation = objPrinterSetting.GetSlipSelection();
+                        }
                         if (iTempStation != -1)
                         {
                             objCommandBuffer.Append(GetCommandSelectSettingSheet(iTempStation));
