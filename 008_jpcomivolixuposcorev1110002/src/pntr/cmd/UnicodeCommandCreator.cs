@@ -189,8 +189,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                         int iStation = objPrinterSetting.GetStation();
                         if (iStation == 1)
                         {
-                            // Line spacing, like print-sheet selection, maps station 1 to the slip
-                            // selection; the left-margin block below does not.
+                            // Line spacing, like print-sheet selection and the left-margin block
+                            // below, maps station 1 to the slip selection.
                             iStation = objPrinterSetting.GetSlipSelection();
                         }
 
@@ -226,6 +226,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                     if (bEsc_x == false)
                     {
                         int iStation = objPrinterSetting.GetStation();
+                        if (iStation == 1)
+                        {
+                            iStation = objPrinterSetting.GetSlipSelection();
+                        }
                         if (iStation != -1)
                         {
                             objBuilderBuffer.Append(GetCommandSelectSettingSheet(iStation));
