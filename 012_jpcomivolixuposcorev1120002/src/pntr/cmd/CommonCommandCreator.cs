@@ -414,6 +414,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 					if(!lfSet)
 					{
 						int station = objPrinterSetting.GetStation();
+						if(station == 1)
+						{
+							station = objPrinterSetting.GetSlipSelection();
+						}
 						if(station != -1) {
 							commandArray.Append(GetCommandSelectSettingSheet(station));
 							lfSet	= true;
