@@ -151,11 +151,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
         /// <param name="responseAnalyzer">プリンタレスポンス解析オブジェクト</param>
         public virtual void Open( BasePortControl port, BaseAccessToService service, BasePrinterResponseAnalyzer responseAnalyzer )
 		{
-			// This overload replaces port and service unconditionally and does not store
-			// responseAnalyzer; a subclass must assign m_respAnalyzer or type-2 output is
-			// rejected.
+			// This overload replaces port and service unconditionally and stores
+			// responseAnalyzer, which type-2 output needs.
 			m_port = port;
 			m_service = service;
+			m_respAnalyzer = responseAnalyzer;
 			//--------------------------------------------------------------------------
 			if( m_port != null )							m_port.SendEvent += new jp.co.mivolix.pos.comm.v3_0001.CommSendOccurred( CommSendOccurred );
 		}
