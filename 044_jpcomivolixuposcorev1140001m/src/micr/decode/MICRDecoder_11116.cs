@@ -1241,7 +1241,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 				&& ((iWork - iCount) >= 6))
 			{
 				strResult = m_strAccountNumber.Substring(0, iCount);
-				m_strAccountNumber = m_strAccountNumber.Substring(iWork - iCount);
+				m_strAccountNumber = m_strAccountNumber.Substring(iCount);
 			}
 
 			return strResult;
