@@ -1795,7 +1795,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
                 // thrown before polling, so it is not masked by the slip's own result.
                 if (iStation == 1 || iStation == 5 || iStation == 6)
                 {
-                    if (m_SlipState.GetStnOffline() && prVolhaEx != null &&
+                    if (m_SlipState != null && m_SlipState.GetStnOffline() && prVolhaEx != null &&
                            prVolhaEx.GetErrorCode() == 201)
                     {
                         //Printerがオフラインの場合はそのExceptionを優先する
