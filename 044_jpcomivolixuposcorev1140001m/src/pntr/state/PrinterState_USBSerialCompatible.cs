@@ -1698,7 +1698,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 							case STATION_OCR:
 								// The slip, MICR and OCR stations still refuse to run when the
 								// slip station is offline and the cover is open.
-								if(m_SlipState.GetStnOffline() && eCatchException != null && eCatchException.GetErrorCode() == ERROR_COVER_OPEN)
+								if(m_SlipState != null && m_SlipState.GetStnOffline() && eCatchException != null && eCatchException.GetErrorCode() == ERROR_COVER_OPEN)
 								{
 									throw eCatchException;
 								}
@@ -2167,8 +2167,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 			if (m_lExecuteClearTime != 0)
 			{
 				// Both sides are in milliseconds, so CLEAR_DEMAND_SPAN is 5000 ms. A clear stamped
-				// at 1000 ms reaches the throw branch only once the clock passes 6000 ms.
-				if (m_lExecuteClearTime + CLEAR_DEMAND_SPAN < DateTime.Now.Ticks/10000)
+				// at 1000 ms reaches the throw branch until the clock passes 6000 ms.
+				if (m_lExecuteClearTime + CLEAR_DEMAND_SPAN >= DateTime.Now.Ticks/10000)
 				{
 					throw new PrinterStateException(ERROR_BUFFER_CLEARING, "Deleting the data within the printer.");
 				}
