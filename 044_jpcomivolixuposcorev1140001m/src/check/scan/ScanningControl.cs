@@ -929,6 +929,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 			{
 				SelectActiveSheet(UposConst.PTR_S_UNKNOWN);
 			}
+			else if (m_bPortExclusive)
+			{
+				ExclusivePort(false);
+			}
 		}
 		
 		/// <summary> It notifies at the time of reception timeout.  Reception timeout generates a
