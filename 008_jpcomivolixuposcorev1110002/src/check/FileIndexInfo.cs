@@ -205,11 +205,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 					break;
 				}
 				
-				// Each byte becomes one char, so only single-byte keys read back as written.
-				char[] ach = new char[abyImage.Length];
-				abyImage.CopyTo(ach, 0);
-				
-				strKey = new System.String(ach,iOffset,iStrLen);
+				// The key bytes are decoded with the same encoding that GetBinary uses.
+				strKey = System.Text.Encoding.Default.GetString(abyImage, iOffset, iStrLen);
 				iOffset += iStrLen;
 				
 				System.Object iVal = iValue;
