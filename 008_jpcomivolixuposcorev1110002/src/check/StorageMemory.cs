@@ -791,10 +791,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 				Console.Error.WriteLine("StorageMemory.GetStringData");
 				return "";
 			}
-			// One char per byte, so only single-byte IDs and tags read back as written.
-			char[] ach = new char[byData.Length];
-			byData.CopyTo(ach, 0);
-			System.String strData = new System.String(ach,iOffset[0], iLen);
+			// Decoded with the same encoding that SaveFile used to write the bytes.
+			System.String strData = System.Text.Encoding.Default.GetString(byData, iOffset[0], iLen);
 			iOffset[0] += iLen;
 			return strData;
 		}
