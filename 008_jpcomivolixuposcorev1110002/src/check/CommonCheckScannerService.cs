@@ -2785,7 +2785,6 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 				}
 
 				m_bScanning = false;		// スキャン中止関連フラグ
-				m_iScanError = 0;		// スキャン中止のエラー番号
 
 				System.Threading.Monitor.Pulse(m_objScanning);
 			}
