@@ -1668,11 +1668,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.micr
 		protected override void PreFireEvent( Microsoft.PointOfService.DataEventArgs posEvent )
 		{
 			// This call builds a synchronized wrapper and throws it away; the lookup and removal
-			// below run on the plain table without holding its lock.
+			// below run on the plain table while holding its lock.
 			Hashtable.Synchronized(m_vMICRDataQueue);
-			// A missing id gives null here, and that null is then passed to SetMICRData.
-			MICRDataStruct objStruct = ( MICRDataStruct )m_vMICRDataQueue[posEvent.EventId];
-			m_vMICRDataQueue.Remove(posEvent.EventId);
+			MICRDataStruct objStruct = null;
+			lock( m_vMICRDataQueue.SyncRoot )
+			{
+				// A missing id gives null here, and that null is then passed to SetMICRData.
+				objStruct = ( MICRDataStruct )m_vMICRDataQueue[posEvent.EventId];
+				m_vMICRDataQueue.Remove(posEvent.EventId);
+			}
 
 			// プロパティを更新する処理
 			((MICRProperties)m_objProperties).SetMICRData(objStruct);
