@@ -902,7 +902,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.micr.decode
 			if (GetNumLength(m_strAccountRight) > 0 && iIndex1 == - 1 && iIndex2 == - 1 && (iNumLength - iLen1) >= 6)
 			{
 				strResult = m_strAccountNumber.Substring(0, iLen1);
-				m_strAccountNumber = m_strAccountNumber.Substring(iNumLength - iLen1);
+				m_strAccountNumber = m_strAccountNumber.Substring(iLen1);
 			}
 			return strResult;
 		}
