@@ -1031,6 +1031,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 				// Cancel unit selection
 				SelectActiveSheet(ScanConst.SCAN_TARGET_NONE);
 			}
+			else if (m_bPortExclusive)
+			{
+				ExclusivePort(false);
+			}
         }
 
 
