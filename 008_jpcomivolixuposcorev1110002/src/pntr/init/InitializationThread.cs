@@ -76,10 +76,17 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.init
 			}
 			try
 			{
-				m_Init.Initialize(m_iResetCounter);
-				m_iLastInitCounter = m_iResetCounter;
+				int iResetCounter = m_iResetCounter;
+				m_Init.Initialize(iResetCounter);
+				m_iLastInitCounter = iResetCounter;
 				
-				m_bSuspend = true;
+				lock (this)
+				{
+					if (m_iLastInitCounter >= m_iResetCounter)
+					{
+						m_bSuspend = true;
+					}
+				}
 			}
 			catch (PosControlException)
 			{
