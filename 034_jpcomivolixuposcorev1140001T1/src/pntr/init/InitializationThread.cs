@@ -98,16 +98,23 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
 				// shared initializer do not run it at once.
 				lock (m_Init)
 				{
-					m_Init.Initialize(m_iResetCounter);
+					int iResetCounter = m_iResetCounter;
+					m_Init.Initialize(iResetCounter);
 					// Set the execution counter not to overlap Initialize 
 					// for the initialization 
-					m_iLastInitCounter = m_iResetCounter;
+					m_iLastInitCounter = iResetCounter;
 					
-					// 初期化実施
-					m_bSuspend = true;
-					// Suspend is set only after success. If Initialize throws, the counter is not
-					// advanced and the next pass retries.
-					m_bSuspendedThread = true;
+					lock (this)
+					{
+						if (m_iLastInitCounter >= m_iResetCounter)
+						{
+							// 初期化実施
+							m_bSuspend = true;
+							// Suspend is set only after success. If Initialize throws, the counter is not
+							// advanced and the next pass retries.
+							m_bSuspendedThread = true;
+						}
+					}
 
 				}
 			}
