@@ -57,9 +57,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
                     break;
                 case 1:
                     break;
+                case 2:
+                    break;
                 case 3:
                     break;
                 case 48:
+                    break;
+                case 49:
+                    break;
+                case 50:
                     break;
                 case 51:
                     break;
