@@ -76,6 +76,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 				case 48:
 					break;
 
+				case 49:
+					break;
+
+				case 50:
+					break;
+
 				case 51:
 					break;
 				
