@@ -105,8 +105,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 		Input_info.Message = Marshal.AllocHGlobal(abyBarCodeData.Length);
 		for (int i = 0; i < abyBarCodeData.Length; i++)
 		{				
-			// Pointer arithmetic through int assumes a 32-bit process.
-			Marshal.WriteByte((System.IntPtr)((int)Input_info.Message + i), abyBarCodeData[i]);
+			Marshal.WriteByte(Input_info.Message, i, abyBarCodeData[i]);
 		}
 		// Length is truncated to 16 bits, so inputs over 65535 bytes are passed with a wrong
 		// length.
