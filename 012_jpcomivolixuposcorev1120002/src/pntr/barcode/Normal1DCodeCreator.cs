@@ -133,7 +133,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 		
 		public virtual void SetHeight(int iHeight)
 		{
-			if (iHeight >= 1 || iHeight <= 255)
+			if (iHeight >= 1 && iHeight <= 255)
 			{
                 m_iHeight = iHeight;
 			}
