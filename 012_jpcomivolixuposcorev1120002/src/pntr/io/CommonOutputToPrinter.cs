@@ -141,9 +141,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 		public virtual void Open(BasePortControl port, BaseAccessToService service, BasePrinterResponseAnalyzer responseAnalyzer)
 		{
 			// Unlike the two-argument overload, this replaces any port and service already held,
-			// and the analyzer argument is not stored.
+			// and stores the analyzer argument.
 			m_objPort = port;
 			m_Service = service;
+			m_ResponseAnalyzer = responseAnalyzer;
 			if (m_objPort != null)
 			{
 				m_objPort.SendEvent += new CommSendOccurred(CommSendOccurred);
