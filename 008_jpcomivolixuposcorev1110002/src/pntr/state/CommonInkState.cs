@@ -587,7 +587,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
                 // event below.
                 if (aiEventType[iLoopCount] != 48)
                 {
-                    if (m_aiLastCartridgeEventType[iLoopCount] != aiEventType[iLoopCount])
+                    if (m_objStateCallBack != null
+                        && m_aiLastCartridgeEventType[iLoopCount] != aiEventType[iLoopCount])
                     {
                         StateEvent objStateEvent = new StateEvent(1,
                                      aiEventType[iLoopCount]);
@@ -608,7 +609,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
                 m_aiLastCartridgeEventType[iLoopCount] =
                     aiEventType[iLoopCount];
             }
-            if (bFlagLevelNoError)
+            if (bFlagLevelNoError && m_objStateCallBack != null)
             {
                 StateEvent objStateEvent = new StateEvent(1,
                            48);
