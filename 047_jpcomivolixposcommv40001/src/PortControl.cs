@@ -231,10 +231,16 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 				//If the port is opened forcibly closed
 				if (m_objBasePortIO.IsPortOpen() == true)
 				{
-					// The counter is forced to 1 so the single ClosePort below reaches zero and
-					// really closes the port, however many opens were pending.
-					m_iOpenCounter = 1;
-					ClosePort();
+					// Closes once per outstanding open so the shared count drops for each one, and
+					// the last ClosePort really closes the port.
+					if (m_iOpenCounter < 1)
+					{
+						m_iOpenCounter = 1;
+					}
+					while (m_iOpenCounter > 0)
+					{
+						ClosePort();
+					}
 				}
 				// A failure in Term is swallowed so the fields below are still cleared.
 				try
