@@ -1140,8 +1140,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			CheckFileLength(strData);
 		
 			// The lock is taken on the FileInfo object, but CheckFileLength above runs outside it
-			// and may replace m_objFile, so two threads can rotate the file at once. A rotation
-			// that fails leaves m_objFile null, and this lock then throws.
+			// and may replace m_objFile, so two threads can rotate the file at once.
 			lock (m_objFile)
 			{
 				try
@@ -1249,6 +1248,10 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 		{
 			long l = 0;
 		    m_objFile.Refresh();
+			if (!m_objFile.Exists)
+			{
+				return;
+			}
 			l = m_objFile.Length ;
 			// Rotation happens only once the file is already larger than m_iLogMaxLen, checked
 			// before the new line is added. With the default 10240, a 10000-byte file takes one
@@ -1302,12 +1305,14 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			try 
 			{
 				// This recreates an empty file under the original name. If that fails, the
-				// exception is swallowed and m_objFile stays null.
+				// exception is swallowed and m_objFile refers to the missing file, which the next
+				// write creates again.
 				this.InitializeLog(this.m_strLogFileName);
 			} 
 			catch(CommControlException) 
 			{
 				//Log initialization error should not occur 
+				m_objFile = new FileInfo(this.m_strLogFileName);
 			}
 		}//End of function CheckFileLength
 	
