@@ -66,7 +66,7 @@ namespace jp.co.mivolix.uposcommon.core.v1_11_0003.util {
 			// The encoding stays null unless the OS variable starts with "Windows", so on other
 			// systems GetEncoding throws and the one-byte default below is kept.
 			os = Environment.GetEnvironmentVariable("OS");
-			if (os.StartsWith("Windows")) {
+			if (os != null && os.StartsWith("Windows")) {
 				// Windows OSの場合
 				charCode = "UTF-16LE";
 			}
