@@ -53,7 +53,7 @@ namespace jp.co.mivolix.uposcommon.core.v1_12_0002.util
 			String strCharacterCode = null;
 			String strOperatingSystem = null;
 			strOperatingSystem = Environment.GetEnvironmentVariable("OS");
-			if (strOperatingSystem.StartsWith("Windows")) {
+			if (strOperatingSystem != null && strOperatingSystem.StartsWith("Windows")) {
 				//Windows
 				strCharacterCode = "UTF-16LE";
 			}
