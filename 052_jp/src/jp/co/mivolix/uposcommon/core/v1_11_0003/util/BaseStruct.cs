@@ -99,10 +99,7 @@ namespace jp.co.mivolix.uposcommon.core.v1_11_0003.util
 						        }
 						        else
 						        {
-							        System.Type[] objParms = {objTg.GetType(),objTg.GetType()};
-							        MethodInfo objEquals = typeof(Array).GetMethod("equals",objParms);
-							        Object[] objParm = {objTg, objSs};
-							        bool bRet = (bool) objEquals.Invoke(null,objParm);
+							        bool bRet = ((System.Collections.IStructuralEquatable)objTg).Equals(objSs, System.Collections.StructuralComparisons.StructuralEqualityComparer);
 							        if(bRet)
 							        {
 								        continue;
@@ -263,6 +260,11 @@ namespace jp.co.mivolix.uposcommon.core.v1_11_0003.util
 									if(objVal is System.Boolean[])
 									{
 										objNew = new System.Boolean[iLen];
+									}
+
+									if(objNew == null)
+									{
+										objNew = Array.CreateInstance(objVal.GetType().GetElementType(), iLen);
 									}
 
 									Array.Copy((Array)objVal, 0, (Array)objNew, 0, iLen);
