@@ -238,6 +238,10 @@ namespace jp.co.mivolix.uposcommon.core.v1_14_0001.util
 								{
 									cloneArrayObj = new bool[iLength];
 								}
+								else
+								{
+									cloneArrayObj = Array.CreateInstance(objTarget.GetType().GetElementType(), iLength);
+								}
 
 								// 代入
 								Array.Copy((Array)objTarget, 0, (Array)cloneArrayObj, 0, iLength);
