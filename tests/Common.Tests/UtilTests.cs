@@ -80,6 +80,26 @@ namespace Common.Tests
             Assert.Equal(new byte[] { 0x41, 0x1C, 0x26, abyKanji[0], abyKanji[1], 0x1C, 0x2E, 0x42 }, objArray.GetBytes());
             Assert.Equal(UnicodeByteArray.KANJI_MODE_OFF, objArray.GetKanjiMode());
         }
+
+        private class SettingsStruct : CommonStruct
+        {
+            private string m_strName;
+
+            public int GetCount() { return 1; }
+            public string GetName() { return m_strName; }
+            public void SetName(string strName) { m_strName = strName; }
+        }
+
+        [Fact]
+        public void CloneCopiesTheValuesAfterAReadOnlyGetter()
+        {
+            SettingsStruct objStruct = new SettingsStruct();
+            objStruct.SetName("TM");
+
+            SettingsStruct objClone = (SettingsStruct)objStruct.Clone();
+
+            Assert.Equal("TM", objClone.GetName());
+        }
     }
 }
 
