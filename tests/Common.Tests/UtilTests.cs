@@ -100,6 +100,25 @@ namespace Common.Tests
 
             Assert.Equal("TM", objClone.GetName());
         }
+
+        private class DataStruct : CommonStruct
+        {
+            private byte[] m_abyData;
+
+            public byte[] GetData() { return m_abyData; }
+            public void SetData(byte[] abyData) { m_abyData = abyData; }
+        }
+
+        [Fact]
+        public void StructsWithEqualByteArraysAreEqual()
+        {
+            DataStruct objFirst = new DataStruct();
+            objFirst.SetData(new byte[] { 0x1B, 0x40 });
+            DataStruct objSecond = new DataStruct();
+            objSecond.SetData(new byte[] { 0x1B, 0x40 });
+
+            Assert.True(objFirst.Equals(objSecond));
+        }
     }
 }
 
