@@ -66,7 +66,7 @@ namespace jp.co.mivolix.uposcommon.core.v1_11_0003.util {
 			// The encoding stays null unless the OS variable starts with "Windows", so on other
 			// systems GetEncoding throws and the one-byte default below is kept.
 			os = Environment.GetEnvironmentVariable("OS");
-			if (os.StartsWith("Windows")) {
+			if (os != null && os.StartsWith("Windows")) {
 				// Windows OSの場合
 				charCode = "UTF-16LE";
 			}
@@ -285,6 +285,8 @@ namespace jp.co.mivolix.uposcommon.core.v1_11_0003.util {
 								baRecv = new byte[4];
 								baRecv[0] = (byte)iValue;
 								baRecv[1] = (byte)(iValue >> 8);
+								baRecv[2] = (byte)(iValue >> 16);
+								baRecv[3] = (byte)(iValue >> 24);
 							} else if (objValue is long) {
 								int iValue = (int)(long)objValue;
 
