@@ -6,7 +6,7 @@ set -e
 root=$(cd "$(dirname "$0")" && pwd)
 out="$root/out"
 # The ControlAssemblies value name is the one SetupPOS's constants hold.
-value=$(sed -n 's/.*REGISTRY_VALUE[^"]*"\([^"]*\)".*/\1/p' "$root/013_commivolixposSetupPOS/src/util/Constants.cs")
+value=$(sed -n 's/.*REGISTRY_VALUE[^"]*"\([^"]*\)".*/\1/p' "$root/com.mivolix.pos.SetupPOS/src/util/Constants.cs")
 config="${POS_CONFIGURATION:-$out/Configuration/Configuration.xml}"
 # --trace on|off switches the trace wrappers (out/trace) as SetupPOS's service settings do: the \trace suffix on the
 # ControlAssemblies value, and mivolix.tracing on every device of the configuration.

@@ -1,9 +1,0 @@
-// Copied from 012_jpcomivolixuposcorev1120002/src/pntr/BitmapNumber.cs: the printer service pieces taken over from core v1_12_0002 name it.
-// Written for core v1_12_0002 from its callers: no downloaded bitmap (-1, as core v1_14_0001T1 tests the download number).
-namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
-{
-	public enum BitmapNumber
-	{
-		NotSetBitmap = -1
-	}
-}

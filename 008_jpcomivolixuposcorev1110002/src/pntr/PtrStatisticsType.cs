@@ -1,9 +1,0 @@
-// Copied from 012_jpcomivolixuposcorev1120002/src/pntr/PtrStatisticsType.cs: the printer service pieces taken over from core v1_12_0002 name it.
-// Written for core v1_12_0002 from its callers: the statistics counter of NV image writes (2007, as core v1_14_0001T1 counts them).
-namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
-{
-	public enum PtrStatisticsType
-	{
-		Deal_NVRAM_GraphicOutput = 2007
-	}
-}

@@ -1,7 +1,0 @@
-// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (034_jpcomivolixuposcorev1140001T1/src/pntr/init/NotifyInitComplete.cs).
-
-
-namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
-{
-    public delegate void NotifyInitComplete(PrinterInitializeEvent objEvent);
-}

@@ -1,0 +1,11 @@
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (jp.co.mivolix.upos.core.v1_14_0001T1/src/pntr/image/BaseDownloadImageCommand10.cs).
+
+
+namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
+{
+    public interface BaseDownloadImageCommand10 : BaseImageCommand10
+    {
+        byte[] GetPrintingCommand();
+        byte[] GetCheckFreeSizeCommand(int iCommandType);
+    }
+}

@@ -1,0 +1,14 @@
+// Core v1_12_0002 lacks this type; taken over from the v1_14_0001T1 copy (jp.co.mivolix.upos.core.v1_14_0001T1/src/pntr/init/BaseInitializationCallback.cs).
+
+
+namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
+{
+    public interface BaseInitializationCallback
+    {
+        /// <summary>
+        /// iResetCounter identifies which reset this initialisation follows, so callers can match a
+        /// callback to a reset.
+        /// </summary>
+        void Initialize(int iResetCounter);
+    }
+}

@@ -1,0 +1,19 @@
+// Core v1_14_0001T1 lacks this type; taken over from the v1_11_0002 copy (jp.co.mivolix.upos.core.v1_11_0002/src/pntr/image/ImageInterfaces.cs).
+
+
+namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
+{
+    /// <summary>
+    /// ビットマップ印字
+    /// </summary>
+    public interface BasePrintBitmap
+    {
+        void SetClassNameStruct(ImageClassNameStruct classNameStruct);
+        SidewayPrintImageStruct GetSidewayPrintImageStruct();
+        byte[] GetImageCommand(string strFileName, int iWidth, int iAlignment, int iRotateMode, ImageDataStruct imageDataStruct, ImageCommandStruct imageCommandStruct);
+        byte[] GetMemoryBitmapImageCommand(System.Drawing.Bitmap objBitmap, Opos.PointOfService.PrintBitmapType type, int iWidth, int iAlignment, int iRotateMode, ImageDataStruct imageDataStruct, ImageCommandStruct imageCommandStruct);
+        void ClearImageData();
+        void CheckPageModeImage(CommonPrinterService.ImageDataType eImageDataType, string strFileName, System.Drawing.Bitmap objBitmap, Opos.PointOfService.PrintBitmapType type, int iWidth, int iAlignment, int iDirection, System.Drawing.Size objPageModeSize, ImageDataStruct imageDataStruct, ImageCommandStruct imageCommandStruct);
+        PageModeImageStruct GetPageModeImageStruct();
+    }
+}
