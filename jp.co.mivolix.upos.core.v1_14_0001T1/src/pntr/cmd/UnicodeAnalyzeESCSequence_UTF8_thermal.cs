@@ -47,7 +47,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		public override byte[] CreatePrintCommand(String strData, PrinterCommonProperties objPrinterProperties, BasePrinterSetting objPrinterSetting)
 		{
 			byte[] @byte = new byte[0];
-			int num = 0;
+			int kanjiSet = 0;
 			if (strData == null)
 			{
 				throw new IllegalParameterException(1004, "strData");
@@ -71,9 +71,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			}
 			this.m_objPrinterSetting = objPrinterSetting;
 			this.m_objPrinterCommonProperties = objPrinterProperties;
-			int num2 = -1;
-			bool flag = true;
-			bool flag2 = false;
+			int runStart = -1;
+			bool isFirstChar = true;
+			bool wideMode = false;
 			this.m_iNeedFeed = -1;
 			int station = objPrinterSetting.GetStation();
 			base.m_objPrintStruct = new StatisticsPrintStruct(station);
@@ -101,7 +101,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			unicodeByteArray.SetCharacterTable(((UnicodePrinterSetting) this.m_objPrinterSetting).GetCharacterTableForUnicode());
 			unicodeByteArray.SetInternationalCharset(((UnicodePrinterSetting) this.m_objPrinterSetting).GetInternationalCharForUnicode());
 			unicodeByteArray.SetTwoByteCharacter(this.m_objDeviceCapabilityStruct.GetTwoByteCharacter());
-			if (num == 0)
+			if (kanjiSet == 0)
 			{
 				unicodeByteArray.SetKanjiMode(0);
 			}
@@ -111,21 +111,21 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			}
 			unicodeByteArray.SetDeviceInfoName(this.m_strDeviceInfoFileName);
 			this.m_objESCStrikeThrough.SetStrikeThroughSupported(this.m_objDeviceCapabilityStruct.GetStrikeThrough(station));
-			this.m_objESCStrikeThrough.Initialize(strData, this.m_objDeviceCapabilityStruct.GetHeadType(station), unicodeByteArray.GetCodePage(), unicodeByteArray.GetCharacterTable(), unicodeByteArray.GetInternationalCharset(), unicodeByteArray.GetKanjiMode(), num, this.m_objDeviceCapabilityStruct.GetTwoByteCharacter());
+			this.m_objESCStrikeThrough.Initialize(strData, this.m_objDeviceCapabilityStruct.GetHeadType(station), unicodeByteArray.GetCodePage(), unicodeByteArray.GetCharacterTable(), unicodeByteArray.GetInternationalCharset(), unicodeByteArray.GetKanjiMode(), kanjiSet, this.m_objDeviceCapabilityStruct.GetTwoByteCharacter());
 			this.m_objESCStrikeThrough.AddStrikeThroughData(this.GetAttributeCommand());
-			String strData2 = "";
+			String pendingText = "";
 			this.m_iAlignment = -1;
 			this.m_iAlignmentStringWidth = 0;
 			this.m_iAlignmentCommandOffset = -1;
 			this.m_iBeforAlignment = -1;
-			bool flag3 = false;
-			byte[] array = new byte[0];
+			bool glyphPending = false;
+			byte[] glyphCommand = new byte[0];
 			for (int i = 0; i < length; i++)
 			{
-				// flag3 means a registered glyph was read on the previous pass and its command
-				// bytes in array are still pending; it is measured and emitted here before the
+				// glyphPending means a registered glyph was read on the previous pass and its command
+				// bytes in glyphCommand are still pending; it is measured and emitted here before the
 				// current character is handled, because its width must be known before wrapping.
-				if (flag3)
+				if (glyphPending)
 				{
 					CharacterInformationStruct fontInfo = this.m_objDeviceCapabilityStruct.GetFontInfo(this.m_objPrinterSetting.GetFontIndex(), this.m_objPrinterSetting.GetStation());
 					if (this.m_iNeedFeed == -1)
@@ -133,33 +133,33 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						this.m_iNeedFeed = 0;
 					}
 					this.m_iCursorPosition++;
-					if (!flag2)
+					if (!wideMode)
 					{
 						base.m_objPrintStruct.SetCharPrintedCount(1);
 					}
-					if (flag2)
+					if (wideMode)
 					{
-						int num3 = fontInfo.GetKanjiWidth() * this.m_aiFontSize[0];
+						int charWidth = fontInfo.GetKanjiWidth() * this.m_aiFontSize[0];
 						// When the next character would pass the station line width, the buffered
 						// run is flushed, strike-through is closed for this line, and a line feed
 						// is sent. The cursor restarts at 1 because the current character begins
 						// the new line.
-						if (this.m_iAlignmentStringWidth + num3 > this.m_objPrinterCommonProperties.GetStnLineWidth(this.m_objPrinterSetting.GetStation()))
+						if (this.m_iAlignmentStringWidth + charWidth > this.m_objPrinterCommonProperties.GetStnLineWidth(this.m_objPrinterSetting.GetStation()))
 						{
-							if (num2 != -1)
+							if (runStart != -1)
 							{
-								// The pending run starts at num2 + 1 because num2 points at the
-								// registered glyph itself, whose bytes go out through array
+								// The pending run starts at runStart + 1 because runStart points at the
+								// registered glyph itself, whose bytes go out through glyphCommand
 								// instead of as UTF-8 text.
-								strData2 = this.ExtractStringData(text, num2 + 1, i);
-								unicodeByteArray.Append(array);
+								pendingText = this.ExtractStringData(text, runStart + 1, i);
+								unicodeByteArray.Append(glyphCommand);
 								// The strike-through buffer gets a space in place of the glyph so
 								// that its column count stays aligned with the printed line.
-								this.m_objESCStrikeThrough.AddStrikeThroughData(' ', flag2);
-								flag3 = false;
-								unicodeByteArray.Append_Unicode_UTF8(strData2);
-								this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-								num2 = -1;
+								this.m_objESCStrikeThrough.AddStrikeThroughData(' ', wideMode);
+								glyphPending = false;
+								unicodeByteArray.Append_Unicode_UTF8(pendingText);
+								this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+								runStart = -1;
 							}
 							if (this.m_objESCStrikeThrough.GetStrikeThroughEnable())
 							{
@@ -179,8 +179,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						}
 						// An alignment command is written at the start of each printed line when
 						// alignment is set, or when it is unset but a character has already been
-						// seen (flag is cleared after the first printable character).
-						if (this.m_iAlignmentStringWidth == 0 && (this.m_iAlignment != -1 || (!flag && this.m_iAlignment == -1)))
+						// seen (isFirstChar is cleared after the first printable character).
+						if (this.m_iAlignmentStringWidth == 0 && (this.m_iAlignment != -1 || (!isFirstChar && this.m_iAlignment == -1)))
 						{
 							this.UpdateAlignment(unicodeByteArray);
 							unicodeByteArray.Append(this.CreateAlignmentCommand(-1, false));
@@ -192,40 +192,40 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 							this.m_iAlignmentStringWidth = 0;
 							this.m_iStrikeThroughAlignmentCommandOffset = this.m_objESCStrikeThrough.GetCommandLength() - 4;
 						}
-						this.m_iAlignmentStringWidth += num3;
+						this.m_iAlignmentStringWidth += charWidth;
 						// Switching between wide and narrow characters on a Kanji-capable station
-						// flushes the run so each run is sent in a single mode; flag forces this
+						// flushes the run so each run is sent in a single mode; isFirstChar forces this
 						// on the very first character.
-						if ((!flag2 || flag) && this.m_abKanji[station])
+						if ((!wideMode || isFirstChar) && this.m_abKanji[station])
 						{
-							if (num2 != -1)
+							if (runStart != -1)
 							{
-								strData2 = this.ExtractStringData(text, num2 + 1, i);
-								unicodeByteArray.Append(array);
-								flag3 = false;
-								this.m_objESCStrikeThrough.AddStrikeThroughData(' ', flag2);
-								unicodeByteArray.Append_Unicode_UTF8(strData2);
-								this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-								num2 = -1;
+								pendingText = this.ExtractStringData(text, runStart + 1, i);
+								unicodeByteArray.Append(glyphCommand);
+								glyphPending = false;
+								this.m_objESCStrikeThrough.AddStrikeThroughData(' ', wideMode);
+								unicodeByteArray.Append_Unicode_UTF8(pendingText);
+								this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+								runStart = -1;
 							}
-							flag2 = true;
+							wideMode = true;
 						}
 						base.m_objPrintStruct.SetCharPrintedCount(1);
 					}
 					else
 					{
-						int num3 = fontInfo.GetWidth() * this.m_aiFontSize[0];
-						if (this.m_iAlignmentStringWidth + num3 > this.m_objPrinterCommonProperties.GetStnLineWidth(this.m_objPrinterSetting.GetStation()))
+						int charWidth = fontInfo.GetWidth() * this.m_aiFontSize[0];
+						if (this.m_iAlignmentStringWidth + charWidth > this.m_objPrinterCommonProperties.GetStnLineWidth(this.m_objPrinterSetting.GetStation()))
 						{
-							if (num2 != -1)
+							if (runStart != -1)
 							{
-								strData2 = this.ExtractStringData(text, num2 + 1, i);
-								unicodeByteArray.Append(array);
-								this.m_objESCStrikeThrough.AddStrikeThroughData(' ', flag2);
-								flag3 = false;
-								unicodeByteArray.Append_Unicode_UTF8(strData2);
-								this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-								num2 = -1;
+								pendingText = this.ExtractStringData(text, runStart + 1, i);
+								unicodeByteArray.Append(glyphCommand);
+								this.m_objESCStrikeThrough.AddStrikeThroughData(' ', wideMode);
+								glyphPending = false;
+								unicodeByteArray.Append_Unicode_UTF8(pendingText);
+								this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+								runStart = -1;
 							}
 							if (this.m_objESCStrikeThrough.GetStrikeThroughEnable())
 							{
@@ -243,7 +243,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 							this.m_iCursorPosition = 1;
 							this.m_iAlignmentStringWidth = 0;
 						}
-						if (this.m_iAlignmentStringWidth == 0 && (this.m_iAlignment != -1 || (!flag && this.m_iAlignment == -1)))
+						if (this.m_iAlignmentStringWidth == 0 && (this.m_iAlignment != -1 || (!isFirstChar && this.m_iAlignment == -1)))
 						{
 							this.UpdateAlignment(unicodeByteArray);
 							unicodeByteArray.Append(this.CreateAlignmentCommand(-1, false));
@@ -252,40 +252,40 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 							this.m_iAlignmentStringWidth = 0;
 							this.m_iStrikeThroughAlignmentCommandOffset = this.m_objESCStrikeThrough.GetCommandLength() - 4;
 						}
-						this.m_iAlignmentStringWidth += num3;
-						if ((flag2 || flag) && this.m_abKanji[station])
+						this.m_iAlignmentStringWidth += charWidth;
+						if ((wideMode || isFirstChar) && this.m_abKanji[station])
 						{
-							if (num2 != -1)
+							if (runStart != -1)
 							{
-								strData2 = this.ExtractStringData(text, num2 + 1, i);
-								unicodeByteArray.Append(array);
-								flag3 = false;
-								this.m_objESCStrikeThrough.AddStrikeThroughData(' ', flag2);
-								unicodeByteArray.Append_Unicode_UTF8(strData2);
-								this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-								num2 = -1;
+								pendingText = this.ExtractStringData(text, runStart + 1, i);
+								unicodeByteArray.Append(glyphCommand);
+								glyphPending = false;
+								this.m_objESCStrikeThrough.AddStrikeThroughData(' ', wideMode);
+								unicodeByteArray.Append_Unicode_UTF8(pendingText);
+								this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+								runStart = -1;
 							}
-							flag2 = false;
+							wideMode = false;
 						}
 					}
-					// flag stays true only until the first printable character is processed.
-					flag = false;
-					if (num2 == -1)
+					// isFirstChar stays true only until the first printable character is processed.
+					isFirstChar = false;
+					if (runStart == -1)
 					{
-						num2 = i;
+						runStart = i;
 					}
 					base.m_objPrintStruct.SetCharPrintedCount(1);
-					if (flag3)
+					if (glyphPending)
 					{
-						unicodeByteArray.Append(array);
-						this.m_objESCStrikeThrough.AddStrikeThroughData(' ', flag2);
+						unicodeByteArray.Append(glyphCommand);
+						this.m_objESCStrikeThrough.AddStrikeThroughData(' ', wideMode);
 					}
-					flag3 = false;
-					array = new byte[0];
+					glyphPending = false;
+					glyphCommand = new byte[0];
 				}
 				char c = text[i];
-				int num4 = 0;
-				// A surrogate pair occupies two chars; num4 = 1 makes the loop skip the low half
+				int surrogateSkip = 0;
+				// A surrogate pair occupies two chars; surrogateSkip = 1 makes the loop skip the low half
 				// after the pair has been measured as one character.
 				if (char.IsSurrogate(c))
 				{
@@ -296,19 +296,19 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					{
 						break;
 					}
-					num4 = 1;
+					surrogateSkip = 1;
 				}
 				// A line feed flushes the run, closes strike-through, and resets every cursor and
 				// width counter. A following carriage return is consumed so CR after LF gives no
 				// second feed.
 				if (c == '\n')
 				{
-					if (num2 != -1)
+					if (runStart != -1)
 					{
-						strData2 = this.ExtractStringData(text, num2, i);
-						unicodeByteArray.Append_Unicode_UTF8(strData2);
-						this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-						num2 = -1;
+						pendingText = this.ExtractStringData(text, runStart, i);
+						unicodeByteArray.Append_Unicode_UTF8(pendingText);
+						this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+						runStart = -1;
 					}
 					if (this.m_objESCStrikeThrough.GetStrikeThroughEnable())
 					{
@@ -338,12 +338,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				}
 				else if (c == '\r')
 				{
-					if (num2 != -1)
+					if (runStart != -1)
 					{
-						strData2 = this.ExtractStringData(text, num2, i);
-						unicodeByteArray.Append_Unicode_UTF8(strData2);
-						this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-						num2 = -1;
+						pendingText = this.ExtractStringData(text, runStart, i);
+						unicodeByteArray.Append_Unicode_UTF8(pendingText);
+						this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+						runStart = -1;
 					}
 					// A lone CR ends a non-empty line. A CR directly followed by LF is ignored
 					// here because the LF performs the feed.
@@ -387,14 +387,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				}
 				else if ((int)c == 27 && i != length - 1 && text[i + 1] == '|')
 				{
-					if (num2 != -1)
+					if (runStart != -1)
 					{
-						strData2 = this.ExtractStringData(text, num2, i);
-						unicodeByteArray.Append_Unicode_UTF8(strData2);
-						this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-						num2 = -1;
+						pendingText = this.ExtractStringData(text, runStart, i);
+						unicodeByteArray.Append_Unicode_UTF8(pendingText);
+						this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+						runStart = -1;
 					}
-					int[] array2 = new int[1];
+					int[] escLength = new int[1];
 					// CheckESC and helpers such as CreateBarCodeCommand write into
 					// m_objTempCommandData, so the buffer is shared before the call and read back
 					// afterwards.
@@ -402,7 +402,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					try
 					{
 						this.m_bESC_LineFeed = false;
-						byte[] bytes = this.CheckESC(text, i + 2, array2, false);
+						byte[] bytes = this.CheckESC(text, i + 2, escLength, false);
 						// When the sequence produced its own line feed, as a barcode does,
 						// strike-through for the finished line is closed before the sequence bytes
 						// are added.
@@ -444,13 +444,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						this.UpdateAlignment(unicodeByteArray);
 						this.m_iAlignmentStringWidth = 0;
 					}
-					if (array2[0] > 1)
+					if (escLength[0] > 1)
 					{
 						this.m_objPrinterSetting.SetIncludeEscSequence(1);
 					}
 					// The index moves past the sequence body; the loop increment then steps over
 					// its last character.
-					i += array2[0];
+					i += escLength[0];
 					if (this.m_iLogoType != 0)
 					{
 						// A logo sequence inserts its text right after the sequence, so length is
@@ -461,52 +461,52 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				}
 				else if (this.m_objUnicodeCharacterControl != null && this.m_objUnicodeCharacterControl.IsRegistered((int)c))
 				{
-					if (num2 != -1)
+					if (runStart != -1)
 					{
-						strData2 = this.ExtractStringData(text, num2, i);
-						unicodeByteArray.Append_Unicode_UTF8(strData2);
-						this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-						num2 = -1;
+						pendingText = this.ExtractStringData(text, runStart, i);
+						unicodeByteArray.Append_Unicode_UTF8(pendingText);
+						this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+						runStart = -1;
 					}
-					int num3 = unicodeByteArray.GetISetInfo();
-					int num5 = unicodeByteArray.GetTableInfo();
-					int num6 = unicodeByteArray.GetKanjiMode();
+					int codeSet = unicodeByteArray.GetISetInfo();
+					int charTable = unicodeByteArray.GetTableInfo();
+					int kanjiMode = unicodeByteArray.GetKanjiMode();
 					// 65535 marks an unset value in UnicodeByteArray and is mapped to 0 before
 					// requesting the glyph command.
-					if (num3 == 65535)
+					if (codeSet == 65535)
 					{
-						num3 = 0;
+						codeSet = 0;
 					}
-					if (num5 == 65535)
+					if (charTable == 65535)
 					{
-						num5 = 0;
+						charTable = 0;
 					}
-					// An unset Kanji mode becomes 2 when num is nonzero and 0 otherwise; num is
+					// An unset Kanji mode becomes 2 when kanjiSet is nonzero and 0 otherwise; kanjiSet is
 					// always 0 here, so the result is 0.
-					if (num6 == -1)
+					if (kanjiMode == -1)
 					{
-						if (num != 0)
+						if (kanjiSet != 0)
 						{
-							num6 = 2;
+							kanjiMode = 2;
 						}
 						else
 						{
-							num6 = 0;
+							kanjiMode = 0;
 						}
 					}
-					// The glyph bytes are held in array and emitted on the next pass or after the
+					// The glyph bytes are held in glyphCommand and emitted on the next pass or after the
 					// loop, once the glyph width has been checked against the line.
-					array = this.m_objUnicodeCharacterControl.GetCommand((int)c, num3, num5, num6);
+					glyphCommand = this.m_objUnicodeCharacterControl.GetCommand((int)c, codeSet, charTable, kanjiMode);
 					this.m_bFirstData = true;
 					if (!this.m_objUnicodeCharacterControl.IsWordChar((int)c))
 					{
-						flag2 = false;
+						wideMode = false;
 					}
 					else
 					{
-						flag2 = true;
+						wideMode = true;
 					}
-					flag3 = true;
+					glyphPending = true;
 				}
 				else if ((int)c > 31)
 				{
@@ -522,19 +522,19 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					{
 						base.m_objPrintStruct.SetCharPrintedCount(1);
 					}
-					if (this.Check2ByteCharUnicode(c, num, objPrinterProperties.GetCharacterSet()))
+					if (this.Check2ByteCharUnicode(c, kanjiSet, objPrinterProperties.GetCharacterSet()))
 					{
-						int num3 = fontInfo.GetKanjiWidth() * this.m_aiFontSize[0];
-						if (this.m_iAlignmentStringWidth + num3 > this.m_objPrinterCommonProperties.GetStnLineWidth(this.m_objPrinterSetting.GetStation()))
+						int charWidth = fontInfo.GetKanjiWidth() * this.m_aiFontSize[0];
+						if (this.m_iAlignmentStringWidth + charWidth > this.m_objPrinterCommonProperties.GetStnLineWidth(this.m_objPrinterSetting.GetStation()))
 						{
-							if (num2 != -1)
+							if (runStart != -1)
 							{
 								// The run ends before the current character, which starts the
 								// next run on the new line.
-								strData2 = this.ExtractStringData(text, num2, i);
-								unicodeByteArray.Append_Unicode_UTF8(strData2);
-								this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-								num2 = -1;
+								pendingText = this.ExtractStringData(text, runStart, i);
+								unicodeByteArray.Append_Unicode_UTF8(pendingText);
+								this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+								runStart = -1;
 							}
 							if (this.m_objESCStrikeThrough.GetStrikeThroughEnable())
 							{
@@ -552,7 +552,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 							this.m_iCursorPosition = 1;
 							this.m_iAlignmentStringWidth = 0;
 						}
-						if (this.m_iAlignmentStringWidth == 0 && (this.m_iAlignment != -1 || (!flag && this.m_iAlignment == -1)))
+						if (this.m_iAlignmentStringWidth == 0 && (this.m_iAlignment != -1 || (!isFirstChar && this.m_iAlignment == -1)))
 						{
 							this.UpdateAlignment(unicodeByteArray);
 							unicodeByteArray.Append(this.CreateAlignmentCommand(-1, false));
@@ -561,31 +561,31 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 							this.m_iAlignmentStringWidth = 0;
 							this.m_iStrikeThroughAlignmentCommandOffset = this.m_objESCStrikeThrough.GetCommandLength() - 4;
 						}
-						this.m_iAlignmentStringWidth += num3;
-						if ((!flag2 || flag) && this.m_abKanji[station])
+						this.m_iAlignmentStringWidth += charWidth;
+						if ((!wideMode || isFirstChar) && this.m_abKanji[station])
 						{
-							if (num2 != -1)
+							if (runStart != -1)
 							{
-								strData2 = this.ExtractStringData(text, num2, i);
-								unicodeByteArray.Append_Unicode_UTF8(strData2);
-								this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-								num2 = -1;
+								pendingText = this.ExtractStringData(text, runStart, i);
+								unicodeByteArray.Append_Unicode_UTF8(pendingText);
+								this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+								runStart = -1;
 							}
-							flag2 = true;
+							wideMode = true;
 						}
 						base.m_objPrintStruct.SetCharPrintedCount(1);
 					}
 					else
 					{
-						int num3 = fontInfo.GetWidth() * this.m_aiFontSize[0];
-						if (this.m_iAlignmentStringWidth + num3 > this.m_objPrinterCommonProperties.GetStnLineWidth(this.m_objPrinterSetting.GetStation()))
+						int charWidth = fontInfo.GetWidth() * this.m_aiFontSize[0];
+						if (this.m_iAlignmentStringWidth + charWidth > this.m_objPrinterCommonProperties.GetStnLineWidth(this.m_objPrinterSetting.GetStation()))
 						{
-							if (num2 != -1)
+							if (runStart != -1)
 							{
-								strData2 = this.ExtractStringData(text, num2, i);
-								unicodeByteArray.Append_Unicode_UTF8(strData2);
-								this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-								num2 = -1;
+								pendingText = this.ExtractStringData(text, runStart, i);
+								unicodeByteArray.Append_Unicode_UTF8(pendingText);
+								this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+								runStart = -1;
 							}
 							if (this.m_objESCStrikeThrough.GetStrikeThroughEnable())
 							{
@@ -603,7 +603,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 							this.m_iCursorPosition = 1;
 							this.m_iAlignmentStringWidth = 0;
 						}
-						if (this.m_iAlignmentStringWidth == 0 && (this.m_iAlignment != -1 || (!flag && this.m_iAlignment == -1)))
+						if (this.m_iAlignmentStringWidth == 0 && (this.m_iAlignment != -1 || (!isFirstChar && this.m_iAlignment == -1)))
 						{
 							this.UpdateAlignment(unicodeByteArray);
 							unicodeByteArray.Append(this.CreateAlignmentCommand(-1, false));
@@ -612,46 +612,46 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 							this.m_iAlignmentStringWidth = 0;
 							this.m_iStrikeThroughAlignmentCommandOffset = this.m_objESCStrikeThrough.GetCommandLength() - 4;
 						}
-						this.m_iAlignmentStringWidth += num3;
-						if ((flag2 || flag) && this.m_abKanji[station])
+						this.m_iAlignmentStringWidth += charWidth;
+						if ((wideMode || isFirstChar) && this.m_abKanji[station])
 						{
-							if (num2 != -1)
+							if (runStart != -1)
 							{
-								strData2 = this.ExtractStringData(text, num2, i + num4);
-								unicodeByteArray.Append_Unicode_UTF8(strData2);
-								this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-								num2 = -1;
+								pendingText = this.ExtractStringData(text, runStart, i + surrogateSkip);
+								unicodeByteArray.Append_Unicode_UTF8(pendingText);
+								this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+								runStart = -1;
 							}
-							flag2 = false;
+							wideMode = false;
 						}
 					}
-					flag = false;
-					if (num2 == -1)
+					isFirstChar = false;
+					if (runStart == -1)
 					{
-						num2 = i;
+						runStart = i;
 					}
 				}
 				else
 				{
-					if (num2 != -1)
+					if (runStart != -1)
 					{
 						// A control character below 32 flushes the pending run, then the raw
 						// character is appended.
-						strData2 = this.ExtractStringData(text, num2, i);
-						unicodeByteArray.Append_Unicode_UTF8(strData2);
-						this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-						num2 = -1;
+						pendingText = this.ExtractStringData(text, runStart, i);
+						unicodeByteArray.Append_Unicode_UTF8(pendingText);
+						this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+						runStart = -1;
 					}
 					unicodeByteArray.Append(c);
 				}
-				if (num4 == 1)
+				if (surrogateSkip == 1)
 				{
 					i++;
 				}
 			}
 			// A registered glyph at the end of the text is still pending and is measured and
 			// emitted the same way as inside the loop.
-			if (flag3)
+			if (glyphPending)
 			{
 				CharacterInformationStruct fontInfo = this.m_objDeviceCapabilityStruct.GetFontInfo(this.m_objPrinterSetting.GetFontIndex(), this.m_objPrinterSetting.GetStation());
 				if (this.m_iNeedFeed == -1)
@@ -659,24 +659,24 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					this.m_iNeedFeed = 0;
 				}
 				this.m_iCursorPosition++;
-				if (!flag2)
+				if (!wideMode)
 				{
 					base.m_objPrintStruct.SetCharPrintedCount(1);
 				}
-				if (flag2)
+				if (wideMode)
 				{
-					int num3 = fontInfo.GetKanjiWidth() * this.m_aiFontSize[0];
-					if (this.m_iAlignmentStringWidth + num3 > this.m_objPrinterCommonProperties.GetStnLineWidth(this.m_objPrinterSetting.GetStation()))
+					int charWidth = fontInfo.GetKanjiWidth() * this.m_aiFontSize[0];
+					if (this.m_iAlignmentStringWidth + charWidth > this.m_objPrinterCommonProperties.GetStnLineWidth(this.m_objPrinterSetting.GetStation()))
 					{
-						if (num2 != -1)
+						if (runStart != -1)
 						{
-							strData2 = this.ExtractStringData(text, num2 + 1, text.Length);
-							unicodeByteArray.Append(array);
-							this.m_objESCStrikeThrough.AddStrikeThroughData(' ', flag2);
-							flag3 = false;
-							unicodeByteArray.Append_Unicode_UTF8(strData2);
-							this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-							num2 = -1;
+							pendingText = this.ExtractStringData(text, runStart + 1, text.Length);
+							unicodeByteArray.Append(glyphCommand);
+							this.m_objESCStrikeThrough.AddStrikeThroughData(' ', wideMode);
+							glyphPending = false;
+							unicodeByteArray.Append_Unicode_UTF8(pendingText);
+							this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+							runStart = -1;
 						}
 						if (this.m_objESCStrikeThrough.GetStrikeThroughEnable())
 						{
@@ -694,7 +694,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						this.m_iCursorPosition = 1;
 						this.m_iAlignmentStringWidth = 0;
 					}
-					if (this.m_iAlignmentStringWidth == 0 && (this.m_iAlignment != -1 || (!flag && this.m_iAlignment == -1)))
+					if (this.m_iAlignmentStringWidth == 0 && (this.m_iAlignment != -1 || (!isFirstChar && this.m_iAlignment == -1)))
 					{
 						this.UpdateAlignment(unicodeByteArray);
 						unicodeByteArray.Append(this.CreateAlignmentCommand(-1, false));
@@ -703,37 +703,37 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						this.m_iAlignmentStringWidth = 0;
 						this.m_iStrikeThroughAlignmentCommandOffset = this.m_objESCStrikeThrough.GetCommandLength() - 4;
 					}
-					this.m_iAlignmentStringWidth += num3;
-					if ((!flag2 || flag) && this.m_abKanji[station])
+					this.m_iAlignmentStringWidth += charWidth;
+					if ((!wideMode || isFirstChar) && this.m_abKanji[station])
 					{
-						if (num2 != -1)
+						if (runStart != -1)
 						{
-							strData2 = this.ExtractStringData(text, num2 + 1, text.Length);
-							unicodeByteArray.Append(array);
-							flag3 = false;
-							this.m_objESCStrikeThrough.AddStrikeThroughData(' ', flag2);
-							unicodeByteArray.Append_Unicode_UTF8(strData2);
-							this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-							num2 = -1;
+							pendingText = this.ExtractStringData(text, runStart + 1, text.Length);
+							unicodeByteArray.Append(glyphCommand);
+							glyphPending = false;
+							this.m_objESCStrikeThrough.AddStrikeThroughData(' ', wideMode);
+							unicodeByteArray.Append_Unicode_UTF8(pendingText);
+							this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+							runStart = -1;
 						}
-						flag2 = true;
+						wideMode = true;
 					}
 					base.m_objPrintStruct.SetCharPrintedCount(1);
 				}
 				else
 				{
-					int num3 = fontInfo.GetWidth() * this.m_aiFontSize[0];
-					if (this.m_iAlignmentStringWidth + num3 > this.m_objPrinterCommonProperties.GetStnLineWidth(this.m_objPrinterSetting.GetStation()))
+					int charWidth = fontInfo.GetWidth() * this.m_aiFontSize[0];
+					if (this.m_iAlignmentStringWidth + charWidth > this.m_objPrinterCommonProperties.GetStnLineWidth(this.m_objPrinterSetting.GetStation()))
 					{
-						if (num2 != -1)
+						if (runStart != -1)
 						{
-							strData2 = this.ExtractStringData(text, num2 + 1, text.Length);
-							unicodeByteArray.Append(array);
-							flag3 = false;
-							this.m_objESCStrikeThrough.AddStrikeThroughData(' ', flag2);
-							unicodeByteArray.Append_Unicode_UTF8(strData2);
-							this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-							num2 = -1;
+							pendingText = this.ExtractStringData(text, runStart + 1, text.Length);
+							unicodeByteArray.Append(glyphCommand);
+							glyphPending = false;
+							this.m_objESCStrikeThrough.AddStrikeThroughData(' ', wideMode);
+							unicodeByteArray.Append_Unicode_UTF8(pendingText);
+							this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+							runStart = -1;
 						}
 						if (this.m_objESCStrikeThrough.GetStrikeThroughEnable())
 						{
@@ -751,7 +751,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						this.m_iCursorPosition = 1;
 						this.m_iAlignmentStringWidth = 0;
 					}
-					if (this.m_iAlignmentStringWidth == 0 && (this.m_iAlignment != -1 || (!flag && this.m_iAlignment == -1)))
+					if (this.m_iAlignmentStringWidth == 0 && (this.m_iAlignment != -1 || (!isFirstChar && this.m_iAlignment == -1)))
 					{
 						this.UpdateAlignment(unicodeByteArray);
 						unicodeByteArray.Append(this.CreateAlignmentCommand(-1, false));
@@ -760,45 +760,45 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						this.m_iAlignmentStringWidth = 0;
 						this.m_iStrikeThroughAlignmentCommandOffset = this.m_objESCStrikeThrough.GetCommandLength() - 4;
 					}
-					this.m_iAlignmentStringWidth += num3;
-					if ((flag2 || flag) && this.m_abKanji[station])
+					this.m_iAlignmentStringWidth += charWidth;
+					if ((wideMode || isFirstChar) && this.m_abKanji[station])
 					{
-						if (num2 != -1)
+						if (runStart != -1)
 						{
-							strData2 = this.ExtractStringData(text, num2 + 1, text.Length);
-							unicodeByteArray.Append(array);
-							this.m_objESCStrikeThrough.AddStrikeThroughData(' ', flag2);
-							flag3 = false;
-							unicodeByteArray.Append_Unicode_UTF8(strData2);
-							this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
-							num2 = -1;
+							pendingText = this.ExtractStringData(text, runStart + 1, text.Length);
+							unicodeByteArray.Append(glyphCommand);
+							this.m_objESCStrikeThrough.AddStrikeThroughData(' ', wideMode);
+							glyphPending = false;
+							unicodeByteArray.Append_Unicode_UTF8(pendingText);
+							this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
+							runStart = -1;
 						}
-						flag2 = false;
+						wideMode = false;
 					}
 				}
-				flag = false;
+				isFirstChar = false;
 				base.m_objPrintStruct.SetCharPrintedCount(1);
-				if (flag3)
+				if (glyphPending)
 				{
-					unicodeByteArray.Append(array);
-					this.m_objESCStrikeThrough.AddStrikeThroughData(' ', flag2);
+					unicodeByteArray.Append(glyphCommand);
+					this.m_objESCStrikeThrough.AddStrikeThroughData(' ', wideMode);
 				}
-				flag3 = false;
-				array = new byte[0];
-				num2 = -1;
+				glyphPending = false;
+				glyphCommand = new byte[0];
+				runStart = -1;
 			}
-			if (num2 != -1)
+			if (runStart != -1)
 			{
-				strData2 = this.ExtractStringData(text, num2, text.Length);
-				unicodeByteArray.Append_Unicode_UTF8(strData2);
-				this.m_objESCStrikeThrough.AddStrikeThroughData(strData2, flag2);
+				pendingText = this.ExtractStringData(text, runStart, text.Length);
+				unicodeByteArray.Append_Unicode_UTF8(pendingText);
+				this.m_objESCStrikeThrough.AddStrikeThroughData(pendingText, wideMode);
 				if (this.m_objESCStrikeThrough.GetStrikeThroughEnable())
 				{
 					this.m_iStrikeThroughAlignmentCommandOffset += unicodeByteArray.Length();
 					unicodeByteArray.Append(this.m_objESCStrikeThrough.GetStrikeThroughCommand(unicodeByteArray.GetCharacterTable()));
 					unicodeByteArray.Append(this.GetAttributeCommand());
 				}
-				num2 = -1;
+				runStart = -1;
 			}
 			// The final line's alignment command is patched with its width, and then alignment is
 			// reset.
@@ -840,13 +840,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		}
 		protected override byte[] CreateBarCodeCommand(int iNumber, String strAttribute, bool bThrowException)
 		{
-			int num = this.m_objPrinterSetting.GetStation();
+			int station = this.m_objPrinterSetting.GetStation();
 			// Station 1 is resolved to the current slip selection before capabilities are checked.
-			if (num == 1)
+			if (station == 1)
 			{
-				num = this.m_objPrinterSetting.GetSlipSelection();
+				station = this.m_objPrinterSetting.GetSlipSelection();
 			}
-			if (!this.m_objPrinterCommonProperties.GetCapStnBarCode(num))
+			if (!this.m_objPrinterCommonProperties.GetCapStnBarCode(station))
 			{
 				if (bThrowException)
 				{
@@ -854,21 +854,21 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				}
 				return new byte[0];
 			}
-			String text = "s";
-			String text2 = "h";
-			String text3 = "w";
-			String text4 = "a";
-			String text5 = "t";
-			String text6 = "d";
-			String text7 = "e";
-			int[] array = new int[]
+			String symbologyTag = "s";
+			String heightTag = "h";
+			String widthTag = "w";
+			String alignmentTag = "a";
+			String hriPositionTag = "t";
+			String dataTag = "d";
+			String endTag = "e";
+			int[] parsePosition = new int[]
 			{
 				0
 			};
 			// The attribute must have the form s..h..w..a..t..d..e; each field value is parsed
 			// between two letters, and the data lies between the position after 't' to 'd' parsing
-			// (array[0]) and the closing 'e'.
-			if (!strAttribute.StartsWith(text) || !strAttribute.EndsWith(text7))
+			// (parsePosition[0]) and the closing 'e'.
+			if (!strAttribute.StartsWith(symbologyTag) || !strAttribute.EndsWith(endTag))
 			{
 				if (bThrowException)
 				{
@@ -876,16 +876,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				}
 				return new byte[0];
 			}
-			int num2 = this.ParseBarCodeAttribute(strAttribute, text, text2, ref array[0]);
-			int num3 = this.ParseBarCodeAttribute(strAttribute, text2, text3, ref array[0]);
-			int num4 = this.ParseBarCodeAttribute(strAttribute, text3, text4, ref array[0]);
-			int num5 = this.ParseBarCodeAttribute(strAttribute, text4, text5, ref array[0]);
-			int num6 = this.ParseBarCodeAttribute(strAttribute, text5, text6, ref array[0]);
-			int num7 = array[0];
-			int num8 = strAttribute.Length - 1;
+			int symbology = this.ParseBarCodeAttribute(strAttribute, symbologyTag, heightTag, ref parsePosition[0]);
+			int barCodeHeight = this.ParseBarCodeAttribute(strAttribute, heightTag, widthTag, ref parsePosition[0]);
+			int barCodeWidth = this.ParseBarCodeAttribute(strAttribute, widthTag, alignmentTag, ref parsePosition[0]);
+			int barCodeAlignment = this.ParseBarCodeAttribute(strAttribute, alignmentTag, hriPositionTag, ref parsePosition[0]);
+			int hriPosition = this.ParseBarCodeAttribute(strAttribute, hriPositionTag, dataTag, ref parsePosition[0]);
+			int dataStart = parsePosition[0];
+			int dataEnd = strAttribute.Length - 1;
 			// Symbology may be 0, but height and width must be positive and the data start cannot
 			// lie past the closing 'e'.
-			if (num2 < 0 || num3 <= 0 || num4 <= 0 || num7 < 0 || num8 < 0 || num7 > num8)
+			if (symbology < 0 || barCodeHeight <= 0 || barCodeWidth <= 0 || dataStart < 0 || dataEnd < 0 || dataStart > dataEnd)
 			{
 				if (bThrowException)
 				{
@@ -893,23 +893,23 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				}
 				return new byte[0];
 			}
-			// Example: with num7 = 20 and num8 = 25, the data is the 4 characters at indexes 21 to
+			// Example: with dataStart = 20 and dataEnd = 25, the data is the 4 characters at indexes 21 to
 			// 24.
-			String strData = strAttribute.Substring(num7 + 1, num8 - (num7 + 1));
+			String strData = strAttribute.Substring(dataStart + 1, dataEnd - (dataStart + 1));
 			int rotationMode = this.m_objPrinterSetting.GetRotationMode();
-			int[] stnBarCodeRotationList = this.m_objPrinterCommonProperties.GetStnBarCodeRotationList(num);
+			int[] stnBarCodeRotationList = this.m_objPrinterCommonProperties.GetStnBarCodeRotationList(station);
 			if (rotationMode == 258 || rotationMode == 257)
 			{
-				bool flag = false;
+				bool rotate90Supported = false;
 				for (int i = 0; i < stnBarCodeRotationList.Length; i++)
 				{
 					if (stnBarCodeRotationList[i] == rotationMode)
 					{
-						flag = true;
+						rotate90Supported = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!rotate90Supported)
 				{
 					if (bThrowException)
 					{
@@ -920,16 +920,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			}
 			if (rotationMode == 259)
 			{
-				bool flag2 = false;
+				bool rotate180Supported = false;
 				for (int j = 0; j < stnBarCodeRotationList.Length; j++)
 				{
 					if (stnBarCodeRotationList[j] == rotationMode)
 					{
-						flag2 = true;
+						rotate180Supported = true;
 						break;
 					}
 				}
-				if (!flag2)
+				if (!rotate180Supported)
 				{
 					if (bThrowException)
 					{
@@ -938,7 +938,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					return new byte[0];
 				}
 			}
-			if (num == 4)
+			if (station == 4)
 			{
 				if (bThrowException)
 				{
@@ -952,38 +952,38 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			{
 				this.FeedLine("\n", this.m_objTempCommandData);
 			}
-			bool flag3 = false;
+			bool withRotateCommand = false;
 			if (rotationMode != 1)
 			{
-				flag3 = true;
+				withRotateCommand = true;
 			}
-			byte[] array2 = new byte[0];
+			byte[] barCodeCommand = new byte[0];
 			BaseBarCodeCommandCreator baseBarCodeCommandCreator = null;
 			BarCodeCommandStruct barCodeCommandStruct = null;
 			try
 			{
-				this.m_objCommonPrinterService.SetBarCodeSymbology(num2);
-				baseBarCodeCommandCreator = this.m_objCommonPrinterService.CreateBarCodeInstance(num, num3, num4, num5, num6, rotationMode);
+				this.m_objCommonPrinterService.SetBarCodeSymbology(symbology);
+				baseBarCodeCommandCreator = this.m_objCommonPrinterService.CreateBarCodeInstance(station, barCodeHeight, barCodeWidth, barCodeAlignment, hriPosition, rotationMode);
 				PrinterCommonProperties objProperty = this.m_objPrinterCommonProperties;
-				baseBarCodeCommandCreator.SetPrintDpiX(this.m_objDeviceCapabilityStruct.GetPrintDpiX(num));
-				baseBarCodeCommandCreator.SetPrintDpiY(this.m_objDeviceCapabilityStruct.GetPrintDpiY(num));
-				baseBarCodeCommandCreator.SetPrintAreaX(objProperty.GetStnLineWidth(num));
-				baseBarCodeCommandCreator.SetPrintAreaY(this.m_objDeviceCapabilityStruct.GetMaxPageHeight(num));
+				baseBarCodeCommandCreator.SetPrintDpiX(this.m_objDeviceCapabilityStruct.GetPrintDpiX(station));
+				baseBarCodeCommandCreator.SetPrintDpiY(this.m_objDeviceCapabilityStruct.GetPrintDpiY(station));
+				baseBarCodeCommandCreator.SetPrintAreaX(objProperty.GetStnLineWidth(station));
+				baseBarCodeCommandCreator.SetPrintAreaY(this.m_objDeviceCapabilityStruct.GetMaxPageHeight(station));
 				// Text position -11 turns off the human-readable text, so its area is zero;
 				// otherwise it spans one default character width per data character.
-				if (num6 != -11)
+				if (hriPosition != -11)
 				{
-					baseBarCodeCommandCreator.SetHRIFontSizeX(this.m_objDeviceCapabilityStruct.GetDefaultCharWidth(num) * strData.Length);
-					baseBarCodeCommandCreator.SetHRIFontSizeY(objProperty.GetStnLineHeight(num));
+					baseBarCodeCommandCreator.SetHRIFontSizeX(this.m_objDeviceCapabilityStruct.GetDefaultCharWidth(station) * strData.Length);
+					baseBarCodeCommandCreator.SetHRIFontSizeY(objProperty.GetStnLineHeight(station));
 				}
 				else
 				{
 					baseBarCodeCommandCreator.SetHRIFontSizeX(0);
 					baseBarCodeCommandCreator.SetHRIFontSizeY(0);
 				}
-				byte[] strData2 = this.m_objCommonPrinterService.ConvertBarCodeData(strData, num2);
-				barCodeCommandStruct = baseBarCodeCommandCreator.CreateBarCodeCommand(num2, strData2, flag3);
-				array2 = barCodeCommandStruct.GetCommand();
+				byte[] barCodeData = this.m_objCommonPrinterService.ConvertBarCodeData(strData, symbology);
+				barCodeCommandStruct = baseBarCodeCommandCreator.CreateBarCodeCommand(symbology, barCodeData, withRotateCommand);
+				barCodeCommand = barCodeCommandStruct.GetCommand();
 			}
 			catch (IllegalParameterException)
 			{
@@ -1011,9 +1011,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			}
 			// Statistics are updated before the empty-result check, so a barcode with no command
 			// bytes is still counted.
-			base.m_objPrintStruct.SetCharPrintedCount(barCodeCommandStruct.GetHeight(), barCodeCommandStruct.GetWidth(), this.m_objDeviceCapabilityStruct.GetDefaultCharHeight(num), this.m_objDeviceCapabilityStruct.GetDefaultCharWidth(num), this.m_objPrinterSetting.GetLineSpacing());
+			base.m_objPrintStruct.SetCharPrintedCount(barCodeCommandStruct.GetHeight(), barCodeCommandStruct.GetWidth(), this.m_objDeviceCapabilityStruct.GetDefaultCharHeight(station), this.m_objDeviceCapabilityStruct.GetDefaultCharWidth(station), this.m_objPrinterSetting.GetLineSpacing());
 			base.m_objPrintStruct.SetBarCodePrintedCount(1);
-			if (array2.Length == 0)
+			if (barCodeCommand.Length == 0)
 			{
 				return new byte[0];
 			}
@@ -1022,21 +1022,21 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			{
 				byteArray.Append(this.m_objCommandCreator.GetCommandUpsideDown(false));
 			}
-			if (this.m_iAlignment != -1 && this.m_objDeviceCapabilityStruct.GetCapAlignment(num))
+			if (this.m_iAlignment != -1 && this.m_objDeviceCapabilityStruct.GetCapAlignment(station))
 			{
-				byteArray.Append(this.m_objCommandCreator.GetCommandAlignment(-1, num));
+				byteArray.Append(this.m_objCommandCreator.GetCommandAlignment(-1, station));
 			}
-			byteArray.Append(array2);
+			byteArray.Append(barCodeCommand);
 			if (rotationMode == 259)
 			{
 				byteArray.Append(this.m_objCommandCreator.GetCommandUpsideDown(true));
 			}
-			num = this.m_objPrinterSetting.GetStation();
-			if (num == 1)
+			station = this.m_objPrinterSetting.GetStation();
+			if (station == 1)
 			{
-				num = this.m_objPrinterSetting.GetSlipSelection();
+				station = this.m_objPrinterSetting.GetSlipSelection();
 			}
-			if (num == 4)
+			if (station == 4)
 			{
 				return new byte[0];
 			}
