@@ -88,24 +88,24 @@ namespace jp.co.mivolix.upos.stat
 		/// </summary>
 		public virtual void SetCharPrintedCount(int iHeight, int iWidth, int iCharHeight, int iCharWidth, int iLineSpacing)
 		{
-			int num = iHeight * iWidth / (iCharHeight * iCharWidth);
-			int num2 = iHeight / iCharHeight;
-			int num3 = iHeight / iCharHeight;
+			int charCount = iHeight * iWidth / (iCharHeight * iCharWidth);
+			int lineCount = iHeight / iCharHeight;
+			int lineFeedCount = iHeight / iCharHeight;
 			switch (this.m_iStationIndex)
 			{
 			case 0:
-				this.m_iRecCharPrintedCount += num;
-				this.m_iRecLinePrintedCount += num2;
-				this.m_iRecLineFeedCount += num3;
+				this.m_iRecCharPrintedCount += charCount;
+				this.m_iRecLinePrintedCount += lineCount;
+				this.m_iRecLineFeedCount += lineFeedCount;
 				break;
 			case 1:
-				this.m_iSlpCharPrintedCount += num;
-				this.m_iSlpLinePrintedCount += num2;
-				this.m_iSlpLineFeedCount += num3;
+				this.m_iSlpCharPrintedCount += charCount;
+				this.m_iSlpLinePrintedCount += lineCount;
+				this.m_iSlpLineFeedCount += lineFeedCount;
 				break;
 			case 2:
-				this.m_iJnlCharPrintedCount += num;
-				this.m_iJnlLinePrintedCount += num2;
+				this.m_iJnlCharPrintedCount += charCount;
+				this.m_iJnlLinePrintedCount += lineCount;
 				break;
 			}
 		}
@@ -117,36 +117,36 @@ namespace jp.co.mivolix.upos.stat
 		/// </summary>
 		public virtual void SetCharPrintedCount(int iPrintImageWidth, int iOrgImageWidth, int iOrgImageHeight, int iCharHeight, int iCharWidth, int iLineSpacing)
 		{
-			int num = iPrintImageWidth;
+			int printWidth = iPrintImageWidth;
 			// -11 is the one value that replaces the print width with the original image width.
 			if (iPrintImageWidth == -11)
 			{
-				num = iOrgImageWidth;
+				printWidth = iOrgImageWidth;
 			}
-			int num2 = this.GetGCD(num, iOrgImageWidth);
-			int num3 = num / num2;
-			int num4 = iOrgImageWidth / num2;
+			int gcd = this.GetGCD(printWidth, iOrgImageWidth);
+			int scaleNumerator = printWidth / gcd;
+			int scaleDenominator = iOrgImageWidth / gcd;
 			// The height is multiplied before it is divided, so the integer truncation happens only
 			// once, on the scaled height. If both widths are 0, the GCD is 0 and this throws.
-			int num6 = (int)((long)iOrgImageHeight * num3 / num4);
-			int num7 = num6 * num / (iCharHeight * iCharWidth);
-			int num8 = num6 / iCharHeight;
-			int num9 = num6 / iCharHeight;
+			int scaledHeight = (int)((long)iOrgImageHeight * scaleNumerator / scaleDenominator);
+			int charCount = scaledHeight * printWidth / (iCharHeight * iCharWidth);
+			int lineCount = scaledHeight / iCharHeight;
+			int lineFeedCount = scaledHeight / iCharHeight;
 			switch (this.m_iStationIndex)
 			{
 			case 0:
-				this.m_iRecCharPrintedCount += num7;
-				this.m_iRecLinePrintedCount += num8;
-				this.m_iRecLineFeedCount += num9;
+				this.m_iRecCharPrintedCount += charCount;
+				this.m_iRecLinePrintedCount += lineCount;
+				this.m_iRecLineFeedCount += lineFeedCount;
 				break;
 			case 1:
-				this.m_iSlpCharPrintedCount += num7;
-				this.m_iSlpLinePrintedCount += num8;
-				this.m_iSlpLineFeedCount += num9;
+				this.m_iSlpCharPrintedCount += charCount;
+				this.m_iSlpLinePrintedCount += lineCount;
+				this.m_iSlpLineFeedCount += lineFeedCount;
 				break;
 			case 2:
-				this.m_iJnlCharPrintedCount += num7;
-				this.m_iJnlLinePrintedCount += num8;
+				this.m_iJnlCharPrintedCount += charCount;
+				this.m_iJnlLinePrintedCount += lineCount;
 				break;
 			}
 		}
@@ -296,26 +296,26 @@ namespace jp.co.mivolix.upos.stat
 		/// </summary>
 		protected virtual int GetGCD(int iPrintWidth, int iImageWidth)
 		{
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
+			int remainder = 0;
+			int dividend = 0;
+			int divisor = 0;
 			if (iPrintWidth > iImageWidth)
 			{
-				num2 = iPrintWidth;
-				num3 = iImageWidth;
+				dividend = iPrintWidth;
+				divisor = iImageWidth;
 			}
 			else
 			{
-				num2 = iImageWidth;
-				num3 = iPrintWidth;
+				dividend = iImageWidth;
+				divisor = iPrintWidth;
 			}
-			while (num3 != 0)
+			while (divisor != 0)
 			{
-				num = num2 % num3;
-				num2 = num3;
-				num3 = num;
+				remainder = dividend % divisor;
+				dividend = divisor;
+				divisor = remainder;
 			}
-			return num2;
+			return dividend;
 		}
 	}
 }
