@@ -15,8 +15,8 @@ namespace opos.process
         private static extern LPFN_ISWOW64PROCESS GetProcAddress(IntPtr hModule, string lpProcName);
         public static bool IsWow64()
         {
-            bool flag = false;
-            bool flag2 = false;
+            bool isWow64 = false;
+            bool callFailed = false;
             try
             {
                 // IsWow64Process is looked up at run time instead of bound directly, so a kernel32
@@ -24,26 +24,26 @@ namespace opos.process
                 LPFN_ISWOW64PROCESS lpfn_iswow = GetProcAddress(GetModuleHandle("kernel32"), "IsWow64Process");
                 if (lpfn_iswow != null)
                 {
-                    if (!lpfn_iswow(Process.GetCurrentProcess().Handle, out flag))
+                    if (!lpfn_iswow(Process.GetCurrentProcess().Handle, out isWow64))
                     {
-                        flag2 = true;
+                        callFailed = true;
                     }
                 }
                 else
                 {
-                    flag = false;
+                    isWow64 = false;
                 }
             }
             catch
             {
-                flag2 = true;
+                callFailed = true;
             }
             // Any failed call or exception is reported as not WOW64 rather than thrown.
-            if (flag2)
+            if (callFailed)
             {
-                flag = false;
+                isWow64 = false;
             }
-            return flag;
+            return isWow64;
         }
 
         public static bool Is64BitProcess()
