@@ -526,11 +526,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io
 
 				if (matched)
 				{
-					byte num1 = baseCommand[i + matchingLen + 0];
-					int num2 = baseCommand[i + matchingLen + 1];
+					byte lowByte = baseCommand[i + matchingLen + 0];
+					int highByte = baseCommand[i + matchingLen + 1];
 					// The two bytes after the marker form a little-endian length, low byte first;
 					// for example 0x10 then 0x02 gives 16 + 2 * 256 = 528.
-					int read = num1 + (num2 * 256);
+					int read = lowByte + (highByte * 256);
 
 					// Only the largest block length is kept, so the result is the biggest block,
 					// not their total.
