@@ -186,9 +186,9 @@ namespace jp.co.mivolix.upos.trace.disp
             try
             {
                 this.m_objHelper.CallMethod(index, "DirectIO", new object[] { command, data, obj });
-                DirectIOData data2 = this.m_objInnerService.DirectIO(command, data, obj);
-                this.m_objHelper.ReturnFunction(index, "DirectIO", true, data2);
-                return data2;
+                DirectIOData result = this.m_objInnerService.DirectIO(command, data, obj);
+                this.m_objHelper.ReturnFunction(index, "DirectIO", true, result);
+                return result;
             }
             catch (Exception exception)
             {
@@ -503,9 +503,9 @@ namespace jp.co.mivolix.upos.trace.disp
             try
             {
                 this.m_objHelper.CallMethod(index, "ReadCharacterAtCursor", null);
-                int num2 = this.m_objInnerService.ReadCharacterAtCursor();
-                this.m_objHelper.ReturnFunction(index, "ReadCharacterAtCursor", true, num2);
-                return num2;
+                int character = this.m_objInnerService.ReadCharacterAtCursor();
+                this.m_objHelper.ReturnFunction(index, "ReadCharacterAtCursor", true, character);
+                return character;
             }
             catch (Exception exception)
             {
