@@ -441,21 +441,21 @@ namespace jp.co.mivolix.upos.pntr
             m_objCapStruct.SetStationPresent(true, iIndexPrinter);
             m_objCapStruct.SetUnderLineThicknessMax(1, iIndexPrinter);
             m_objCapStruct.SetMaxPageHeight(0, iIndexPrinter);
-            CharacterInformationStruct struct2 = new CharacterInformationStruct();
-            struct2.SetFontType(0);
-            struct2.SetWidth(12);
-            struct2.SetHeight(9);
-            struct2.SetUnit(1);
-            struct2.SetKanjiWidth(0x12);
-            struct2.SetKanjiHeight(9);
-            struct2.SetKanjiUnit(1);
-            CharacterInformationStruct struct3 = (CharacterInformationStruct)struct2.Clone();
-            struct3.SetFontType(1);
-            struct3.SetWidth(9);
-            struct3.SetHeight(9);
-            struct3.SetUnit(1);
-            m_objCapStruct.SetFontInfo(struct2, 0, iIndexPrinter);
-            m_objCapStruct.SetFontInfo(struct3, 1, iIndexPrinter);
+            CharacterInformationStruct fontAInfo = new CharacterInformationStruct();
+            fontAInfo.SetFontType(0);
+            fontAInfo.SetWidth(12);
+            fontAInfo.SetHeight(9);
+            fontAInfo.SetUnit(1);
+            fontAInfo.SetKanjiWidth(0x12);
+            fontAInfo.SetKanjiHeight(9);
+            fontAInfo.SetKanjiUnit(1);
+            CharacterInformationStruct fontBInfo = (CharacterInformationStruct)fontAInfo.Clone();
+            fontBInfo.SetFontType(1);
+            fontBInfo.SetWidth(9);
+            fontBInfo.SetHeight(9);
+            fontBInfo.SetUnit(1);
+            m_objCapStruct.SetFontInfo(fontAInfo, 0, iIndexPrinter);
+            m_objCapStruct.SetFontInfo(fontBInfo, 1, iIndexPrinter);
             m_aobjCommandSetter[iIndexPrinter].SetDeviceCapability(m_objCapStruct);
             try
             {
@@ -516,21 +516,21 @@ namespace jp.co.mivolix.upos.pntr
             m_objCapStruct.SetStationPresent(true, iIndexPrinter);
             m_objCapStruct.SetUnderLineThicknessMax(1, iIndexPrinter);
             m_objCapStruct.SetMaxPageHeight(0, iIndexPrinter);
-            CharacterInformationStruct struct2 = new CharacterInformationStruct();
-            struct2.SetFontType(0);
-            struct2.SetWidth(12);
-            struct2.SetHeight(9);
-            struct2.SetUnit(1);
-            struct2.SetKanjiWidth(0x12);
-            struct2.SetKanjiHeight(9);
-            struct2.SetKanjiUnit(1);
-            CharacterInformationStruct struct3 = (CharacterInformationStruct)struct2.Clone();
-            struct3.SetFontType(1);
-            struct3.SetWidth(9);
-            struct3.SetHeight(9);
-            struct3.SetUnit(1);
-            m_objCapStruct.SetFontInfo(struct2, 0, iIndexPrinter);
-            m_objCapStruct.SetFontInfo(struct3, 1, iIndexPrinter);
+            CharacterInformationStruct fontAInfo = new CharacterInformationStruct();
+            fontAInfo.SetFontType(0);
+            fontAInfo.SetWidth(12);
+            fontAInfo.SetHeight(9);
+            fontAInfo.SetUnit(1);
+            fontAInfo.SetKanjiWidth(0x12);
+            fontAInfo.SetKanjiHeight(9);
+            fontAInfo.SetKanjiUnit(1);
+            CharacterInformationStruct fontBInfo = (CharacterInformationStruct)fontAInfo.Clone();
+            fontBInfo.SetFontType(1);
+            fontBInfo.SetWidth(9);
+            fontBInfo.SetHeight(9);
+            fontBInfo.SetUnit(1);
+            m_objCapStruct.SetFontInfo(fontAInfo, 0, iIndexPrinter);
+            m_objCapStruct.SetFontInfo(fontBInfo, 1, iIndexPrinter);
             m_aobjCommandSetter[iIndexPrinter].SetDeviceCapability(m_objCapStruct);
             try
             {
@@ -596,21 +596,21 @@ namespace jp.co.mivolix.upos.pntr
             m_objCapStruct.SetStationPresent(true, iIndexPrinter);
             m_objCapStruct.SetUnderLineThicknessMax(1, iIndexPrinter);
             m_objCapStruct.SetMaxPageHeight(0, iIndexPrinter);
-            CharacterInformationStruct struct2 = new CharacterInformationStruct();
-            struct2.SetFontType(0);
-            struct2.SetWidth(12);
-            struct2.SetHeight(9);
-            struct2.SetUnit(1);
-            struct2.SetKanjiWidth(0x12);
-            struct2.SetKanjiHeight(9);
-            struct2.SetKanjiUnit(1);
-            CharacterInformationStruct struct3 = (CharacterInformationStruct)struct2.Clone();
-            struct3.SetFontType(1);
-            struct3.SetWidth(9);
-            struct3.SetHeight(9);
-            struct3.SetUnit(1);
-            m_objCapStruct.SetFontInfo(struct2, 0, iIndexPrinter);
-            m_objCapStruct.SetFontInfo(struct3, 1, iIndexPrinter);
+            CharacterInformationStruct fontAInfo = new CharacterInformationStruct();
+            fontAInfo.SetFontType(0);
+            fontAInfo.SetWidth(12);
+            fontAInfo.SetHeight(9);
+            fontAInfo.SetUnit(1);
+            fontAInfo.SetKanjiWidth(0x12);
+            fontAInfo.SetKanjiHeight(9);
+            fontAInfo.SetKanjiUnit(1);
+            CharacterInformationStruct fontBInfo = (CharacterInformationStruct)fontAInfo.Clone();
+            fontBInfo.SetFontType(1);
+            fontBInfo.SetWidth(9);
+            fontBInfo.SetHeight(9);
+            fontBInfo.SetUnit(1);
+            m_objCapStruct.SetFontInfo(fontAInfo, 0, iIndexPrinter);
+            m_objCapStruct.SetFontInfo(fontBInfo, 1, iIndexPrinter);
             m_aobjCommandSetter[iIndexPrinter].SetDeviceCapability(m_objCapStruct);
             try
             {
@@ -668,57 +668,57 @@ namespace jp.co.mivolix.upos.pntr
             ImageCommandInfo[] objJrnSetting = new ImageCommandInfo[2];
             int i = 0;
             ImageCommandInfo info = new ImageCommandInfo();
-            ImageCommandStruct struct2 = new ImageCommandStruct();
-            struct2.SetCommandType(0x101);
-            struct2.SetHeightScale(1);
-            struct2.SetWidthScale(1);
-            struct2.SetFunctionType(1);
-            struct2.SetLineFeedDots(8);
+            ImageCommandStruct imageCommandStruct = new ImageCommandStruct();
+            imageCommandStruct.SetCommandType(0x101);
+            imageCommandStruct.SetHeightScale(1);
+            imageCommandStruct.SetWidthScale(1);
+            imageCommandStruct.SetFunctionType(1);
+            imageCommandStruct.SetLineFeedDots(8);
             info.SetNormal(true);
             info.SetSideway(false);
             info.SetPrintBitmap(true);
             info.SetSetBitmap(true);
-            info.SetImageCommandStruct(struct2);
+            info.SetImageCommandStruct(imageCommandStruct);
             objPrinterSetting[i++] = info;
             info = new ImageCommandInfo();
-            struct2 = new ImageCommandStruct();
-            struct2.SetCommandType(1);
-            struct2.SetHeightScale(1);
-            struct2.SetWidthScale(1);
-            struct2.SetFunctionType(1);
-            struct2.SetLineFeedDots(8);
+            imageCommandStruct = new ImageCommandStruct();
+            imageCommandStruct.SetCommandType(1);
+            imageCommandStruct.SetHeightScale(1);
+            imageCommandStruct.SetWidthScale(1);
+            imageCommandStruct.SetFunctionType(1);
+            imageCommandStruct.SetLineFeedDots(8);
             info.SetNormal(true);
             info.SetSideway(true);
             info.SetPrintBitmap(true);
             info.SetSetBitmap(true);
-            info.SetImageCommandStruct(struct2);
+            info.SetImageCommandStruct(imageCommandStruct);
             objPrinterSetting[i++] = info;
             i = 0;
             info = new ImageCommandInfo();
-            struct2 = new ImageCommandStruct();
-            struct2.SetCommandType(0x101);
-            struct2.SetHeightScale(1);
-            struct2.SetWidthScale(1);
-            struct2.SetFunctionType(1);
-            struct2.SetLineFeedDots(8);
+            imageCommandStruct = new ImageCommandStruct();
+            imageCommandStruct.SetCommandType(0x101);
+            imageCommandStruct.SetHeightScale(1);
+            imageCommandStruct.SetWidthScale(1);
+            imageCommandStruct.SetFunctionType(1);
+            imageCommandStruct.SetLineFeedDots(8);
             info.SetNormal(true);
             info.SetSideway(false);
             info.SetPrintBitmap(true);
             info.SetSetBitmap(true);
-            info.SetImageCommandStruct(struct2);
+            info.SetImageCommandStruct(imageCommandStruct);
             objJrnSetting[i++] = info;
             info = new ImageCommandInfo();
-            struct2 = new ImageCommandStruct();
-            struct2.SetCommandType(1);
-            struct2.SetHeightScale(1);
-            struct2.SetWidthScale(1);
-            struct2.SetFunctionType(1);
-            struct2.SetLineFeedDots(8);
+            imageCommandStruct = new ImageCommandStruct();
+            imageCommandStruct.SetCommandType(1);
+            imageCommandStruct.SetHeightScale(1);
+            imageCommandStruct.SetWidthScale(1);
+            imageCommandStruct.SetFunctionType(1);
+            imageCommandStruct.SetLineFeedDots(8);
             info.SetNormal(true);
             info.SetSideway(true);
             info.SetPrintBitmap(true);
             info.SetSetBitmap(true);
-            info.SetImageCommandStruct(struct2);
+            info.SetImageCommandStruct(imageCommandStruct);
             objJrnSetting[i++] = info;
             m_objImageCommandControl.SetIndependedStation(false);
             m_objImageCommandControl.SetStationIndex(0);
@@ -770,15 +770,15 @@ namespace jp.co.mivolix.upos.pntr
 
         protected override ImageCommandStruct GetImageCommandStruct(int iStationIndex, int iRotateMode, int iKeyCode)
         {
-            ImageCommandStruct struct2 = base.GetImageCommandStruct(iStationIndex, iRotateMode, iKeyCode);
-            if (struct2 == null)
+            ImageCommandStruct imageCommandStruct = base.GetImageCommandStruct(iStationIndex, iRotateMode, iKeyCode);
+            if (imageCommandStruct == null)
             {
-                return struct2;
+                return imageCommandStruct;
             }
-            struct2.SetHeightScale(1);
-            struct2.SetWidthScale(1);
-            struct2.SetFunctionType(0);
-            return struct2;
+            imageCommandStruct.SetHeightScale(1);
+            imageCommandStruct.SetWidthScale(1);
+            imageCommandStruct.SetFunctionType(0);
+            return imageCommandStruct;
         }
 
         protected override void CancelErrorCondition()
@@ -787,8 +787,8 @@ namespace jp.co.mivolix.upos.pntr
             ByteArray array = new ByteArray();
             byte[] bCommand = m_aobjCommandSetter[iSpoolIndex].GetCommandSlipRemove();
             array.Append(bCommand);
-            byte[] buffer2 = m_aobjCommandSetter[iSpoolIndex].GetCommandSlipCancelInsertion();
-            array.Append(buffer2);
+            byte[] cancelInsertionCommand = m_aobjCommandSetter[iSpoolIndex].GetCommandSlipCancelInsertion();
+            array.Append(cancelInsertionCommand);
             OutputDataStruct outputDataStruct = new OutputDataStruct();
             outputDataStruct.SetDataInformation(array.GetBytes(), (BasePrinterSetting)null, (BasePrinterSetting)null, true);
             try
@@ -820,16 +820,16 @@ namespace jp.co.mivolix.upos.pntr
                 PrinterStation stationOriginal = stations;
                 base.PrintTwoNormal(stations, strData1, strData2);
                 int iStations = (int)stationOriginal;
-                string str = strData1;
-                string str2 = strData2;
+                string firstData = strData1;
+                string secondData = strData2;
                 iStations &= -32769;
-                if (str == null)
+                if (firstData == null)
                 {
                     throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, 0x3ec);
                 }
-                if ((str2 == null) || (str2.Length == 0))
+                if ((secondData == null) || (secondData.Length == 0))
                 {
-                    str2 = str;
+                    secondData = firstData;
                 }
                 int[] iStationIndex_Two = this.ParseStationIndex(iStations);
                 for (int i = 0; i < iStationIndex_Two.Length; i++)
@@ -839,7 +839,7 @@ namespace jp.co.mivolix.upos.pntr
                         throw new PosControlException("Under transaction printing.", ErrorCode.Illegal, 0x3ed);
                     }
                 }
-                string[] astrData = new string[] { str, str2 };
+                string[] astrData = new string[] { firstData, secondData };
                 if ((base.CharacterSet == 0xfe) || (base.CharacterSet == 0xff))
                 {
                     for (int i = 0; i < astrData.Length; i++)
