@@ -678,13 +678,13 @@ namespace jp.co.mivolix.upos.T88V.pntr
 			{
 				this.SetCharacterSetProperties(iKanjiType);
 			}
-			int num2 = (int)this.m_objPrinterInit.GetDeviceSetting(3);
-			int num3 = (int)this.m_objPrinterInit.GetDeviceSetting(1);
-			int num4 = 1662;
-			int num5 = 512;
-			if ((num3 & 2) == 2)
+			int paperSetting = (int)this.m_objPrinterInit.GetDeviceSetting(3);
+			int colorSetting = (int)this.m_objPrinterInit.GetDeviceSetting(1);
+			int pageHeight = 1662;
+			int lineWidth = 512;
+			if ((colorSetting & 2) == 2)
 			{
-				num4 = 831;
+				pageHeight = 831;
 				objProperties.SetCapStn2Color(true, num);
 				objProperties.SetCapStnColor(3, num);
 			}
@@ -692,10 +692,10 @@ namespace jp.co.mivolix.upos.T88V.pntr
 			{
 				objProperties.SetCapStn2Color(false, num);
 				objProperties.SetCapStnColor(1, num);
-				num4 = 1662;
+				pageHeight = 1662;
 			}
-			this.m_objCapStruct.SetMaxPageHeight(num4, num);
-			if ((num2 & 65535) / 100 == 58)
+			this.m_objCapStruct.SetMaxPageHeight(pageHeight, num);
+			if ((paperSetting & 65535) / 100 == 58)
 			{
 				if (this.m_aobjStationSetting[num].GetFontIndex() == 1)
 				{
@@ -712,7 +712,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
 				}, num);
 				objProperties.SetStnLineWidth(360, num);
 				objProperties.SetStnSidewaysMaxLines(12, num);
-				num5 = 360;
+				lineWidth = 360;
 			}
 			else
 			{
@@ -731,9 +731,9 @@ namespace jp.co.mivolix.upos.T88V.pntr
 				}, num);
 				objProperties.SetStnLineWidth(512, num);
 				objProperties.SetStnSidewaysMaxLines(17, num);
-				num5 = 512;
+				lineWidth = 512;
 			}
-			objProperties.SetPageModeArea(new Size(num5, num4), num);
+			objProperties.SetPageModeArea(new Size(lineWidth, pageHeight), num);
 			this.UpdateSidewaysMaxLines(num);
 			this.UpdateSidewaysMaxChars(num);
 			long iIndepProperties = 1280L;
@@ -768,11 +768,11 @@ namespace jp.co.mivolix.upos.T88V.pntr
 				this.SetCharacterSetProperties(iKanjiType);
 			}
 			int iPaperSetting = (int)this.m_objPrinterInit.GetDeviceSetting(3);
-			int num2 = (int)this.m_objPrinterInit.GetDeviceSetting(1);
-			int num3 = 1662;
-			if ((num2 & 2) == 2)
+			int colorSetting = (int)this.m_objPrinterInit.GetDeviceSetting(1);
+			int pageHeight = 1662;
+			if ((colorSetting & 2) == 2)
 			{
-				num3 = 831;
+				pageHeight = 831;
 				objProperties.SetCapStn2Color(true, num);
 				objProperties.SetCapStnColor(3, num);
 			}
@@ -780,28 +780,28 @@ namespace jp.co.mivolix.upos.T88V.pntr
 			{
 				objProperties.SetCapStn2Color(false, num);
 				objProperties.SetCapStnColor(1, num);
-				num3 = 1662;
+				pageHeight = 1662;
 			}
-			this.m_objCapStruct.SetMaxPageHeight(num3, num);
-			int num4 = (iPaperSetting & 65535) / 100;
-			int num5 = 512;
-			if (num4 == 58)
+			this.m_objCapStruct.SetMaxPageHeight(pageHeight, num);
+			int paperWidth = (iPaperSetting & 65535) / 100;
+			int lineWidth = 512;
+			if (paperWidth == 58)
 			{
 				objProperties.SetStnLineWidth(360, num);
-				num5 = 360;
+				lineWidth = 360;
 			}
 			else
 			{
 				objProperties.SetStnLineWidth(512, num);
-				num5 = 512;
+				lineWidth = 512;
 			}
 			int defaultFontValue = this.m_objExFontHelper.GetDefaultFontValue(num, 1);
 			int defaultFontValue2 = this.m_objExFontHelper.GetDefaultFontValue(num, 2);
-			objProperties.SetStnLineChars(num5 / defaultFontValue, num);
-			objProperties.SetStnLineCharsList(this.m_objExFontHelper.GetLineCharsList(num, num5), num);
+			objProperties.SetStnLineChars(lineWidth / defaultFontValue, num);
+			objProperties.SetStnLineCharsList(this.m_objExFontHelper.GetLineCharsList(num, lineWidth), num);
 			objProperties.SetStnLineHeight(defaultFontValue2, num);
 			this.UpdateSidewaysMaxLines(num);
-			objProperties.SetPageModeArea(new Size(num5, num3), num);
+			objProperties.SetPageModeArea(new Size(lineWidth, pageHeight), num);
 			long iIndepProperties = 1280L;
 			this.m_objPrinterSetting.SetIndependentProperties(iIndepProperties);
 			this.m_objPrinterSetting.SetBuffer(false);
@@ -813,7 +813,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
 			this.m_objDeviceSetting.UpdateProperties(null);
 			try
 			{
-				this.SetLineChars(0, num5 / defaultFontValue);
+				this.SetLineChars(0, lineWidth / defaultFontValue);
 			}
 			catch (Exception)
 			{
@@ -967,13 +967,13 @@ namespace jp.co.mivolix.upos.T88V.pntr
 			if (this.m_objExFontHelper.IsFlexibleFontAvailableReplaced(num))
 			{
 				int stnLineWidth = objProperties.GetStnLineWidth(num);
-				int num2 = 1662;
+				int pageHeight = 1662;
 				if (this.m_bXmlTwoColor)
 				{
-					num2 = 831;
+					pageHeight = 831;
 				}
-				int num3 = stnLineWidth / this.m_objExFontHelper.GetDefaultFontValue(num, 1);
-				objProperties.SetStnLineChars(num3, num);
+				int lineChars = stnLineWidth / this.m_objExFontHelper.GetDefaultFontValue(num, 1);
+				objProperties.SetStnLineChars(lineChars, num);
 				objProperties.SetStnLineCharsList(this.m_objExFontHelper.GetLineCharsList(num, stnLineWidth), num);
 				objProperties.SetStnLineHeight(this.m_objCapStruct.GetDefaultCharHeight(num), num);
 				int defaultFontValue = this.m_objExFontHelper.GetDefaultFontValue(num, 4);
@@ -982,8 +982,8 @@ namespace jp.co.mivolix.upos.T88V.pntr
 				{
 					defaultFontValue = this.m_iXmlRecLineSpacing;
 				}
-				int num4 = num2 / this.m_objExFontHelper.GetDefaultFontValue(num, 1);
-				objProperties.SetStnSidewaysMaxChars(num4, num);
+				int sidewaysMaxChars = pageHeight / this.m_objExFontHelper.GetDefaultFontValue(num, 1);
+				objProperties.SetStnSidewaysMaxChars(sidewaysMaxChars, num);
 				this.UpdateSidewaysMaxLines(num);
 			}
 		}
@@ -1182,7 +1182,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
 		{
 			int[] lineCharsList = this.GetLineCharsList(iStationIndex);
 			int num = 0;
-			int num2 = 0;
+			int lineSpacing = 0;
 			if (iLineChars <= 0 || iLineChars > lineCharsList[lineCharsList.Length - 1])
 			{
 				throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, 1004);
@@ -1190,7 +1190,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
 			if (this.m_objExFontHelper != null && this.m_objExFontHelper.IsFlexibleFontAvailableReplaced(iStationIndex))
 			{
 				bool flag = false;
-				int num3 = 0;
+				int maxLineChars = 0;
 				int stnLineSpacing = 0;
 				num = 0;
 				for (;;)
@@ -1202,17 +1202,17 @@ namespace jp.co.mivolix.upos.T88V.pntr
 					}
 					if (fontInfo is ExtentionCharacterStruct)
 					{
-						int num4 = this.m_objProperties.GetStnLineWidth(iStationIndex) / ((ExtentionCharacterStruct)fontInfo).GetWidth();
-						if (num4 > num3)
+						int lineChars = this.m_objProperties.GetStnLineWidth(iStationIndex) / ((ExtentionCharacterStruct)fontInfo).GetWidth();
+						if (lineChars > maxLineChars)
 						{
 							num = 0;
-							num3 = num4;
+							maxLineChars = lineChars;
 							stnLineSpacing = ((ExtentionCharacterStruct)fontInfo).GetLineFeed();
 						}
-						if (iLineChars == num4)
+						if (iLineChars == lineChars)
 						{
 							num = ((ExtentionCharacterStruct)fontInfo).GetPrintCommand();
-							num2 = ((ExtentionCharacterStruct)fontInfo).GetLineFeed();
+							lineSpacing = ((ExtentionCharacterStruct)fontInfo).GetLineFeed();
 							flag = true;
 							break;
 						}
@@ -1222,17 +1222,17 @@ namespace jp.co.mivolix.upos.T88V.pntr
 				if (!flag)
 				{
 					num = 0;
-					iLineChars = num3;
-					num2 = stnLineSpacing;
+					iLineChars = maxLineChars;
+					lineSpacing = stnLineSpacing;
 				}
-				if (num2 == 0)
+				if (lineSpacing == 0)
 				{
-					num2 = this.m_iXmlRecLineSpacing;
+					lineSpacing = this.m_iXmlRecLineSpacing;
 				}
 			}
 			else
 			{
-				num2 = this.m_objProperties.GetStnLineSpacing(iStationIndex);
+				lineSpacing = this.m_objProperties.GetStnLineSpacing(iStationIndex);
 				for (num = 0; num < lineCharsList.Length; num++)
 				{
 					if (iLineChars <= lineCharsList[num])
@@ -1244,8 +1244,8 @@ namespace jp.co.mivolix.upos.T88V.pntr
 			}
 			this.m_objPrinterSetting.GetStationSettingObject(iStationIndex).SetFontIndex(num);
 			this.m_objProperties.SetStnLineChars(iLineChars, iStationIndex);
-			this.m_objProperties.SetStnLineSpacing(num2, iStationIndex);
-			this.m_objPrinterSetting.GetStationSettingObject(iStationIndex).SetLineSpacing(num2);
+			this.m_objProperties.SetStnLineSpacing(lineSpacing, iStationIndex);
+			this.m_objPrinterSetting.GetStationSettingObject(iStationIndex).SetLineSpacing(lineSpacing);
 			this.SetCharcterFontInfo(iStationIndex);
 			if (this.m_objExFontHelper != null)
 			{
@@ -1350,16 +1350,16 @@ namespace jp.co.mivolix.upos.T88V.pntr
 					flag = true;
 				}
 				int[] characterSetList = base.CharacterSetList;
-				bool flag2 = false;
+				bool isListed = false;
 				for (int i = 0; i < characterSetList.Length; i++)
 				{
 					if (characterSetList[i] == value)
 					{
-						flag2 = true;
+						isListed = true;
 						break;
 					}
 				}
-				if (!flag2)
+				if (!isListed)
 				{
 					throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, 1004);
 				}
@@ -1430,10 +1430,10 @@ namespace jp.co.mivolix.upos.T88V.pntr
 							num = UnitConversion.ConvertMapToDot(intAlignment, mapMode, this.m_objCapStruct.GetPrintDpiX(stationIndex));
 						}
 					}
-					byte[] data2 = null;
+					byte[] barCodeData = null;
 					try
 					{
-						data2 = this.ConvertBarCodeData(data, intSymbology);
+						barCodeData = this.ConvertBarCodeData(data, intSymbology);
 					}
 					catch (PosControlException)
 					{
@@ -1460,42 +1460,42 @@ namespace jp.co.mivolix.upos.T88V.pntr
 								((BarCodeCommandCreator_GS1)baseBarCodeCommandCreator).SetHRIFontSizeY(0);
 							}
 						}
-						this.ExecutePageModePrintBarcode(stationIndex, intSymbology, num, data2, baseBarCodeCommandCreator);
+						this.ExecutePageModePrintBarcode(stationIndex, intSymbology, num, barCodeData, baseBarCodeCommandCreator);
 					}
 					else
 					{
-						int num2 = 1;
-						bool flag = false;
-						bool flag2 = false;
-						bool flag3 = false;
-						num2 = this.m_objProperties.GetRotateSpecial();
+						int rotateMode = 1;
+						bool rotate90 = false;
+						bool withRotateCommand = false;
+						bool inTransaction = false;
+						rotateMode = this.m_objProperties.GetRotateSpecial();
 						if (this.m_aobjRotatePrint[stationIndex] != null && this.m_aobjRotatePrint[stationIndex].IsRotateBarcode())
 						{
-							num2 = this.m_aobjRotatePrint[stationIndex].GetMode();
+							rotateMode = this.m_aobjRotatePrint[stationIndex].GetMode();
 							if (this.m_aobjRotatePrint[stationIndex].IsRotate90())
 							{
-								flag = true;
+								rotate90 = true;
 							}
 						}
-						num2 = this.CheckRotatePrint(stationIndex, num2, false, false, true);
-						if (!flag && 1 != num2)
+						rotateMode = this.CheckRotatePrint(stationIndex, rotateMode, false, false, true);
+						if (!rotate90 && 1 != rotateMode)
 						{
-							flag2 = true;
+							withRotateCommand = true;
 						}
-						if (!flag && this.m_aobjTransactionPrint[stationIndex] != null)
+						if (!rotate90 && this.m_aobjTransactionPrint[stationIndex] != null)
 						{
-							flag3 = true;
+							inTransaction = true;
 						}
 						BarCodeCommandStruct barCodeCommandStruct = null;
 						try
 						{
-							BaseBarCodeCommandCreator baseBarCodeCommandCreator = this.CreateBarCodeInstance(stationIndex, iHeight, iWidth, num, iTextPosition, num2);
+							BaseBarCodeCommandCreator baseBarCodeCommandCreator = this.CreateBarCodeInstance(stationIndex, iHeight, iWidth, num, iTextPosition, rotateMode);
 							if (baseBarCodeCommandCreator is BarCodeCommandCreator_GS1)
 							{
 								PrinterCommonProperties prop = this.m_objProperties;
 								((BarCodeCommandCreator_GS1)baseBarCodeCommandCreator).SetPrintDpiX(this.m_objCapStruct.GetPrintDpiX(stationIndex));
 								((BarCodeCommandCreator_GS1)baseBarCodeCommandCreator).SetPrintDpiY(this.m_objCapStruct.GetPrintDpiY(stationIndex));
-								if (flag)
+								if (rotate90)
 								{
 									((BarCodeCommandCreator_GS1)baseBarCodeCommandCreator).SetPrintAreaX(this.m_objCapStruct.GetMaxPageHeight(stationIndex));
 									((BarCodeCommandCreator_GS1)baseBarCodeCommandCreator).SetPrintAreaY(prop.GetStnLineWidth(stationIndex));
@@ -1516,10 +1516,10 @@ namespace jp.co.mivolix.upos.T88V.pntr
 									((BarCodeCommandCreator_GS1)baseBarCodeCommandCreator).SetHRIFontSizeY(0);
 								}
 							}
-							barCodeCommandStruct = baseBarCodeCommandCreator.CreateBarCodeCommand(intSymbology, data2, flag2);
-							if (flag2)
+							barCodeCommandStruct = baseBarCodeCommandCreator.CreateBarCodeCommand(intSymbology, barCodeData, withRotateCommand);
+							if (withRotateCommand)
 							{
-								num2 = 1;
+								rotateMode = 1;
 							}
 						}
 						catch (PrintBarCodeException ex)
@@ -1530,9 +1530,9 @@ namespace jp.co.mivolix.upos.T88V.pntr
 						{
 							throw new PosControlException(ex2.GetMessage(), (ErrorCode)(-1), 0, ex2);
 						}
-						if (flag)
+						if (rotate90)
 						{
-							this.PrintSidewayBarCode(stationIndex, barCodeCommandStruct, num2);
+							this.PrintSidewayBarCode(stationIndex, barCodeCommandStruct, rotateMode);
 						}
 						else
 						{
@@ -1540,8 +1540,8 @@ namespace jp.co.mivolix.upos.T88V.pntr
 							statisticsPrintStruct.SetCharPrintedCount(barCodeCommandStruct.GetHeight(), barCodeCommandStruct.GetWidth(), this.m_objCapStruct.GetDefaultCharHeight(stationIndex), this.m_objCapStruct.GetDefaultCharWidth(stationIndex), this.m_objPrinterSetting.GetLineSpacing());
 							statisticsPrintStruct.SetBarCodePrintedCount(1);
 							this.m_objPrintStruct = (StatisticsPrintStruct)statisticsPrintStruct.Clone();
-							this.PrintNormalBarCode(stationIndex, barCodeCommandStruct.GetCommand(), num2, flag3);
-							if (!flag3)
+							this.PrintNormalBarCode(stationIndex, barCodeCommandStruct.GetCommand(), rotateMode, inTransaction);
+							if (!inTransaction)
 							{
 								this.m_objServiceHelper.SetPrintData(statisticsPrintStruct);
 							}
@@ -1593,10 +1593,10 @@ namespace jp.co.mivolix.upos.T88V.pntr
 							num = UnitConversion.ConvertMapToDot(intAlignment, mapMode, this.m_objCapStruct.GetPrintDpiX(stationIndex));
 						}
 					}
-					byte[] data2 = null;
+					byte[] barCodeData = null;
 					try
 					{
-						data2 = this.ConvertBarCodeData(data, intSymbology);
+						barCodeData = this.ConvertBarCodeData(data, intSymbology);
 					}
 					catch (PosControlException)
 					{
@@ -1605,7 +1605,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
 					if (this.m_aobjPageMode[stationIndex] != null && this.m_aobjPageMode[stationIndex].IsPageMode())
 					{
 						BaseBarCodeCommandCreator barCodeInstance = this.CreateBarCodeInstance(stationIndex, iHeight, iWidth, 0, iTextPosition, this.GetRotateModeFromPageModeDirection(stationIndex));
-						this.ExecutePageModePrintBarcode(stationIndex, intSymbology, num, data2, barCodeInstance);
+						this.ExecutePageModePrintBarcode(stationIndex, intSymbology, num, barCodeData, barCodeInstance);
 					}
 					else
 					{
@@ -1615,7 +1615,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
 						try
 						{
 							BaseBarCodeCommandCreator barCodeInstance2 = this.CreateBarCodeInstance(stationIndex, iHeight, iWidth, num, iTextPosition, mode);
-							barCodeCommandStruct = barCodeInstance2.CreateBarCodeCommand(intSymbology, data2, asyncMode);
+							barCodeCommandStruct = barCodeInstance2.CreateBarCodeCommand(intSymbology, barCodeData, asyncMode);
 						}
 						catch (PrintBarCodeException ex3)
 						{
@@ -1634,7 +1634,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
 						}
 						BarCodeQRImageCreator barCodeQRImageCreator = new BarCodeQRImageCreator();
 						barCodeQRImageCreator.SetBarCodeImageStruct(this.m_BarCodeImageStruct);
-						barCodeQRImageCreator.CreateBarCodeImage(data2, intSymbology);
+						barCodeQRImageCreator.CreateBarCodeImage(barCodeData, intSymbology);
 					}
 				}
 				}
@@ -1662,11 +1662,11 @@ namespace jp.co.mivolix.upos.T88V.pntr
 			int num = base.GetMaxPageHeight(iStationIndex, true);
 			if (iRotateMode == 257 || iRotateMode == 258)
 			{
-				int num2 = num;
+				int pageHeight = num;
 				num = lineWidth;
-				lineWidth = num2;
+				lineWidth = pageHeight;
 			}
-			int num3 = 255;
+			int maxBarCodeHeight = 255;
 			bool bUseMaxPageHeight = false;
 			switch (iStationIndex)
 			{
@@ -1701,15 +1701,15 @@ namespace jp.co.mivolix.upos.T88V.pntr
 			}
 			if (bUseMaxPageHeight)
 			{
-				num3 = this.m_objCapStruct.GetMaxPageHeight(iStationIndex);
+				maxBarCodeHeight = this.m_objCapStruct.GetMaxPageHeight(iStationIndex);
 			}
 			int mapMode = this.m_objProperties.GetMapMode();
 			if (mapMode != 1)
 			{
 				int printDpiY = this.m_objCapStruct.GetPrintDpiY(iStationIndex);
-				num3 = UnitConversion.ConvertDotToMap(num3, mapMode, printDpiY);
+				maxBarCodeHeight = UnitConversion.ConvertDotToMap(maxBarCodeHeight, mapMode, printDpiY);
 			}
-			if (iHeight > num3)
+			if (iHeight > maxBarCodeHeight)
 			{
 				throw new PosControlException("\"height\" parameter is illegal.", ErrorCode.Illegal, 1004);
 			}
@@ -1963,28 +1963,28 @@ namespace jp.co.mivolix.upos.T88V.pntr
 					text = this.ReplaceCRLF(text);
 					text = this.ReplaceCharacter(text);
 					text = NativeAdditionalProcessingModule.ConvertText(text);
-					bool flag = false;
-					bool flag2 = false;
-					bool flag3 = false;
+					bool rotate90 = false;
+					bool inTransaction = false;
+					bool pageMode = false;
 					if (this.m_aobjRotatePrint[stationIndex] != null && this.m_aobjRotatePrint[stationIndex].IsRotate90())
 					{
-						flag = true;
+						rotate90 = true;
 					}
-					if (!flag && this.m_aobjPageMode[stationIndex] != null && this.m_aobjPageMode[stationIndex].IsPageMode())
+					if (!rotate90 && this.m_aobjPageMode[stationIndex] != null && this.m_aobjPageMode[stationIndex].IsPageMode())
 					{
-						flag3 = true;
+						pageMode = true;
 					}
-					if (!flag && this.m_aobjTransactionPrint[stationIndex] != null)
+					if (!rotate90 && this.m_aobjTransactionPrint[stationIndex] != null)
 					{
-						flag2 = true;
+						inTransaction = true;
 					}
-					if (flag3)
+					if (pageMode)
 					{
 						this.ExecutePageModePrint(stationIndex, text);
 					}
-					else if (!flag)
+					else if (!rotate90)
 					{
-						this.ExecuteNormalPrint(stationIndex, text, flag2, true, false);
+						this.ExecuteNormalPrint(stationIndex, text, inTransaction, true, false);
 					}
 					else
 					{
@@ -2103,12 +2103,12 @@ namespace jp.co.mivolix.upos.T88V.pntr
 					text = this.ReplaceCRLF(text);
 					try
 					{
-						string text2 = this.m_astrXmlNormalClass[stationIndex];
-						if (strData.IndexOf("\u001b|cA") == -1 && strData.IndexOf("\u001b|rA") == -1 && text2.IndexOf("_thermal") != -1)
+						string normalClassName = this.m_astrXmlNormalClass[stationIndex];
+						if (strData.IndexOf("\u001b|cA") == -1 && strData.IndexOf("\u001b|rA") == -1 && normalClassName.IndexOf("_thermal") != -1)
 						{
-							text2 = text2.Replace("_thermal", "");
+							normalClassName = normalClassName.Replace("_thermal", "");
 						}
-						BaseAnalyzeESCSequence baseAnalyzeESCSequence = (BaseAnalyzeESCSequence)this.CreateInstance(text2, this.m_astrXmlNormalClassAssem[stationIndex]);
+						BaseAnalyzeESCSequence baseAnalyzeESCSequence = (BaseAnalyzeESCSequence)this.CreateInstance(normalClassName, this.m_astrXmlNormalClassAssem[stationIndex]);
 						baseAnalyzeESCSequence.SetCommandCreator(this.m_aobjCommandSetter[stationIndex]);
 						baseAnalyzeESCSequence.SetDeviceCapability(this.m_objCapStruct);
 						if (this.m_aobjSetBitmap[stationIndex] != null)
@@ -2180,8 +2180,8 @@ namespace jp.co.mivolix.upos.T88V.pntr
 					}
 					text = this.ReplaceCRLF(text);
 					text = this.ReplaceCharacter(text);
-					int num2 = this.m_aobjCommandSetter.Length;
-					for (int j = 0; j < num2; j++)
+					int commandSetterCount = this.m_aobjCommandSetter.Length;
+					for (int j = 0; j < commandSetterCount; j++)
 					{
 						if (this.m_aobjCommandSetter[j] != null)
 						{
