@@ -383,9 +383,9 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             if (base.m_objExFontHelper.IsFlexibleFontAvailableReplaced(index))
             {
                 int width = prop.GetStnLineWidth(index);
-                int num3 = 0x67e;
-                int num4 = width / base.m_objExFontHelper.GetDefaultFontValue(index, 1);
-                prop.SetStnLineChars(num4, index);
+                int pageHeight = 0x67e;
+                int lineChars = width / base.m_objExFontHelper.GetDefaultFontValue(index, 1);
+                prop.SetStnLineChars(lineChars, index);
                 prop.SetStnLineCharsList(base.m_objExFontHelper.GetLineCharsList(index, width), index);
                 prop.SetStnLineHeight(this.m_objCapStruct.GetDefaultCharHeight(index), index);
                 int lineFeed = base.m_objExFontHelper.GetDefaultFontValue(index, 4);
@@ -394,8 +394,8 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                     lineFeed = this.m_iXmlRecLineSpacing;
                 }
                 prop.SetStnLineSpacing(lineFeed, index);
-                int num6 = num3 / base.m_objExFontHelper.GetDefaultFontValue(index, 1);
-                prop.SetStnSidewaysMaxChars(num6, index);
+                int sidewaysMaxChars = pageHeight / base.m_objExFontHelper.GetDefaultFontValue(index, 1);
+                prop.SetStnSidewaysMaxChars(sidewaysMaxChars, index);
                 this.UpdateSidewaysMaxLines(index);
             }
         }
@@ -482,16 +482,16 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             base.SetPrinterSetting(lineFeed);
             if (!this.m_strXmlRecCharactersPerLine.Equals(""))
             {
-                int num3 = int.Parse(this.m_strXmlRecCharactersPerLine);
-                prop.SetStnLineChars(num3, lineFeed);
+                int lineChars = int.Parse(this.m_strXmlRecCharactersPerLine);
+                prop.SetStnLineChars(lineChars, lineFeed);
                 try
                 {
-                    this.SetLineChars(lineFeed, num3);
+                    this.SetLineChars(lineFeed, lineChars);
                 }
                 catch (PosControlException)
                 {
                 }
-                switch (num3)
+                switch (lineChars)
                 {
                     case 30:
                     case 0x2a:
@@ -511,11 +511,11 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             }
             if (this.m_iXmlRecLineSpacing != -1)
             {
-                int num4 = this.m_iXmlRecLineSpacing;
-                prop.SetStnLineSpacing(num4, lineFeed);
+                int lineSpacing = this.m_iXmlRecLineSpacing;
+                prop.SetStnLineSpacing(lineSpacing, lineFeed);
                 try
                 {
-                    this.SetLineSpacing(lineFeed, num4, false);
+                    this.SetLineSpacing(lineFeed, lineSpacing, false);
                 }
                 catch (PosControlException)
                 {
@@ -586,11 +586,11 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             base.SetPrinterSetting(lineFeed);
             if (!this.m_strXmlSlipCharactersPerLine.Equals(""))
             {
-                int num3 = int.Parse(this.m_strXmlSlipCharactersPerLine);
-                prop.SetStnLineChars(num3, lineFeed);
+                int lineChars = int.Parse(this.m_strXmlSlipCharactersPerLine);
+                prop.SetStnLineChars(lineChars, lineFeed);
                 try
                 {
-                    this.SetLineChars(lineFeed, num3);
+                    this.SetLineChars(lineFeed, lineChars);
                 }
                 catch (PosControlException)
                 {
@@ -598,11 +598,11 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             }
             if (this.m_iXmlSlipLineSpacing != -1)
             {
-                int num4 = this.m_iXmlSlipLineSpacing;
-                prop.SetStnLineSpacing(num4, lineFeed);
+                int lineSpacing = this.m_iXmlSlipLineSpacing;
+                prop.SetStnLineSpacing(lineSpacing, lineFeed);
                 try
                 {
-                    this.SetLineSpacing(lineFeed, num4, false);
+                    this.SetLineSpacing(lineFeed, lineSpacing, false);
                 }
                 catch (PosControlException)
                 {
@@ -676,11 +676,11 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             base.SetPrinterSetting(lineFeed);
             if (!this.m_strXmlSlipCharactersPerLine.Equals(""))
             {
-                int num3 = int.Parse(this.m_strXmlSlipCharactersPerLine);
-                prop.SetStnLineChars(num3, lineFeed);
+                int lineChars = int.Parse(this.m_strXmlSlipCharactersPerLine);
+                prop.SetStnLineChars(lineChars, lineFeed);
                 try
                 {
-                    this.SetLineChars(lineFeed, num3);
+                    this.SetLineChars(lineFeed, lineChars);
                 }
                 catch (PosControlException)
                 {
@@ -688,11 +688,11 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             }
             if (this.m_iXmlSlipLineSpacing != -1)
             {
-                int num4 = this.m_iXmlSlipLineSpacing;
-                prop.SetStnLineSpacing(num4, lineFeed);
+                int lineSpacing = this.m_iXmlSlipLineSpacing;
+                prop.SetStnLineSpacing(lineSpacing, lineFeed);
                 try
                 {
-                    this.SetLineSpacing(lineFeed, num4, false);
+                    this.SetLineSpacing(lineFeed, lineSpacing, false);
                 }
                 catch (PosControlException)
                 {
@@ -775,11 +775,11 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             base.SetPrinterSetting(lineFeed);
             if (!this.m_strXmlEndorseCharactersPerLine.Equals(""))
             {
-                int num3 = int.Parse(this.m_strXmlEndorseCharactersPerLine);
-                prop.SetStnLineChars(num3, lineFeed);
+                int lineChars = int.Parse(this.m_strXmlEndorseCharactersPerLine);
+                prop.SetStnLineChars(lineChars, lineFeed);
                 try
                 {
-                    this.SetLineChars(lineFeed, num3);
+                    this.SetLineChars(lineFeed, lineChars);
                 }
                 catch (PosControlException)
                 {
@@ -787,11 +787,11 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             }
             if (this.m_iXmlEndorseLineSpacing != -1)
             {
-                int num4 = this.m_iXmlEndorseLineSpacing;
-                prop.SetStnLineSpacing(num4, lineFeed);
+                int lineSpacing = this.m_iXmlEndorseLineSpacing;
+                prop.SetStnLineSpacing(lineSpacing, lineFeed);
                 try
                 {
-                    this.SetLineSpacing(lineFeed, num4, false);
+                    this.SetLineSpacing(lineFeed, lineSpacing, false);
                 }
                 catch (PosControlException)
                 {
@@ -809,9 +809,9 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             {
                 int index = 0;
                 PrinterCommonProperties prop = this.m_objProperties;
-                int num2 = 0x2a;
-                int num3 = 0x38;
-                int num4 = 0x33;
+                int fontALineChars = 0x2a;
+                int fontBLineChars = 0x38;
+                int fontCLineChars = 0x33;
                 if ((((int) this.m_objPrinterInit.GetDeviceSetting(3)) & 0xffff) / 100 == 0x3a)
                 {
                     prop.SetStnLineChars(30, index);
@@ -820,9 +820,9 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                     prop.SetStnSidewaysMaxLines(12, index);
                     Size aArea = new Size(360, 0x67e);
                     prop.SetPageModeArea(aArea, index);
-                    num2 = 30;
-                    num3 = 40;
-                    num4 = 0x24;
+                    fontALineChars = 30;
+                    fontBLineChars = 40;
+                    fontCLineChars = 0x24;
                 }
                 else
                 {
@@ -838,15 +838,15 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                     int charClusterLen = int.Parse(this.m_strXmlRecCharactersPerLine);
                     if (this.m_iSelectRecFontAB == 0)
                     {
-                        charClusterLen = num2;
+                        charClusterLen = fontALineChars;
                     }
                     else if (this.m_iSelectRecFontAB == 1)
                     {
-                        charClusterLen = num3;
+                        charClusterLen = fontBLineChars;
                     }
                     else
                     {
-                        charClusterLen = num4;
+                        charClusterLen = fontCLineChars;
                     }
                     prop.SetStnLineChars(charClusterLen, index);
                     try
@@ -926,8 +926,8 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             PrinterCommonProperties prop = this.m_objProperties;
             int index = 0;
             int iExtentsionAvailableLineWidth = 0x200;
-            int num3 = 0x2a;
-            int num4 = 0x38;
+            int fontALineChars = 0x2a;
+            int fontBLineChars = 0x38;
             if ((((int) this.m_objPrinterInit.GetDeviceSetting(3)) & 0xffff) / 100 == 0x3a)
             {
                 iExtentsionAvailableLineWidth = 360;
@@ -937,8 +937,8 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 prop.SetStnSidewaysMaxLines(12, index);
                 Size aArea = new Size(360, 0x67e);
                 prop.SetPageModeArea(aArea, index);
-                num3 = 30;
-                num4 = 40;
+                fontALineChars = 30;
+                fontBLineChars = 40;
             }
             else
             {
@@ -952,19 +952,19 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             }
             if (!this.m_strXmlRecCharactersPerLine.Equals(""))
             {
-                int num5 = int.Parse(this.m_strXmlRecCharactersPerLine);
+                int lineChars = int.Parse(this.m_strXmlRecCharactersPerLine);
                 if (this.m_iSelectRecFontAB == 0)
                 {
-                    num5 = num3;
+                    lineChars = fontALineChars;
                 }
                 else
                 {
-                    num5 = num4;
+                    lineChars = fontBLineChars;
                 }
-                prop.SetStnLineChars(num5, index);
+                prop.SetStnLineChars(lineChars, index);
                 try
                 {
-                    this.SetLineChars(index, num5);
+                    this.SetLineChars(index, lineChars);
                 }
                 catch (PosControlException)
                 {
@@ -983,10 +983,10 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 }
             }
             int defaultFontValue = base.m_objExFontHelper.GetDefaultFontValue(index, 1);
-            int num7 = base.m_objExFontHelper.GetDefaultFontValue(index, 2);
+            int lineHeight = base.m_objExFontHelper.GetDefaultFontValue(index, 2);
             prop.SetStnLineChars(iExtentsionAvailableLineWidth / defaultFontValue, index);
             prop.SetStnLineCharsList(base.m_objExFontHelper.GetLineCharsList(index, iExtentsionAvailableLineWidth), index);
-            prop.SetStnLineHeight(num7, index);
+            prop.SetStnLineHeight(lineHeight, index);
             this.UpdateSidewaysMaxLines(index);
             int iKanjiType = (int) this.m_objPrinterInit.GetDeviceSetting(2);
             if (base.m_objExFontHelper.IsFlexibleFontAvailableReplaced(0) || base.m_objExFontHelper.IsExtendCodepageAvailable())
@@ -1132,25 +1132,25 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             info.SetKanjiWidth(0x18);
             info.SetKanjiHeight(0x18);
             info.SetKanjiUnit(0);
-            CharacterInformationStruct struct2 = new CharacterInformationStruct();
-            struct2.SetFontType(1);
-            struct2.SetWidth(9);
-            struct2.SetHeight(0x11);
-            struct2.SetUnit(0);
-            struct2.SetKanjiWidth(0x18);
-            struct2.SetKanjiHeight(0x18);
-            struct2.SetKanjiUnit(0);
-            CharacterInformationStruct struct3 = new CharacterInformationStruct();
-            struct3.SetFontType(2);
-            struct3.SetWidth(10);
-            struct3.SetHeight(20);
-            struct3.SetUnit(0);
-            struct3.SetKanjiWidth(0x18);
-            struct3.SetKanjiHeight(0x18);
-            struct3.SetKanjiUnit(0);
+            CharacterInformationStruct fontBInfo = new CharacterInformationStruct();
+            fontBInfo.SetFontType(1);
+            fontBInfo.SetWidth(9);
+            fontBInfo.SetHeight(0x11);
+            fontBInfo.SetUnit(0);
+            fontBInfo.SetKanjiWidth(0x18);
+            fontBInfo.SetKanjiHeight(0x18);
+            fontBInfo.SetKanjiUnit(0);
+            CharacterInformationStruct fontCInfo = new CharacterInformationStruct();
+            fontCInfo.SetFontType(2);
+            fontCInfo.SetWidth(10);
+            fontCInfo.SetHeight(20);
+            fontCInfo.SetUnit(0);
+            fontCInfo.SetKanjiWidth(0x18);
+            fontCInfo.SetKanjiHeight(0x18);
+            fontCInfo.SetKanjiUnit(0);
             this.m_objCapStruct.SetFontInfo(info, 0, index);
-            this.m_objCapStruct.SetFontInfo(struct2, 1, index);
-            this.m_objCapStruct.SetFontInfo(struct3, 2, index);
+            this.m_objCapStruct.SetFontInfo(fontBInfo, 1, index);
+            this.m_objCapStruct.SetFontInfo(fontCInfo, 2, index);
             if ((this.m_objExFontHelper != null) && this.m_objExFontHelper.IsFlexibleFontAvailableReplaced(index))
             {
                 this.m_objCapStruct = this.m_objExFontHelper.UpdateCapabilityStruct(this.m_objCapStruct);
@@ -1267,13 +1267,13 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             info.SetKanjiWidth(0x12);
             info.SetKanjiHeight(9);
             info.SetKanjiUnit(1);
-            CharacterInformationStruct struct2 = (CharacterInformationStruct) info.Clone();
-            struct2.SetFontType(1);
-            struct2.SetWidth(9);
-            struct2.SetHeight(9);
-            struct2.SetUnit(1);
+            CharacterInformationStruct fontBInfo = (CharacterInformationStruct) info.Clone();
+            fontBInfo.SetFontType(1);
+            fontBInfo.SetWidth(9);
+            fontBInfo.SetHeight(9);
+            fontBInfo.SetUnit(1);
             this.m_objCapStruct.SetFontInfo(info, 0, index);
-            this.m_objCapStruct.SetFontInfo(struct2, 1, index);
+            this.m_objCapStruct.SetFontInfo(fontBInfo, 1, index);
             this.m_aobjCommandSetter[index].SetDeviceCapability(this.m_objCapStruct);
             try
             {
@@ -1362,7 +1362,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             info.SetFontType(0);
             info.SetUnit(0);
             info.SetKanjiUnit(1);
-            CharacterInformationStruct struct2 = null;
+            CharacterInformationStruct fontBInfo = null;
             this.m_objCapStruct.SetLineSpacingMax(10, index);
             this.m_objCapStruct.SetLineSpacingMin(10, index);
             info.SetWidth(6);
@@ -1385,12 +1385,12 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 info.SetKanjiWidth(0x12);
                 info.SetKanjiHeight(0x10);
                 this.m_objCapStruct.SetFontInfo(info, 0, index);
-                struct2 = (CharacterInformationStruct) info.Clone();
-                struct2.SetFontType(1);
-                struct2.SetWidth(9);
-                struct2.SetHeight(9);
-                struct2.SetUnit(1);
-                this.m_objCapStruct.SetFontInfo(struct2, 1, index);
+                fontBInfo = (CharacterInformationStruct) info.Clone();
+                fontBInfo.SetFontType(1);
+                fontBInfo.SetWidth(9);
+                fontBInfo.SetHeight(9);
+                fontBInfo.SetUnit(1);
+                this.m_objCapStruct.SetFontInfo(fontBInfo, 1, index);
             }
             this.m_aobjCommandSetter[0].SetDeviceCapability(this.m_objCapStruct);
             this.m_aobjCommandSetter[1].SetDeviceCapability(this.m_objCapStruct);
@@ -1409,30 +1409,30 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             if ((this.m_objExFontHelper != null) && this.m_objExFontHelper.IsFlexibleFontAvailableReplaced(iStationIndex))
             {
                 bool flag = false;
-                int num4 = 0;
-                int num5 = 0;
+                int maxLineChars = 0;
+                int fallbackLineFeed = 0;
                 index = 0;
                 while (true)
                 {
-                    CharacterInformationStruct struct2 = this.m_objCapStruct.GetFontInfo(index, iStationIndex);
-                    if (struct2 == null)
+                    CharacterInformationStruct fontInfo = this.m_objCapStruct.GetFontInfo(index, iStationIndex);
+                    if (fontInfo == null)
                     {
                         break;
                     }
-                    if (struct2 is ExtentionCharacterStruct)
+                    if (fontInfo is ExtentionCharacterStruct)
                     {
-                        int num6 =
-                            this.m_objProperties.GetStnLineWidth(iStationIndex) / ((ExtentionCharacterStruct)struct2).GetWidth();
-                        if (num6 > num4)
+                        int lineChars =
+                            this.m_objProperties.GetStnLineWidth(iStationIndex) / ((ExtentionCharacterStruct)fontInfo).GetWidth();
+                        if (lineChars > maxLineChars)
                         {
                             index = 0;
-                            num4 = num6;
-                            num5 = ((ExtentionCharacterStruct)struct2).GetLineFeed();
+                            maxLineChars = lineChars;
+                            fallbackLineFeed = ((ExtentionCharacterStruct)fontInfo).GetLineFeed();
                         }
-                        if (iLineChars == num6)
+                        if (iLineChars == lineChars)
                         {
-                            index = ((ExtentionCharacterStruct)struct2).GetPrintCommand();
-                            lineFeed = ((ExtentionCharacterStruct)struct2).GetLineFeed();
+                            index = ((ExtentionCharacterStruct)fontInfo).GetPrintCommand();
+                            lineFeed = ((ExtentionCharacterStruct)fontInfo).GetLineFeed();
                             flag = true;
                             break;
                         }
@@ -1442,8 +1442,8 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 if (!flag)
                 {
                     index = 0;
-                    iLineChars = num4;
-                    lineFeed = num5;
+                    iLineChars = maxLineChars;
+                    lineFeed = fallbackLineFeed;
                 }
                 if (lineFeed == 0)
                 {
@@ -1543,13 +1543,13 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 info.SetKanjiWidth(0x12);
                 info.SetKanjiHeight(0x10);
                 info.SetKanjiUnit(1);
-                CharacterInformationStruct struct2 = (CharacterInformationStruct) info.Clone();
-                struct2.SetFontType(1);
-                struct2.SetWidth(9);
-                struct2.SetHeight(9);
-                struct2.SetUnit(1);
+                CharacterInformationStruct fontBInfo = (CharacterInformationStruct) info.Clone();
+                fontBInfo.SetFontType(1);
+                fontBInfo.SetWidth(9);
+                fontBInfo.SetHeight(9);
+                fontBInfo.SetUnit(1);
                 this.m_objCapStruct.SetFontInfo(info, 0, index);
-                this.m_objCapStruct.SetFontInfo(struct2, 1, index);
+                this.m_objCapStruct.SetFontInfo(fontBInfo, 1, index);
                 this.m_aobjCommandSetter[0].SetDeviceCapability(this.m_objCapStruct);
                 this.m_aobjCommandSetter[1].SetDeviceCapability(this.m_objCapStruct);
             }
@@ -1577,18 +1577,18 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 this.m_objCapStruct.SetStationPresent(true, index);
                 this.m_objCapStruct.SetUnderLineThicknessMax(0, index);
                 this.m_objCapStruct.SetMaxPageHeight(0x2c0, index);
-                CharacterInformationStruct struct3 = new CharacterInformationStruct();
-                struct3.SetFontType(0);
-                struct3.SetUnit(0);
-                struct3.SetKanjiUnit(1);
-                CharacterInformationStruct struct4 = null;
+                CharacterInformationStruct fontAInfo = new CharacterInformationStruct();
+                fontAInfo.SetFontType(0);
+                fontAInfo.SetUnit(0);
+                fontAInfo.SetKanjiUnit(1);
+                CharacterInformationStruct fontBInfo = null;
                 this.m_objCapStruct.SetLineSpacingMax(10, index);
                 this.m_objCapStruct.SetLineSpacingMin(10, index);
-                struct3.SetWidth(6);
-                struct3.SetHeight(7);
-                struct3.SetKanjiWidth(0);
-                struct3.SetKanjiHeight(0);
-                this.m_objCapStruct.SetFontInfo(struct3, 0, index);
+                fontAInfo.SetWidth(6);
+                fontAInfo.SetHeight(7);
+                fontAInfo.SetKanjiWidth(0);
+                fontAInfo.SetKanjiHeight(0);
+                this.m_objCapStruct.SetFontInfo(fontAInfo, 0, index);
                 if (this.m_bEndorseFont)
                 {
                     this.m_objCapStruct.SetDefaultCharHeight(9, index);
@@ -1600,17 +1600,17 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                     this.m_objCapStruct.SetUnderLineThicknessMax(1, index);
                     this.m_objCapStruct.SetCapAlignment(true, index);
                     this.m_objCapStruct.SetPrintDpiX(80, index);
-                    struct3.SetWidth(6);
-                    struct3.SetHeight(9);
-                    struct3.SetKanjiWidth(0x12);
-                    struct3.SetKanjiHeight(0x10);
-                    this.m_objCapStruct.SetFontInfo(struct3, 0, index);
-                    struct4 = (CharacterInformationStruct) struct3.Clone();
-                    struct4.SetFontType(1);
-                    struct4.SetWidth(9);
-                    struct4.SetHeight(9);
-                    struct4.SetUnit(1);
-                    this.m_objCapStruct.SetFontInfo(struct4, 1, index);
+                    fontAInfo.SetWidth(6);
+                    fontAInfo.SetHeight(9);
+                    fontAInfo.SetKanjiWidth(0x12);
+                    fontAInfo.SetKanjiHeight(0x10);
+                    this.m_objCapStruct.SetFontInfo(fontAInfo, 0, index);
+                    fontBInfo = (CharacterInformationStruct) fontAInfo.Clone();
+                    fontBInfo.SetFontType(1);
+                    fontBInfo.SetWidth(9);
+                    fontBInfo.SetHeight(9);
+                    fontBInfo.SetUnit(1);
+                    this.m_objCapStruct.SetFontInfo(fontBInfo, 1, index);
                 }
                 this.m_aobjCommandSetter[0].SetDeviceCapability(this.m_objCapStruct);
                 this.m_aobjCommandSetter[1].SetDeviceCapability(this.m_objCapStruct);
@@ -1621,25 +1621,25 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
         {
             int index = 1;
             this.m_objPrinterInit.SetDeviceSetting(1, index);
-            int num2 = this.m_iXmlRecPaperSize;
-            if (num2 > 0)
+            int paperSize = this.m_iXmlRecPaperSize;
+            if (paperSize > 0)
             {
-                if (num2 == 0x3a)
+                if (paperSize == 0x3a)
                 {
-                    num2 = 0x3a;
+                    paperSize = 0x3a;
                 }
-                else if (num2 == 80)
+                else if (paperSize == 80)
                 {
-                    num2 = 80;
+                    paperSize = 80;
                 }
                 else
                 {
-                    num2 = 80;
+                    paperSize = 80;
                 }
-                num2 *= 100;
+                paperSize *= 100;
             }
-            int num3 = num2;
-            this.m_objPrinterInit.SetDeviceSetting(3, num3);
+            int paperSetting = paperSize;
+            this.m_objPrinterInit.SetDeviceSetting(3, paperSetting);
             byte[] buffer = new byte[] { 0x1d, 40, 0x7a, 2, 0, 0x30, 0 };
             if (this.m_bEndorseFont)
             {
@@ -1654,8 +1654,8 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 MemoryStream stream = new MemoryStream();
                 if (this.m_abyInitializeCommand != null)
                 {
-                    byte[] buffer2 = this.m_abyInitializeCommand;
-                    stream.Write(buffer2, 0, buffer2.Length);
+                    byte[] initializeCommand = this.m_abyInitializeCommand;
+                    stream.Write(initializeCommand, 0, initializeCommand.Length);
                 }
                 byte[] buffer3 = buffer;
                 stream.Write(buffer3, 0, buffer3.Length);
@@ -1678,82 +1678,82 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 infoArray2 = new ImageCommandInfo[2];
             }
             ImageCommandInfo info = new ImageCommandInfo();
-            ImageCommandStruct struct2 = new ImageCommandStruct();
+            ImageCommandStruct imageCommandStruct = new ImageCommandStruct();
             if (this.m_objNVControl != null)
             {
-                struct2.SetCommandType(0x322);
-                struct2.SetHeightScale(1);
-                struct2.SetWidthScale(1);
+                imageCommandStruct.SetCommandType(0x322);
+                imageCommandStruct.SetHeightScale(1);
+                imageCommandStruct.SetWidthScale(1);
                 info.SetNormal(true);
                 info.SetSideway(true);
                 info.SetPrintBitmap(false);
                 info.SetSetBitmap(true);
-                info.SetImageCommandStruct(struct2);
+                info.SetImageCommandStruct(imageCommandStruct);
                 infoArray[index++] = info;
             }
             info = new ImageCommandInfo();
-            struct2 = new ImageCommandStruct();
-            struct2.SetCommandType(0x101);
-            struct2.SetHeightScale(1);
-            struct2.SetWidthScale(1);
-            struct2.SetFunctionType(0);
+            imageCommandStruct = new ImageCommandStruct();
+            imageCommandStruct.SetCommandType(0x101);
+            imageCommandStruct.SetHeightScale(1);
+            imageCommandStruct.SetWidthScale(1);
+            imageCommandStruct.SetFunctionType(0);
             info.SetNormal(true);
             info.SetSideway(true);
             info.SetPrintBitmap(false);
             info.SetSetBitmap(true);
-            info.SetImageCommandStruct(struct2);
+            info.SetImageCommandStruct(imageCommandStruct);
             infoArray[index++] = info;
             info = new ImageCommandInfo();
-            struct2 = new ImageCommandStruct();
-            struct2.SetCommandType(0x22);
-            struct2.SetHeightScale(1);
-            struct2.SetWidthScale(1);
-            struct2.SetMaxCommandHeight(0x80);
+            imageCommandStruct = new ImageCommandStruct();
+            imageCommandStruct.SetCommandType(0x22);
+            imageCommandStruct.SetHeightScale(1);
+            imageCommandStruct.SetWidthScale(1);
+            imageCommandStruct.SetMaxCommandHeight(0x80);
             info.SetNormal(true);
             info.SetSideway(true);
             info.SetPrintBitmap(true);
             info.SetSetBitmap(true);
-            info.SetImageCommandStruct(struct2);
+            info.SetImageCommandStruct(imageCommandStruct);
             infoArray[index++] = info;
             index = 0;
             if (this.m_objNVControl != null)
             {
                 info = new ImageCommandInfo();
-                struct2 = new ImageCommandStruct();
-                struct2.SetCommandType(0x322);
-                struct2.SetHeightScale(1);
-                struct2.SetWidthScale(1);
+                imageCommandStruct = new ImageCommandStruct();
+                imageCommandStruct.SetCommandType(0x322);
+                imageCommandStruct.SetHeightScale(1);
+                imageCommandStruct.SetWidthScale(1);
                 info.SetNormal(true);
                 info.SetSideway(true);
                 info.SetPrintBitmap(false);
                 info.SetSetBitmap(true);
-                info.SetImageCommandStruct(struct2);
+                info.SetImageCommandStruct(imageCommandStruct);
                 infoArray2[index++] = info;
             }
             info = new ImageCommandInfo();
-            struct2 = new ImageCommandStruct();
-            struct2.SetCommandType(0x101);
-            struct2.SetHeightScale(1);
-            struct2.SetWidthScale(1);
-            struct2.SetFunctionType(1);
+            imageCommandStruct = new ImageCommandStruct();
+            imageCommandStruct.SetCommandType(0x101);
+            imageCommandStruct.SetHeightScale(1);
+            imageCommandStruct.SetWidthScale(1);
+            imageCommandStruct.SetFunctionType(1);
             info.SetNormal(true);
             info.SetSideway(true);
             info.SetPrintBitmap(false);
             info.SetSetBitmap(true);
-            info.SetImageCommandStruct(struct2);
+            info.SetImageCommandStruct(imageCommandStruct);
             infoArray2[index++] = info;
             info = new ImageCommandInfo();
-            struct2 = new ImageCommandStruct();
-            struct2.SetCommandType(1);
-            struct2.SetHeightScale(1);
-            struct2.SetWidthScale(1);
-            struct2.SetFunctionType(0);
-            struct2.SetLineFeedDots(8);
+            imageCommandStruct = new ImageCommandStruct();
+            imageCommandStruct.SetCommandType(1);
+            imageCommandStruct.SetHeightScale(1);
+            imageCommandStruct.SetWidthScale(1);
+            imageCommandStruct.SetFunctionType(0);
+            imageCommandStruct.SetLineFeedDots(8);
             info.SetNormal(true);
             info.SetSideway(true);
             info.SetPrintBitmap(true);
             info.SetSetBitmap(true);
-            info.SetImageCommandStruct(struct2);
+            info.SetImageCommandStruct(imageCommandStruct);
             infoArray2[index++] = info;
             this.m_objImageCommandControl.SetIndependedStation(true);
             this.m_objImageCommandControl.SetStationIndex(0);
@@ -2087,24 +2087,24 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             int maxPageHeight = this.GetMaxPageHeight(iStationIndex, true);
             if ((iRotateMode == 257) || (iRotateMode == 258))
             {
-                int num3 = maxPageHeight;
+                int pageHeight = maxPageHeight;
                 maxPageHeight = lineWidth;
-                lineWidth = num3;
+                lineWidth = pageHeight;
             }
             if (this.GetBarCodeType(this.m_iBarCodeSymbology) == 1)
             {
-                int num4 = 255;
+                int maxBarCodeHeight = 255;
                 int mapMode = this.m_objProperties.GetMapMode();
                 if (mapMode != 1)
                 {
                     int printDpiY = this.m_objCapStruct.GetPrintDpiY(iStationIndex);
-                    num4 = UnitConversion.ConvertDotToMap(num4, mapMode, printDpiY);
+                    maxBarCodeHeight = UnitConversion.ConvertDotToMap(maxBarCodeHeight, mapMode, printDpiY);
                 }
                 if (this.m_objProperties.GetSlipSelection() == 3)
                 {
-                    num4 = this.GetMaxPageHeight(3, true);
+                    maxBarCodeHeight = this.GetMaxPageHeight(3, true);
                 }
-                if (iHeight > num4)
+                if (iHeight > maxBarCodeHeight)
                 {
                     throw new PosControlException("\"height\" parameter is illegal.", ErrorCode.Illegal, 1004);
                 }
@@ -2266,7 +2266,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                     {
                         bTransaction = true;
                     }
-                    BarCodeCommandStruct struct2 = null;
+                    BarCodeCommandStruct barCodeCommandStruct = null;
                     try
                     {
                         BaseBarCodeCommandCreator creator = this.CreateBarCodeInstance(stationIndex, iHeight, iWidth,
@@ -2305,13 +2305,13 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                                 ((BarCodeCommandCreator_GS1_AZ_DM) creator).SetHRIFontSizeY(0);
                             }
                         }
-                        struct2 = creator.CreateBarCodeCommand(iSymbology, convertedData, bRotateCommand);
+                        barCodeCommandStruct = creator.CreateBarCodeCommand(iSymbology, convertedData, bRotateCommand);
                         if (bRotateCommand)
                         {
                             iRotateMode = 1;
                         }
                         if ((this.m_objProperties.GetSlipSelection() == 3) &&
-                            (this.GetMaxPageHeight(3, true) < struct2.GetHeight()))
+                            (this.GetMaxPageHeight(3, true) < barCodeCommandStruct.GetHeight()))
                         {
                             throw new PosControlException("\"height\" parameter is illegal.", ErrorCode.Illegal, 1004);
                         }
@@ -2327,19 +2327,19 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                     }
                     if (bSideway)
                     {
-                        this.PrintSidewayBarCode(stationIndex, struct2, iRotateMode);
+                        this.PrintSidewayBarCode(stationIndex, barCodeCommandStruct, iRotateMode);
                     }
                     else
                     {
                         this.m_objPrintStruct = new StatisticsPrintStruct(stationIndex);
-                        this.m_objPrintStruct.SetCharPrintedCount(struct2.GetHeight(), struct2.GetWidth(),
+                        this.m_objPrintStruct.SetCharPrintedCount(barCodeCommandStruct.GetHeight(), barCodeCommandStruct.GetWidth(),
                             this.m_objCapStruct.GetDefaultCharHeight(stationIndex),
                             this.m_objCapStruct.GetDefaultCharWidth(stationIndex),
                             this.m_objPrinterSetting.GetLineSpacing());
                         this.m_objPrintStruct.SetBarCodePrintedCount(1);
                         try
                         {
-                            this.PrintNormalBarCode(stationIndex, struct2.GetCommand(), iRotateMode, bTransaction);
+                            this.PrintNormalBarCode(stationIndex, barCodeCommandStruct.GetCommand(), iRotateMode, bTransaction);
                             if (!bTransaction)
                             {
                                 base.SetPrintedData(this.m_objPrintStruct);
@@ -2372,9 +2372,9 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             int index = 1;
             if (iSlipSelect == 0x457)
             {
-                ByteArray array2 = new ByteArray();
-                array2.Append(this.m_aobjCommandSetter[index].GetCommandSlipEndInsertion(this.m_objPrinterSetting.GetSlipSelection()));
-                array = array2.GetBytes();
+                ByteArray endInsertionCommand = new ByteArray();
+                endInsertionCommand.Append(this.m_aobjCommandSetter[index].GetCommandSlipEndInsertion(this.m_objPrinterSetting.GetSlipSelection()));
+                array = endInsertionCommand.GetBytes();
             }
             else if (iSlipSelect == 0x464)
             {
@@ -2384,10 +2384,10 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             {
                 if (this.m_bSelectSlipPaperFunc)
                 {
-                    ByteArray array3 = new ByteArray();
-                    array3.Append(array);
-                    array3.Append(this.m_aobjCommandSetter[index].GetCommandSlipPaperType(this.m_iSlipPaperType));
-                    array = array3.GetBytes();
+                    ByteArray commandWithPaperType = new ByteArray();
+                    commandWithPaperType.Append(array);
+                    commandWithPaperType.Append(this.m_aobjCommandSetter[index].GetCommandSlipPaperType(this.m_iSlipPaperType));
+                    array = commandWithPaperType.GetBytes();
                 }
                 this.SendOutputCommand(array, 1, true, true, -1, true);
                 try
@@ -2500,13 +2500,13 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 }
                 this.SetPrinterSetting(index);
                 int lineFeed = this.m_aobjStationSetting[index].GetFontIndex();
-                CharacterInformationStruct struct2 = this.m_objCapStruct.GetFontInfo(lineFeed, index);
-                if (struct2 != null)
+                CharacterInformationStruct fontInfo = this.m_objCapStruct.GetFontInfo(lineFeed, index);
+                if (fontInfo != null)
                 {
-                    prop.SetStnLineHeight(struct2.GetHeight(), index);
-                    this.m_aobjStationSetting[index].SetCurrentCharHeight(struct2.GetHeight());
-                    this.m_aobjStationSetting[index].SetCurrentCharWidth(struct2.GetWidth());
-                    fontIndex = struct2.GetHeight();
+                    prop.SetStnLineHeight(fontInfo.GetHeight(), index);
+                    this.m_aobjStationSetting[index].SetCurrentCharHeight(fontInfo.GetHeight());
+                    this.m_aobjStationSetting[index].SetCurrentCharWidth(fontInfo.GetWidth());
+                    fontIndex = fontInfo.GetHeight();
                     if (fontIndex != 0x11)
                     {
                         if (fontIndex == 0x18)
@@ -2527,19 +2527,19 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             PrinterCommonProperties prop = this.m_objProperties;
             int index = 0;
             int fontIndex = this.m_aobjStationSetting[index].GetFontIndex();
-            ExtentionCharacterStruct struct2 = (ExtentionCharacterStruct) this.m_objCapStruct.GetFontInfo(fontIndex, index);
-            if (struct2 != null)
+            ExtentionCharacterStruct fontInfo = (ExtentionCharacterStruct) this.m_objCapStruct.GetFontInfo(fontIndex, index);
+            if (fontInfo != null)
             {
-                prop.SetStnLineHeight(struct2.GetHeight(), index);
-                this.m_aobjStationSetting[index].SetCurrentCharHeight(struct2.GetHeight());
-                this.m_aobjStationSetting[index].SetCurrentCharWidth(struct2.GetWidth());
-                if (struct2.GetBaseLine() != 0)
+                prop.SetStnLineHeight(fontInfo.GetHeight(), index);
+                this.m_aobjStationSetting[index].SetCurrentCharHeight(fontInfo.GetHeight());
+                this.m_aobjStationSetting[index].SetCurrentCharWidth(fontInfo.GetWidth());
+                if (fontInfo.GetBaseLine() != 0)
                 {
-                    this.m_aobjStationSetting[index].SetCurrentCharAboveBaseLine(struct2.GetBaseLine());
+                    this.m_aobjStationSetting[index].SetCurrentCharAboveBaseLine(fontInfo.GetBaseLine());
                 }
                 else
                 {
-                    int height = struct2.GetHeight();
+                    int height = fontInfo.GetHeight();
                     if (height != 0x11)
                     {
                         if (height == 0x18)
@@ -2552,13 +2552,13 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                         this.m_aobjStationSetting[index].SetCurrentCharAboveBaseLine(0x10);
                     }
                 }
-                if (struct2.GetLineFeed() == 0)
+                if (fontInfo.GetLineFeed() == 0)
                 {
                     this.m_aobjStationSetting[index].SetLineSpacing(this.m_iXmlRecLineSpacing);
                 }
                 else
                 {
-                    this.m_aobjStationSetting[index].SetLineSpacing(struct2.GetLineFeed());
+                    this.m_aobjStationSetting[index].SetLineSpacing(fontInfo.GetLineFeed());
                 }
             }
             this.SetPrinterSetting(index);
@@ -2665,21 +2665,21 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
 
         protected override ImageCommandStruct GetImageCommandStruct(int iStationIndex, int iRotateMode, int iKeyCode)
         {
-            ImageCommandStruct struct2 = base.GetImageCommandStruct(iStationIndex, iRotateMode, iKeyCode);
-            if ((struct2 != null) && (iStationIndex == 1))
+            ImageCommandStruct imageCommandStruct = base.GetImageCommandStruct(iStationIndex, iRotateMode, iKeyCode);
+            if ((imageCommandStruct != null) && (iStationIndex == 1))
             {
-                struct2.SetHeightScale(1);
-                struct2.SetWidthScale(1);
-                if (struct2.GetCommandType() == 257)
+                imageCommandStruct.SetHeightScale(1);
+                imageCommandStruct.SetWidthScale(1);
+                if (imageCommandStruct.GetCommandType() == 257)
                 {
-                    struct2.SetFunctionType(1);
+                    imageCommandStruct.SetFunctionType(1);
                 }
-                else if (struct2.GetCommandType() == 1)
+                else if (imageCommandStruct.GetCommandType() == 1)
                 {
-                    struct2.SetFunctionType(0);
+                    imageCommandStruct.SetFunctionType(0);
                 }
             }
-            return struct2;
+            return imageCommandStruct;
         }
 
         protected override void AdjustImageStruct(int iStationIndex, int iRotateMode,
@@ -2767,7 +2767,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             if (exception == null)
             {
                 DateTime time = DateTime.Now;
-                long num2 = (time.Ticks/10000L) + this.m_objPortInitStruct.GetQueuingOfflineTimeout();
+                long offlineDeadline = (time.Ticks/10000L) + this.m_objPortInitStruct.GetQueuingOfflineTimeout();
                 do
                 {
                     try
@@ -2792,7 +2792,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                     {
                     }
                     time = DateTime.Now;
-                } while ((time.Ticks/10000L) < num2);
+                } while ((time.Ticks/10000L) < offlineDeadline);
                 try
                 {
                     this.m_objConfirmState.SetSlipSelect(0x45c);
@@ -2824,8 +2824,8 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 {
                     try
                     {
-                        byte[] buffer2 = this.m_aobjCommandSetter[1].GetCommandSlipSide(charState);
-                        this.SendOutputCommand(buffer2, 1, true, true, -1, true);
+                        byte[] otherSideCommand = this.m_aobjCommandSetter[1].GetCommandSlipSide(charState);
+                        this.SendOutputCommand(otherSideCommand, 1, true, true, -1, true);
                     }
                     catch (PosControlException exception6)
                     {
@@ -2895,13 +2895,13 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             {
                 throw new PosControlException("The response from the printer is illegal.", ErrorCode.Failure, 1009);
             }
-            int num2 = 0;
+            int slipRemain = 0;
             for (int i = 2; i < (this.m_abyResponseData.Length - 1); i++)
             {
-                int num4 = this.m_abyResponseData[i];
-                if ((num4 >= 0x30) && (num4 <= 0x39))
+                int responseByte = this.m_abyResponseData[i];
+                if ((responseByte >= 0x30) && (responseByte <= 0x39))
                 {
-                    num2 = (num2*10) + (num4 - 0x30);
+                    slipRemain = (slipRemain*10) + (responseByte - 0x30);
                 }
                 else
                 {
@@ -2911,7 +2911,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             switch (iChangeSide)
             {
                 case 1:
-                    if (num2 == 0)
+                    if (slipRemain == 0)
                     {
                         throw new PosControlException("The slip cannot be rewound under the current state.",
                             ErrorCode.Illegal, 1005);
@@ -2919,7 +2919,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                     break;
 
                 case 2:
-                    if (num2 <= 68)
+                    if (slipRemain <= 68)
                     {
                         throw new PosControlException("The slip cannot be rewound under the current state.",
                             ErrorCode.Illegal, 1005);
@@ -2935,16 +2935,16 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 case 43:
                 {
                     this.m_abyResponseData = abyResponse;
-                    int num = 0;
+                    int slipRemain = 0;
                     for (int i = 2; i < (this.m_abyResponseData.Length - 1); i++)
                     {
-                        int num3 = this.m_abyResponseData[i];
-                        if ((num3 >= 0x30) && (num3 <= 0x39))
+                        int responseByte = this.m_abyResponseData[i];
+                        if ((responseByte >= 0x30) && (responseByte <= 0x39))
                         {
-                            num = (num*10) + (num3 - 0x30);
+                            slipRemain = (slipRemain*10) + (responseByte - 0x30);
                         }
                     }
-                    if (this.m_bNoPaper && (num == 0))
+                    if (this.m_bNoPaper && (slipRemain == 0))
                     {
                         this.CancelErrorCondition();
                     }
@@ -3059,15 +3059,15 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 try
                 {
                     this.CheckOpenClaimEnable();
-                    int num6 = this.m_objPrinterSetting.GetSlipSelection();
-                    if ((num != 4) || (num6 != 4))
+                    int slipSelection = this.m_objPrinterSetting.GetSlipSelection();
+                    if ((num != 4) || (slipSelection != 4))
                     {
                         base.PrintBitmap(station, fileName, width, alignment);
                     }
                     else
                     {
                         int stationIndex = this.GetStationIndex(num);
-                        num = num6;
+                        num = slipSelection;
                         if (num == 1)
                         {
                             throw new PosControlException("\"station\" parameter is illegal.", ErrorCode.Illegal, 1004);
@@ -3129,27 +3129,27 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                         else
                         {
                             int iRotateMode = 1;
-                            bool flag3 = false;
-                            bool flag2 = false;
+                            bool rotate90 = false;
+                            bool inTransaction = false;
                             if ((this.m_aobjRotatePrint[stationIndex] != null) &&
                                 this.m_aobjRotatePrint[stationIndex].IsRotateBitmap())
                             {
                                 iRotateMode = this.m_aobjRotatePrint[stationIndex].GetMode();
                                 if (this.m_aobjRotatePrint[stationIndex].IsRotate90())
                                 {
-                                    flag3 = true;
+                                    rotate90 = true;
                                 }
                             }
                             iRotateMode = this.CheckRotatePrint(stationIndex, iRotateMode, false, true, false);
-                            if (!flag3 && (this.m_aobjTransactionPrint[stationIndex] != null))
+                            if (!rotate90 && (this.m_aobjTransactionPrint[stationIndex] != null))
                             {
-                                flag2 = true;
+                                inTransaction = true;
                             }
                             BasePrintBitmap objPrintBitmap = new ImageControlFactory().CreatePrintBitmap(this.m_objXMLDeviceInfo);
                             byte[] printBitmapCommand = this.GetPrintBitmapCommand(stationIndex,
                                 CommonPrinterService.ImageDataType.FileName, str, null, Opos.PointOfService.PrintBitmapType.Bmp,
                                 bitmapWidth, bitmapAlignment, objPrintBitmap, iRotateMode);
-                            if (flag3)
+                            if (rotate90)
                             {
                                 this.PrintSidewayBitmap(stationIndex, objPrintBitmap, iRotateMode);
                             }
@@ -3157,8 +3157,8 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                             {
                                 try
                                 {
-                                    this.PrintNormalBitmap(stationIndex, printBitmapCommand, iRotateMode, flag2);
-                                    if (!flag2)
+                                    this.PrintNormalBitmap(stationIndex, printBitmapCommand, iRotateMode, inTransaction);
+                                    if (!inTransaction)
                                     {
                                         base.SetPrintedData(this.m_objPrintStruct);
                                     }
@@ -3584,7 +3584,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             {
                 return this.GetCommandCreator(iStationIndex);
             }
-            DeviceCapabilityStruct struct2 = this.m_objCapStruct;
+            DeviceCapabilityStruct savedCapStruct = this.m_objCapStruct;
             this.m_objCapStruct = new DeviceCapabilityStruct();
             if (this.m_iXmlTwoByteCharacter == 4)
             {
@@ -3604,7 +3604,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             {
             }
             this.m_aobjCommandSetter[iStationIndex] = null;
-            this.m_objCapStruct = struct2;
+            this.m_objCapStruct = savedCapStruct;
             return objCommandSetter;
         }
 
@@ -3979,11 +3979,11 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
         protected override void ExecutePageModePrintBarcode(int iStationIndex, int iSymbology, int iAlignment,
             byte[] abyData, BaseBarCodeCommandCreator objCommandCreater)
         {
-            BarCodeCommandStruct struct2 = null;
+            BarCodeCommandStruct barCodeCommandStruct = null;
             try
             {
-                struct2 = objCommandCreater.CreateBarCodeCommand(iSymbology, abyData, false);
-                struct2.SetAlignment(iAlignment);
+                barCodeCommandStruct = objCommandCreater.CreateBarCodeCommand(iSymbology, abyData, false);
+                barCodeCommandStruct.SetAlignment(iAlignment);
             }
             catch (PrintBarCodeException exception)
             {
@@ -4016,7 +4016,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             }
             try
             {
-                this.m_aobjPageMode[iStationIndex].AppendBarcodeData(struct2, setting, this.m_objProperties);
+                this.m_aobjPageMode[iStationIndex].AppendBarcodeData(barCodeCommandStruct, setting, this.m_objProperties);
             }
             catch (PrinterCommandException exception3)
             {
