@@ -1,4 +1,4 @@
-// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.8.cs: core v1_11_0002's pieces of the printer service lack these members.
+// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.ExecutePrint.cs: core v1_11_0002's pieces of the printer service lack these members.
 using System;
 using Microsoft.PointOfService;
 using Opos.PointOfService.BasicShimServiceObjects;

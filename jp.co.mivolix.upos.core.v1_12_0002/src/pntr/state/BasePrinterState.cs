@@ -1,7 +1,7 @@
 // Core v1_12_0002 lacks this type; taken over from the v1_11_0002 copy (jp.co.mivolix.upos.core.v1_11_0002/src/pntr/state/BasePrinterState.cs),
 // with the members of the v1_14_0001T1 copy (jp.co.mivolix.upos.core.v1_14_0001T1/src/pntr/state/PrinterStateTypes.cs) and,
-// added from this core's callers (CommonPrinterService.3.cs hands the state over as its response analyzer's
-// BaseStateAnalyzer and sets its battery mode; .9 asks IsRemovalSuccess), BaseStateAnalyzer, SetBatteryMode and
+// added from this core's callers (CommonPrinterService.Instances.cs hands the state over as its response analyzer's
+// BaseStateAnalyzer and sets its battery mode; .SlipInsertion asks IsRemovalSuccess), BaseStateAnalyzer, SetBatteryMode and
 // IsRemovalSuccess.
 
 namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.state
