@@ -1,4 +1,4 @@
-// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.Output.cs: core v1_11_0002's pieces of the printer service lack these members; the other methods of that piece stand in its .6 to .8 pieces.
+// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.Output.cs: core v1_11_0002's pieces of the printer service lack these members; the other methods of that piece stand in its .Output, .PrintOverrides and .CutAndInsertion pieces.
 using System;
 using jp.co.mivolix.uposcommon;
 using jp.co.mivolix.upos.core.v1_11_0002.pntr.init;

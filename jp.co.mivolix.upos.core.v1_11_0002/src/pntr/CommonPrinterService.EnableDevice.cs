@@ -1,4 +1,4 @@
-// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.ClassNames.cs: core v1_11_0002's pieces of the printer service lack these members; the class-name, instance and entry methods before them stand in its .4 piece.
+// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.ClassNames.cs: core v1_11_0002's pieces of the printer service lack these members; the class-name, instance and entry methods before them stand in its .ClassNames piece.
 using System;
 using System.Drawing.Imaging;
 using System.IO;

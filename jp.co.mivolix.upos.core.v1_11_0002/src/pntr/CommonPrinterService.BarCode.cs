@@ -1,4 +1,4 @@
-// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.BarCode.cs: core v1_11_0002's pieces of the printer service lack these members; the page-mode and bitmap methods after them stand in its .5 piece.
+// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.BarCode.cs: core v1_11_0002's pieces of the printer service lack these members; the page-mode and bitmap methods after them stand in its .Bitmap piece.
 using System ;
 
 using Microsoft.PointOfService ;

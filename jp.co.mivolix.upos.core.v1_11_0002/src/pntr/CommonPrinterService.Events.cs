@@ -1,4 +1,4 @@
-// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.Events.cs: core v1_11_0002's pieces of the printer service lack these members; ExecuteHardwareReset stands in its .7 piece.
+// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.Events.cs: core v1_11_0002's pieces of the printer service lack these members; ExecuteHardwareReset stands in its .PrintOverrides piece.
 using System;
 using Microsoft.PointOfService;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.SlipInsertion.cs: core v1_11_0002's pieces of the printer service lack these members; DeleteNVImage, ParseCountMode and RecoverError stand in its .6 piece.
+// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.SlipInsertion.cs: core v1_11_0002's pieces of the printer service lack these members; DeleteNVImage, ParseCountMode and RecoverError stand in its .Output piece.
 using System;
 using System.Runtime.InteropServices;
 using Microsoft.PointOfService;
