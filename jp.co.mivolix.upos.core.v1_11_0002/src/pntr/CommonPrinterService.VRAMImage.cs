@@ -1,4 +1,4 @@
-// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.Bitmap.cs: core v1_11_0002's pieces of the printer service lack these members; the other methods of that piece stand in its .PrintOverrides piece.
+// Copied from jp.co.mivolix.upos.core.v1_12_0002/src/pntr/CommonPrinterService.Bitmap.cs: core v1_11_0002's pieces of the printer service lack these members; the other methods of that piece stand in its .Bitmap piece.
 using System;
 using System.Threading;
 using System.IO;
