@@ -194,7 +194,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 		public const int RECEIPT_COLUMN = 3;
 	}
 
-	/// <summary>Station index of the receipt (genericService.7 names it PrinterStation.PTR_TP_RECEIPT; aliased there).</summary>
+	/// <summary>Station index of the receipt (genericService.AbstractMethods names it PrinterStation.PTR_TP_RECEIPT; aliased there).</summary>
 	public class PrinterStationIndex
 	{
 		public const int PTR_TP_RECEIPT = 0;

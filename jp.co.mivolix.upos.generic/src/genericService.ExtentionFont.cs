@@ -3,7 +3,7 @@ using jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop;
 
 namespace jp.co.mivolix.upos.generic.pntr
 {
-	// The piece of genericService that SetRecCharcterFontInfo (genericService.6.cs) and the model
+	// The piece of genericService that SetRecCharcterFontInfo (genericService.ReceiptFontInfo.cs) and the model
 	// services call when the extension fonts are in use; written as in the m30II_MltFont service
 	// (033), which sets up the receipt font the same way on this core.
 	public partial class genericService : jp.co.mivolix.upos.core.v1_14_0001T1.pntr.CommonPrinterService
