@@ -1,4 +1,4 @@
-// comm v4_0001's copy of the interfaces (BasePortControl, BasePortIO, BasePortIOForPH) and event delegates of comm v3_0001 (054, jp.co.mivolix.pos.comm.v3_0001_v1.00_.cs), which take v3_0001 types and so do not fit here; FireEvents and BasePortUSBSerialCompatible, which take none, are v3_0001's.
+// comm v4_0001's copy of the interfaces (BasePortControl, BasePortIO, BasePortIOForPH) and event delegates of comm v3_0001 (054, WinSerialIO.cs), which take v3_0001 types and so do not fit here; FireEvents and BasePortUSBSerialCompatible, which take none, are v3_0001's.
 using System;
 using System.Collections;
 using System.Runtime.InteropServices;

@@ -1,4 +1,4 @@
-// comm v4_0001's copy of the comm v3_0001 (054) ReadProcessThread (in jp.co.mivolix.pos.comm.v3_0001_v1.00_.cs there), which takes v3_0001 types and so does not fit here.
+// comm v4_0001's copy of the comm v3_0001 (054) ReadProcessThread (in WinSerialIO.cs there), which takes v3_0001 types and so does not fit here.
 using System;
 using System.Collections;
 using System.Runtime.InteropServices;

@@ -1,4 +1,4 @@
-// The unversioned comm's copy of the interfaces (BasePortControl, BasePortIO, BasePortIOForPH) and event delegates of comm v3_0001 (054, jp.co.mivolix.pos.comm.v3_0001_v1.00_.cs), which take v3_0001 types and so do not fit the unversioned PortInitStruct; FireEvents and BasePortUSBSerialCompatible are v3_0001's.
+// The unversioned comm's copy of the interfaces (BasePortControl, BasePortIO, BasePortIOForPH) and event delegates of comm v3_0001 (054, WinSerialIO.cs), which take v3_0001 types and so do not fit the unversioned PortInitStruct; FireEvents and BasePortUSBSerialCompatible are v3_0001's.
 using System;
 using System.Collections;
 using System.Runtime.InteropServices;
