@@ -41,7 +41,7 @@ namespace CheckHealth
                 // Any failure here is caught: an unknown type or name from GetDevice, or an
                 // instance that does not cast to PosCommon. In every case dev stays null and the
                 // process exits before dev is used.
-                dev = (PosCommon)poslist.CreateInstance(deviceInfo);
+                dev = poslist.CreateInstance(deviceInfo);
             }
             catch
             {
