@@ -412,7 +412,7 @@ namespace CheckHealthTest
         {
             // This runs before the try, so if it throws, Close is not attempted and the text boxes
             // keep their earlier contents.
-            PosCommon objDevice = (PosCommon)m_objExplorer.CreateInstance(objInfo);
+            PosCommon objDevice = m_objExplorer.CreateInstance(objInfo);
 
             // Both boxes are cleared per run, so the trace built in the click handler holds only
             // this run's exception chain.
