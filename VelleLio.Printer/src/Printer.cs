@@ -324,8 +324,8 @@ public class Mivolix : ServicedComponent,IMivolix
         float nPercentW = 0;
         float nPercentH = 0;
 
-        nPercentW = ((float)size.Width / (float)sourceWidth);
-        nPercentH = ((float)size.Height / (float)sourceHeight);
+        nPercentW = (size.Width / (float)sourceWidth);
+        nPercentH = (size.Height / (float)sourceHeight);
 
         if (nPercentH < nPercentW)
         {
