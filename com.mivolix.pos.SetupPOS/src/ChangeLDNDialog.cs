@@ -81,7 +81,7 @@ namespace com.mivolix.pos.SetupPOS
 			// 
 			// m_objOKButton
 			// 
-			this.m_objOKButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.m_objOKButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.m_objOKButton.ImeMode = System.Windows.Forms.ImeMode.NoControl;
 			this.m_objOKButton.Location = new System.Drawing.Point(182, 178);
 			this.m_objOKButton.Name = "m_objOKButton";
@@ -90,7 +90,7 @@ namespace com.mivolix.pos.SetupPOS
 			// 
 			// m_objCancelButton
 			// 
-			this.m_objCancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.m_objCancelButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.m_objCancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.m_objCancelButton.ImeMode = System.Windows.Forms.ImeMode.NoControl;
 			this.m_objCancelButton.Location = new System.Drawing.Point(262, 178);
@@ -100,9 +100,9 @@ namespace com.mivolix.pos.SetupPOS
 			// 
 			// m_objParentPanel
 			// 
-			this.m_objParentPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			this.m_objParentPanel.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+				| System.Windows.Forms.AnchorStyles.Right);
 			this.m_objParentPanel.Location = new System.Drawing.Point(0, 0);
 			this.m_objParentPanel.Name = "m_objParentPanel";
 			this.m_objParentPanel.Size = new System.Drawing.Size(342, 178);

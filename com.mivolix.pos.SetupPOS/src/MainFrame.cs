@@ -2205,7 +2205,7 @@ namespace com.mivolix.pos.SetupPOS
 					bool oldNotify = entries[i].Notify;
 					entries[i].Notify = false;
 
-					String strName = (String)entries[i]["ServiceObject.Name"];
+					String strName = entries[i]["ServiceObject.Name"];
 					if (strName.IndexOf(strVerDel) != -1)
 					{
 						// "(v1_" is the prefix of the version suffix that NeedEPurasUpdate

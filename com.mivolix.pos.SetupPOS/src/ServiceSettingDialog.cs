@@ -41,7 +41,7 @@ namespace com.mivolix.pos.SetupPOS
         private void CustomInitialize()
         {
             m_objTraceGroupBox = new GroupBox();
-            m_objTraceGroupBox.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left));
+            m_objTraceGroupBox.Anchor = AnchorStyles.Top | AnchorStyles.Left;
             m_objTraceGroupBox.Dock = DockStyle.Fill;
             m_objTraceGroupBox.TabIndex = 0;
             m_objTraceGroupBox.TabStop = false;
@@ -61,7 +61,7 @@ namespace com.mivolix.pos.SetupPOS
             m_objTraceMaxSize.TextChanged += new EventHandler(TextCheckHandler);
 
             m_objDevStatGroupBox = new GroupBox();
-            m_objDevStatGroupBox.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left));
+            m_objDevStatGroupBox.Anchor = AnchorStyles.Top | AnchorStyles.Left;
             m_objDevStatGroupBox.Dock = DockStyle.Bottom;
             m_objDevStatGroupBox.TabIndex = 1;
             m_objDevStatGroupBox.TabStop = false;
@@ -69,7 +69,7 @@ namespace com.mivolix.pos.SetupPOS
             this.Text = m_objLocalize.GetString("ServiceSettingTitle");
 
             m_objCompatibilityGroupBox = new GroupBox();
-            m_objCompatibilityGroupBox.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left));
+            m_objCompatibilityGroupBox.Anchor = AnchorStyles.Top | AnchorStyles.Left;
             m_objCompatibilityGroupBox.Dock = DockStyle.Bottom;
             m_objCompatibilityGroupBox.TabIndex = 2;
             m_objCompatibilityGroupBox.TabStop = false;
@@ -78,7 +78,7 @@ namespace com.mivolix.pos.SetupPOS
             m_objSpecVersion.TabIndex = 1;
 
 			m_objUSB_SerialGroupBox = new GroupBox();
-			m_objUSB_SerialGroupBox.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left));
+			m_objUSB_SerialGroupBox.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			m_objUSB_SerialGroupBox.Dock = DockStyle.Bottom;
 			m_objUSB_SerialGroupBox.TabIndex = 3;
 			m_objUSB_SerialGroupBox.TabStop = false;

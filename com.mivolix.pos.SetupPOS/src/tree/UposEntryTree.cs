@@ -118,7 +118,7 @@ namespace com.mivolix.pos.SetupPOS.tree
 				// with the new node's path. The old node is removed only when a node was actually
 				// created. If Insert finds every level already present, it returns null and the
 				// old node stays.
-				TreePath objTempTreePath = (TreePath) m_objCurrentTreePath;
+				TreePath objTempTreePath = m_objCurrentTreePath;
                 // Insert places LastSelectedEntry by its current values, so the node moves when
                 // the LDN or a connection value used by the tree has changed.
                 if (Insert(m_objMainFrame.LastSelectedEntry) != null)
@@ -166,7 +166,7 @@ namespace com.mivolix.pos.SetupPOS.tree
 				throw new SetupPOSException("No Items selected");
 			}
 			// Copy the selected entry
-			return (Entry) m_objMainFrame.EntryManager.GetEntry(m_objCurrentTreePath.LeafName).Clone();
+			return m_objMainFrame.EntryManager.GetEntry(m_objCurrentTreePath.LeafName).Clone();
 		}
 		
 		/// <summary>

@@ -649,7 +649,7 @@ namespace com.mivolix.pos.SetupPOS.util
 			TimeSpan ts = DateTime.Now.Subtract(objDateTime);
 			// TimeSpan.TotalMilliseconds covers the whole interval. For example, 1.2 s shows as
 			// 1200 ms.
-			Log.Trace(strMessage + "=> " + (long) ((TimeSpan) ts).TotalMilliseconds + " ms"); 
+			Log.Trace(strMessage + "=> " + (long) ts.TotalMilliseconds + " ms"); 
 		}
 
 		private static void ThreadRun() 

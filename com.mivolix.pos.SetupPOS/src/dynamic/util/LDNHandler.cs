@@ -56,7 +56,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 			     * Entry Name must be unique (Not null and not duplicate) Check Null 
 			     */
 
-			    if (((string) strLogicalDeviceName).Length == 0)
+			    if (strLogicalDeviceName.Length == 0)
 			    {
 				// An empty name is refused, and the field goes back to the value it held before
 				// the edit.
@@ -76,7 +76,7 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 				    // The entry that owns this field is skipped, so an unchanged name is not
 				    // reported as a duplicate of itself. The comparison is ordinal and
 				    // case-sensitive: "Printer" and "printer" are different names.
-				    if (objEntry != objUIString.m_objUIParent.Entry && ((string) strLogicalDeviceName).Equals(objEntry["LogicalName.Name"]))
+				    if (objEntry != objUIString.m_objUIParent.Entry && strLogicalDeviceName.Equals(objEntry["LogicalName.Name"]))
 				    {
 					isValidLogicalDeviceName = false;
 
