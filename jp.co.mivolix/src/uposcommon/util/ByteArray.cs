@@ -449,7 +449,7 @@ namespace jp.co.mivolix.uposcommon.util
         /// <param name="cData">paramのcDataはchar型</param>
         public virtual void Append(char cData)
         {
-            string strTemporaryData = new string((char)cData, 1);
+            string strTemporaryData = new string(cData, 1);
             // The char is encoded with the current code page, so one char can add several bytes.
             Append(ConvertStringToByteArray(strTemporaryData));
         }
@@ -560,7 +560,7 @@ namespace jp.co.mivolix.uposcommon.util
         /// <param name="cData">paramのcDataはchar型</param>
         public virtual void Insert(int iOffset, char cData)
         {
-            string strTemporaryData = new string((char)cData, 1);
+            string strTemporaryData = new string(cData, 1);
             Insert(iOffset, ConvertStringToByteArray(strTemporaryData));
         }
 

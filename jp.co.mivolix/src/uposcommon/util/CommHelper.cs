@@ -341,7 +341,7 @@ namespace jp.co.mivolix.uposcommon.util
                     objKeyValue[0] = int.Parse(strValue);
 				}
 				
-				aobjMethds[iIndex].Invoke(objInstance, (Object[]) objKeyValue);
+				aobjMethds[iIndex].Invoke(objInstance, objKeyValue);
             }
 		}
 		

@@ -173,7 +173,7 @@ namespace jp.co.mivolix.uposcommon.util
 			byte[] byRecvData = new byte[127];											// 読み込み用のBufferの設定
 			
 			// CommonIOStruct
-			((jp.co.mivolix.pos.comm.CommonIOStruct) objIo).SetCommandID(iControl);	// コマンドIDの設定
+			objIo.SetCommandID(iControl);	// コマンドIDの設定
 			objIo.SetSendData(bySendData, bySendData.Length);					// SendDataの設定
 			objIo.SetRecvBuffer(byRecvData);										// RecvBufferの設定
 			objIo.SetRecvByte(0);													// RecvByteの設定
@@ -311,7 +311,7 @@ namespace jp.co.mivolix.uposcommon.util
 							}
 							byRecvData = (System.Byte[]) objValue;
 						}
-						((jp.co.mivolix.pos.comm.CommonIOStruct) objIo).SetCommandID(iControl);
+						objIo.SetCommandID(iControl);
 						objIo.SetSendData(bySendData, bySendData.Length);
 						objIo.SetRecvBuffer(byRecvData);
 						break;
@@ -346,7 +346,7 @@ namespace jp.co.mivolix.uposcommon.util
 							}
 							byRecvData = (System.Byte[]) objValue;
 						}
-						((jp.co.mivolix.pos.comm.CommonIOStruct) objIo).SetCommandID(iControl);
+						objIo.SetCommandID(iControl);
 						objIo.SetSendData(bySendData, bySendData.Length);
 						objIo.SetRecvBuffer(byRecvData);
 						break;
@@ -376,7 +376,7 @@ namespace jp.co.mivolix.uposcommon.util
 							}
 							byRecvData = (System.Byte[]) objValue;
 						}
-						((jp.co.mivolix.pos.comm.CommonIOStruct) objIo).SetCommandID(iControl);
+						objIo.SetCommandID(iControl);
 						objIo.SetSendData(bySendData, bySendData.Length);
 						objIo.SetRecvBuffer(byRecvData);
 						break;
@@ -386,7 +386,7 @@ namespace jp.co.mivolix.uposcommon.util
 						{
 							byRecvData = (System.Byte[]) objValue;
 						}
-						((jp.co.mivolix.pos.comm.CommonIOStruct) objIo).SetCommandID(iControl);
+						objIo.SetCommandID(iControl);
 						// Here the value bytes, not the name, are sent. A non-array value leaves
 						// byRecvData null, so this throws, the catch returns, and nothing is sent.
 						objIo.SetSendData(byRecvData, byRecvData.Length);

@@ -94,7 +94,7 @@ namespace jp.co.mivolix.uposcommon.util
 			{
 				try
 				{
-                    Thread.Sleep((int)25);
+                    Thread.Sleep(25);
 				}
 				catch
 				{
