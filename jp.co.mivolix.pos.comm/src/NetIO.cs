@@ -1292,13 +1292,13 @@ namespace jp.co.mivolix.pos.comm
                     // and the next four to iFreeSize.
                     for (int i = 0;  i < 4;  i++) {
                         iBufferSize <<= 8;
-                        iBufferSize |= (int)(abyResponse[CommBase.ENPC_PARAMATER_POSITIN + i] & 0x00FF);
+                        iBufferSize |= abyResponse[CommBase.ENPC_PARAMATER_POSITIN + i] & 0x00FF;
                         iFreeSize <<= 8;
-                        iFreeSize |= (int)(abyResponse[CommBase.ENPC_PARAMATER_POSITIN + i + 4] & 0x00FF);
+                        iFreeSize |= abyResponse[CommBase.ENPC_PARAMATER_POSITIN + i + 4] & 0x00FF;
                     }
                     // Free space minus data waiting minus the 1024-byte reserve, never below 0.
                     // For example 8192 free and 1000 waiting gives 6168.
-                    iStatus = iFreeSize - iBufferSize - (int)MINIMUM_FREE_BUFFER_SIZE;
+                    iStatus = iFreeSize - iBufferSize - MINIMUM_FREE_BUFFER_SIZE;
                     if (iStatus < 0) {
                         iStatus = 0;
                     }
@@ -1344,7 +1344,7 @@ namespace jp.co.mivolix.pos.comm
                     // them again.
                     for ( int i = 0;  i < 4;  i++ ) {
                         iStatus <<= 8;
-                        iStatus |= (int)(abyResponse[CommBase.ENPC_PARAMATER_POSITIN + i] & 0x00FF);
+                        iStatus |= abyResponse[CommBase.ENPC_PARAMATER_POSITIN + i] & 0x00FF;
                     }
                     break;
                     
