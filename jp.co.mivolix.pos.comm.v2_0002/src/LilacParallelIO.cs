@@ -418,7 +418,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 					// hardware fault. A zero last error means there is simply no data yet.
 					int iErrorCode = Marshal.GetLastWin32Error();
 
-					if(iErrorCode != (int)0)  // Hardware exception.
+					if(iErrorCode != 0)  // Hardware exception.
 					{
 						String strErrorMessage = "Read error :" + Convert.ToString(iErrorCode);
 						ThrowCommException(ERROR_PRINTER_INVALID, strErrorMessage);
