@@ -676,7 +676,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				}
 
 				// リトライ回数分確認する
-				for (i = 0; i < (int) CommControlConst_Const.SP_GETSTATUS_RETRY_COUNT; i++)
+				for (i = 0; i < CommControlConst_Const.SP_GETSTATUS_RETRY_COUNT; i++)
 				{
 					try
 					{
@@ -689,7 +689,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 							}
 							else
 							{
-								System.Threading.Monitor.Wait(objMonitor, (int) m_iOfflineRetryIntervalTime);
+								System.Threading.Monitor.Wait(objMonitor, m_iOfflineRetryIntervalTime);
 							}
 						}
 					}

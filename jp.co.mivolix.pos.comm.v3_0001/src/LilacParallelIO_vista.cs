@@ -122,7 +122,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			lock_pStr.PinnedLock(pStr);
 
 			// FILE_FLAG_WRITE_THROUGH
-			m_objPortHandle = SD_CreateFile(pStr, (uint) (Win32API.GENERIC_WRITE | Win32API.GENERIC_READ), 0, System.IntPtr.Zero, (uint) Win32API.OPEN_EXISTING, 0x80000000, System.IntPtr.Zero);
+			m_objPortHandle = SD_CreateFile(pStr, Win32API.GENERIC_WRITE | Win32API.GENERIC_READ, 0, System.IntPtr.Zero, Win32API.OPEN_EXISTING, 0x80000000, System.IntPtr.Zero);
 
 			lock_pStr.PinnedUnLock();
 
@@ -139,7 +139,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				switch (iErrorCode)
 				{
 					
-					case (int) Win32API.ERROR_ACCESS_DENIED : 
+					case Win32API.ERROR_ACCESS_DENIED : 
 						
 						/* 	ポーﾄがドライバによりアクセス制限されていると考えられます。
 						*  つまり、COMポート、等で制限されているということです。
@@ -147,7 +147,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 						ThrowCommException(CommControlConst.PORT_ERROR_PORTUSED);
 						break;
 					
-					case (int) Win32API.ERROR_FILE_NOT_FOUND : 
+					case Win32API.ERROR_FILE_NOT_FOUND : 
 						ThrowCommException(CommControlConst.PORT_ERROR_BADPORT);
 						break;
 					
@@ -402,7 +402,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				uint iRet;
 				UnmanagedMemory lock_g = new UnmanagedMemory();
 				lock_g.PinnedLock(m_abyDeviceID);
-				bRet = SD_GetDeviceID(m_objPortHandle, m_abyDeviceID, (uint) DEVICE_ID_SIZE, out iRet);
+				bRet = SD_GetDeviceID(m_objPortHandle, m_abyDeviceID, DEVICE_ID_SIZE, out iRet);
 				lock_g.PinnedUnLock();
 
 				//SD_GetDeviceID が失敗した場合、または取得しきれなかった場合は Pow Off

@@ -1277,7 +1277,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 						ThrowCommException( Result.E_FAIL, "The basic information of the device could not receive." );
 					}
 
-					if( ( abyResponse[ 15 ] == (byte)0x04 ) || ( abyResponse[ 15 ] == (byte)0x05 ) )
+					if( ( abyResponse[ 15 ] == 0x04 ) || ( abyResponse[ 15 ] == 0x05 ) )
 					{
 						// in case of DTR_DSR
 						iResult = 2;
@@ -1296,12 +1296,12 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					}
 
 					// processing peculiar printer
-					if( ( ( abyResponse[14] & 0x10 ) == (byte)0x10 ) )
+					if( ( ( abyResponse[14] & 0x10 ) == 0x10 ) )
 					{
 						// in case of off line
 						iResult = 3;
 					}
-					else if( ( abyResponse[15] & 0x08 ) == (byte)0x08 )
+					else if( ( abyResponse[15] & 0x08 ) == 0x08 )
 					{
 						// in case of off line
 						iResult = 3;

@@ -1207,13 +1207,13 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			iStatus = (int)alValue[0];
 
 			//オンラインでなければ一定時間リトライする
-			long lCheckTheadTime = ((DateTime.Now.Ticks - (long)621355968000000000) / TimeSpan.TicksPerMillisecond)
+			long lCheckTheadTime = ((DateTime.Now.Ticks - 621355968000000000) / TimeSpan.TicksPerMillisecond)
 				+ 150;
 
 			object objForWait = new Object();
 			
 			while(((long)iStatus != 0) &&
-				(((DateTime.Now.Ticks - (long)621355968000000000) / TimeSpan.TicksPerMillisecond) < lCheckTheadTime))
+				(((DateTime.Now.Ticks - 621355968000000000) / TimeSpan.TicksPerMillisecond) < lCheckTheadTime))
 			{
 				//スレッドを休止する
 				try

@@ -855,12 +855,12 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			UInt32 dwComError = 0;
 			//すでにコントローラ側のバッファがあふれている状態で、それを検出できない場合は
 			//ありえない。このエラー以降もコントローラが生きていることが前提となる条件
-			if (!Win32API.ClearCommError((IntPtr) m_objHandle, out dwComError, IntPtr.Zero))
+			if (!Win32API.ClearCommError(m_objHandle, out dwComError, IntPtr.Zero))
 			{
 				throw new CommControlException(POSConst.E_SYSEM);
 			}
 			//Actual comError shall be m_uiPortError when comError = 0
-			if ((UInt32) dwComError == 0)
+			if (dwComError == 0)
 				dwComError = m_uiPortError;
 			// The saved status is used at most once. Another power check must run before it can be
 			// used again.
