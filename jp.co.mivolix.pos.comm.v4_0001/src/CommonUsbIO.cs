@@ -1101,7 +1101,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 
 			for ( int i = 0 ; i < m_aiDeviceIDs.Length ; i++ )
 			{
-				if ( (int)( m_aiDeviceIDs[i] ) == Convert.ToInt32( abyReadBuffer[0] ) )
+				if ( m_aiDeviceIDs[i] == Convert.ToInt32( abyReadBuffer[0] ) )
 				{
 					blCheckOK = true;
 					break;

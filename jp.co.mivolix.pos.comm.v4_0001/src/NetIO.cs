@@ -580,10 +580,10 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 	
 	switch(iFlow){
 	case EposIoControl.FLOW_SELECT_HARD:
-	  abyFlowType[0] = (byte)EnpcSetFlowValue.SET_VALUE_HARD_FLOW;
+	  abyFlowType[0] = EnpcSetFlowValue.SET_VALUE_HARD_FLOW;
 	  break;
 	case EposIoControl.FLOW_SELECT_MANUAL:
-	  abyFlowType[0] = (byte)EnpcSetFlowValue.SET_VALUE_MANUAL_FLOW;
+	  abyFlowType[0] = EnpcSetFlowValue.SET_VALUE_MANUAL_FLOW;
 	  break;
 	default:
 	  ThrowCommException( Epos2Exception.ERR_INVALID_PARAM );
@@ -933,13 +933,13 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 	  //Receive data time-out process
 	  Int64 lTempTime = 0;
 	  DateTime nowTime = System.DateTime.Now;
-	  lTempTime = (Int64)(nowTime.Ticks / 10000) + m_iUdpReceiveTimeout;
+	  lTempTime = nowTime.Ticks / 10000 + m_iUdpReceiveTimeout;
 	  for(int k=0; k<CommonValue.UDP_RECEIVE_RETRY_COUNT; k++){
 	    //Receive data time-out process
 	    nowTime = System.DateTime.Now;
 	    // The deadline is reset on each outer attempt, so the worst-case wait is about
 	    // UDP_RECEIVE_RETRY_COUNT × m_iUdpReceiveTimeout.
-	    lTempTime = (Int64)(nowTime.Ticks / 10000) + m_iUdpReceiveTimeout;
+	    lTempTime = nowTime.Ticks / 10000 + m_iUdpReceiveTimeout;
 	    do
 	    {
 	      try	// Non Blocking - Receive is generated without errors independent even if there is no Receive data.
@@ -962,7 +962,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 	      catch
 	      {
 	      }
-	    } while( lTempTime > (Int64)(System.DateTime.Now.Ticks / 10000) );//Receive data time-out process
+	    } while( lTempTime > System.DateTime.Now.Ticks / 10000) ;//Receive data time-out process
 
 	    // A reply counts only if it has at least 10 bytes and byte 9 echoes the command byte of
 	    // the request. Any other datagram is dropped and the outer retry goes on, so a late reply

@@ -23,7 +23,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 			// Equal only to another ParallelInitStruct that the base comparison also accepts. Null
 			// or any other type gives false.
 			if (objEquals is ParallelInitStruct)
-				b_Return = base.Equals((object)objEquals);
+				b_Return = base.Equals(objEquals);
 
 			return b_Return;
 		} // end 'Equals'

@@ -585,9 +585,9 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 			//Confirm parameters
 			if ((abyData == null) || (abyData.Length == 0) ||
 				(iLength <= 0) || (iLength > abyData.Length) ||
-				((iFlow != (int)FlowControl.COMM_FLOW_OFF) && (iFlow != (int)FlowControl.COMM_FLOW_HARD_RSCTS) &&
-										(iFlow != (int)FlowControl.COMM_FLOW_HARD_DTRDSR) && 
-										(iFlow != (int)FlowControl.COMM_FLOW_AUTO)) ||
+				((iFlow != FlowControl.COMM_FLOW_OFF) && (iFlow != FlowControl.COMM_FLOW_HARD_RSCTS) &&
+										(iFlow != FlowControl.COMM_FLOW_HARD_DTRDSR) && 
+										(iFlow != FlowControl.COMM_FLOW_AUTO)) ||
 				(iTimeout < 0) || (objOwner == null))
 			{
 				// A negative timeout is rejected here; zero passes and is queued as is.
@@ -653,8 +653,8 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 			//Confirm parameters
 			if ((abyData == null) || (abyData.Length == 0) ||
 				(iLength <= 0) || (iLength > abyData.Length) ||
-				((iFlow != (int)FlowControl.COMM_FLOW_OFF) && (iFlow != (int)FlowControl.COMM_FLOW_HARD_RSCTS) &&
-				(iFlow != (int)FlowControl.COMM_FLOW_HARD_DTRDSR) && (iFlow != (int)FlowControl.COMM_FLOW_AUTO)) ||
+				((iFlow != FlowControl.COMM_FLOW_OFF) && (iFlow != FlowControl.COMM_FLOW_HARD_RSCTS) &&
+				(iFlow != FlowControl.COMM_FLOW_HARD_DTRDSR) && (iFlow != FlowControl.COMM_FLOW_AUTO)) ||
 				(objOwner == null))
 			{
 				// Unlike the overload above, a negative timeout is allowed here and replaced
@@ -762,8 +762,8 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 				//Confirm parameters
 				if ((abyData == null) || (abyData.Length == 0) ||
 					(iOffset < 0) || (iOutputLength <= 0) || (iOffset + iOutputLength > abyData.Length) ||
-					((iFlow != (int)FlowControl.COMM_FLOW_OFF) && (iFlow != (int)FlowControl.COMM_FLOW_HARD_RSCTS) &&
-					 (iFlow != (int)FlowControl.COMM_FLOW_HARD_DTRDSR) && (iFlow != (int)FlowControl.COMM_FLOW_AUTO)) ||
+					((iFlow != FlowControl.COMM_FLOW_OFF) && (iFlow != FlowControl.COMM_FLOW_HARD_RSCTS) &&
+					 (iFlow != FlowControl.COMM_FLOW_HARD_DTRDSR) && (iFlow != FlowControl.COMM_FLOW_AUTO)) ||
 					(iTimeout < 0) || (objOwner == null))
 				{
 					// Example: a length-10 array with offset 8 and length 3 fails because 8 + 3 >
@@ -797,10 +797,10 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 				{
 					// Only AUTO falls back to no flow control; any other requested flow type
 					// passes the error on.
-					if (iFlowOption == (int)FlowControl.COMM_FLOW_AUTO)
+					if (iFlowOption == FlowControl.COMM_FLOW_AUTO)
 					{
 						// Retry with no flow control
-						iFlowOption = CheckFlowControl((int)FlowControl.COMM_FLOW_OFF);
+						iFlowOption = CheckFlowControl(FlowControl.COMM_FLOW_OFF);
 						// This second SetFlowType is not guarded; a failure here goes to the
 						// caller.
 						m_objBasePortIO.SetFlowType(iFlowOption);
@@ -1154,7 +1154,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 			bool bNoFlowSupport = false;
 			// Any flow control other than RTS/CTS, AUTO and DTR/DSR included, counts as no flow
 			// support.
-			if (m_objBasePortIO.GetFlowControl() != (int)FlowControl.COMM_FLOW_HARD_RSCTS)
+			if (m_objBasePortIO.GetFlowControl() != FlowControl.COMM_FLOW_HARD_RSCTS)
 			{
 				bNoFlowSupport = true;
 			}
@@ -1436,7 +1436,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 		protected virtual int CheckFlowControl(int iFlow)
 		{
 			// AUTO skips the power check; it is settled at SetFlowType time.
-			if (iFlow == (int)FlowControl.COMM_FLOW_AUTO)
+			if (iFlow == FlowControl.COMM_FLOW_AUTO)
 			{
 				return iFlow;
 			}
@@ -1484,7 +1484,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 
 			//Flow No, not supported device  - IsNoFlowSupport() == true
 			//Queuing isn't done until power off time.
-			if ((iFlow == (int)FlowControl.COMM_FLOW_OFF) && (IsNoFlowSupport() == true))
+			if ((iFlow == FlowControl.COMM_FLOW_OFF) && (IsNoFlowSupport() == true))
 			{
 				// With no flow support and flow off, the data goes out without waiting for power.
 				return	iFlow;
