@@ -36,7 +36,7 @@ namespace jp.co.mivolix.upos.firm
 		public FirmProcessEndEvent(int iResult, System.Object objSource)
 		{
 			// The source argument is not stored, so only the result code reaches the handlers.
-			m_iResult = (int) iResult;
+			m_iResult = iResult;
 		}
 		
 		

@@ -1054,7 +1054,7 @@ namespace jp.co.mivolix.upos.keylock
 			if (strData == null || strData.Length == 0)
 			{
 				//Data is not defined.
-				throw new PosControlException("configuration.Value is illegal.", ErrorCode.NoService, (int)0, null);
+				throw new PosControlException("configuration.Value is illegal.", ErrorCode.NoService, 0, null);
 			}
 
 			//Cut out a character string from transformation origin character string.
@@ -1097,7 +1097,7 @@ namespace jp.co.mivolix.upos.keylock
 			if (bError)
 			{
 				//Invalid value
-				throw new PosControlException("configuration.Value is illegal.", ErrorCode.NoService, (int)0, null);
+				throw new PosControlException("configuration.Value is illegal.", ErrorCode.NoService, 0, null);
 			}
 
 			return abyRetByte;
@@ -1137,7 +1137,7 @@ namespace jp.co.mivolix.upos.keylock
 			if (strData == null || strData.Length == 0)
 			{
 				//Data is not defined.
-				throw new PosControlException("configuration.Value is illegal.", ErrorCode.NoService, (int)0, null);
+				throw new PosControlException("configuration.Value is illegal.", ErrorCode.NoService, 0, null);
 			}
 
 			//Cut out a character string from transformation origin character string.
@@ -1166,7 +1166,7 @@ namespace jp.co.mivolix.upos.keylock
 			if (bError)
 			{
 				//Invalid value
-				throw new PosControlException("configuration.Value is illegal.", ErrorCode.NoService, (int)0, null);
+				throw new PosControlException("configuration.Value is illegal.", ErrorCode.NoService, 0, null);
 			}
 
 			return aiTmpData;

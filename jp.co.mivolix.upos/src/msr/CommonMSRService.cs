@@ -488,21 +488,21 @@ namespace jp.co.mivolix.upos.msr
                     iValue = (int)value;
                     // Any non-empty combination of tracks 1 to 4 is accepted. None and bits
                     // outside those tracks are rejected.
-                    if (((int)iValue != (int)MsrTracks.Track1) &&
-                         ((int)iValue != (int)MsrTracks.Track2) &&
-                         ((int)iValue != (int)MsrTracks.Track3) &&
-                         ((int)iValue != (int)MsrTracks.Track4) &&
-                         ((int)iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track2)) &&
-                         ((int)iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track3)) &&
-                         ((int)iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track4)) &&
-                         ((int)iValue != ((int)MsrTracks.Track2 | (int)MsrTracks.Track3)) &&
-                         ((int)iValue != ((int)MsrTracks.Track2 | (int)MsrTracks.Track4)) &&
-                         ((int)iValue != ((int)MsrTracks.Track3 | (int)MsrTracks.Track4)) &&
-                         ((int)iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track2 | (int)MsrTracks.Track3)) &&
-                         ((int)iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track2 | (int)MsrTracks.Track4)) &&
-                         ((int)iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track3 | (int)MsrTracks.Track4)) &&
-                         ((int)iValue != ((int)MsrTracks.Track2 | (int)MsrTracks.Track3 | (int)MsrTracks.Track4)) &&
-                         ((int)iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track2 | (int)MsrTracks.Track3 | (int)MsrTracks.Track4)))
+                    if ((iValue != (int)MsrTracks.Track1) &&
+                         (iValue != (int)MsrTracks.Track2) &&
+                         (iValue != (int)MsrTracks.Track3) &&
+                         (iValue != (int)MsrTracks.Track4) &&
+                         (iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track2)) &&
+                         (iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track3)) &&
+                         (iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track4)) &&
+                         (iValue != ((int)MsrTracks.Track2 | (int)MsrTracks.Track3)) &&
+                         (iValue != ((int)MsrTracks.Track2 | (int)MsrTracks.Track4)) &&
+                         (iValue != ((int)MsrTracks.Track3 | (int)MsrTracks.Track4)) &&
+                         (iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track2 | (int)MsrTracks.Track3)) &&
+                         (iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track2 | (int)MsrTracks.Track4)) &&
+                         (iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track3 | (int)MsrTracks.Track4)) &&
+                         (iValue != ((int)MsrTracks.Track2 | (int)MsrTracks.Track3 | (int)MsrTracks.Track4)) &&
+                         (iValue != ((int)MsrTracks.Track1 | (int)MsrTracks.Track2 | (int)MsrTracks.Track3 | (int)MsrTracks.Track4)))
                     {
                         // It is done, as the value is beyond a range.
                         throw new PosControlException(
@@ -511,7 +511,7 @@ namespace jp.co.mivolix.upos.msr
                             1004);
                     }
 
-                    ((MSRProperties)m_objProperties).SetTracksToRead((int)iValue);
+                    ((MSRProperties)m_objProperties).SetTracksToRead(iValue);
                 }
             }
         }
@@ -1470,7 +1470,7 @@ namespace jp.co.mivolix.upos.msr
                 objMSRInfo.SetGeneralFooter(m_objMSRSettings.GetGeneralFooter());
                 // Type 106 is passed to the hook driver as 32. Every other type is passed as 0.
                 if (106 ==
-                    (int)(m_objMSRSettings.GetKeyboardType()))
+                    m_objMSRSettings.GetKeyboardType())
                 {
                     objMSRInfo.SetKeyboardType(32);
                 }

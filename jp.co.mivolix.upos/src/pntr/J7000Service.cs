@@ -1465,7 +1465,7 @@ namespace jp.co.mivolix.upos.pntr
 			SendOutputCommand(byCommand, CommonConst.PRN_STATION_SLIP, true, true);
 
 			//counts time
-			long timeWait = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + (long) iTimeout;
+			long timeWait = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + iTimeout;
 			lock (oSync)
 			{
 				do
@@ -1778,7 +1778,7 @@ namespace jp.co.mivolix.upos.pntr
 			}
 			m_objImageCommandControl.SetDownloadBitmapNo(iBitmapNumber);
 			objEventInfo = new DirectIOEventArgs(110, 2, 
-				(System.Object)0);
+				0);
 			QueueEvent(objEventInfo);
 			
 			m_aiVRAMSize[iStationIndex][iBitmapNumber - 1] = m_iVRAMDownloadSize;

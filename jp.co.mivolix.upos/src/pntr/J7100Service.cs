@@ -24,7 +24,7 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.SetRecCharInfo(iPaperSize);
 
-            int iIndex = (int)PrinterInfo.RECEIPT;
+            int iIndex = PrinterInfo.RECEIPT;
 
 
             if ((int)XmlData.PageMode.DISABLE == m_iXmlExtendPageMode)
@@ -94,7 +94,7 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.InitializeSlipProperties();
 
-            int iIndex = (int)PrinterInfo.SLIP;
+            int iIndex = PrinterInfo.SLIP;
 
             m_objProperties.SetCapStn2Color(true, iIndex);			//二色印字可能
             m_objProperties.SetCapStnColor(3, iIndex);				//印字色指定
@@ -111,7 +111,7 @@ namespace jp.co.mivolix.upos.pntr
         protected override void InitializeSlipReverseProperties()
         {
             base.InitializeSlipReverseProperties();
-            int iIndex = (int)PrinterInfo.SLIP_REV;
+            int iIndex = PrinterInfo.SLIP_REV;
 
             m_objProperties.SetCapStn2Color(true, iIndex);				//二色印字可能
             m_objProperties.SetCapStnColor(3, iIndex);					//印字色指定
@@ -126,7 +126,7 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.InitializeRecUsingCommand();
 
-            int iIndex = (int)PrinterInfo.RECEIPT;
+            int iIndex = PrinterInfo.RECEIPT;
             try
             {
                 // 印字可能領域指定コマンド
@@ -153,7 +153,7 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.InitializeSlpUsingCommand();
 
-            int iIndex = (int)PrinterInfo.SLIP;
+            int iIndex = PrinterInfo.SLIP;
             try
             {
                 // User defined height and width set command
@@ -187,10 +187,10 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.CreateImageDataStruct();
 
-            int iIndex = (int)PrinterInfo.RECEIPT;
-            m_aobjImageDataStruct[iIndex].SetColor(new int[] { (int)PrinterInfo.COLOR_NONE, m_rgbXmlCustom1Color });
-            iIndex = (int)PrinterInfo.SLIP;
-            m_aobjImageDataStruct[iIndex].SetColor(new int[] { (int)PrinterInfo.COLOR_NONE, m_rgbXmlCustom1Color });
+            int iIndex = PrinterInfo.RECEIPT;
+            m_aobjImageDataStruct[iIndex].SetColor(new int[] { PrinterInfo.COLOR_NONE, m_rgbXmlCustom1Color });
+            iIndex = PrinterInfo.SLIP;
+            m_aobjImageDataStruct[iIndex].SetColor(new int[] { PrinterInfo.COLOR_NONE, m_rgbXmlCustom1Color });
         }
 
         //**************************************************************************
@@ -202,7 +202,7 @@ namespace jp.co.mivolix.upos.pntr
         protected override void SetSlpCharInfo()
         {
             base.SetSlpCharInfo();
-            int iIndex = (int)PrinterInfo.SLIP;
+            int iIndex = PrinterInfo.SLIP;
             //--------------------------------------------------
             // ユーザ定義領域有りの場合はヘッダ情報にて行う
             //--------------------------------------------------

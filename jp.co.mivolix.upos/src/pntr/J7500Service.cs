@@ -44,7 +44,7 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.InitializeSlipProperties();
 
-            int iIndex = (int)PrinterInfo.SLIP;
+            int iIndex = PrinterInfo.SLIP;
 
             m_objProperties.SetStnLineChars(80, iIndex);				//標準フォント (Font type A)右送り１行の文字数
             m_objProperties.SetStnLineCharsList(
@@ -71,7 +71,7 @@ namespace jp.co.mivolix.upos.pntr
         protected override void InitializeSlipReverseProperties()
         {
             base.InitializeSlipReverseProperties();
-            int iIndex = (int)PrinterInfo.SLIP_REV;
+            int iIndex = PrinterInfo.SLIP_REV;
 
             m_objProperties.SetStnLineChars(0, iIndex);					//標準フォント (Font type A)右送り１行の文字数
             m_objProperties.SetStnLineCharsList(new int[] {}, iIndex);	//右送り１行のサポート文字数のリスト
@@ -94,7 +94,7 @@ namespace jp.co.mivolix.upos.pntr
             // 内部OCRユニット搭載 ポージングタイプの判定
             // 起動時のタイミングを利用して判定を行う
             //--------------------------------------------------
-            if ((m_objPrinterInit.GetOtherFunction() & (int)PrinterInfo.MASK_OTR_FUN_OCR_SOLID) != 0)
+            if ((m_objPrinterInit.GetOtherFunction() & PrinterInfo.MASK_OTR_FUN_OCR_SOLID) != 0)
                 m_objProperties.SetFontTypefaceList(new string[] { "OCR-B" });
             else
                 m_objProperties.SetFontTypefaceList(new string[] { "" });
@@ -109,7 +109,7 @@ namespace jp.co.mivolix.upos.pntr
             base.InitializeRecUsingCommand();
             try
             {
-                int iIndex = (int)PrinterInfo.RECEIPT;
+                int iIndex = PrinterInfo.RECEIPT;
                 m_aobjCommandSetter[iIndex].SetCommandFontType("\u001BM");			// 文字種指定
             }
             catch (IllegalParameterException e)
@@ -126,7 +126,7 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.InitializeSlpUsingCommand();
 
-            int iIndex = (int)PrinterInfo.SLIP;
+            int iIndex = PrinterInfo.SLIP;
 
             m_objCapStruct.SetMaxPageHeight(440, iIndex);
             m_aobjCommandSetter[iIndex].SetDeviceCapability(m_objCapStruct);
@@ -148,7 +148,7 @@ namespace jp.co.mivolix.upos.pntr
         /// </summary>
         protected override void SetSlpCharInfo()
         {
-            int iStnIndex = (int)PrinterInfo.SLIP;
+            int iStnIndex = PrinterInfo.SLIP;
 
             if (m_iXmlSlpMoreColumns != 0)
             {
@@ -178,7 +178,7 @@ namespace jp.co.mivolix.upos.pntr
             //--------------------------------------------------
             // スリップ上の設定をクリアする
             //--------------------------------------------------
-            iStnIndex = (int)PrinterInfo.SLIP_REV;
+            iStnIndex = PrinterInfo.SLIP_REV;
 
             m_objProperties.SetStnLineChars(0, iStnIndex);				// 標準フォント (Font type A)右送り１行の文字数
             m_objProperties.SetStnLineCharsList(

@@ -28,7 +28,7 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.SetRecCharInfo(iPaperSize);
 
-            int iIndex = (int)PrinterInfo.RECEIPT;
+            int iIndex = PrinterInfo.RECEIPT;
 
             //--------------------------------------------------
             // ユーザ定義領域有りの場合はヘッダ情報にて行う
@@ -102,7 +102,7 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.InitializeSlipProperties();
 
-            int iIndex = (int)PrinterInfo.SLIP;
+            int iIndex = PrinterInfo.SLIP;
 
             m_objProperties.SetCapStn2Color(true, iIndex);			// 二色印字可能
             m_objProperties.SetCapStnColor(3, iIndex);				// 印字色指定
@@ -120,7 +120,7 @@ namespace jp.co.mivolix.upos.pntr
         protected override void InitializeSlipReverseProperties()
         {
             base.InitializeSlipReverseProperties();
-            int iIndex = (int)PrinterInfo.SLIP_REV;
+            int iIndex = PrinterInfo.SLIP_REV;
 
             m_objProperties.SetCapStn2Color(true, iIndex);				// 二色印字可能
             m_objProperties.SetCapStnColor(3, iIndex);					// 印字色指定
@@ -136,7 +136,7 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.InitializeRecUsingCommand();
 
-            int iIndex = (int)PrinterInfo.RECEIPT;
+            int iIndex = PrinterInfo.RECEIPT;
             try
             {
                 // 印字可能領域指定コマンド
@@ -163,7 +163,7 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.InitializeSlpUsingCommand();
 
-            int iIndex = (int)PrinterInfo.SLIP;
+            int iIndex = PrinterInfo.SLIP;
             try
             {
                 // User defined height and width set command
@@ -197,10 +197,10 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.CreateImageDataStruct();
 
-            int iIndex = (int)PrinterInfo.RECEIPT;
-            m_aobjImageDataStruct[iIndex].SetColor(new int[] { (int)PrinterInfo.COLOR_NONE, m_rgbXmlCustom1Color });
-            iIndex = (int)PrinterInfo.SLIP;
-            m_aobjImageDataStruct[iIndex].SetColor(new int[] { (int)PrinterInfo.COLOR_NONE, m_rgbXmlCustom1Color });
+            int iIndex = PrinterInfo.RECEIPT;
+            m_aobjImageDataStruct[iIndex].SetColor(new int[] { PrinterInfo.COLOR_NONE, m_rgbXmlCustom1Color });
+            iIndex = PrinterInfo.SLIP;
+            m_aobjImageDataStruct[iIndex].SetColor(new int[] { PrinterInfo.COLOR_NONE, m_rgbXmlCustom1Color });
         }
 
         //**************************************************************************
@@ -213,7 +213,7 @@ namespace jp.co.mivolix.upos.pntr
         {
             base.SetSlpCharInfo();
 
-            int iIndex = (int)PrinterInfo.SLIP;
+            int iIndex = PrinterInfo.SLIP;
 
             //--------------------------------------------------
             // ユーザ定義領域有りの場合はヘッダ情報にて行う

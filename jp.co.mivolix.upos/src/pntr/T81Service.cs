@@ -199,9 +199,9 @@ namespace jp.co.mivolix.upos.pntr
                 // パネルボタン切替指定
                 objCommandSetter.SetCommandPanelSwitch("\u001Bc5");//Model Class
                 // 印刷開始位置指定 位置指定は開始位置が水平方向(左→右)指定なので次元が違う
-                objCommandSetter.SetCommandPosition((int)PrinterInfo.DIRECTION_LATERAL, "\x1B$");//Model Class
+                objCommandSetter.SetCommandPosition(PrinterInfo.DIRECTION_LATERAL, "\x1B$");//Model Class
                 // 印刷開始位置指定 位置指定は開始位置が縦方向(上→下)指定
-                objCommandSetter.SetCommandPosition((int)PrinterInfo.DIRECTION_VERTICAL, "\x1D$");//Model Class
+                objCommandSetter.SetCommandPosition(PrinterInfo.DIRECTION_VERTICAL, "\x1D$");//Model Class
                 // 文字フレームを使用した画像印刷コマンド
                 objCommandSetter.SetCommandPrintFlashBitmap("\x1C\x70");//Model Class
                 // 復帰コマンド
@@ -227,7 +227,7 @@ namespace jp.co.mivolix.upos.pntr
 
                 // 拡張ESCコマンド
                 // Page mode begin
-                objCommandSetter.SetCommandPageModeBegin((int)PrinterInfo.DIRECTION_LATERAL, "\x1BL");//Model Class
+                objCommandSetter.SetCommandPageModeBegin(PrinterInfo.DIRECTION_LATERAL, "\x1BL");//Model Class
                 // Page mode clear
                 objCommandSetter.SetCommandPageModeClear("\x18");//Model Class
 

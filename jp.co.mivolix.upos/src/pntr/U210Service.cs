@@ -129,7 +129,7 @@ namespace jp.co.mivolix.upos.pntr
 
 			m_aobjStationSetting[0] = new CommonStationSetting();
 
-			PrinterCommonProperties prop = (PrinterCommonProperties)m_objProperties;
+			PrinterCommonProperties prop = m_objProperties;
 
 			int iPwsts = m_objPort.GetCapPowerStatus();
 			switch (iPwsts)
@@ -225,7 +225,7 @@ namespace jp.co.mivolix.upos.pntr
 		{
 			int iStationIndex = 0;
 			PrinterCommonProperties prop;
-			prop = (PrinterCommonProperties)m_objProperties;
+			prop = m_objProperties;
 
 			//payment status
 			prop.SetCapStn2Color(false, iStationIndex);					//2color printing:No

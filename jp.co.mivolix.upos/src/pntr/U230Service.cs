@@ -549,7 +549,7 @@ namespace jp.co.mivolix.upos.pntr
                     byteArray.Append("\u001DVb");
                     if (data >= 0 && data <= 255)
                     {
-                        byteArray.Append((int)data);
+                        byteArray.Append(data);
                     }
                     else
                     {

@@ -365,8 +365,8 @@ namespace jp.co.mivolix.upos.pntr
 					CommonProperties.CapPowerReporting = Microsoft.PointOfService.PowerReporting.None;
 					break;
 			}
-			((PrinterCommonProperties)m_objProperties).SetCapStatisticsReporting((bool) m_bXmlSupportStats);
-			((PrinterCommonProperties)m_objProperties).SetCapUpdateStatistics((bool) m_bXmlSupportStats);
+			m_objProperties.SetCapStatisticsReporting(m_bXmlSupportStats);
+			m_objProperties.SetCapUpdateStatistics(m_bXmlSupportStats);
 			m_objProperties.SetCapCharacterSet(998);
 			m_objProperties.SetCapConcurrentJrnRec(false);
 			m_objProperties.SetCapConcurrentJrnSlp(false);
@@ -382,7 +382,7 @@ namespace jp.co.mivolix.upos.pntr
 			m_objProperties.SetPowerNotify(0);
 			m_objProperties.SetState(2);
 			m_objProperties.SetAsyncMode(false);
-			((PrinterCommonProperties)m_objProperties).SetCartridgeNotify(0);
+			m_objProperties.SetCartridgeNotify(0);
 			m_objProperties.SetCharacterSet(437);
 			m_objProperties.SetCharacterSetList(new int[]{
 													254,
@@ -1199,7 +1199,7 @@ namespace jp.co.mivolix.upos.pntr
 			// Read the statistics information file
 			base.InitializeStatistics();
 
-			if(((bool) m_bXmlSupportStats) &&
+			if(m_bXmlSupportStats &&
 				((m_objPrinterInit.GetOtherFunction() & 4096) == 0)) 
 			{
 				UpdateStatsProperties();
@@ -1398,7 +1398,7 @@ namespace jp.co.mivolix.upos.pntr
 			base.NotifyInitComplete(objEvent);
 
 			// StatisticsProperties update
-			if((bool) m_bXmlSupportStats
+			if(m_bXmlSupportStats
 				&& ((m_objPrinterInit.GetOtherFunction() & 4096) == 0)) 
 			{
 				UpdateStatsProperties();
@@ -1456,7 +1456,7 @@ namespace jp.co.mivolix.upos.pntr
 		/// </exception>
 		protected virtual void ExecuteSelectPageMode(int iData)
 		{
-			int iData_i = (int) iData;
+			int iData_i = iData;
 			if(iData_i != 0 &&
 				iData_i != 1)
 			{
@@ -1664,7 +1664,7 @@ namespace jp.co.mivolix.upos.pntr
 				}
 
 				// Checks the Barcode property validation
-				if(GetCapBarCode((int) iStationIndex) == false) 
+				if(GetCapBarCode(iStationIndex) == false) 
 				{
 					throw new PosControlException("There is no function.",
 						ErrorCode.Illegal, 1003);
@@ -1674,7 +1674,7 @@ namespace jp.co.mivolix.upos.pntr
 				{
 					if(m_aobjPageMode[iStationIndex].IsPageMode())
 					{
-						if(CheckPageModePrintBarcode((int) iStationIndex) == false)
+						if(CheckPageModePrintBarcode(iStationIndex) == false)
 						{
 							throw new PosControlException("There is no function.",
 								ErrorCode.Illegal, 1003);
@@ -1688,12 +1688,12 @@ namespace jp.co.mivolix.upos.pntr
 				int iCheckAlignment = iAlignment;
 
 				CheckPrintBarCodeParameter(
-											(int) iStationIndex,
+											iStationIndex,
 											strData,
 											iSymbology,
-											(int) iCheckHeight,
-											(int) iCheckWidth,
-											(int) iCheckAlignment,
+											iCheckHeight,
+											iCheckWidth,
+											iCheckAlignment,
 											iTextPosition);
 
 				int iMapMode = m_objProperties.GetMapMode();
@@ -1704,19 +1704,19 @@ namespace jp.co.mivolix.upos.pntr
 					{
 						iCheckHeight = UnitConversion.ConvertMapToDot(
 							iHeight, iMapMode, m_objCapStruct.GetPrintDpiY(
-									(int) iStationIndex));
+									iStationIndex));
 					}
 					if(iCheckWidth > 0)
 					{
 						iCheckWidth = UnitConversion.ConvertMapToDot(
 							iWidth, iMapMode, m_objCapStruct.GetPrintDpiX(
-									(int) iStationIndex));
+									iStationIndex));
 					}
 					if(iCheckAlignment > 0)
 					{
 						iCheckAlignment = UnitConversion.ConvertMapToDot(
 							iAlignment, iMapMode, m_objCapStruct.GetPrintDpiX(
-									(int) iStationIndex));
+									iStationIndex));
 					}
 				}
 

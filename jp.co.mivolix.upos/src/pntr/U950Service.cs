@@ -790,7 +790,7 @@ namespace jp.co.mivolix.upos.pntr
             byte[] cancelInsertionCommand = m_aobjCommandSetter[iSpoolIndex].GetCommandSlipCancelInsertion();
             array.Append(cancelInsertionCommand);
             OutputDataStruct outputDataStruct = new OutputDataStruct();
-            outputDataStruct.SetDataInformation(array.GetBytes(), (BasePrinterSetting)null, (BasePrinterSetting)null, true);
+            outputDataStruct.SetDataInformation(array.GetBytes(), null, null, true);
             try
             {
                 m_objConfirmState.SetClear(true);

@@ -565,7 +565,7 @@ namespace jp.co.mivolix.upos.scan
 				try
 				{
 					int iFlowType = CommHelper.GetFlowType(m_objPortInitStruct);
-					int iPowerStatus = CommHelper.GetPowerStatus((int)m_objPort.GetPowerStatus(), (int)this.CapPowerReporting, iFlowType);
+					int iPowerStatus = CommHelper.GetPowerStatus(m_objPort.GetPowerStatus(), (int)this.CapPowerReporting, iFlowType);
 					// Only the two online power states shown here allow a write. Any other state
 					// fails with Offline before the port is touched.
 					if((iPowerStatus != 2001)
@@ -1060,7 +1060,7 @@ namespace jp.co.mivolix.upos.scan
 			catch(System.Exception)
 			{
 				m_abySuffix = new byte[1];
-				m_abySuffix[0] = (byte)0x0d;	// CR
+				m_abySuffix[0] = 0x0d;	// CR
 			}
 			
 			// サポートフラグが未定義でもサポートするしないを判定する（とりあえずError Eventを発生させない）
@@ -1400,7 +1400,7 @@ namespace jp.co.mivolix.upos.scan
 				int iPowerStatus;
 
 				// Status設定
-				iPowerStatus = CommHelper.GetPowerStatus((int)iStatus, (int)m_objProperties.GetCapPowerReporting(), m_objPortInitStruct);
+				iPowerStatus = CommHelper.GetPowerStatus(iStatus, m_objProperties.GetCapPowerReporting(), m_objPortInitStruct);
 
 				// 前回送信分と同じ場合は何もしない
 				if (m_objProperties.GetPowerState() == iPowerStatus)
@@ -1415,7 +1415,7 @@ namespace jp.co.mivolix.upos.scan
 				if(iStatus !=  -1)
 				{
 					// イベント発行
-					iPowerStatus = CommHelper.GetEventPowerStatus((int)iStatus, (int)m_objProperties.GetCapPowerReporting(), m_objPortInitStruct);
+					iPowerStatus = CommHelper.GetEventPowerStatus(iStatus, m_objProperties.GetCapPowerReporting(), m_objPortInitStruct);
 					StatusUpdateEventArgs objStctusUpdateEvent = new StatusUpdateEventArgs(iPowerStatus);
 					base.QueueEvent(objStctusUpdateEvent);
 				}

@@ -67,7 +67,7 @@ namespace jp.co.mivolix.upos.keylock.io
 					try
 					{
 						System.Type objExeType = System.Type.GetType(strClassName);
-						System.Reflection.ConstructorInfo objConstructurInfo = objExeType.GetConstructor((System.Type[])System.Type.EmptyTypes);
+						System.Reflection.ConstructorInfo objConstructurInfo = objExeType.GetConstructor(Type.EmptyTypes);
 						objKeylockHookDriver = (AbstractKeylockHookDriver)objConstructurInfo.Invoke(null);
 					}
 					catch (System.Exception)
@@ -91,7 +91,7 @@ namespace jp.co.mivolix.upos.keylock.io
 			else
 			{
 				objKeylockHookDriver = g_objKeylockHookDriver;
-				if (!((System.Object)objKeylockHookDriver).GetType().ToString().Equals(strClassName))
+				if (!objKeylockHookDriver.GetType().ToString().Equals(strClassName))
 				{
 					throw new KeylockIOException(KeylockIOConst.ERROR_KEYLOCK_OPEN, 0, "It failed in open");
 				}

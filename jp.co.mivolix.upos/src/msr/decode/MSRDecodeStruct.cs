@@ -38,7 +38,7 @@ namespace jp.co.mivolix.upos.msr.decode
 
 		public virtual void SetTrackNumber(int iTrackNumber)
 		{
-			m_iTrackNumber = (int) iTrackNumber;
+			m_iTrackNumber = iTrackNumber;
 		}
 
 		public virtual int GetTrackStatus()
@@ -48,7 +48,7 @@ namespace jp.co.mivolix.upos.msr.decode
 
 		public virtual void SetTrackStatus(int iTrackStatus)
 		{
-			m_iTrackStatus = (int) iTrackStatus;
+			m_iTrackStatus = iTrackStatus;
 		}
 
 		public virtual bool GetVerifyFlag()

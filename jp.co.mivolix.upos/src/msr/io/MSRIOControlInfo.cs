@@ -161,7 +161,7 @@ namespace jp.co.mivolix.upos.msr.io
 				byInfo |= (0x40);
 			}
 
-			objStruct.SetTrackInfo((short) byInfo);
+			objStruct.SetTrackInfo(byInfo);
 
 			return objStruct;
 		}
@@ -173,7 +173,7 @@ namespace jp.co.mivolix.upos.msr.io
 
 		public virtual void SetKeyboardType(int iKeyboardType)
 		{
-			m_iKeyboardType = (int) iKeyboardType;
+			m_iKeyboardType = iKeyboardType;
 		}
 	}
 }

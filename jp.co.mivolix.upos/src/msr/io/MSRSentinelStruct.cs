@@ -36,7 +36,7 @@ namespace jp.co.mivolix.upos.msr.io
 
 		public virtual void SetStartSentinel1(char cValue)
 		{
-			m_cStartSentinel1 = (char) cValue;
+			m_cStartSentinel1 = cValue;
 		}
 
 		public virtual char GetStartSentinel2()
@@ -46,7 +46,7 @@ namespace jp.co.mivolix.upos.msr.io
 
 		public virtual void SetStartSentinel2(char cValue)
 		{
-			m_cStartSentinel2 = (char) cValue;
+			m_cStartSentinel2 = cValue;
 		}
 
 		public virtual char GetStartSentinel3()
@@ -56,7 +56,7 @@ namespace jp.co.mivolix.upos.msr.io
 
 		public virtual void SetStartSentinel3(char cValue)
 		{
-			m_cStartSentinel3 = (char) cValue;
+			m_cStartSentinel3 = cValue;
 		}
 
 		public virtual char GetStartSentinel4()
@@ -66,7 +66,7 @@ namespace jp.co.mivolix.upos.msr.io
 
 		public virtual void SetStartSentinel4(char cValue)
 		{
-			m_cStartSentinel4 = (char) cValue;
+			m_cStartSentinel4 = cValue;
 		}
 
 		public virtual char GetEndSentinel1()
@@ -76,7 +76,7 @@ namespace jp.co.mivolix.upos.msr.io
 
 		public virtual void SetEndSentinel1(char cValue)
 		{
-			m_cEndSentinel1 = (char) cValue;
+			m_cEndSentinel1 = cValue;
 		}
 
 		public virtual char GetEndSentinel2()
@@ -86,7 +86,7 @@ namespace jp.co.mivolix.upos.msr.io
 
 		public virtual void SetEndSentinel2(char cValue)
 		{
-			m_cEndSentinel2 = (char) cValue;
+			m_cEndSentinel2 = cValue;
 		}
 
 		public virtual char GetEndSentinel3()
@@ -96,7 +96,7 @@ namespace jp.co.mivolix.upos.msr.io
 
 		public virtual void SetEndSentinel3(char cValue)
 		{
-			m_cEndSentinel3 = (char) cValue;
+			m_cEndSentinel3 = cValue;
 		}
 
 		public virtual char GetEndSentinel4()
@@ -106,7 +106,7 @@ namespace jp.co.mivolix.upos.msr.io
 
 		public virtual void SetEndSentinel4(char cValue)
 		{
-			m_cEndSentinel4 = (char) cValue;
+			m_cEndSentinel4 = cValue;
 		}
 
 		public virtual char GetGeneralFooter()
@@ -116,7 +116,7 @@ namespace jp.co.mivolix.upos.msr.io
 
 		public virtual void SetGeneralFooter(char cValue)
 		{
-			m_cGeneralFooter = (char) cValue;
+			m_cGeneralFooter = cValue;
 		}
 
 		public virtual short GetTimeout()
@@ -126,7 +126,7 @@ namespace jp.co.mivolix.upos.msr.io
 
 		public virtual void SetTimeout(short sValue)
 		{
-			m_sTimeout = (short) sValue;
+			m_sTimeout = sValue;
 		}
 
 		public virtual short GetTrackInfo()
@@ -136,7 +136,7 @@ namespace jp.co.mivolix.upos.msr.io
 
 		public virtual void SetTrackInfo(short sValue)
 		{
-			m_sTrackInfo = (short) sValue;
+			m_sTrackInfo = sValue;
 		}
 	}
 }

@@ -171,7 +171,7 @@ namespace jp.co.mivolix.upos.scan.decode
 				
                 // A clone is stored, so later changes to the caller's object do not affect
                 // decoding.
-                m_objSymbolInfo = (BaseSymbologyInfo)objSymbol.CloneObject();
+                m_objSymbolInfo = objSymbol.CloneObject();
 			}
 		}
 		

@@ -16,8 +16,8 @@ namespace jp.co.mivolix.upos.scan.decode
 			{
 				throw new ScanDataDecoderException(2);
 			}
-			m_strSymbologyID = (string) strSymbologyID.ToString();
-			m_iType = (int) iType;
+			m_strSymbologyID = strSymbologyID.ToString();
+			m_iType = iType;
 		}
 
 		/// <summary>
@@ -53,7 +53,7 @@ namespace jp.co.mivolix.upos.scan.decode
 			catch (Exception)
 			{
 			}
-			return (SymbologyValue) objClone;
+			return objClone;
 		}
 	}
 }
