@@ -762,7 +762,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
             m_objCapStruct.SetFontInfo(objInfoA, FONTTYPE_FONTA, iStationIndex);
             m_objCapStruct.SetFontInfo(objInfoB, FONTTYPE_FONTB, iStationIndex);
 
-            ((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).SetDeviceCapability(m_objCapStruct);
+            m_aobjCommandSetter[iStationIndex].SetDeviceCapability(m_objCapStruct);
             try
             {
                 // Alignment(Left)
@@ -850,7 +850,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
             //For two color printing.
             if(this.m_bXmlTwoColor)
             {
-                ((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).SetDeviceCapability(this.m_objCapStruct);
+                m_aobjCommandSetter[iStationIndex].SetDeviceCapability(this.m_objCapStruct);
             }
 
             m_objCapStruct.SetMaxPageHeight(HTypes.REC_PAGEMODE_AREA_HEIGHT_DOTLINE, iStationIndex);
@@ -863,7 +863,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
         {
             int iStationIndex = SLIP;
 
-            ((BaseCommandCreator)this.m_aobjCommandSetter[iStationIndex]).SetDeviceCapability(this.m_objCapStruct);
+            this.m_aobjCommandSetter[iStationIndex].SetDeviceCapability(this.m_objCapStruct);
 
             try
             {
@@ -1034,7 +1034,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 m_objCapStruct.SetFontInfo(objInfoC, FONTTYPE_FONTB, iPageMode);
             }
 
-            ((BaseCommandCreator)m_aobjCommandSetter[REC]).SetDeviceCapability(this.m_objCapStruct);
+            m_aobjCommandSetter[REC].SetDeviceCapability(this.m_objCapStruct);
         }
 
         /// <summary>
@@ -1111,8 +1111,8 @@ namespace jp.co.mivolix.upos.H2000.pntr
                     m_objCapStruct.SetFontInfo(objInfoC, FONTTYPE_FONTB, iStationIndex);
                 }
 
-                ((BaseCommandCreator)m_aobjCommandSetter[REC]).SetDeviceCapability(this.m_objCapStruct);
-                ((BaseCommandCreator)m_aobjCommandSetter[SLIP]).SetDeviceCapability(this.m_objCapStruct);
+                m_aobjCommandSetter[REC].SetDeviceCapability(this.m_objCapStruct);
+                m_aobjCommandSetter[SLIP].SetDeviceCapability(this.m_objCapStruct);
             }
         }
 
@@ -1153,20 +1153,20 @@ namespace jp.co.mivolix.upos.H2000.pntr
             // Added dedicated command
             byte[] MAGV2 = new byte[] {	// Effective print area of Endorse (special command)
                 // STX Function Code
-                (byte)0x1D, (byte)0x28, (byte)0x7A,	// Feature coded, 122: 0x7a
+                0x1D, 0x28, 0x7A,	// Feature coded, 122: 0x7a
                 // Parameters: pL + pH ( number of bytes after + per function = 0x0002)
-                (byte)0x02, (byte)0x00,
+                0x02, 0x00,
                 // Function
-                (byte)0x30,	// Function 48: Effective print area of Endorse Shifting
-                (byte)0x00,
+                0x30,	// Function 48: Effective print area of Endorse Shifting
+                0x00,
             };
             if(m_bEndorseFont)
             {
-                MAGV2[6] = (byte)0x30;	// endorse
+                MAGV2[6] = 0x30;	// endorse
             }
             else
             {
-                MAGV2[6] = (byte)0x31;	// no endorse
+                MAGV2[6] = 0x31;	// no endorse
             }
 
             try
@@ -1637,14 +1637,14 @@ namespace jp.co.mivolix.upos.H2000.pntr
                     throw new PosControlException("\"width\" parameter is illegal.", ErrorCode.Illegal, EXT_ILLEGAL_PARAMETER);
                 }
                 // Alignment removal command acquisition confirmed
-                if(((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandLeftMargin(iAlignment, iStationIndex).Length == 0)
+                if(m_aobjCommandSetter[iStationIndex].GetCommandLeftMargin(iAlignment, iStationIndex).Length == 0)
                 {
                     throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, EXT_NOT_SUPPORTED);
                 }
             }
             else if(iAlignment == -2 || iAlignment == -3)
             {	//alignment
-                if(((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandAlignment(iAlignment, iStationIndex).Length == 0)
+                if(m_aobjCommandSetter[iStationIndex].GetCommandAlignment(iAlignment, iStationIndex).Length == 0)
                 {
                     throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, EXT_NOT_SUPPORTED);
                 }
@@ -1914,15 +1914,15 @@ namespace jp.co.mivolix.upos.H2000.pntr
                         ByteArray objData = new ByteArray();
                         int iSlpside = m_objPrinterSetting.GetSlipSelection();
                         // Setting sheet selection
-                        objData.Append(((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandSelectSettingSheet(iSlpside));
+                        objData.Append(m_aobjCommandSetter[iStationIndex].GetCommandSelectSettingSheet(iSlpside));
                         //Set slplip clamp time
-                        objData.Append(((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandSlipClampTime(m_iXmlSlipClampTime));
+                        objData.Append(m_aobjCommandSetter[iStationIndex].GetCommandSlipClampTime(m_iXmlSlipClampTime));
                         // Issue slip feed standby command
-                        objData.Append(((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandSlipEndInsertion(iStationIndex));
+                        objData.Append(m_aobjCommandSetter[iStationIndex].GetCommandSlipEndInsertion(iStationIndex));
                         // Paper rotation direction specification sent to the end of the OFFSET without the end of the OFFSET
-                        objData.Append(((BaseCommandCreator)m_aobjCommandSetter[SLIP]).GetCommandSlipSide(2));
+                        objData.Append(m_aobjCommandSetter[SLIP].GetCommandSlipSide(2));
                         // OFFSET part finish command
-                        objData.Append(((BaseCommandCreator)m_aobjCommandSetter[SLIP]).GetCommandSlipTOF());
+                        objData.Append(m_aobjCommandSetter[SLIP].GetCommandSlipTOF());
 
                         abyData = objData.GetBytes();
                     }
@@ -1932,7 +1932,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 case 1124:
                     {
                         // OFFSET part finish command
-                        abyData = ((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandSlipTOF();
+                        abyData = m_aobjCommandSetter[iStationIndex].GetCommandSlipTOF();
                     }
                     break;
 
@@ -2214,8 +2214,8 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 iRollbackSlipSide = 2;
             }
             bool bSendChangeSide = false;
-            byte[] abySlipSide = ((BaseCommandCreator)m_aobjCommandSetter[SLIP]).GetCommandSlipSide(iChangeSide);
-            byte[] abySlipTOF = ((BaseCommandCreator)m_aobjCommandSetter[SLIP]).GetCommandSlipTOF();
+            byte[] abySlipSide = m_aobjCommandSetter[SLIP].GetCommandSlipSide(iChangeSide);
+            byte[] abySlipTOF = m_aobjCommandSetter[SLIP].GetCommandSlipTOF();
 
             /* check slip remain. */
             if(exResult == null)
@@ -2310,7 +2310,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 {
                     try
                     {
-                        byte[] data = ((BaseCommandCreator)m_aobjCommandSetter[SLIP]).GetCommandSlipSide(iRollbackSlipSide);
+                        byte[] data = m_aobjCommandSetter[SLIP].GetCommandSlipSide(iRollbackSlipSide);
                         SendOutputCommand(data, 1, true, true, -1, true);
                     }
                     catch(PosControlException PosCtrlEx)
@@ -2340,7 +2340,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
         {
             //Form of OFFSET remaining amount confirmation
             ByteArray objData = new ByteArray();
-            objData.Append(((BaseCommandCreator)m_aobjCommandSetter[SLIP]).GetCommandSlipRemain());
+            objData.Append(m_aobjCommandSetter[SLIP].GetCommandSlipRemain());
             object objWait = new object();
             m_abyResponseData = null;
             //Transmission of command data
@@ -3040,7 +3040,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 try
                 {
                     objPageMode.InitializePageModeInstance(iStationIndex, objProp);
-                    objPageMode.SetCommandCreator((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]);
+                    objPageMode.SetCommandCreator(m_aobjCommandSetter[iStationIndex]);
                     objPageMode.SetDeviceCapability(m_objCapStruct);
                     objPageMode.SetImageInstance(m_aobjSetBitmap[iStationIndex]);
                     //for ESC/POS(1.14) support. currently it support only for GCP11 and GSD11.by design
@@ -3137,7 +3137,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                             m_objConfirmState.ConfirmOffline();
                             //Is it state which reinsert?(Disappearance position/disappearance)
                             int iStationIndex = SLIP;
-                            byte[] data = ((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandSlipRemain();
+                            byte[] data = m_aobjCommandSetter[iStationIndex].GetCommandSlipRemain();
                             m_abyResponseData = null;
                             SendOutputCommand(data, 0, true, true);
                         }
@@ -3259,7 +3259,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
             //Duplicate the original m_objCapStruct storage
             this.m_objCapStruct = objCapStruct;
 
-            return (BaseCommandCreator)objCommandSetter;
+            return objCommandSetter;
         }
 
         protected override void PrintMemoryBitmap(Microsoft.PointOfService.PrinterStation station, byte[] data, Opos.PointOfService.PrintBitmapType type, Opos.PointOfService.PrinterBitmapWidth width, Opos.PointOfService.PrinterBitmapAlignment alignment)
@@ -3381,7 +3381,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 }
                 BaseAnalyzeESCSequence objAnalyzeESCSequence
                      = (BaseAnalyzeESCSequence)CreateInstance(className, m_astrXmlNormalClassAssem[iStationIndex]);
-                objAnalyzeESCSequence.SetCommandCreator((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]);
+                objAnalyzeESCSequence.SetCommandCreator(m_aobjCommandSetter[iStationIndex]);
                 objAnalyzeESCSequence.SetDeviceCapability(m_objCapStruct);
                 // Image manipulation class set up (if not present, exception happens)
                 if(m_aobjSetBitmap[iStationIndex] != null)
@@ -3465,7 +3465,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                         if(prop != 0)
                         {
                             objRotate.Append(
-                                ((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetAppendedCommand(
+                                m_aobjCommandSetter[iStationIndex].GetAppendedCommand(
                                 prop, objEndSetting));
                         }
                         m_objPrintStruct = m_aobjRotatePrint[iStationIndex].GetStatisticsPrintStruct();
@@ -3528,7 +3528,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                 try
                 {
                     // Setting of the pulse object corresponding to a printer
-                    m_aobjRotatePrint[iStationIndex].SetCommandCreator((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]);
+                    m_aobjRotatePrint[iStationIndex].SetCommandCreator(m_aobjCommandSetter[iStationIndex]);
                     m_aobjRotatePrint[iStationIndex].SetDeviceCapability(m_objCapStruct);
                     m_aobjRotatePrint[iStationIndex].SetImageInstance(m_aobjSetBitmap[iStationIndex]);
                     m_aobjRotatePrint[iStationIndex].SetPrinterService(this);
@@ -3586,11 +3586,11 @@ namespace jp.co.mivolix.upos.H2000.pntr
             // 3. New setting of sides
             ByteArray objPaper = new ByteArray();	//Command sending HD station
             //Select paper rotation direction PRINT FRONT
-            objPaper.Append(((BaseCommandCreator)m_aobjCommandSetter[SLIP]).GetCommandSlipSide(1));
+            objPaper.Append(m_aobjCommandSetter[SLIP].GetCommandSlipSide(1));
             //Return roller discharge
-            objPaper.Append(new byte[] { (byte)0x1b, (byte)0x6f });
+            objPaper.Append(new byte[] { 0x1b, 0x6f });
             //Select paper rotation direction Not print
-            objPaper.Append(((BaseCommandCreator)m_aobjCommandSetter[SLIP]).GetCommandSlipSide(2));
+            objPaper.Append(m_aobjCommandSetter[SLIP].GetCommandSlipSide(2));
 
             byte[] abyData = objPaper.GetBytes();
 
@@ -3694,7 +3694,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
 
                     try
                     {
-                        if((int)m_objConfirmState.GetPrinterPropStruct().GetPaperState(iStationIndex) == 2)
+                        if(m_objConfirmState.GetPrinterPropStruct().GetPaperState(iStationIndex) == 2)
                         {
                             //Paper is drawn out at the time of designated end. "Station not ready" is requested. 
                             //(Paper is drawn out in this model so the other conditions are excluded)
@@ -3839,7 +3839,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
                     //paper disappeared for  axial printing state confirmation.
                     try
                     {
-                        if((int)m_objConfirmState.GetPrinterPropStruct().GetPaperState(iStationIndex) == 2)
+                        if(m_objConfirmState.GetPrinterPropStruct().GetPaperState(iStationIndex) == 2)
                         {	//Depending on Japan model, it gets into an error state immediately when the paper end has disappeared.
                             throw new PosControlException("A form was drawn out.", ErrorCode.Extended, EXT_FORM_DRAWN_OUT);
                         }

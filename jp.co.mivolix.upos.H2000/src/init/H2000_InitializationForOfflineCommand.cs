@@ -63,15 +63,15 @@ namespace jp.co.mivolix.upos.H2000.pntr.init
 			
 			switch(m_iReceiptPaperSize){
 				case ((int)ReceiptPaperSize.REC_PAPER_NOSIZECHANGE):
-					m_abyMemorySwitch[ 7 ][ 5 ] = (byte)0x32;
+					m_abyMemorySwitch[ 7 ][ 5 ] = 0x32;
 					break;
 				
 				case ((int)ReceiptPaperSize.REC_PAPER_S58):
-					m_abyMemorySwitch[ 7 ][ 5 ] = (byte)0x31;
+					m_abyMemorySwitch[ 7 ][ 5 ] = 0x31;
 					break;
 
 				default:
-					m_abyMemorySwitch[ 7 ][ 5 ] = (byte)0x30;
+					m_abyMemorySwitch[ 7 ][ 5 ] = 0x30;
 					break;
 			}
 		}	
@@ -91,9 +91,9 @@ namespace jp.co.mivolix.upos.H2000.pntr.init
 			// The cast requires that InitializeASBInformation created the offline cap struct.
 			// Invalid values are ignored silently.
 			try{
-				((PrinterStateCapStructForOfflineCommand)m_PrinterStateCapStruct).SetExtASB_RecOffline(0x04000000);
-				((PrinterStateCapStructForOfflineCommand)m_PrinterStateCapStruct).SetExtASB_SlpOffline(0x08000000);
-				((PrinterStateCapStructForOfflineCommand)m_PrinterStateCapStruct).SetExtASB_OfflineExecute(0x10000000);
+				m_PrinterStateCapStruct.SetExtASB_RecOffline(0x04000000);
+				m_PrinterStateCapStruct.SetExtASB_SlpOffline(0x08000000);
+				m_PrinterStateCapStruct.SetExtASB_OfflineExecute(0x10000000);
 
 			} catch(IllegalParameterException){
 			}

@@ -255,7 +255,7 @@ namespace jp.co.mivolix.upos.H2000.pntr.state
 			lock(this)
 			{
 				if (objCapStruct == null){
-					throw new jp.co.mivolix.uposcommon.IllegalParameterException((int)ErrorCode.E_ILLEGAL, "objCapStruct");
+					throw new jp.co.mivolix.uposcommon.IllegalParameterException(ErrorCode.E_ILLEGAL, "objCapStruct");
 				}
 
 				// Stored before the base call so that CheckPaperSide can detect the feed-button
@@ -298,7 +298,7 @@ namespace jp.co.mivolix.upos.H2000.pntr.state
 							}
 
 						}else{
-							throw new PrinterStateException((int)ErrorCode.E_FAILURE, (int)ResultCodeExtended.EREQUIRE
+							throw new PrinterStateException(ErrorCode.E_FAILURE, ResultCodeExtended.EREQUIRE
 								, "An Error occured while transmitting data");
 						}
 
@@ -378,7 +378,7 @@ namespace jp.co.mivolix.upos.H2000.pntr.state
 				if(m_objStateCallBack != null)
 				{
 					objStateEvent = new StateEvent(	STATE_GROUPS_SLIP,
-						(int)m_iSlipPrintSide);
+						m_iSlipPrintSide);
 
 					try{
 						m_objStateCallBack.UpdateState(objStateEvent,
@@ -652,7 +652,7 @@ namespace jp.co.mivolix.upos.H2000.pntr.state
 				{
 					if(m_bSelectSlip && m_bPrintableSlip && !m_bSelectMICR){
 
-						m_iCheckScannerMode = (int)1;
+						m_iCheckScannerMode = 1;
 
 						//IvȒm̏ꍇAŐVASB̏Ԃɏ]Ԃޏ
 						m_iCurrentSlipMode = SM_VALIDATION_PRINT;
