@@ -42,7 +42,7 @@ namespace jp.co.mivolix.upos.H6000IV.micr
 					if (m_abyResponseMICRData.Length > 3)
 					{
 						//コマンド種別が帳票エラー、帳票落としてしまいの場合
-						int receive = (int)m_abyResponseMICRData[3];
+						int receive = m_abyResponseMICRData[3];
 						if (receive == 'G' ||
 							receive == 'I' ||
 							receive == 'J')

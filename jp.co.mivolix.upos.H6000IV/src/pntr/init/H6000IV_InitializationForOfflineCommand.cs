@@ -163,11 +163,11 @@ namespace jp.co.mivolix.upos.H6000IV.pntr.init
 			// struct; any other type would fail the cast here.
 			try
 			{
-				((jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateCapStruct)m_PrinterStateCapStruct)
+				m_PrinterStateCapStruct
 					.SetExtASB_RecOffline(67108864);
-				((jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateCapStruct)m_PrinterStateCapStruct)
+				m_PrinterStateCapStruct
 					.SetExtASB_SlpOffline(134217728);
-				((jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.PrinterStateCapStruct)m_PrinterStateCapStruct)
+				m_PrinterStateCapStruct
 					.SetExtASB_OfflineExecute(268435456);
 			}
 			catch(jp.co.mivolix.uposcommon.IllegalParameterException)
