@@ -269,9 +269,9 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             this.m_aobjStationSetting[3] = new CommonStationSetting();
             this.m_aobjStationSetting[4] = new CommonStationSetting();
             PrinterCommonProperties prop = this.m_objProperties;
-            ((MivolixCommonProperties) this.m_objProperties).SetCapPowerReporting(1);
-            ((MivolixCommonProperties) this.m_objProperties).SetCapStatisticsReporting(true);
-            ((MivolixCommonProperties) this.m_objProperties).SetCapUpdateStatistics(true);
+            m_objProperties.SetCapPowerReporting(1);
+            m_objProperties.SetCapStatisticsReporting(true);
+            m_objProperties.SetCapUpdateStatistics(true);
             int capPowerStatus = this.m_objPort.GetCapPowerStatus();
             if (this.m_bUSBSerialCompatible)
             {
@@ -298,13 +298,13 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             prop.SetCapCoverSensor(true);
             prop.SetCapMapCharacterSet(true);
             prop.SetCapTransaction(true);
-            ((MivolixCommonProperties) this.m_objProperties).SetCheckHealthText("");
-            ((MivolixCommonProperties) this.m_objProperties).SetClaimed(false);
-            ((MivolixCommonProperties) this.m_objProperties).SetDeviceEnabled(false);
-            ((MivolixCommonProperties) this.m_objProperties).SetFreezeEvents(false);
-            ((MivolixCommonProperties) this.m_objProperties).SetOutputID(0);
-            ((MivolixCommonProperties) this.m_objProperties).SetPowerNotify(0);
-            ((MivolixCommonProperties) this.m_objProperties).SetState(2);
+            m_objProperties.SetCheckHealthText("");
+            m_objProperties.SetClaimed(false);
+            m_objProperties.SetDeviceEnabled(false);
+            m_objProperties.SetFreezeEvents(false);
+            m_objProperties.SetOutputID(0);
+            m_objProperties.SetPowerNotify(0);
+            m_objProperties.SetState(2);
             prop.SetAsyncMode(false);
             prop.SetCartridgeNotify(0);
             prop.SetCharacterSet(997);
@@ -1858,7 +1858,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 {
                     while ((num + (2L * this.m_lXmlTransmitTimeout)) >= (DateTime.Now.Ticks / 0x2710L))
                     {
-                        if (((MivolixCommonProperties) this.m_objProperties).GetState() == 2)
+                        if (m_objProperties.GetState() == 2)
                         {
                             break;
                         }
@@ -2974,7 +2974,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             {
                 int istate = 0x98;
                 int cartridgeNotify = this.m_objProperties.GetCartridgeNotify();
-                if (1 == ((MivolixCommonProperties) this.m_objProperties).GetPowerNotify())
+                if (1 == m_objProperties.GetPowerNotify())
                 {
                     istate |= 1;
                 }
@@ -3224,7 +3224,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                     {
                         printDpiX = this.m_objCapStruct.GetPrintDpiX(num);
                     }
-                    objDataStruct.SetDPIRatio(72f/((float) printDpiX));
+                    objDataStruct.SetDPIRatio(72f/printDpiX);
                     objDataStruct.SetMaxPaperWidth(this.GetLineWidth(iStationIndex, false));
                 }
                 if (((strFileName != null) && !strFileName.Equals("")) && (objBitmap == null))

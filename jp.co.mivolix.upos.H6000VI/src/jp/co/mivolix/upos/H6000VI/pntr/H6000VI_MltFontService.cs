@@ -183,7 +183,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
         {
             // iKanjiType is not read here. The list is fixed, and only the XML default code page
             // picks the current set.
-            PrinterCommonProperties objProperties = ((PrinterCommonProperties)m_objProperties);
+            PrinterCommonProperties objProperties = m_objProperties;
 
             objProperties.SetCharacterSetList(new int[] {
                 PrinterCommonProperties.Code_120,
@@ -270,7 +270,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
         /// <param name="iKanjiType">Kanji type information</param>
         protected override void SetCharacterSetPropertiesByExtentionFont(int iKanjiType)
         {
-            PrinterCommonProperties objProperties = ((PrinterCommonProperties)m_objProperties);
+            PrinterCommonProperties objProperties = m_objProperties;
 
             int[] aiSupportCodePage = new int[] {
                         PrinterCommonProperties.Code_120,
@@ -359,7 +359,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
         /// <param name="iLineChars">The number of the characters per line</param>
         protected override void SetLineChars(int iStationIndex, int iLineChars)
         {
-            PrinterCommonProperties objProperties = ((PrinterCommonProperties)m_objProperties);
+            PrinterCommonProperties objProperties = m_objProperties;
 
             int[] aiLineChars = GetLineCharsList(iStationIndex);
             int iFontIndex = 0;
@@ -536,7 +536,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             m_aobjStationSetting[DeviceCommandImpl.STATION_RECEIPT] = new CommonStationSetting();
             m_aobjStationSetting[DeviceCommandImpl.STATION_SLIP] = new CommonStationSetting();
 
-            PrinterCommonProperties objProperties = ((PrinterCommonProperties)m_objProperties);
+            PrinterCommonProperties objProperties = m_objProperties;
 
             // The port reports 1 for standard and 2 for advanced power reporting. Any other value
             // means none.
@@ -553,8 +553,8 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                     break;
             }
 
-            ((CommonProperties)m_objProperties).SetCapStatisticsReporting(m_bXmlSupportStats);
-            ((CommonProperties)m_objProperties).SetCapUpdateStatistics(m_bXmlSupportStats);
+            m_objProperties.SetCapStatisticsReporting(m_bXmlSupportStats);
+            m_objProperties.SetCapUpdateStatistics(m_bXmlSupportStats);
 
             // CapCharacterSet
             m_objProperties.SetCapCharacterSet(PrinterCommonProperties.Code_997);
@@ -573,19 +573,19 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
 
             // Common
             // CheckHealthText
-            ((CommonProperties)m_objProperties).SetCheckHealthText("");
+            m_objProperties.SetCheckHealthText("");
             // Claimed
-            ((CommonProperties)m_objProperties).SetClaimed(false);
+            m_objProperties.SetClaimed(false);
             // DeviceEnabled
-            ((CommonProperties)m_objProperties).SetDeviceEnabled(false);
+            m_objProperties.SetDeviceEnabled(false);
             // FreezEvents
-            ((CommonProperties)m_objProperties).SetFreezeEvents(false);
+            m_objProperties.SetFreezeEvents(false);
             // OutputID
-            ((CommonProperties)m_objProperties).SetOutputID(0);
+            m_objProperties.SetOutputID(0);
             // PowerNotify
-            ((CommonProperties)m_objProperties).SetPowerNotify(POS_CDevice.POS_PN_DISABLED);
+            m_objProperties.SetPowerNotify(POS_CDevice.POS_PN_DISABLED);
             // State
-            ((CommonProperties)m_objProperties).SetState(2);
+            m_objProperties.SetState(2);
 
             // AsynMode
             m_objProperties.SetAsyncMode(false);
@@ -739,7 +739,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             }
 
             int iStationIndex = DeviceCommandImpl.STATION_RECEIPT;
-            PrinterCommonProperties objProperties = (PrinterCommonProperties)m_objProperties;
+            PrinterCommonProperties objProperties = m_objProperties;
 
             // These are the defaults for the 512-dot width: font A 42, font B 56, and any other
             // selection 51.
@@ -851,7 +851,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
 
         protected override void UpdatePropertiesByExtentionFont()
         {
-            PrinterCommonProperties objProperties = (PrinterCommonProperties)m_objProperties;
+            PrinterCommonProperties objProperties = m_objProperties;
             int iStationNo = DeviceCommandImpl.STATION_RECEIPT;
 
             // The defaults are 512 dots, with 42 characters for font A and 56 for any other
@@ -984,7 +984,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
         {
             // Only code page 936 has its own encoding here. Every other code page uses the base
             // conversion.
-            if (((PosPrinter)this).CharacterSet == PrinterCommonProperties.Code_936)
+            if (this.CharacterSet == PrinterCommonProperties.Code_936)
             {
                 byte[] aucConvData = null;
 

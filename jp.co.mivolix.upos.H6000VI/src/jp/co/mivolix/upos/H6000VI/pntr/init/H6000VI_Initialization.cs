@@ -1074,7 +1074,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.init
 			// The two low bytes are combined little-endian, e.g. 0x34,0x12 gives 0x1234.
 			if(iRecieptCount > 2) {
 				m_lTypeInfo = abyRecieve[0] | 
-					(((int)abyRecieve[1]) << 8);
+					(abyRecieve[1] << 8);
 
 				CheckTypeInfo(m_lTypeInfo);
 			}

@@ -8,9 +8,9 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.io
         {
             // Headers and constants are parallel arrays. The header at index i is reported with
             // the constant at index i. For example, 0x3F maps to 32768.
-            this.m_abyResponseHeader = new byte[] { ((byte)0x3B), ((byte)'7'),
-                ((byte)0x3D), ((byte)'?'), ((byte)'_'),
-                ((byte)0x5B), ((byte)'{') };
+            this.m_abyResponseHeader = new byte[] { 0x3B, ((byte)'7'),
+                0x3D, ((byte)'?'), ((byte)'_'),
+                0x5B, ((byte)'{') };
             this.m_aiResponseConstant = new int[] { 8,
                 256, 128,
                 32768, 512,

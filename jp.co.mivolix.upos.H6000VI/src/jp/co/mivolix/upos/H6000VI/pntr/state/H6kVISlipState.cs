@@ -160,7 +160,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.state
                     StateEvent ea = new StateEvent(2, 5);
                     try
                     {
-                        this.m_objStateCallBack.UpdateState((StateEvent)ea, 64);
+                        this.m_objStateCallBack.UpdateState(ea, 64);
                     }
                     catch (Exception)
                     {
@@ -291,7 +291,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.state
                             m_aiStateBase[this.m_iSlipPaperState]);
                     try
                     {
-                        this.m_objStateCallBack.UpdateState((StateEvent)ea, 16);
+                        this.m_objStateCallBack.UpdateState(ea, 16);
                     }
                     catch (Exception)
                     {
@@ -308,7 +308,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr.state
                             m_iSlipPrintSide);
                     try
                     {
-                        this.m_objStateCallBack.UpdateState((StateEvent)ea, 32);
+                        this.m_objStateCallBack.UpdateState(ea, 32);
                     }
                     catch (Exception)
                     {
