@@ -83,7 +83,7 @@ namespace jp.co.mivolix.upos.J7K.pntr
             // 最大ページ高さ
             m_objCapStruct.SetMaxPageHeight(440, iStation);
 
-            ((BaseCommandCreator)m_aobjCommandSetter[iStation]).SetDeviceCapability(m_objCapStruct);
+            m_aobjCommandSetter[iStation].SetDeviceCapability(m_objCapStruct);
         }
         #endregion
 
