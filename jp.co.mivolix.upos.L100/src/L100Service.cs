@@ -242,8 +242,8 @@ namespace jp.co.mivolix.upos.L100.pntr
                     base.CommonProperties.CapPowerReporting = PowerReporting.None;
                     break;
             }
-            ((CommonProperties)m_objProperties).SetCapStatisticsReporting(m_bXmlSupportStats);  //CapStatisticsReporting
-            ((CommonProperties)m_objProperties).SetCapUpdateStatistics(m_bXmlSupportStats);     //CapUpdateStatistics
+            m_objProperties.SetCapStatisticsReporting(m_bXmlSupportStats);  //CapStatisticsReporting
+            m_objProperties.SetCapUpdateStatistics(m_bXmlSupportStats);     //CapUpdateStatistics
 
             m_objProperties.SetCapCharacterSet(997);
             m_objProperties.SetCapConcurrentJrnRec(false);
@@ -252,13 +252,13 @@ namespace jp.co.mivolix.upos.L100.pntr
             m_objProperties.SetCapCoverSensor(true);
             m_objProperties.SetCapMapCharacterSet(true);
             m_objProperties.SetCapTransaction(true);
-            ((CommonProperties)m_objProperties).SetCheckHealthText("");
-            ((CommonProperties)m_objProperties).SetClaimed(false);
-            ((CommonProperties)m_objProperties).SetDeviceEnabled(false);
-            ((CommonProperties)m_objProperties).SetFreezeEvents(false);
-            ((CommonProperties)m_objProperties).SetOutputID(0);
-            ((CommonProperties)m_objProperties).SetPowerNotify(0);
-            ((CommonProperties)m_objProperties).SetState(2);
+            m_objProperties.SetCheckHealthText("");
+            m_objProperties.SetClaimed(false);
+            m_objProperties.SetDeviceEnabled(false);
+            m_objProperties.SetFreezeEvents(false);
+            m_objProperties.SetOutputID(0);
+            m_objProperties.SetPowerNotify(0);
+            m_objProperties.SetState(2);
             m_objProperties.SetAsyncMode(false);
             m_objProperties.SetCartridgeNotify(0);
             m_objProperties.SetCharacterSet(997);
@@ -877,7 +877,7 @@ namespace jp.co.mivolix.upos.L100.pntr
             }
 
             //コマンドクラスの設定
-            ((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).SetDeviceCapability(m_objCapStruct);
+            m_aobjCommandSetter[iStationIndex].SetDeviceCapability(m_objCapStruct);
             try
             {
                 m_aobjCommandSetter[iStationIndex].SetCommandAlignment("\u001Ba");
@@ -2117,11 +2117,11 @@ namespace jp.co.mivolix.upos.L100.pntr
             {
                 if (!m_bOfflineCommandExecute)
                 {
-                    ((BaseConfirmState)m_objConfirmState).ConfirmCondition(0);
+                    m_objConfirmState.ConfirmCondition(0);
                 }
                 else
                 {
-                    ((BaseConfirmState)m_objConfirmState).ConfirmCondition(-1);
+                    m_objConfirmState.ConfirmCondition(-1);
                 }
             }
             catch (IllegalParameterException ilp)
@@ -2145,11 +2145,11 @@ namespace jp.co.mivolix.upos.L100.pntr
                     {
                         if (!m_bOfflineCommandExecute)
                         {
-                            ((BaseConfirmState)m_objConfirmState).ConfirmCondition(0);
+                            m_objConfirmState.ConfirmCondition(0);
                         }
                         else
                         {
-                            ((BaseConfirmState)m_objConfirmState).ConfirmCondition(-1);
+                            m_objConfirmState.ConfirmCondition(-1);
                         }
                     }
                     catch (PrinterStateException pse)
@@ -2270,11 +2270,11 @@ namespace jp.co.mivolix.upos.L100.pntr
             {
                 if (!m_bOfflineCommandExecute)
                 {
-                    ((BaseConfirmState)m_objConfirmState).ConfirmCondition(0);
+                    m_objConfirmState.ConfirmCondition(0);
                 }
                 else
                 {
-                    ((BaseConfirmState)m_objConfirmState).ConfirmCondition(-1);
+                    m_objConfirmState.ConfirmCondition(-1);
                 }
             }
             catch (IllegalParameterException ilp)
@@ -2328,7 +2328,7 @@ namespace jp.co.mivolix.upos.L100.pntr
         protected virtual byte[] GetMarkFeedCommand(int iType)
         {
             int iStationIndex = 0;
-            return ((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandMarkFeed(iType);
+            return m_aobjCommandSetter[iStationIndex].GetCommandMarkFeed(iType);
         }
 
         /// <summary>
@@ -2367,7 +2367,7 @@ namespace jp.co.mivolix.upos.L100.pntr
 
             try
             {
-                ((BaseConfirmState)m_objConfirmState).ConfirmCondition(0);
+                m_objConfirmState.ConfirmCondition(0);
             }
             catch (IllegalParameterException ilp)
             {
@@ -2388,7 +2388,7 @@ namespace jp.co.mivolix.upos.L100.pntr
                     // レシートのステータスが異常になるか応答を取得するまで
                     try
                     {
-                        ((BaseConfirmState)m_objConfirmState).ConfirmCondition(0);
+                        m_objConfirmState.ConfirmCondition(0);
                     }
                     catch (PrinterStateException pse)
                     {
@@ -2608,7 +2608,7 @@ namespace jp.co.mivolix.upos.L100.pntr
             m_objServiceHelper.SetOfflineCommandExecute(m_bOfflineCommandExecute);
 
             // ステータス操作用クラスの初期化終了通知
-            ((BaseConfirmState)m_objConfirmState).EndInitialize(event_Renamed.GetResetCount());
+            m_objConfirmState.EndInitialize(event_Renamed.GetResetCount());
         }
 
         /// <summary>
