@@ -162,17 +162,17 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 m_iXmlAutoScaling = m_objEntry.GetIntValue("AutoScaling");
                 m_iXmlT88Compatible = m_objEntry.GetIntValue("T88Compatible");
 
-                if ((int)PrinterSetting.PAPER_WIDTH_80 == m_iXmlRecPaperSize)
+                if (PrinterSetting.PAPER_WIDTH_80 == m_iXmlRecPaperSize)
                 {
-                    if ((int)PrinterSetting.T88_COMPATIBLE_MODE_6COLUMN == m_iXmlT88Compatible)
+                    if (PrinterSetting.T88_COMPATIBLE_MODE_6COLUMN == m_iXmlT88Compatible)
                     {
                         m_iColumunMode = 6;
                     }
-                    else if((int)PrinterSetting.T88_COMPATIBLE_MODE_FREE == m_iXmlT88Compatible)
+                    else if(PrinterSetting.T88_COMPATIBLE_MODE_FREE == m_iXmlT88Compatible)
                     {
                         m_iColumunMode = 6;
                     }
-                    else if ((int)PrinterSetting.T88_COMPATIBLE_MODE_5COLUMN == m_iXmlT88Compatible)
+                    else if (PrinterSetting.T88_COMPATIBLE_MODE_5COLUMN == m_iXmlT88Compatible)
                     {
                         m_iColumunMode = 5;
                     }
@@ -181,9 +181,9 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                         m_iColumunMode = 2;
                     }
                 }
-                else if ((int)PrinterSetting.PAPER_WIDTH_58 == m_iXmlRecPaperSize)
+                else if (PrinterSetting.PAPER_WIDTH_58 == m_iXmlRecPaperSize)
                 {
-                    if ((int)PrinterSetting.T88_COMPATIBLE_MODE_4COLUMN == m_iXmlT88Compatible)
+                    if (PrinterSetting.T88_COMPATIBLE_MODE_4COLUMN == m_iXmlT88Compatible)
                     {
                         m_iColumunMode = 4;
                     }
@@ -192,13 +192,13 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                         m_iColumunMode = 2;
                     }
                 }
-                else if ((int)PrinterSetting.PAPER_WIDTH_40 == m_iXmlRecPaperSize)
+                else if (PrinterSetting.PAPER_WIDTH_40 == m_iXmlRecPaperSize)
                 {
-                    if ((int)PrinterSetting.T88_COMPATIBLE_MODE_3COLUMN == m_iXmlT88Compatible)
+                    if (PrinterSetting.T88_COMPATIBLE_MODE_3COLUMN == m_iXmlT88Compatible)
                     {
                         m_iColumunMode = 3;
                     }
-                    else if ((int)PrinterSetting.TRUE == m_iXmlAutoScaling)
+                    else if (PrinterSetting.TRUE == m_iXmlAutoScaling)
                     {
                         m_iColumunMode = 3;
                     }
@@ -323,7 +323,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
 
         protected override void InitializeReceiptProperties()
         {
-            int iStationIndex = (int)PrinterStatus.LOCATION_RECEIPT;
+            int iStationIndex = PrinterStatus.LOCATION_RECEIPT;
             m_objProperties.SetCapStn2Color(false, iStationIndex);
             m_objProperties.SetCapStnBarCode(true, iStationIndex);
             m_objProperties.SetCapStnBitmap(true, iStationIndex);
@@ -361,10 +361,10 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             m_objProperties.SetStnNearEnd(false, iStationIndex);
             m_objProperties.SetStnSidewaysMaxChars(69, iStationIndex);
             m_objProperties.SetStnSidewaysMaxLines(17, iStationIndex);
-            m_objProperties.SetPageModeDescriptor((int)(PageModeDescriptorMode.PTR_PM_LEFT_MODE |
+            m_objProperties.SetPageModeDescriptor(PageModeDescriptorMode.PTR_PM_LEFT_MODE |
                 PageModeDescriptorMode.PTR_PM_RIGHT_MODE |
                 PageModeDescriptorMode.PTR_PM_UP_MODE |
-                PageModeDescriptorMode.PTR_PM_DOWN_MODE), iStationIndex);
+                PageModeDescriptorMode.PTR_PM_DOWN_MODE, iStationIndex);
             m_objProperties.SetPageModePrintDirection((int)PageModePrintDirection.PTR_PD_LEFT_TO_RIGHT, iStationIndex);
             m_objProperties.SetPageModePrintArea(new Rectangle(0, 0, 0, 0), iStationIndex);
             m_objProperties.SetPageModeHorizontalPosition(0, iStationIndex);
@@ -551,7 +551,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     m_objProperties.SetStnLineChars(iCharacterPerLine, PrinterStatus.LOCATION_RECEIPT);
                     try
                     {
-                        SetLineChars((int)PrinterStatus.LOCATION_RECEIPT, iCharacterPerLine);
+                        SetLineChars(PrinterStatus.LOCATION_RECEIPT, iCharacterPerLine);
                     }
                     catch (PosControlException)
                     {
@@ -565,7 +565,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 m_objProperties.SetStnLineSpacing(iLineSpacing, PrinterStatus.LOCATION_RECEIPT);
                 try
                 {
-                    SetLineSpacing((int)PrinterStatus.LOCATION_RECEIPT, iLineSpacing, false);
+                    SetLineSpacing(PrinterStatus.LOCATION_RECEIPT, iLineSpacing, false);
                 }
                 catch (PosControlException)
                 {
@@ -585,28 +585,28 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
         /// </summary>
         protected override void UpdateProperties()
         {
-            int iStationRecStn = (int)PrinterStatus.LOCATION_RECEIPT;
+            int iStationRecStn = PrinterStatus.LOCATION_RECEIPT;
             int iDipSw = (int)m_objPrinterInit.GetDeviceSetting(PrinterStatus.DSTYPE_DIPSW);
             int iLanguage = (int)m_objPrinterInit.GetDeviceSetting(PrinterStatus.DSTYPE_2BYTE_SETTING);
-            int iPaperRecSize = (iDipSw & 0xFFFF) / (int)PrinterSetting.COMMA_100;
+            int iPaperRecSize = (iDipSw & 0xFFFF) / PrinterSetting.COMMA_100;
 
             int nCharsPerLine = (int)m_objPrinterInit.GetDeviceSetting(PrinterStatus.DSTYPE_8COLUMN_MODE);
             // Checked mode 6 column mode, 5 column mode, 4-column mode, 3-column mode
             if (PrinterSetting.COLUMN_MODE_5 != nCharsPerLine
                 && PrinterSetting.COLUMN_MODE_6 != nCharsPerLine
-                && iPaperRecSize == (int)PrinterSetting.PAPER_WIDTH_80) // 80mm
+                && iPaperRecSize == PrinterSetting.PAPER_WIDTH_80) // 80mm
             {
                 // In mode Easy 80mm mode in 80mm 2 column
                 nCharsPerLine = PrinterSetting.COLUMN_MODE_2;
             }
             else if (nCharsPerLine != PrinterSetting.COLUMN_MODE_4
-                && iPaperRecSize == (int)PrinterSetting.PAPER_WIDTH_58)
+                && iPaperRecSize == PrinterSetting.PAPER_WIDTH_58)
             {
                 // 58mm ClearException mode 4-column mode when 2 column
                 nCharsPerLine = PrinterSetting.COLUMN_MODE_2;
             }
             else if (PrinterSetting.COLUMN_MODE_3 != nCharsPerLine
-                && iPaperRecSize == (int)PrinterSetting.PAPER_WIDTH_40)
+                && iPaperRecSize == PrinterSetting.PAPER_WIDTH_40)
             {
                 // 40mm son for 2 column mode for 3 column mode setting
                 nCharsPerLine = PrinterSetting.COLUMN_MODE_2;
@@ -622,7 +622,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             else
             {
                 // Set an upper limit of height for page mode
-                m_objCapStruct.SetMaxPageHeight((int)PrinterSetting.PAGE_MODE_HEIGHT, iStationRecStn);
+                m_objCapStruct.SetMaxPageHeight(PrinterSetting.PAGE_MODE_HEIGHT, iStationRecStn);
                 m_bResizeAutoScaling = false;
             }
             ((BaseL90LinerFreeCommandCreator)m_aobjCommandSetter[iStationRecStn]).SetAutoScaling(m_bResizeAutoScaling);
@@ -636,8 +636,8 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     m_objProperties.SetStnLineCharsList(new int[] { 48, 64 }, iStationRecStn);
                     m_objProperties.SetStnLineWidth(PrinterSetting.WIDTH_DOTS_48, iStationRecStn);
                     m_objProperties.SetStnSidewaysMaxLines(19, iStationRecStn);//16 -> 19
-                    m_objProperties.SetPageModeArea(new Size((int)PrinterSetting.WIDTH_DOTS_48,
-                        (int)PrinterSetting.PAGE_MODE_HEIGHT), iStationRecStn);
+                    m_objProperties.SetPageModeArea(new Size(PrinterSetting.WIDTH_DOTS_48,
+                        PrinterSetting.PAGE_MODE_HEIGHT), iStationRecStn);
                     m_objProperties.SetStnLineHeight(24, iStationRecStn);
                     // prepare the setting of there change for m_objPrinterSetting
                     m_aobjStationSetting[iStationRecStn].SetCurrentCharHeight(24);
@@ -664,8 +664,8 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     m_objProperties.SetStnLineCharsList(new int[] { 44, 57 }, iStationRecStn);
                     m_objProperties.SetStnLineWidth(PrinterSetting.WIDTH_DOTS_48, iStationRecStn);
                     m_objProperties.SetStnSidewaysMaxLines(19, iStationRecStn); //16 -> 19
-                    m_objProperties.SetPageModeArea(new Size((int)PrinterSetting.WIDTH_DOTS_48,
-                       (int)PrinterSetting.PAGE_MODE_HEIGHT), iStationRecStn);
+                    m_objProperties.SetPageModeArea(new Size(PrinterSetting.WIDTH_DOTS_48,
+                       PrinterSetting.PAGE_MODE_HEIGHT), iStationRecStn);
                     m_objProperties.SetStnLineHeight(24, iStationRecStn);
                     // prepare the setting of there change for m_objPrinterSetting
                     m_aobjStationSetting[iStationRecStn].SetCurrentCharHeight(24);
@@ -692,7 +692,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 // prepare the setting of there change for m_objPrinterSetting
                 if (-1 != m_iXmlRecLineSpacing)
                 {
-                    iLineSpacingTmp = (int)m_iXmlRecLineSpacing;
+                    iLineSpacingTmp = m_iXmlRecLineSpacing;
                 }
                 try
                 {
@@ -712,8 +712,8 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     m_objProperties.SetStnLineCharsList(new int[] { 46, 61 }, iStationRecStn);
                     m_objProperties.SetStnLineWidth(PrinterSetting.WIDTH_DOTS_46, iStationRecStn);
                     m_objProperties.SetStnSidewaysMaxLines(19, iStationRecStn);//16 -> 19
-                    m_objProperties.SetPageModeArea(new Size((int)PrinterSetting.WIDTH_DOTS_46,
-                        (int)PrinterSetting.PAGE_MODE_HEIGHT), iStationRecStn);
+                    m_objProperties.SetPageModeArea(new Size(PrinterSetting.WIDTH_DOTS_46,
+                        PrinterSetting.PAGE_MODE_HEIGHT), iStationRecStn);
                     m_objProperties.SetStnLineHeight(24, iStationRecStn);
                     // prepare the setting of there change for m_objPrinterSetting
                     m_aobjStationSetting[iStationRecStn].SetCurrentCharHeight(24);
@@ -740,8 +740,8 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     m_objProperties.SetStnLineCharsList(new int[] { 42, 55 }, iStationRecStn);
                     m_objProperties.SetStnLineWidth(PrinterSetting.WIDTH_DOTS_46, iStationRecStn);
                     m_objProperties.SetStnSidewaysMaxLines(19, iStationRecStn);//16 -> 19
-                    m_objProperties.SetPageModeArea(new Size((int)PrinterSetting.WIDTH_DOTS_46,
-                        (int)PrinterSetting.PAGE_MODE_HEIGHT), iStationRecStn);
+                    m_objProperties.SetPageModeArea(new Size(PrinterSetting.WIDTH_DOTS_46,
+                        PrinterSetting.PAGE_MODE_HEIGHT), iStationRecStn);
                     m_objProperties.SetStnLineHeight(24, iStationRecStn);
                     // prepare the setting of there change for m_objPrinterSetting
                     m_aobjStationSetting[iStationRecStn].SetCurrentCharHeight(24);
@@ -768,7 +768,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 // prepare the setting of there change for m_objPrinterSetting
                 if (-1 != m_iXmlRecLineSpacing)
                 {
-                    iLineSpacingTmp = (int)m_iXmlRecLineSpacing;
+                    iLineSpacingTmp = m_iXmlRecLineSpacing;
                 }
                 try
                 {
@@ -812,7 +812,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 // prepare the setting of there change for m_objPrinterSetting
                 if (-1 != m_iXmlRecLineSpacing)
                 {
-                    iLineSpacingTmp = (int)m_iXmlRecLineSpacing;
+                    iLineSpacingTmp = m_iXmlRecLineSpacing;
                 }
                 try
                 {
@@ -854,7 +854,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 // prepare the setting of there change for m_objPrinterSetting
                 if (-1 != m_iXmlRecLineSpacing)
                 {
-                    iLineSpacingTmp = (int)m_iXmlRecLineSpacing;
+                    iLineSpacingTmp = m_iXmlRecLineSpacing;
                 }
                 try
                 {
@@ -925,7 +925,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 // prepare the setting of there change for m_objPrinterSetting
                 if (-1 != m_iXmlRecLineSpacing)
                 {
-                    iLineSpacingTmp = (int)m_iXmlRecLineSpacing;
+                    iLineSpacingTmp = m_iXmlRecLineSpacing;
                 }
                 try
                 {
@@ -985,7 +985,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 // prepare the setting of there change for m_objPrinterSetting
                 if (-1 != m_iXmlRecLineSpacing)
                 {
-                    iLineSpacingTmp = (int)m_iXmlRecLineSpacing;
+                    iLineSpacingTmp = m_iXmlRecLineSpacing;
                 }
                 try
                 {
@@ -1027,7 +1027,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 // prepare the setting of there change for m_objPrinterSetting
                 if (-1 != m_iXmlRecLineSpacing)
                 {
-                    iLineSpacingTmp = (int)m_iXmlRecLineSpacing;
+                    iLineSpacingTmp = m_iXmlRecLineSpacing;
                 }
                 try
                 {
@@ -1056,7 +1056,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             m_objPrinterSetting.SetFontTypeface(0);
             m_objPrinterSetting.SetFontTypefaceName("");
             m_objPrinterSetting.SetIncludeEscSequence(0);
-            m_objPrinterSetting.SetStation((int)PrinterStatus.LOCATION_RECEIPT);
+            m_objPrinterSetting.SetStation(PrinterStatus.LOCATION_RECEIPT);
 
             long lTmp = 1280L;
             m_objPrinterSetting.SetIndependentProperties(lTmp);
@@ -1066,19 +1066,19 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
 
         protected override void CreateCommandInstance()
         {
-            if (null == m_astrXmlCmdSetClass[(int)PrinterStatus.LOCATION_RECEIPT])
+            if (null == m_astrXmlCmdSetClass[PrinterStatus.LOCATION_RECEIPT])
             {
                 throw new PosControlException("The information is not described in XML.", ErrorCode.NoService);
             }
-            if ((m_astrXmlCmdSetClass[(int)PrinterStatus.LOCATION_RECEIPT].Length) == 0)
+            if ((m_astrXmlCmdSetClass[PrinterStatus.LOCATION_RECEIPT].Length) == 0)
             {
                 throw new PosControlException("The information is not described in XML.", ErrorCode.NoService);
             }
             try
             {
-                m_aobjCommandSetter[(int)PrinterStatus.LOCATION_RECEIPT] =
-                    (BaseCommandSetter)CreateInstance(m_astrXmlCmdSetClass[(int)PrinterStatus.LOCATION_RECEIPT],
-                    m_astrXmlCmdSetClassAssem[(int)PrinterStatus.LOCATION_RECEIPT]);
+                m_aobjCommandSetter[PrinterStatus.LOCATION_RECEIPT] =
+                    (BaseCommandSetter)CreateInstance(m_astrXmlCmdSetClass[PrinterStatus.LOCATION_RECEIPT],
+                    m_astrXmlCmdSetClassAssem[PrinterStatus.LOCATION_RECEIPT]);
             }
             catch (Exception)
             {
@@ -1096,7 +1096,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
         }
         protected virtual void InitializeRecUsingCommand()
         {
-            int iStationRec = (int)PrinterStatus.LOCATION_RECEIPT;
+            int iStationRec = PrinterStatus.LOCATION_RECEIPT;
 
             m_objCapStruct.SetDefaultCharHeight(24, iStationRec);
             m_objCapStruct.SetDefaultCharWidth(12, iStationRec);
@@ -1120,7 +1120,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             m_objCapStruct.SetStationPresent(true, iStationRec);
             m_objCapStruct.SetUnderLineThicknessMax(2, iStationRec);
             // up to m_objPrinterInit
-            m_objCapStruct.SetMaxPageHeight((int)PrinterSetting.PAGE_MODE_HEIGHT, iStationRec);
+            m_objCapStruct.SetMaxPageHeight(PrinterSetting.PAGE_MODE_HEIGHT, iStationRec);
             m_objCapStruct.SetARPInstall(1, iStationRec);
             m_objCapStruct.SetStrikeThrough(true, iStationRec);
             SetRecColumunMode_FontProperty(m_iXmlRecPaperSize, m_iXmlTwoByteCharacter);
@@ -1137,9 +1137,9 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             }
             else
             {
-                m_objCapStruct.SetMaxPageHeight((int)PrinterSetting.PAGE_MODE_HEIGHT, iStationRec);
+                m_objCapStruct.SetMaxPageHeight(PrinterSetting.PAGE_MODE_HEIGHT, iStationRec);
             }
-            ((BaseCommandCreator)m_aobjCommandSetter[iStationRec]).SetDeviceCapability(m_objCapStruct);
+            m_aobjCommandSetter[iStationRec].SetDeviceCapability(m_objCapStruct);
 
             try
             {
@@ -1187,7 +1187,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
 
         protected override void UpdateUsingCommand()
         {
-            int iStationRec = (int)PrinterStatus.LOCATION_RECEIPT;
+            int iStationRec = PrinterStatus.LOCATION_RECEIPT;
 
             if (0 == (m_objPrinterInit.GetOtherFunction() & 4096))
             {
@@ -1216,7 +1216,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             }
 
             m_objCapStruct.SetKanjiFontNumber(iKanjiFontNumber, iStationRec);
-            ((BaseCommandCreator)m_aobjCommandSetter[iStationRec]).SetDeviceCapability(m_objCapStruct);
+            m_aobjCommandSetter[iStationRec].SetDeviceCapability(m_objCapStruct);
             UpdateRecLinesToPaperCut();
         }
         protected override void CreateImageCommandStruct()
@@ -1279,7 +1279,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             aobjImageCommand[iCount++] = objImageCommandInfo;
 
             m_objImageCommandControl.SetIndependedStation(false);
-            m_objImageCommandControl.SetStationIndex((int)PrinterStatus.LOCATION_RECEIPT);
+            m_objImageCommandControl.SetStationIndex(PrinterStatus.LOCATION_RECEIPT);
             m_objImageCommandControl.SetImageCommandInfo(aobjImageCommand);
             m_objImageCommandControl.SetDownloadMemorySize(1536);
         }
@@ -1291,7 +1291,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             int iOtherFunction = m_objPrinterInit.GetOtherFunction();
             if (256 == (iOtherFunction & 256))
             {
-                int iStationRec = (int)PrinterStatus.LOCATION_RECEIPT;
+                int iStationRec = PrinterStatus.LOCATION_RECEIPT;
                 int iMaxHeight = m_objCapStruct.GetMaxPageHeight(iStationRec);
                 // For Auto End-to-end cutting in performance, are the maximum height 
                 m_aobjImageDataStruct[iStationRec].SetMaxPaperHeight(iMaxHeight);
@@ -1299,12 +1299,12 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
         }
         protected override void SetRecCharcterFontInfo()
         {
-            int iRecStn = (int)PrinterStatus.LOCATION_RECEIPT;
+            int iRecStn = PrinterStatus.LOCATION_RECEIPT;
             int iLanguage = (int)m_objPrinterInit.GetDeviceSetting(PrinterStatus.DSTYPE_2BYTE_SETTING);
             int iPaperRecSize = 80;
             if (null != m_objPrinterInit)
             {
-                iPaperRecSize = ((int)m_objPrinterInit.GetDeviceSetting(PrinterStatus.DSTYPE_DIPSW) & 0xFFFF) / (int)PrinterSetting.COMMA_100;
+                iPaperRecSize = ((int)m_objPrinterInit.GetDeviceSetting(PrinterStatus.DSTYPE_DIPSW) & 0xFFFF) / PrinterSetting.COMMA_100;
             }
 
             #region FOR_TMM_6COLUMN
@@ -1532,7 +1532,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
 
         protected override void SetBarCodeList()
         {
-            int iStationRec = (int)PrinterStatus.LOCATION_RECEIPT;
+            int iStationRec = PrinterStatus.LOCATION_RECEIPT;
             AddBarCodeList(iStationRec, 101); // UPC-A
             AddBarCodeList(iStationRec, 102); // UPC-E
             AddBarCodeList(iStationRec, 103); // EAN8
@@ -1621,7 +1621,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
         /// <returns>File name</returns>
         protected override string GetDeviceInfoFileName()
         {
-            int iFontType = (int)PrinterSetting.TYPE_TWO_BYTE_CHARACTER_ANK;
+            int iFontType = PrinterSetting.TYPE_TWO_BYTE_CHARACTER_ANK;
             if (null != m_objPrinterInit)
             {
                 iFontType = (int)m_objPrinterInit.GetDeviceSetting(PrinterStatus.DSTYPE_2BYTE_SETTING);
@@ -1630,20 +1630,20 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             {
                 switch (m_iXmlTwoByteCharacter)
                 {
-                    case (int)PrinterSetting.TWO_BYTE_JP_MODE:
-                        iFontType = (int)PrinterSetting.TYPE_TWO_BYTE_CHARACTER_JP;
+                    case PrinterSetting.TWO_BYTE_JP_MODE:
+                        iFontType = PrinterSetting.TYPE_TWO_BYTE_CHARACTER_JP;
                         break;
-                    case (int)PrinterSetting.TWO_BYTE_TC_MODE:
-                        iFontType = (int)PrinterSetting.TYPE_TWO_BYTE_CHARACTER_TC;
+                    case PrinterSetting.TWO_BYTE_TC_MODE:
+                        iFontType = PrinterSetting.TYPE_TWO_BYTE_CHARACTER_TC;
                         break;
-                    case (int)PrinterSetting.TWO_BYTE_KR_MODE:
-                        iFontType = (int)PrinterSetting.TYPE_TWO_BYTE_CHARACTER_KR;
+                    case PrinterSetting.TWO_BYTE_KR_MODE:
+                        iFontType = PrinterSetting.TYPE_TWO_BYTE_CHARACTER_KR;
                         break;
-                    case (int)PrinterSetting.TWO_BYTE_SC_MODE:
-                        iFontType = (int)PrinterSetting.TYPE_TWO_BYTE_CHARACTER_SC;
+                    case PrinterSetting.TWO_BYTE_SC_MODE:
+                        iFontType = PrinterSetting.TYPE_TWO_BYTE_CHARACTER_SC;
                         break;
                     default:
-                        iFontType = (int)PrinterSetting.TYPE_TWO_BYTE_CHARACTER_ANK;
+                        iFontType = PrinterSetting.TYPE_TWO_BYTE_CHARACTER_ANK;
                         break;
                 }
             }
@@ -1651,14 +1651,14 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             string strFileName = "TM-L90";
             switch (iFontType)
             {
-                case (int)PrinterSetting.TYPE_TWO_BYTE_CHARACTER_JP:
+                case PrinterSetting.TYPE_TWO_BYTE_CHARACTER_JP:
                     strFileName += "_jpn";
                     break;
-                case (int)PrinterSetting.TYPE_TWO_BYTE_CHARACTER_TC:
+                case PrinterSetting.TYPE_TWO_BYTE_CHARACTER_TC:
                     strFileName += "_tc";
                     break;
-                case (int)PrinterSetting.TYPE_TWO_BYTE_CHARACTER_SC:
-                case (int)PrinterSetting.TYPE_TWO_BYTE_CHARACTER_KR:
+                case PrinterSetting.TYPE_TWO_BYTE_CHARACTER_SC:
+                case PrinterSetting.TYPE_TWO_BYTE_CHARACTER_KR:
                     strFileName += "_sc";
                     break;
                 default:
@@ -1671,9 +1671,9 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
 
         protected virtual void SetRecColumunMode_FontProperty(int iPaperSize, int iLanguage)
         {
-            int iRecied = (int)PrinterStatus.LOCATION_RECEIPT;
+            int iRecied = PrinterStatus.LOCATION_RECEIPT;
             CharacterInformationStruct objCIStructRec = new CharacterInformationStruct();
-            CharacterInformationStruct objCIStructRecBFont = (CharacterInformationStruct)((CommonStruct)objCIStructRec).Clone();
+            CharacterInformationStruct objCIStructRecBFont = (CharacterInformationStruct)objCIStructRec.Clone();
                         
             if (m_iColumunMode == PrinterSetting.COLUMN_MODE_6)
             {
@@ -1686,13 +1686,13 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     objCIStructRec.SetKanjiWidth(24);
                     objCIStructRec.SetKanjiHeight(24);
                     objCIStructRec.SetKanjiUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRec, (int)CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRec, CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
 
                     objCIStructRecBFont.SetFontType((int)jp.co.mivolix.upos.core.v1_14_0001.AnkFontCommand.AnkFontType.FontB);
                     objCIStructRecBFont.SetWidth(9);
                     objCIStructRecBFont.SetHeight(17);
                     objCIStructRecBFont.SetUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, (int)CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
                 }
                 else
                 {
@@ -1703,13 +1703,13 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     objCIStructRec.SetKanjiWidth(24);
                     objCIStructRec.SetKanjiHeight(24);
                     objCIStructRec.SetKanjiUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRec, (int)CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRec, CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
 
                     objCIStructRecBFont.SetFontType((int)jp.co.mivolix.upos.core.v1_14_0001.AnkFontCommand.AnkFontType.FontB);
                     objCIStructRecBFont.SetWidth(10);
                     objCIStructRecBFont.SetHeight(17);
                     objCIStructRecBFont.SetUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, (int)CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
                 }
             }
             else if (m_iColumunMode == PrinterSetting.COLUMN_MODE_5)
@@ -1723,13 +1723,13 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     objCIStructRec.SetKanjiWidth(24);
                     objCIStructRec.SetKanjiHeight(24);
                     objCIStructRec.SetKanjiUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRec, (int)CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRec, CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
 
                     objCIStructRecBFont.SetFontType((int)jp.co.mivolix.upos.core.v1_14_0001.AnkFontCommand.AnkFontType.FontB);
                     objCIStructRecBFont.SetWidth(9);  // (x69) -> FontB setting of replacement (11-> 9)
                     objCIStructRecBFont.SetHeight(17);
                     objCIStructRecBFont.SetUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, (int)CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
                 }
                 else
                 {
@@ -1740,13 +1740,13 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     objCIStructRec.SetKanjiWidth(24);
                     objCIStructRec.SetKanjiHeight(24);
                     objCIStructRec.SetKanjiUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRec, (int)CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRec, CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
 
                     objCIStructRecBFont.SetFontType((int)jp.co.mivolix.upos.core.v1_14_0001.AnkFontCommand.AnkFontType.FontB);
                     objCIStructRecBFont.SetWidth(9);
                     objCIStructRecBFont.SetHeight(17);
                     objCIStructRecBFont.SetUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, (int)CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
                 }
             }
             else if (m_iColumunMode == PrinterSetting.COLUMN_MODE_2 && iPaperSize == PrinterSetting.PAPER_WIDTH_80)
@@ -1759,13 +1759,13 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 objCIStructRec.SetKanjiWidth(24);
                 objCIStructRec.SetKanjiHeight(24);
                 objCIStructRec.SetKanjiUnit(0);
-                m_objCapStruct.SetFontInfo(objCIStructRec, (int)CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
+                m_objCapStruct.SetFontInfo(objCIStructRec, CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
 
                 objCIStructRecBFont.SetFontType((int)jp.co.mivolix.upos.core.v1_14_0001.AnkFontCommand.AnkFontType.FontB);
                 objCIStructRecBFont.SetWidth(9);
                 objCIStructRecBFont.SetHeight(17);
                 objCIStructRecBFont.SetUnit(0);
-                m_objCapStruct.SetFontInfo(objCIStructRecBFont, (int)CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
+                m_objCapStruct.SetFontInfo(objCIStructRecBFont, CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
             }
             else if (m_iColumunMode == PrinterSetting.COLUMN_MODE_4)
             {
@@ -1776,13 +1776,13 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 objCIStructRec.SetKanjiWidth(24);
                 objCIStructRec.SetKanjiHeight(24);
                 objCIStructRec.SetKanjiUnit(0);
-                m_objCapStruct.SetFontInfo(objCIStructRec, (int)CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
+                m_objCapStruct.SetFontInfo(objCIStructRec, CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
 
                 objCIStructRecBFont.SetFontType((int)jp.co.mivolix.upos.core.v1_14_0001.AnkFontCommand.AnkFontType.FontB);
                 objCIStructRecBFont.SetWidth(10);
                 objCIStructRecBFont.SetHeight(17);
                 objCIStructRecBFont.SetUnit(0);
-                m_objCapStruct.SetFontInfo(objCIStructRecBFont, (int)CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
+                m_objCapStruct.SetFontInfo(objCIStructRecBFont, CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
             }
             else if (m_iColumunMode == PrinterSetting.COLUMN_MODE_2 && iPaperSize == PrinterSetting.PAPER_WIDTH_58)
             {
@@ -1795,13 +1795,13 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     objCIStructRec.SetKanjiWidth(24);
                     objCIStructRec.SetKanjiHeight(24);
                     objCIStructRec.SetKanjiUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRec, (int)CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRec, CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
 
                     objCIStructRecBFont.SetFontType((int)jp.co.mivolix.upos.core.v1_14_0001.AnkFontCommand.AnkFontType.FontB);
                     objCIStructRecBFont.SetWidth(10);  // (x46)
                     objCIStructRecBFont.SetHeight(17);
                     objCIStructRecBFont.SetUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, (int)CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
                 }
                 else
                 {
@@ -1812,13 +1812,13 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     objCIStructRec.SetKanjiWidth(24);
                     objCIStructRec.SetKanjiHeight(24);
                     objCIStructRec.SetKanjiUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRec, (int)CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRec, CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
 
                     objCIStructRecBFont.SetFontType((int)jp.co.mivolix.upos.core.v1_14_0001.AnkFontCommand.AnkFontType.FontB);
                     objCIStructRecBFont.SetWidth(7);
                     objCIStructRecBFont.SetHeight(17);
                     objCIStructRecBFont.SetUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, (int)CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
                 }
             }
             else if (m_iColumunMode == PrinterSetting.COLUMN_MODE_3)
@@ -1833,13 +1833,13 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     objCIStructRec.SetKanjiWidth(24);
                     objCIStructRec.SetKanjiHeight(24);
                     objCIStructRec.SetKanjiUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRec, (int)CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRec, CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
 
                     objCIStructRecBFont.SetFontType((int)jp.co.mivolix.upos.core.v1_14_0001.AnkFontCommand.AnkFontType.FontB);
                     objCIStructRecBFont.SetWidth(9);  // (x31)
                     objCIStructRecBFont.SetHeight(17);
                     objCIStructRecBFont.SetUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, (int)CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRecBFont, CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
                 }
                 else
                 {
@@ -1850,7 +1850,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     objCIStructRec.SetKanjiWidth(24);
                     objCIStructRec.SetKanjiHeight(24);
                     objCIStructRec.SetKanjiUnit(0);
-                    m_objCapStruct.SetFontInfo(objCIStructRec, (int)CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
+                    m_objCapStruct.SetFontInfo(objCIStructRec, CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
 
                     objCIStructRecBFont = null;  // FontA setting above
                 }
@@ -1864,13 +1864,13 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 objCIStructRec.SetKanjiWidth(24);
                 objCIStructRec.SetKanjiHeight(24);
                 objCIStructRec.SetKanjiUnit(0);
-                m_objCapStruct.SetFontInfo(objCIStructRec, (int)CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
+                m_objCapStruct.SetFontInfo(objCIStructRec, CommandInformationStore.ANKSTRUCT_FONT_A, iRecied);
 
                 objCIStructRecBFont.SetFontType((int)jp.co.mivolix.upos.core.v1_14_0001.AnkFontCommand.AnkFontType.FontB);
                 objCIStructRecBFont.SetWidth(9);  // (x31)
                 objCIStructRecBFont.SetHeight(17);
                 objCIStructRecBFont.SetUnit(0);
-                m_objCapStruct.SetFontInfo(objCIStructRecBFont, (int)CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
+                m_objCapStruct.SetFontInfo(objCIStructRecBFont, CommandInformationStore.ANKSTRUCT_FONT_B, iRecied);
             }
         }
 

@@ -82,7 +82,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr.barcode
 
             //左マージン設定の準備
 
-            byte[] CommandD = { 0x1d, (byte)'L', (byte)0x00, (byte)0x00 };
+            byte[] CommandD = { 0x1d, (byte)'L', 0x00, 0x00 };
 
             int c = m_iAlignment;
 
@@ -93,7 +93,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr.barcode
             CommandD[2] = (byte)(c % 256);
             CommandD[3] = (byte)(c / 256);
 
-            byte[] CommandE = { 0x1d, (byte)'L', (byte)0x00, (byte)0x00 };
+            byte[] CommandE = { 0x1d, (byte)'L', 0x00, 0x00 };
 
             //横はみ出し処理
             if (m_iAlignment + m_iWidth > m_iMaxWidth)
@@ -235,7 +235,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr.barcode
             byte[] CommandRight = { 0x1b, 0x61, 0x02 };
 
             //左マージン設定の準備
-            byte[] CommandD = { 0x1d, (byte)'L', (byte)0x00, (byte)0x00 };
+            byte[] CommandD = { 0x1d, (byte)'L', 0x00, 0x00 };
 
             int c = m_iAlignment;
 
@@ -244,7 +244,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr.barcode
             CommandD[2] = (byte)(c % 256);
             CommandD[3] = (byte)(c / 256);
 
-            byte[] CommandE = { 0x1d, (byte)'L', (byte)0x00, (byte)0x00 };
+            byte[] CommandE = { 0x1d, (byte)'L', 0x00, 0x00 };
 
             //横はみ出し処理
             if (m_iAlignment + m_iWidth > m_iMaxWidth)

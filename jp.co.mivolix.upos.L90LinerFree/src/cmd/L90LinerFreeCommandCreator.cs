@@ -107,7 +107,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr.cmd
                         byte byFeedUnit = 0;
                         if (iFeed >= 255)
                         {
-                            byFeedUnit = (byte)255;
+                            byFeedUnit = 255;
                             iFeed -= 255;
                         }
                         else

@@ -71,7 +71,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr.init
             m_iColorSetting = 1;//プリントカラー設定
 
             //GetPrinterStatus コマンド
-            m_abyASBCommand = new byte[] { 0x1d, (byte)'a', (byte)0xff };
+            m_abyASBCommand = new byte[] { 0x1d, (byte)'a', 0xff };
 
             //Printer機能 GetPrinterInformation コマンド
             m_abyGSISupportFunction = new byte[] { 0x01, 0x02, 0x03, (byte)'E', (byte)'p' };
@@ -612,7 +612,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr.init
                 try
                 {
                     //ラベル用紙受取り待ちASB
-                    m_PrinterStateCapStruct.SetASB_LabelRemoval((int)0x01);
+                    m_PrinterStateCapStruct.SetASB_LabelRemoval(0x01);
                 }
                 catch (IllegalParameterException)
                 {
