@@ -825,7 +825,7 @@ namespace jp.co.mivolix.upos.P20.pntr
 			m_objCapStruct.SetFontInfo( objFontInfoD, 3, iStationIndex );
 			m_objCapStruct.SetFontInfo( objFontInfoE, 4, iStationIndex );
 
-			((BaseCommandCreator) m_aobjCommandSetter[ iStationIndex ]).SetDeviceCapability( m_objCapStruct ) ;
+			m_aobjCommandSetter[ iStationIndex ].SetDeviceCapability( m_objCapStruct ) ;
 			
 			if( m_objExFontHelper.IsFlexibleFontAvailableReplaced( iStationIndex ) ) {
 				m_objCapStruct = m_objExFontHelper.UpdateCapabilityStruct( m_objCapStruct );
@@ -946,7 +946,7 @@ namespace jp.co.mivolix.upos.P20.pntr
 			} catch (Exception) {
 			}
 
-			((BaseCommandCreator) m_aobjCommandSetter[ iStationIndex ]).SetDeviceCapability( m_objCapStruct ) ;
+			m_aobjCommandSetter[ iStationIndex ].SetDeviceCapability( m_objCapStruct ) ;
 			int[] codeList = m_objExFontHelper.GetFlexibleOnlyCodepage(iStationIndex);
 			int[] extendedBlankCodepage;
 			if (codeList != null) {
@@ -971,9 +971,9 @@ namespace jp.co.mivolix.upos.P20.pntr
 		protected override void SetInitInformation()
 		{
 			//初期化タイムアウト値設定
-			m_objPrinterInit.SetInitializeTimeout( (long) m_iXmlInitializeResponseTimeout );
+			m_objPrinterInit.SetInitializeTimeout( m_iXmlInitializeResponseTimeout );
 			//初期化スレッド時間設定
-			m_objPrinterInit.SetInitializeThreadTime( (long)m_iXmlInitThreadTime ) ;
+			m_objPrinterInit.SetInitializeThreadTime( m_iXmlInitThreadTime ) ;
 			//詳細情報有無
 			m_objPrinterInit.CheckDetailInformation( m_bXmlSupportStats );
 
@@ -1009,7 +1009,7 @@ namespace jp.co.mivolix.upos.P20.pntr
 
 				//スリップのみ、 プリンタ設定（リバースイジェクト）
 				if( GetCapPresent( 1 ) ) {
-					Byte[] output = ((BaseCommandCreator) m_aobjCommandSetter[1]).GetCommandSlipReverseEject( m_bXmlSlpReverseEject ) ;
+					Byte[] output = m_aobjCommandSetter[1].GetCommandSlipReverseEject( m_bXmlSlpReverseEject ) ;
 					stream.Write( output, 0, output.Length );
 				}
 
@@ -1030,7 +1030,7 @@ namespace jp.co.mivolix.upos.P20.pntr
 
 			//====== 以下は、P20専用の処理 ======
 			// 自動オフ時間設定
-			m_objPrinterInit.SetDeviceSetting( 6, (int)iCapAutoPowerOff );
+			m_objPrinterInit.SetDeviceSetting( 6, iCapAutoPowerOff );
 
 		}
 
@@ -1392,9 +1392,9 @@ namespace jp.co.mivolix.upos.P20.pntr
 						//送信処理の前に状態をチェックする
 						try {
 							if( !m_bOfflineCommandExecute ) {
-								((BaseConfirmState) m_objConfirmState).ConfirmCondition( 0 ) ;
+								m_objConfirmState.ConfirmCondition( 0 ) ;
 							} else {
-								((BaseConfirmState) m_objConfirmState).ConfirmCondition( -1 ) ;
+								m_objConfirmState.ConfirmCondition( -1 ) ;
 							}
 						} catch( IllegalParameterException e ) {
 							throw new PosControlException( e.GetMessage()
@@ -1535,7 +1535,7 @@ namespace jp.co.mivolix.upos.P20.pntr
 						//初期化開始を通知する
 						m_objServiceHelper.NotifyInitialization( true, m_iResetCounter ) ;
 
-						((BaseConfirmState) m_objConfirmState).StartInitialize(m_iResetCounter);
+						m_objConfirmState.StartInitialize(m_iResetCounter);
 					}
 				}
 			} else {
@@ -1595,9 +1595,9 @@ namespace jp.co.mivolix.upos.P20.pntr
 			//送信前の状態判定
 			try {
 				if( !m_bOfflineCommandExecute ) {
-					((BaseConfirmState) m_objConfirmState).ConfirmCondition( 0 ) ;
+					m_objConfirmState.ConfirmCondition( 0 ) ;
 				} else {
-					((BaseConfirmState) m_objConfirmState).ConfirmCondition( -1 ) ;
+					m_objConfirmState.ConfirmCondition( -1 ) ;
 				}
 			} catch( IllegalParameterException e ) {
 				throw new PosControlException( e.GetMessage()
@@ -1614,9 +1614,9 @@ namespace jp.co.mivolix.upos.P20.pntr
 					try {
 						//状態判定
 						if( !m_bOfflineCommandExecute ) {
-							((BaseConfirmState) m_objConfirmState).ConfirmCondition( 0 ) ;
+							m_objConfirmState.ConfirmCondition( 0 ) ;
 						} else {
-							((BaseConfirmState) m_objConfirmState).ConfirmCondition( -1 ) ;
+							m_objConfirmState.ConfirmCondition( -1 ) ;
 						}
 					} catch( PrinterStateException e ) {
 						//初期化中の場合は待ち続ける
@@ -1731,9 +1731,9 @@ namespace jp.co.mivolix.upos.P20.pntr
 			//送信前の状態判定
 			try {
 				if( !m_bOfflineCommandExecute ) {
-					((BaseConfirmState) m_objConfirmState).ConfirmCondition( 0 ) ;
+					m_objConfirmState.ConfirmCondition( 0 ) ;
 				} else {
-					((BaseConfirmState) m_objConfirmState).ConfirmCondition( -1 ) ;
+					m_objConfirmState.ConfirmCondition( -1 ) ;
 				}
 			} catch( IllegalParameterException e ) {
 				throw new PosControlException( e.GetMessage()
@@ -1832,7 +1832,7 @@ namespace jp.co.mivolix.upos.P20.pntr
 			Byte[] abyCommandData = GetPositionResponseCommand() ;
 			//送信前の状態判定
 			try {
-				((BaseConfirmState) m_objConfirmState).ConfirmCondition( 0 ) ;
+				m_objConfirmState.ConfirmCondition( 0 ) ;
 			} catch( IllegalParameterException e ) {
 				throw new PosControlException( e.GetMessage()
 											   ,  SpecializedErrorCode.E_IllegalParameter
@@ -1847,7 +1847,7 @@ namespace jp.co.mivolix.upos.P20.pntr
 				while( m_abyPositionResponse == null ) {
 					try {
 						//状態判定
-						((BaseConfirmState) m_objConfirmState).ConfirmCondition( 0 ) ;
+						m_objConfirmState.ConfirmCondition( 0 ) ;
 					} catch( PrinterStateException e ) {
 						//初期化中の場合は待ち続ける
 						if( e.GetErrorCode() != 2004 ) {
@@ -2010,7 +2010,7 @@ namespace jp.co.mivolix.upos.P20.pntr
 				return abyCommand;
 			}
 			int iStationIndex = 0;
-			abyCommand = ((BaseCommandCreator) m_aobjCommandSetter[ iStationIndex ]).GetCommandMarkFeed( iType );
+			abyCommand = m_aobjCommandSetter[ iStationIndex ].GetCommandMarkFeed( iType );
 			return abyCommand;
 		}
 
@@ -2068,7 +2068,7 @@ namespace jp.co.mivolix.upos.P20.pntr
 			} else if( iState == 1023 ) {
 				iEventNumber = 211;
 			}
-			DirectIOEventArgs objArgs = new DirectIOEventArgs( iEventNumber, 0, (object)0 );
+			DirectIOEventArgs objArgs = new DirectIOEventArgs( iEventNumber, 0, 0 );
 			QueueEvent( objArgs );
 		}
 
@@ -2540,7 +2540,7 @@ namespace jp.co.mivolix.upos.P20.pntr
 				iFontIndexWorkList[ iFontIndex ] );
 
 			//プロパティ値のLineChars
-			m_objProperties.SetStnLineChars( (int)lConvertBeforeValue, iStationIndex );
+			m_objProperties.SetStnLineChars( lConvertBeforeValue, iStationIndex );
 
 			//文字情報をプロパティから再設定
 			SetCharcterFontInfo( iStationIndex );

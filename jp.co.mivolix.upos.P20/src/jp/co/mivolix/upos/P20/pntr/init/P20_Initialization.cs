@@ -353,7 +353,7 @@ namespace jp.co.mivolix.upos.P20.pntr.init
 			}
 			else
 			{
-				m_abyMemorySwitch[7][7] = (byte)0x32;
+				m_abyMemorySwitch[7][7] = 0x32;
 			}
 
 			return;
@@ -433,7 +433,7 @@ namespace jp.co.mivolix.upos.P20.pntr.init
 						}
 						GetPHInfomation.SetDeviceInformation(
 							"TM.CustomValue.12",
-							(int)iData,
+							iData,
 							1611071502, m_objPortControl);
 					}
 				}
