@@ -43,7 +43,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
 
             m_objProperties = new PrinterCommonProperties();
             m_objPrinterSetting = new UnicodePrinterSetting(0);
-            m_aobjStationSetting[(int)STATION.RECEIPT] = new CommonStationSetting();
+            m_aobjStationSetting[STATION.RECEIPT] = new CommonStationSetting();
 
             // プロパティの初期化
             CommonProperties.ServiceObjectDescription = "TM-P60II Printer Service Driver, Copyright(c) Example Devices Ltd. 2012";
@@ -92,7 +92,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
             PrinterCommonProperties objProp = m_objProperties;
 
             m_objPrinterSetting = new UnicodePrinterSetting(0);
-            m_aobjStationSetting[(int)STATION.RECEIPT] = new CommonStationSetting();
+            m_aobjStationSetting[STATION.RECEIPT] = new CommonStationSetting();
 
             m_objProperties.SetCapPowerReporting((int)PowerReporting.Standard);
             m_objProperties.SetCapStatisticsReporting(true);
@@ -103,24 +103,24 @@ namespace jp.co.mivolix.upos.P60II.pntr
             {
 
                     // LAN,BT,EthernetはCAP_PR_ADVANCED
-                case (int)TM_COMMON_PORTTYPE.TMLAN:
-                case (int)TM_COMMON_PORTTYPE.TMBT:
-                case (int)TM_COMMON_PORTTYPE.TMETHERNET:
+                case TM_COMMON_PORTTYPE.TMLAN:
+                case TM_COMMON_PORTTYPE.TMBT:
+                case TM_COMMON_PORTTYPE.TMETHERNET:
                     CommonProperties.CapPowerReporting = Microsoft.PointOfService.PowerReporting.Advanced;
                     break;
 
                     // USBはCAP_PR_STANDARD
-                case (int)TM_COMMON_PORTTYPE.USB:
+                case TM_COMMON_PORTTYPE.USB:
                     CommonProperties.CapPowerReporting = Microsoft.PointOfService.PowerReporting.Standard;
                     break;
 
                     // COMはCAP_PR_NONE
-                case (int)TM_COMMON_PORTTYPE.COM:
+                case TM_COMMON_PORTTYPE.COM:
                     CommonProperties.CapPowerReporting = Microsoft.PointOfService.PowerReporting.None;
                     break;
             }
 
-            objProp.SetCapCharacterSet((int)CHARACTER_SET.CS_997);
+            objProp.SetCapCharacterSet(CHARACTER_SET.CS_997);
             objProp.SetCapConcurrentJrnRec(false);
             objProp.SetCapConcurrentJrnSlp(false);
             objProp.SetCapConcurrentRecSlp(false);
@@ -137,49 +137,49 @@ namespace jp.co.mivolix.upos.P60II.pntr
             m_objProperties.SetState((int)ControlState.Idle);
             objProp.SetAsyncMode(false);                  // 常にfalse
             objProp.SetCartridgeNotify((int)Microsoft.PointOfService.CartridgeNotification.Disabled);
-            objProp.SetCharacterSet((int)CHARACTER_SET.CS_997);
-            objProp.SetCharacterSetList(new int[] { (int)CHARACTER_SET.CS_120, (int)CHARACTER_SET.CS_121, (int)CHARACTER_SET.CS_126, (int)CHARACTER_SET.CS_130,
-                                                    (int)CHARACTER_SET.CS_131, (int)CHARACTER_SET.CS_150, (int)CHARACTER_SET.CS_151, (int)CHARACTER_SET.CS_152, (int)CHARACTER_SET.CS_153,
-                                                    (int)CHARACTER_SET.CS_154, (int)CHARACTER_SET.CS_155, (int)CHARACTER_SET.CS_255, (int)CHARACTER_SET.CS_437, (int)CHARACTER_SET.CS_720,
-                                                    (int)CHARACTER_SET.CS_737, (int)CHARACTER_SET.CS_775, (int)CHARACTER_SET.CS_850, (int)CHARACTER_SET.CS_851, (int)CHARACTER_SET.CS_852,
-                                                    (int)CHARACTER_SET.CS_853, (int)CHARACTER_SET.CS_855, (int)CHARACTER_SET.CS_857, (int)CHARACTER_SET.CS_858, (int)CHARACTER_SET.CS_860,
-                                                    (int)CHARACTER_SET.CS_861, (int)CHARACTER_SET.CS_862, (int)CHARACTER_SET.CS_863, (int)CHARACTER_SET.CS_864, (int)CHARACTER_SET.CS_865,
-                                                    (int)CHARACTER_SET.CS_866, (int)CHARACTER_SET.CS_869, (int)CHARACTER_SET.CS_997, (int)CHARACTER_SET.CS_998, (int)CHARACTER_SET.CS_999,
-                                                    (int)CHARACTER_SET.CS_1098, (int)CHARACTER_SET.CS_1125, (int)CHARACTER_SET.CS_1250, (int)CHARACTER_SET.CS_1251, (int)CHARACTER_SET.CS_1252,
-                                                    (int)CHARACTER_SET.CS_1253, (int)CHARACTER_SET.CS_1254, (int)CHARACTER_SET.CS_1255, (int)CHARACTER_SET.CS_1256, (int)CHARACTER_SET.CS_1257,
-                                                    (int)CHARACTER_SET.CS_1258 });
+            objProp.SetCharacterSet(CHARACTER_SET.CS_997);
+            objProp.SetCharacterSetList(new int[] { CHARACTER_SET.CS_120, CHARACTER_SET.CS_121, CHARACTER_SET.CS_126, CHARACTER_SET.CS_130,
+                                                    CHARACTER_SET.CS_131, CHARACTER_SET.CS_150, CHARACTER_SET.CS_151, CHARACTER_SET.CS_152, CHARACTER_SET.CS_153,
+                                                    CHARACTER_SET.CS_154, CHARACTER_SET.CS_155, CHARACTER_SET.CS_255, CHARACTER_SET.CS_437, CHARACTER_SET.CS_720,
+                                                    CHARACTER_SET.CS_737, CHARACTER_SET.CS_775, CHARACTER_SET.CS_850, CHARACTER_SET.CS_851, CHARACTER_SET.CS_852,
+                                                    CHARACTER_SET.CS_853, CHARACTER_SET.CS_855, CHARACTER_SET.CS_857, CHARACTER_SET.CS_858, CHARACTER_SET.CS_860,
+                                                    CHARACTER_SET.CS_861, CHARACTER_SET.CS_862, CHARACTER_SET.CS_863, CHARACTER_SET.CS_864, CHARACTER_SET.CS_865,
+                                                    CHARACTER_SET.CS_866, CHARACTER_SET.CS_869, CHARACTER_SET.CS_997, CHARACTER_SET.CS_998, CHARACTER_SET.CS_999,
+                                                    CHARACTER_SET.CS_1098, CHARACTER_SET.CS_1125, CHARACTER_SET.CS_1250, CHARACTER_SET.CS_1251, CHARACTER_SET.CS_1252,
+                                                    CHARACTER_SET.CS_1253, CHARACTER_SET.CS_1254, CHARACTER_SET.CS_1255, CHARACTER_SET.CS_1256, CHARACTER_SET.CS_1257,
+                                                    CHARACTER_SET.CS_1258 });
             objProp.SetCoverOpen(false);                  // オープンでない
             objProp.SetErrorLevel((int)PrinterErrorLevel.None);
-            objProp.SetErrorStation((int)STATION.RECEIPT);  // STATE_CLOSED(プロパティにより管理しない)
+            objProp.SetErrorStation(STATION.RECEIPT);  // STATE_CLOSED(プロパティにより管理しない)
             objProp.SetErrorString("");                   // STATE_CLOSED(プロパティにより管理しない)
             objProp.SetFlagWhenIdle(false);               // 電源OFF停止しない
             objProp.SetFontTypefaceList(new string[] { "" }); //標準フォントなし
             objProp.SetMapCharacterSet(false);            // 文字セットマッピングしない
             objProp.SetMapMode((int)MapMode.Dots);
             objProp.SetRotateSpecial((int)PrintRotation.Normal);
-            objProp.SetPageModeStation((int)STATION.RECEIPT);
+            objProp.SetPageModeStation(STATION.RECEIPT);
 
-            int iLang = (int)OL_TWO_BYTE.JAPAN_ONLY;
+            int iLang = OL_TWO_BYTE.JAPAN_ONLY;
             switch(m_iXmlTwoByteCharacter)
             {
                 // 日本語
-                case (int)TWO_BYTE_CHARACTER.JAPANESE:
-                    iLang = (int)OL_TWO_BYTE.KANJI_MODE;
+                case TWO_BYTE_CHARACTER.JAPANESE:
+                    iLang = OL_TWO_BYTE.KANJI_MODE;
                     break;
                 // 繁体字中国語
-                case (int)TWO_BYTE_CHARACTER.TRADITONAL_CHINESE:
-                    iLang = (int)OL_TWO_BYTE.TRADITIONAL_CHINESE_MODE;
+                case TWO_BYTE_CHARACTER.TRADITONAL_CHINESE:
+                    iLang = OL_TWO_BYTE.TRADITIONAL_CHINESE_MODE;
                     break;
                 // 簡体字中国語
-                case (int)TWO_BYTE_CHARACTER.SIMPLIFIED_CHINESE:
-                    iLang = (int)OL_TWO_BYTE.SIMPLIFIED_CHINESE_MODE;
+                case TWO_BYTE_CHARACTER.SIMPLIFIED_CHINESE:
+                    iLang = OL_TWO_BYTE.SIMPLIFIED_CHINESE_MODE;
                     break;
                 // 韓国語
-                case (int)TWO_BYTE_CHARACTER.KOREAN:
-                    iLang = (int)OL_TWO_BYTE.KOREAN_MODE;
+                case TWO_BYTE_CHARACTER.KOREAN:
+                    iLang = OL_TWO_BYTE.KOREAN_MODE;
                     break;
                 default:
-                    iLang = (int)OL_TWO_BYTE.JAPAN_ONLY;
+                    iLang = OL_TWO_BYTE.JAPAN_ONLY;
                     break;
             }
             SetCharacterSetProperties(iLang);
@@ -228,22 +228,22 @@ namespace jp.co.mivolix.upos.P60II.pntr
         protected override void InitializeReceiptProperties()
         {
             PrinterCommonProperties objProp = m_objProperties;
-            int iStation = (int)STATION.RECEIPT;
+            int iStation = STATION.RECEIPT;
 
             // プロパティの初期化
             objProp.SetCapStn2Color(false, iStation);                                      // 2 色印刷
             objProp.SetCapStnBarCode(true, iStation);                                      // バーコード印刷
             objProp.SetCapStnBitmap(true, iStation);                                       // ビットマップ印刷
             objProp.SetCapStnBold(true, iStation);                                              // 強調印刷
-            objProp.SetCapStnCartridgeSensor((int)(CART_SENSORS.CART_UNKNOWN), iStation);          // カートリッジセンサ
-            objProp.SetCapStnColor((int)(COLORS.COLOR_PRIMARY), iStation);                          // 印刷色
+            objProp.SetCapStnCartridgeSensor(CART_SENSORS.CART_UNKNOWN, iStation);          // カートリッジセンサ
+            objProp.SetCapStnColor(COLORS.COLOR_PRIMARY, iStation);                          // 印刷色
             objProp.SetCapStnDhigh(true, iStation);                                             // 二重および四重高倍角
             objProp.SetCapStnDwide(true, iStation);                                             // 二重および四重幅角
             objProp.SetCapStnDwideDhigh(true, iStation);                                       // 四重角(幅角、高倍角)印刷
             objProp.SetCapStnEmptySensor(true, iStation);                                       // ペーパーエンドセンサ
             objProp.SetCapStnItalic(false, iStation);                                          // 斜体印刷
             objProp.SetCapStnLeft90(true, iStation);                                           // 反復左90 度回転
-            objProp.SetCapRecMarkFeed((int)CAP_MARK_FEED.CAP_MF_UNSUPPORTED);              // 紙幅検知ペーパーカット
+            objProp.SetCapRecMarkFeed(CAP_MARK_FEED.CAP_MF_UNSUPPORTED);              // 紙幅検知ペーパーカット
             objProp.SetCapStnNearEndSensor(false, iStation);                                   // ニアエンドセンサ
             objProp.SetCapRecPapercut(true);                                             // ペーパーカット
             objProp.SetCapStnPresent(true, iStation);                                          // レシート紙の存在
@@ -258,8 +258,8 @@ namespace jp.co.mivolix.upos.P60II.pntr
 
             objProp.SetStnBitmapRotationList(new int[] { (int)PrintRotation.Normal, (int)PrintRotation.Right90,
                                                             (int)PrintRotation.Left90, (int)PrintRotation.Rotate180}, iStation);  // ビットマップ印刷の回転方向
-            objProp.SetStnCartridgeState((int)CART_STATES.CART_ERROR, iStation); // カートリッジstate(エラー状態からカートリッジセンサ有)
-            objProp.SetStnCurrentCartridge((int)(COLORS.COLOR_PRIMARY), iStation);    // 現在利用カートリッジの色
+            objProp.SetStnCartridgeState(CART_STATES.CART_ERROR, iStation); // カートリッジstate(エラー状態からカートリッジセンサ有)
+            objProp.SetStnCurrentCartridge(COLORS.COLOR_PRIMARY, iStation);    // 現在利用カートリッジの色
             objProp.SetStnEmpty(false, iStation);                                     // 給紙無し
             objProp.SetStnLetterQuality(false, iStation);                             // 明瞭高品質印刷 
             objProp.SetStnLineChars(42, iStation);      // 1 行当たりの文字数(プリンタ紙幅検知の初期値)
@@ -277,7 +277,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
             objProp.SetPageModeVerticalPosition(0, iStation);       // ページモードで有効絶対垂時位置
 
             // 紙幅によって幅を切り替える
-            if (m_iXmlRecPaperSize == (int)RECPAPERSIZE.PAPER_TWO_INCH)
+            if (m_iXmlRecPaperSize == RECPAPERSIZE.PAPER_TWO_INCH)
             {
                 objProp.SetStnLineChars(42, iStation);       // 1 行当たりの文字数
                 objProp.SetStnLineCharsList(new int[] { 35, 42, 52 }, iStation);   // 用紙が 58mm の場合のみ
@@ -296,19 +296,19 @@ namespace jp.co.mivolix.upos.P60II.pntr
             objProp.SetRecLinesToPaperCut(3);   // RecLinesToPaperCut
 
             // ステーション設定の初期化
-            m_aobjStationSetting[iStation].SetFontIndex((int)FONT.FONT_B);       // 文字フォント
-            m_aobjStationSetting[iStation].SetAlignment((int)ALIGNMENT.ALIGNMENT_UNKNOWN); // 文字の水平配置
-            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_B.KANJI_HEIGHT);// 漢字文字高さ
-            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_B.KANJI_WIDTH);// 漢字文字幅
+            m_aobjStationSetting[iStation].SetFontIndex(FONT.FONT_B);       // 文字フォント
+            m_aobjStationSetting[iStation].SetAlignment(ALIGNMENT.ALIGNMENT_UNKNOWN); // 文字の水平配置
+            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_B.KANJI_HEIGHT);// 漢字文字高さ
+            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_B.KANJI_WIDTH);// 漢字文字幅
             m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(21);        // 漢字文字ベースラインの上部オフセット
-            m_aobjStationSetting[iStation].SetCurrentCharHeight((int)CHARACTER_FONT_B.NORMAL_HEIGHT);          // 文字高さ
-            m_aobjStationSetting[iStation].SetCurrentCharWidth((int)CHARACTER_FONT_B.NORMAL_WIDTH);          // 文字幅
+            m_aobjStationSetting[iStation].SetCurrentCharHeight(CHARACTER_FONT_B.NORMAL_HEIGHT);          // 文字高さ
+            m_aobjStationSetting[iStation].SetCurrentCharWidth(CHARACTER_FONT_B.NORMAL_WIDTH);          // 文字幅
             m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(21);    // 文字ベースラインの上部オフセット
             m_aobjStationSetting[iStation].SetLeftMargin(0);   // 印字領域の左端からの距離
             m_aobjStationSetting[iStation].SetLetterQuality(0);                       // 明瞭／高品質印刷
             m_aobjStationSetting[iStation].SetLineHeight(24); 
             m_aobjStationSetting[iStation].SetLineSpacing(30);
-            m_aobjStationSetting[iStation].SetRotationMode((int)ROTATION.ROTATE_NORMAL); 
+            m_aobjStationSetting[iStation].SetRotationMode(ROTATION.ROTATE_NORMAL); 
 
             m_iSupportFunction |= 64;
 
@@ -324,7 +324,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
         protected override void InitializePrintingProperties()
         {
             PrinterCommonProperties objProp = m_objProperties;
-            int iStation = (int)STATION.RECEIPT;
+            int iStation = STATION.RECEIPT;
 
             // XMLより取得したMapceCharacterSet
             if (m_iXmlDefaultCodePage != -1)
@@ -344,7 +344,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
                 }
                 else
                 {
-                    objProp.SetCharacterSet((int)CHARACTER_SET.CS_997);
+                    objProp.SetCharacterSet(CHARACTER_SET.CS_997);
                 }
             }
             // XMLより取得した1行当たりの最大文字数
@@ -354,7 +354,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
                 objProp.SetStnLineChars(iCharactersPerLine, iStation);
                 // 90度回転時の印刷文字数
                 int i90LinesPerPage = 0;
-                int iTempLineChars = (int)objProp.GetStnLineChars(iStation);
+                int iTempLineChars = objProp.GetStnLineChars(iStation);
 
                 // 用紙 58mmの場合のみ
                 if (objProp.GetStnLineWidth(iStation) == 420)
@@ -362,35 +362,35 @@ namespace jp.co.mivolix.upos.P60II.pntr
                     switch (iTempLineChars)
                     {
                         case 35:
-                            m_aobjStationSetting[iStation].SetFontIndex((int)FONT.FONT_A);
-                            objProp.SetStnLineHeight((int)CHARACTER_FONT_A.NORMAL_HEIGHT, iStation);
-                            m_aobjStationSetting[iStation].SetCurrentCharHeight((int)CHARACTER_FONT_A.NORMAL_HEIGHT);
-                            m_aobjStationSetting[iStation].SetCurrentCharWidth((int)CHARACTER_FONT_A.NORMAL_WIDTH);
+                            m_aobjStationSetting[iStation].SetFontIndex(FONT.FONT_A);
+                            objProp.SetStnLineHeight(CHARACTER_FONT_A.NORMAL_HEIGHT, iStation);
+                            m_aobjStationSetting[iStation].SetCurrentCharHeight(CHARACTER_FONT_A.NORMAL_HEIGHT);
+                            m_aobjStationSetting[iStation].SetCurrentCharWidth(CHARACTER_FONT_A.NORMAL_WIDTH);
                             m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(21);
-                            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_A.KANJI_HEIGHT);
-                            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_A.KANJI_WIDTH);
+                            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_A.KANJI_HEIGHT);
+                            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_A.KANJI_WIDTH);
                             m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(21);
                             i90LinesPerPage = 135;
                             break;
                         case 42:          // Receipt line chars
-                            m_aobjStationSetting[iStation].SetFontIndex((int)FONT.FONT_B);
-                            objProp.SetStnLineHeight((int)CHARACTER_FONT_B.NORMAL_HEIGHT, iStation);
-                            m_aobjStationSetting[iStation].SetCurrentCharHeight((int)CHARACTER_FONT_B.NORMAL_HEIGHT);
-                            m_aobjStationSetting[iStation].SetCurrentCharWidth((int)CHARACTER_FONT_B.NORMAL_WIDTH);
+                            m_aobjStationSetting[iStation].SetFontIndex(FONT.FONT_B);
+                            objProp.SetStnLineHeight(CHARACTER_FONT_B.NORMAL_HEIGHT, iStation);
+                            m_aobjStationSetting[iStation].SetCurrentCharHeight(CHARACTER_FONT_B.NORMAL_HEIGHT);
+                            m_aobjStationSetting[iStation].SetCurrentCharWidth(CHARACTER_FONT_B.NORMAL_WIDTH);
                             m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(21);
-                            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_B.KANJI_HEIGHT);
-                            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_B.KANJI_WIDTH);
+                            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_B.KANJI_HEIGHT);
+                            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_B.KANJI_WIDTH);
                             m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(21);
                             i90LinesPerPage = 162;
                             break;
                         case 52:
-                            m_aobjStationSetting[iStation].SetFontIndex((int)FONT.FONT_C);
-                            objProp.SetStnLineHeight((int)CHARACTER_FONT_C.NORMAL_HEIGHT, iStation);
-                            m_aobjStationSetting[iStation].SetCurrentCharHeight((int)CHARACTER_FONT_C.NORMAL_HEIGHT);
-                            m_aobjStationSetting[iStation].SetCurrentCharWidth((int)CHARACTER_FONT_C.NORMAL_WIDTH);
+                            m_aobjStationSetting[iStation].SetFontIndex(FONT.FONT_C);
+                            objProp.SetStnLineHeight(CHARACTER_FONT_C.NORMAL_HEIGHT, iStation);
+                            m_aobjStationSetting[iStation].SetCurrentCharHeight(CHARACTER_FONT_C.NORMAL_HEIGHT);
+                            m_aobjStationSetting[iStation].SetCurrentCharWidth(CHARACTER_FONT_C.NORMAL_WIDTH);
                             m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(15);
-                            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_C.KANJI_HEIGHT);
-                            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_C.KANJI_WIDTH);
+                            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_C.KANJI_HEIGHT);
+                            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_C.KANJI_WIDTH);
                             m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(15);
                             i90LinesPerPage = 203;
                             break;
@@ -403,35 +403,35 @@ namespace jp.co.mivolix.upos.P60II.pntr
                     switch (iTempLineChars)
                     {
                         case 36:
-                            m_aobjStationSetting[iStation].SetFontIndex((int)FONT.FONT_A);
-                            objProp.SetStnLineHeight((int)CHARACTER_FONT_A.NORMAL_HEIGHT, iStation);
-                            m_aobjStationSetting[iStation].SetCurrentCharHeight((int)CHARACTER_FONT_A.NORMAL_HEIGHT);
-                            m_aobjStationSetting[iStation].SetCurrentCharWidth((int)CHARACTER_FONT_A.NORMAL_WIDTH);
+                            m_aobjStationSetting[iStation].SetFontIndex(FONT.FONT_A);
+                            objProp.SetStnLineHeight(CHARACTER_FONT_A.NORMAL_HEIGHT, iStation);
+                            m_aobjStationSetting[iStation].SetCurrentCharHeight(CHARACTER_FONT_A.NORMAL_HEIGHT);
+                            m_aobjStationSetting[iStation].SetCurrentCharWidth(CHARACTER_FONT_A.NORMAL_WIDTH);
                             m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(21);
-                            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_A.KANJI_HEIGHT);
-                            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_A.KANJI_WIDTH);
+                            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_A.KANJI_HEIGHT);
+                            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_A.KANJI_WIDTH);
                             m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(21);
                             i90LinesPerPage = 135;
                             break;
                         case 43:          // Receipt line chars
-                            m_aobjStationSetting[iStation].SetFontIndex((int)FONT.FONT_B);
-                            objProp.SetStnLineHeight((int)CHARACTER_FONT_B.NORMAL_HEIGHT, iStation);
-                            m_aobjStationSetting[iStation].SetCurrentCharHeight((int)CHARACTER_FONT_B.NORMAL_HEIGHT);
-                            m_aobjStationSetting[iStation].SetCurrentCharWidth((int)CHARACTER_FONT_B.NORMAL_WIDTH);
+                            m_aobjStationSetting[iStation].SetFontIndex(FONT.FONT_B);
+                            objProp.SetStnLineHeight(CHARACTER_FONT_B.NORMAL_HEIGHT, iStation);
+                            m_aobjStationSetting[iStation].SetCurrentCharHeight(CHARACTER_FONT_B.NORMAL_HEIGHT);
+                            m_aobjStationSetting[iStation].SetCurrentCharWidth(CHARACTER_FONT_B.NORMAL_WIDTH);
                             m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(21);
-                            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_B.KANJI_HEIGHT);
-                            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_B.KANJI_WIDTH);
+                            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_B.KANJI_HEIGHT);
+                            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_B.KANJI_WIDTH);
                             m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(21);
                             i90LinesPerPage = 162;
                             break;
                         case 54:
-                            m_aobjStationSetting[iStation].SetFontIndex((int)FONT.FONT_C);
-                            objProp.SetStnLineHeight((int)CHARACTER_FONT_C.NORMAL_HEIGHT, iStation);
-                            m_aobjStationSetting[iStation].SetCurrentCharHeight((int)CHARACTER_FONT_C.NORMAL_HEIGHT);
-                            m_aobjStationSetting[iStation].SetCurrentCharWidth((int)CHARACTER_FONT_C.NORMAL_WIDTH);
+                            m_aobjStationSetting[iStation].SetFontIndex(FONT.FONT_C);
+                            objProp.SetStnLineHeight(CHARACTER_FONT_C.NORMAL_HEIGHT, iStation);
+                            m_aobjStationSetting[iStation].SetCurrentCharHeight(CHARACTER_FONT_C.NORMAL_HEIGHT);
+                            m_aobjStationSetting[iStation].SetCurrentCharWidth(CHARACTER_FONT_C.NORMAL_WIDTH);
                             m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(15);
-                            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_C.KANJI_HEIGHT);
-                            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_C.KANJI_WIDTH);
+                            m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_C.KANJI_HEIGHT);
+                            m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_C.KANJI_WIDTH);
                             m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(15);
                             i90LinesPerPage = 203;
                             break;
@@ -493,7 +493,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
             }
 
             PrinterCommonProperties objProp = m_objProperties;
-            int iStation = (int)STATION.RECEIPT;
+            int iStation = STATION.RECEIPT;
             // KanjiType
             int iDeviceSettingKanji = (int)m_objPrinterInit.GetDeviceSetting(DEVICE_SETTING.KANJI);
             if (m_objExFontHelper.IsFlexibleFontAvailableReplaced(0) || m_objExFontHelper.IsExtendCodepageAvailable())
@@ -513,7 +513,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
             if (iPaperNarrow != m_iXmlRecPaperSize)
             {
                 // 紙幅が58mmの場合
-                if (iPaperNarrow == (int)RECPAPERSIZE.PAPER_TWO_INCH)     // プリンタのレシート紙幅のGET値
+                if (iPaperNarrow == RECPAPERSIZE.PAPER_TWO_INCH)     // プリンタのレシート紙幅のGET値
                 {
                     objProp.SetStnLineChars(42, iStation);
                     objProp.SetStnLineCharsList(new int[] { 35, 42, 52 }, iStation);
@@ -537,9 +537,9 @@ namespace jp.co.mivolix.upos.P60II.pntr
             long lAvailableValue = 1280L;
             m_objPrinterSetting.SetIndependentProperties(lAvailableValue);
             m_objPrinterSetting.SetBuffer(false);                                   // プロパティでのみ更新したもの
-            m_objPrinterSetting.SetFontTypeface((int)(FONT_TYPEFACE_DATA.TYPEFACE_42_COLUMNS));
+            m_objPrinterSetting.SetFontTypeface(FONT_TYPEFACE_DATA.TYPEFACE_42_COLUMNS);
             m_objPrinterSetting.SetFontTypefaceName("");
-            m_objPrinterSetting.SetIncludeEscSequence((int)(INCLUDE_ESC_SEQUENCE_DATA.EMBED_ESC));
+            m_objPrinterSetting.SetIncludeEscSequence(INCLUDE_ESC_SEQUENCE_DATA.EMBED_ESC);
             m_objPrinterSetting.SetStation(iStation);
 
             m_objDeviceSetting = (BasePrinterSetting)m_objPrinterSetting.Clone();
@@ -555,7 +555,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
         protected virtual void UpdatePropertiesByExtentionFont()
         {
             PrinterCommonProperties objProp = m_objProperties;
-            int iStation = (int)STATION.RECEIPT;
+            int iStation = STATION.RECEIPT;
 
             int iDeviceSettingKanji = (int)m_objPrinterInit.GetDeviceSetting(DEVICE_SETTING.KANJI);
 
@@ -603,9 +603,9 @@ namespace jp.co.mivolix.upos.P60II.pntr
             long lAvailableValue = 1280L;
             m_objPrinterSetting.SetIndependentProperties(lAvailableValue);
             m_objPrinterSetting.SetBuffer(false);                                   // プロパティでのみ更新したもの
-            m_objPrinterSetting.SetFontTypeface((int)(FONT_TYPEFACE_DATA.TYPEFACE_42_COLUMNS));
+            m_objPrinterSetting.SetFontTypeface(FONT_TYPEFACE_DATA.TYPEFACE_42_COLUMNS);
             m_objPrinterSetting.SetFontTypefaceName("");
-            m_objPrinterSetting.SetIncludeEscSequence((int)(INCLUDE_ESC_SEQUENCE_DATA.EMBED_ESC));
+            m_objPrinterSetting.SetIncludeEscSequence(INCLUDE_ESC_SEQUENCE_DATA.EMBED_ESC);
             m_objPrinterSetting.SetStation(iStation);
 
             m_objDeviceSetting = (BasePrinterSetting)m_objPrinterSetting.Clone();
@@ -632,75 +632,75 @@ namespace jp.co.mivolix.upos.P60II.pntr
         /// <param name="iKanjiType">漢字のタイプ</param>
         protected virtual void SetCharacterSetProperties(int iKanjiType)
         {
-            int codePage = (int)CODE_PAGE.KANJI_CODEPAGE_437;    // 漢字のコードページ
+            int codePage = CODE_PAGE.KANJI_CODEPAGE_437;    // 漢字のコードページ
             PrinterCommonProperties objProp = m_objProperties;
 
             switch (iKanjiType)
             {
                 // 漢字なし(ANK)
-                case (int)OL_TWO_BYTE.JAPAN_ONLY:
-                    codePage = (int)CODE_PAGE.KANJI_CODEPAGE_437;
+                case OL_TWO_BYTE.JAPAN_ONLY:
+                    codePage = CODE_PAGE.KANJI_CODEPAGE_437;
 
-                    objProp.SetCharacterSetList(new int[] { (int)CHARACTER_SET.CS_120, (int)CHARACTER_SET.CS_121, (int)CHARACTER_SET.CS_126, (int)CHARACTER_SET.CS_130,
-                                                            (int)CHARACTER_SET.CS_131, (int)CHARACTER_SET.CS_150, (int)CHARACTER_SET.CS_151, (int)CHARACTER_SET.CS_152, (int)CHARACTER_SET.CS_153,
-                                                            (int)CHARACTER_SET.CS_154, (int)CHARACTER_SET.CS_155, (int)CHARACTER_SET.CS_255, (int)CHARACTER_SET.CS_437, (int)CHARACTER_SET.CS_720,
-                                                            (int)CHARACTER_SET.CS_737, (int)CHARACTER_SET.CS_775, (int)CHARACTER_SET.CS_850, (int)CHARACTER_SET.CS_851, (int)CHARACTER_SET.CS_852,
-                                                            (int)CHARACTER_SET.CS_853, (int)CHARACTER_SET.CS_855, (int)CHARACTER_SET.CS_857, (int)CHARACTER_SET.CS_858, (int)CHARACTER_SET.CS_860,
-                                                            (int)CHARACTER_SET.CS_861, (int)CHARACTER_SET.CS_862, (int)CHARACTER_SET.CS_863, (int)CHARACTER_SET.CS_864, (int)CHARACTER_SET.CS_865,
-                                                            (int)CHARACTER_SET.CS_866, (int)CHARACTER_SET.CS_869, (int)CHARACTER_SET.CS_997, (int)CHARACTER_SET.CS_998,
-                                                            (int)CHARACTER_SET.CS_999, (int)CHARACTER_SET.CS_1098, (int)CHARACTER_SET.CS_1125, (int)CHARACTER_SET.CS_1250,
-                                                            (int)CHARACTER_SET.CS_1251, (int)CHARACTER_SET.CS_1252, (int)CHARACTER_SET.CS_1253, (int)CHARACTER_SET.CS_1254,
-                                                            (int)CHARACTER_SET.CS_1255, (int)CHARACTER_SET.CS_1256, (int)CHARACTER_SET.CS_1257, (int)CHARACTER_SET.CS_1258 });
+                    objProp.SetCharacterSetList(new int[] { CHARACTER_SET.CS_120, CHARACTER_SET.CS_121, CHARACTER_SET.CS_126, CHARACTER_SET.CS_130,
+                                                            CHARACTER_SET.CS_131, CHARACTER_SET.CS_150, CHARACTER_SET.CS_151, CHARACTER_SET.CS_152, CHARACTER_SET.CS_153,
+                                                            CHARACTER_SET.CS_154, CHARACTER_SET.CS_155, CHARACTER_SET.CS_255, CHARACTER_SET.CS_437, CHARACTER_SET.CS_720,
+                                                            CHARACTER_SET.CS_737, CHARACTER_SET.CS_775, CHARACTER_SET.CS_850, CHARACTER_SET.CS_851, CHARACTER_SET.CS_852,
+                                                            CHARACTER_SET.CS_853, CHARACTER_SET.CS_855, CHARACTER_SET.CS_857, CHARACTER_SET.CS_858, CHARACTER_SET.CS_860,
+                                                            CHARACTER_SET.CS_861, CHARACTER_SET.CS_862, CHARACTER_SET.CS_863, CHARACTER_SET.CS_864, CHARACTER_SET.CS_865,
+                                                            CHARACTER_SET.CS_866, CHARACTER_SET.CS_869, CHARACTER_SET.CS_997, CHARACTER_SET.CS_998,
+                                                            CHARACTER_SET.CS_999, CHARACTER_SET.CS_1098, CHARACTER_SET.CS_1125, CHARACTER_SET.CS_1250,
+                                                            CHARACTER_SET.CS_1251, CHARACTER_SET.CS_1252, CHARACTER_SET.CS_1253, CHARACTER_SET.CS_1254,
+                                                            CHARACTER_SET.CS_1255, CHARACTER_SET.CS_1256, CHARACTER_SET.CS_1257, CHARACTER_SET.CS_1258 });
                     break;
 
                 // 日本語シフトJIS
-                case (int)OL_TWO_BYTE.KANJI_MODE:
-                    codePage = (int)CODE_PAGE.KANJI_CODEPAGE_932;
+                case OL_TWO_BYTE.KANJI_MODE:
+                    codePage = CODE_PAGE.KANJI_CODEPAGE_932;
 
-                    objProp.SetCharacterSetList(new int[] { (int)CHARACTER_SET.CS_120, (int)CHARACTER_SET.CS_121, (int)CHARACTER_SET.CS_126, (int)CHARACTER_SET.CS_130,
-                                                            (int)CHARACTER_SET.CS_131, (int)CHARACTER_SET.CS_150, (int)CHARACTER_SET.CS_151, (int)CHARACTER_SET.CS_152, (int)CHARACTER_SET.CS_153,
-                                                            (int)CHARACTER_SET.CS_154, (int)CHARACTER_SET.CS_155, (int)CHARACTER_SET.CS_255, (int)CHARACTER_SET.CS_437, (int)CHARACTER_SET.CS_720,
-                                                            (int)CHARACTER_SET.CS_737, (int)CHARACTER_SET.CS_775, (int)CHARACTER_SET.CS_850, (int)CHARACTER_SET.CS_851, (int)CHARACTER_SET.CS_852,
-                                                            (int)CHARACTER_SET.CS_853, (int)CHARACTER_SET.CS_855, (int)CHARACTER_SET.CS_857, (int)CHARACTER_SET.CS_858, (int)CHARACTER_SET.CS_860,
-                                                            (int)CHARACTER_SET.CS_861, (int)CHARACTER_SET.CS_862, (int)CHARACTER_SET.CS_863, (int)CHARACTER_SET.CS_864, (int)CHARACTER_SET.CS_865,
-                                                            (int)CHARACTER_SET.CS_866, (int)CHARACTER_SET.CS_869, (int)CHARACTER_SET.CS_932, (int)CHARACTER_SET.CS_997, (int)CHARACTER_SET.CS_998,
-                                                            (int)CHARACTER_SET.CS_999, (int)CHARACTER_SET.CS_1098, (int)CHARACTER_SET.CS_1125, (int)CHARACTER_SET.CS_1250, (int)CHARACTER_SET.CS_1251,
-                                                            (int)CHARACTER_SET.CS_1252, (int)CHARACTER_SET.CS_1253, (int)CHARACTER_SET.CS_1254, (int)CHARACTER_SET.CS_1255, (int)CHARACTER_SET.CS_1256,
-                                                            (int)CHARACTER_SET.CS_1257, (int)CHARACTER_SET.CS_1258 });
+                    objProp.SetCharacterSetList(new int[] { CHARACTER_SET.CS_120, CHARACTER_SET.CS_121, CHARACTER_SET.CS_126, CHARACTER_SET.CS_130,
+                                                            CHARACTER_SET.CS_131, CHARACTER_SET.CS_150, CHARACTER_SET.CS_151, CHARACTER_SET.CS_152, CHARACTER_SET.CS_153,
+                                                            CHARACTER_SET.CS_154, CHARACTER_SET.CS_155, CHARACTER_SET.CS_255, CHARACTER_SET.CS_437, CHARACTER_SET.CS_720,
+                                                            CHARACTER_SET.CS_737, CHARACTER_SET.CS_775, CHARACTER_SET.CS_850, CHARACTER_SET.CS_851, CHARACTER_SET.CS_852,
+                                                            CHARACTER_SET.CS_853, CHARACTER_SET.CS_855, CHARACTER_SET.CS_857, CHARACTER_SET.CS_858, CHARACTER_SET.CS_860,
+                                                            CHARACTER_SET.CS_861, CHARACTER_SET.CS_862, CHARACTER_SET.CS_863, CHARACTER_SET.CS_864, CHARACTER_SET.CS_865,
+                                                            CHARACTER_SET.CS_866, CHARACTER_SET.CS_869, CHARACTER_SET.CS_932, CHARACTER_SET.CS_997, CHARACTER_SET.CS_998,
+                                                            CHARACTER_SET.CS_999, CHARACTER_SET.CS_1098, CHARACTER_SET.CS_1125, CHARACTER_SET.CS_1250, CHARACTER_SET.CS_1251,
+                                                            CHARACTER_SET.CS_1252, CHARACTER_SET.CS_1253, CHARACTER_SET.CS_1254, CHARACTER_SET.CS_1255, CHARACTER_SET.CS_1256,
+                                                            CHARACTER_SET.CS_1257, CHARACTER_SET.CS_1258 });
                     m_objCapStruct.SetKanjiCodePage(codePage);
                     break;
 
                 // 繁体字中国語
-                case (int)OL_TWO_BYTE.TRADITIONAL_CHINESE_MODE:
-                    codePage = (int)CODE_PAGE.KANJI_CODEPAGE_950;
+                case OL_TWO_BYTE.TRADITIONAL_CHINESE_MODE:
+                    codePage = CODE_PAGE.KANJI_CODEPAGE_950;
 
-                    objProp.SetCharacterSetList(new int[] { (int)CHARACTER_SET.CS_120, (int)CHARACTER_SET.CS_121, (int)CHARACTER_SET.CS_126, (int)CHARACTER_SET.CS_130,
-                                                            (int)CHARACTER_SET.CS_131, (int)CHARACTER_SET.CS_150, (int)CHARACTER_SET.CS_151, (int)CHARACTER_SET.CS_152, (int)CHARACTER_SET.CS_153,
-                                                            (int)CHARACTER_SET.CS_154, (int)CHARACTER_SET.CS_155, (int)CHARACTER_SET.CS_255, (int)CHARACTER_SET.CS_437, (int)CHARACTER_SET.CS_720,
-                                                            (int)CHARACTER_SET.CS_737, (int)CHARACTER_SET.CS_775, (int)CHARACTER_SET.CS_850, (int)CHARACTER_SET.CS_851, (int)CHARACTER_SET.CS_852,
-                                                            (int)CHARACTER_SET.CS_853, (int)CHARACTER_SET.CS_855, (int)CHARACTER_SET.CS_857, (int)CHARACTER_SET.CS_858, (int)CHARACTER_SET.CS_860,
-                                                            (int)CHARACTER_SET.CS_861, (int)CHARACTER_SET.CS_862, (int)CHARACTER_SET.CS_863, (int)CHARACTER_SET.CS_864, (int)CHARACTER_SET.CS_865,
-                                                            (int)CHARACTER_SET.CS_866, (int)CHARACTER_SET.CS_869, (int)CHARACTER_SET.CS_950, (int)CHARACTER_SET.CS_997, (int)CHARACTER_SET.CS_998,
-                                                            (int)CHARACTER_SET.CS_999, (int)CHARACTER_SET.CS_1098, (int)CHARACTER_SET.CS_1125, (int)CHARACTER_SET.CS_1250, (int)CHARACTER_SET.CS_1251,
-                                                            (int)CHARACTER_SET.CS_1252, (int)CHARACTER_SET.CS_1253, (int)CHARACTER_SET.CS_1254, (int)CHARACTER_SET.CS_1255, (int)CHARACTER_SET.CS_1256,
-                                                            (int)CHARACTER_SET.CS_1257, (int)CHARACTER_SET.CS_1258 });
+                    objProp.SetCharacterSetList(new int[] { CHARACTER_SET.CS_120, CHARACTER_SET.CS_121, CHARACTER_SET.CS_126, CHARACTER_SET.CS_130,
+                                                            CHARACTER_SET.CS_131, CHARACTER_SET.CS_150, CHARACTER_SET.CS_151, CHARACTER_SET.CS_152, CHARACTER_SET.CS_153,
+                                                            CHARACTER_SET.CS_154, CHARACTER_SET.CS_155, CHARACTER_SET.CS_255, CHARACTER_SET.CS_437, CHARACTER_SET.CS_720,
+                                                            CHARACTER_SET.CS_737, CHARACTER_SET.CS_775, CHARACTER_SET.CS_850, CHARACTER_SET.CS_851, CHARACTER_SET.CS_852,
+                                                            CHARACTER_SET.CS_853, CHARACTER_SET.CS_855, CHARACTER_SET.CS_857, CHARACTER_SET.CS_858, CHARACTER_SET.CS_860,
+                                                            CHARACTER_SET.CS_861, CHARACTER_SET.CS_862, CHARACTER_SET.CS_863, CHARACTER_SET.CS_864, CHARACTER_SET.CS_865,
+                                                            CHARACTER_SET.CS_866, CHARACTER_SET.CS_869, CHARACTER_SET.CS_950, CHARACTER_SET.CS_997, CHARACTER_SET.CS_998,
+                                                            CHARACTER_SET.CS_999, CHARACTER_SET.CS_1098, CHARACTER_SET.CS_1125, CHARACTER_SET.CS_1250, CHARACTER_SET.CS_1251,
+                                                            CHARACTER_SET.CS_1252, CHARACTER_SET.CS_1253, CHARACTER_SET.CS_1254, CHARACTER_SET.CS_1255, CHARACTER_SET.CS_1256,
+                                                            CHARACTER_SET.CS_1257, CHARACTER_SET.CS_1258 });
                     m_objCapStruct.SetKanjiCodePage(codePage);
                     break;
 
                 // 簡体字中国語
-                case (int)OL_TWO_BYTE.SIMPLIFIED_CHINESE_MODE:
-                    codePage = (int)CODE_PAGE.KANJI_CODEPAGE_936;
+                case OL_TWO_BYTE.SIMPLIFIED_CHINESE_MODE:
+                    codePage = CODE_PAGE.KANJI_CODEPAGE_936;
 
-                    objProp.SetCharacterSetList(new int[] { (int)CHARACTER_SET.CS_120, (int)CHARACTER_SET.CS_121, (int)CHARACTER_SET.CS_126, (int)CHARACTER_SET.CS_130,
-                                                            (int)CHARACTER_SET.CS_131, (int)CHARACTER_SET.CS_150, (int)CHARACTER_SET.CS_151, (int)CHARACTER_SET.CS_152, (int)CHARACTER_SET.CS_153,
-                                                            (int)CHARACTER_SET.CS_154, (int)CHARACTER_SET.CS_155, (int)CHARACTER_SET.CS_255, (int)CHARACTER_SET.CS_437, (int)CHARACTER_SET.CS_720,
-                                                            (int)CHARACTER_SET.CS_737, (int)CHARACTER_SET.CS_775, (int)CHARACTER_SET.CS_850, (int)CHARACTER_SET.CS_851, (int)CHARACTER_SET.CS_852,
-                                                            (int)CHARACTER_SET.CS_853, (int)CHARACTER_SET.CS_855, (int)CHARACTER_SET.CS_857, (int)CHARACTER_SET.CS_858, (int)CHARACTER_SET.CS_860,
-                                                            (int)CHARACTER_SET.CS_861, (int)CHARACTER_SET.CS_862, (int)CHARACTER_SET.CS_863, (int)CHARACTER_SET.CS_864, (int)CHARACTER_SET.CS_865,
-                                                            (int)CHARACTER_SET.CS_866, (int)CHARACTER_SET.CS_869, (int)CHARACTER_SET.CS_936, (int)CHARACTER_SET.CS_997, (int)CHARACTER_SET.CS_998,
-                                                            (int)CHARACTER_SET.CS_999, (int)CHARACTER_SET.CS_1098, (int)CHARACTER_SET.CS_1125, (int)CHARACTER_SET.CS_1250, (int)CHARACTER_SET.CS_1251,
-                                                            (int)CHARACTER_SET.CS_1252, (int)CHARACTER_SET.CS_1253, (int)CHARACTER_SET.CS_1254, (int)CHARACTER_SET.CS_1255, (int)CHARACTER_SET.CS_1256,
-                                                            (int)CHARACTER_SET.CS_1257, (int)CHARACTER_SET.CS_1258 });
+                    objProp.SetCharacterSetList(new int[] { CHARACTER_SET.CS_120, CHARACTER_SET.CS_121, CHARACTER_SET.CS_126, CHARACTER_SET.CS_130,
+                                                            CHARACTER_SET.CS_131, CHARACTER_SET.CS_150, CHARACTER_SET.CS_151, CHARACTER_SET.CS_152, CHARACTER_SET.CS_153,
+                                                            CHARACTER_SET.CS_154, CHARACTER_SET.CS_155, CHARACTER_SET.CS_255, CHARACTER_SET.CS_437, CHARACTER_SET.CS_720,
+                                                            CHARACTER_SET.CS_737, CHARACTER_SET.CS_775, CHARACTER_SET.CS_850, CHARACTER_SET.CS_851, CHARACTER_SET.CS_852,
+                                                            CHARACTER_SET.CS_853, CHARACTER_SET.CS_855, CHARACTER_SET.CS_857, CHARACTER_SET.CS_858, CHARACTER_SET.CS_860,
+                                                            CHARACTER_SET.CS_861, CHARACTER_SET.CS_862, CHARACTER_SET.CS_863, CHARACTER_SET.CS_864, CHARACTER_SET.CS_865,
+                                                            CHARACTER_SET.CS_866, CHARACTER_SET.CS_869, CHARACTER_SET.CS_936, CHARACTER_SET.CS_997, CHARACTER_SET.CS_998,
+                                                            CHARACTER_SET.CS_999, CHARACTER_SET.CS_1098, CHARACTER_SET.CS_1125, CHARACTER_SET.CS_1250, CHARACTER_SET.CS_1251,
+                                                            CHARACTER_SET.CS_1252, CHARACTER_SET.CS_1253, CHARACTER_SET.CS_1254, CHARACTER_SET.CS_1255, CHARACTER_SET.CS_1256,
+                                                            CHARACTER_SET.CS_1257, CHARACTER_SET.CS_1258 });
 
                     m_iSupportFunction |= 16;
 
@@ -769,8 +769,8 @@ namespace jp.co.mivolix.upos.P60II.pntr
             // CmdSetinstanceの作成
             try
             {
-                m_aobjCommandSetter[(int)(STATION.RECEIPT)] = (BaseCommandSetter)CreateInstance(m_astrXmlCmdSetClass[(int)(STATION.RECEIPT)],
-                                                                                                    m_astrXmlCmdSetClassAssem[(int)(STATION.RECEIPT)]);
+                m_aobjCommandSetter[STATION.RECEIPT] = (BaseCommandSetter)CreateInstance(m_astrXmlCmdSetClass[STATION.RECEIPT],
+                                                                                                    m_astrXmlCmdSetClassAssem[STATION.RECEIPT]);
             }
             catch (Exception)
             {
@@ -800,34 +800,34 @@ namespace jp.co.mivolix.upos.P60II.pntr
         /// </summary>
         protected virtual void InitializeRecUsingCommand()
         {
-            int iStation = (int)(STATION.RECEIPT); // 印刷先ステーション
+            int iStation = STATION.RECEIPT; // 印刷先ステーション
 
-            m_objCapStruct.SetDefaultCharHeight((int)CHARACTER_FONT_B.NORMAL_HEIGHT, iStation);          // 印字領域の初期値(高さ)デフォルトは文字幅とあわせる
-            m_objCapStruct.SetDefaultCharWidth((int)CHARACTER_FONT_B.NORMAL_WIDTH, iStation);          // 印字領域の初期値(幅)デフォルトはB
+            m_objCapStruct.SetDefaultCharHeight(CHARACTER_FONT_B.NORMAL_HEIGHT, iStation);          // 印字領域の初期値(高さ)デフォルトは文字幅とあわせる
+            m_objCapStruct.SetDefaultCharWidth(CHARACTER_FONT_B.NORMAL_WIDTH, iStation);          // 印字領域の初期値(幅)デフォルトはB
             m_objCapStruct.SetCapAlignment(true, iStation);                                             // センタリング機能サポート
             m_objCapStruct.SetBaseLineDots(21, iStation);                                    // ベースラインから上方まで
             m_objCapStruct.SetCapLeftMargin(true, iStation);                                             // 左マージン設定サポート
             m_objCapStruct.SetCapReverseVideo(true, iStation);                                           // 反転印刷サポート
             m_objCapStruct.SetCapShading(false, iStation);                                               // 網掛け機能はサポートしない
-            m_objCapStruct.SetCutterType((int)(CUTTER_TYPE.PARTIAL_CUTTER), iStation);                 // カッターの種類
-            m_objCapStruct.SetDistanceHeadToCutter((int)(POSITION_Y.POSY_FROM_HEAD_TO_CUTTER), iStation); // サーマルヘッドからカッターへの距離
-            m_objCapStruct.SetDistanceStampToCutter((int)(POSITION_Y.POSY_FROM_STAMP_TO_CUTTER), iStation);// スタンプからカッターへの距離
-            m_objCapStruct.SetFixedKanjiFont((int)(FONT_TYPE.FONT_A), iStation); // 漢字
-            m_objCapStruct.SetHeadType((int)(HEAD_TYPE.THERMAL), iStation);                             // サーマルヘッドの種類
-            m_objCapStruct.SetKanjiFontNumber((int)(FONT_TYPE.FONT_B), iStation);                       //漢字フォント
-            m_objCapStruct.SetLineSpacingMax((int)(DEFAULT_LINE_SPACING_LIMIT.MAX_VALUE), iStation);   // 最大改行量
-            m_objCapStruct.SetLineSpacingMin((int)(DEFAULT_LINE_SPACING_LIMIT.MIN_VALUE), iStation);   // 最小改行量
-            m_objCapStruct.SetMaxTimesFontHeight((int)(SIZE_MULTI_RANGE.HEIGHT_MAX_INDEX), iStation);   // 文字の高さの最大倍率
-            m_objCapStruct.SetMaxTimesFontWidth((int)(SIZE_MULTI_RANGE.WIDTH_MAX_INDEX), iStation);    // 文字の幅の最大倍率
-            m_objCapStruct.SetPrintDpiX((int)(PRINT_DPI.DPI_203), iStation);                            // サーマルヘッドの横印字密度
-            m_objCapStruct.SetPrintDpiY((int)(PRINT_DPI.DPI_203), iStation);                            // サーマルヘッドの縦印字密度
-            m_objCapStruct.SetReverseFeedMax((int)(REVERSE_FEED.REVERSE_FEED_MAX), iStation);           // 最大のリバースフィード
+            m_objCapStruct.SetCutterType(CUTTER_TYPE.PARTIAL_CUTTER, iStation);                 // カッターの種類
+            m_objCapStruct.SetDistanceHeadToCutter(POSITION_Y.POSY_FROM_HEAD_TO_CUTTER, iStation); // サーマルヘッドからカッターへの距離
+            m_objCapStruct.SetDistanceStampToCutter(POSITION_Y.POSY_FROM_STAMP_TO_CUTTER, iStation);// スタンプからカッターへの距離
+            m_objCapStruct.SetFixedKanjiFont(FONT_TYPE.FONT_A, iStation); // 漢字
+            m_objCapStruct.SetHeadType(HEAD_TYPE.THERMAL, iStation);                             // サーマルヘッドの種類
+            m_objCapStruct.SetKanjiFontNumber(FONT_TYPE.FONT_B, iStation);                       //漢字フォント
+            m_objCapStruct.SetLineSpacingMax(DEFAULT_LINE_SPACING_LIMIT.MAX_VALUE, iStation);   // 最大改行量
+            m_objCapStruct.SetLineSpacingMin(DEFAULT_LINE_SPACING_LIMIT.MIN_VALUE, iStation);   // 最小改行量
+            m_objCapStruct.SetMaxTimesFontHeight(SIZE_MULTI_RANGE.HEIGHT_MAX_INDEX, iStation);   // 文字の高さの最大倍率
+            m_objCapStruct.SetMaxTimesFontWidth(SIZE_MULTI_RANGE.WIDTH_MAX_INDEX, iStation);    // 文字の幅の最大倍率
+            m_objCapStruct.SetPrintDpiX(PRINT_DPI.DPI_203, iStation);                            // サーマルヘッドの横印字密度
+            m_objCapStruct.SetPrintDpiY(PRINT_DPI.DPI_203, iStation);                            // サーマルヘッドの縦印字密度
+            m_objCapStruct.SetReverseFeedMax(REVERSE_FEED.REVERSE_FEED_MAX, iStation);           // 最大のリバースフィード
             m_objCapStruct.SetStationPresent(true, iStation);                                          // ステーション毎のレシート紙の存在
             m_objCapStruct.SetUnderLineThicknessMax(2, iStation);                                       //下線の最大幅
-            m_objCapStruct.SetMaxPageHeight((int)(PAGE_HEIGHT.MAX_PAGE_HEIGHT), iStation);              //１ページの最大高さ
+            m_objCapStruct.SetMaxPageHeight(PAGE_HEIGHT.MAX_PAGE_HEIGHT, iStation);              //１ページの最大高さ
 
             // ページモード印字方式保存
-            m_objCapStruct.SetARPInstall((int)ARPINSTALL_TYPE.RECEIPT_AND_JOURNAL, iStation);
+            m_objCapStruct.SetARPInstall(ARPINSTALL_TYPE.RECEIPT_AND_JOURNAL, iStation);
 
             m_objCapStruct.SetStrikeThrough(true, iStation);
 
@@ -835,40 +835,40 @@ namespace jp.co.mivolix.upos.P60II.pntr
             CharacterInformationStruct objNormalfont = new CharacterInformationStruct();
 
             // フォントA情報
-            objNormalfont.SetFontType((int)(FONT_TYPE.FONT_A));//文字のフォント種類
-            objNormalfont.SetWidth((int)(CHARACTER_FONT_A.NORMAL_WIDTH));//英数文字の通常サイズ時の文字幅
-            objNormalfont.SetHeight((int)(CHARACTER_FONT_A.NORMAL_HEIGHT));//英数文字の通常サイズ時の文字高さ
-            objNormalfont.SetUnit((int)(FONT_UNIT.UNIT_1_DIVISION));//文字高さ文字幅単位
-            objNormalfont.SetKanjiWidth((int)(CHARACTER_FONT_A.KANJI_WIDTH));//文字の通常サイズ時の漢字文字幅
-            objNormalfont.SetKanjiHeight((int)(CHARACTER_FONT_A.KANJI_HEIGHT));//文字の通常サイズ時の漢字高さ
-            objNormalfont.SetKanjiUnit((int)(FONT_UNIT.UNIT_1_DIVISION));//文字の漢字高さ漢字文字幅単位
+            objNormalfont.SetFontType(FONT_TYPE.FONT_A);//文字のフォント種類
+            objNormalfont.SetWidth(CHARACTER_FONT_A.NORMAL_WIDTH);//英数文字の通常サイズ時の文字幅
+            objNormalfont.SetHeight(CHARACTER_FONT_A.NORMAL_HEIGHT);//英数文字の通常サイズ時の文字高さ
+            objNormalfont.SetUnit(FONT_UNIT.UNIT_1_DIVISION);//文字高さ文字幅単位
+            objNormalfont.SetKanjiWidth(CHARACTER_FONT_A.KANJI_WIDTH);//文字の通常サイズ時の漢字文字幅
+            objNormalfont.SetKanjiHeight(CHARACTER_FONT_A.KANJI_HEIGHT);//文字の通常サイズ時の漢字高さ
+            objNormalfont.SetKanjiUnit(FONT_UNIT.UNIT_1_DIVISION);//文字の漢字高さ漢字文字幅単位
 
             CharacterInformationStruct objFontB = (CharacterInformationStruct)objNormalfont.Clone();
             // フォントB情報
-            objFontB.SetFontType((int)(FONT_TYPE.FONT_B));//文字のフォント種類
-            objFontB.SetWidth((int)(CHARACTER_FONT_B.NORMAL_WIDTH));//英数文字の通常サイズ時の文字幅
-            objFontB.SetHeight((int)(CHARACTER_FONT_B.NORMAL_HEIGHT));//英数文字の通常サイズ時の文字高さ
-            objFontB.SetUnit((int)(FONT_UNIT.UNIT_1_DIVISION));//文字高さ文字幅単位
+            objFontB.SetFontType(FONT_TYPE.FONT_B);//文字のフォント種類
+            objFontB.SetWidth(CHARACTER_FONT_B.NORMAL_WIDTH);//英数文字の通常サイズ時の文字幅
+            objFontB.SetHeight(CHARACTER_FONT_B.NORMAL_HEIGHT);//英数文字の通常サイズ時の文字高さ
+            objFontB.SetUnit(FONT_UNIT.UNIT_1_DIVISION);//文字高さ文字幅単位
 
             CharacterInformationStruct objFontC = (CharacterInformationStruct)objNormalfont.Clone();
             // フォントC情報
-            objFontC.SetFontType((int)(FONT_TYPE.FONT_C));//文字のフォント種類
-            objFontC.SetWidth((int)(CHARACTER_FONT_C.NORMAL_WIDTH));//英数文字の通常サイズ時の文字幅
-            objFontC.SetHeight((int)(CHARACTER_FONT_C.NORMAL_HEIGHT));//英数文字の通常サイズ時の文字高さ
-            objFontC.SetUnit((int)(FONT_UNIT.UNIT_1_DIVISION));//文字高さ文字幅単位
+            objFontC.SetFontType(FONT_TYPE.FONT_C);//文字のフォント種類
+            objFontC.SetWidth(CHARACTER_FONT_C.NORMAL_WIDTH);//英数文字の通常サイズ時の文字幅
+            objFontC.SetHeight(CHARACTER_FONT_C.NORMAL_HEIGHT);//英数文字の通常サイズ時の文字高さ
+            objFontC.SetUnit(FONT_UNIT.UNIT_1_DIVISION);//文字高さ文字幅単位
 
-            if ((int)(TWO_BYTE_CHARACTER.JAPANESE) == m_iXmlTwoByteCharacter)
+            if (TWO_BYTE_CHARACTER.JAPANESE == m_iXmlTwoByteCharacter)
             {
-                objFontB.SetKanjiWidth((int)(CHARACTER_FONT_B.KANJI_WIDTH));
-                objFontB.SetKanjiHeight((int)(CHARACTER_FONT_B.KANJI_HEIGHT));
-                objFontC.SetKanjiWidth((int)(CHARACTER_FONT_C.KANJI_WIDTH));
-                objFontC.SetKanjiHeight((int)(CHARACTER_FONT_C.KANJI_HEIGHT));
+                objFontB.SetKanjiWidth(CHARACTER_FONT_B.KANJI_WIDTH);
+                objFontB.SetKanjiHeight(CHARACTER_FONT_B.KANJI_HEIGHT);
+                objFontC.SetKanjiWidth(CHARACTER_FONT_C.KANJI_WIDTH);
+                objFontC.SetKanjiHeight(CHARACTER_FONT_C.KANJI_HEIGHT);
             }
             
             // デバイス能力構造体へ設定
-            m_objCapStruct.SetFontInfo(objNormalfont, (int)FONT.FONT_A, iStation);
-            m_objCapStruct.SetFontInfo(objFontB, (int)FONT.FONT_B, iStation);
-            m_objCapStruct.SetFontInfo(objFontC, (int)FONT.FONT_C, iStation);
+            m_objCapStruct.SetFontInfo(objNormalfont, FONT.FONT_A, iStation);
+            m_objCapStruct.SetFontInfo(objFontB, FONT.FONT_B, iStation);
+            m_objCapStruct.SetFontInfo(objFontC, FONT.FONT_C, iStation);
 
             // デバイス能力構造体をSet
             m_aobjCommandSetter[iStation].SetDeviceCapability(m_objCapStruct);
@@ -905,8 +905,8 @@ namespace jp.co.mivolix.upos.P60II.pntr
                 m_aobjCommandSetter[iStation].SetCommandPageCancel("\u0018");
                 m_aobjCommandSetter[iStation].SetCommandPagePrint("\u000C");
                 m_aobjCommandSetter[iStation].SetCommandPanelSwitch("\u001Bc5");
-                m_aobjCommandSetter[iStation].SetCommandPosition((int)OL_POSITION_INFO.HORIZONTAL, "\u001B$");
-                m_aobjCommandSetter[iStation].SetCommandPosition((int)OL_POSITION_INFO.VERTICAL, "\u001D$");
+                m_aobjCommandSetter[iStation].SetCommandPosition(OL_POSITION_INFO.HORIZONTAL, "\u001B$");
+                m_aobjCommandSetter[iStation].SetCommandPosition(OL_POSITION_INFO.VERTICAL, "\u001D$");
                 m_aobjCommandSetter[iStation].SetCommandPrintLF("\u001Bd");
                 m_aobjCommandSetter[iStation].SetCommandQuality("\u001Db");
                 m_aobjCommandSetter[iStation].SetCommandResetMaintenance("\u001Dg0");
@@ -930,24 +930,24 @@ namespace jp.co.mivolix.upos.P60II.pntr
             int iDefViewCp = 1;                  // 文字コードテーブル
             switch(m_iXmlTwoByteCharacter)
             {
-                case (int)TWO_BYTE_CHARACTER.JAPANESE:
-                    iDefViewCp = (int)OL_TWO_BYTE.KANJI_MODE;
+                case TWO_BYTE_CHARACTER.JAPANESE:
+                    iDefViewCp = OL_TWO_BYTE.KANJI_MODE;
                     break;
 
-                case (int)TWO_BYTE_CHARACTER.TRADITONAL_CHINESE:
-                    iDefViewCp = (int)OL_TWO_BYTE.TRADITIONAL_CHINESE_MODE;
+                case TWO_BYTE_CHARACTER.TRADITONAL_CHINESE:
+                    iDefViewCp = OL_TWO_BYTE.TRADITIONAL_CHINESE_MODE;
                     break;
 
-                case (int)TWO_BYTE_CHARACTER.SIMPLIFIED_CHINESE:
-                    iDefViewCp = (int)OL_TWO_BYTE.SIMPLIFIED_CHINESE_MODE;
+                case TWO_BYTE_CHARACTER.SIMPLIFIED_CHINESE:
+                    iDefViewCp = OL_TWO_BYTE.SIMPLIFIED_CHINESE_MODE;
                     break;
 
-                case (int)TWO_BYTE_CHARACTER.KOREAN:
-                    iDefViewCp = (int)OL_TWO_BYTE.KOREAN_MODE;
+                case TWO_BYTE_CHARACTER.KOREAN:
+                    iDefViewCp = OL_TWO_BYTE.KOREAN_MODE;
                     break;
 
                 default :
-                    iDefViewCp = (int)OL_TWO_BYTE.JAPAN_ONLY;
+                    iDefViewCp = OL_TWO_BYTE.JAPAN_ONLY;
                     break;
             }
             SetCharacterSetPropertiesByExtentionFont(iDefViewCp);
@@ -992,30 +992,30 @@ namespace jp.co.mivolix.upos.P60II.pntr
             switch(iDeviceSetting) 
             {
                 // ANK選択時は、フォントB
-                case (int)OL_TWO_BYTE.JAPAN_ONLY:
-                    iFontType = (int)FONT_KANJI.FONT_KANJI_B;
+                case OL_TWO_BYTE.JAPAN_ONLY:
+                    iFontType = FONT_KANJI.FONT_KANJI_B;
                     break;
                 // 日本語以外の2バイト文字
-                case (int)OL_TWO_BYTE.TRADITIONAL_CHINESE_MODE:
-                case (int)OL_TWO_BYTE.KOREAN_MODE:
-                case (int)OL_TWO_BYTE.SIMPLIFIED_CHINESE_MODE:                    
-                    iFontType = (int)FONT_KANJI.FONT_KANJI_8C_16C;      // 半角：8×16   全角：16×16
+                case OL_TWO_BYTE.TRADITIONAL_CHINESE_MODE:
+                case OL_TWO_BYTE.KOREAN_MODE:
+                case OL_TWO_BYTE.SIMPLIFIED_CHINESE_MODE:                    
+                    iFontType = FONT_KANJI.FONT_KANJI_8C_16C;      // 半角：8×16   全角：16×16
                     break;
                 // 日本語の場合
-                case (int)OL_TWO_BYTE.KANJI_MODE:
-                    iFontType = (int)FONT_KANJI.FONT_KANJI_NORMAL;
+                case OL_TWO_BYTE.KANJI_MODE:
+                    iFontType = FONT_KANJI.FONT_KANJI_NORMAL;
                     break;
             }
              
-            int iStation = (int)STATION.RECEIPT;
+            int iStation = STATION.RECEIPT;
             // 漢字フォント
             m_objCapStruct.SetKanjiFontNumber(iFontType, iStation);
 
             // デバイスの設定を更新
-            m_aobjCommandSetter[(int)STATION.RECEIPT].SetDeviceCapability(m_objCapStruct);
+            m_aobjCommandSetter[STATION.RECEIPT].SetDeviceCapability(m_objCapStruct);
 
             // 拡張フォントのコードページを反映する
-            int[] aiKanjiCodepage = m_objExFontHelper.GetFlexibleOnlyCodepage((int)STATION.RECEIPT);
+            int[] aiKanjiCodepage = m_objExFontHelper.GetFlexibleOnlyCodepage(STATION.RECEIPT);
             int[] aiTemCodepage;
             if (aiKanjiCodepage != null)
             {
@@ -1029,7 +1029,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
             {
                 aiTemCodepage = new int[1];
             }
-            aiTemCodepage[aiTemCodepage.Length - 1] = (int)CHARACTER_SET.CS_255;
+            aiTemCodepage[aiTemCodepage.Length - 1] = CHARACTER_SET.CS_255;
 
             UnicodeByteArray.EnabledModule(GetDeviceInfoFileName(), m_objExFontHelper.GetExtendedBlankSet(), aiTemCodepage);
         }
@@ -1049,22 +1049,22 @@ namespace jp.co.mivolix.upos.P60II.pntr
             // 紙幅情報の取得
             int paperWidth = m_iXmlRecPaperSize;
             // 異常値が設定されている場合は
-            if (paperWidth > (int)(PAPER_WIDTH.INVALID))
+            if (paperWidth > PAPER_WIDTH.INVALID)
             {
                 switch (paperWidth)
                 {
-                    case (int)PAPER_WIDTH.PAPER_58MM:
-                    case (int)PAPER_WIDTH.PAPER_60MM:
+                    case PAPER_WIDTH.PAPER_58MM:
+                    case PAPER_WIDTH.PAPER_60MM:
                         break;
 
                     // プリンタに合わせた紙幅設定
                     default:
-                        paperWidth = (int)PAPER_WIDTH.PAPER_58MM;
+                        paperWidth = PAPER_WIDTH.PAPER_58MM;
                         break;
                 }
 
                 // プリンタ初期化時は単位を0.01mmに変更
-                paperWidth *= (int)PAPER_WIDTH.RELATIONAL_COEFFICIENT_OF_MM_AND_UNIT;
+                paperWidth *= PAPER_WIDTH.RELATIONAL_COEFFICIENT_OF_MM_AND_UNIT;
             }
             int iValue = paperWidth;
 
@@ -1093,25 +1093,25 @@ namespace jp.co.mivolix.upos.P60II.pntr
         /// </summary>
         protected override void CreateImageCommandStruct()
         {
-            ImageCommandInfo[] aobjCommandInfoTemp = new ImageCommandInfo[(int)IMAGE.DATA_INDEX.MAX_KIND_SET];
+            ImageCommandInfo[] aobjCommandInfoTemp = new ImageCommandInfo[IMAGE.DATA_INDEX.MAX_KIND_SET];
 
-            if ((object)m_objNVControl == null)
+            if (m_objNVControl == null)
             {
                 aobjCommandInfoTemp = null;
                 aobjCommandInfoTemp = new ImageCommandInfo[1];
             }
 
-            int iCommandInfoIndex = (int)(IMAGE.DATA_INDEX.SETDOWNLOAD);
+            int iCommandInfoIndex = IMAGE.DATA_INDEX.SETDOWNLOAD;
             //NVイメージ
             ImageCommandInfo objCommandInfoTemp = new ImageCommandInfo();
             ImageCommandStruct objCommandStruct = new ImageCommandStruct();
-            if ((object)m_objNVControl != null)
+            if (m_objNVControl != null)
             {
-                objCommandStruct.SetCommandType((int)(CMD_TYPE.DEL_ALL_CPI | CMD_TYPE.SET_CPI | CMD_TYPE.NV_PRINT_EX));
-                objCommandStruct.SetHeightScale((int)(M_STEP.STEP_X1));
-                objCommandStruct.SetWidthScale((int)(M_STEP.STEP_X1));
-                objCommandStruct.SetFunctionType((int)(NV_IMAGE_FUNCTION_TYPE.NVprintBitModeFlag | NV_IMAGE_FUNCTION_TYPE.NVprintAspectModeFlag |
-                                NV_IMAGE_FUNCTION_TYPE.NVprintSizeModeFlag));
+                objCommandStruct.SetCommandType(CMD_TYPE.DEL_ALL_CPI | CMD_TYPE.SET_CPI | CMD_TYPE.NV_PRINT_EX);
+                objCommandStruct.SetHeightScale(M_STEP.STEP_X1);
+                objCommandStruct.SetWidthScale(M_STEP.STEP_X1);
+                objCommandStruct.SetFunctionType(NV_IMAGE_FUNCTION_TYPE.NVprintBitModeFlag | NV_IMAGE_FUNCTION_TYPE.NVprintAspectModeFlag |
+                                NV_IMAGE_FUNCTION_TYPE.NVprintSizeModeFlag);
 
                 objCommandInfoTemp.SetNormal(true);
                 objCommandInfoTemp.SetSideway(true);
@@ -1123,15 +1123,15 @@ namespace jp.co.mivolix.upos.P60II.pntr
             //ビットマップ
             objCommandInfoTemp = new ImageCommandInfo();
             objCommandStruct = new ImageCommandStruct();
-            objCommandStruct.SetCommandType((int)(CMD_TYPE.SET_CPI | CMD_TYPE.DOT_IMAGE));
-            objCommandStruct.SetFunctionType((int)(ERR_HANDLING_DOT_IMAGE.RECOVER_ERROR_FOR_IMAGE |
+            objCommandStruct.SetCommandType(CMD_TYPE.SET_CPI | CMD_TYPE.DOT_IMAGE);
+            objCommandStruct.SetFunctionType(ERR_HANDLING_DOT_IMAGE.RECOVER_ERROR_FOR_IMAGE |
                                                         CONVERT_TO_MONOCHROME.THRESHOLD_BY_SOFTWEAR |
                                                         PRINT_COMMAND_TYPE.MSL |
                                                         PRINT_MODE.IMAGE_NORMAL |
-                                                        PRINT_MODE.IMAGE_SIDEWAYS));
-            objCommandStruct.SetHeightScale((int)(M_STEP.STEP_X1));
-            objCommandStruct.SetWidthScale((int)(M_STEP.STEP_X1));
-            objCommandStruct.SetMaxCommandHeight((int)(PAGE_HEIGHT.MAX_PAGE_HEIGHT));
+                                                        PRINT_MODE.IMAGE_SIDEWAYS);
+            objCommandStruct.SetHeightScale(M_STEP.STEP_X1);
+            objCommandStruct.SetWidthScale(M_STEP.STEP_X1);
+            objCommandStruct.SetMaxCommandHeight(PAGE_HEIGHT.MAX_PAGE_HEIGHT);
 
             objCommandInfoTemp.SetNormal(true);
             objCommandInfoTemp.SetSideway(true);
@@ -1142,7 +1142,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
 
             //イメージ出力制御コマンドコントロールの 各プロパティを設定する
             m_objImageCommandControl.SetIndependedStation(false);
-            m_objImageCommandControl.SetStationIndex((int)STATION.RECEIPT);
+            m_objImageCommandControl.SetStationIndex(STATION.RECEIPT);
             m_objImageCommandControl.SetImageCommandInfo(aobjCommandInfoTemp);
             m_objImageCommandControl.SetDownloadMemorySize(0);
         }
@@ -1156,83 +1156,83 @@ namespace jp.co.mivolix.upos.P60II.pntr
         protected override void SetRecCharcterFontInfo()
         {
 
-            if ((null != m_objExFontHelper) && m_objExFontHelper.IsFlexibleFontAvailableReplaced((int)STATION.RECEIPT))
+            if ((null != m_objExFontHelper) && m_objExFontHelper.IsFlexibleFontAvailableReplaced(STATION.RECEIPT))
             {
                 SetRecCharcterFontInfoByExtentionFont();
                 return;
 
             }
             PrinterCommonProperties objProp = m_objProperties;
-            int iStation = (int)(STATION.RECEIPT);
+            int iStation = STATION.RECEIPT;
 
             // 文字高さ(レシート)
             // プリンタ設定値から文字高さ、文字幅を取得
             int iKanjiType = (int)m_objPrinterInit.GetDeviceSetting(DEVICE_SETTING.KANJI);
 
-            switch ((int)m_aobjStationSetting[(int)STATION.RECEIPT].GetFontIndex())
+            switch (m_aobjStationSetting[STATION.RECEIPT].GetFontIndex())
             {
                 //フォントA
-                case (int)FONT.FONT_A:
-                    objProp.SetStnLineHeight((int)CHARACTER_FONT_A.NORMAL_HEIGHT, iStation);
-                    m_aobjStationSetting[iStation].SetCurrentCharHeight((int)CHARACTER_FONT_A.NORMAL_HEIGHT);
-                    m_aobjStationSetting[iStation].SetCurrentCharWidth((int)CHARACTER_FONT_A.NORMAL_WIDTH);
+                case FONT.FONT_A:
+                    objProp.SetStnLineHeight(CHARACTER_FONT_A.NORMAL_HEIGHT, iStation);
+                    m_aobjStationSetting[iStation].SetCurrentCharHeight(CHARACTER_FONT_A.NORMAL_HEIGHT);
+                    m_aobjStationSetting[iStation].SetCurrentCharWidth(CHARACTER_FONT_A.NORMAL_WIDTH);
                     m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(21);
 
-                    m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_A.KANJI_HEIGHT);
-                    m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_A.KANJI_WIDTH);
+                    m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_A.KANJI_HEIGHT);
+                    m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_A.KANJI_WIDTH);
                     m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(21);
                     break;
 
                 //フォントB
-                case (int)FONT.FONT_B:
-                    objProp.SetStnLineHeight((int)CHARACTER_FONT_B.NORMAL_HEIGHT, iStation);
-                    m_aobjStationSetting[iStation].SetCurrentCharHeight((int)CHARACTER_FONT_B.NORMAL_HEIGHT);
-                    m_aobjStationSetting[iStation].SetCurrentCharWidth((int)CHARACTER_FONT_B.NORMAL_WIDTH);
+                case FONT.FONT_B:
+                    objProp.SetStnLineHeight(CHARACTER_FONT_B.NORMAL_HEIGHT, iStation);
+                    m_aobjStationSetting[iStation].SetCurrentCharHeight(CHARACTER_FONT_B.NORMAL_HEIGHT);
+                    m_aobjStationSetting[iStation].SetCurrentCharWidth(CHARACTER_FONT_B.NORMAL_WIDTH);
                     m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(21);
-                    m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_B.KANJI_HEIGHT);
-                    m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_B.KANJI_WIDTH);
+                    m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_B.KANJI_HEIGHT);
+                    m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_B.KANJI_WIDTH);
                     m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(21);
                     break;
 
                 //フォントC
-                case (int)FONT.FONT_C:
-                    objProp.SetStnLineHeight((int)CHARACTER_FONT_C.NORMAL_HEIGHT, iStation);
-                    m_aobjStationSetting[iStation].SetCurrentCharHeight((int)CHARACTER_FONT_C.NORMAL_HEIGHT);
-                    m_aobjStationSetting[iStation].SetCurrentCharWidth((int)CHARACTER_FONT_C.NORMAL_WIDTH);
+                case FONT.FONT_C:
+                    objProp.SetStnLineHeight(CHARACTER_FONT_C.NORMAL_HEIGHT, iStation);
+                    m_aobjStationSetting[iStation].SetCurrentCharHeight(CHARACTER_FONT_C.NORMAL_HEIGHT);
+                    m_aobjStationSetting[iStation].SetCurrentCharWidth(CHARACTER_FONT_C.NORMAL_WIDTH);
                     m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(15);
 
-                    m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_C.KANJI_HEIGHT);
-                    m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_C.KANJI_WIDTH);
+                    m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_C.KANJI_HEIGHT);
+                    m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_C.KANJI_WIDTH);
                     m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(15);
                     break;
             }
 
             // 設定状態により、高さや漢字情報の取得を
-            if ((int)OL_TWO_BYTE.KANJI_MODE == iKanjiType)
+            if (OL_TWO_BYTE.KANJI_MODE == iKanjiType)
             {
-                switch ((int)m_aobjStationSetting[(int)STATION.RECEIPT].GetFontIndex())
+                switch (m_aobjStationSetting[STATION.RECEIPT].GetFontIndex())
                 {
                     //フォントA
-                    case (int)FONT.FONT_A:
-                        objProp.SetStnLineHeight((int)CHARACTER_FONT_A.NORMAL_HEIGHT, iStation);
-                        m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_A.KANJI_HEIGHT);
-                        m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_A.KANJI_WIDTH);
+                    case FONT.FONT_A:
+                        objProp.SetStnLineHeight(CHARACTER_FONT_A.NORMAL_HEIGHT, iStation);
+                        m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_A.KANJI_HEIGHT);
+                        m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_A.KANJI_WIDTH);
                         m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(21);
                         break;
 
                     //フォントB
-                    case (int)FONT.FONT_B:
-                        objProp.SetStnLineHeight((int)CHARACTER_FONT_B.NORMAL_HEIGHT, iStation);
-                        m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_B.KANJI_HEIGHT);
-                        m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_B.KANJI_WIDTH);
+                    case FONT.FONT_B:
+                        objProp.SetStnLineHeight(CHARACTER_FONT_B.NORMAL_HEIGHT, iStation);
+                        m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_B.KANJI_HEIGHT);
+                        m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_B.KANJI_WIDTH);
                         m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(21);
                         break;
 
                     //フォントC
-                    case (int)FONT.FONT_C:
-                        objProp.SetStnLineHeight((int)CHARACTER_FONT_C.NORMAL_HEIGHT, iStation);
-                        m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight((int)CHARACTER_FONT_C.KANJI_HEIGHT);
-                        m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth((int)CHARACTER_FONT_C.KANJI_WIDTH);
+                    case FONT.FONT_C:
+                        objProp.SetStnLineHeight(CHARACTER_FONT_C.NORMAL_HEIGHT, iStation);
+                        m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(CHARACTER_FONT_C.KANJI_HEIGHT);
+                        m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(CHARACTER_FONT_C.KANJI_WIDTH);
                         m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(15);
                         break;
                 }
@@ -1247,7 +1247,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
         protected virtual void SetRecCharcterFontInfoByExtentionFont()
         {
             PrinterCommonProperties objProp = m_objProperties;
-            int iStation = (int)(STATION.RECEIPT);
+            int iStation = STATION.RECEIPT;
 
             // フォント情報の取得
             int iFontValue = m_aobjStationSetting[iStation].GetFontIndex();
@@ -1269,11 +1269,11 @@ namespace jp.co.mivolix.upos.P60II.pntr
                     // 該当のフォントによるベースラインの設定
                     switch (objCharacterStruct.GetHeight())
                     {
-                        case (int)CHARACTER_FONT_C.NORMAL_HEIGHT:
+                        case CHARACTER_FONT_C.NORMAL_HEIGHT:
                             m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(15);
                             break;
 
-                        case (int)CHARACTER_FONT_B.NORMAL_HEIGHT:
+                        case CHARACTER_FONT_B.NORMAL_HEIGHT:
                             m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(21);
                             break;
                     }
@@ -1301,32 +1301,32 @@ namespace jp.co.mivolix.upos.P60II.pntr
         /// </summary>
         protected override void SetBarCodeList()
         {
-            int iStation = (int)STATION.RECEIPT;
+            int iStation = STATION.RECEIPT;
             int iComposite = 13172736;                      // 合成シンボルの加算値
             int iExtended = (int)BarCodeSymbology.Other;    // 拡張バーコード種別の基準値
 
             // 対応バーコード種別
-            AddBarCodeList(iStation, (int)(TM_BARCODE.UPCA));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.UPCE));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.JAN8));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.EAN8));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.JAN13));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.EAN13));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.CODE39));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.ITF));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.CODABAR));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.CODE93));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.CODE128));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.GSI128));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.PDF417));
+            AddBarCodeList(iStation, TM_BARCODE.UPCA);
+            AddBarCodeList(iStation, TM_BARCODE.UPCE);
+            AddBarCodeList(iStation, TM_BARCODE.JAN8);
+            AddBarCodeList(iStation, TM_BARCODE.EAN8);
+            AddBarCodeList(iStation, TM_BARCODE.JAN13);
+            AddBarCodeList(iStation, TM_BARCODE.EAN13);
+            AddBarCodeList(iStation, TM_BARCODE.CODE39);
+            AddBarCodeList(iStation, TM_BARCODE.ITF);
+            AddBarCodeList(iStation, TM_BARCODE.CODABAR);
+            AddBarCodeList(iStation, TM_BARCODE.CODE93);
+            AddBarCodeList(iStation, TM_BARCODE.CODE128);
+            AddBarCodeList(iStation, TM_BARCODE.GSI128);
+            AddBarCodeList(iStation, TM_BARCODE.PDF417);
             AddBarCodeList(iStation, iExtended + 3);
             AddBarCodeList(iStation, iExtended + 4);
-            AddBarCodeList(iStation, (int)(TM_BARCODE.QRCODE));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.EAN128));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.RSS14));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.RSS_EXPANDED));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.GS1_DATABAR_STACKED_OMNIDIRECTIONAL));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.GS1_DATABAR_EXPANDED_STACKED));
+            AddBarCodeList(iStation, TM_BARCODE.QRCODE);
+            AddBarCodeList(iStation, TM_BARCODE.EAN128);
+            AddBarCodeList(iStation, TM_BARCODE.RSS14);
+            AddBarCodeList(iStation, TM_BARCODE.RSS_EXPANDED);
+            AddBarCodeList(iStation, TM_BARCODE.GS1_DATABAR_STACKED_OMNIDIRECTIONAL);
+            AddBarCodeList(iStation, TM_BARCODE.GS1_DATABAR_EXPANDED_STACKED);
             AddBarCodeList(iStation, iExtended + 5);
             AddBarCodeList(iStation, iExtended + 6);
             AddBarCodeList(iStation, iExtended + 7);
@@ -1334,29 +1334,29 @@ namespace jp.co.mivolix.upos.P60II.pntr
             AddBarCodeList(iStation, iExtended + 9);
 
             // 合成シンボル
-            AddBarCodeList(iStation, iComposite + (int)(TM_BARCODE.EAN8));
-            AddBarCodeList(iStation, iComposite + (int)(TM_BARCODE.EAN13));
-            AddBarCodeList(iStation, iComposite + (int)(TM_BARCODE.UPCA));
-            AddBarCodeList(iStation, iComposite + (int)(TM_BARCODE.UPCE));
-            AddBarCodeList(iStation, iComposite + (int)(TM_BARCODE.RSS14));
+            AddBarCodeList(iStation, iComposite + TM_BARCODE.EAN8);
+            AddBarCodeList(iStation, iComposite + TM_BARCODE.EAN13);
+            AddBarCodeList(iStation, iComposite + TM_BARCODE.UPCA);
+            AddBarCodeList(iStation, iComposite + TM_BARCODE.UPCE);
+            AddBarCodeList(iStation, iComposite + TM_BARCODE.RSS14);
             AddBarCodeList(iStation, iComposite + iExtended + 5);
             AddBarCodeList(iStation, iComposite + iExtended + 7);
             AddBarCodeList(iStation, iComposite + iExtended + 8);
-            AddBarCodeList(iStation, iComposite + (int)(TM_BARCODE.GS1_DATABAR_STACKED_OMNIDIRECTIONAL));
+            AddBarCodeList(iStation, iComposite + TM_BARCODE.GS1_DATABAR_STACKED_OMNIDIRECTIONAL);
             AddBarCodeList(iStation, iComposite + iExtended + 6);
-            AddBarCodeList(iStation, iComposite + (int)(TM_BARCODE.RSS_EXPANDED));
+            AddBarCodeList(iStation, iComposite + TM_BARCODE.RSS_EXPANDED);
             AddBarCodeList(iStation, iComposite + iExtended + 9);
-            AddBarCodeList(iStation, iComposite + (int)(TM_BARCODE.GS1_DATABAR_EXPANDED_STACKED));
-            AddBarCodeList(iStation, iComposite + (int)(TM_BARCODE.EAN128));
+            AddBarCodeList(iStation, iComposite + TM_BARCODE.GS1_DATABAR_EXPANDED_STACKED);
+            AddBarCodeList(iStation, iComposite + TM_BARCODE.EAN128);
 
-            AddBarCodeList(iStation, (int)(TM_BARCODE.MAXICODE));
+            AddBarCodeList(iStation, TM_BARCODE.MAXICODE);
             AddBarCodeList(iStation, iExtended);
             AddBarCodeList(iStation, iExtended + 1);
             AddBarCodeList(iStation, iExtended + 2);
             AddBarCodeList(iStation, iExtended + 1);
             AddBarCodeList(iStation, iExtended + 2);
-            AddBarCodeList(iStation, (int)(TM_BARCODE.AZTEC));
-            AddBarCodeList(iStation, (int)(TM_BARCODE.DATAMATRIX));
+            AddBarCodeList(iStation, TM_BARCODE.AZTEC);
+            AddBarCodeList(iStation, TM_BARCODE.DATAMATRIX);
         }                    
         #endregion
 
@@ -1372,13 +1372,13 @@ namespace jp.co.mivolix.upos.P60II.pntr
         {
             bool bSideway = (iRotateMode == (int)(PrintRotation.Right90) || iRotateMode == (int)(PrintRotation.Left90));
             int iCommandType = objCommandStruct.GetCommandType();
-            if ((iCommandType & (int)(CMD_TYPE.DOT_IMAGE)) == (int)(CMD_TYPE.DOT_IMAGE) &&
-                (iCommandType & (int)(CMD_TYPE.MONO)) != (int)(CMD_TYPE.MONO))
+            if ((iCommandType & CMD_TYPE.DOT_IMAGE) == CMD_TYPE.DOT_IMAGE &&
+                (iCommandType & CMD_TYPE.MONO) != CMD_TYPE.MONO)
             {
                 // 出力領域の高さ(75mmモデル)
-                int iPrintH = (int)(PAPER_REC_SIZE.PRINT_REGIONS_HEIGHT);
+                int iPrintH = PAPER_REC_SIZE.PRINT_REGIONS_HEIGHT;
                 // DMA印刷は左右余白が出ない画像サイズにする
-                if (!bSideway && m_iXmlPortType != (int)(TM_COMMON_PORTTYPE.USB) && m_iXmlPortType != (int)(TM_COMMON_PORTTYPE.BT) )
+                if (!bSideway && m_iXmlPortType != TM_COMMON_PORTTYPE.USB && m_iXmlPortType != TM_COMMON_PORTTYPE.BT) 
                 {
                     objDataStruct.SetAdjustingWithDMA(true);
                 }
@@ -1401,7 +1401,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
         {
             int payload = iHeight * ((iWidth + 7) / 8) * iColor;	//ビットマップのサイズを計算したもの
 
-			if ( payload + (int)(IMAGE.GRAPH_DOWNLOAD_INCLUDE_COMMDATA_LEN.INCLUDE_COMMDATA_LEN) > iDownloadFreeSize)
+			if ( payload + IMAGE.GRAPH_DOWNLOAD_INCLUDE_COMMDATA_LEN.INCLUDE_COMMDATA_LEN > iDownloadFreeSize)
 			{
 				return false;
 			}
@@ -1431,7 +1431,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
                 // 拡張機能(フォント種類切替)
                 switch (command)
                 {
-                    case (int)CmdNo.ChangeFont:
+                    case CmdNo.ChangeFont:
 
                         if (data < 48 || data > 58)
                         {
@@ -1444,7 +1444,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
                         break;
 
                     // 拡張機能(電源情報取得)
-                    case (int)CmdNo.GetBattery:
+                    case CmdNo.GetBattery:
 
                         int iData = 0;
 
@@ -1474,7 +1474,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
         protected override void NotifyPowerEvent(PrinterResponseEvent objEvent)
         {
             string strSpecVersion = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
-            if ((int)objEvent.GetResponseInt() == (int)POWER_STATE.POWER_ONLINE)
+            if (objEvent.GetResponseInt() == POWER_STATE.POWER_ONLINE)
             {
                 // 出力キャッシュのクリア
                 ClearWritingData(true);
@@ -1490,29 +1490,29 @@ namespace jp.co.mivolix.upos.P60II.pntr
                             switch ((int)m_objPrinterInit.GetDeviceSetting(DEVICE_SETTING.KANJI))
                                 {
                                     //日本語選択の場合
-                                    case (int)OL_TWO_BYTE.KANJI_MODE:
-                                        m_objPrinterSetting.SetInternationalCharForUnicode((int)INTERNATIONAL_CHAR.JAPAN);
-                                        m_objPrinterSetting.SetKanjiModeForUnicode((int)DEFINE_VALUE.INVALID);
+                                    case OL_TWO_BYTE.KANJI_MODE:
+                                        m_objPrinterSetting.SetInternationalCharForUnicode(INTERNATIONAL_CHAR.JAPAN);
+                                        m_objPrinterSetting.SetKanjiModeForUnicode(DEFINE_VALUE.INVALID);
                                         break;
 
                                     //中国語の場合
-                                    case (int)OL_TWO_BYTE.TRADITIONAL_CHINESE_MODE:
-                                    case (int)OL_TWO_BYTE.SIMPLIFIED_CHINESE_MODE:
+                                    case OL_TWO_BYTE.TRADITIONAL_CHINESE_MODE:
+                                    case OL_TWO_BYTE.SIMPLIFIED_CHINESE_MODE:
                                         if (m_bXMLDefalutICSMatchingUnicodeModule)
                                         {
-                                            m_objPrinterSetting.SetInternationalCharForUnicode((int)INTERNATIONAL_CHAR.USA);
+                                            m_objPrinterSetting.SetInternationalCharForUnicode(INTERNATIONAL_CHAR.USA);
                                         }
                                         else
                                         {
-                                            m_objPrinterSetting.SetInternationalCharForUnicode((int)INTERNATIONAL_CHAR.CHINA);
+                                            m_objPrinterSetting.SetInternationalCharForUnicode(INTERNATIONAL_CHAR.CHINA);
                                         }
                                         
-                                        m_objPrinterSetting.SetKanjiModeForUnicode((int)DEFINE_VALUE.INVALID);
+                                        m_objPrinterSetting.SetKanjiModeForUnicode(DEFINE_VALUE.INVALID);
                                         break;
                                     // 初期動作
                                     default:
-                                        m_objPrinterSetting.SetInternationalCharForUnicode((int)INTERNATIONAL_CHAR.USA);
-                                        m_objPrinterSetting.SetKanjiModeForUnicode((int)DEFINE_VALUE.INVALID);
+                                        m_objPrinterSetting.SetInternationalCharForUnicode(INTERNATIONAL_CHAR.USA);
+                                        m_objPrinterSetting.SetKanjiModeForUnicode(DEFINE_VALUE.INVALID);
                                         break;
                             }
                         }
@@ -1531,7 +1531,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
                     m_objPrinterInit.InitializeDeviceFromRecovery(m_iResetCounter);
 
                     if (null != m_objPrinterInit &&
-                         (m_objPrinterInit.CheckInitializeProgress(m_iResetCounter)) != (int)INITIALIZE_PROGRESS.CANCEL)
+                         (m_objPrinterInit.CheckInitializeProgress(m_iResetCounter)) != INITIALIZE_PROGRESS.CANCEL)
                     {
                         if (strSpecVersion.Equals("false"))
                         {
