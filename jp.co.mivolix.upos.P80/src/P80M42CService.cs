@@ -59,7 +59,7 @@ namespace jp.co.mivolix.upos.P80.pntr
 			prop.SetCapStnBitmap(true, iStation);
 			prop.SetCapStnBold(true, iStation);
 			prop.SetCapStnCartridgeSensor(0, iStation);
-			prop.SetCapStnColor((int)PrinterConst.PTR_COLOR_PRIMARY, iStation);
+			prop.SetCapStnColor(PrinterConst.PTR_COLOR_PRIMARY, iStation);
 			prop.SetCapStnDhigh(true, iStation);
 			prop.SetCapStnDwide(true, iStation);
 			prop.SetCapStnDwideDhigh(true, iStation);
@@ -86,8 +86,8 @@ namespace jp.co.mivolix.upos.P80.pntr
 							257,
 							258,
 							259 }, iStation);
-			prop.SetStnCartridgeState((int)PrinterConst.PTR_CART_UNKNOWN, iStation);
-			prop.SetStnCurrentCartridge((int)PrinterConst.PTR_COLOR_PRIMARY, iStation);
+			prop.SetStnCartridgeState(PrinterConst.PTR_CART_UNKNOWN, iStation);
+			prop.SetStnCurrentCartridge(PrinterConst.PTR_COLOR_PRIMARY, iStation);
 			prop.SetStnEmpty(false, iStation);
 			prop.SetStnLetterQuality(false, iStation);
 
@@ -116,7 +116,7 @@ namespace jp.co.mivolix.upos.P80.pntr
 			// Page Mode
 			prop.SetPageModeArea(new Size(576, 1662), iStation);
 			prop.SetPageModeDescriptor(15, iStation);
-			prop.SetPageModePrintDirection((int)PrinterConst.PTR_PD_LEFT_TO_RIGHT, iStation);
+			prop.SetPageModePrintDirection(PrinterConst.PTR_PD_LEFT_TO_RIGHT, iStation);
 			prop.SetPageModePrintArea(new Rectangle(0,
 													0,
 													0,
@@ -127,7 +127,7 @@ namespace jp.co.mivolix.upos.P80.pntr
 			prop.SetRecLinesToPaperCut(3);
 
 			m_aobjStationSetting[iStation].SetFontIndex(0);
-			m_aobjStationSetting[iStation].SetAlignment((int)PrinterConst.PTR_BC_LEFT);
+			m_aobjStationSetting[iStation].SetAlignment(PrinterConst.PTR_BC_LEFT);
 			// Add Extend Font
 			m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(24);
 			m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(24);
@@ -142,7 +142,7 @@ namespace jp.co.mivolix.upos.P80.pntr
 			m_aobjStationSetting[iStation].SetLetterQuality(0);
 			m_aobjStationSetting[iStation].SetLineHeight(24);
 			m_aobjStationSetting[iStation].SetLineSpacing(30);
-			m_aobjStationSetting[iStation].SetRotationMode((int)PrinterConst.PTR_RM_NORMAL);
+			m_aobjStationSetting[iStation].SetRotationMode(PrinterConst.PTR_RM_NORMAL);
 
 			m_iSupportFunction = m_iSupportFunction | 64;
 
@@ -375,7 +375,7 @@ namespace jp.co.mivolix.upos.P80.pntr
             m_objCapStruct.SetFontInfo(font3, 2, iStation);
 
             // Set capability structure.
-            ((BaseCommandCreator)m_aobjCommandSetter[iStation]).SetDeviceCapability(m_objCapStruct);
+            m_aobjCommandSetter[iStation].SetDeviceCapability(m_objCapStruct);
 
             if (m_objExFontHelper.IsFlexibleFontAvailableReplaced(iStation))
             {

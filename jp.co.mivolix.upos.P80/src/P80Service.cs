@@ -505,7 +505,7 @@ namespace jp.co.mivolix.upos.P80.pntr
 			} catch (Exception) {
 			}
 
-			((BaseCommandCreator) m_aobjCommandSetter[ iStationIndex ]).SetDeviceCapability( m_objCapStruct ) ;
+			m_aobjCommandSetter[ iStationIndex ].SetDeviceCapability( m_objCapStruct ) ;
 			int[] codeList = m_objExFontHelper.GetFlexibleOnlyCodepage(iStationIndex);
 			int[] extendedBlankCodepage;
 			if (codeList != null) {
