@@ -76,7 +76,7 @@ namespace jp.co.mivolix.upos.T20.disp
 				// overwrite it. The value is copied back to data only after one of the commands
 				// handled here. Only GET_MODE writes a new value, so the other handled commands
 				// hand data back unchanged.
-				int[] aiData = new int[]{(int)data};
+				int[] aiData = new int[]{data};
 				
 				// Check Execute Condition of Method
 				if (obj == null)
@@ -134,7 +134,7 @@ namespace jp.co.mivolix.upos.T20.disp
 				}
 				// aiData[0] is written back into data for every command handled in the switch
 				// above.
-				data = (int)aiData[0];
+				data = aiData[0];
 			}
 		}
 		#endregion Override Method
@@ -481,7 +481,7 @@ namespace jp.co.mivolix.upos.T20.disp
 			}
 			
 			// The value must be 0 to 64 inclusive.
-			int iLineSpace = (int)aiData[CommonLineDisplayConst.LDSP_INDEX0];
+			int iLineSpace = aiData[CommonLineDisplayConst.LDSP_INDEX0];
 			
 			// Check Range of Lienspace(<0> ~ <64>)
 			if(iLineSpace < 0 || iLineSpace > 64)
@@ -522,7 +522,7 @@ namespace jp.co.mivolix.upos.T20.disp
 			}
 
 			// Check Font Type
-			int iFont = (int)aiData[0];
+			int iFont = aiData[0];
 			// Only index 0 (Font A) and index 1 (Font B) are accepted. Any other value goes to
 			// CreateExceptionBadParam.
 			switch(iFont){
@@ -701,7 +701,7 @@ namespace jp.co.mivolix.upos.T20.disp
 				// The wait is viewport rows times columns times the coefficient. For example, 2
 				// rows by 20 columns gives 2 * 20 * 2.5 = 100, or 2 * 20 * 15 = 600 when a graphic
 				// window exists. The cast truncates any fraction.
-				iMinMarqueeWait = (int)(((int)iRow * (int)iColumn) * fCoefficient);
+				iMinMarqueeWait = (int)((iRow * iColumn) * fCoefficient);
 			}else{
 				
 				// Specification of The UPOS Spec is 250 MILLISECOND

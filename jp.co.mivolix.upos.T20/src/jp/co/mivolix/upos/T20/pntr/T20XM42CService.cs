@@ -177,14 +177,14 @@ namespace jp.co.mivolix.upos.T20.pntr
             CharacterInformationStruct rightAlignment = (CharacterInformationStruct)leftAlignment.Clone();
             if (m_iXmlRecPaperSize == 58) //57 76.5//用紙幅58mm
             {
-                m_objCapStruct.SetDefaultCharHeight((int)(17), iStationIndex);//(int)(follow doc)
-                m_objCapStruct.SetDefaultCharWidth((int)(9), iStationIndex);//(int)(follow doc)
+                m_objCapStruct.SetDefaultCharHeight(17, iStationIndex);//(int)(follow doc)
+                m_objCapStruct.SetDefaultCharWidth(9, iStationIndex);//(int)(follow doc)
                 m_objCapStruct.SetCapAlignment(true, iStationIndex);
                 m_objCapStruct.SetBaseLineDots(21, iStationIndex);
                 m_objCapStruct.SetCapLeftMargin(true, iStationIndex);
                 m_objCapStruct.SetCapReverseVideo(true, iStationIndex);
                 m_objCapStruct.SetCapShading(false, iStationIndex);
-                m_objCapStruct.SetCutterType((int)(32), iStationIndex);//マニュアルから
+                m_objCapStruct.SetCutterType(32, iStationIndex);//マニュアルから
                 m_objCapStruct.SetDistanceHeadToCutter(100, iStationIndex);
                 m_objCapStruct.SetDistanceStampToCutter(0, iStationIndex);
                 m_objCapStruct.SetFixedKanjiFont(0, iStationIndex);
@@ -208,32 +208,32 @@ namespace jp.co.mivolix.upos.T20.pntr
                 m_objCapStruct.SetMaxPageHeight(iMaxPageHieghtDot, iStationIndex);//(int)(follow doc)
 
                 leftAlignment.SetFontType(0);
-                leftAlignment.SetWidth((int)(9));//(int)(follow doc)
-                leftAlignment.SetHeight((int)(17));//(int)(follow doc)
+                leftAlignment.SetWidth(9);//(int)(follow doc)
+                leftAlignment.SetHeight(17);//(int)(follow doc)
                 leftAlignment.SetUnit(0);
-                leftAlignment.SetKanjiWidth((int)(24));//(int)(follow doc)
-                leftAlignment.SetKanjiHeight((int)(24));//(int)(follow doc)
+                leftAlignment.SetKanjiWidth(24);//(int)(follow doc)
+                leftAlignment.SetKanjiHeight(24);//(int)(follow doc)
                 leftAlignment.SetKanjiUnit(0);
-                rightAlignment.SetFontType((int)(1));//(int)(follow doc)
-                rightAlignment.SetWidth((int)(12));//(int)(follow doc)
-                rightAlignment.SetHeight((int)(24));//(int)(follow doc)
+                rightAlignment.SetFontType(1);//(int)(follow doc)
+                rightAlignment.SetWidth(12);//(int)(follow doc)
+                rightAlignment.SetHeight(24);//(int)(follow doc)
                 rightAlignment.SetUnit(0);
-                rightAlignment.SetKanjiWidth((int)(24));//(int)(follow doc)
-                rightAlignment.SetKanjiHeight((int)(24));//(int)(follow doc)
+                rightAlignment.SetKanjiWidth(24);//(int)(follow doc)
+                rightAlignment.SetKanjiHeight(24);//(int)(follow doc)
                 rightAlignment.SetKanjiUnit(0);
                 m_objCapStruct.SetFontInfo(leftAlignment, 0, iStationIndex);
                 m_objCapStruct.SetFontInfo(rightAlignment, 1, iStationIndex);
             }//(int)用紙 57 76.5
             else
             {
-                m_objCapStruct.SetDefaultCharHeight((int)(24), iStationIndex);//(int)(follow doc)
-                m_objCapStruct.SetDefaultCharWidth((int)(13), iStationIndex);//(int)(follow doc)
+                m_objCapStruct.SetDefaultCharHeight(24, iStationIndex);//(int)(follow doc)
+                m_objCapStruct.SetDefaultCharWidth(13, iStationIndex);//(int)(follow doc)
                 m_objCapStruct.SetCapAlignment(true, iStationIndex);
                 m_objCapStruct.SetBaseLineDots(21, iStationIndex);
                 m_objCapStruct.SetCapLeftMargin(true, iStationIndex);
                 m_objCapStruct.SetCapReverseVideo(true, iStationIndex);
                 m_objCapStruct.SetCapShading(false, iStationIndex);
-                m_objCapStruct.SetCutterType((int)(32), iStationIndex);//マニュアルから
+                m_objCapStruct.SetCutterType(32, iStationIndex);//マニュアルから
                 m_objCapStruct.SetDistanceHeadToCutter(100, iStationIndex);
                 m_objCapStruct.SetDistanceStampToCutter(0, iStationIndex);
                 m_objCapStruct.SetFixedKanjiFont(0, iStationIndex);
@@ -257,18 +257,18 @@ namespace jp.co.mivolix.upos.T20.pntr
                 m_objCapStruct.SetMaxPageHeight(iMaxPageHieghtDot, iStationIndex);//(int)(follow doc)
 
                 leftAlignment.SetFontType(0);
-                leftAlignment.SetWidth((int)(13));//(int)(follow doc)
-                leftAlignment.SetHeight((int)(24));//(int)(follow doc)
+                leftAlignment.SetWidth(13);//(int)(follow doc)
+                leftAlignment.SetHeight(24);//(int)(follow doc)
                 leftAlignment.SetUnit(0);
-                leftAlignment.SetKanjiWidth((int)(26));//(int)(follow doc)
-                leftAlignment.SetKanjiHeight((int)(24));//(int)(follow doc)
+                leftAlignment.SetKanjiWidth(26);//(int)(follow doc)
+                leftAlignment.SetKanjiHeight(24);//(int)(follow doc)
                 leftAlignment.SetKanjiUnit(0);
-                rightAlignment.SetFontType((int)(1));//(int)(follow doc)
-                rightAlignment.SetWidth((int)(9));//(int)(follow doc)
-                rightAlignment.SetHeight((int)(17));//(int)(follow doc)
+                rightAlignment.SetFontType(1);//(int)(follow doc)
+                rightAlignment.SetWidth(9);//(int)(follow doc)
+                rightAlignment.SetHeight(17);//(int)(follow doc)
                 rightAlignment.SetUnit(0);
-                rightAlignment.SetKanjiWidth((int)(26));//(int)(follow doc)
-                rightAlignment.SetKanjiHeight((int)(24));//(int)(follow doc)
+                rightAlignment.SetKanjiWidth(26);//(int)(follow doc)
+                rightAlignment.SetKanjiHeight(24);//(int)(follow doc)
                 rightAlignment.SetKanjiUnit(0);
                 m_objCapStruct.SetFontInfo(leftAlignment, 0, iStationIndex);
                 m_objCapStruct.SetFontInfo(rightAlignment, 1, iStationIndex);
@@ -692,14 +692,14 @@ namespace jp.co.mivolix.upos.T20.pntr
             CharacterInformationStruct rightAlignment = (CharacterInformationStruct)leftAlignment.Clone();
             if (iPageHeightLine/100 == 58) //57//用紙幅58mm
             {
-                m_objCapStruct.SetDefaultCharHeight((int)(17), iStationIndex);//(int)(follow doc)
-                m_objCapStruct.SetDefaultCharWidth((int)(9), iStationIndex);//(int)(follow doc)
+                m_objCapStruct.SetDefaultCharHeight(17, iStationIndex);//(int)(follow doc)
+                m_objCapStruct.SetDefaultCharWidth(9, iStationIndex);//(int)(follow doc)
                 m_objCapStruct.SetCapAlignment(true, iStationIndex);
                 m_objCapStruct.SetBaseLineDots(21, iStationIndex);
                 m_objCapStruct.SetCapLeftMargin(true, iStationIndex);
                 m_objCapStruct.SetCapReverseVideo(true, iStationIndex);
                 m_objCapStruct.SetCapShading(false, iStationIndex);
-                m_objCapStruct.SetCutterType((int)(32), iStationIndex);//マニュアルから
+                m_objCapStruct.SetCutterType(32, iStationIndex);//マニュアルから
                 m_objCapStruct.SetDistanceHeadToCutter(100, iStationIndex);
                 m_objCapStruct.SetDistanceStampToCutter(0, iStationIndex);
                 m_objCapStruct.SetFixedKanjiFont(0, iStationIndex);
@@ -722,18 +722,18 @@ namespace jp.co.mivolix.upos.T20.pntr
                 m_objCapStruct.SetMaxPageHeight(iMaxPageHieghtDot, iStationIndex);//(int)(follow doc)
 
                 leftAlignment.SetFontType(0);
-                leftAlignment.SetWidth((int)(9));//(int)(follow doc)
-                leftAlignment.SetHeight((int)(17));//(int)(follow doc)
+                leftAlignment.SetWidth(9);//(int)(follow doc)
+                leftAlignment.SetHeight(17);//(int)(follow doc)
                 leftAlignment.SetUnit(0);
-                leftAlignment.SetKanjiWidth((int)(24));//(int)(follow doc)
-                leftAlignment.SetKanjiHeight((int)(24));//(int)(follow doc)
+                leftAlignment.SetKanjiWidth(24);//(int)(follow doc)
+                leftAlignment.SetKanjiHeight(24);//(int)(follow doc)
                 leftAlignment.SetKanjiUnit(0);
-                rightAlignment.SetFontType((int)(1));//(int)(follow doc)
-                rightAlignment.SetWidth((int)(12));//(int)(follow doc)
-                rightAlignment.SetHeight((int)(24));//(int)(follow doc)
+                rightAlignment.SetFontType(1);//(int)(follow doc)
+                rightAlignment.SetWidth(12);//(int)(follow doc)
+                rightAlignment.SetHeight(24);//(int)(follow doc)
                 rightAlignment.SetUnit(0);
-                rightAlignment.SetKanjiWidth((int)(24));//(int)(follow doc)
-                rightAlignment.SetKanjiHeight((int)(24));//(int)(follow doc)
+                rightAlignment.SetKanjiWidth(24);//(int)(follow doc)
+                rightAlignment.SetKanjiHeight(24);//(int)(follow doc)
                 rightAlignment.SetKanjiUnit(0);
                 m_objCapStruct.SetFontInfo(leftAlignment, 0, iStationIndex);
                 m_objCapStruct.SetFontInfo(rightAlignment, 1, iStationIndex);
@@ -741,14 +741,14 @@ namespace jp.co.mivolix.upos.T20.pntr
             }//(int)用紙76.5
             else
             {
-                m_objCapStruct.SetDefaultCharHeight((int)(24), iStationIndex);//(int)(follow doc)
-                m_objCapStruct.SetDefaultCharWidth((int)(13), iStationIndex);//(int)(follow doc)
+                m_objCapStruct.SetDefaultCharHeight(24, iStationIndex);//(int)(follow doc)
+                m_objCapStruct.SetDefaultCharWidth(13, iStationIndex);//(int)(follow doc)
                 m_objCapStruct.SetCapAlignment(true, iStationIndex);
                 m_objCapStruct.SetBaseLineDots(21, iStationIndex);
                 m_objCapStruct.SetCapLeftMargin(true, iStationIndex);
                 m_objCapStruct.SetCapReverseVideo(true, iStationIndex);
                 m_objCapStruct.SetCapShading(false, iStationIndex);
-                m_objCapStruct.SetCutterType((int)(32), iStationIndex);//マニュアルから
+                m_objCapStruct.SetCutterType(32, iStationIndex);//マニュアルから
                 m_objCapStruct.SetDistanceHeadToCutter(100, iStationIndex);
                 m_objCapStruct.SetDistanceStampToCutter(0, iStationIndex);
                 m_objCapStruct.SetFixedKanjiFont(0, iStationIndex);
@@ -771,18 +771,18 @@ namespace jp.co.mivolix.upos.T20.pntr
                 m_objCapStruct.SetMaxPageHeight(iMaxPageHieghtDot, iStationIndex);//(int)(follow doc)
 
                 leftAlignment.SetFontType(0);
-                leftAlignment.SetWidth((int)(13));//(int)(follow doc)
-                leftAlignment.SetHeight((int)(24));//(int)(follow doc)
+                leftAlignment.SetWidth(13);//(int)(follow doc)
+                leftAlignment.SetHeight(24);//(int)(follow doc)
                 leftAlignment.SetUnit(0);
-                leftAlignment.SetKanjiWidth((int)(26));//(int)(follow doc)
-                leftAlignment.SetKanjiHeight((int)(24));//(int)(follow doc)
+                leftAlignment.SetKanjiWidth(26);//(int)(follow doc)
+                leftAlignment.SetKanjiHeight(24);//(int)(follow doc)
                 leftAlignment.SetKanjiUnit(0);
-                rightAlignment.SetFontType((int)(1));//(int)(follow doc)
-                rightAlignment.SetWidth((int)(9));//(int)(follow doc)
-                rightAlignment.SetHeight((int)(17));//(int)(follow doc)
+                rightAlignment.SetFontType(1);//(int)(follow doc)
+                rightAlignment.SetWidth(9);//(int)(follow doc)
+                rightAlignment.SetHeight(17);//(int)(follow doc)
                 rightAlignment.SetUnit(0);
-                rightAlignment.SetKanjiWidth((int)(26));//(int)(follow doc)
-                rightAlignment.SetKanjiHeight((int)(24));//(int)(follow doc)
+                rightAlignment.SetKanjiWidth(26);//(int)(follow doc)
+                rightAlignment.SetKanjiHeight(24);//(int)(follow doc)
                 rightAlignment.SetKanjiUnit(0);
                 m_objCapStruct.SetFontInfo(leftAlignment, 0, iStationIndex);
                 m_objCapStruct.SetFontInfo(rightAlignment, 1, iStationIndex);
