@@ -2315,13 +2315,13 @@ namespace jp.co.mivolix.upos.T70II.pntr
 						m_BarCodeImageStruct.SetTransparent(transparent);
 						//印字速度設定コマンド記録
 						byte[] softdownload = new byte[7];
-						softdownload[0] = (byte) 0x1D;
-						softdownload[1] = (byte) 0x28;
-						softdownload[2] = (byte) 0x4B;
-						softdownload[3] = (byte) 0x02;
-						softdownload[4] = (byte) 0x00;
-						softdownload[5] = (byte) 0x32;
-						softdownload[6] = (byte) 0x04;
+						softdownload[0] = 0x1D;
+						softdownload[1] = 0x28;
+						softdownload[2] = 0x4B;
+						softdownload[3] = 0x02;
+						softdownload[4] = 0x00;
+						softdownload[5] = 0x32;
+						softdownload[6] = 0x04;
 						m_BarCodeImageStruct.SetPrintSpeedCommand(softdownload);
 						break;
 					case 1500://ビットマップ印刷タイプ
@@ -2849,7 +2849,7 @@ namespace jp.co.mivolix.upos.T70II.pntr
 				// 未オープンならException返却
 				CheckOpenClaimEnable();
 				
-				if (!((PosPrinter)this).
+				if (!this.
 				    CapRecPaperCut)
 				{
 					// 用紙カットサポート外のとき
@@ -2892,7 +2892,7 @@ namespace jp.co.mivolix.upos.T70II.pntr
 				ConfirmStation((int)PrinterStation.Journal);
 				
 				// CapSlpBothSidesPrint存在チェック
-				if (!((PosPrinter)this).CapSlpBothSidesPrint)
+				if (!this.CapSlpBothSidesPrint)
 				{
 					// 両面印刷機能サポート外のとき
 					throw new PosControlException("There is no function.", ErrorCode.Illegal,
