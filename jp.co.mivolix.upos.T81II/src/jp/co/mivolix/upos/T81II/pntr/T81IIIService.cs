@@ -30,7 +30,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             base.InitializeReceiptProperties();
 
             PrinterCommonProperties prop = m_objProperties;
-            int iStationIndex = (int)jp.co.mivolix.uposcommon.PrinterStation.posPrinterStationReceipt;
+            int iStationIndex = PrinterStation.posPrinterStationReceipt;
 
             prop.SetCapStnNearEndSensor(false, iStationIndex); // Paper-end near sensor
 
@@ -65,7 +65,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
 
                 //Change Font B
                 if (lineChars == 46 || lineChars == 64) {
-                    m_aobjStationSetting[iStationIndex].SetFontIndex((int)DefaultFont.Font10Cpi);
+                    m_aobjStationSetting[iStationIndex].SetFontIndex(DefaultFont.Font10Cpi);
                 }
             }
         }
@@ -77,19 +77,19 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             int iStationIndex = 0;
 
             // Current character set
-            int iCharacterSetProperty = (int)m_objPrinterInit.GetDeviceSetting((int)
+            int iCharacterSetProperty = (int)m_objPrinterInit.GetDeviceSetting(
                 SettingIndex.CharacterSet);
 
             // Sets the character set.
             SetCharacterSetProperties(iCharacterSetProperty);
 
-            int iPrinterSetting = (int)m_objPrinterInit.GetDeviceSetting((int)SettingIndex.DIP);
+            int iPrinterSetting = (int)m_objPrinterInit.GetDeviceSetting(SettingIndex.DIP);
 
             int iHeightDotsForPageMode = 1662;
             int iWidthDotsForPageMode = 576;
             if ((iPrinterSetting & DeviceWidthMask) / DeviceWidthMagnifyingPower ==
-                (int)DeviceWidth.W58mm) {
-                if (m_aobjStationSetting[iStationIndex].GetFontIndex() == (int)DefaultFont.Font10Cpi) {
+                DeviceWidth.W58mm) {
+                if (m_aobjStationSetting[iStationIndex].GetFontIndex() == DefaultFont.Font10Cpi) {
                     prop.SetStnLineChars(46, iStationIndex);
                 }
                 else {
@@ -101,7 +101,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
                 iWidthDotsForPageMode = 420;
             }
             else {
-                if (m_aobjStationSetting[iStationIndex].GetFontIndex() == (int)DefaultFont.Font10Cpi) {
+                if (m_aobjStationSetting[iStationIndex].GetFontIndex() == DefaultFont.Font10Cpi) {
                     prop.SetStnLineChars(64, iStationIndex);
                 }
                 else {
@@ -118,10 +118,10 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             this.UpdateSidewaysMaxChars(iStationIndex);
 
             // make the ObjectSetting of printer
-            long alItemValue = (long)PrinterSettingItem.ALL_ITEM;
+            long alItemValue = PrinterSettingItem.ALL_ITEM;
             m_objPrinterSetting.SetIndependentProperties(alItemValue);             //Specified item.
             m_objPrinterSetting.SetBuffer(false);
-            m_objPrinterSetting.SetFontTypeface((int)FontTypeface.Hiragino);
+            m_objPrinterSetting.SetFontTypeface(FontTypeface.Hiragino);
             m_objPrinterSetting.SetFontTypefaceName("");
             m_objPrinterSetting.SetIncludeEscSequence(POS_IG.PTR_ES_NONE);
             m_objPrinterSetting.SetStation(iStationIndex);
@@ -166,27 +166,27 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             int iStationIndex = 0;
             
             // Current character set
-            int iCharacterSetProperty = (int)m_objPrinterInit.GetDeviceSetting((int)
+            int iCharacterSetProperty = (int)m_objPrinterInit.GetDeviceSetting(
                 SettingIndex.CharacterSet);
             // Sets the character set.
             SetCharacterSetProperties(iCharacterSetProperty);
 
-            int SerialReceiveErrorStatus = (int)m_objPrinterInit.GetDeviceSetting((int)SettingIndex.SerialReceiveErrorStatus);
+            int SerialReceiveErrorStatus = (int)m_objPrinterInit.GetDeviceSetting(SettingIndex.SerialReceiveErrorStatus);
 
             int iHeightDotsForPageMode = 1662;
             int iWidthDotsForPageMode = 546;
-            if ((SerialReceiveErrorStatus & (int)StationConnection.Red) == (int)StationConnection.Red) {
+            if ((SerialReceiveErrorStatus & StationConnection.Red) == StationConnection.Red) {
                 iHeightDotsForPageMode = 831;
                 prop.SetCapStn2Color(true, iStationIndex);
-                prop.SetCapStnColor((int)Color.all, iStationIndex);
+                prop.SetCapStnColor(Color.all, iStationIndex);
             }
             else {
                 prop.SetCapStn2Color(false, iStationIndex);
-                prop.SetCapStnColor((int)Color.black, iStationIndex);
+                prop.SetCapStnColor(Color.black, iStationIndex);
                 iHeightDotsForPageMode = 1662;
             }
             devCap.SetMaxPageHeight(iHeightDotsForPageMode, iStationIndex);
-            if (m_aobjStationSetting[iStationIndex].GetFontIndex() == (int)DefaultFont.Font10Cpi) {
+            if (m_aobjStationSetting[iStationIndex].GetFontIndex() == DefaultFont.Font10Cpi) {
                 prop.SetStnLineChars(60, iStationIndex);
             }
             else {
@@ -202,10 +202,10 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             this.UpdateSidewaysMaxChars(iStationIndex);
 
             // make the ObjectSetting of printer
-            long alItemValue = (long)PrinterSettingItem.ALL_ITEM;
+            long alItemValue = PrinterSettingItem.ALL_ITEM;
             m_objPrinterSetting.SetIndependentProperties(alItemValue);             //Specified item.
             m_objPrinterSetting.SetBuffer(false);
-            m_objPrinterSetting.SetFontTypeface((int)FontTypeface.Hiragino);
+            m_objPrinterSetting.SetFontTypeface(FontTypeface.Hiragino);
             m_objPrinterSetting.SetFontTypefaceName("");
             m_objPrinterSetting.SetIncludeEscSequence(POS_IG.PTR_ES_NONE);
             m_objPrinterSetting.SetStation(iStationIndex);
@@ -244,12 +244,12 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             devCap.SetCapLeftMargin(true, iStationIndex);
             devCap.SetCapReverseVideo(true, iStationIndex);
             devCap.SetCapShading(false, iStationIndex);
-            devCap.SetCutterType((int)Cutter.FullCutter, iStationIndex);
+            devCap.SetCutterType(Cutter.FullCutter, iStationIndex);
             devCap.SetDistanceHeadToCutter(0x64, iStationIndex);                //100 dots
             devCap.SetDistanceStampToCutter(0, iStationIndex);                  //0 dots
-            devCap.SetFixedKanjiFont((int)FixedKanjiFont.UnFixed, iStationIndex);
-            devCap.SetHeadType((int)HeadType.ThermalFinished, iStationIndex);
-            devCap.SetKanjiFontNumber((int)posStaffFontList.Font1, iStationIndex);
+            devCap.SetFixedKanjiFont(FixedKanjiFont.UnFixed, iStationIndex);
+            devCap.SetHeadType(HeadType.ThermalFinished, iStationIndex);
+            devCap.SetKanjiFontNumber(posStaffFontList.Font1, iStationIndex);
             devCap.SetLineSpacingMax(255, iStationIndex);
             devCap.SetLineSpacingMin(1, iStationIndex);
             devCap.SetMaxTimesFontHeight(8, iStationIndex);
@@ -259,7 +259,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             devCap.SetReverseFeedMax(0, iStationIndex);
             devCap.SetStationPresent(true, iStationIndex);
             devCap.SetUnderLineThicknessMax(2, iStationIndex);
-            devCap.SetARPInstall((int)ARPSetting.Installed, iStationIndex);
+            devCap.SetARPInstall(ARPSetting.Installed, iStationIndex);
             devCap.SetStrikeThrough(true, iStationIndex);
 
             if (m_bXmlTwoColor) {
@@ -270,7 +270,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             }
             devCap.SetMaxPageHeight(iHeightDotsForPageMode, iStationIndex);
 
-            charStructNor.SetFontType((int)posCharacterTypeValues.PS_FONTTYPE_A);
+            charStructNor.SetFontType(posCharacterTypeValues.PS_FONTTYPE_A);
             charStructNor.SetWidth(13);
             charStructNor.SetHeight(24);
             charStructNor.SetUnit(0);
@@ -278,7 +278,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             charStructNor.SetKanjiHeight(24);
             charStructNor.SetKanjiUnit(0);
 
-            charStructNrw.SetFontType((int)posCharacterTypeValues.PS_FONTTYPE_B);
+            charStructNrw.SetFontType(posCharacterTypeValues.PS_FONTTYPE_B);
             charStructNrw.SetWidth(9);
             charStructNrw.SetHeight(17);
             charStructNrw.SetUnit(0);
@@ -286,8 +286,8 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             charStructNrw.SetKanjiHeight(24);
             charStructNrw.SetKanjiUnit(0);
 
-            devCap.SetFontInfo(charStructNor, (int)posCharacterTypeValues.PS_FONTTYPE_A, iStationIndex);
-            devCap.SetFontInfo(charStructNrw, (int)posCharacterTypeValues.PS_FONTTYPE_B, iStationIndex);
+            devCap.SetFontInfo(charStructNor, posCharacterTypeValues.PS_FONTTYPE_A, iStationIndex);
+            devCap.SetFontInfo(charStructNrw, posCharacterTypeValues.PS_FONTTYPE_B, iStationIndex);
 
             m_aobjCommandSetter[iStationIndex].SetDeviceCapability(devCap);
 
@@ -313,8 +313,8 @@ namespace jp.co.mivolix.upos.T81II.pntr {
                 m_aobjCommandSetter[iStationIndex].SetCommandPageCancel("\u0018");
                 m_aobjCommandSetter[iStationIndex].SetCommandPagePrint("\u000C");
                 m_aobjCommandSetter[iStationIndex].SetCommandPanelSwitch("\u001Bc5");
-                m_aobjCommandSetter[iStationIndex].SetCommandPosition((int)posPrinterStation.posPrinterStationReceipt, "\u001B$");
-                m_aobjCommandSetter[iStationIndex].SetCommandPosition((int)posPrinterStation.posPrinterStationSlip, "\u001D$");
+                m_aobjCommandSetter[iStationIndex].SetCommandPosition(posPrinterStation.posPrinterStationReceipt, "\u001B$");
+                m_aobjCommandSetter[iStationIndex].SetCommandPosition(posPrinterStation.posPrinterStationSlip, "\u001D$");
                 m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmap("\u001Cp");
                 m_aobjCommandSetter[iStationIndex].SetCommandPrintFlashBitmap2("\u001D(L\u0006");
                 m_aobjCommandSetter[iStationIndex].SetCommandPrintLF("\u001Bd");
@@ -326,7 +326,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
                 m_aobjCommandSetter[iStationIndex].SetCommandUnderline("\u001B-");
                 m_aobjCommandSetter[iStationIndex].SetCommandUnitFeed("\u001BJ");
                 m_aobjCommandSetter[iStationIndex].SetCommandUpsideDown("\u001B{");
-                m_aobjCommandSetter[iStationIndex].SetCommandPageModeBegin((int)posPrinterStation.posPrinterStationReceipt, "\u001BL");
+                m_aobjCommandSetter[iStationIndex].SetCommandPageModeBegin(posPrinterStation.posPrinterStationReceipt, "\u001BL");
                 m_aobjCommandSetter[iStationIndex].SetCommandPageModeClear("\u0018");
                 m_aobjCommandSetter[iStationIndex].SetCommandPageModePrintDirection("\u001BT");
                 m_aobjCommandSetter[iStationIndex].SetCommandPageModePrintArea("\u001BW");
@@ -372,7 +372,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             if (iLineChars <= 0 || iLineChars > iLineCharsList[recDefault]) {
                 Microsoft.PointOfService.PosControlException ex = new Microsoft.PointOfService.PosControlException("Parameter is illegal.",
                     Microsoft.PointOfService.ErrorCode.Illegal,
-                    (int)PosPrinterErrorCode.posPrinterIllegalParameter);
+                    PosPrinterErrorCode.posPrinterIllegalParameter);
                 throw ex;
             }
             int orgLineSpacing = m_objProperties.GetStnLineSpacing(iStationIndex);
@@ -407,7 +407,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             prop.SetCapStnBitmap(true, iStationIndex);      // Bit map printing
             prop.SetCapStnBold(true, iStationIndex);        // "Emphasis (bold typeface) depending on PrintingMode is possible.
             prop.SetCapStnCartridgeSensor(0, iStationIndex);                                // Ribbon cartridge state acquisition
-            prop.SetCapStnColor((int)(Color.black), iStationIndex);                  // Color can be specified.
+            prop.SetCapStnColor(Color.black, iStationIndex);                  // Color can be specified.
             prop.SetCapStnDhigh(true, iStationIndex);                       // "dh" can be specified in FontName.
             prop.SetCapStnDwide(true, iStationIndex);                       // "dw" can be specified in FontName.
             prop.SetCapStnDwideDhigh(true, iStationIndex);                  // "wh" can be specified in FontName.
@@ -433,9 +433,9 @@ namespace jp.co.mivolix.upos.T81II.pntr {
                 POS_IG.PTR_BM_ROTATE_LEFT90,
                 POS_IG.PTR_BM_ROTATE_RIGHT90,
                 POS_IG.PTR_BM_ROTATE_180 }, iStationIndex);
-            prop.SetStnCartridgeState((int)posPrinterCartridgeSensors.posPrinterCartridgeOk,
+            prop.SetStnCartridgeState(posPrinterCartridgeSensors.posPrinterCartridgeOk,
                 iStationIndex);                // Ribbon cartridge state
-            prop.SetStnCurrentCartridge((int)posPrinterCartridge.posPrinterCartridgeThermal,
+            prop.SetStnCurrentCartridge(posPrinterCartridge.posPrinterCartridgeThermal,
                 iStationIndex);                     // Current ribbon cartridge
             prop.SetStnEmpty(false, iStationIndex);                                 // Paper-out sensor
             prop.SetStnLetterQuality(false, iStationIndex);                         // main
@@ -447,9 +447,9 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             prop.SetStnNearEnd(false, iStationIndex);
             prop.SetStnSidewaysMaxChars(127, iStationIndex);
             prop.SetStnSidewaysMaxLines(18, iStationIndex);
-            prop.SetPageModeDescriptor((int)T81IIIDefine.PageModeDescriptor.Left + (int)T81IIIDefine.PageModeDescriptor.Right +
-                (int)T81IIIDefine.PageModeDescriptor.Horizontal + (int)T81IIIDefine.PageModeDescriptor.Down, iStationIndex);
-            prop.SetPageModePrintDirection((int)PageModeDirection.Horizontal, iStationIndex);// Horizontal.
+            prop.SetPageModeDescriptor(T81IIIDefine.PageModeDescriptor.Left + T81IIIDefine.PageModeDescriptor.Right +
+                T81IIIDefine.PageModeDescriptor.Horizontal + T81IIIDefine.PageModeDescriptor.Down, iStationIndex);
+            prop.SetPageModePrintDirection(PageModeDirection.Horizontal, iStationIndex);// Horizontal.
             prop.SetPageModePrintArea(new System.Drawing.Rectangle(0, 0, 0, 0), iStationIndex);
             prop.SetPageModeHorizontalPosition(0, iStationIndex);                   // Horizontal direction "0" dot.
             prop.SetPageModeVerticalPosition(0, iStationIndex);                     // Vertical direction "0" dot.
@@ -467,7 +467,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             if (m_bXmlTwoColor) {
                 prop.SetStnSidewaysMaxChars(69, iStationIndex);
                 prop.SetCapStn2Color(true, iStationIndex);
-                prop.SetCapStnColor((int)(Color.red | Color.black), iStationIndex);
+                prop.SetCapStnColor(Color.red | Color.black, iStationIndex);
                 iHeightDotsForPageMode = 831;
             }
             else {
@@ -478,8 +478,8 @@ namespace jp.co.mivolix.upos.T81II.pntr {
                 iHeightDotsForPageMode), iStationIndex);
             prop.SetRecLinesToPaperCut(4);
 
-            m_aobjStationSetting[iStationIndex].SetFontIndex((int)DefaultFont.Font12Cpi); // Standard font(12x24)
-            m_aobjStationSetting[iStationIndex].SetAlignment((int)posAlignment.Left);
+            m_aobjStationSetting[iStationIndex].SetFontIndex(DefaultFont.Font12Cpi); // Standard font(12x24)
+            m_aobjStationSetting[iStationIndex].SetAlignment(posAlignment.Left);
             m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(24);
             m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(26);
             m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(21);
@@ -491,7 +491,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             m_aobjStationSetting[iStationIndex].SetLineHeight(24);          // Estimated 24 dots.
             m_aobjStationSetting[iStationIndex].SetLineSpacing(30);
 
-            m_aobjStationSetting[iStationIndex].SetRotationMode((int)posRotationMode.Normal);
+            m_aobjStationSetting[iStationIndex].SetRotationMode(posRotationMode.Normal);
 
             SetPrinterSetting(iStationIndex);
 
@@ -506,7 +506,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
                 catch (Exception) {
                 }
                 if (lineChars == 60) {
-                    m_aobjStationSetting[iStationIndex].SetFontIndex((int)DefaultFont.Font10Cpi);
+                    m_aobjStationSetting[iStationIndex].SetFontIndex(DefaultFont.Font10Cpi);
                 }
             }
                 if (m_iXmlRecLineSpacing != -1) {
@@ -543,12 +543,12 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             devCap.SetCapLeftMargin(true, iStationIndex);
             devCap.SetCapReverseVideo(true, iStationIndex);
             devCap.SetCapShading(false, iStationIndex);
-            devCap.SetCutterType((int)Cutter.FullCutter, iStationIndex);
+            devCap.SetCutterType(Cutter.FullCutter, iStationIndex);
             devCap.SetDistanceHeadToCutter(0x64, iStationIndex);      // 100 dots
             devCap.SetDistanceStampToCutter(0, iStationIndex);        // non-existence
-            devCap.SetFixedKanjiFont((int)FixedKanjiFont.UnFixed, iStationIndex);
-            devCap.SetHeadType((int)HeadType.ThermalFinished, iStationIndex);
-            devCap.SetKanjiFontNumber((int)posStaffFontList.Font1, iStationIndex);
+            devCap.SetFixedKanjiFont(FixedKanjiFont.UnFixed, iStationIndex);
+            devCap.SetHeadType(HeadType.ThermalFinished, iStationIndex);
+            devCap.SetKanjiFontNumber(posStaffFontList.Font1, iStationIndex);
             devCap.SetLineSpacingMax(255, iStationIndex);
             devCap.SetLineSpacingMin(1, iStationIndex);
             devCap.SetMaxTimesFontHeight(8, iStationIndex);
@@ -568,7 +568,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             }
             devCap.SetMaxPageHeight(iMaxPageHeight, iStationIndex);
 
-            charStructNor.SetFontType((int)posCharacterTypeValues.PS_FONTTYPE_A);
+            charStructNor.SetFontType(posCharacterTypeValues.PS_FONTTYPE_A);
             charStructNor.SetWidth(13);
             charStructNor.SetHeight(24);
             charStructNor.SetUnit(0);
@@ -576,7 +576,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             charStructNor.SetKanjiHeight(24);
             charStructNor.SetKanjiUnit(0);
 
-            charStructNrw.SetFontType((int)posCharacterTypeValues.PS_FONTTYPE_B);
+            charStructNrw.SetFontType(posCharacterTypeValues.PS_FONTTYPE_B);
             charStructNrw.SetWidth(9);
             charStructNrw.SetHeight(17);
             charStructNrw.SetUnit(0);
@@ -584,8 +584,8 @@ namespace jp.co.mivolix.upos.T81II.pntr {
             charStructNrw.SetKanjiHeight(24);
             charStructNrw.SetKanjiUnit(0);
 
-            devCap.SetFontInfo(charStructNor, (int)posCharacterTypeValues.PS_FONTTYPE_A, iStationIndex);
-            devCap.SetFontInfo(charStructNrw, (int)posCharacterTypeValues.PS_FONTTYPE_B, iStationIndex);
+            devCap.SetFontInfo(charStructNor, posCharacterTypeValues.PS_FONTTYPE_A, iStationIndex);
+            devCap.SetFontInfo(charStructNrw, posCharacterTypeValues.PS_FONTTYPE_B, iStationIndex);
 
             // Calculates and sets SidewaysMaxChars.
             UpdateSidewaysMaxChars(recDefaultIndex);
@@ -595,23 +595,23 @@ namespace jp.co.mivolix.upos.T81II.pntr {
         /// </summary>
         /// <returns >parameter information file name</returns>
         protected override string GetDeviceInfoFileName() {
-            int iSetting = (int)posCharacterTypeValues.SINGLE_BYTE;
+            int iSetting = posCharacterTypeValues.SINGLE_BYTE;
 
             if (m_objPrinterInit != null) {
                 // Check if DipSw is being Read
-                iSetting = (int)m_objPrinterInit.GetDeviceSetting((int)SettingIndex.CharacterSet);
+                iSetting = (int)m_objPrinterInit.GetDeviceSetting(SettingIndex.CharacterSet);
             }
             else {
                 // Check what value has been set to XmlTwoByteCharacter property
                 switch (m_iXmlTwoByteCharacter) {
                     case CharSetID.SHIFT_JIS:
-                        iSetting = (int)posCharacterTypeValues.KANJI_SHIFTJIS;
+                        iSetting = posCharacterTypeValues.KANJI_SHIFTJIS;
                         break;
                     case CharSetID.JIS:
-                        iSetting = (int)posCharacterTypeValues.KANJI_JIS;
+                        iSetting = posCharacterTypeValues.KANJI_JIS;
                         break;
                     default:    // The default mode is Shift Jis.
-                        iSetting = (int)posCharacterTypeValues.KANJI_SHIFTJIS;
+                        iSetting = posCharacterTypeValues.KANJI_SHIFTJIS;
                         break;
                 }
             }
@@ -620,10 +620,10 @@ namespace jp.co.mivolix.upos.T81II.pntr {
 
             switch (iSetting) {
                 // Select file name in accordance with character set setting by dip switch.
-                case (int)posCharacterTypeValues.KANJI_SHIFTJIS:
+                case posCharacterTypeValues.KANJI_SHIFTJIS:
                     fileName += "_sc";
                     break;
-                case (int)posCharacterTypeValues.KANJI_JIS:
+                case posCharacterTypeValues.KANJI_JIS:
                     fileName += "_sa";
                     break;
                 default:
@@ -640,16 +640,16 @@ namespace jp.co.mivolix.upos.T81II.pntr {
         /// </summary>
         protected override void SetRecCharcterFontInfo() {
             base.SetRecCharcterFontInfo();
-            int iIndex = (int)jp.co.mivolix.uposcommon.PrinterStation.posPrinterStationReceipt;
+            int iIndex = PrinterStation.posPrinterStationReceipt;
             switch (m_aobjStationSetting[iIndex].GetFontIndex()) {
-                case (int)DefaultFont.Font12Cpi:
+                case DefaultFont.Font12Cpi:
                     m_objProperties.SetStnLineHeight(24, iIndex);
                     m_aobjStationSetting[iIndex].SetCurrentCharHeight(24);
                     m_aobjStationSetting[iIndex].SetCurrentCharWidth(13);
                     m_aobjStationSetting[iIndex].SetCurrent2ByteCharWidth(26);
                     m_aobjStationSetting[iIndex].SetCurrentCharAboveBaseLine(21);
                     break;
-                case (int)DefaultFont.Font10Cpi:
+                case DefaultFont.Font10Cpi:
                     m_objProperties.SetStnLineHeight(17, iIndex);
                     m_aobjStationSetting[iIndex].SetCurrentCharHeight(17);
                     m_aobjStationSetting[iIndex].SetCurrentCharWidth(9);

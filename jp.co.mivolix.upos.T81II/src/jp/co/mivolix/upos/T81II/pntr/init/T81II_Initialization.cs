@@ -361,7 +361,7 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 				}
 			}
 			base.AnalyzeLanguage(strLanguage);
-			if (m_iDeviceLanguageType == (int)0x1)
+			if (m_iDeviceLanguageType == 0x1)
 			{
 				// If the base analysis yields 0x1, it is remapped to 0x20 as well.
 				m_iDeviceLanguageType = 0x20;

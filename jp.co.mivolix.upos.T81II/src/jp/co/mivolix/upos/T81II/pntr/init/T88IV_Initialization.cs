@@ -235,14 +235,14 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 			{
 				// Change color setting (It is not possible to change it depending on model.)
 				byTmpData = new byte[]{0x1d, 0x28, 0x45, 0x04, 0x00, 0x05, 0x00, 0x00, 0x00};
-				byTmpData[6] = (byte)0x74;		// Function code
-				byTmpData[7] = (byte)0x01;
+				byTmpData[6] = 0x74;		// Function code
+				byTmpData[7] = 0x01;
 
 				// Bit 0x02 of the request selects two-colour, and the command's last byte becomes
 				// 1.
 				if ((m_iColorSetting & 0x02) == 0x02)
 				{
-					byTmpData[8] = (byte)0x01;
+					byTmpData[8] = 0x01;
 				}
 			}
 
@@ -297,7 +297,7 @@ namespace jp.co.mivolix.upos.T81II.pntr.init
 			{
 				lock (m_lockResponse) 
 				{
-					byTmpData[6] = (byte)0x74;	// Function code
+					byTmpData[6] = 0x74;	// Function code
 					try 
 					{
 						SetWaitResponceMode(7);
