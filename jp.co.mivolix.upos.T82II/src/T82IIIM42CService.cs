@@ -96,19 +96,19 @@ namespace jp.co.mivolix.upos.T82II.pntr
             // file.
             switch (iCharacter)
             {
-                case (int)TwoByteCharacter.PRINTER_STAR_C_ANK:
+                case TwoByteCharacter.PRINTER_STAR_C_ANK:
                     strFileName += "_ank";
                     break;
-                case (int)TwoByteCharacter.PRINTER_STAR_C_KANJI:
+                case TwoByteCharacter.PRINTER_STAR_C_KANJI:
                     strFileName += "_jpn";
                     break;
-                case (int)TwoByteCharacter.PRINTER_STAR_C_HANJA:
+                case TwoByteCharacter.PRINTER_STAR_C_HANJA:
                     strFileName += "_tc";
                     break;
-                case (int)TwoByteCharacter.PRINTER_STAR_C_SCHINESE:
+                case TwoByteCharacter.PRINTER_STAR_C_SCHINESE:
                     strFileName += "_sc";
                     break;
-                case (int)TwoByteCharacter.PRINTER_STAR_C_THAI:
+                case TwoByteCharacter.PRINTER_STAR_C_THAI:
                     strFileName += "_sa";
                     break;
                 default:
