@@ -1927,7 +1927,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
                 // 印刷状態をチェックする。 
                 try
                 {
-                    ((BaseConfirmState)m_objConfirmState).ConfirmCondition(1);
+                    m_objConfirmState.ConfirmCondition(1);
                 }
                 catch (jp.co.mivolix.uposcommon.IllegalParameterException e)
                 {
