@@ -679,8 +679,8 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 			}
 
 			//Statistical information flag support
-			((CommonProperties)m_objProperties).SetCapStatisticsReporting(m_bXmlSupportStats);
-			((CommonProperties)m_objProperties).SetCapUpdateStatistics(m_bXmlSupportStats);
+			m_objProperties.SetCapStatisticsReporting(m_bXmlSupportStats);
+			m_objProperties.SetCapUpdateStatistics(m_bXmlSupportStats);
 
 			//A flag to support the code page conversion
 			m_objProperties.SetCapCharacterSet(997);
@@ -690,13 +690,13 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 			objProperties.SetCapCoverSensor(true);
 			objProperties.SetCapMapCharacterSet(true);
 			objProperties.SetCapTransaction(true);
-			((CommonProperties)objProperties).SetCheckHealthText("");
-			((CommonProperties)objProperties).SetClaimed(false);
-			((CommonProperties)objProperties).SetDeviceEnabled(false);
-			((CommonProperties)objProperties).SetFreezeEvents(false);
-			((CommonProperties)objProperties).SetOutputID(0);
-			((CommonProperties)objProperties).SetPowerNotify((int)PowerNotification.Disabled);
-			((CommonProperties)objProperties).SetState((int)ControlState.Idle);
+			objProperties.SetCheckHealthText("");
+			objProperties.SetClaimed(false);
+			objProperties.SetDeviceEnabled(false);
+			objProperties.SetFreezeEvents(false);
+			objProperties.SetOutputID(0);
+			objProperties.SetPowerNotify((int)PowerNotification.Disabled);
+			objProperties.SetState((int)ControlState.Idle);
 			objProperties.SetAsyncMode(false);
 			objProperties.SetCartridgeNotify(0);
 			objProperties.SetCharacterSet(997);
@@ -936,7 +936,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 				m_objCapStruct = m_objExFontHelper.UpdateCapabilityStruct(m_objCapStruct);
 			}
 
-			((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).SetDeviceCapability(m_objCapStruct);
+			m_aobjCommandSetter[iStationIndex].SetDeviceCapability(m_objCapStruct);
 
 			// BaseCommandCreator
 			try
@@ -1074,7 +1074,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 					if (objTmpCharStruct is ExtentionCharacterStruct)
 					{
 						// The maximum number of characters
-						int iNumberOfCharacters = (m_objProperties.GetStnLineWidth(iStationIndex) / ((CharacterInformationStruct)(ExtentionCharacterStruct)objTmpCharStruct).GetWidth());
+						int iNumberOfCharacters = (m_objProperties.GetStnLineWidth(iStationIndex) / ((ExtentionCharacterStruct)objTmpCharStruct).GetWidth());
 						if (iNumberOfCharacters > iTmpLineChars)
 						{
 							// The maximum number of characters, line feed is saved.
@@ -1825,7 +1825,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 													1004);
 				}
 				if (
-					((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandLeftMargin(iAlignment, iStationIndex).Length == 0)
+					m_aobjCommandSetter[iStationIndex].GetCommandLeftMargin(iAlignment, iStationIndex).Length == 0)
 				{
 					// alignment command
 					throw new PosControlException("\"alignment\" parameter is illegal.",
@@ -1837,7 +1837,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 				(iAlignment == -3))
 			{
 				if (
-					((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandAlignment(iAlignment, iStationIndex).Length == 0)
+					m_aobjCommandSetter[iStationIndex].GetCommandAlignment(iAlignment, iStationIndex).Length == 0)
 				{
 					// alignment command
 					throw new PosControlException("\"alignment\" parameter is illegal.",
@@ -1863,7 +1863,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 				try
 				{
 					objPageMode.InitializePageModeInstance(iStationIndex, objProperties);
-					objPageMode.SetCommandCreator((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]);
+					objPageMode.SetCommandCreator(m_aobjCommandSetter[iStationIndex]);
 					objPageMode.SetDeviceCapability(m_objCapStruct);
 					// "SetBitmap" possibility check
 					objPageMode.SetImageInstance(m_aobjSetBitmap[iStationIndex]);
@@ -1939,7 +1939,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 						lProperty = lProperty | m_aobjRotatePrint[iStationIndex].GetPrintSetting().CompareProperties(objPrinterDevice);
 						if (lProperty != 0)
 						{
-							bytearray.Append(((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetAppendedCommand(lProperty, objPrinterDevice));
+							bytearray.Append(m_aobjCommandSetter[iStationIndex].GetAppendedCommand(lProperty, objPrinterDevice));
 						}
 
 						// Settings for the statistics control of the printing
@@ -2002,7 +2002,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 
 				try
 				{
-					m_aobjRotatePrint[iStationIndex].SetCommandCreator((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]);
+					m_aobjRotatePrint[iStationIndex].SetCommandCreator(m_aobjCommandSetter[iStationIndex]);
 					m_aobjRotatePrint[iStationIndex].SetDeviceCapability(m_objCapStruct);
 					// "SetBitmap" possibility check
 					m_aobjRotatePrint[iStationIndex].SetImageInstance(m_aobjSetBitmap[iStationIndex]);
@@ -2108,7 +2108,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 			objProperties.SetStnLineChars(42, iStationIndex);
 
 			objProperties.SetStnLineCharsList(new int[] { 42, 56 }, iStationIndex);
-			objProperties.SetStnLineHeight((int)24, iStationIndex);
+			objProperties.SetStnLineHeight(24, iStationIndex);
 			objProperties.SetStnLineSpacing(30, iStationIndex);
 			objProperties.SetStnLineWidth(512, iStationIndex);
 			objProperties.SetStnSidewaysMaxChars(200, iStationIndex);
@@ -2337,7 +2337,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 			m_bOfflineCommandExecute = objPrinterStateCap.GetOfflineCommandExecuteFunction();
 			m_objServiceHelper.SetOfflineCommandExecute(m_bOfflineCommandExecute);
 
-			((BaseConfirmState)m_objConfirmState).EndInitialize(@event.GetResetCount());
+			m_objConfirmState.EndInitialize(@event.GetResetCount());
 		}
 		#endregion
 
@@ -2425,7 +2425,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 		{
 
 			// Only code page 936 is converted here with the printer setting's encoding.
-			if (((PosPrinter)this).CharacterSet != 936)
+			if (this.CharacterSet != 936)
 			{
 				return base.ConvertStringToBytes(strData, iBinaryConversion);
 			}
@@ -2838,7 +2838,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 			}
 			m_aobjCommandSetter[iStationIndex] = null;
 			m_objCapStruct = objCapStruct;
-			return (BaseCommandCreator)objCommandSetter;
+			return objCommandSetter;
 		}
 		#endregion
 	}

@@ -54,12 +54,12 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 			m_objDeviceInfo.AddOtherFunction(16384);
 			m_objDeviceInfo.AddOtherFunction(4194304);
 
-			m_abyGSISupportFunction = new byte[] { (byte)0x01, (byte)0x02, (byte)0x03, (byte)0x21, (byte)0x45, (byte)0x70, (byte)0x71 };
+			m_abyGSISupportFunction = new byte[] { 0x01, 0x02, 0x03, 0x21, 0x45, 0x70, 0x71 };
 
-			m_abyDLEEOTSupportFunction = new byte[][]{ new byte[]{(byte)0x01}, 
-													  new byte[]{(byte)0x02}, 
-													  new byte[]{(byte)0x03}, 
-													  new byte[]{(byte)0x04}};
+			m_abyDLEEOTSupportFunction = new byte[][]{ new byte[]{0x01}, 
+													  new byte[]{0x02}, 
+													  new byte[]{0x03}, 
+													  new byte[]{0x04}};
 
 			m_abySettingCommand = new byte[][] { new byte[] { 0x1d, 0x50 ,0xb4 , 0xb4 ,0x1b ,0x63 ,0x33 ,0x00 ,0x1b ,0x63 ,0x34 ,0x00}};
 
@@ -71,24 +71,24 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 				|| (iPortType == 5)
 				|| (iPortType == 6)) {
 				this.m_abyOfflineResponseSetting =
-					new byte[] { (byte)0x1D, (byte)0x28, (byte)0x48, (byte)0x03, (byte)0x00, (byte)0x31, (byte)0x30, (byte)0x00,
-							 (byte)0x1D, (byte)0x28, (byte)0x4A, (byte)0x02, (byte)0x00, (byte)0x01, (byte)0x00,
-							 (byte)0x1D, (byte)0x28, (byte)0x4A, (byte)0x02, (byte)0x00, (byte)0x02, (byte)0x00 };
+					new byte[] { 0x1D, 0x28, 0x48, 0x03, 0x00, 0x31, 0x30, 0x00,
+							 0x1D, 0x28, 0x4A, 0x02, 0x00, 0x01, 0x00,
+							 0x1D, 0x28, 0x4A, 0x02, 0x00, 0x02, 0x00 };
 				m_objDeviceInfo.RemoveOtherFunction(8192);
 				m_objDeviceInfo.RemoveOtherFunction(16384);
 			}
 			// All other interfaces other than interfaces described above.
 			else {
 				this.m_abyOfflineResponseSetting =
-					new byte[] { (byte)0x1D, (byte)0x28, (byte)0x48, (byte)0x03, (byte)0x00, (byte)0x31, (byte)0x30, (byte)0x01,
-							 (byte)0x1D, (byte)0x28, (byte)0x4A, (byte)0x02, (byte)0x00, (byte)0x01, (byte)0x01,
-							 (byte)0x1D, (byte)0x28, (byte)0x4A, (byte)0x02, (byte)0x00, (byte)0x02, (byte)0x01 };
+					new byte[] { 0x1D, 0x28, 0x48, 0x03, 0x00, 0x31, 0x30, 0x01,
+							 0x1D, 0x28, 0x4A, 0x02, 0x00, 0x01, 0x01,
+							 0x1D, 0x28, 0x4A, 0x02, 0x00, 0x02, 0x01 };
 			}
 
 			// Changing default for Panel-Switched signal
 			m_iSetPowerReporting = 1;
 
-			m_abyGSISupportFunction = new byte[] { (byte)0x01, (byte)0x03, (byte)0x21, (byte)0x6F, (byte)0x70, (byte)0x71 };
+			m_abyGSISupportFunction = new byte[] { 0x01, 0x03, 0x21, 0x6F, 0x70, 0x71 };
 
 			// Transmit method for inquiring the Key Code List mask setting information.
 			this.m_abyGetKeyCodeCommand = new byte[]{0x1d, 0x28, 0x4c, 0x04, 0x00, 0x30, 0x40, 0x4b, 0x43};
@@ -104,11 +104,11 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 
 			if (bFlag)
 			{
-				this.m_abyGSISupportFunction = new byte[]{ (byte) 1, (byte) 2, (byte) 3, (byte) 0x21, (byte) 0x41, (byte) 0x42, (byte) 0x43, (byte) 0x44, (byte) 0x45, (byte) 0x6f, (byte) 0x70, (byte) 0x71 };
+				this.m_abyGSISupportFunction = new byte[]{ 1, 2, 3, 0x21, 0x41, 0x42, 0x43, 0x44, 0x45, 0x6f, 0x70, 0x71 };
 				return;
 			}
 
-			this.m_abyGSISupportFunction = new byte[]{ (byte) 1, (byte) 2, (byte) 3, (byte) 0x21, (byte) 0x45, (byte) 0x6f, (byte) 0x70, (byte) 0x71 };
+			this.m_abyGSISupportFunction = new byte[]{ 1, 2, 3, 0x21, 0x45, 0x6f, 0x70, 0x71 };
 		}
 		
 		
@@ -223,7 +223,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 				{
 					byte[] shiftData = new byte[recvByteDeviceID];
 					Array.Copy(recvDataDeviceID, 0, shiftData, 0, recvByteDeviceID);
-					this.m_objDeviceInfo.SetTypeID((int)shiftData[0]);
+					this.m_objDeviceInfo.SetTypeID(shiftData[0]);
 					this.m_objDeviceInfo.SetTypeID(shiftData[0] | shiftData[1] << 8);
 					this.m_objDeviceInfo.SetTypeID(shiftData[1] | shiftData[2] << 16);
 					this.m_objDeviceInfo.SetTypeID(shiftData[0] | shiftData[1] << 8 | shiftData[2] << 16 | shiftData[3] << 24);
@@ -401,13 +401,13 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 				// Cutter cover open signal reporting off
 				byte[] abyStationDisabledCommand = { 
 													   0x1c, 0x7c, 0x7f, (byte)m_objDeviceInfo.GetDeviceID(),
-													   (byte)0x01, (byte)0xfe,  (byte)0x80, (byte)0x00, (byte)0x00};
+													   0x01, 0xfe,  0x80, 0x00, 0x00};
 				// The signal switch reporting on command
-				byte[] aPanelReportOnCmd = {(byte) 0x1d, (byte) 0x28, (byte) 0x43, (byte) 0x06, (byte) 0x00, (byte) 0x00, (byte) 0x01, (byte) 0x80, (byte) 0x23, (byte) 0x34, (byte) 0x42};
+				byte[] aPanelReportOnCmd = {0x1d, 0x28, 0x43, 0x06, 0x00, 0x00, 0x01, 0x80, 0x23, 0x34, 0x42};
 				// Cutter cover open signal reporting on
 				byte[] abyStationEnabledCommand = { 
 													   0x1c, 0x7c, 0x7f, (byte)m_objDeviceInfo.GetDeviceID(),
-													   (byte)0x02, (byte)0xfd,  (byte)0x01, (byte)0x00, (byte)0x00};
+													   0x02, 0xfd,  0x01, 0x00, 0x00};
 				//Lock.
 				lock (m_lockResponse) {
 					try {
@@ -543,9 +543,9 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 				m_abyExtASBCommand = new byte[]{0x1C,0x28,0x65,0x02,0x00,
 													0x33,0xFF};	
 				this.m_abyOfflineResponseSetting =
-					new byte[] { (byte)0x1D, (byte)0x28, (byte)0x48, (byte)0x03, (byte)0x00, (byte)0x31, (byte)0x30, (byte)0x00,
-						     (byte)0x1D, (byte)0x28, (byte)0x4A, (byte)0x02, (byte)0x00, (byte)0x01, (byte)0x00,
-						     (byte)0x1D, (byte)0x28, (byte)0x4A, (byte)0x02, (byte)0x00, (byte)0x02, (byte)0x00 };
+					new byte[] { 0x1D, 0x28, 0x48, 0x03, 0x00, 0x31, 0x30, 0x00,
+						     0x1D, 0x28, 0x4A, 0x02, 0x00, 0x01, 0x00,
+						     0x1D, 0x28, 0x4A, 0x02, 0x00, 0x02, 0x00 };
 				m_objDeviceInfo.RemoveOtherFunction(8192);
 				m_objDeviceInfo.RemoveOtherFunction(16384);
 				m_PrinterStateCapStruct.SetExtASB_RecOffline(67108864);
