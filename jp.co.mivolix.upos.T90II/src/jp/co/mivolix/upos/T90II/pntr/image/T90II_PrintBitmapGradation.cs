@@ -99,7 +99,7 @@ namespace jp.co.mivolix.upos.T90II.pntr.image
 
 			// A copy is made so that later edits do not change the caller's struct; the scale of 1
 			// set above is copied with it.
-			ImageCommandStruct sImageCommandStruct = (ImageCommandStruct)((CommonStruct)imageCommandStruct).Clone();
+			ImageCommandStruct sImageCommandStruct = (ImageCommandStruct)imageCommandStruct.Clone();
 
 			if (strFileName == null || strFileName.Length == 0)
 			{
@@ -215,7 +215,7 @@ namespace jp.co.mivolix.upos.T90II.pntr.image
 				throw new PrinterImageException(106, 1003, "There is no function.");
 			}
 
-			wFltDPIRatio *= (float)sImageCommandStruct.GetWidthScale() / (float)sImageCommandStruct.GetHeightScale();
+			wFltDPIRatio *= sImageCommandStruct.GetWidthScale() / (float)sImageCommandStruct.GetHeightScale();
 
 			m_CheckImageFile.ConvImageToPixels(currentWidth, wFltDPIRatio);
 
@@ -333,7 +333,7 @@ namespace jp.co.mivolix.upos.T90II.pntr.image
 					// 空白データを補充
 					for(int j = 0; j < notPaddingCount; j++)
 					{
-						baImageData[dataOffset++]        = (byte)0x00;
+						baImageData[dataOffset++]        = 0x00;
 					}
 				}
 			}
