@@ -535,7 +535,7 @@ namespace jp.co.mivolix.upos.U220II.pntr
             string sUposVer = jp.co.mivolix.upos.core.v1_14_0001T1.CommonProperties.GetUposVersion();
 
             // If a printer open was executed on the diagnostic tool, set it. 
-            int iKanjiType = (int)m_objPrinterInit.GetDeviceSetting((int)UNIFIEDPOS_CONSTANTS.PIDX_FontKind);
+            int iKanjiType = (int)m_objPrinterInit.GetDeviceSetting(UNIFIEDPOS_CONSTANTS.PIDX_FontKind);
             SetCharacterSetProperties(iKanjiType);
 
             if ((m_objPrinterInit.GetOtherFunction() & 4096) != 4096)
@@ -588,7 +588,7 @@ namespace jp.co.mivolix.upos.U220II.pntr
 
             UpdateKanjiTwoWaysPrint();
 
-            iKanjiType = (int)m_objPrinterInit.GetDeviceSetting((int)UNIFIEDPOS_CONSTANTS.PIDX_FontKind);
+            iKanjiType = (int)m_objPrinterInit.GetDeviceSetting(UNIFIEDPOS_CONSTANTS.PIDX_FontKind);
 
             if (iKanjiType == 16)
             {
@@ -754,7 +754,7 @@ namespace jp.co.mivolix.upos.U220II.pntr
 
             if (m_objPrinterInit != null)
             {
-                iSupprotFontStyle = (int)(m_objPrinterInit.GetDeviceSetting((int)UNIFIEDPOS_CONSTANTS.PIDX_FontKind));
+                iSupprotFontStyle = (int)(m_objPrinterInit.GetDeviceSetting(UNIFIEDPOS_CONSTANTS.PIDX_FontKind));
             }
             else
             {
@@ -1002,7 +1002,7 @@ namespace jp.co.mivolix.upos.U220II.pntr
                     if (m_objPrinterInit != null)
                     {
                         // With the GB18030 font, use GB18030
-                        if ((int)m_objPrinterInit.GetDeviceSetting((int)UNIFIEDPOS_CONSTANTS.PIDX_FontKind)
+                        if ((int)m_objPrinterInit.GetDeviceSetting(UNIFIEDPOS_CONSTANTS.PIDX_FontKind)
                            == 16)
                         {
                             iCommand = DEF.SPC_COMMON_GB18030;

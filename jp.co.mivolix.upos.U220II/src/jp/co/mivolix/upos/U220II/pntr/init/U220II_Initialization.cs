@@ -593,7 +593,7 @@ namespace jp.co.mivolix.upos.U220II.pntr.init
                 //Since it thought that this spec was preferably proper, factory setting is reflected here. 
                 //LEVEL 7 Even if it is " 2 I hope to do ? ?", it corresponds to do to 
                 //set of factory to set" 2" and "0" to default value, and to set to factory setting.
-                if (m_abyCurrentMemorySwitch[7][7] == (byte)0x31)
+                if (m_abyCurrentMemorySwitch[7][7] == 0x31)
                 {
                     m_abyMemorySwitch[7] = new byte[] { 0x30, 0x30, 0x30, 0x30, 0x32, 0x30, 0x30, 0x31 };//Factory settings
                 }
@@ -643,7 +643,7 @@ namespace jp.co.mivolix.upos.U220II.pntr.init
             if (m_iDeviceLanguageType == 16)
             {
                 //DIP SW No.  7-4  OFF(0) , ON(1).  	
-                if (m_abyCurrentMemorySwitch[7][6] == (byte)0x31)
+                if (m_abyCurrentMemorySwitch[7][6] == 0x31)
                 {	//MSW7-4 is OFF. kanji is two-way printing
                     m_bKanjiTwoWaysPrint = true;
                 }
