@@ -708,7 +708,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
                 lock (this)
                 {
                     this.CheckOpen();
-                    if (!CheckQualityList((int)value))
+                    if (!CheckQualityList(value))
                     {
                         throw new Microsoft.PointOfService.PosControlException("Parameter is illegal.",
                             Microsoft.PointOfService.ErrorCode.Illegal, 1004);
@@ -1057,15 +1057,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 
                     // Contrast is 0..100, or -1 for automatic contrast, which is allowed only when
                     // CapAutoContrast is set.
-                    if (((int)value < 0 || (int)value > 100) &&
-                        ((int)value != -1))
+                    if ((value < 0 || value > 100) &&
+                        (value != -1))
                     {
                         throw new Microsoft.PointOfService.PosControlException("Parameter is illegal.",
                             Microsoft.PointOfService.ErrorCode.Illegal, 1004);
                     }
 
                     bool bCapAutoContrast = m_objProperties.GetCapAutoContrast();
-                    if (!bCapAutoContrast && (int)value == -1)
+                    if (!bCapAutoContrast && value == -1)
                     {
                         throw new Microsoft.PointOfService.PosControlException("There is no function.",
                             Microsoft.PointOfService.ErrorCode.Illegal, 1003);
@@ -1527,7 +1527,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
             }
 
 
-            int iFilterNo = (int)aiData[0];
+            int iFilterNo = aiData[0];
             string strRectString = (String)objData;
 
             int iIndexMax = aobjFilter.Length;
@@ -1562,7 +1562,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
                     Microsoft.PointOfService.ErrorCode.Illegal, 1004);
             }
 
-            int iThreshold = (int)aiData[0];
+            int iThreshold = aiData[0];
 
             if (-128 > iThreshold ||
                 127 < iThreshold)
@@ -1591,7 +1591,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
                     Microsoft.PointOfService.ErrorCode.Illegal, 1004);
             }
 
-            int iIndex = (int)aiData[0];
+            int iIndex = aiData[0];
 
             if (1 > iIndex ||
                 65534 < iIndex)
@@ -1641,7 +1641,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
                     Microsoft.PointOfService.ErrorCode.Illegal, 1004);
             }
 
-            int iMode = (int)aiData[0];
+            int iMode = aiData[0];
             int iCurrentMode = m_objConfig.GetActiveScanMode();
             if (iCurrentMode == iMode)
             {
@@ -1692,7 +1692,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
                     Microsoft.PointOfService.ErrorCode.Illegal, 1004);
             }
 
-            int iSet = (int)aiData[0];
+            int iSet = aiData[0];
             int iColor = 0;
             switch(iSet)
             {
@@ -1747,7 +1747,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
                     Microsoft.PointOfService.ErrorCode.Illegal, 1004);
             }
 
-            int iMargin = (int)aiData[0];
+            int iMargin = aiData[0];
             if (0 > iMargin || 100 < iMargin)
             {
                 throw new Microsoft.PointOfService.PosControlException("The 2nd parameter is illegal.",
@@ -2351,8 +2351,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
                 CheckOpenClaimEnable();
 
                 int iCropAreaId = (int)cropAreaId;
-                int iX = (int)x;
-                int iY = (int)y;
+                int iX = x;
+                int iY = y;
                 int iWidth = (int)width;
                 int iHeight = (int)height;
                 if (!m_objProperties.GetCapDefineCropArea())
@@ -2614,7 +2614,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 
 					// A reset counter of 0 means no real power cycle, so reinitialization is
 					// skipped.
-					if ((int) m_iPrinterInitializeCount != 0 && m_objPrinterInit  != null )
+					if (m_iPrinterInitializeCount != 0 && m_objPrinterInit  != null )
 					{
 						m_objPrinterInit.InitializeDevice(m_iPrinterInitializeCount);
 
@@ -2667,7 +2667,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 			{
 				int iPowerState = 2000;
 
-				int iState = (int)stateEvent.GetState();
+				int iState = stateEvent.GetState();
 
 				switch (iState)
 				{
@@ -2825,7 +2825,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 					{
 						iResponse = 2;
 					}
-					m_iScanError = (int) iError;
+					m_iScanError = iError;
 				}
 
 				// Only a final response (1) ends the wait and counts as a failed scan. A retry or
@@ -2833,7 +2833,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 				if (iError != -1 && iResponse == 1)
 				{
 					m_bScanning = false;				// スキャン中止関連フラグ
-					m_iScanError = (int) iError;		// スキャン中止のエラー番号
+					m_iScanError = iError;		// スキャン中止のエラー番号
 
 					System.Threading.Monitor.Pulse(m_objScanning);
 				}
@@ -3632,8 +3632,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 			// m_objCrop then stays null.
 			if (!m_objProperties.GetCapDefineCropArea() || m_objProperties.GetMaxCropAreas() == 0)
 			{
-				m_objProperties.SetMaxCropAreas((int ) 0);
-				m_objProperties.SetCropAreaCount((int) 0);
+				m_objProperties.SetMaxCropAreas(0);
+				m_objProperties.SetCropAreaCount(0);
 				m_objProperties.SetCapDefineCropArea(false);
 				return;
 			}
@@ -4449,7 +4449,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 			objProperty = m_objProperties;
 			// The stored threshold range is -128..127 (checked in DirectIO_BorderColor). Adding
 			// 128 moves it to 0..255 for the converter, so -128 becomes 0 and 127 becomes 255.
-			objConfig.SetThreshold((int) m_objConfig.GetThreshold() + 128);
+			objConfig.SetThreshold(m_objConfig.GetThreshold() + 128);
 
 			if (m_objConfig.GetRotate())
 			{
@@ -4491,7 +4491,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 					// Sharpness done in software grows a frame of half the filter size around the
 					// image, which trimming must remove. For example a table size of 5 gives a
 					// 2-dot frame.
-					iTrimFrame = (int) objSc.GetMatrixSize() / 2;
+					iTrimFrame = objSc.GetMatrixSize() / 2;
 				}
 			}
 			
@@ -4515,7 +4515,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
 
 			//トリミング設定指定
 			objTc = m_objCurrentStation.GetTrimConfig();
-			objTc.SetHMargin((int) m_objConfig.GetTrimMargin());
+			objTc.SetHMargin(m_objConfig.GetTrimMargin());
 			objTc.SetFrameSize(iTrimFrame);
 			objTc.SetTrimType(iTrim);
 			if (objTc.GetTrimSide() != 0

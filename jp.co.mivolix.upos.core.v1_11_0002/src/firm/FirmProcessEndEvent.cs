@@ -35,7 +35,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.firm
 		public FirmProcessEndEvent(int iResult, System.Object objSource)
 		{
 			// The source argument is not stored, so only the result code reaches the handlers.
-			m_iResult = (int) iResult;
+			m_iResult = iResult;
 		}
 		
 		

@@ -81,7 +81,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr {
 			}
 
 		    // Genericドライバで対応しているシンボル以外が指定された場合はOposException
-			if( !m_aMapBarCodeType[ iStationIndex ].Contains( (int)iSymbology ) ) {
+			if( !m_aMapBarCodeType[ iStationIndex ].Contains( iSymbology ) ) {
 				throw new PosControlException( "\"symbology\" parameter is illegal.", ErrorCode.Illegal, 1003 );
 			}
 		}
@@ -209,13 +209,13 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr {
 				&& strData.StartsWith( "{C" ) == false ) {
 				string strBCFunction = "";
 				switch(m_iCode128Type) {
-					case (int)CommonProperty.ConfigXMLCodeType.CODE_A	:
+					case CommonProperty.ConfigXMLCodeType.CODE_A	:
 						strBCFunction = "{A";
 						break;
-					case (int)CommonProperty.ConfigXMLCodeType.CODE_B	:
+					case CommonProperty.ConfigXMLCodeType.CODE_B	:
 						strBCFunction = "{B";
 						break;
-					case (int)CommonProperty.ConfigXMLCodeType.CODE_C	:
+					case CommonProperty.ConfigXMLCodeType.CODE_C	:
 						strBCFunction = "{C";
 						break;
 				}

@@ -668,7 +668,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
                 }
 
                 // An empty command means the printer cannot set this margin.
-                if ( m_aobjCommandSetter[iStationIndex].GetCommandLeftMargin(iAlignment, (int)iPrinterStation).Length == 0 )
+                if ( m_aobjCommandSetter[iStationIndex].GetCommandLeftMargin(iAlignment, iPrinterStation).Length == 0 )
                 {
                     //The alignment is illegal.
                     throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, 1003);
@@ -676,7 +676,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
             }
             else if ( (iAlignment == -2) || (iAlignment == -3) )
             {
-                if ( m_aobjCommandSetter[iStationIndex].GetCommandAlignment(iAlignment, (int)iPrinterStation).Length == 0 )
+                if ( m_aobjCommandSetter[iStationIndex].GetCommandAlignment(iAlignment, iPrinterStation).Length == 0 )
                 {
                     //The alignment is illegal.
                     throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, 1003);
@@ -719,7 +719,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
                 objImageDataStruct.SetMaxPaperHeight(GetLineWidth(iStationIndex, false));
                 if ( iPrintDpiX != iPrintDpiY )
                 {
-                    objImageDataStruct.SetDPIRatio((float)iPrintDpiX / (float)iPrintDpiY);
+                    objImageDataStruct.SetDPIRatio(iPrintDpiX / (float)iPrintDpiY);
                 }
             }
             return objImageDataStruct;

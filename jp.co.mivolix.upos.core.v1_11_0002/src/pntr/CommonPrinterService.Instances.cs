@@ -853,7 +853,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 				{
 					// When horizontal and vertical DPI differ, images are scaled by their ratio.
 					// For example, 180 by 360 DPI gives a ratio of 2.0.
-					m_aobjImageDataStruct[iStationIndex].SetDPIRatio((float)iDpiY / (float)iDpiX);
+					m_aobjImageDataStruct[iStationIndex].SetDPIRatio(iDpiY / (float)iDpiX);
 				}
 			}
 
@@ -883,7 +883,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 				//	Adapt to the difference in the scaling DPI
 				if( iDpiX != iDpiY )
 				{
-					m_aobjImageDataStruct[iStationIndex].SetDPIRatio((float)iDpiY / (float)iDpiX);
+					m_aobjImageDataStruct[iStationIndex].SetDPIRatio(iDpiY / (float)iDpiX);
 				}
 			}
 		}

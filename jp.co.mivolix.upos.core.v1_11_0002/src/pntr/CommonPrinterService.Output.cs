@@ -575,7 +575,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 			if (outputData.GetStationIndex()[0] == 1
 				&& m_objConfirmState.GetPrinterPropStruct().GetSlipSelect() == 1124)
 			{
-				((Microsoft.PointOfService.PosPrinter)this).EndInsertion();
+				this.EndInsertion();
 			}
 
 			// A synchronous, non-immediate send is refused with Busy while anything is still

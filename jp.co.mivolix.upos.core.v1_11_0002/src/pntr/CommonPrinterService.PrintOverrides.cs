@@ -991,7 +991,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
                 switch (iStations)
                 {
                     case (PosPrinterConst.PTR_S_JOURNAL | PosPrinterConst.PTR_S_RECEIPT): //fall through
-                    case (int)(PosPrinterConst.PTR_S_JOURNAL | PosPrinterConst.PTR_S_RECEIPT | 0x8000):
+                    case PosPrinterConst.PTR_S_JOURNAL | PosPrinterConst.PTR_S_RECEIPT | 0x8000:
                         if (CapConcurrentJrnRec == false)
                         {
                             throw new PosControlException("The specified station is not mounted.",
@@ -1002,7 +1002,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
                         break;
 
                     case (PosPrinterConst.PTR_S_JOURNAL | PosPrinterConst.PTR_S_SLIP): //fall through
-                    case (int)(PosPrinterConst.PTR_S_JOURNAL | PosPrinterConst.PTR_S_SLIP | 0x8000):
+                    case PosPrinterConst.PTR_S_JOURNAL | PosPrinterConst.PTR_S_SLIP | 0x8000:
                         if (CapConcurrentJrnSlp == false)
                         {
                             throw new PosControlException("The specified station is not mounted.",
@@ -1012,7 +1012,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
                         break;
 
                     case (PosPrinterConst.PTR_S_RECEIPT | PosPrinterConst.PTR_S_SLIP): //fall through
-                    case (int)(PosPrinterConst.PTR_S_RECEIPT | PosPrinterConst.PTR_S_SLIP | 0x8000):
+                    case PosPrinterConst.PTR_S_RECEIPT | PosPrinterConst.PTR_S_SLIP | 0x8000:
                         if (CapConcurrentRecSlp == false)
                         {
                             throw new PosControlException("The specified station is not mounted.",

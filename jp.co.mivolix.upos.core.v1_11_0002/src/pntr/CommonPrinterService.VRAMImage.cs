@@ -180,7 +180,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
             {
             }
             m_objImageCommandControl.SetDownloadBitmapNo(iBitmapNumber);
-            DirectIOEventArgs objEventArgs = new DirectIOEventArgs((int)BitmapIOData.Bitmap, (int)ImageKind.DownloadImage, (object)0);
+            DirectIOEventArgs objEventArgs = new DirectIOEventArgs((int)BitmapIOData.Bitmap, (int)ImageKind.DownloadImage, 0);
             QueueEvent(objEventArgs);
 
             return true;
@@ -269,7 +269,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
                     (ErrorCode)(-1), 0, ipe);
             }
             // The DirectIO event reports a volatile image with no key code.
-            DirectIOEventArgs objEventArgs = new DirectIOEventArgs((int)BitmapIOData.Bitmap, (int)ImageKind.VolatilityImage, (object)0);
+            DirectIOEventArgs objEventArgs = new DirectIOEventArgs((int)BitmapIOData.Bitmap, (int)ImageKind.VolatilityImage, 0);
             QueueEvent(objEventArgs);
 
             // To close the method.

@@ -414,7 +414,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat {
 			// 41 42 00 43 the result has length 2.
 			for(iIndex = 0; iIndex < bytes.Length; iIndex++){
 				//NULL LETTER IS FOUND OUT
-				if ((int)bytes[iIndex] == (int)0){
+				if (bytes[iIndex] == 0){
 					break;
 				}
 			}

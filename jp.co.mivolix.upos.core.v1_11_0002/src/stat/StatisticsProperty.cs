@@ -214,7 +214,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 				{
 					item = (ItemProperty) objHashTable1[strRetKey];
 				}
-				iIndex = (int) item.GetIndex();
+				iIndex = item.GetIndex();
 				int objIndex = iIndex;
 				m_objItemProperty[iIndex] = item;
 				// This maps the ID to the array slot. GetPropertyObjectID resolves through it.
@@ -468,7 +468,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 		protected virtual int GetIndex(string strCategory, string strName)
 		{
 			ItemProperty property = GetPropertyObject(strCategory, strName);
-			return (int) property.GetIndex();
+			return property.GetIndex();
 		}
 
 		/// <summary> Get a type.</summary>
@@ -477,7 +477,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.stat
 		public virtual int GetDataType(string strCategory, string strName)
 		{
 			ItemProperty property = GetPropertyObject(strCategory, strName);
-			return (int) property.GetDataType();
+			return property.GetDataType();
 		}
 
 		/// <summary> Get a define.</summary>

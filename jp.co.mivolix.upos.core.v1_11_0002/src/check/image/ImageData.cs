@@ -79,7 +79,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
         {
             // When only a rendered bitmap exists, it is encoded into the target format on first
             // access and the result is cached in the struct.
-            if ((object)m_objImageData.GetData() == null && m_objRendered != null)
+            if (m_objImageData.GetData() == null && m_objRendered != null)
             {
                 ImageData objData = new ImageData(m_objCodec, GetRawData());
                 BaseImageEncoder objEncoder = m_objCodec.CreateImageEncoder(m_objImageData.GetFormat());
@@ -113,13 +113,13 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
         public virtual ImageDataStruct GetRawData()
         {
             // Format 0 is treated as raw, so the stored bytes are used directly as the raw data.
-            if ((object)m_abyRawData == null && m_objImageData.GetFormat() == 0)
+            if (m_abyRawData == null && m_objImageData.GetFormat() == 0)
             {
                 m_abyRawData = m_objImageData.GetData();
             }
 
             ImageDataStruct objData = null;
-            if ((object)m_abyRawData != null)
+            if (m_abyRawData != null)
             {
                 // The data is detached before cloning so the clone does not copy the encoded
                 // bytes, then put back on the original.
@@ -227,7 +227,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
         // ------------------------------------------------------------------------
         public virtual Bitmap GetImage()
         {
-            if ((object)m_objRendered == null)
+            if (m_objRendered == null)
             {
                 // Decoded once and cached. Later changes to the struct data do not refresh the
                 // cached bitmap.

@@ -50,7 +50,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 		public ScanImageConverter()
 		{
 			// Defaults are BMP output in mono until SetFormat or SetColor change them.
-			m_iFormat = (int) ImageConst.IMAGE_FORMAT_BMP;
+			m_iFormat = ImageConst.IMAGE_FORMAT_BMP;
 			m_iColor = ImageConst.IMAGE_COLOR_MONO;
 			m_objFactory = new ImageComponentFactory();
 			m_objImageConfig = new ImageConfigStruct();
@@ -96,7 +96,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 			{
 				switch (iFormat)
 				{
-					case (int) ImageConst.IMAGE_FORMAT_BMP:  case (int) ImageConst.IMAGE_FORMAT_TIFF:  case (int) ImageConst.IMAGE_FORMAT_JPEG:
+					case ImageConst.IMAGE_FORMAT_BMP:  case ImageConst.IMAGE_FORMAT_TIFF:  case ImageConst.IMAGE_FORMAT_JPEG:
 						m_iFormat = iFormat;
 						break;
 
@@ -115,7 +115,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 			{
 				switch (iColor)
 				{
-					case (int) ImageConst.IMAGE_COLOR_MONO:  case (int) ImageConst.IMAGE_COLOR_GRAYSCALE:
+					case ImageConst.IMAGE_COLOR_MONO:  case ImageConst.IMAGE_COLOR_GRAYSCALE:
 						m_iColor = iColor;
 						break;
 
@@ -351,7 +351,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 				{
 					iFormat = ImageConst.IMAGE_FORMAT_TIFF;
 				}
-				else if (abyImageData[0] == unchecked((byte) 0xFF))
+				else if (abyImageData[0] == unchecked(0xFF))
 				{
 					iFormat = ImageConst.IMAGE_FORMAT_JPEG;
 				}

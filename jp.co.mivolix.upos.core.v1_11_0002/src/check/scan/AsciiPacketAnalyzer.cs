@@ -70,7 +70,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 			
 			{
 				byte[] temp = new byte[2];
-				byte byTemp = (byte) (0);
+				byte byTemp = 0;
 				int iCount = 0;
 				int iBinaryCount = 0;
 				

@@ -66,15 +66,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 			}
 			// The first two bytes must be 83 and 32; anything else is rejected before the length
 			// is read.
-			if (((int) (abyData[0]) != (byte) 83) || ((int) (abyData[1]) != (byte) 32))
+			if ((abyData[0] != 83) || (abyData[1] != 32))
 			{
 				return false;
 			}
 			int iDataLen = 0;
 			// Payload length is little-endian in bytes 3 and 4: 0x10, 0x00 means 16, so the whole
 			// packet must be 21 bytes.
-			iDataLen = (int) (((int) ((int) (abyData[3]) & 0x00ff)));
-			iDataLen = (int) ((iDataLen | (((int) ((int) (abyData[4]) & 0x00ff)) << 8)));
+			iDataLen = abyData[3] & 0x00ff;
+			iDataLen = (iDataLen | ((abyData[4] & 0x00ff) << 8));
 			if ((iDataLen + 5) != abyData.Length)
 			{
 				return false;
@@ -87,7 +87,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 		/// <returns> 機器状態</returns>
 		protected override int GetIdentificationStatus(byte[] abyData)
 		{
-			return (int) ((int) abyData[2] & 0x00ff);
+			return abyData[2] & 0x00ff;
 		}
 
 		/// <summary>ブロックコードの取得を行います。</summary>
@@ -97,7 +97,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.scan
 		{
 			// The block code is the first payload byte, so a packet with an empty payload has no
 			// index 5.
-			return (int) ((int) abyData[5] & 0x00ff);
+			return abyData[5] & 0x00ff;
 		}
 	}
 }

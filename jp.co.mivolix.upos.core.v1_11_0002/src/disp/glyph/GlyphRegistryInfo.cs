@@ -100,7 +100,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.glyph
 		public virtual void Add(int iCode, byte[] abyData)
 		{
 			//Cast
-			int intCode = (int)iCode;
+			int intCode = iCode;
 
 			// The capacity check and insert run under one lock so two threads cannot both pass the
 			// check and exceed the maximum.
@@ -133,7 +133,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.glyph
 		public virtual void  Remove(int iCode)
 		{
 			//Cast
-			int intCode = (int)iCode;
+			int intCode = iCode;
 			
 			lock(this)
 			{
@@ -157,7 +157,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.glyph
 			lock(this)
 			{
                 bool bResult = true;
-                int intCode = (int)iCode;
+                int intCode = iCode;
 
                 // A code is refused only when the registry is at capacity and the code is new.
                 // Example: max 2, codes 1 and 2 stored, 1 is accepted and 3 is refused.
@@ -188,7 +188,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.glyph
             lock (this)
             {
                 //Cast
-                int intCode = (int)iCode;
+                int intCode = iCode;
 
                 //Registrationationされていない場合
                 if (!m_objMap.ContainsKey(intCode))

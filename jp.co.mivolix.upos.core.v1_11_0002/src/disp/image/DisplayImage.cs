@@ -84,7 +84,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.image
 					throw new jp.co.mivolix.uposcommon.IllegalParameterException(1004, "strFileName");
 				}
 
-				if (((string) strFileName).Equals(""))
+				if (strFileName.Equals(""))
 				{
 					throw new jp.co.mivolix.uposcommon.IllegalParameterException(1004, "strFileName");
 				}
@@ -184,19 +184,19 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.image
 			for (int c = 0; c < iWidth; c++)
 			{
 				// Start of source column c + iX in the full image.
-				iSecond = (((int) (c + iX)) * iData2LineSize);
-				iCount = (int) (((int) (c * iData1LineSize)));
+				iSecond = ((c + iX) * iData2LineSize);
+				iCount = c * iData1LineSize;
 				for (int r = 0; r < iHeight; r++)
 				{
 					// Source byte of row r + iY; the bit inside it is (r + iY) % 8, so a window
 					// starting at iY 3 shifts every bit by 3.
-					iFirst = (int) (((int) ((r + iY) / 8)));
-					if ((((int) (abyData2[iSecond + iFirst]) & (int) (abyBits[(r + iY) % 8])) != 0))
+					iFirst = (r + iY) / 8;
+					if (((abyData2[iSecond + iFirst] & abyBits[(r + iY) % 8]) != 0))
 					{
 						// Destination rows restart at 0, so the window is re-aligned to the top of
 						// each output byte.
-						iFirst = (int) (((int) (r / 8)));
-						abyData1[iCount + iFirst] = (byte) (abyData1[iCount + iFirst] | (byte) (abyBits[r % 8]));
+						iFirst = r / 8;
+						abyData1[iCount + iFirst] = (byte) (abyData1[iCount + iFirst] | abyBits[r % 8]);
 					}
 				}
 			}

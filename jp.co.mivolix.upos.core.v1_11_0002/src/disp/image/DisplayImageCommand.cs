@@ -27,9 +27,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.image
 			
 			byte[] abyImageInformation = new byte[7];
 			
-			abyImageInformation[0] = (byte) 0x30;
-			abyImageInformation[1] = (byte) 1;
-			abyImageInformation[2] = (byte) 1;
+			abyImageInformation[0] = 0x30;
+			abyImageInformation[1] = 1;
+			abyImageInformation[2] = 1;
 			abyImageInformation[3] = (byte) (iWidth & 0xFF);
 			// The width and height are sent as 16-bit values, low byte first. Values above 65535
 			// are truncated.
@@ -42,7 +42,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.image
 			int iLength = abyImageInformation.Length + abyData.Length + 1;
 			abyNumberOfBytes[0] = (byte) ( (iLength & 0xFF));
 			abyNumberOfBytes[1] = (byte) ((iLength >> 8 & 0xFF));
-			abyNumberOfBytes[2] = (byte) 0x05;
+			abyNumberOfBytes[2] = 0x05;
 			
 			//The transmission data are stored
 			System.IO.MemoryStream objStream = new System.IO.MemoryStream();
@@ -83,7 +83,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.image
 			abyNumberOfBytes[0] = (byte) (iLength & 0xFF);
 			abyNumberOfBytes[1] = (byte) ((iLength >> 8 & 0xFF));
 			
-			abyNumberOfBytes[2] = (byte) 0x02;
+			abyNumberOfBytes[2] = 0x02;
 			// Only the low byte of the count is sent, so 256 becomes 0.
 			abyNumberOfBytes[3] = (byte) (iDownloadCount & 0xFF);
 			

@@ -67,7 +67,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.image
 			{
 				
 				objDownloadedImage = (DownloadImageStruct) SearchImage(iImageNumber);
-				if ((System.Object) objDownloadedImage == null)
+				if (objDownloadedImage == null)
 				{
 					throw new IllegalParameterException(1004, "iImageNumber");
 				}
@@ -122,7 +122,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.image
 					iImageCount = m_vImage.Count;
 				}
 				iWorkImageNo = 0;
-				if ((System.Object) m_objWorkImage != null)
+				if (m_objWorkImage != null)
 				{
 					iWorkImageNo = m_objWorkImage.GetImageNumber();
 				}
@@ -142,7 +142,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.image
 						iDownloadCount++;
 					}
 				}
-				if ((System.Object) m_objWorkImage != null)
+				if (m_objWorkImage != null)
 				{
 					CreateCommandDataAndAddStream(m_objWorkImage, objStream);
 					iDownloadCount++;
@@ -187,7 +187,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.image
 				// last number. This must match the order GetDownloadCommand writes images in.
 				iCount = 1;
 				iWorkImageNo = 0;
-				if ((System.Object) m_objWorkImage != null)
+				if (m_objWorkImage != null)
 				{
 					iWorkImageNo = m_objWorkImage.GetImageNumber();
 				}
@@ -206,7 +206,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.image
 						}
 					}
 				}
-				if ((System.Object) m_objWorkImage != null)
+				if (m_objWorkImage != null)
 				{
 					((DownloadImageStruct) m_objWorkImage).SetDeviceNumber(iCount);
 				}

@@ -15,7 +15,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 		// 戻り値 : なし
 		// 
 		// ------------------------------------------------------------------------
-		protected byte[] m_abySelectDevice = new byte[]{ 0x1B, (byte)0x3D, (byte)0x02 };
+		protected byte[] m_abySelectDevice = new byte[]{ 0x1B, 0x3D, 0x02 };
 		
 		// ************************************************************************
 		// 
@@ -24,7 +24,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 		// 戻り値 : なし
 		// 
 		// ------------------------------------------------------------------------
-		protected byte[] m_abyInitialize = new byte[]{ 0x1B, (byte)0x40 };
+		protected byte[] m_abyInitialize = new byte[]{ 0x1B, 0x40 };
 		
 		// ************************************************************************
 		// 

@@ -313,7 +313,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 			{
 				// This overload allows both blink and reverse commands, so the given attributes
 				// are applied when they differ from the current ones.
-				OutputToDisplay(abyOutputData, iWindowNumber, iAttributes, ((int)DisplayConst.ENABLE_ATTRIBUTE_BLINK_COMMAND | (int)DisplayConst.ENABLE_ATTRIBUTE_REVERSE_COMMAND));
+				OutputToDisplay(abyOutputData, iWindowNumber, iAttributes, (DisplayConst.ENABLE_ATTRIBUTE_BLINK_COMMAND | DisplayConst.ENABLE_ATTRIBUTE_REVERSE_COMMAND));
 			}
 		}
 
@@ -863,7 +863,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
         
 				// Success means the last recorded event was a send end. Any other type, or no
 				// event at all, gives false.
-				if (m_iSendEventType == (int)ServiceConst.SEND_END)
+				if (m_iSendEventType == ServiceConst.SEND_END)
 				{
 					bResult = true;
 				}
@@ -1297,7 +1297,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
 
 				// The device is initialized.                               
 				m_objPrinterInit.SetDeviceSetting(PrinterInitialization.SET_MEMORY_SWITCH,
-						(object) m_objDisplayPortStruct.GetPrinterMemorySwitch());
+						m_objDisplayPortStruct.GetPrinterMemorySwitch());
 				// The response analyzer feeds the state object, so this link must exist before
 				// initialization starts.
 				m_objBasePrinterResponse.SetStateAnalyze((BaseStateAnalyzer)(object)m_objBaseConfirmState);
@@ -1387,7 +1387,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
             bool bResult = false;
 
             // Only the flash bit is tested; other bits are ignored.
-            if ((iAttributes & (int)DisplayConst.ATTRIBUTE_FLASH_ON) == 0)
+            if ((iAttributes & DisplayConst.ATTRIBUTE_FLASH_ON) == 0)
             {
                 bResult = false;
             }
@@ -1406,7 +1406,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
         {
             bool bResult = false;
 
-            if ((iAttributes & (int)DisplayConst.ATTRIBUTE_REVERSE_ON) == 0)
+            if ((iAttributes & DisplayConst.ATTRIBUTE_REVERSE_ON) == 0)
             {
                 bResult = false;
             }
@@ -1475,22 +1475,22 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
             {
                 if (IsBlinkAttribute(iNewAttributes))
                 {
-                    m_iCurrentAttributes |= (int)DisplayConst.ATTRIBUTE_FLASH_ON;
+                    m_iCurrentAttributes |= DisplayConst.ATTRIBUTE_FLASH_ON;
                 }
                 else
                 {
-                    m_iCurrentAttributes &= ~((int)DisplayConst.ATTRIBUTE_FLASH_ON);
+                    m_iCurrentAttributes &= ~DisplayConst.ATTRIBUTE_FLASH_ON;
                 }
             }
             if ((iOutputCommandFlag & DisplayConst.ENABLE_ATTRIBUTE_REVERSE_COMMAND) != 0)
             {
                 if (IsReverseAttribute(iNewAttributes))
                 {
-                    m_iCurrentAttributes |= (int)DisplayConst.ATTRIBUTE_REVERSE_ON;
+                    m_iCurrentAttributes |= DisplayConst.ATTRIBUTE_REVERSE_ON;
                 }
                 else
                 {
-                    m_iCurrentAttributes &= ~((int)DisplayConst.ATTRIBUTE_REVERSE_ON);
+                    m_iCurrentAttributes &= ~DisplayConst.ATTRIBUTE_REVERSE_ON;
                 }
             }
         }
@@ -1681,26 +1681,26 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.io
             // same result.
             if (bConvertToOriginalValue)
             {
-                if ((iAttributes & (int)DisplayConst.ATTRIBUTE_FLASH_ON) != 0)
+                if ((iAttributes & DisplayConst.ATTRIBUTE_FLASH_ON) != 0)
                 {
-                    iConvertValue |= (int)DisplayConst.ATTRIBUTE_FLASH_ON;
+                    iConvertValue |= DisplayConst.ATTRIBUTE_FLASH_ON;
                 }
 
-                if ((iAttributes & (int)DisplayConst.ATTRIBUTE_REVERSE_ON) != 0)
+                if ((iAttributes & DisplayConst.ATTRIBUTE_REVERSE_ON) != 0)
                 {
-                    iConvertValue |= (int)DisplayConst.ATTRIBUTE_REVERSE_ON;
+                    iConvertValue |= DisplayConst.ATTRIBUTE_REVERSE_ON;
                 }
             }
             else
             {
                 if (IsBlinkAttribute(iAttributes))
                 {
-                    iConvertValue |= (int)DisplayConst.ATTRIBUTE_FLASH_ON;
+                    iConvertValue |= DisplayConst.ATTRIBUTE_FLASH_ON;
                 }
 
                 if (IsReverseAttribute(iAttributes))
                 {
-                    iConvertValue |= (int)DisplayConst.ATTRIBUTE_REVERSE_ON;
+                    iConvertValue |= DisplayConst.ATTRIBUTE_REVERSE_ON;
                 }
             }
             return iConvertValue;

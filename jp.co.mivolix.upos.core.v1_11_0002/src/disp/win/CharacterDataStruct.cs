@@ -13,7 +13,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		/// <summary>
 		/// 表示する文字
 		/// </summary>
-		private byte m_byCharData = (byte)(0x7F);
+		private byte m_byCharData = 0x7F;
 
 		/// <summary>
 		/// 行送り量

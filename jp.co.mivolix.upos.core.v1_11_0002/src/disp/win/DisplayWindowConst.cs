@@ -20,13 +20,13 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		public const int REVERSE_ATTRIBUTE_FLAG						= 0x0002;				// Corresponding RVDisp attribute
 		public const int BOLD_ATTRIBUTE_FLAG						= 0x0004;				// Corresponding BDDisp attribute
 
-		public const byte ESC_CHARACTER								= (byte)0x1B;			// esc
-		public const byte CR_CHARACTER								= (byte)0x0D;			// 
-		public const byte LF_CHARACTER								= (byte)0x0A;			// 
+		public const byte ESC_CHARACTER								= 0x1B;			// esc
+		public const byte CR_CHARACTER								= 0x0D;			// 
+		public const byte LF_CHARACTER								= 0x0A;			// 
 		/// <summary>
 		/// Despite its name, this constant is 0x7F, not the space character.
 		/// </summary>
-		public const byte BLANK_CHARACTER							= (byte)0x7F;			// 
+		public const byte BLANK_CHARACTER							= 0x7F;			// 
 
 		public const int WINDOW_TYPE_TEXT							= 0x0001;				// Text window
 		public const int WINDOW_TYPE_GRAPHIC						= 0x0002;				// Graphics window

@@ -825,7 +825,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			}
 			objCommand = CreateDisplayImageCommand(objSetImageDataStruct);
 			DisplayDataStruct[] objTempDataStructArray = new DisplayDataStruct[1];
-			objTempDataStructArray[0] = (DisplayDataStruct)objSetImageDataStruct;
+			objTempDataStructArray[0] = objSetImageDataStruct;
 			// The image branch of UpdateLogicalRowData takes the cursor from the image itself, so
 			// the column argument has no effect here.
 			UpdateLogicalRowData(m_iCursorColumn, objTempDataStructArray, true);

@@ -214,7 +214,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			//　パラメータ確認
 			if (aobjCharacterDataStruct == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,
 											   "aobjCharacterDataStruct");
 			}
 
@@ -337,12 +337,12 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 				// into single cells.
 				if (objNoCharacter.GetCharLength() != 1)
 				{
-					throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
+					throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,
 						"objNoCharacter");
 				}
 				if (objNoCharacter.GetMultiBytePosition() != 1)
 				{
-					throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
+					throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,
 						"objNoCharacter");
 				}
 			}
@@ -367,7 +367,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			// チェック
 			if (objAttribute == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,
 					"objAttribute");
 			}
 
@@ -388,7 +388,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			// チェック
 			if (objCapWindowStruct == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,
 					"objCapWindowStruct");
 			}
 
@@ -415,7 +415,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			// チェック
 			if (objCapEscapeSequenceStruct == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,
 						"objCapEscapeSequenceStruct");
 			}
 
@@ -465,14 +465,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			// パラメータチェック
 			if ((iLogicalRows < 1) || (iLogicalRows > m_objCapWindowStruct.GetLogicalRows()))
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,
 												"iLogicalRows");
 			}
 			// The grid may be smaller than the capabilities but never larger, and must be at least
 			// 1x1.
 			if ((iLogicalColumns < 1) || (iLogicalColumns > m_objCapWindowStruct.GetLogicalColumns()))
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,
 												"iLogicalColumns");
 			}
 			// 指定行数の配列を作成
@@ -700,7 +700,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			for (int j = 0; j < aobjMergeCharacterData.Length; j++)
 			{
 				// A CR only moves the column back to 0 and is not stored in the grid.
-				if (aobjMergeCharacterData[j].GetCharData() == (int)ControlCharacter.CR_CHAR)
+				if (aobjMergeCharacterData[j].GetCharData() == ControlCharacter.CR_CHAR)
 				{
 					// 復帰コードが来たら、行の先頭へ戻す
 					iCursorColumn = 0;
@@ -1115,7 +1115,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 					(iRowPosition >= iNewStartRow) && (iRowPosition <= iNewEndRow))
 				{
 					// This row is used directly without a copy. CreateCommand only reads it.
-					aobjTargetData = (CharacterDataStruct[])m_aobjCharacterData[iRowPosition];
+					aobjTargetData = m_aobjCharacterData[iRowPosition];
 				}
 				aobjCommand = CreateCommand(iNewStartColumn, iNewEndColumn,
 												iRowPosition, 0, bFirstViewRow, aobjTargetData);
@@ -1196,7 +1196,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			int iWidthCounter = iDisplayWidth - iLogicalPosition + 1;
 
 			// バックサーチ
-			if (iBackSearch == (int)ResultCode.COMPLETIONYES)
+			if (iBackSearch == ResultCode.COMPLETIONYES)
 			{
 				// 空文字にぶつかった場合のプロポーショナルフォント対応
 				iBackSearchLeft = CheckBackSearchLeftPosition(iStartLogicalColumn,
@@ -1422,7 +1422,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 				// 現在キャラクターが多バイト位置が先頭文字でかつ、Displayサイズ制限に引っかからない
 				if (objTmpCharacter != null)
 				{
-					if (objTmpCharacter.GetMultiBytePosition() == (int)MultiByteState.HeadCharacter)
+					if (objTmpCharacter.GetMultiBytePosition() == MultiByteState.HeadCharacter)
 					{
 						// 左境界チェック
 						if (GetCharacterWidth(objTmpCharacter) * objTmpCharacter.GetCharLength() <= iSpaceCounter)
@@ -1472,10 +1472,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 				objCharacterData = aobjCharacterDataStruct[i];
 				// A CR moves the column back to 0 and then goes through the same checks as any
 				// other entry.
-				if (objCharacterData.GetCharData() == (int)ControlCharacter.CR_CHAR)
+				if (objCharacterData.GetCharData() == ControlCharacter.CR_CHAR)
 				{
 					// 復帰コードの場合は先頭文字位置まで戻す
-					iCurrentColumn = (int)LogicalPosition.ZERO;
+					iCurrentColumn = LogicalPosition.ZERO;
 				}
 				// Text past the right end of the view is not sent at all.
 				if (iCurrentColumn >= (m_iViewColumn + m_objCapWindowStruct.GetViewportColumns()))
@@ -1675,11 +1675,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 				// the start of CreateCommandAndData.
 				if (bCurrentAttribute)
 				{
-					objCharacterData = (CharacterDataStruct)m_objCurrentAttribute;
+					objCharacterData = m_objCurrentAttribute;
 				}
 				else
 				{
-					objCharacterData = (CharacterDataStruct)m_objInitializeAttribute;
+					objCharacterData = m_objInitializeAttribute;
 				}
 				baCommandList.Append(GetAttributeCommand(objCharacterData));
 			}
@@ -1705,7 +1705,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		{
 			if(objCurrentCharacterData == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,"objChrrentCharacterData");
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,"objChrrentCharacterData");
 			}
 
 
@@ -1810,8 +1810,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 
 			CharacterDataStruct objCheckCharacter = null;
 			CharacterDataStruct objInsertCharacter = new CharacterDataStruct();
-			objInsertCharacter.SetDataType((int)DataType.CONTROL_CHARACTER);
-			objInsertCharacter.SetCharData((int)ControlCharacter.LF_CHAR);
+			objInsertCharacter.SetDataType(DataType.CONTROL_CHARACTER);
+			objInsertCharacter.SetCharData(ControlCharacter.LF_CHAR);
 
 			// This is the count of columns left on the current row. It is recomputed after every
 			// character.
@@ -1830,11 +1830,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 				objCheckCharacter = (CharacterDataStruct)
 									vAnalyzedCharacterData[i];
 
-				if (objCheckCharacter.GetCharData() == (int)ControlCharacter.LF_CHAR ||
-					objCheckCharacter.GetCharData() == (int)ControlCharacter.CR_CHAR)
+				if (objCheckCharacter.GetCharData() == ControlCharacter.LF_CHAR ||
+					objCheckCharacter.GetCharData() == ControlCharacter.CR_CHAR)
 				{
-					iCheckColumn = (int)LogicalPosition.ZERO;
-					if (objCheckCharacter.GetCharData() == (int)ControlCharacter.LF_CHAR)
+					iCheckColumn = LogicalPosition.ZERO;
+					if (objCheckCharacter.GetCharData() == ControlCharacter.LF_CHAR)
 					{
 						iCheckRow += m_iLineSpacing;
 					}
@@ -1850,7 +1850,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 						// Set after inspection.
 						// 流し込みが起こった場合は解析データ追加で行送りが発生するので
 						// 書き込み位置も表示カラムの１行目に置かないとならない。
-						iCheckColumn = (int)LogicalPosition.ZERO;
+						iCheckColumn = LogicalPosition.ZERO;
 						iCheckRow += m_iLineSpacing;
 						// The same LF instance is added at every wrap point. ConvertCharacterData
 						// only compares its char data.
@@ -1890,7 +1890,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 				for (int i = 0; i < iTotalCharacterCounter; i++)
 				{
 					objAnalyzedData = (CharacterDataStruct)vAnalyzedCharacterData[i];
-					if (objAnalyzedData.GetCharData() == (int)ControlCharacter.LF_CHAR)
+					if (objAnalyzedData.GetCharData() == ControlCharacter.LF_CHAR)
 					{
 						// The LF itself is left out of the row. Two LFs in a row give a
 						// zero-length row.
@@ -1912,7 +1912,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 				// This adds the text after the last LF. When the data ends with LF, it also adds
 				// an empty trailing row. For example, "AB" LF gives ["AB"] and []. Empty input
 				// gives an empty list.
-				if (iSplitFromCounter != iTotalCharacterCounter || objAnalyzedData.GetCharData() == (int)ControlCharacter.LF_CHAR)
+				if (iSplitFromCounter != iTotalCharacterCounter || objAnalyzedData.GetCharData() == ControlCharacter.LF_CHAR)
 				{
 					iSplitLine = iTotalCharacterCounter - iSplitFromCounter;
 					// 現在の行のコード配列を 行配列に格納
@@ -1981,15 +1981,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			// 行のチェック
 			if (iStartRow < 0)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL, "iStartRow");
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL, "iStartRow");
 			}
 			if (iEndRow >= iRows)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL, "iEndRow");
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL, "iEndRow");
 			}
 			if (iStartRow > iEndRow)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,
 											   "iStartRow または iEndRow");
 			}
 		}
@@ -2015,15 +2015,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			// 列のチェック
 			if (iStartColumn < 0)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL, "iStartColumn");
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL, "iStartColumn");
 			}
 			if (iEndColumn >= iColumns)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL, "iEndColumn");
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL, "iEndColumn");
 			}
 			if (iStartColumn > iEndColumn)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,
 											   "iStartColumn または iEndColumn");
 			}
 		}
@@ -2129,7 +2129,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 
 			// Rounds down to a multiple of the size. For example, 7 with size 2 gives 6. A size of
 			// 0 throws DivideByZeroException.
-			iAjustSize = ((int)(iStartPosition / iCharacterSize)) * iCharacterSize;
+			iAjustSize = iStartPosition / iCharacterSize * iCharacterSize;
 
 			return iAjustSize;
 		}
@@ -2141,7 +2141,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 		public void ResetOldArea()
 		{
 			// The area is reset to the full viewport from the origin.
-			SetDisplayOldField((int)LogicalPosition.ZERO, (int)LogicalPosition.ZERO, m_objCapWindowStruct.GetViewportRows() - 1,
+			SetDisplayOldField(LogicalPosition.ZERO, LogicalPosition.ZERO, m_objCapWindowStruct.GetViewportRows() - 1,
 					m_objCapWindowStruct.GetViewportColumns() - 1);
 		}
 
@@ -2159,16 +2159,16 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 
 			// Rounds up to the last cell of the block. For example, 7 with size 2 gives 7, and 6
 			// gives 5.
-			if (((int)(iEndPosition % iCharacterSize)) == 0)
+			if (iEndPosition % iCharacterSize == 0)
 			{
 				//割り切れたら
-				iAjustSize = ((int)(iEndPosition / iCharacterSize)) * iCharacterSize - 1;
+				iAjustSize = iEndPosition / iCharacterSize * iCharacterSize - 1;
 
 			}
 			else
 			{
 				// 割り切れない場合
-				iAjustSize = ((int)((iEndPosition / iCharacterSize) + 1)) * iCharacterSize - 1;
+				iAjustSize = ((iEndPosition / iCharacterSize) + 1) * iCharacterSize - 1;
 			}
 
 			return iAjustSize;
@@ -2228,7 +2228,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			// パラメータ確認
 			if (aobjCharacterData == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,
 														"aobjCharacterData");
 			}
 
@@ -2251,7 +2251,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 			// パラメータ確認
 			if (aobjCharacterData == null)
 			{
-				throw new IllegalParameterException((int)ErrorCode.RESULT_CODE_ILLEGAL,
+				throw new IllegalParameterException(ErrorCode.RESULT_CODE_ILLEGAL,
 														"aobjCharacterData");
 			}
 

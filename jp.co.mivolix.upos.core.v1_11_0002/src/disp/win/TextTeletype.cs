@@ -607,7 +607,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 					{
 						//Data before the change are set has data to be output 
 						
-						if (objTemp.GetCharData() != (int) ControlCharDataStruct.LF || i + 1 == iSize)
+						if (objTemp.GetCharData() != ControlCharDataStruct.LF || i + 1 == iSize)
 						{
 							m_abyOutputCommand = objUpdate.GetBytes();
 							objUpdate = new ByteArray(new byte[0]);
@@ -813,7 +813,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.disp.win
 				{
 					o = (CharacterDataStruct) vData[i];
 					
-					if (o.GetCharData() == (int) ControlCharDataStruct.LF && o.GetCharLength() == 1)
+					if (o.GetCharData() == ControlCharDataStruct.LF && o.GetCharLength() == 1)
 					{
 						return true;
 					}

@@ -75,7 +75,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io
 		{
 			if (IsLoaded)
 			{
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "The Marker contents are already loaded");
+				throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "The Marker contents are already loaded");
 			}
 			
 			Reset();
@@ -96,7 +96,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io
 				m_objMarkerFile.GetFileSize();
 				while (true)
 				{
-					markercontentstruct = (MarkerContentStruct) m_objMarkerFile.ReadContent();
+					markercontentstruct = m_objMarkerFile.ReadContent();
 					if (markercontentstruct == null)
 					{
 						break;
@@ -140,7 +140,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io
 			//Check if this marker already exists:
 			if (m_htAllMarkers.ContainsKey(markerString))
 			{
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_MARKER_ALREADY_EXIST, "One of the Marker Strings already exists");
+				throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_MARKER_ALREADY_EXIST, "One of the Marker Strings already exists");
 			}
 			//Check for chronological order of entry:
 			if (m_lastContentStruct != null)
@@ -149,11 +149,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io
 				// with a lower position fails. Equal log number and equal position is allowed.
 				if (logNumber < m_lastContentStruct.GetLogNumber())
 				{
-					throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_INVALID_LOG_POS, "Illegal Log Number and/or position");
+					throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_INVALID_LOG_POS, "Illegal Log Number and/or position");
 				}
 					else if (logNumber == m_lastContentStruct.GetLogNumber() && markerposition < m_lastContentStruct.GetMarkerPosition())
 					{
-						throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_INVALID_LOG_POS, "Illegal Log Number and/or position");
+						throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_INVALID_LOG_POS, "Illegal Log Number and/or position");
 					}
 			}
 			
@@ -226,7 +226,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io
 			if (Marker.Length > 512)
 			{
 				//Marker too long:
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_INVALID_LENGTH, "Illegal length of the characters are used");
+				throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_INVALID_LENGTH, "Illegal length of the characters are used");
 			}
 			// Rejects control characters U+0000 to U+001F, U+007F and the colon.
 			Regex regex = new Regex("[\u0000-\u001F:\u007F]");
@@ -234,15 +234,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io
 			if (match.Length > 0)
 			{
 				//Illegal Characters:
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_ILLEGAL_CHARACTER, "Illegal characters are used for Marker");
+				throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_ILLEGAL_CHARACTER, "Illegal characters are used for Marker");
 			}
 			if (ExistingMarker && (!m_htAllMarkers.ContainsKey(Marker)))
 			{
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_MARKER_DOES_NOT_EXIST, "One of the Marker Strings does not exist");
+				throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_MARKER_DOES_NOT_EXIST, "One of the Marker Strings does not exist");
 			}
 			if ((!ExistingMarker) && m_htAllMarkers.ContainsKey(Marker))
 			{
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_MARKER_ALREADY_EXIST, "One of the Marker Strings already exists");
+				throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_MARKER_ALREADY_EXIST, "One of the Marker Strings already exists");
 			}
 			
 			if (ExistingMarker)

@@ -109,7 +109,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io
 			CheckIsLoaded();
 			if (m_iFileAccess != READ_ONLY)
 			{
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "Cannot call this method");
+				throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "Cannot call this method");
 			}
 			return ReadQueryImp();
 		}
@@ -130,11 +130,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io
 				return null;
 			}
 			
-			BinaryContentStruct BinaryContent = (BinaryContentStruct) m_objQueryFile.ReadContent();
+			BinaryContentStruct BinaryContent = m_objQueryFile.ReadContent();
 			// Fixed values 0 and 1 go with the transmit settings read from the EJ service in the
 			// constructor.
 			toOutputStruct.SetTransmitInformation(0, 1, m_iXMLTransmitType, m_iXMLTransmitTimeOut, m_iXMLOutputBufferSize);
-			toOutputStruct.SetDataInformation(BinaryContent.GetPrintCommand(), (BasePrinterSetting) null, (BasePrinterSetting) null, false, false);
+			toOutputStruct.SetDataInformation(BinaryContent.GetPrintCommand(), null, null, false, false);
 			// Kept so callers can read it later through GetDummyDataLength.
 			m_iDummyDataLength = BinaryContent.GetErrorImageSize();
 			//Set statistics ID:
@@ -171,7 +171,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io
 			{
 				// A file opened for reading refuses writes with the same code used for refused
 				// reads.
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "Cannot call this method");
+				throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "Cannot call this method");
 			}
 			m_objQueryFile.WriteContent(abyTransaction);
 		}
@@ -180,7 +180,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io
 		{
 			if (!IsLoaded)
 			{
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "File not Loaded");
+				throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "File not Loaded");
 			}
 		}
 		
@@ -201,7 +201,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io
 		
 		public virtual byte[] ReadDataAsIsSimple()
 		{
-			throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "This method is not implemented");
+			throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "This method is not implemented");
 		}
 		
 		/// <summary>

@@ -943,15 +943,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.micr.decode
 						// Weights 3, 7, 1 over the first 8 digits; the 9th is the check digit. For
 						// 123456780: 3+14+3+12+35+6+21+56 = 150, 150 % 10 = 0, so check digit 0
 						// passes.
-						iSampleValue += ((int) (cArray[i] - 48)) * 3;
-						iSampleValue += ((int) (cArray[i + 1] - 48)) * 7;
+						iSampleValue += (cArray[i] - 48) * 3;
+						iSampleValue += (cArray[i + 1] - 48) * 7;
 						if (i + 2 == 8)
 						{
-							iCheckDigitValue = (int) (cArray[i + 2] - 48);
+							iCheckDigitValue = cArray[i + 2] - 48;
 						}
 						else
 						{
-							iSampleValue += (int) (cArray[i + 2] - 48);
+							iSampleValue += cArray[i + 2] - 48;
 						}
 					}
 					

@@ -836,15 +836,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.micr.decode
 				{
 					// Weights repeat 3, 7, 1 over the first eight digits; the ninth is the check
 					// digit. For "011000015": sum 0+7+1+0+0+0+0+7=15, (10-5)%10=5, which matches.
-					iSumDigit += ((System.Int32)(charAry[iLoop]) - 48) * 3;
-					iSumDigit += ((System.Int32)(charAry[iLoop + 1]) - 48) * 7;
+					iSumDigit += (charAry[iLoop] - 48) * 3;
+					iSumDigit += (charAry[iLoop + 1] - 48) * 7;
 					if (iLoop + 2 == 8)
 					{
-						iCheckDigit = ((System.Int32)(charAry[iLoop + 2]) - 48);
+						iCheckDigit = (charAry[iLoop + 2] - 48);
 					}
 					else
 					{
-						iSumDigit += ((System.Int32)(charAry[iLoop + 2]) - 48);
+						iSumDigit += (charAry[iLoop + 2] - 48);
 					}
 				}
 				// The outer %10 maps a sum ending in 0 to check digit 0 instead of 10.

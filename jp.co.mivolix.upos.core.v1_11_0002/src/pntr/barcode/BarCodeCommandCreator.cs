@@ -783,7 +783,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 
 			//ESC W xL xH yL yH dxL dxH dyL dyH
 			//リージョンの設定
-			byte[] abyRegion = new byte[]{(byte) 0x00, (byte) 0x00, (byte) 0x00, (byte) 0x00, (byte) (iMaxRegion % 256), (byte) (iMaxRegion / 256), (byte) ((m_iWidth + iMargin) % 256), (byte) ((m_iWidth + iMargin) / 256)};
+			byte[] abyRegion = new byte[]{0x00, 0x00, 0x00, 0x00, (byte) (iMaxRegion % 256), (byte) (iMaxRegion / 256), (byte) ((m_iWidth + iMargin) % 256), (byte) ((m_iWidth + iMargin) / 256)};
 
 			//ページモードのエンター ESC L
 			byte[] abyPageModeEnter = new byte[]{0x1B, 0x4c};
@@ -792,7 +792,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 			byte[] abyPage = new byte[]{0x1B, 0x54, byRotateDirection};
 
 			//水平プリントポジションの設定
-			byte[] abyHorizonalPrintPosition = new byte[]{(byte) 0x1D, (byte) 0x24, (byte) 0x00, (byte) 0x00};
+			byte[] abyHorizonalPrintPosition = new byte[]{0x1D, 0x24, 0x00, 0x00};
 
 			//上側の紙送り
 			byte[] abyAboveSp = GetUnitFeedCommand(iAboveLine);
@@ -817,7 +817,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 			byte[] abyResult = new byte[0];
 
 			//0改行の場合は改行しない
-			byte[] abyUnitLineSet = new byte[]{0x1B, 0x4A, (byte) 0xFF};
+			byte[] abyUnitLineSet = new byte[]{0x1B, 0x4A, 0xFF};
 			if (iFeed < 0)
 			{
 				iFeed = 0;

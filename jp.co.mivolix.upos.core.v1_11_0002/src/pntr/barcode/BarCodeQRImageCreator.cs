@@ -253,7 +253,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
             // The scale is the largest whole multiple that fits the defined width; for example a
             // defined width of 200 and a symbol 29 modules wide give a scale of 6 and a final
             // width of 174.
-            int iScale = (int)( m_objBarCodeImageStruct.GetWidth() / tagSymbolData.Width);
+            int iScale = m_objBarCodeImageStruct.GetWidth() / tagSymbolData.Width;
             m_objBarCodeImageStruct.SetWidth( iScale * tagSymbolData.Width);
             m_objBarCodeImageStruct.SetHeight( iScale * tagSymbolData.Height );
 

@@ -1162,7 +1162,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 			}
 			for (int iParam1 = 0; iParam1 < iParamLen; iParam1++)
 			{
-				if ((byte) 0x00 > abyBarCodeData[iParam1] || abyBarCodeData[iParam1] > (byte) 0x7f)
+				if (0x00 > abyBarCodeData[iParam1] || abyBarCodeData[iParam1] > 0x7f)
 				{
                     throw new PrintBarCodeException(1004, "\"data\" parameter is illegal.");
 				}
@@ -1219,8 +1219,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 			int iDataLen_1 = (iDataLen + 5) / 256;
 			// The width is also sent low byte first. For example, a width of 260 is sent as 4 and
 			// 1.
-			int iWidth_0 = ((int) m_iWidth) % 256;
-			int iWidth_1 = ((int) m_iWidth) / 256;
+			int iWidth_0 = m_iWidth % 256;
+			int iWidth_1 = m_iWidth / 256;
 			
 			byte byFont = 0;
 			
@@ -1246,7 +1246,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 			 // Load X magnification
 			byParam1[7] = (byte) m_iModuleWidth;
 			
-			byte[] byWidth = new byte[]{0x1D, 0x28, 0x6B, 0x04, 0x00, 0x34, 0x47, 0x00, ((byte) 0x00)}; // Set width of the cells of the barcode.
+			byte[] byWidth = new byte[]{0x1D, 0x28, 0x6B, 0x04, 0x00, 0x34, 0x47, 0x00, 0x00}; // Set width of the cells of the barcode.
 			byWidth[7] = (byte) iWidth_0;
 			byWidth[8] = (byte) iWidth_1;
 			
@@ -1254,7 +1254,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 			byParam3[7] = byFont;
 			
 			//  Load Barcode
-			byte[] byParam5 = new byte[]{0x1D, 0x28, 0x6B, 0x00, ((byte) 0x00), 0x34, 0x50, 0x30, ((byte) 0x00), ((byte) 0x00)};
+			byte[] byParam5 = new byte[]{0x1D, 0x28, 0x6B, 0x00, 0x00, 0x34, 0x50, 0x30, 0x00, 0x00};
 			byParam5[3] = (byte) iDataLen_0;
 			byParam5[4] = (byte) iDataLen_1;
 			byParam5[8] = bType;
@@ -1263,7 +1263,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 
             //Press command 
 			
-			byte[] byParam7 = new byte[]{0x1D, 0x28, 0x6B, 0x03, 0x00, 0x34, 0x51, ((byte) 0x30)};
+			byte[] byParam7 = new byte[]{0x1D, 0x28, 0x6B, 0x03, 0x00, 0x34, 0x51, 0x30};
 			
 			abyResult = Append(abyResult, byParam1);
 			// The width command is sent only for symbol 0x4C (CreateBarCodeCommand_GS_E_S).
@@ -1355,7 +1355,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
 			pCompositInputStruct.iHRIFontSizeX = m_iHRIFontSizeX;
 			pCompositInputStruct.iHRIFontSizeY = m_iHRIFontSizeY;
 			
-			long iRet = (long) 0;
+			long iRet = 0;
 			iRet = GS1DataCodeInfo.EncodeCompositBarcode(pCompositInputStruct, pBarcodeOutputStruct);
 			
 			// Any nonzero result is reported as the data not fitting the print area, whatever the

@@ -533,7 +533,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
             // sent to the printer.
             int iModuleSize = 0;
             //Symbol type of GS1-128
-            byte bySimbol = (byte) 74;
+            byte bySimbol = 74;
             //Quiet zone of GS1-128
             int iQuietZoneLeft = 11;
             // The quiet-zone values are passed along, but CheckQuietZone sets both margins to 0
@@ -572,7 +572,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
             byte[] abyCommand = new byte[0];
             int iModuleSize = 0;
             //Symbol type of GS1 DataBar Omnidirectional
-            byte bySimbol = (byte)75;
+            byte bySimbol = 75;
             //Quiet zone of GS1 DataBar Omnidirectional
             int iQuietZoneLeft = 11;
             // The same quiet zone is used for all the DataBar variants in this class.
@@ -610,7 +610,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
             byte[] abyCommand = new byte[0];
             int iModuleSize = 0;
             //Symbol type of GS1 DataBar Truncated
-            byte bySimbol = (byte)76;
+            byte bySimbol = 76;
             //Quiet zone of GS1 DataBar Truncated
             int iQuietZoneLeft = 11;
             int iQuietZoneRight = 7;
@@ -647,7 +647,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
             byte[] abyCommand = new byte[0];
             int iModuleSize = 0;
             //Symbol type of GS1 DataBar Limited
-            byte bySimbol = (byte)77;
+            byte bySimbol = 77;
             //Quiet zone of GS1 DataBar Limited
             int iQuietZoneLeft = 11;
             int iQuietZoneRight = 7;
@@ -684,7 +684,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
             byte[] abyCommand = new byte[0];
             int iModuleSize = 0;
             //Symbol type of GS1 DataBar Expanded
-            byte bySimbol = (byte)78;
+            byte bySimbol = 78;
             //Quiet zone of GS1 DataBar Expanded
             int iQuietZoneLeft = 11;
             int iQuietZoneRight = 7;

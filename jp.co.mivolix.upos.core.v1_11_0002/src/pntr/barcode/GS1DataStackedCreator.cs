@@ -443,7 +443,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
             // Command to be returned
             byte[] abyCommand = new byte[0];
             // Symbol type of GS(k) command
-            byte bySymbol = (byte) 72;
+            byte bySymbol = 72;
             
             // Checking input data
             CheckParameter(abyBarCodeData);
@@ -475,7 +475,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
             // Command to be returned
             byte[] abyCommand = new byte[0];
             // Symbol type of GS(k) command
-            byte bySymbol = (byte)73;
+            byte bySymbol = 73;
             
             // Checking input data
             CheckParameter_S(abyBarCodeData);
@@ -507,7 +507,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode
             // Command to be returned
             byte[] abyCommand = new byte[0];
             // Symbol type of GS(k) command
-            byte bySymbol = (byte)76;
+            byte bySymbol = 76;
             
             // Checking input data
             CheckParameter_E_S(abyBarCodeData);

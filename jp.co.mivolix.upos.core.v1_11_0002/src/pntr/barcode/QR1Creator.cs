@@ -307,7 +307,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode {
 				// Stops at the first byte whose mode differs from the run. The first byte always
 				// sets the run mode, so the result is at least 1 and the caller's loop keeps
 				// moving.
-				if ((int) iaMode[0] != MODE_UNKNOWN && (int) iaMode[0] != iTmp)
+				if (iaMode[0] != MODE_UNKNOWN && iaMode[0] != iTmp)
 				{
 					break;
 				}
@@ -350,9 +350,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode {
 				if (iLen > 1)
 				{
 					// MSB
-					int higher = (int) (data[iOffset] & 0xff);
+					int higher = data[iOffset] & 0xff;
 					// LSB
-					int lower = (int) (data[iOffset + 1] & 0xff);
+					int lower = data[iOffset + 1] & 0xff;
 					
 					if ((higher >= 0x81 && higher <= 0x9F) || (higher >= 0xE0 && higher <= 0xEA) || (higher == 0xEB && lower <= 0xFC))
 					{
@@ -439,8 +439,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.barcode {
 			int nLength1 = aby1.Length;
 			int nLength2 = aby2.Length;
 			byte[] rtn = new byte[nLength1 + nLength2];
-			System.Array.Copy((System.Array) aby1, 0, rtn, 0, nLength1);
-			System.Array.Copy((System.Array) aby2, 0, rtn, nLength1, nLength2);
+			System.Array.Copy(aby1, 0, rtn, 0, nLength1);
+			System.Array.Copy(aby2, 0, rtn, nLength1, nLength2);
 			return rtn;
 		}
 		

@@ -650,7 +650,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 				bool	IsSplit   = false;
 				while (enm.MoveNext())
 				{
-					objAreaWork = (Rectangle)new Rectangle(((Rectangle)enm.Current).Location,((Rectangle)enm.Current).Size);
+					objAreaWork = new Rectangle(((Rectangle)enm.Current).Location,((Rectangle)enm.Current).Size);
 					if (objAreaWork.IsEmpty == false)
 					{
 						// Areas lying wholly inside the cleared rectangle are simply discarded. An

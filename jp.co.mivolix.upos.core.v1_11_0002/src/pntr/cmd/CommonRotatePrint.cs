@@ -363,7 +363,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 			// line-feed entry, so the unit feed that positions a line always comes before its
 			// bytes.
 			for(int iLoop=0; iLoop<m_listRotateData.Count; iLoop++){
-				object objData = (object)m_listRotateData[iLoop];
+				object objData = m_listRotateData[iLoop];
 				if(objData is ByteArray){
 					objStoreBuffer.Append(((ByteArray)objData).GetBytes());
 				}
@@ -980,9 +980,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 				(PrinterCommonProperties)objPrinterCommonProperties.Clone();
 
 			this.m_iPageModeMaxWidth
-				= (int)m_objDeviceCapabilityStruct.GetMaxPageHeight(iStation);
+				= m_objDeviceCapabilityStruct.GetMaxPageHeight(iStation);
 			this.m_iPageModeMaxHeight
-				= (int)objPrinterCommonProperties.GetStnLineWidth(iStation);
+				= objPrinterCommonProperties.GetStnLineWidth(iStation);
 
 			if( objBarcodeStruct.GetWidth() > m_iPageModeMaxWidth )
 			{
@@ -1080,9 +1080,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
 				(PrinterCommonProperties)objPrinterCommonProperties.Clone();
 
 			this.m_iPageModeMaxWidth
-				= (int)m_objDeviceCapabilityStruct.GetMaxPageHeight(iStation);
+				= m_objDeviceCapabilityStruct.GetMaxPageHeight(iStation);
 			this.m_iPageModeMaxHeight
-				= (int)objPrinterCommonProperties.GetStnLineWidth(iStation);
+				= objPrinterCommonProperties.GetStnLineWidth(iStation);
 
 			int iPrintType		 = objSidewayPrintImageStruct.GetCommandType();
 			int iHeightCursorIncDots = objSidewayPrintImageStruct.GetDotHeight();

@@ -664,15 +664,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                         case 0:
                             // GetCharacterStruct searches only station i, so a font with
                             // registration 1, 2 or 3 fills slot j of the stations it is set for.
-                            objNewStruct = (ExtentionCharacterStruct)this.GetCharacterStruct(i, 1);
+                            objNewStruct = this.GetCharacterStruct(i, 1);
                             iPrintCommand = 0;
                             break;
                         case 1:
-                            objNewStruct = (ExtentionCharacterStruct)this.GetCharacterStruct(i, 2);
+                            objNewStruct = this.GetCharacterStruct(i, 2);
                             iPrintCommand = 1;
                             break;
                         case 2:
-                            objNewStruct = (ExtentionCharacterStruct)this.GetCharacterStruct(i, 3);
+                            objNewStruct = this.GetCharacterStruct(i, 3);
                             iPrintCommand = 2;
                             break;
                         default:

@@ -252,9 +252,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                         m_iCursorPosition = 0;
                     }
                 }
-                else if (((Int32)cCharacter == 0x1b) &&
+                else if ((cCharacter == 0x1b) &&
                          (iIndex != (iLength - 1)) &&
-                         ((Int32)strTarget[iIndex + 1] == '|'))    // ESC sequence analysis
+                         (strTarget[iIndex + 1] == '|'))    // ESC sequence analysis
                 {
                     if (iOldKanjiIndex != -1)
                     {

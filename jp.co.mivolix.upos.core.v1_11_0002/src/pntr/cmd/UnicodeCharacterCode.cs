@@ -17,14 +17,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd {
 				return new byte[0];
 			} else if (iKanjiSet == 932) {
 				abyCommand = new byte[] { 
-					(byte)0x1c,
-					(byte)0x43,
-					(byte)0x01,
+					0x1c,
+					0x43,
+					0x01,
 				};
 			} else {
 				abyCommand = new byte[] { 
-					(byte)0x1c,
-					(byte)0x26,
+					0x1c,
+					0x26,
 				};
 			}
 			return abyCommand;
@@ -40,11 +40,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd {
 			// Both kanji cancel sequences are sent together, so this works whichever switching
 			// command was used.
 			byte[] abyCommand = { 
-				(byte)0x1c,
-				(byte)0x43,
-				(byte)0x00,
-				(byte)0x1c,
-				(byte)0x2e,
+				0x1c,
+				0x43,
+				0x00,
+				0x1c,
+				0x2e,
 			};
 			return abyCommand;
 		}
@@ -62,8 +62,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd {
 				return new byte[0];
 			}
 			byte[] abyCommand = new byte[] { 
-				(byte)0x1b,
-				(byte)0x74,
+				0x1b,
+				0x74,
 				(byte)iCharacterTable,
 			};
 			return abyCommand;
@@ -79,8 +79,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd {
 		/// </since>
 		public byte[] CreateInternationalCharSelectCommand(int iInternationalChar, int iKanjiSet) {
 			byte[] abyCommand = new byte[] { 
-				(byte)0x1b,
-				(byte)0x52,
+				0x1b,
+				0x52,
 				(byte)iInternationalChar
 			};
 
@@ -88,9 +88,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd {
 			// then chosen from the kanji set, and for other kanji sets the byte stays 0xFF.
 			if ((byte)iInternationalChar == 0xff) {
 				if (iKanjiSet == 932) {
-					abyCommand[2] = (byte)0x08;
+					abyCommand[2] = 0x08;
 				} else if (iKanjiSet == 936 || iKanjiSet == 950) {
-					abyCommand[2] = (byte)0x0f;
+					abyCommand[2] = 0x0f;
 				}
 			} else {
 				abyCommand[2] = (byte)iInternationalChar;

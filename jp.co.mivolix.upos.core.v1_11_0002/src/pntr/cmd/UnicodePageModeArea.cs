@@ -307,16 +307,16 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                                         int flexibleFontCodePage = ((ExtentionFontDeviceCapabilityStruct)this.m_objDeviceCapabilityStruct).GetFlexibleFontCodePage(station, objPrinterSetting.GetFontIndex());
                                         if (flexibleFontCodePage != -1)
                                         {
-                                            ((ByteArray)unicodeByteArray).SetCodePage(flexibleFontCodePage);
+                                            unicodeByteArray.SetCodePage(flexibleFontCodePage);
                                         }
                                         else
                                         {
-                                            ((ByteArray)unicodeByteArray).SetCodePage(objPrinterCommonProperties.GetCharacterSet());
+                                            unicodeByteArray.SetCodePage(objPrinterCommonProperties.GetCharacterSet());
                                         }
                                     }
                                     else
                                     {
-                                        ((ByteArray)unicodeByteArray).SetCodePage(objPrinterCommonProperties.GetCharacterSet());
+                                        unicodeByteArray.SetCodePage(objPrinterCommonProperties.GetCharacterSet());
                                     }
                                     // For example, going from 100 to 192 with a 12-dot width gives
                                     // (192 - 100) / 12 = 7 spaces. The remainder of 8 dots is
@@ -335,25 +335,25 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                                     {
                                         throw new IllegalParameterException(-1, "Default font index was not found.");
                                     }
-                                    ((ByteArray)unicodeByteArray).Append(this.m_objCommandCreator.GetCommandFont(defaultFontIndex, false, 0, 1, 1, station));
+                                    unicodeByteArray.Append(this.m_objCommandCreator.GetCommandFont(defaultFontIndex, false, 0, 1, 1, station));
                                     bool reverseVideo = this.m_bReverseVideo;
                                     if (reverseVideo)
                                     {
-                                        ((ByteArray)unicodeByteArray).Append(this.CreateReverseVideoCommand(false, true));
+                                        unicodeByteArray.Append(this.CreateReverseVideoCommand(false, true));
                                     }
                                     for (int j = 0; j < spaceCount; j++)
                                     {
-                                        ((ByteArray)unicodeByteArray).Append(32);
+                                        unicodeByteArray.Append(32);
                                     }
-                                    ((ByteArray)unicodeByteArray).Append(this.m_objCommandCreator.GetCommandFont(fontIndex, this.m_bBold, this.m_iUnderLineThickness, this.m_aiFontSize[1], this.m_aiFontSize[0], station));
+                                    unicodeByteArray.Append(this.m_objCommandCreator.GetCommandFont(fontIndex, this.m_bBold, this.m_iUnderLineThickness, this.m_aiFontSize[1], this.m_aiFontSize[0], station));
                                     if (reverseVideo)
                                     {
-                                        ((ByteArray)unicodeByteArray).Append(this.CreateReverseVideoCommand(true, true));
+                                        unicodeByteArray.Append(this.CreateReverseVideoCommand(true, true));
                                     }
                                     // The pending text has to go into the main buffer before the
                                     // space bytes, or the spaces would print ahead of it.
                                     stringArea_FirstLetterPosition = this.AppendActualStringData(text, stringArea_FirstLetterPosition, i);
-                                    this.m_objBufferData.Append(((ByteArray)unicodeByteArray).GetBytes());
+                                    this.m_objBufferData.Append(unicodeByteArray.GetBytes());
                                     this.m_iWidthCursor = nextTabPosition;
                                 }
                                 break;

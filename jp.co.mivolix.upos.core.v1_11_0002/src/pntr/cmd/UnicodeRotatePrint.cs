@@ -1280,8 +1280,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
             if( cText >= 59380 && cText <= 59412 ) return false;
 
             int[] int1 = new int[2];
-            int1[0] = (int)(abyText[0] & 0xff);
-            int1[1] = (int)(abyText[1] & 0xff);
+            int1[0] = abyText[0] & 0xff;
+            int1[1] = abyText[1] & 0xff;
 
             if (int1[0] >= 0xAA && int1[0] <= 0xAF && int1[1] >= 0xA1 && int1[1] <= 0xFE)
             {
@@ -1307,10 +1307,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
         protected virtual bool Check4ByteCharForGB18030(char cText, byte[] abyText)
         {
             int[] int1 = new int[4];
-            int1[0] = (int)(abyText[0] & 0xff);
-            int1[1] = (int)(abyText[1] & 0xff);
-            int1[2] = (int)(abyText[2] & 0xff);
-            int1[3] = (int)(abyText[3] & 0xff);
+            int1[0] = abyText[0] & 0xff;
+            int1[1] = abyText[1] & 0xff;
+            int1[2] = abyText[2] & 0xff;
+            int1[3] = abyText[3] & 0xff;
 
             // Only the four-byte sequences matched below are treated as printable double-byte
             // characters; every other four-byte sequence returns false.

@@ -85,7 +85,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 			}
 			for (int h = 0; h < m_abyPrimaryImage.Length; h++)
 			{
-				Array.Copy((Array) (m_abyPrimaryImage[h]), 0, (Array) (abyCopiedData[h]), 0, m_abyPrimaryImage[h].Length);
+				Array.Copy (m_abyPrimaryImage[h], 0, abyCopiedData[h], 0, m_abyPrimaryImage[h].Length);
 			}
 			return abyCopiedData;
 		}
@@ -103,7 +103,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 			}
 			for (int h = 0; h < m_abyCustom1Image.Length; h++)
 			{
-				Array.Copy((Array) (m_abyCustom1Image[h]), 0, (Array) (abyCopiedData[h]), 0, m_abyCustom1Image[h].Length);
+				Array.Copy (m_abyCustom1Image[h], 0, abyCopiedData[h], 0, m_abyCustom1Image[h].Length);
 			}
 			return abyCopiedData;
 		}
@@ -187,7 +187,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 		
 		public virtual void  SetBitmapData(Bitmap image, Opos.PointOfService.PrintBitmapType type)
 		{
-			switch ((Opos.PointOfService.PrintBitmapType)type)
+			switch (type)
 			{
 				case Opos.PointOfService.PrintBitmapType.Bmp: 
                 case Opos.PointOfService.PrintBitmapType.Gif:
@@ -378,10 +378,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 			if (iOpeWidth != m_iImageWidth || fHDPI != 1.0f )
 			{
                 // Scales respond for fractions.
-				float fWidthPersent = (float) iOpeWidth / (float) m_iImageWidth;
+				float fWidthPersent = iOpeWidth / (float) m_iImageWidth;
 				float fScale = fWidthPersent * fHDPI;
-				float fHeight = (float) m_iImageHeight * fScale;
-				if (fHeight < (float) 1)
+				float fHeight = m_iImageHeight * fScale;
+				if (fHeight < 1)
 				{
 					iOpeHeight = 1;
 				}
@@ -389,7 +389,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 				{
 					iOpeHeight = (int) fHeight;
 				}
-				m_Image = new Bitmap((Image)(Bitmap)m_Image, iOpeWidth, iOpeHeight);
+				m_Image = new Bitmap((Bitmap)m_Image, iOpeWidth, iOpeHeight);
 			}
 			
 			try

@@ -59,13 +59,13 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 			// The header and feed arrays are built once and written again for every band, so their
 			// variable bytes must be filled before the loop.
 			aryFunction = new byte[5];
-			aryFunction[0] = (byte)0x1B;
-			aryFunction[1] = (byte)0x2A;
+			aryFunction[0] = 0x1B;
+			aryFunction[1] = 0x2A;
 			teachAbsolutePos = aryFunction;
 			
 			aryTail = new byte[3];
-			aryTail[0] = (byte)0x1B;
-			aryTail[1] = (byte)0x4A;
+			aryTail[0] = 0x1B;
+			aryTail[1] = 0x4A;
 			lineFeed = aryTail;
 
 			line = commandStruct.GetLineFeedDots();
@@ -231,7 +231,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 			byte[] positionCommand;
 			var aryFunction = new byte[]
 			                  {
-			                      (byte)0x1B, (byte)0x24, (byte) (iPosition & 0x00FF),
+			                      0x1B, 0x24, (byte) (iPosition & 0x00FF),
 			                      (byte) ((iPosition & 0xFF00) >> 8)
 			                  };
 			positionCommand = aryFunction;

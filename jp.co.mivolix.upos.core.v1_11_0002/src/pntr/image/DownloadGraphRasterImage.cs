@@ -261,14 +261,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 			// NVイメージKeyコード
 			int iKeyCode = imageCommandStruct.GetKeyCode();
 			// Same base-95 key encoding as the store command.
-			int iKeyCode0 = (int)( iKeyCode / 95 ) + 32;
-			int iKeyCode1 = (int)( iKeyCode % 95 ) + 32;
+			int iKeyCode0 = iKeyCode / 95 + 32;
+			int iKeyCode1 = iKeyCode % 95 + 32;
 			
 			_abyPrintingCommand[ 6] = (byte)( iCommandType + 2 );
 			_abyPrintingCommand[ 7] = (byte)iKeyCode0;
 			_abyPrintingCommand[ 8] = (byte)iKeyCode1;
-			_abyPrintingCommand[ 9] = (byte)(int)iWidthScale;
-			_abyPrintingCommand[ 10] = (byte)(int)iHeightScale;
+			_abyPrintingCommand[ 9] = (byte)iWidthScale;
+			_abyPrintingCommand[ 10] = (byte)iHeightScale;
 			
 			return _abyPrintingCommand;
 		}

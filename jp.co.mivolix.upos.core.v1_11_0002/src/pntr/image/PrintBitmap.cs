@@ -324,7 +324,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 
 			// Folds the dot aspect into the ratio. For example, a DPI ratio of 1 with scales 2 by
 			// 1 gives 2.
-			fDpiRatio = fDpiRatio * (float)ImageCmdStructWork.GetWidthScale() / (float)ImageCmdStructWork.GetHeightScale();
+			fDpiRatio = fDpiRatio * ImageCmdStructWork.GetWidthScale() / ImageCmdStructWork.GetHeightScale();
 
 			// Resizing the image.
 			m_CheckImageFile.ConvImageToPixels(iWidthTemp, fDpiRatio);

@@ -180,7 +180,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 										"There is no function.");
 			}
 		
-			fDpiRatio = fDpiRatio * (float)ImageCmdStructWork.GetWidthScale() / (float)ImageCmdStructWork.GetHeightScale();
+			fDpiRatio = fDpiRatio * ImageCmdStructWork.GetWidthScale() / ImageCmdStructWork.GetHeightScale();
 		
 			// Resizing the image.
 			m_CheckImageFile.ConvImageToPixels(iWidthTemp, fDpiRatio);
@@ -251,10 +251,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 			bmBitmapData[5]  = (byte)((iImagefileSize & 0xff000000) >> 24);  // BitmapHeader.file.bfSize.higher
 			// Only the low byte of each header field is written, since 54 and 40 fit in one byte;
 			// the rest stays zero from the array allocation.
-			bmBitmapData[10] = (byte) (HD_SIZE + INFO_HD_SIZE);		// bOffBits(File header size)
+			bmBitmapData[10] = HD_SIZE + INFO_HD_SIZE;		// bOffBits(File header size)
 
 			// Bitmap Information Header
-			bmBitmapData[14] = (byte)    INFO_HD_SIZE;				// BitmapHeader.info.biSize.lower
+			bmBitmapData[14] = INFO_HD_SIZE;				// BitmapHeader.info.biSize.lower
 			bmBitmapData[18] = (byte)( m_iPixelWidth          & 0x000000ff);// BitmapHeader.info.width.lower
 			bmBitmapData[19] = (byte)((m_iPixelWidth          & 0x0000ff00) >> 8);
 			bmBitmapData[20] = (byte)((m_iPixelWidth          & 0x00ff0000) >> 16);
@@ -264,7 +264,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 			bmBitmapData[24] = (byte)((m_iPixelHeight         & 0x00ff0000) >> 16);
 			bmBitmapData[25] = (byte)((m_iPixelHeight         & 0xff000000) >> 24); // BitmapHeader.info.height.higher
 			bmBitmapData[26] =       NORMAL_ORDER;					// BitmapHeader.info.planes.lower
-			bmBitmapData[28] = (byte)(PIXEL_BYTES * 8);				// BitmapHeader.info.bitCount.lower
+			bmBitmapData[28] = PIXEL_BYTES * 8;				// BitmapHeader.info.bitCount.lower
 
 			// Image data
 			int iBitImageOffset = HD_SIZE + INFO_HD_SIZE;

@@ -471,7 +471,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
                 }
             }
 	        //横幅、縦幅の倍率を付加した分だけ拡大率を計算
-	        dpiRatio *= (float)imageCommandStruct.GetWidthScale() / (float)imageCommandStruct.GetHeightScale();
+	        dpiRatio *= imageCommandStruct.GetWidthScale() / (float)imageCommandStruct.GetHeightScale();
 
 	        m_CheckImageFile.ConvImageToPixels(iWidth, dpiRatio);
 

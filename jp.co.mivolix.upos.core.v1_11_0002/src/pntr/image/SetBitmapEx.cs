@@ -160,7 +160,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image {
 			}
 			// If the image is expanded and shrunk to the whole,
 			// it gives magnification level to the magnification ratio before here.
-			dpiFactor *= (float)imageCommandStruct.GetWidthScale()/(float)imageCommandStruct.GetHeightScale();
+			dpiFactor *= imageCommandStruct.GetWidthScale()/(float)imageCommandStruct.GetHeightScale();
 			
 			// Convert image into pixels
 			m_CheckImageFile.ConvImageToPixels(iLogoWidth, dpiFactor);
@@ -473,7 +473,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image {
 				return base.GetPrintingCommand(iRegistNum, iRotateMode);
 			}
 
-			byte[] printingCommands = (byte[])base.GetPrintingCommand(iRegistNum, iRotateMode);
+			byte[] printingCommands = base.GetPrintingCommand(iRegistNum, iRotateMode);
 
 			byte[] uniteDataSpeedCommands = ((SetBitmapStructEx)setbitmapStruct).GetUniteDataSpeedCommand();
 			// Closing command that follows the print data; the result is the speed command, then

@@ -243,7 +243,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 			if (iAlignment != 0)
 			{
 				//---create bitmask of clearning bit---
-				bySetBit = (byte)0;
+				bySetBit = 0;
 				for (int i = 0; i < iAlignment; i++)
 				{
 					bySetBit = (byte)(bySetBit | (byte)(1 << (7 - i)));
@@ -262,7 +262,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 			if (iAlignment != 0)
 			{
 				//---create bitmask of clearning bit---
-				bySetBit = (byte)0;
+				bySetBit = 0;
 				for (int i = 0; i < iAlignment; i++)
 				{
 					bySetBit = (byte)(bySetBit | (byte)(1 << i));
@@ -320,9 +320,9 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 
 			if(iHorizontalAlignment < 0)
 			{
-				if((iHorizontalAlignment != (int)JposConst.PTR_BC_LEFT) &&
-					(iHorizontalAlignment != (int)JposConst.PTR_BC_CENTER) &&
-					(iHorizontalAlignment != (int)JposConst.PTR_BC_RIGHT))
+				if((iHorizontalAlignment != JposConst.PTR_BC_LEFT) &&
+					(iHorizontalAlignment != JposConst.PTR_BC_CENTER) &&
+					(iHorizontalAlignment != JposConst.PTR_BC_RIGHT))
 				{
 					throw new IllegalParameterException(1004, "Invalid Alignment");
 				}
@@ -330,15 +330,15 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 
 			switch(iHorizontalAlignment)
 			{
-				case (int)JposConst.PTR_BC_LEFT:
+				case JposConst.PTR_BC_LEFT:
 					iReturnValue = 0;
 					break;
-				case (int)JposConst.PTR_BC_CENTER:
+				case JposConst.PTR_BC_CENTER:
 					// Integer division, so an odd leftover dot goes to the right side. Example:
 					// page 576 and width 201 give 187.
 					iReturnValue = (iMaxWidth - iImageWidth) / 2;
 					break;
-				case (int)JposConst.PTR_BC_RIGHT:
+				case JposConst.PTR_BC_RIGHT:
 					iReturnValue = iMaxWidth - iImageWidth;
 					break;
 				default:

@@ -118,8 +118,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.io
 		protected override byte[] GetResponseCommand(int iProcessID)
 		{
 			// Serial responce data
-			byte[] abyResponseData = new byte[] { (byte)0x1D, (byte)0x28, (byte)0x48, (byte)0x06, (byte)0x00,
-				(byte)0x30, (byte)0x30, (byte)0x20, (byte)0x20, (byte)0x20, (byte)0x20};
+			byte[] abyResponseData = new byte[] { 0x1D, 0x28, 0x48, 0x06, 0x00,
+				0x30, 0x30, 0x20, 0x20, 0x20, 0x20};
 			// The ID is written as four base-95 digits, most significant first, added onto spaces
 			// (0x20). For example, ID 100 gives bytes 7..10 = 0x20, 0x20, 0x21, 0x25. IDs of 95^4
 			// or more wrap around.

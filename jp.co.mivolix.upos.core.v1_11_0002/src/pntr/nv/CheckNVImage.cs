@@ -120,7 +120,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 		{
 			// コマンド格納配列生成
 			MemoryStream objStream = new MemoryStream();
-			byte[] abyCommand = new byte[]{(byte) 0x1D, (byte) '(', (byte) 'L', 0x04, 0x00, (byte) '0', (byte) 'B'};
+			byte[] abyCommand = new byte[]{0x1D, (byte) '(', (byte) 'L', 0x04, 0x00, (byte) '0', (byte) 'B'};
 			byte[] abyKeyCodeIndex = new byte[2]; 
 			
 			// A null list gives an empty command.
@@ -159,7 +159,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 		protected virtual byte[] DeleteAllNVImage()
 		{
 			// 全部のNVイメージを削除
-			byte[] abyDelCommand = new byte[]{(byte) 0x1D, (byte) '(', (byte) 'L', 0x05, 0x00, (byte) '0', (byte) 'A', (byte) 'C', (byte) 'L', (byte) 'R'};
+			byte[] abyDelCommand = new byte[]{0x1D, (byte) '(', (byte) 'L', 0x05, 0x00, (byte) '0', (byte) 'A', (byte) 'C', (byte) 'L', (byte) 'R'};
 			
 			return abyDelCommand;
 		}

@@ -244,7 +244,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 							int iIndex = 0;
 							while (objTokenizer.HasMoreTokens())
 							{
-								aiKeyCodeTable[iIndex] = (int)int.Parse(objTokenizer.NextToken().Trim());
+								aiKeyCodeTable[iIndex] = int.Parse(objTokenizer.NextToken().Trim());
 								iIndex++;
 							}
 						}

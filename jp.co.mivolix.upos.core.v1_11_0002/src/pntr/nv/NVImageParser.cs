@@ -320,7 +320,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 				objNodeTemp = m_objNodeList.Item(m_iIndex);
 			}
 			else {
-				objNodeTemp = ((XmlNode) m_objMoreNodeList.Item(m_iNodeIndex));
+				objNodeTemp = m_objMoreNodeList.Item(m_iNodeIndex);
 			}
 			XmlElement objElemTemp = (XmlElement) objNodeTemp;
 
@@ -494,7 +494,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 			Stream objStream = null;
 			FileInfo objFileInfo = new FileInfo(strFileName);
 			// FileMode.Create replaces any existing file of this name.
-			objStream = (Stream) new FileStream(objFileInfo.FullName, FileMode.Create);
+			objStream = new FileStream(objFileInfo.FullName, FileMode.Create);
 
 			StreamWriter objStreamWriter = new StreamWriter(objStream, System.Text.Encoding.UTF8);
 

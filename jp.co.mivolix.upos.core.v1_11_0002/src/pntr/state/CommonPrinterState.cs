@@ -2629,7 +2629,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 					break;
 
 				default:
-					NotifyEvent(objEvent, (UpdateState)null);
+					NotifyEvent(objEvent, null);
 					break;
 			}
 			if (objEvent.GetEventType() == 1)

@@ -2525,7 +2525,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
             }
             else
             {
-                NotifyEvent(objEvent, (UpdateState)null);
+                NotifyEvent(objEvent, null);
 			}
 
             if (objEvent.GetEventType() == EVENT_STATUS)

@@ -33,7 +33,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 		{
 			lock (this)
 			{
-				if ((System.Object) objClassStruct == null)
+				if (objClassStruct == null)
 				{
 					throw new IllegalParameterException(1004, "objClassStruct");
 				}
@@ -356,7 +356,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 					
 					// A capability struct that already exists is kept. Only the property and ink
 					// structs are always replaced.
-					if ((System.Object) m_PrinterStateCapStruct == null)
+					if (m_PrinterStateCapStruct == null)
 					{
 						m_PrinterStateCapStruct = new PrinterStateCapStructForOfflineCommand();
 					}
@@ -431,7 +431,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 			
 			try
 			{
-				ConfirmOfflineIndependentStation((int) iStation);
+				ConfirmOfflineIndependentStation(iStation);
 			}
 			catch (PrinterStateException e)
 			{
@@ -470,7 +470,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 				
 				try
 				{
-					ConfirmConditionSt((int) iStation);
+					ConfirmConditionSt(iStation);
 					
 				}
 				catch (IllegalParameterException e)
@@ -507,7 +507,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 			}
 
 			// A held error other than 201 wins only while the status bits report offline.
-			bool bASB_Offline = CheckASB((int) m_iAsb, m_PrinterStateCapStruct.GetASB_Offline());
+			bool bASB_Offline = CheckASB(m_iAsb, m_PrinterStateCapStruct.GetASB_Offline());
 			if (bASB_Offline && bfError != null && bfError.GetErrorCode() != 201)
 			{
 				throw bfError; // オフライン & それ以外の場合は呼び元を返す
@@ -614,7 +614,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 				}
 			}
 			
-			bool bASB_Offline = CheckASB((int) m_iAsb, m_PrinterStateCapStruct.GetASB_Offline());
+			bool bASB_Offline = CheckASB(m_iAsb, m_PrinterStateCapStruct.GetASB_Offline());
 			
 			if (m_PrinterStateCapStruct.GetCapPowerReporting() == 1 && m_PrinterStatePropStruct.GetPowerState() == 2004)
 			{

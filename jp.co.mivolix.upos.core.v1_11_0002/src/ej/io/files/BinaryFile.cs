@@ -381,7 +381,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.files
 			long size=GetFileSize();
 			// If the recorded data length disagrees with the real file size, the file size wins.
 			// For example, a 5000-byte file gives a last transaction of 3976.
-			if (m_HeaderStruct.GetLastTransaction() + (long)m_iHeaderSize != size) {
+			if (m_HeaderStruct.GetLastTransaction() + m_iHeaderSize != size) {
 				m_HeaderStruct.SetLastTransaction(size - m_iHeaderSize);
 			}
 			//Fifth... Verify the Log Number also
@@ -471,8 +471,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.files
 			Buffer.BlockCopy(transactionlenbytes, 0, readbytes, 0, 4);
 			lock(m_FilesStream)
 			{
-				byte[] m_ReadBytes= m_objFileReader.ReadBytes((int)transactionlen-4);
-				Buffer.BlockCopy(m_ReadBytes, 0, readbytes, 4, ((int)transactionlen) - 4);
+				byte[] m_ReadBytes= m_objFileReader.ReadBytes(transactionlen-4);
+				Buffer.BlockCopy(m_ReadBytes, 0, readbytes, 4, transactionlen - 4);
 			}
 			return readbytes;
 

@@ -131,7 +131,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.files
 			}
 			catch (IOException)
 			{
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_FAILURE, "There is not enough space in the medium to continue this operation");
+				throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_FAILURE, "There is not enough space in the medium to continue this operation");
 			}
 		}
 		
@@ -279,7 +279,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.files
 			{
 				// Closes before throwing, so a file that is not ready never stays open.
 				Close();
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "File not initialized");
+				throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "File not initialized");
 			}
 		}
 		
@@ -292,7 +292,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.ej.io.files
 			if (!IsOpened || !IsInitialized)
 			{
 				Close();
-				throw new EJException((int) jp.co.mivolix.upos.core.v1_11_0002.pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "File not created or opened");
+				throw new EJException(pntr.EPTR_COD_RESULT_CODE.EJ_E_NOT_READ_EJ, "File not created or opened");
 			}
 		}
 
