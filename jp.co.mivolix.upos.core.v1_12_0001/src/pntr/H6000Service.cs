@@ -2043,7 +2043,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 					//During the error, wait
 					try
 					{
-						((BaseConfirmState)m_objConfirmState).ConfirmCondition(1);
+						m_objConfirmState.ConfirmCondition(1);
 					}
 					catch(PrinterStateException prnStateException)
 					{

@@ -126,9 +126,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
                     baIntBytes = new jp.co.mivolix.uposcommon.core.v1_14_0001.util.ByteArray(m_abyInitializeCommand);
                 }
             
-                baIntBytes.Append((int)0x1B);  // ESC
-                baIntBytes.Append((int)0x52);  // R
-                baIntBytes.Append((int)0x00);  // 0
+                baIntBytes.Append(0x1B);  // ESC
+                baIntBytes.Append(0x52);  // R
+                baIntBytes.Append(0x00);  // 0
 
                 m_abyInitializeCommand = baIntBytes.GetBytes();
             }
@@ -143,7 +143,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             // プロパティクラスの作成
             m_objProperties = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties();
             m_objPrinterSetting = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.UnicodePrinterSetting(jp.co.mivolix.upos.core.v1_12_0001.pntr.StationNumber.STATION_RECEIPT);
-            m_aobjStationSetting[(int)jp.co.mivolix.upos.core.v1_12_0001.pntr.StationNumber.STATION_RECEIPT] = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonStationSetting();
+            m_aobjStationSetting[StationNumber.STATION_RECEIPT] = new jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.CommonStationSetting();
 
             //----パワーリポート情報取得
             int iPowerStatus = m_objPort.GetCapPowerStatus();
@@ -177,7 +177,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             m_objProperties.SetDeviceEnabled(false);
             m_objProperties.SetFreezeEvents(false);
             m_objProperties.SetOutputID(0);
-            m_objProperties.SetPowerNotify((int)jp.co.mivolix.upos.core.v1_12_0001.PowerNotify.PN_DISABLED);
+            m_objProperties.SetPowerNotify(v1_12_0001.PowerNotify.PN_DISABLED);
             m_objProperties.SetState((int)ControlState.Idle);
             
             //--------固有プロパティ(Getプロパティ)の初期値設定---
@@ -189,7 +189,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
                                                 });
             m_objProperties.SetCoverOpen(false);
             m_objProperties.SetErrorLevel((int)PrinterErrorLevel.PTR_EL_NONE);
-            m_objProperties.SetErrorStation((int)StationNumber.STATION_RECEIPT);
+            m_objProperties.SetErrorStation(StationNumber.STATION_RECEIPT);
             m_objProperties.SetErrorString("");
 
             m_objProperties.SetFlagWhenIdle(false);
@@ -197,8 +197,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             m_objProperties.SetFontTypefaceList(new string[]{""});
             m_objProperties.SetMapCharacterSet(false);
             m_objProperties.SetMapMode((int)MapMode.PTR_MM_DOTS);
-            m_objProperties.SetRotateSpecial((int)RotationSpecial.PTR_RP_NORMAL);
-            m_objProperties.SetPageModeStation((int)StationNumber.STATION_RECEIPT);
+            m_objProperties.SetRotateSpecial(RotationSpecial.PTR_RP_NORMAL);
+            m_objProperties.SetPageModeStation(StationNumber.STATION_RECEIPT);
 
             // 初回はユーザが設定した値で設定（初期化）を行う
             int iKanjiType = jp.co.mivolix.upos.core.v1_12_0001.pntr.devset.SettingNotifiedKanjiType.ANK;
@@ -245,15 +245,15 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             m_objProperties.SetCapStnBarCode(false, iStationType);
             m_objProperties.SetCapStnBitmap(true, iStationType);
             m_objProperties.SetCapStnBold(true, iStationType);
-            m_objProperties.SetCapStnCartridgeSensor((int)CartridgeSensor.PTR_CART_NONE, iStationType);
-            m_objProperties.SetCapStnColor((int)PrinterColor.PTR_CLR_MONOCHROME, iStationType);
+            m_objProperties.SetCapStnCartridgeSensor(CartridgeSensor.PTR_CART_NONE, iStationType);
+            m_objProperties.SetCapStnColor(PrinterColor.PTR_CLR_MONOCHROME, iStationType);
             m_objProperties.SetCapStnDhigh(true, iStationType);
             m_objProperties.SetCapStnDwide(true, iStationType);
             m_objProperties.SetCapStnDwideDhigh(true, iStationType);
             m_objProperties.SetCapStnEmptySensor(true, iStationType);
             m_objProperties.SetCapStnItalic(false, iStationType);
             m_objProperties.SetCapStnLeft90(false, iStationType);
-            m_objProperties.SetCapRecMarkFeed((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.MARK_FEED_NOT_SPTD);
+            m_objProperties.SetCapRecMarkFeed(config.DeviceType.MARK_FEED_NOT_SPTD);
             m_objProperties.SetCapStnNearEndSensor(false, iStationType);
             m_objProperties.SetCapRecPapercut(true);
             m_objProperties.SetCapStnPresent(true, iStationType);
@@ -271,11 +271,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             if (m_bXmlTwoColor) {
                 // 2色印字：有り
                 m_objProperties.SetCapStn2Color(true, iStationType);
-                m_objProperties.SetCapStnColor((int)PrinterColor.PTR_CLR_ALL, iStationType);
+                m_objProperties.SetCapStnColor(PrinterColor.PTR_CLR_ALL, iStationType);
             } else {
                 // 2色印字：無し、モノクロ
                 m_objProperties.SetCapStn2Color(false, iStationType);
-                m_objProperties.SetCapStnColor((int)PrinterColor.PTR_CLR_MONOCHROME, iStationType);
+                m_objProperties.SetCapStnColor(PrinterColor.PTR_CLR_MONOCHROME, iStationType);
             }
 
             //---バーコードに関連する情報。
@@ -288,8 +288,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
                                                 }, iStationType);
             
             //---カートリッジに関連する情報。
-            m_objProperties.SetStnCartridgeState((int)CartridgeState.PTR_CART_UNKNOWN, iStationType);
-            m_objProperties.SetStnCurrentCartridge((int)PrinterColor.PTR_CLR_MONOCHROME, iStationType);
+            m_objProperties.SetStnCartridgeState(CartridgeState.PTR_CART_UNKNOWN, iStationType);
+            m_objProperties.SetStnCurrentCartridge(PrinterColor.PTR_CLR_MONOCHROME, iStationType);
             
             //---リニアデバイスに関連する情報。
             m_objProperties.SetStnEmpty(false, iStationType);
@@ -376,8 +376,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             m_objPrinterSetting.SetBuffer(false);
             m_objPrinterSetting.SetFontTypeface(CommonStationSetting.FONT_TYPE_A);
             m_objPrinterSetting.SetFontTypefaceName("");
-            m_objPrinterSetting.SetIncludeEscSequence((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.EscSequenceConversion.ESC_CONVERSION_CONVERTED);
-            m_objPrinterSetting.SetStation((int)StationNumber.STATION_RECEIPT);
+            m_objPrinterSetting.SetIncludeEscSequence(config.EscSequenceConversion.ESC_CONVERSION_CONVERTED);
+            m_objPrinterSetting.SetStation(StationNumber.STATION_RECEIPT);
 
             long state = 1280L;
             m_objPrinterSetting.SetIndependentProperties(state);
@@ -419,7 +419,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
 
             try{
                 // コマンド制御クラスを動的生成
-        		m_aobjCommandSetter[(int)StationNumber.STATION_RECEIPT] = (BaseCommandSetter)CreateInstance(m_astrXmlCmdSetClass[(int)StationNumber.STATION_RECEIPT], m_astrXmlCmdSetClassAssem[(int)StationNumber.STATION_RECEIPT]);
+        		m_aobjCommandSetter[StationNumber.STATION_RECEIPT] = (BaseCommandSetter)CreateInstance(m_astrXmlCmdSetClass[StationNumber.STATION_RECEIPT], m_astrXmlCmdSetClassAssem[StationNumber.STATION_RECEIPT]);
         	}
             catch(System.Exception){
                 throw new PosControlException("Could not create an instance.", ErrorCode.NoService);
@@ -445,30 +445,30 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
         /// 使用コマンド設定（レシート関連）。
         /// </summary>
         protected virtual void InitializeRecUsingCommand(){
-            int iStationIndex = (int)jp.co.mivolix.upos.core.v1_12_0001.pntr.StationNumber.STATION_RECEIPT;
+            int iStationIndex = StationNumber.STATION_RECEIPT;
 
-            m_objCapStruct.SetDefaultCharHeight((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.DFLT_CHARACTER_HEIGHT,iStationIndex);
-            m_objCapStruct.SetDefaultCharWidth((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.DFLT_CHARACTER_WIDTH,iStationIndex);
+            m_objCapStruct.SetDefaultCharHeight(config.DeviceType.DFLT_CHARACTER_HEIGHT,iStationIndex);
+            m_objCapStruct.SetDefaultCharWidth(config.DeviceType.DFLT_CHARACTER_WIDTH,iStationIndex);
             m_objCapStruct.SetCapAlignment(true,iStationIndex);
-            m_objCapStruct.SetBaseLineDots((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.DFLT_CAPITAL_LETTER_HEIGHT,iStationIndex);
+            m_objCapStruct.SetBaseLineDots(config.DeviceType.DFLT_CAPITAL_LETTER_HEIGHT,iStationIndex);
             m_objCapStruct.SetCapLeftMargin(false,iStationIndex);
             m_objCapStruct.SetCapReverseVideo(false,iStationIndex);
             m_objCapStruct.SetCapShading(false,iStationIndex);
             m_objCapStruct.SetCutterType(jp.co.mivolix.upos.core.v1_12_0001.pntr.cmd.CutterType.CUTTER_NOT_SPTD,iStationIndex);
-            m_objCapStruct.SetDistanceHeadToCutter((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.DFLT_DISTANCE_HEAD_TO_CUTTER,iStationIndex);
-            m_objCapStruct.SetDistanceStampToCutter((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.DFLT_DISTANCE_STAMP_TO_CUTTER,iStationIndex);
-            m_objCapStruct.SetFixedKanjiFont((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.FIXED_24X24,iStationIndex);
-            m_objCapStruct.SetHeadType((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.HEAD_9_24_WIRE,iStationIndex);
-            m_objCapStruct.SetKanjiFontNumber((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.KANJI_FRENCH,iStationIndex);
-            m_objCapStruct.SetLineSpacingMax((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.LINES_BETWEEN_MAX,iStationIndex);
-            m_objCapStruct.SetLineSpacingMin((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.LINES_BETWEEN_MIN,iStationIndex);
-            m_objCapStruct.SetMaxTimesFontHeight((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.MAX_TIMES_HEIGHT,iStationIndex);
-            m_objCapStruct.SetMaxTimesFontWidth((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.MAX_TIMES_WIDTH,iStationIndex);
+            m_objCapStruct.SetDistanceHeadToCutter(config.DeviceType.DFLT_DISTANCE_HEAD_TO_CUTTER,iStationIndex);
+            m_objCapStruct.SetDistanceStampToCutter(config.DeviceType.DFLT_DISTANCE_STAMP_TO_CUTTER,iStationIndex);
+            m_objCapStruct.SetFixedKanjiFont(config.DeviceType.FIXED_24X24,iStationIndex);
+            m_objCapStruct.SetHeadType(config.DeviceType.HEAD_9_24_WIRE,iStationIndex);
+            m_objCapStruct.SetKanjiFontNumber(config.DeviceType.KANJI_FRENCH,iStationIndex);
+            m_objCapStruct.SetLineSpacingMax(config.DeviceType.LINES_BETWEEN_MAX,iStationIndex);
+            m_objCapStruct.SetLineSpacingMin(config.DeviceType.LINES_BETWEEN_MIN,iStationIndex);
+            m_objCapStruct.SetMaxTimesFontHeight(config.DeviceType.MAX_TIMES_HEIGHT,iStationIndex);
+            m_objCapStruct.SetMaxTimesFontWidth(config.DeviceType.MAX_TIMES_WIDTH,iStationIndex);
             m_objCapStruct.SetPrintDpiX(80,iStationIndex);
             m_objCapStruct.SetPrintDpiY(72,iStationIndex);
-            m_objCapStruct.SetReverseFeedMax((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.REVERSE_DOTS_MAX,iStationIndex);
+            m_objCapStruct.SetReverseFeedMax(config.DeviceType.REVERSE_DOTS_MAX,iStationIndex);
             m_objCapStruct.SetStationPresent(true,iStationIndex);
-            m_objCapStruct.SetUnderLineThicknessMax((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.UNDER_LINE_DOTS_MAX,iStationIndex);
+            m_objCapStruct.SetUnderLineThicknessMax(config.DeviceType.UNDER_LINE_DOTS_MAX,iStationIndex);
             m_objCapStruct.SetMaxPageHeight(0, iStationIndex);
             
             //pageModeなし
@@ -478,17 +478,17 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             cisFontStruct1.SetFontType(FontType.FONT_TYPE_A);
             cisFontStruct1.SetWidth(12);
             cisFontStruct1.SetHeight(9);
-            cisFontStruct1.SetUnit((int)FontProportion.ANK_IS_HALF_OF_K);
+            cisFontStruct1.SetUnit(FontProportion.ANK_IS_HALF_OF_K);
             cisFontStruct1.SetKanjiWidth(jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.KANJI_WIDTH);
             cisFontStruct1.SetKanjiHeight(jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.KANJI_HEIGHT);
-            cisFontStruct1.SetKanjiUnit((int)FontProportion.JAPANESE);
+            cisFontStruct1.SetKanjiUnit(FontProportion.JAPANESE);
 
             //フォント2情報
             CharacterInformationStruct cisFontStruct2 = (CharacterInformationStruct)cisFontStruct1.Clone();
             cisFontStruct2.SetFontType(FontType.FONT_TYPE_B);
             cisFontStruct2.SetWidth(10);
             cisFontStruct2.SetHeight(9);
-            cisFontStruct2.SetUnit((int)FontProportion.ANK_IS_HALF_OF_K);
+            cisFontStruct2.SetUnit(FontProportion.ANK_IS_HALF_OF_K);
             
             m_objCapStruct.SetFontInfo(cisFontStruct1, FontType.FONT_TYPE_A, iStationIndex);
             m_objCapStruct.SetFontInfo(cisFontStruct2, FontType.FONT_TYPE_B, iStationIndex);
@@ -555,10 +555,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             objImageCommandInfo = new ImageCommandInfo();
 
             objImageCommandStruct = new ImageCommandStruct();
-            objImageCommandStruct.SetCommandType((int)PaintingMode.PM_MONO);
-            objImageCommandStruct.SetHeightScale((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.ImageScale.PC_S_LOW);
-            objImageCommandStruct.SetWidthScale((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.ImageScale.PC_S_LOW);
-            objImageCommandStruct.SetFunctionType((int)PrintDataMode.USE_RASTER);
+            objImageCommandStruct.SetCommandType(PaintingMode.PM_MONO);
+            objImageCommandStruct.SetHeightScale(config.ImageScale.PC_S_LOW);
+            objImageCommandStruct.SetWidthScale(config.ImageScale.PC_S_LOW);
+            objImageCommandStruct.SetFunctionType(PrintDataMode.USE_RASTER);
             objImageCommandStruct.SetLineFeedDots(16);
 
             objImageCommandInfo.SetNormal(true);
@@ -573,7 +573,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             // 印刷方向は未サポート
 
             m_objImageCommandControl.SetIndependedStation(true);
-            m_objImageCommandControl.SetStationIndex((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.StationNumber.STATION_RECEIPT);
+            m_objImageCommandControl.SetStationIndex(StationNumber.STATION_RECEIPT);
             m_objImageCommandControl.SetImageCommandInfo(aobjImageCommandInfo);
             m_objImageCommandControl.SetDownloadMemorySize(0);
         }
@@ -602,15 +602,15 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             // 画像キー情報を取得し、印刷データモードが使用できるか確認する。
             if (objImageCommandStruct != null){
                 //*****縦横サイズは、固定になるので、 レイアウト・コマンド通り「1」にする。
-                objImageCommandStruct.SetHeightScale((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.ImageScale.PC_S_LOW);
-                objImageCommandStruct.SetWidthScale((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.ImageScale.PC_S_LOW);
+                objImageCommandStruct.SetHeightScale(config.ImageScale.PC_S_LOW);
+                objImageCommandStruct.SetWidthScale(config.ImageScale.PC_S_LOW);
 
                 //*****印刷データモードは、ＬＭなら、ドット密度は密　ＴＭ・ＳＭなら疎 定義
-                if (objImageCommandStruct.GetCommandType() == (int)PrintDataMode.TO_NV_MEMORY){
-                    objImageCommandStruct.SetFunctionType((int)PrintDataMode.USE_RASTER);
+                if (objImageCommandStruct.GetCommandType() == PrintDataMode.TO_NV_MEMORY){
+                    objImageCommandStruct.SetFunctionType(PrintDataMode.USE_RASTER);
                 }
-                else if (objImageCommandStruct.GetCommandType() == (int)PrintDataMode.DOWNLOAD){
-                    objImageCommandStruct.SetFunctionType((int)PrintDataMode.NOT_USE_RASTER);
+                else if (objImageCommandStruct.GetCommandType() == PrintDataMode.DOWNLOAD){
+                    objImageCommandStruct.SetFunctionType(PrintDataMode.NOT_USE_RASTER);
                 }
             }
 

@@ -147,9 +147,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             int iStationType = 0;
                 
             // 紙種類センサ
-			if (m_iXmlPaperType == (int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.PaperData.TWILL){
+			if (m_iXmlPaperType == jp.co.mivolix.upos.core.v1_12_0001.pntr.config.PaperData.TWILL){
 				// マークフィード
-				m_objProperties.SetCapRecMarkFeed((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.MARK_FEED_TO_CUTTER_POS);
+				m_objProperties.SetCapRecMarkFeed(config.DeviceType.MARK_FEED_TO_CUTTER_POS);
             
 				// セットポイント
 				m_iSupportFunction |= jp.co.mivolix.upos.core.v1_12_0001.pntr.config.DeviceType.SUPPORT_SETPOINT;
@@ -201,7 +201,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             m_objPrinterInit.SetDeviceSetting(jp.co.mivolix.upos.core.v1_12_0001.stg.DevSet.INDEX_RECEIPT_TWO_BYTE_ANK_COMBINATION, iKanjiSet);
             
             // 紙種類センサ
-            if (m_iXmlPaperType == (int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.PaperData.TWILL){
+            if (m_iXmlPaperType == jp.co.mivolix.upos.core.v1_12_0001.pntr.config.PaperData.TWILL){
 				m_objPrinterInit.SetDeviceSetting(jp.co.mivolix.upos.core.v1_12_0001.stg.DevSet.INDEX_RECEIPT_KANJI_TWO_WAYS_PRINT, m_bXmlKanjiTwoWaysPrint);
             }
 
@@ -218,10 +218,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
             object objKanjiTwoWaysPrint = m_objPrinterInit.GetDeviceSetting(jp.co.mivolix.upos.core.v1_12_0001.stg.DevSet.INDEX_RECEIPT_KANJI_TWO_WAYS_PRINT);
             bool blnKanjiTwoWaysPrint = false;
             
-            if(objKanjiTwoWaysPrint.Equals((int)1)) {
+            if(objKanjiTwoWaysPrint.Equals(1)) {
                 blnKanjiTwoWaysPrint = true;
             }
-            else if(objKanjiTwoWaysPrint.Equals((int)0)){
+            else if(objKanjiTwoWaysPrint.Equals(0)){
                 blnKanjiTwoWaysPrint = false;
             }
             else {
@@ -237,15 +237,15 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
 
             switch (iKanjiSet) {
                 case jp.co.mivolix.upos.core.v1_12_0001.pntr.devset.SettingNotifiedKanjiType.SC:
-                    m_objCapStruct.SetTwoByteCharacter((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.PrintableKanjiCode.KANJI_SC_ENABLE);
+                    m_objCapStruct.SetTwoByteCharacter(config.PrintableKanjiCode.KANJI_SC_ENABLE);
 
                     break;
                 case jp.co.mivolix.upos.core.v1_12_0001.pntr.devset.SettingNotifiedKanjiType.KOR:
-                    m_objCapStruct.SetTwoByteCharacter((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.PrintableKanjiCode.KANJI_KOR_ENABLE);
+                    m_objCapStruct.SetTwoByteCharacter(config.PrintableKanjiCode.KANJI_KOR_ENABLE);
 
                     break;
                 default:
-                    m_objCapStruct.SetTwoByteCharacter((int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.PrintableKanjiCode.KANJI_ALL_DISABLE);
+                    m_objCapStruct.SetTwoByteCharacter(config.PrintableKanjiCode.KANJI_ALL_DISABLE);
 
                     break;
             }
@@ -308,9 +308,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
         /// ために処理を載せています。
         /// </summary>
         protected override void UpdateUsingCommand() {
-            int iStationIndex = (int)jp.co.mivolix.upos.core.v1_12_0001.pntr.StationNumber.STATION_RECEIPT;
+            int iStationIndex = StationNumber.STATION_RECEIPT;
 
-            if (m_iXmlPaperType == (int)jp.co.mivolix.upos.core.v1_12_0001.pntr.config.PaperData.TWILL){
+            if (m_iXmlPaperType == jp.co.mivolix.upos.core.v1_12_0001.pntr.config.PaperData.TWILL){
                 try {
                     // Commandクラスにコマンドを設定する。
                     m_aobjCommandSetter[iStationIndex].SetCommandMarkFeed("\u001C(L\u0002\0");
@@ -362,7 +362,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
         /// </summary>
         /// <returns>デバイス情報のXML名称</returns>
         protected override string GetDeviceInfoFileName(){
-            int iCharacterSet = (int)jp.co.mivolix.upos.core.v1_12_0001.pntr.devset.SettingNotifiedKanjiType.ANK;
+            int iCharacterSet = devset.SettingNotifiedKanjiType.ANK;
 
             // 文字コード
             if (m_objPrinterInit != null){
@@ -372,22 +372,22 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
                 // 初期値設定情報がない場合は、XML設定値から判断する
                 switch (m_iXmlTwoByteCharacter){
                     case jp.co.mivolix.upos.core.v1_12_0001.pntr.config.KanjiConst.ANK:
-                        iCharacterSet = (int)jp.co.mivolix.upos.core.v1_12_0001.pntr.devset.SettingNotifiedKanjiType.ANK;
+                        iCharacterSet = devset.SettingNotifiedKanjiType.ANK;
                         break;
                     case jp.co.mivolix.upos.core.v1_12_0001.pntr.config.KanjiConst.JPN:
-                        iCharacterSet = (int)jp.co.mivolix.upos.core.v1_12_0001.pntr.devset.SettingNotifiedKanjiType.JPN;
+                        iCharacterSet = devset.SettingNotifiedKanjiType.JPN;
                         break;
                     case jp.co.mivolix.upos.core.v1_12_0001.pntr.config.KanjiConst.TC:
-                        iCharacterSet = (int)jp.co.mivolix.upos.core.v1_12_0001.pntr.devset.SettingNotifiedKanjiType.TC;
+                        iCharacterSet = devset.SettingNotifiedKanjiType.TC;
                         break;
                     case jp.co.mivolix.upos.core.v1_12_0001.pntr.config.KanjiConst.SC:
-                        iCharacterSet = (int)jp.co.mivolix.upos.core.v1_12_0001.pntr.devset.SettingNotifiedKanjiType.SC;
+                        iCharacterSet = devset.SettingNotifiedKanjiType.SC;
                         break;
                     case jp.co.mivolix.upos.core.v1_12_0001.pntr.config.KanjiConst.KOR:
-                        iCharacterSet = (int)jp.co.mivolix.upos.core.v1_12_0001.pntr.devset.SettingNotifiedKanjiType.KOR;
+                        iCharacterSet = devset.SettingNotifiedKanjiType.KOR;
                         break;
                     default:
-                        iCharacterSet = (int)jp.co.mivolix.upos.core.v1_12_0001.pntr.devset.SettingNotifiedKanjiType.ANK;
+                        iCharacterSet = devset.SettingNotifiedKanjiType.ANK;
                         break;
                 }
             }
@@ -431,7 +431,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr{
                 base.MarkFeed(type);
 
                 // 印字データの作成
-                int iStationNumber = (int)StationNumber.STATION_RECEIPT;
+                int iStationNumber = StationNumber.STATION_RECEIPT;
 
                 byte[] abyCommand = m_aobjCommandSetter[iStationNumber].GetCommandMarkFeed(iMarkFeedType);
                 BasePrinterSetting objPrinterSetting = m_objPrinterSetting.GetPrinterSetting(iStationNumber);
