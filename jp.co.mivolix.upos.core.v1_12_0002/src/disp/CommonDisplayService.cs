@@ -5028,7 +5028,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp
 
 				try
 				{
-					m_objServiceHelper.CheckHealth((int)level, (CheckHealthCallback)this, (CheckHealthCallback)null, (CheckHealthCallback)null, (CheckHealthCallbackInteractive)this);
+					m_objServiceHelper.CheckHealth((int)level, this, null, null, this);
 				}
 				finally
 				{

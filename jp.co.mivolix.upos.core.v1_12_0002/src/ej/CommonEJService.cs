@@ -1232,7 +1232,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej
 					// The marker points at the end of the last transaction written. Print and
 					// query ranges that start at this marker therefore begin after everything
 					// stored so far.
-					long lFilePosition = (long)m_objBinaryIO.GetAbsoluteLastTransaction();
+					long lFilePosition = m_objBinaryIO.GetAbsoluteLastTransaction();
 					int iLogNumber = m_objBinaryIO.GetAbsoluteLastLog();
 
 					m_objMarkerIO.AddMarkerContent(strText, iLogNumber, lFilePosition);
@@ -2790,7 +2790,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej
 			// PrinterStateException.
 			for (int i = 0, iCount = m_aiConfirmStateStations.Length; i < iCount; i++)
 			{
-				((pstat.BaseConfirmState)m_objConfirmState).ConfirmCondition(m_aiConfirmStateStations[i]);
+				m_objConfirmState.ConfirmCondition(m_aiConfirmStateStations[i]);
 			}
 		}
 
@@ -3959,7 +3959,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej
 		{
 			// The analyzer must know the state object before the response listener is added, so
 			// the first responses update the state.
-			m_objResponseAnalyzer.SetStateAnalyze((pstat.BaseStateAnalyzer)m_objConfirmState);
+			m_objResponseAnalyzer.SetStateAnalyze(m_objConfirmState);
 			m_objResponseAnalyzer.AddPrinterResponseListener(new pio.NotifyPrinterResponse(NotifyPrinterResponse), true);
 
 			// Prepare an object to be used when performing print

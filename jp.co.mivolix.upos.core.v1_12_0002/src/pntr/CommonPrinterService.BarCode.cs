@@ -81,7 +81,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 			}
 
 		    // Genericドライバで対応しているシンボル以外が指定された場合はOposException
-			if( !m_aMapBarCodeType[ iStationIndex ].Contains( (int)iSymbology ) ) {
+			if( !m_aMapBarCodeType[ iStationIndex ].Contains( iSymbology ) ) {
 				throw new PosControlException( "\"symbology\" parameter is illegal.", ErrorCode.Illegal, 1003 );
 			}
 		}
@@ -209,13 +209,13 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 				&& strData.StartsWith( "{C" ) == false ) {
 				string strBCFunction = "";
 				switch(m_iCode128Type) {
-					case (int)CommonProperty.ConfigXMLCodeType.CODE_A	:
+					case CommonProperty.ConfigXMLCodeType.CODE_A	:
 						strBCFunction = "{A";
 						break;
-					case (int)CommonProperty.ConfigXMLCodeType.CODE_B	:
+					case CommonProperty.ConfigXMLCodeType.CODE_B	:
 						strBCFunction = "{B";
 						break;
-					case (int)CommonProperty.ConfigXMLCodeType.CODE_C	:
+					case CommonProperty.ConfigXMLCodeType.CODE_C	:
 						strBCFunction = "{C";
 						break;
 				}
@@ -367,11 +367,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 		}
 
 		protected virtual System.Object CreateOptionalInfoDatamatrix( int iWidth, int iHeight ){
-		    int iSquareMode = (int) CommonProperty.ConfigXMLDatamatrixCombactMode.SQUARE;
+		    int iSquareMode = CommonProperty.ConfigXMLDatamatrixCombactMode.SQUARE;
 			// Datamatrix uses the rectangular form only when width exceeds height; equal sizes
 			// stay square.
 			if( iWidth > iHeight ){
-				iSquareMode = (int) CommonProperty.ConfigXMLDatamatrixCombactMode.RECTANGLE;
+				iSquareMode = CommonProperty.ConfigXMLDatamatrixCombactMode.RECTANGLE;
 			} 
 			int[] aiOption = new Int32[]{
 				iSquareMode
@@ -595,8 +595,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 					bData = new byte[ cData.Length / 2 ];
 					for( int i = 0, j = 0; i < cData.Length; i+=2 ) {
 						// アスキーコードを数値に変換
-						iHex1 = (int)cData[ i ] - (int)'0';
-						iHex2 = (int)cData[ i + 1 ] - (int)'0';
+						iHex1 = cData[ i ] - '0';
+						iHex2 = cData[ i + 1 ] - '0';
 
 						// A digit offset above 15 overlaps the high nibble through the OR, since
 						// no range check is made.
@@ -615,9 +615,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 					int iPdata = 0;
 					bData = new byte[ cPdata.Length / 3 ];
 					for( int i = 0, j = 0; i < cPdata.Length; i+=3 ) {
-						iPdata = ( (int)cPdata[ i ] - (int)'0' ) * 100;
-						iPdata += ( (int)cPdata[ i + 1 ] - (int)'0' ) * 10;
-						iPdata += (int)cPdata[ i + 2 ] - (int)'0';
+						iPdata = ( cPdata[ i ] - '0' ) * 100;
+						iPdata += ( cPdata[ i + 1 ] - '0' ) * 10;
+						iPdata += cPdata[ i + 2 ] - '0';
 
 						bData[ j++ ] = (byte)iPdata;
 					}

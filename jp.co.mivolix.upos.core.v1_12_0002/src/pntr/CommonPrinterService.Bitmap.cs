@@ -226,10 +226,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             }
 
             // エンドーサのときは以下の alignment をチェック
-            if (iStationIndex == (int)StationType.Slip)
+            if (iStationIndex == StationType.Slip)
             {
                 // Slipの面指定チェック
-                if (m_objProperties.GetSlpPrintSide() == (int)PrintSideType.BothSide)
+                if (m_objProperties.GetSlpPrintSide() == PrintSideType.BothSide)
                 {
                     // On a slip printed on both sides, only left or position 0 is accepted unless
                     // the endorse font is active; center, right and any positive dot position
@@ -299,7 +299,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             // For the slip, commands are built for the slip selection rather than the station
             // index itself.
             int iCommandStationIndex = iStationIndex;
-            if (iCommandStationIndex == (int)StationType.Slip)
+            if (iCommandStationIndex == StationType.Slip)
             {
                 iCommandStationIndex = m_objPrinterSetting.GetSlipSelection();
             }
@@ -397,7 +397,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                 {
                     // Example: 180 by 360 dpi gives a ratio of 0.5, applied so the rotated image
                     // keeps its proportions.
-                    objDataStruct.SetDPIRatio((float) dotX/(float) dotY);
+                    objDataStruct.SetDPIRatio(dotX/(float) dotY);
                 }
             }
 
@@ -600,7 +600,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                 {
                     objImageCommandStruct.SetKeyCode(iKeyCode);
                     m_aobjSetBitmap[iStationIndex].SetSetBitmap(iBitmapNumber, objImageCommandStruct);
-                    DirectIOEventArgs objEventArgs = new DirectIOEventArgs((int) BitmapIOData.Bitmap, (int) ImageKind.NVImage, (object) iKeyCode);
+                    DirectIOEventArgs objEventArgs = new DirectIOEventArgs((int) BitmapIOData.Bitmap, (int) ImageKind.NVImage, iKeyCode);
                     QueueEvent(objEventArgs);
                     if (true == bMatchImage)
                     {
@@ -667,10 +667,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             // Request for stored graphic information; the reply arrives in chunks read by the loop
             // below.
             byte[] matchingCmd = {
-                        (byte) 0x1d, (byte) 0x28, (byte) 0x4c, (byte) 0x04, (byte) 0x00, (byte) '0', (byte) '@',
+                        0x1d, 0x28, 0x4c, 0x04, 0x00, (byte) '0', (byte) '@',
                         (byte) 'K', (byte) 'C'
                     };
-            byte[] matchingReqCmd = {(byte) 0x06};
+            byte[] matchingReqCmd = {0x06};
             bool memoryEnd = false;
             MemoryStream memoryStream = new MemoryStream();
 
@@ -678,7 +678,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             m_abyResponseData = null;
             try
             {
-                if (iStationIndex == (int)StationType.Slip)
+                if (iStationIndex == StationType.Slip)
                 {
                     m_objConfirmState.SetFormControlMode( ( (int)PrintModeType.Page) );
                 }
@@ -794,7 +794,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
         /// </exception>
         protected virtual bool CheckNVRAMDownloadSize(int iWidth, int iHeight, int iColor)
         {
-            byte[] aryCommand = { (byte)0x1d, (byte)0x28, (byte)0x4c, (byte)0x02, (byte)0x00, (byte)'0', (byte)0x03 };
+            byte[] aryCommand = { 0x1d, 0x28, 0x4c, 0x02, 0x00, (byte)'0', 0x03 };
             // -1 means no answer yet; the response handler replaces it with the free size.
             m_iDownloadFreeSize = -1;
 
@@ -936,7 +936,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             // Check whether or not the free space of VRAM
             try
             {
-                if (iStationIndex == (int)StationType.Slip)
+                if (iStationIndex == StationType.Slip)
                 {
                     m_objConfirmState.SetFormControlMode( ( (int)PrintModeType.Page) );
                 }
@@ -1008,7 +1008,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             {
             }
             m_objImageCommandControl.SetDownloadBitmapNo(iBitmapNumber);
-            DirectIOEventArgs objEventArgs = new DirectIOEventArgs((int)BitmapIOData.Bitmap, (int)ImageKind.DownloadImage, (object)0);
+            DirectIOEventArgs objEventArgs = new DirectIOEventArgs((int)BitmapIOData.Bitmap, (int)ImageKind.DownloadImage, 0);
             QueueEvent(objEventArgs);
 
             return true;
@@ -1097,7 +1097,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                     (ErrorCode)(-1), 0, ipe);
             }
             // The DirectIO event reports a volatile image with no key code.
-            DirectIOEventArgs objEventArgs = new DirectIOEventArgs((int)BitmapIOData.Bitmap, (int)ImageKind.VolatilityImage, (object)0);
+            DirectIOEventArgs objEventArgs = new DirectIOEventArgs((int)BitmapIOData.Bitmap, (int)ImageKind.VolatilityImage, 0);
             QueueEvent(objEventArgs);
 
             // To close the method.

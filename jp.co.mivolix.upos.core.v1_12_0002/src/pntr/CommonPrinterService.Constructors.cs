@@ -1260,7 +1260,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                 {
                     // No unit conversion applies; the stored descriptor flags are returned as they
                     // are.
-                    return ((PageModeDescriptors)0);
+                    return 0;
                 }
                 int iIndex = GetStationIndex(iPageModeStation);
                 int iPageModeDescriptor = this.m_objProperties.GetPageModeDescriptor(iIndex);
@@ -1476,7 +1476,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                 int iPageModeStation = this.m_objProperties.GetPageModeStation();
                 if (iPageModeStation == 0)
                 {
-                    return ((PageModePrintDirection)0);
+                    return 0;
                 }
                 int iIndex = GetStationIndex(iPageModeStation);
 

@@ -356,7 +356,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 			}
 			if (bOutputEvent == true)
 			{
-				DirectIOEventArgs objDirect = new DirectIOEventArgs(0, 0, (object)byData);
+				DirectIOEventArgs objDirect = new DirectIOEventArgs(0, 0, byData);
 				QueueEvent(objDirect);
 			}
 
@@ -403,7 +403,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 				// object.
 				for(int iCounter = 0 ; iCounter < abyData.Length ; iCounter ++)
 				{
-					DirectIOEventArgs objDirect = new DirectIOEventArgs(0, 0, (object)abyData[iCounter]);
+					DirectIOEventArgs objDirect = new DirectIOEventArgs(0, 0, abyData[iCounter]);
 					QueueEvent(objDirect);
 				}
 			}
@@ -634,11 +634,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 		protected virtual int GetInternalCharConst(int iCharacterSet)
 		{
 			// -1 means the character set has no internal mapping.
-			int iConst = (int)(-1);
+			int iConst = -1;
 			if (m_objInternalCharList != null &&
-				m_objInternalCharList.ContainsKey((int)iCharacterSet))
+				m_objInternalCharList.ContainsKey(iCharacterSet))
 			{    
-				iConst = (int)m_objInternalCharList[(int)iCharacterSet];
+				iConst = (int)m_objInternalCharList[iCharacterSet];
 			}
 			return iConst;
 		}
@@ -657,10 +657,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 			}
 			// The first mapping added for a character set wins; a later duplicate is ignored
 			// rather than raising the exception Hashtable.Add would throw.
-			if (m_objInternalCharList[(int)iCharacterSet] == null)
+			if (m_objInternalCharList[iCharacterSet] == null)
 			{
-				m_objInternalCharList.Add((int)iCharacterSet,
-					(int)iInternalConst);
+				m_objInternalCharList.Add(iCharacterSet,
+					iInternalConst);
 			}
 		}
 		
@@ -671,11 +671,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 		{
 			//Domestic character set of OPOS is corresponded to Unicode
 			//Check only character map set here.
-			AddInternalCharList((int)932, (int)8);
-			AddInternalCharList((int)936, (int)15);
-			AddInternalCharList((int)949, (int)13);
-			AddInternalCharList((int)863, (int)1);
-			AddInternalCharList((int)865, (int)9);
+			AddInternalCharList(932, 8);
+			AddInternalCharList(936, 15);
+			AddInternalCharList(949, 13);
+			AddInternalCharList(863, 1);
+			AddInternalCharList(865, 9);
 		}
 
 		/// <summary>

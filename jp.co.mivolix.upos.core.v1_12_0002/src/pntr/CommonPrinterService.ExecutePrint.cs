@@ -778,7 +778,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 				{
 					try
 					{
-						((BaseConfirmState)m_objConfirmState).ConfirmCondition(1);
+						m_objConfirmState.ConfirmCondition(1);
 					}
 					catch (PrinterStateException e)
 					{
@@ -808,14 +808,14 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 			
 			// Bits 0x3A of byte 1 must all be set for the reply to count as the answer to this
 			// check. For example, 0x3B passes, while 0x38 fails because bit 0x02 is missing.
-			if ((m_abyResponseData[1] & (byte)0x3A) != 0x3A)
+			if ((m_abyResponseData[1] & 0x3A) != 0x3A)
 			{
 				throw new PosControlException("The response from the printer is illegal.", ErrorCode.Failure, 1009);
 			}
 			
 			// Bit 0x01 of byte 2 set means the slip cannot be returned to top of form, so the side
 			// change is refused as Illegal/1005.
-			if ((m_abyResponseData[2] & (byte)0x01) == 0x01)
+			if ((m_abyResponseData[2] & 0x01) == 0x01)
 			{
 				throw new PosControlException("The slip cannot be rewound under the current state.", ErrorCode.Illegal, 1005);
 			}
@@ -831,7 +831,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 				try
 				{
 					m_objConfirmState.SetFormControlMode(1);
-					((BaseConfirmState)m_objConfirmState).ConfirmCondition(1);
+					m_objConfirmState.ConfirmCondition(1);
 				}
 				catch (PrinterStateException e)
 				{

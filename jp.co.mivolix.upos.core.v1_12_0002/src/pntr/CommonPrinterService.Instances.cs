@@ -466,7 +466,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 				m_iClaimErrorCount ++;
 				try {
 					// We get non-busy -1
-					((BaseConfirmState)m_objConfirmState).ConfirmCondition( -1 );
+					m_objConfirmState.ConfirmCondition( -1 );
 				} catch( IllegalParameterException ex ){
 					throw new PosControlException( ex.GetMessage(), (ErrorCode)(-1), ex );
 				} catch( PrinterStateException ex ){
@@ -813,7 +813,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 					// The ratio is set only when the resolutions differ. For example, 180 dpi
 					// across and 360 dpi down gives 2.0. With equal resolutions the structure
 					// keeps its earlier ratio.
-					m_aobjImageDataStruct[iStationIndex].SetDPIRatio((float)dpiY/(float)dpiX);
+					m_aobjImageDataStruct[iStationIndex].SetDPIRatio(dpiY/(float)dpiX);
 				}
 			}
 			
@@ -843,7 +843,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr {
 
 				//Which has two resolution X and Y if different to calculate line direction
 				if(dpiX != dpiY){
-					m_aobjImageDataStruct[iStationIndex].SetDPIRatio((float)dpiY/(float)dpiX);
+					m_aobjImageDataStruct[iStationIndex].SetDPIRatio(dpiY/(float)dpiX);
 				}
 			}
 		}

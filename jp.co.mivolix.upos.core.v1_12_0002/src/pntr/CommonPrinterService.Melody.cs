@@ -112,7 +112,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             // Halving maps milliseconds to the 2 ms units sent in bytes 3 and 4, for example 300
             // becomes 150. The 510 cap keeps the halved value at 255 or less, so the cast to a
             // byte never wraps.
-            iOnTime = (int)(iOnTime / 2);
+            iOnTime = iOnTime / 2;
             byte[] Command = new byte[] { 0x1B, 0x70, 0x01, 0x00, 0x00 };
 
             Command[3] = (byte)iOnTime;
@@ -297,7 +297,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             // the caller.
             try
             {
-                ((jp.co.mivolix.upos.core.v1_12_0002.pntr.state.BaseConfirmState)this.m_objConfirmState).ConfirmCondition(-1);
+                m_objConfirmState.ConfirmCondition(-1);
             }
             catch (IllegalParameterException ipe)
             {
@@ -371,7 +371,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             {
                 if (iParam[1] % 100 != 0)
                 {
-                    iParam[1] = (int)iParam[1] - (int)iParam[1] % 100;
+                    iParam[1] = iParam[1] - iParam[1] % 100;
                 }
             }
 
@@ -455,7 +455,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
             {
                 try
                 {
-                    ((jp.co.mivolix.upos.core.v1_12_0002.pntr.state.BaseConfirmState)this.m_objConfirmState).ConfirmCondition(-1);
+                    m_objConfirmState.ConfirmCondition(-1);
                     break;
                 }
                 catch (IllegalParameterException e)

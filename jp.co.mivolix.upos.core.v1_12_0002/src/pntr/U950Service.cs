@@ -63,12 +63,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 					m_objProperties.SetCharacterSetList(new Int32[]{
 					254,
 					255,
-					(int)PrinterCharacterSetConst.PTR_CS_PC437_USA,
-					(int)PrinterCharacterSetConst.PTR_CS_PC850_MULTILINGUAL,
-					(int)PrinterCharacterSetConst.PTR_CS_PC858_MULTILINGUAL_EURO,
-					(int)PrinterCharacterSetConst.PTR_CS_PC860_PORTUGAL,
-					(int)PrinterCharacterSetConst.PTR_CS_PC863_CANADA,
-					(int)PrinterCharacterSetConst.PTR_CS_PC865_NORDIC});
+					PrinterCharacterSetConst.PTR_CS_PC437_USA,
+					PrinterCharacterSetConst.PTR_CS_PC850_MULTILINGUAL,
+					PrinterCharacterSetConst.PTR_CS_PC858_MULTILINGUAL_EURO,
+					PrinterCharacterSetConst.PTR_CS_PC860_PORTUGAL,
+					PrinterCharacterSetConst.PTR_CS_PC863_CANADA,
+					PrinterCharacterSetConst.PTR_CS_PC865_NORDIC});
 					m_objProperties.SetCharacterSet(iCharacterSet);
 					m_objProperties.SetCapCharacterSet(998);
 					m_objPrinterSetting.SetCharacterSet(iCharacterSet);
@@ -79,12 +79,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 					m_objProperties.SetCharacterSetList(new Int32[]{
 					254,
 					255,
-					(int)PrinterCharacterSetConst.PTR_CS_PC437_USA,
-					(int)PrinterCharacterSetConst.PTR_CS_PC850_MULTILINGUAL,
-					(int)PrinterCharacterSetConst.PTR_CS_PC858_MULTILINGUAL_EURO,
-					(int)PrinterCharacterSetConst.PTR_CS_PC860_PORTUGAL,
-					(int)PrinterCharacterSetConst.PTR_CS_PC863_CANADA,
-					(int)PrinterCharacterSetConst.PTR_CS_PC865_NORDIC,
+					PrinterCharacterSetConst.PTR_CS_PC437_USA,
+					PrinterCharacterSetConst.PTR_CS_PC850_MULTILINGUAL,
+					PrinterCharacterSetConst.PTR_CS_PC858_MULTILINGUAL_EURO,
+					PrinterCharacterSetConst.PTR_CS_PC860_PORTUGAL,
+					PrinterCharacterSetConst.PTR_CS_PC863_CANADA,
+					PrinterCharacterSetConst.PTR_CS_PC865_NORDIC,
 					932});
 					m_objProperties.SetCharacterSet(iCharacterSet);
 					m_objProperties.SetCapCharacterSet(11);
@@ -103,12 +103,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 					m_objProperties.SetCharacterSetList(new Int32[]{
 					254,
 					255,
-					(int)PrinterCharacterSetConst.PTR_CS_PC437_USA,
-					(int)PrinterCharacterSetConst.PTR_CS_PC850_MULTILINGUAL,
-					(int)PrinterCharacterSetConst.PTR_CS_PC858_MULTILINGUAL_EURO,
-					(int)PrinterCharacterSetConst.PTR_CS_PC860_PORTUGAL,
-					(int)PrinterCharacterSetConst.PTR_CS_PC863_CANADA,
-					(int)PrinterCharacterSetConst.PTR_CS_PC865_NORDIC,
+					PrinterCharacterSetConst.PTR_CS_PC437_USA,
+					PrinterCharacterSetConst.PTR_CS_PC850_MULTILINGUAL,
+					PrinterCharacterSetConst.PTR_CS_PC858_MULTILINGUAL_EURO,
+					PrinterCharacterSetConst.PTR_CS_PC860_PORTUGAL,
+					PrinterCharacterSetConst.PTR_CS_PC863_CANADA,
+					PrinterCharacterSetConst.PTR_CS_PC865_NORDIC,
 					950});
 					m_objProperties.SetCharacterSet(iCharacterSet);
 					m_objProperties.SetCapCharacterSet(11);
@@ -127,12 +127,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 					m_objProperties.SetCharacterSetList(new Int32[]{
 					254,
 					255,
-					(int)PrinterCharacterSetConst.PTR_CS_PC437_USA,
-					(int)PrinterCharacterSetConst.PTR_CS_PC850_MULTILINGUAL,
-					(int)PrinterCharacterSetConst.PTR_CS_PC858_MULTILINGUAL_EURO,
-					(int)PrinterCharacterSetConst.PTR_CS_PC860_PORTUGAL,
-					(int)PrinterCharacterSetConst.PTR_CS_PC863_CANADA,
-					(int)PrinterCharacterSetConst.PTR_CS_PC865_NORDIC,
+					PrinterCharacterSetConst.PTR_CS_PC437_USA,
+					PrinterCharacterSetConst.PTR_CS_PC850_MULTILINGUAL,
+					PrinterCharacterSetConst.PTR_CS_PC858_MULTILINGUAL_EURO,
+					PrinterCharacterSetConst.PTR_CS_PC860_PORTUGAL,
+					PrinterCharacterSetConst.PTR_CS_PC863_CANADA,
+					PrinterCharacterSetConst.PTR_CS_PC865_NORDIC,
 					936});
 					m_objProperties.SetCharacterSet(iCharacterSet);
 					m_objProperties.SetCapCharacterSet(11);
@@ -221,20 +221,20 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 			m_objProperties.SetAsyncMode(false);
 
 			m_objProperties.SetCartridgeNotify(0);
-			m_objProperties.SetCharacterSet((int)PrinterCharacterSetConst.PTR_CS_PC437_USA);
+			m_objProperties.SetCharacterSet(PrinterCharacterSetConst.PTR_CS_PC437_USA);
 			m_objProperties.SetCharacterSetList(new Int32[]{
 		    254,
 		    255,
-		    (int)PrinterCharacterSetConst.PTR_CS_PC437_USA,
-		    (int)PrinterCharacterSetConst.PTR_CS_PC850_MULTILINGUAL,
-		    (int)PrinterCharacterSetConst.PTR_CS_PC852_LATIN2,
-		    (int)PrinterCharacterSetConst.PTR_CS_PC858_MULTILINGUAL_EURO,
-		    (int)PrinterCharacterSetConst.PTR_CS_PC860_PORTUGAL,
-		    (int)PrinterCharacterSetConst.PTR_CS_PC863_CANADA,
-		    (int)PrinterCharacterSetConst.PTR_CS_PC865_NORDIC,
-			(int)PrinterCharacterSetConst.PTR_CS_PC866_CYRILLIC,
-			(int)PrinterCharacterSetConst.PTR_CS_PC999_WINDOWS,
-			(int)PrinterCharacterSetConst.PTR_CS_PC1252_LATIN1});
+		    PrinterCharacterSetConst.PTR_CS_PC437_USA,
+		    PrinterCharacterSetConst.PTR_CS_PC850_MULTILINGUAL,
+		    PrinterCharacterSetConst.PTR_CS_PC852_LATIN2,
+		    PrinterCharacterSetConst.PTR_CS_PC858_MULTILINGUAL_EURO,
+		    PrinterCharacterSetConst.PTR_CS_PC860_PORTUGAL,
+		    PrinterCharacterSetConst.PTR_CS_PC863_CANADA,
+		    PrinterCharacterSetConst.PTR_CS_PC865_NORDIC,
+			PrinterCharacterSetConst.PTR_CS_PC866_CYRILLIC,
+			PrinterCharacterSetConst.PTR_CS_PC999_WINDOWS,
+			PrinterCharacterSetConst.PTR_CS_PC1252_LATIN1});
 
 			m_objProperties.SetCoverOpen(false);
             m_objProperties.SetErrorLevel(1);
@@ -497,7 +497,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 				Int32 i;
 				for (i = 0; i < aiCharacterSetList.Length; i++)
 				{
-					if (aiCharacterSetList[i] == (int)PrinterCharacterSetConst.PTR_CS_PC858_MULTILINGUAL_EURO)
+					if (aiCharacterSetList[i] == PrinterCharacterSetConst.PTR_CS_PC858_MULTILINGUAL_EURO)
 					{
 						bfind = true;
 						break;

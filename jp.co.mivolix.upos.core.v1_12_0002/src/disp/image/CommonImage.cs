@@ -88,7 +88,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.image
 			{
 				// The work image is checked first, so an unsaved registration hides a saved one
 				// that has the same number.
-				if ((Object) m_objWorkImage != null && m_objWorkImage.GetImageNumber() == iImageNumber)
+				if (m_objWorkImage != null && m_objWorkImage.GetImageNumber() == iImageNumber)
 				{
 					return m_objWorkImage;
 				}
@@ -172,7 +172,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.image
 		{
 			lock (this)
 			{
-				if ((Object) m_objWorkImage == null)
+				if (m_objWorkImage == null)
 				{
 					return ;
 				}

@@ -154,10 +154,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.disp.image
 				iIndex8Y = (iJ + iY) / 8;
 					// Tests the source pixel at row iJ+iY; the output bit is placed at iJ, so the
 					// crop is moved to the top of each output column.
-					if ((objWorkByte[iIndex1X + iIndex8Y] & ((iIndBase >> (int) ((iJ + iY) % 8)) & 0xFFF)) != 0)
+					if ((objWorkByte[iIndex1X + iIndex8Y] & ((iIndBase >> (iJ + iY) % 8) & 0xFFF)) != 0)
 					{
-						iIndex8Y = (int) (iJ / 8);
-						objByteArray[iDataIndex + iIndex8Y] |= (byte) ((iIndBase >> (int) (iJ % 8)) & 0xFF);
+						iIndex8Y = iJ / 8;
+						objByteArray[iDataIndex + iIndex8Y] |= (byte) ((iIndBase >> iJ % 8) & 0xFF);
 					}
 				}
 			}

@@ -111,7 +111,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.ej.cmd
                 }
                 else
                 {
-                    ht_LockTable[service] = (object)thisSrvLockCount;
+                    ht_LockTable[service] = thisSrvLockCount;
                 }
             }
         }

@@ -158,8 +158,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 			int i1 = aby1.Length;
 			int i2 = aby2.Length;
 			byte[] aby = new byte[i1 + i2];
-			System.Array.Copy((System.Array) aby1, 0, (System.Array) aby, 0, i1);
-			System.Array.Copy((System.Array) aby2, 0, (System.Array) aby, i1, i2);
+			System.Array.Copy(aby1, 0, aby, 0, i1);
+			System.Array.Copy(aby2, 0, aby, i1, i2);
 			return aby;
 		}
 		///<summary>Specification of the minimum module</summary>

@@ -190,7 +190,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 			abyDatamatrixSize[9] = (byte) hEncodeBarcodeOutputInfo.GetOutput_iSymbolSizeX();
 
 			// 最小バーコードモジュールサイズ
-			byte[] abyMinModulSize = {(byte)0x1D,0x28,0x6B,0x03,0x00,0x36,0x43,(byte)0x00};
+			byte[] abyMinModulSize = {0x1D,0x28,0x6B,0x03,0x00,0x36,0x43,0x00};
 			abyMinModulSize[7] = (byte) hEncodeBarcodeOutputInfo.GetOutput_iBarcodeModuleSize();
 
 			// データサイズ

@@ -271,24 +271,24 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.barcode
 			int pH = iDataPlusLen / 256;
 
 			// module width
-			byte[] abyCmdCodeSelect = new byte[] {(byte) 0x1D, (byte) 0x28, (byte) 0x6B, (byte) 0x03, (byte) 0x00, (byte) 0x30, (byte) 0x43, (byte) 0x00};
+			byte[] abyCmdCodeSelect = new byte[] {0x1D, 0x28, 0x6B, 0x03, 0x00, 0x30, 0x43, 0x00};
 			// The module size must fit in one byte; the value is cast without a range check.
 			abyCmdCodeSelect[7] = (byte) m_iModuleWidth; // cn specifies the size of the module
 
 			// number of columns
-			byte[] abyCmdCorrectLevel = new byte[] {(byte) 0x1D, (byte) 0x28, (byte) 0x6B, (byte) 0x03, (byte) 0x00, (byte) 0x30, (byte) 0x41, (byte) 0x00};
+			byte[] abyCmdCorrectLevel = new byte[] {0x1D, 0x28, 0x6B, 0x03, 0x00, 0x30, 0x41, 0x00};
 			abyCmdCorrectLevel[7] = (byte) m_iColumns;
 
 			// options
-			byte[] abyCmdSetOption = new byte[] {(byte) 0x1D, (byte) 0x28, (byte) 0x6B, (byte) 0x04, (byte) 0x00, (byte) 0x30, (byte) 0x45, (byte) 0x31, (byte) 0x01};
+			byte[] abyCmdSetOption = new byte[] {0x1D, 0x28, 0x6B, 0x04, 0x00, 0x30, 0x45, 0x31, 0x01};
 
 			// store data
-			byte[] abyCmdData = new byte[] {(byte) 0x1D, (byte) 0x28, (byte) 0x6B, (byte) 0x00, (byte) 0x00, (byte) 0x30, (byte) 0x50, (byte) 0x30};
+			byte[] abyCmdData = new byte[] {0x1D, 0x28, 0x6B, 0x00, 0x00, 0x30, 0x50, 0x30};
 			abyCmdData[3] = (byte) pL;
 			abyCmdData[4] = (byte) pH;
 
 			// print stored data
-			byte[] abyCmdPrint = new byte[] {(byte) 0x1D, (byte) 0x28, (byte) 0x6B, (byte) 0x03, (byte) 0x00, (byte) 0x30, (byte) 0x51, (byte) 0x30};
+			byte[] abyCmdPrint = new byte[] {0x1D, 0x28, 0x6B, 0x03, 0x00, 0x30, 0x51, 0x30};
 
 			// generate the ouput commands
 			abyCommand = Append(abyCommand, abyCmdCodeSelect);

@@ -264,7 +264,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		/// <since>1.4.0</since>
 		public virtual void SetPrinterService( CommonPrinterService objCommonPrinterService )
 		{
-			if( null == (object)objCommonPrinterService )
+			if( null == objCommonPrinterService )
 			{
 				throw new IllegalParameterException( 1004, "objCommonPrinterService" );
 			}
@@ -3244,7 +3244,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				try
 				{
 					objSidewayPrintImageStruct = m_objSetBitmap.GetSidewayPrintImageStruct(iNumber, 258);
-					if ((object)objSidewayPrintImageStruct != null )
+					if (objSidewayPrintImageStruct != null )
 					{
 						iCommandType = objSidewayPrintImageStruct.GetCommandType();
 						// If the image's command type has bit 256 set (which includes 768), the

@@ -71,8 +71,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			InitBlock();
 			
 			// Both per-station capability tables start as false here.
-			System.Array.Clear((System.Array) m_abKanji, 0, m_abKanji.Length);
-			System.Array.Clear((System.Array) m_abCanCR, 0, m_abCanCR.Length);
+			System.Array.Clear(m_abKanji, 0, m_abKanji.Length);
+			System.Array.Clear(m_abCanCR, 0, m_abCanCR.Length);
 		}
 
 	    /// <summary>Creating the printing command from the character string including ESC Sequence</summary>

@@ -302,7 +302,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		/// </exception>
 		public virtual void  SetPrinterService(CommonPrinterService objCommonPrinterService)
 		{
-			if ((object)objCommonPrinterService == null)
+			if (objCommonPrinterService == null)
 			{
 				throw new jp.co.mivolix.uposcommon.IllegalParameterException(1004, "objCommonPrinterService");
 			}
@@ -1111,7 +1111,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 		//------------------------------------------------------------------------------
 		public virtual void AppendBitmapData(jp.co.mivolix.upos.core.v1_12_0002.pntr.image.SidewayPrintImageStruct objSidewayPrintImageStruct, jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.BasePrinterSetting objPrinterSetting, jp.co.mivolix.upos.core.v1_12_0002.pntr.prop.PrinterCommonProperties objPrinterCommonProperties)
 		{
-            if ((object)objSidewayPrintImageStruct == null)
+            if (objSidewayPrintImageStruct == null)
             {
                 throw new jp.co.mivolix.uposcommon.IllegalParameterException(1004, "objSidewayPrintImageStruct");
             }

@@ -368,7 +368,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 				&&(abyCommand[2]				== 0x01)
 			)
 			{	
-				abyCommand[2]					= (byte)0x00;
+				abyCommand[2]					= 0x00;
 			}
 			m_objStrikeThroughData.Append(abyCommand);
 		}	// AddStrikeThroughData

@@ -431,7 +431,7 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
                     // refreshed so that the loop also scans the inserted characters.
                     if( m_iLogoType != 0 ) {
 
-                        strTmp = InsertLogo( strTmp, (i + 1), (int)m_iLogoType );
+                        strTmp = InsertLogo( strTmp, (i + 1), m_iLogoType );
                         iCount = strTmp.Length;
                     }
                 }
@@ -1123,7 +1123,7 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
         switch (iKanjiSet) {
 
             //Shift-JIS
-            case (int)CommonPrinterConst.SJP_CODEPAGE_DEF:
+            case CommonPrinterConst.SJP_CODEPAGE_DEF:
 
                 try {
 
@@ -1144,7 +1144,7 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
                 break;
 
             //BIG5
-            case (int)CommonPrinterConst.STP_CODEPAGE_TRAD:
+            case CommonPrinterConst.STP_CODEPAGE_TRAD:
 
                 try {
 
@@ -1163,7 +1163,7 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
                 break;
 
             //GB2312(GB18030)  ->  Judgment processing for each 2 bytes character and a 4 bytes character
-            case (int)CommonPrinterConst.SCP_CODEPAGE_SIM:
+            case CommonPrinterConst.SCP_CODEPAGE_SIM:
 
                 try {
 
@@ -1262,102 +1262,102 @@ public class UnicodeAnalyzeESCSequence : CommonAnalyzeESCSequence
 
         // The lead byte must be in 0xA1..0xF7 and the trail byte in 0xA1..0xFE; for example 0xB0
         // 0xA1 passes, while 0xA0 or 0xFF as the trail byte fails.
-        if ((((int)abyText[0]) & 0xFF) < 0xa1) {
+        if ((abyText[0] & 0xFF) < 0xa1) {
 
             return false;
         }
-        if ((((int)abyText[0]) & 0xFF) >= 0xf8) {
+        if ((abyText[0] & 0xFF) >= 0xf8) {
 
             return false;
         }
-        if ((((int)abyText[1]) & 0xFF) < 0xa0) {
+        if ((abyText[1] & 0xFF) < 0xa0) {
 
             return false;
         }
-        if ((((int)abyText[1]) & 0xFF) == 0xa0 || (((int)abyText[1]) & 0xFF) == 0xff) {
+        if ((abyText[1] & 0xFF) == 0xa0 || (abyText[1] & 0xFF) == 0xff) {
 
             return false;
         }
 
         // Rows 0xA2 to 0xA9 each reject their own trail-byte ranges before the general accept; the
         // checks are cumulative, so the order between them does not change the result.
-        if ((((int)abyText[0]) & 0xFF) == 0xa2) {
+        if ((abyText[0] & 0xFF) == 0xa2) {
 
-            if ((((int)abyText[1]) & 0xFF) >= 0xa0 && (((int)abyText[1]) & 0xFF) <= 0xb0) {
-
-                return false;
-            }
-            if ((((int)abyText[1]) & 0xFF) == 0xe3 || (((int)abyText[1]) & 0xFF) == 0xe4) {
+            if ((abyText[1] & 0xFF) >= 0xa0 && (abyText[1] & 0xFF) <= 0xb0) {
 
                 return false;
             }
-            if ((((int)abyText[1]) & 0xFF) == 0xef || (((int)abyText[1]) & 0xFF) == 0xf0) {
+            if ((abyText[1] & 0xFF) == 0xe3 || (abyText[1] & 0xFF) == 0xe4) {
 
                 return false;
             }
-            if ((((int)abyText[1]) & 0xFF) >= 0xfd) {
+            if ((abyText[1] & 0xFF) == 0xef || (abyText[1] & 0xFF) == 0xf0) {
+
+                return false;
+            }
+            if ((abyText[1] & 0xFF) >= 0xfd) {
 
                 return false;
             }
         }
-        if ((((int)abyText[0]) & 0xFF) == 0xa4 && (((int)abyText[1]) & 0xFF) >= 0xf4) {
+        if ((abyText[0] & 0xFF) == 0xa4 && (abyText[1] & 0xFF) >= 0xf4) {
 
             return false;
         }
-        if ((((int)abyText[0]) & 0xFF) == 0xa5 && (((int)abyText[1]) & 0xFF) >= 0xf7) {
+        if ((abyText[0] & 0xFF) == 0xa5 && (abyText[1] & 0xFF) >= 0xf7) {
 
             return false;
         }
-        if ((((int)abyText[0]) & 0xFF) == 0xa6) {
+        if ((abyText[0] & 0xFF) == 0xa6) {
 
-            if ((((int)abyText[1]) & 0xFF) >= 0xb9 && (((int)abyText[1]) & 0xFF) <= 0xc0) {
-
-                return false;
-            }
-            if ((((int)abyText[1]) & 0xFF) >= 0xd9) {
+            if ((abyText[1] & 0xFF) >= 0xb9 && (abyText[1] & 0xFF) <= 0xc0) {
 
                 return false;
             }
-        }
-        if ((((int)abyText[0]) & 0xFF) == 0xa7) {
-
-            if ((((int)abyText[1]) & 0xFF) >= 0xc2 && (((int)abyText[1]) & 0xFF) <= 0xd0) {
-
-                return false;
-            }
-            if ((((int)abyText[1]) & 0xFF) >= 0xf2) {
+            if ((abyText[1] & 0xFF) >= 0xd9) {
 
                 return false;
             }
         }
-        if ((((int)abyText[0]) & 0xFF) == 0xa8) {
+        if ((abyText[0] & 0xFF) == 0xa7) {
 
-            if ((((int)abyText[1]) & 0xFF) >= 0xbb && (((int)abyText[1]) & 0xFF) <= 0xc0) {
-
-                return false;
-            }
-            if ((((int)abyText[1]) & 0xFF) >= 0xc1 && (((int)abyText[1]) & 0xFF) <= 0xc4) {
+            if ((abyText[1] & 0xFF) >= 0xc2 && (abyText[1] & 0xFF) <= 0xd0) {
 
                 return false;
             }
-            if ((((int)abyText[1]) & 0xFF) >= 0xea) {
+            if ((abyText[1] & 0xFF) >= 0xf2) {
 
                 return false;
             }
         }
-        if ((((int)abyText[0]) & 0xFF) == 0xa9) {
+        if ((abyText[0] & 0xFF) == 0xa8) {
 
-            if ((((int)abyText[1]) & 0xFF) <= 0xa3) {
+            if ((abyText[1] & 0xFF) >= 0xbb && (abyText[1] & 0xFF) <= 0xc0) {
 
                 return false;
             }
-            if ((((int)abyText[1]) & 0xFF) >= 0xf0) {
+            if ((abyText[1] & 0xFF) >= 0xc1 && (abyText[1] & 0xFF) <= 0xc4) {
+
+                return false;
+            }
+            if ((abyText[1] & 0xFF) >= 0xea) {
+
+                return false;
+            }
+        }
+        if ((abyText[0] & 0xFF) == 0xa9) {
+
+            if ((abyText[1] & 0xFF) <= 0xa3) {
+
+                return false;
+            }
+            if ((abyText[1] & 0xFF) >= 0xf0) {
 
                 return false;
             }
         }
         // Lead bytes 0xAA..0xAF are rejected whatever the trail byte is.
-        if ((((int)abyText[0]) & 0xFF) >= 0xaa && (((int)abyText[0]) & 0xFF) <= 0xaf) {
+        if ((abyText[0] & 0xFF) >= 0xaa && (abyText[0] & 0xFF) <= 0xaf) {
 
             return false;
         }

@@ -331,7 +331,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 								m_iAlignmentStringWidth = 0;
 								// The same 4-byte assumption applies to the copy kept in the
 								// strike-through buffer.
-								m_iStrikeThroughAlignmentCommandOffset = (int)(m_objESCStrikeThrough.GetCommandLength() - 4);
+								m_iStrikeThroughAlignmentCommandOffset = m_objESCStrikeThrough.GetCommandLength() - 4;
 							}
 						}
 						
@@ -444,7 +444,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 								m_iAlignmentCommandOffset = objCommandData.Length() - 4;
 								//文字列幅の初期化
 								m_iAlignmentStringWidth = 0;
-								m_iStrikeThroughAlignmentCommandOffset = (int)(m_objESCStrikeThrough.GetCommandLength() - 4);
+								m_iStrikeThroughAlignmentCommandOffset = m_objESCStrikeThrough.GetCommandLength() - 4;
 							}
 						}
 						
@@ -759,7 +759,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 						iLength = strByteData.Length;
 					}
 				}
-				else if (m_objUnicodeCharacterControl != null && m_objUnicodeCharacterControl.IsRegistered((int)strByteData[i]))
+				else if (m_objUnicodeCharacterControl != null && m_objUnicodeCharacterControl.IsRegistered(strByteData[i]))
 				{
 					//エンコードしていない文字を入れる
 					if (iDataStart != - 1)
@@ -805,12 +805,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 					}
 					// The command is held rather than written: the next iteration, or the final
 					// block, writes it after checking width and wrapping.
-					abyCharacterCommand = m_objUnicodeCharacterControl.GetCommand((int) strByteData[i], iEncoding, iTable, iKanjiData);
+					abyCharacterCommand = m_objUnicodeCharacterControl.GetCommand(strByteData[i], iEncoding, iTable, iKanjiData);
                     // This marks that data has been seen; the base class reads the flag.
                     this.m_bFirstData = true;
 					
 					//文字印字フラグ立てる
-					if ( ! m_objUnicodeCharacterControl.IsWordChar((int) strByteData[i]))
+					if ( ! m_objUnicodeCharacterControl.IsWordChar(strByteData[i]))
 					{
 						//半角文字
 						bKanjiFlag = false;
@@ -911,7 +911,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 								
 								//文字列幅の初期化
 								m_iAlignmentStringWidth = 0;
-								m_iStrikeThroughAlignmentCommandOffset = (int)(m_objESCStrikeThrough.GetCommandLength() - 4);
+								m_iStrikeThroughAlignmentCommandOffset = m_objESCStrikeThrough.GetCommandLength() - 4;
 							}
 						}
 						
@@ -1011,7 +1011,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 								m_iAlignmentCommandOffset = objCommandData.Length() - 4;
 								//文字列幅の初期化
 								m_iAlignmentStringWidth = 0;
-								m_iStrikeThroughAlignmentCommandOffset = (int)(m_objESCStrikeThrough.GetCommandLength() - 4);
+								m_iStrikeThroughAlignmentCommandOffset = m_objESCStrikeThrough.GetCommandLength() - 4;
 							}
 						}
 						m_iAlignmentStringWidth += iTempWidth;
@@ -1169,7 +1169,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 							m_iAlignmentCommandOffset = objCommandData.Length() - 4;
 							//文字列幅の初期化
 							m_iAlignmentStringWidth = 0;
-							m_iStrikeThroughAlignmentCommandOffset = (int)(m_objESCStrikeThrough.GetCommandLength() - 4);
+							m_iStrikeThroughAlignmentCommandOffset = m_objESCStrikeThrough.GetCommandLength() - 4;
 						}
 					}
 					
@@ -1276,7 +1276,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 							m_iAlignmentCommandOffset = objCommandData.Length() - 4;
 							//文字列幅の初期化
 							m_iAlignmentStringWidth = 0;
-							m_iStrikeThroughAlignmentCommandOffset = (int)(m_objESCStrikeThrough.GetCommandLength() - 4);
+							m_iStrikeThroughAlignmentCommandOffset = m_objESCStrikeThrough.GetCommandLength() - 4;
 						}
 					}
 					

@@ -297,7 +297,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                 byte[] arrbyReplaceCommand = new byte[0];
                 for (int iOffset = 0; iOffset < strDataLength; iOffset++)
                 {
-                    char cCharacter = (char)strFunction[iOffset];
+                    char cCharacter = strFunction[iOffset];
 
                     // A special character handled on the previous iteration leaves its replacement
                     // bytes in arrbyReplaceCommand. They are moved into arrbyCommand here, so the
@@ -548,7 +548,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                         }
                     }
                     else if ((m_objUnicodeCharacterControl != null) &&
-                             (m_objUnicodeCharacterControl.IsRegistered((int)cCharacter)))
+                             (m_objUnicodeCharacterControl.IsRegistered(cCharacter)))
                     {
                         // 特殊文字
                         iActualStartOffset = AppendActualStringData(strFunction, iActualStartOffset, iOffset, arrbyCommand);
@@ -586,7 +586,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                         // The replacement bytes are written before this character when the pending
                         // text is next flushed. The character's own position still counts toward
                         // the width and the run start.
-                        arrbyReplaceCommand = m_objUnicodeCharacterControl.GetCommand((int)cCharacter, iISet, iTable, iKanjiMode);
+                        arrbyReplaceCommand = m_objUnicodeCharacterControl.GetCommand(cCharacter, iISet, iTable, iKanjiMode);
 
                         bool bDoubleByteCharacter = false;
 
@@ -601,7 +601,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 
                         // Characters at 0x1f or below are not laid out. Registered characters in
                         // that range only set the replacement bytes.
-                        if (((int)cCharacter) > 0x1f)
+                        if (cCharacter > 0x1f)
                         {
                             int currentCharAreaSize = 0;
                             int currentCharWidth = m_aiFontSize[0];
@@ -781,7 +781,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                     else
                     {
                         //制御コード以外の場合
-                        if (((int)cCharacter) > 0x1f)
+                        if (cCharacter > 0x1f)
                         {
                             //文字コードも含めたサイズを算出しなければならない
                             int currentCharAreaSize = 0;
@@ -2029,7 +2029,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
                 for (int iLoop = 0; iLoop < m_listPageModeData.Count; iLoop++)
                 {
                     //ByteArrayまたはClassの取り出し
-                    object objData = (object)m_listPageModeData[iLoop];
+                    object objData = m_listPageModeData[iLoop];
                     if (objData is ByteArray)
                     {
                         printData.Append(((ByteArray)objData).GetBytes());

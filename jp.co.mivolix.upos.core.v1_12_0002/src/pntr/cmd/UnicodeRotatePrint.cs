@@ -265,7 +265,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 						if(iOffsetBytes[0] > 1){
 							m_objCurrentPrinterSetting.SetIncludeEscSequence(1);
 						}
-					} else if(m_objUnicodeCharacterControl != null && m_objUnicodeCharacterControl.IsRegistered((int)cCharacter)){	// ユーザー文字登録の場合
+					} else if(m_objUnicodeCharacterControl != null && m_objUnicodeCharacterControl.IsRegistered(cCharacter)){	// ユーザー文字登録の場合
 						iOffset = AppendActualStringData(strText , iOffset , iIndex , byTemporary);			// デリミタ文字追加は改行コードがないので、補足する。
 						byTemporary = new byte[0];
 
@@ -297,11 +297,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 						// The command is not appended yet; it is kept in byAfter and moved into
 						// byTemporary on the next pass so it replaces this character when the run
 						// is flushed.
-						byAfter = m_objUnicodeCharacterControl.GetCommand((int)cCharacter, iCurrentInterCharset, iCurrentCodeTable, iCurrentCJKFlag);
+						byAfter = m_objUnicodeCharacterControl.GetCommand(cCharacter, iCurrentInterCharset, iCurrentCodeTable, iCurrentCJKFlag);
 
 						bool bPrint2Byte = false;
 						// 2バイト文字(ひらがななど)
-						if(!m_objUnicodeCharacterControl.IsWordChar((int)cCharacter)){
+						if(!m_objUnicodeCharacterControl.IsWordChar(cCharacter)){
 							bPrint2Byte = false;
 							iPrintCount ++;
 						}else{

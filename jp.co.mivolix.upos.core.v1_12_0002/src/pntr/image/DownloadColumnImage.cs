@@ -49,9 +49,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.image
 			byte[] abyFillData;
 			
 			// GS*
-			abyCommand11 = new byte[]{(byte) TMPrinterConst.GS, (byte) TMPrinterConst.ASTERISK, (byte) 0x00, (byte) 0x00};
+			abyCommand11 = new byte[]{TMPrinterConst.GS, TMPrinterConst.ASTERISK, 0x00, 0x00};
 			// GS/
-			abyCommand12 = new byte[]{(byte) TMPrinterConst.GS, (byte) TMPrinterConst.SLASH, (byte) 0x00};
+			abyCommand12 = new byte[]{TMPrinterConst.GS, TMPrinterConst.SLASH, 0x00};
 			
 			iFunction = commandStruct.GetFunctionType();
 			iYPixel = abyPrimaryColor.Length;

@@ -218,28 +218,28 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 		/// プリンタのMemorySwitch設定.初期値0が入ることはない
 		/// </summary>
 		protected byte[][] m_abyMemorySwitch = {
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32} };
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32} };
 
 		/// <summary>
 		/// プリンタのCurrentMemorySwitch設定　プリンタから取得した値は必ずここに格納すること
 		/// 値は設定無しで初期化.
 		/// </summary>
 		protected byte[][] m_abyCurrentMemorySwitch = {
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32},
-													new byte[]{(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32,(byte)0x32} };
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32},
+													new byte[]{0x32,0x32,0x32,0x32,0x32,0x32,0x32,0x32} };
 
 		/// <summary>
 		/// プリンタからの応答を待つタイムアウト値.
@@ -299,17 +299,17 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 		/// <summary>
 		/// 開始メソッド.
 		/// </summary>
-		protected byte[] m_abyInitCommand = {(byte)0x10, (byte)0x05, (byte)0x01, (byte)0x1B, (byte)0x40};
+		protected byte[] m_abyInitCommand = {0x10, 0x05, 0x01, 0x1B, 0x40};
 
 		/// <summary>
 		/// プリンタの情報を取得するデバイスを選択するコマンド
 		/// </summary>
-		protected byte[] m_abySelectDeviceCommand = {(byte)0x1B, (byte)0x3D, (byte)0x01};
+		protected byte[] m_abySelectDeviceCommand = {0x1B, 0x3D, 0x01};
 
 		/// <summary>
 		/// プリンタの固有ステータスを取得するコマンド
 		/// </summary>
-		protected byte[] m_abyASBCommand = {(byte)0x1D, (byte)0x61, (byte)0xFF};
+		protected byte[] m_abyASBCommand = {0x1D, 0x61, 0xFF};
 
 		/// <summary>
 		/// プリンタの固有ステータスを取得するコマンド（拡張ステータス）
@@ -324,7 +324,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 		/// <summary>
 		/// プリンタ固有情報を取得するコマンド
 		/// </summary>
-		protected byte[] m_abyGSICommand = {(byte)0x1D, (byte)0x49, (byte)0x00};
+		protected byte[] m_abyGSICommand = {0x1D, 0x49, 0x00};
 
 		/// <summary>
 		/// プリンタのカスタム値を取得するコマンド(NFで使用するEEPROMの判定のために使用)
@@ -334,7 +334,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 		/// <summary>
 		/// プリンタ固有情報で取得する情報.
 		/// </summary>
-		protected byte[] m_abyGSISupportFunction = {(byte)0x01, (byte)0x02, (byte)0x03};
+		protected byte[] m_abyGSISupportFunction = {0x01, 0x02, 0x03};
 
 		/// <summary>
 		/// プリンタのカスタム値で取得する情報(NFで使用するEEPROMの判定のために使用)
@@ -344,12 +344,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 		/// <summary>
 		/// プリンタのリアルタイムステータスを取得するコマンド(ASBから抜け落ちた情報を補う).
 		/// </summary>
-		protected byte[] m_abyDLEEOTCommand = {(byte)0x10, (byte)0x04, (byte)0x00}; // DLE EOT n
+		protected byte[] m_abyDLEEOTCommand = {0x10, 0x04, 0x00}; // DLE EOT n
 
 		/// <summary>
 		/// プリンタのリアルタイムステータスを取得するコマンド(ASBから抜け落ちた情報を補う、option有のコマンド).
 		/// </summary>
-		protected byte[] m_abyDLEEOT2BytesCommand = {(byte)0x10, (byte)0x04, (byte)0x00, (byte)0x00}; // DLE EOT n1 n2
+		protected byte[] m_abyDLEEOT2BytesCommand = {0x10, 0x04, 0x00, 0x00}; // DLE EOT n1 n2
 
 		/// <summary>
 		/// プリンタのリアルタイムステータスを取得するコマンドで取得する情報.
@@ -359,7 +359,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 		/// <summary>
 		/// リアルタイム印紙検知指示コマンド.
 		/// </summary>
-		protected byte[] m_abyDLEDC4Command = {(byte)0x10, (byte)0x14, (byte)0x12, (byte)0x12, (byte)0x00}; // DLE DC4 DLE DC4 n
+		protected byte[] m_abyDLEDC4Command = {0x10, 0x14, 0x12, 0x12, 0x00}; // DLE DC4 DLE DC4 n
 
 		/// <summary>
 		/// プリンタのメモリスイッチを取得するコマンド.
@@ -534,7 +534,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 					if (m_iPortType == 1)
 					{
 						// Port type 1 gets a longer startup sequence than other ports.
-						m_abyInitCommand = new byte[]{(byte)0x10, (byte)0x05, (byte)0x01, (byte)0x1B, (byte)0x40, (byte)0x1B, (byte)0x63, (byte)0x34, (byte)0xFC, (byte)0x1B, (byte)0x63, (byte)0x33, (byte)0x00};
+						m_abyInitCommand = new byte[]{0x10, 0x05, 0x01, 0x1B, 0x40, 0x1B, 0x63, 0x34, 0xFC, 0x1B, 0x63, 0x33, 0x00};
 					}
 				}
 
@@ -1947,14 +1947,14 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			{
 				// A reply is parsed only when it starts with the expected two-byte marker. Other
 				// data is ignored silently.
-				if (abyData[0] != (byte)0x37 || abyData[1] != (byte)0x55)
+				if (abyData[0] != 0x37 || abyData[1] != 0x55)
 				{
 					return;
 				}
 				iStartCount = 2;
 				while (abyData.Length > iStartCount)
 				{
-					if (abyData[iStartCount] == (byte)0x00)
+					if (abyData[iStartCount] == 0x00)
 					{
 						break;
 					}
@@ -1963,7 +1963,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 					{
 						// Fields are separated by 0x1d or 0x00. The separator is consumed, and a
 						// 0x00 at the start of a field ends the whole parse.
-						if (abyData[iStartCount] == (byte)0x1d || abyData[iStartCount] == (byte)0x00)
+						if (abyData[iStartCount] == 0x1d || abyData[iStartCount] == 0x00)
 						{
 							iStartCount++;
 							break;
@@ -2432,11 +2432,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 				{
 					// デバイスID
 					case 1:
-						m_iDeviceID = (int)(abyData[0] & 0xFF);
+						m_iDeviceID = abyData[0] & 0xFF;
 						break;
 					// タイプID
 					case 2:
-						m_iTypeID = (int)(abyData[0] & 0xFF);
+						m_iTypeID = abyData[0] & 0xFF;
 						// 機能の解析を行う
 						CheckTypeID(m_iTypeID);
 						// PortHandler経由で情報を引き渡せるように設定
@@ -2448,13 +2448,13 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 						break;
 					// ファームウェアバージョンID
 					case 3:
-						m_iFirmID = (int)(abyData[0] & 0xFF);
+						m_iFirmID = abyData[0] & 0xFF;
 						// バージョン情報の解析
 						AnalyzeFirmwareVersionByID();
 						break;
 					// カスタムID
 					case 4:
-						m_iCustomID = (int)(abyData[0] & 0xFF);
+						m_iCustomID = abyData[0] & 0xFF;
 						break;
 					// 機能情報
 					case 33:
@@ -2814,11 +2814,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 				// so this driver never writes it.
 				if (m_iPortType == 2 || m_iPortType == 5 || m_iPortType == 3)
 				{
-					if (m_abyCurrentMemorySwitch[0][7] == (byte)0x30)
+					if (m_abyCurrentMemorySwitch[0][7] == 0x30)
 					{
 						m_iOtherFunction &= ~0x400000;
 					}
-					else if (m_abyCurrentMemorySwitch[0][7] == (byte)0x31)
+					else if (m_abyCurrentMemorySwitch[0][7] == 0x31)
 					{
 						m_iOtherFunction |= 0x400000;
 					}
@@ -3064,7 +3064,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			{
 				return;
 			}
-			byte[] abyAcknowledgeCommand = {(byte)0x06};
+			byte[] abyAcknowledgeCommand = {0x06};
 			int iCheckKeyNum = 0;
 			long lTimeout = 0;
 			do
@@ -3227,7 +3227,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 
 				for (int i = 0; i < abyOutputData.Length; i++)
 				{
-					abyOutputData[i] = (byte)0;
+					abyOutputData[i] = 0;
 				}
 
 				Array.Copy(m_abySelectDeviceCommand, 0, abyOutputData, iPosition, m_abySelectDeviceCommand.Length);

@@ -103,25 +103,25 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			m_iDeviceRecPaperSize = 0;
 			
 			// The instruction sequence of ASB notice setting (TM-h6000II)
-			m_abyASBCommand = new byte[]{(byte) 0x1d, (byte) 0x28, (byte) 0x42, (byte) 0x07, (byte) 0x00, (byte) 0x61, (byte) 0x31, (byte) 0x2c, (byte) 0x33, (byte) 0x2d, (byte) 0x46, (byte) 0x37, (byte) 0x1d, (byte) 0x61, (byte) 0xff};
+			m_abyASBCommand = new byte[]{0x1d, 0x28, 0x42, 0x07, 0x00, 0x61, 0x31, 0x2c, 0x33, 0x2d, 0x46, 0x37, 0x1d, 0x61, 0xff};
 			
 			// The returned value of GS( I 0x03
-			m_abyGSISupportFunction = new byte[]{(byte) 0x01,(byte) 0x03, (byte) 0x21,(byte) 0x45};
+			m_abyGSISupportFunction = new byte[]{0x01,0x03, 0x21,0x45};
 
 			// The connected device of the device connection compatibility command DLE EOT (TM-h6000II)
-			m_abyDLEEOTSupportFunction = new byte[][]{new byte[]{(byte) 0x00, (byte) 0x01},
-                new byte[]{(byte) 0x01},
-                new byte[]{(byte) 0x02},
-                new byte[]{(byte) 0x03},
-                new byte[]{(byte) 0x04},
-                new byte[]{(byte) 0x05}, new byte[0],
-                new byte[]{(byte) 0x08, (byte) 0x01}};
+			m_abyDLEEOTSupportFunction = new byte[][]{new byte[]{0x00, 0x01},
+                new byte[]{0x01},
+                new byte[]{0x02},
+                new byte[]{0x03},
+                new byte[]{0x04},
+                new byte[]{0x05}, new byte[0],
+                new byte[]{0x08, 0x01}};
 			
 			// The instruction sequence of Memory-switch preliminary examination (TM-h6000II)
-			m_abyGetMemSWCommand = new byte[]{(byte) 0x1d, (byte) 0x28, (byte) 0x45, (byte) 0x02, (byte) 0x00, (byte) 0x04, (byte) 0x00};
+			m_abyGetMemSWCommand = new byte[]{0x1d, 0x28, 0x45, 0x02, 0x00, 0x04, 0x00};
 
 			// Support Memory-switch the number (TM-h6000II)
-			m_abyMemSWSupportNo = new byte[]{(byte) 0x01,(byte) 0x08};
+			m_abyMemSWSupportNo = new byte[]{0x01,0x08};
 
 			// Memory-switch preliminary examination (TM-h6000II)
 			m_abyMemorySwitch[0][7] = (byte) '1';
@@ -131,7 +131,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			m_abyMemorySwitch[7][1] = (byte) '0'; // Detects near-end of receipt paper when printing starts
 			
 			// The instruction sequence of a selection of a key code
-			m_abyGetKeyCodeCommand = new byte[]{(byte) 0x1D, (byte) 0x28, (byte) 0x4C, (byte) 0x04, (byte) 0x00, (byte) 0x30, (byte) 0x40, (byte) 0x4B, (byte) 0x43};
+			m_abyGetKeyCodeCommand = new byte[]{0x1D, 0x28, 0x4C, 0x04, 0x00, 0x30, 0x40, 0x4B, 0x43};
 
 			// A setup instruction sequence
 			m_abySettingCommand = new byte[][]{new byte[]{(byte) '\x001b', (byte) 'c', (byte) '3', (byte) '\x0000', (byte) '\x001b', (byte) 'c', (byte) '4', (byte) ' '}, new byte[]{(byte) '\x001b', (byte) 'c', (byte) '1', (byte) '\x0002', (byte) '\x001d', (byte) 'P', (byte) '\u00b4', (byte) '\u00b4'}, new byte[]{(byte) '\x001b', (byte) 'c', (byte) '1', (byte) '\x0004', (byte) '\x001d', (byte) 'P', (byte) 'P', (byte) 'H'}, new byte[]{ } };
@@ -149,7 +149,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 					
 				case 5: 
 					
-					m_abyOfflineResponseSetting = new byte[]{(byte) 0x1d, (byte) 0x28, (byte) 0x48, (byte) 0x03, (byte) 0x00, (byte) 0x31, (byte) 0x30, (byte) 0x00, (byte) 0x1d, (byte) 0x28, (byte) 0x4a, (byte) 0x02, (byte) 0x00, (byte) 0x01, (byte) 0x00, (byte) 0x1d, (byte) 0x28, (byte) 0x4a, (byte) 0x02, (byte) 0x00, (byte) 0x02, (byte) 0x00};
+					m_abyOfflineResponseSetting = new byte[]{0x1d, 0x28, 0x48, 0x03, 0x00, 0x31, 0x30, 0x00, 0x1d, 0x28, 0x4a, 0x02, 0x00, 0x01, 0x00, 0x1d, 0x28, 0x4a, 0x02, 0x00, 0x02, 0x00};
 					
 					// Off
 					m_iOtherFunction &= ~0x2000;
@@ -161,7 +161,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 				default: 
                     // This sequence matches the one above except that the three parameter bytes at
                     // offsets 7, 14 and 21 are 0x01 instead of 0x00.
-                    m_abyOfflineResponseSetting = new byte[]{(byte) 0x1d, (byte) 0x28, (byte) 0x48, (byte) 0x03, (byte) 0x00, (byte) 0x31, (byte) 0x30, (byte) 0x01, (byte) 0x1d, (byte) 0x28, (byte) 0x4a, (byte) 0x02, (byte) 0x00, (byte) 0x01, (byte) 0x01, (byte) 0x1d, (byte) 0x28, (byte) 0x4a, (byte) 0x02, (byte) 0x00, (byte) 0x02, (byte) 0x01};
+                    m_abyOfflineResponseSetting = new byte[]{0x1d, 0x28, 0x48, 0x03, 0x00, 0x31, 0x30, 0x01, 0x1d, 0x28, 0x4a, 0x02, 0x00, 0x01, 0x01, 0x1d, 0x28, 0x4a, 0x02, 0x00, 0x02, 0x01};
 					break;
 				
 			}
@@ -188,9 +188,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			base.CheckDetailInformation(bFlag);
 			
 			if (bFlag)
-				m_abyGSISupportFunction = new byte[]{(byte) 0x01, (byte) 0x03, (byte) 0x21, (byte) 0x41, (byte) 0x42, (byte) 0x43, (byte) 0x44, (byte) 0x45};
+				m_abyGSISupportFunction = new byte[]{0x01, 0x03, 0x21, 0x41, 0x42, 0x43, 0x44, 0x45};
 			else
-				m_abyGSISupportFunction = new byte[]{(byte) 0x01, (byte) 0x03, (byte) 0x21, (byte) 0x45};
+				m_abyGSISupportFunction = new byte[]{0x01, 0x03, 0x21, 0x45};
 		}
 		
 		/// <summary> Checks the function of the printer which I installed.</summary>
@@ -232,11 +232,11 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 				// This replaces the ASB command set in InitializeObject. The length byte goes from
 				// 7 to 9 for the two added parameter bytes, so the length byte and the array must
 				// change together.
-				m_abyASBCommand = new byte[]{(byte) 0x1d, (byte) 0x28, (byte) 0x42, (byte) 0x09, (byte) 0x00, (byte) 0x61, (byte) 0x31, (byte) 0x2c, (byte) 0x33, (byte) 0x2d, (byte) 0x45, (byte) 0x38, (byte) 0x46, (byte) 0x37, (byte) 0x1d, (byte) 0x61, (byte) 0xff};
+				m_abyASBCommand = new byte[]{0x1d, 0x28, 0x42, 0x09, 0x00, 0x61, 0x31, 0x2c, 0x33, 0x2d, 0x45, 0x38, 0x46, 0x37, 0x1d, 0x61, 0xff};
 				
 				// Slot 7 of the DLE EOT table is the last entry that InitializeObject created.
 				// This only changes its second byte.
-				m_abyDLEEOTSupportFunction[7]= new byte[]{(byte) 0x08, (byte) 0x02};
+				m_abyDLEEOTSupportFunction[7]= new byte[]{0x08, 0x02};
 
 				try
 				{
@@ -254,7 +254,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			{
 				// Slot 6 was created as an empty array in InitializeObject, and it is only filled
 				// when slip bit 0x2 is set.
-				m_abyDLEEOTSupportFunction[6]= new byte[]{(byte) 0x06};
+				m_abyDLEEOTSupportFunction[6]= new byte[]{0x06};
 				
 				m_abySettingCommand[0]= new byte[]{(byte) '\x001b', (byte) 'c', (byte) '3', (byte) '\x0000', (byte) '\x001b', (byte) 'c', (byte) '4', (byte) '\u00a0'};
 				
@@ -278,7 +278,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
                 (m_iSlipFunction & 0x20) != 0 ||
                 (m_iSlipFunction & 0x4) != 0)
 			{
-				m_abyExtASBCommand = new byte[]{(byte) 0x1c, (byte) 0x28, (byte) 0x65, (byte) 0x02, (byte) 0x00, (byte) 0x33, (byte) 0xff};
+				m_abyExtASBCommand = new byte[]{0x1c, 0x28, 0x65, 0x02, 0x00, 0x33, 0xff};
 
 				try 
 				{
@@ -308,9 +308,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 		{
 			// The sharpness query and the command that follows it go out together under one
 			// response-wait mode 7.
-			byte[] abyCommand = new byte[]{(byte) 0x1c, (byte) 0x28, (byte) 0x67, (byte) 0x05, (byte) 0x00, (byte) 0x28, (byte) 0x30, (byte) 0x01, (byte) 0x32, (byte) 0x00};
+			byte[] abyCommand = new byte[]{0x1c, 0x28, 0x67, 0x05, 0x00, 0x28, 0x30, 0x01, 0x32, 0x00};
 			
-			byte[] abyCommand2 = new byte[]{(byte) 0x1c, (byte) 0x28, (byte) 0x67, (byte) 0x02, (byte) 0x00, (byte) 0x50, (byte) 0x30};
+			byte[] abyCommand2 = new byte[]{0x1c, 0x28, 0x67, 0x02, 0x00, 0x50, 0x30};
 			
 			// Holding m_lockResponse keeps other senders from replacing m_abyResponseData between
 			// the wait and the checks below.
@@ -373,17 +373,17 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			
 			byte[] abyCommand = null;
 			
-			abyCommand = new byte[]{(byte) 0x1c, (byte) 0x28, (byte) 0x67, (byte) 0x02, (byte) 0x00, (byte) 0x3c, (byte) 0x31};
+			abyCommand = new byte[]{0x1c, 0x28, 0x67, 0x02, 0x00, 0x3c, 0x31};
 
 			// Type 1 changes the last command parameter from 0x31 to 0x30. Every other type keeps
 			// 0x31.
 			if (m_iImageCommType == 1)
 			{
-				abyCommand[6] = (byte) 0x30;
+				abyCommand[6] = 0x30;
 			}
 			
 			// Confirm STATUS
-			byte[] abyCommand2 = new byte[]{(byte) 0x1c, (byte) 0x28, (byte) 0x67, (byte) 0x02, (byte) 0x00, (byte) 0x64, (byte) 0x30};
+			byte[] abyCommand2 = new byte[]{0x1c, 0x28, 0x67, 0x02, 0x00, 0x64, 0x30};
 			
 			lock (m_lockResponse)
 			{
@@ -664,7 +664,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 				return ;
 			}
 			
-			byte[] abyCommand = new byte[]{(byte) 0x06};
+			byte[] abyCommand = new byte[]{0x06};
 			int iTryCount = 0;
 			long lAddTimeout = 0;
 			
@@ -710,7 +710,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 							
 							// A third header byte of 0x40 marks the last block. The
 							// acknowledgement is still sent for that block.
-							if (m_abyResponseData[2] == (byte) 0x40)
+							if (m_abyResponseData[2] == 0x40)
 							{
 								// Processing discontinuation
 								bEndFlag = true;

@@ -96,37 +96,37 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			//------------------------------
 			// ASB用
 			this.m_abyASBCommand = new byte[] {
-												  (byte)0x1D,
+												  0x1D,
 												  (byte)'a',
-												  (byte)0xff
+												  0xff
 											  };
 
 			// GS ( I function[51] support
 			this.m_abyGSISupportFunction = new byte[] {
-														  (byte)1,	// print mode settings for printers(色/印刷速度/印刷濃度)
-														  (byte)2,	// barcode width/hri size/barcode format support
-														  (byte)3,	// extended barcode support
-														  (byte)69, // dither printing set/cancel
-														  (byte)112	// black mark detect(DLE EOT support)
+														  1,	// print mode settings for printers(色/印刷速度/印刷濃度)
+														  2,	// barcode width/hri size/barcode format support
+														  3,	// extended barcode support
+														  69, // dither printing set/cancel
+														  112	// black mark detect(DLE EOT support)
 													  };
 
 			// DLE EOT support
 			this.m_abyDLEEOTSupportFunction = new byte[][] {
-															   new byte[]{(byte)1},	// printer status
-															   new byte[]{(byte)2},	// offline cause status
-															   new byte[]{(byte)3},	// error cause status
-															   new byte[]{(byte)4}	// paper sensor status
+															   new byte[]{1},	// printer status
+															   new byte[]{2},	// offline cause status
+															   new byte[]{3},	// error cause status
+															   new byte[]{4}	// paper sensor status
 														   };
 
 			// メモリスイッチ取得
 			this.m_abyGetMemSWCommand = new byte[] {
-													   (byte)0x1D,
+													   0x1D,
 													   (byte)'(',
 													   (byte)'E',
-													   (byte)0x02,
-													   (byte)0x00,
-													   (byte)0x04,
-													   (byte)0x00
+													   0x02,
+													   0x00,
+													   0x04,
+													   0x00
 												   };
 
 			// 0-8
@@ -163,13 +163,13 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 
 			// キースイッチ取得
 			this.m_abyGetKeyCodeCommand = new byte[] {
-														 (byte)0x1D,
+														 0x1D,
 														 (byte)'(',
 														 (byte)'L',
-														 (byte)0x04,
-														 (byte)0x00,
-														 (byte)0x30,
-														 (byte)0x40,
+														 0x04,
+														 0x00,
+														 0x30,
+														 0x40,
 														 (byte)'K',
 														 (byte)'C'
 													 };
@@ -177,9 +177,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			// プリンタのユーザ設定登録状態
 			this.m_abySettingCommand = new byte[][] {
 														new byte[] {
-																	   (byte)0x1D, (byte)'P', unchecked((byte)0xCB), unchecked((byte)0xCB),
-																	   (byte)0x1B, (byte)'c', (byte)0x33, (byte)0x00,	// Imprinter Reletive Position
-																	   (byte)0x1B, (byte)'c', (byte)0x34, (byte)0x00 	// Imprinter Mode
+																	   0x1D, (byte)'P', unchecked(0xCB), unchecked(0xCB),
+																	   0x1B, (byte)'c', 0x33, 0x00,	// Imprinter Reletive Position
+																	   0x1B, (byte)'c', 0x34, 0x00 	// Imprinter Mode
 																   }
 													};
 
@@ -192,10 +192,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 				case 3:
 				case 5:
 					this.m_abyOfflineResponseSetting = new byte[] {
-																	  (byte)0x1D, (byte)'(', (byte)'H',
-																	  (byte)0x03, (byte)0x00, (byte)0x31, (byte)'0', 0x00,
-																	  (byte)0x1D, (byte)'(', (byte)'J', (byte)0x02, (byte)0x00, (byte)0x01, (byte)0,
-																	  (byte)0x1D, (byte)'(', (byte)'J', (byte)0x02, (byte)0x00, (byte)0x02, (byte)0
+																	  0x1D, (byte)'(', (byte)'H',
+																	  0x03, 0x00, 0x31, (byte)'0', 0x00,
+																	  0x1D, (byte)'(', (byte)'J', 0x02, 0x00, 0x01, 0,
+																	  0x1D, (byte)'(', (byte)'J', 0x02, 0x00, 0x02, 0
 												  };
 
 					//この接続では以下の機能をサポートしない
@@ -204,10 +204,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 					break;
 				default:
 					this.m_abyOfflineResponseSetting = new byte[] {
-																	  (byte)0x1D, (byte)'(', (byte)'H',
-																	  (byte)0x03, (byte)0x00, (byte)0x31, (byte)'0', 0x02,
-																	  (byte)0x1D, (byte)'(', (byte)'J', (byte)0x02, (byte)0x00, (byte)0x01, (byte)0x01,
-																	  (byte)0x1D, (byte)'(', (byte)'J', (byte)0x02, (byte)0x00, (byte)0x02, (byte)0x01
+																	  0x1D, (byte)'(', (byte)'H',
+																	  0x03, 0x00, 0x31, (byte)'0', 0x02,
+																	  0x1D, (byte)'(', (byte)'J', 0x02, 0x00, 0x01, 0x01,
+																	  0x1D, (byte)'(', (byte)'J', 0x02, 0x00, 0x02, 0x01
 													  };
 					break;
 			}
@@ -362,24 +362,24 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			{
 				// GS( I function[51]support
 				this.m_abyGSISupportFunction = new byte[] {
-															  (byte)2,	// barcode width/hri size/barcode format support (DLE EOT support)
-															  (byte)3,	// extended barcode support (makerid support)
-															  (byte)65,	// cut[65] support
-															  (byte)66,	// dotted-line cut[66] support
-															  (byte)67,	// page cut[67] support
-															  (byte)68,	// page dotted-line cut[68] support
-															  (byte)69,	// print with dither
-															  (byte)112	// black mark detect
+															  2,	// barcode width/hri size/barcode format support (DLE EOT support)
+															  3,	// extended barcode support (makerid support)
+															  65,	// cut[65] support
+															  66,	// dotted-line cut[66] support
+															  67,	// page cut[67] support
+															  68,	// page dotted-line cut[68] support
+															  69,	// print with dither
+															  112	// black mark detect
 														  };
 			}
 			else
 			{
 				// GS( I function[51] support
 				this.m_abyGSISupportFunction = new byte[] {
-															  (byte)2,	// barcode width/hri size/barcode format support
-															  (byte)3,	// extended barcode support
-															  (byte)69,	// print with dither
-															  (byte)112	// black mark detect
+															  2,	// barcode width/hri size/barcode format support
+															  3,	// extended barcode support
+															  69,	// print with dither
+															  112	// black mark detect
 														  };
 			}
 			return;
@@ -450,21 +450,21 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			{
 				//DLE EOT support function
 				this.m_abyDLEEOTSupportFunction = new byte[][] {
-																   new byte[]{(byte)1},	// printer status
-																   new byte[]{(byte)2},	// offline cause status
-																   new byte[]{(byte)3},	// error cause status
-																   new byte[]{(byte)4},	// rolling paper sensor status
-																   new byte[]{(byte)8, (byte)3}// label remainder
+																   new byte[]{1},	// printer status
+																   new byte[]{2},	// offline cause status
+																   new byte[]{3},	// error cause status
+																   new byte[]{4},	// rolling paper sensor status
+																   new byte[]{8, 3}// label remainder
 															   };
 			}
 			else
 			{
 				//DLE EOT support function
 				this.m_abyDLEEOTSupportFunction = new byte[][] {
-																   new byte[]{(byte)1},	// printer status
-																   new byte[]{(byte)2},	// offline cause status
-																   new byte[]{(byte)3},	// error cause status
-																   new byte[]{(byte)4} 	// rolling paper sensor status
+																   new byte[]{1},	// printer status
+																   new byte[]{2},	// offline cause status
+																   new byte[]{3},	// error cause status
+																   new byte[]{4} 	// rolling paper sensor status
 															   };
 			}
 		}
@@ -581,7 +581,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			if ((this.m_iOtherFunction & int.MinValue) != 0)
 			{
 				// プリンタレイアウト設定の読み出し
-				byte[] byte_Status = new byte[]{(byte)0x1D, (byte)0x28, (byte)'E', 0x02, 0, 0x32, 0};
+				byte[] byte_Status = new byte[]{0x1D, 0x28, (byte)'E', 0x02, 0, 0x32, 0};
 				lock (m_lockResponse)
 				{
 					byte_Status[6] = 0x50;// 'P'
@@ -680,7 +680,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 				//----------------
 				if (this.m_iDeviceID == 0x4D)
 				{
-					byte[] byte_Cmd = new byte[]{(byte)0x1D, (byte)0x49, 0x21};
+					byte[] byte_Cmd = new byte[]{0x1D, 0x49, 0x21};
 					lock (m_lockResponse)
 					{
 						try
@@ -748,7 +748,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 		protected override void CheckUserSetting()
 		{
 			byte[] byte_Status = new byte[]	{
-												(byte)0x1D, (byte)0x28, (byte)'E', (byte)0x02, 0, 0x06, 0
+												0x1D, 0x28, (byte)'E', 0x02, 0, 0x06, 0
 											};
 
 			// 給紙形態
@@ -905,7 +905,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 				if ((long)this.m_iReceiptPaperSize != -1)
 				{
 					byCommand1 = new byte[] /* 給紙形態変更 */	{
-																	(byte)0x1D, (byte)0x28, (byte)0x45, 0x04, 0x00, 0x05, 0x00, 0, 0
+																	0x1D, 0x28, 0x45, 0x04, 0x00, 0x05, 0x00, 0, 0
 																};
 
 					byCommand1[6] = 0x75;								//'u'
@@ -918,7 +918,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			if ((this.m_iDeviceColorSetting != m_iColorSetting) && ((long)this.m_iColorSetting != -1))
 			{
 				byCommand2 = new byte[] /* 印刷色数変更 */		{
-																	(byte)0x1D, (byte)0x28, (byte)0x45, 0x04, 0x00, 0x05, 0x00, 0, 0
+																	0x1D, 0x28, 0x45, 0x04, 0x00, 0x05, 0x00, 0, 0
 																};
 
 				byCommand2[6] =0x74; 								//'t'

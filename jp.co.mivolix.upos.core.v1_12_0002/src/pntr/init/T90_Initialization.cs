@@ -49,18 +49,18 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			
 			// Memory switch bytes are ASCII '0'/'1' characters, not bit values, because they are
 			// sent as text in the set command.
-			m_abyMemorySwitch[0][7] = (byte) (0x31);
-			m_abyMemorySwitch[7][0] = (byte) (0x30);
+			m_abyMemorySwitch[0][7] = 0x31;
+			m_abyMemorySwitch[7][0] = 0x30;
 			
 			// Switch 1 bit 5 depends on the port: '1' only for port type 1, '0' for every other
 			// type.
 			if (iPortType == 1)
 			{
-				m_abyMemorySwitch[0][5] = (byte) (0x31);
+				m_abyMemorySwitch[0][5] = 0x31;
 			}
 			else
 			{
-				m_abyMemorySwitch[0][5] = (byte) (0x30);
+				m_abyMemorySwitch[0][5] = 0x30;
 			}
 			
 			m_abyGetKeyCodeCommand = new byte[]{0x1D, 0x28, 0x4C, 0x04, 0x00, 0x30, 0x40, 0x4B, 0x43};

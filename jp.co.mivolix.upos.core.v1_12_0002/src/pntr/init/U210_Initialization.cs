@@ -24,7 +24,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			m_iColorSetting =1;
 
 			m_abyASBCommand = new byte[] { 0x1D, 0x61,
-										   (byte)0xFF };
+										   0xFF };
 
 			m_abyDLEEOTSupportFunction = new byte[][]
 				{

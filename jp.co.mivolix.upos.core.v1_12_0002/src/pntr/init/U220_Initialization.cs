@@ -333,13 +333,13 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 
 					switch (m_abyResponseData[4])
 					{
-						case (byte)0x32:
+						case 0x32:
 							m_iDeviceRecPaperSize = 5800;
 							break;
-						case (byte)0x34:
+						case 0x34:
 							m_iDeviceRecPaperSize = 7000;
 							break;
-						case (byte)0x35:
+						case 0x35:
 							m_iDeviceRecPaperSize = 7600;
 							break;
 						default :	//ありえない
@@ -370,7 +370,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			if (m_iSetPowerReporting == 0)
 			{
 				// A value of 0 replaces the last setting byte 0x42 with 0x40.
-				bytesPowerReportingSetting[bytesPowerReportingSetting.Length -1] = (byte)0x40;
+				bytesPowerReportingSetting[bytesPowerReportingSetting.Length -1] = 0x40;
 			}
 
 			lock (m_lockResponse)
@@ -441,13 +441,13 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			switch (m_iReceiptPaperSize)
 			{
 				case 5800:
-					abyData[7] = (byte)0x02;
+					abyData[7] = 0x02;
 					break;
 				case 7000:
-					abyData[7] = (byte)0x04;
+					abyData[7] = 0x04;
 					break;
 				case 7600:
-					abyData[7] = (byte)0x05;
+					abyData[7] = 0x05;
 					break;
 				default:
 					return osOutput.ToArray();

@@ -82,7 +82,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.io
 					try
 					{
 						System.Threading.Monitor.Wait ( m_objLockPrinted,
-						                               TimeSpan.FromMilliseconds ( (double)oldTime ) );
+						                               TimeSpan.FromMilliseconds ( oldTime ) );
 					}
 					catch ( ThreadInterruptedException )
 					{

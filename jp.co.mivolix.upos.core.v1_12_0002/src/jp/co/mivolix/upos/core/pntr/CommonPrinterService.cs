@@ -231,7 +231,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                 }
                 else {
                     PrintNormalBarCode( iStationIndex,
-                        (byte[])objBarCode.GetCommand(),
+                        objBarCode.GetCommand(),
                         iRotate, bTransaction );
 
                     // プリント情報の保持
@@ -370,7 +370,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                     }
 
                     image.ImageControlFactory objFactory = new image.ImageControlFactory();
-                    image.BasePrintBitmap objPrintBitmap = objFactory.CreatePrintBitmap( (BaseXMLDeviceInfo)m_objXMLDeviceInfo );
+                    image.BasePrintBitmap objPrintBitmap = objFactory.CreatePrintBitmap( m_objXMLDeviceInfo );
 
                     // The gradation type only matters to gradation-capable bitmap printers. Other
                     // types ignore it.
@@ -561,7 +561,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                     }
                     char[] ach = new char[abTransferData.Length];
                     for( int s = 0 ; s < ach.Length ; s++ ) {
-                        ach[s] = (char)( (int)abTransferData[s] & 0xFF ); // JCS 0000-00FF 半角文字のみ
+                        ach[s] = (char)( abTransferData[s] & 0xFF ); // JCS 0000-00FF 半角文字のみ
                     }
                     strDataClone = new string( ach );
                 }
@@ -634,7 +634,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                     }
                     char[] ach = new char[abTransferData.Length];
                     for( int s = 0 ; s < ach.Length ; s++ ) {
-                        ach[s] = (char)( (int)abTransferData[s] & 0xFF ); // JCS 0000-00FF 半角文字のみ
+                        ach[s] = (char)( abTransferData[s] & 0xFF ); // JCS 0000-00FF 半角文字のみ
                     }
                     strDataClone = new string( ach );
                 }
@@ -762,7 +762,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
                     }
 
                     image.ImageControlFactory objFactory = new image.ImageControlFactory();
-                    image.BasePrintBitmap objPrintBitmap = objFactory.CreatePrintBitmap( (BaseXMLDeviceInfo)m_objXMLDeviceInfo );
+                    image.BasePrintBitmap objPrintBitmap = objFactory.CreatePrintBitmap( m_objXMLDeviceInfo );
 
                     byte[] abCommandData = GetPrintBitmapCommand( iStationIndex, ImageDataType.BitmapObject, null, bmp, type, iHeight, iAlignment, objPrintBitmap, iRotateMode );
 
