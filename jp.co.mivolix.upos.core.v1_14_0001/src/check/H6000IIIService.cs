@@ -48,7 +48,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.check
                 {
                     try
                     {
-                        ((BaseConfirmState)m_objCheckState).AddStateListener(
+                        m_objCheckState.AddStateListener(
                             new UpdateState(UpdateState),
                             ProfessionalStatus.ProIllegalCharacterSet,
                             (int)PrinterErrorCond.NoSlip);

@@ -61,7 +61,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.disp
 
 			// Only the single-font slot is filled, holding the 95 printable codes from space to
 			// tilde; any other font slots stay 0.
-			aiMaxGlyphCount[(int)DisplayServiceConst.PARAM_SINGLE] = 95;
+			aiMaxGlyphCount[DisplayServiceConst.PARAM_SINGLE] = 95;
 
 			return aiMaxGlyphCount;
 		}

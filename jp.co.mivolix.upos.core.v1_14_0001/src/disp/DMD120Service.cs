@@ -64,7 +64,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.disp
 
 			// Only the single-font slot is filled, holding 95 glyphs, which matches the custom
 			// glyph range from space to tilde.
-			aiMaxGlyphCount[(int)DisplayServiceConst.PARAM_SINGLE] = 95;
+			aiMaxGlyphCount[DisplayServiceConst.PARAM_SINGLE] = 95;
 
 			return aiMaxGlyphCount;
 		}

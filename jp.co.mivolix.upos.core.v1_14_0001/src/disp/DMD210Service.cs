@@ -60,7 +60,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.disp
 			int[] aiMaxGlyphCount = new int[m_iSupportFontCount];
 
 			// Only the single-font slot is filled; this assumes m_iSupportFontCount is at least 1.
-			aiMaxGlyphCount[(int)DisplayServiceConst.PARAM_SINGLE] = 95;
+			aiMaxGlyphCount[DisplayServiceConst.PARAM_SINGLE] = 95;
 
 			return aiMaxGlyphCount;
 		}

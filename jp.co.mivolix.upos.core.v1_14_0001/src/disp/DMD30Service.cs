@@ -188,7 +188,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.disp
 		{
 			int[] aiMaxGlyphCount = new int[m_iSupportFontCount];
 
-			aiMaxGlyphCount[(int)DisplayServiceConst.PARAM_SINGLE] = 95;
+			aiMaxGlyphCount[DisplayServiceConst.PARAM_SINGLE] = 95;
 
 			return aiMaxGlyphCount;
 		}

@@ -176,7 +176,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 
 				//Initialize IO class in the output data.
 				m_objOutputToPrinter.Open(m_objPort, //Communication port client instance
-										  (BaseAccessToService)this,		 //Communication device control instance
+										  this,		 //Communication device control instance
 										  m_objResponseAnalyzer);	//Communication response analyzer
 
 				//Set the Exception generation class.
@@ -405,7 +405,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 							try
 							{
 								//Get the statistics print structure.
-								m_objPrintStruct = (StatisticsPrintStruct)m_aobjTransactionPrint[iStationIndex].GetStatisticsPrintStruct();
+								m_objPrintStruct = m_aobjTransactionPrint[iStationIndex].GetStatisticsPrintStruct();
 								//Send the output data.
 								SendOutputData(outputData, bAsyncMode, true, false);
 								//Taking a statistics.
@@ -1329,7 +1329,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 				//Updated the status.
 				try
 				{
-					((BaseConfirmState)m_objConfirmState).AddStateListener(new UpdateState(UpdateState), iEnableFlag, 
+					m_objConfirmState.AddStateListener(new UpdateState(UpdateState), iEnableFlag, 
 																		   2);
 				}
 				catch (IllegalParameterException e)

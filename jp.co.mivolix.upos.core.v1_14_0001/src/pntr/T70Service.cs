@@ -69,39 +69,39 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			PrinterCommonProperties objProp = m_objProperties;
 
 			switch (iKanjiType) {
-				case (int)KanjiType.UNICODE:
+				case KanjiType.UNICODE:
 					m_objProperties.SetCharacterSetList(new int[] {
-						(int)CodePageType.PC_CP0,
-						(int)CodePageType.PC_CP437,
-						(int)CodePageType.PC_CP850,
-						(int)CodePageType.PC_CP852,
-						(int)CodePageType.PC_CP858,
-						(int)CodePageType.PC_CP860,
-						(int)CodePageType.PC_CP863,
-						(int)CodePageType.PC_CP865,
-						(int)CodePageType.PC_CP866,
-						(int)CodePageType.STANDARD32,
-						(int)CodePageType.UNICODE,
-						(int)CodePageType.WINDOWS,
+						CodePageType.PC_CP0,
+						CodePageType.PC_CP437,
+						CodePageType.PC_CP850,
+						CodePageType.PC_CP852,
+						CodePageType.PC_CP858,
+						CodePageType.PC_CP860,
+						CodePageType.PC_CP863,
+						CodePageType.PC_CP865,
+						CodePageType.PC_CP866,
+						CodePageType.STANDARD32,
+						CodePageType.UNICODE,
+						CodePageType.WINDOWS,
 					});
 
 					break;
 
-				case (int)KanjiType.SHIFT_JIS:
+				case KanjiType.SHIFT_JIS:
 					m_objProperties.SetCharacterSetList(new int[] {
-						(int)CodePageType.PC_CP0,
-						(int)CodePageType.PC_CP437,
-						(int)CodePageType.PC_CP850,
-						(int)CodePageType.PC_CP852,
-						(int)CodePageType.PC_CP858,
-						(int)CodePageType.PC_CP860,
-						(int)CodePageType.PC_CP863,
-						(int)CodePageType.PC_CP865,
-						(int)CodePageType.PC_CP866,
-						(int)CodePageType.PC_SHIFT_JIS,
-						(int)CodePageType.STANDARD32,
-						(int)CodePageType.UNICODE,
-						(int)CodePageType.WINDOWS,
+						CodePageType.PC_CP0,
+						CodePageType.PC_CP437,
+						CodePageType.PC_CP850,
+						CodePageType.PC_CP852,
+						CodePageType.PC_CP858,
+						CodePageType.PC_CP860,
+						CodePageType.PC_CP863,
+						CodePageType.PC_CP865,
+						CodePageType.PC_CP866,
+						CodePageType.PC_SHIFT_JIS,
+						CodePageType.STANDARD32,
+						CodePageType.UNICODE,
+						CodePageType.WINDOWS,
 					});
 					break;
 			}
@@ -117,7 +117,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				if (chkSet)
 					objProp.SetCharacterSet(m_iXmlDefaultCodePage);
 				else // XMLDefaultCodePageに不正な値が設定されている時
-					objProp.SetCharacterSet((int)CodePageType.STANDARD32);
+					objProp.SetCharacterSet(CodePageType.STANDARD32);
 			}
 		}
 
@@ -211,7 +211,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			// Set the normal printing conditions was downloaded(NV bitmap)
 			objCommandStruct = new ImageCommandStruct();
 			if (m_objNVControl != null) {
-				objCommandStruct.SetCommandType((int)CommandType.NV);
+				objCommandStruct.SetCommandType(CommandType.NV);
 				objCommandStruct.SetHeightScale((int)Rotation.NORMAL);
 				objCommandStruct.SetWidthScale((int)Rotation.NORMAL);
 				objImageCommandInfo.SetNormal(true);
@@ -225,10 +225,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			// Set the normal printing conditions was downloaded(RAM bitmap)
 			objImageCommandInfo = new ImageCommandInfo();
 			objCommandStruct = new ImageCommandStruct();
-			objCommandStruct.SetCommandType((int)CommandType.RAM);
+			objCommandStruct.SetCommandType(CommandType.RAM);
 			objCommandStruct.SetHeightScale((int)Rotation.NORMAL);
 			objCommandStruct.SetWidthScale((int)Rotation.NORMAL);
-			objCommandStruct.SetFunctionType((int)RAMFunctionType.ZERO);
+			objCommandStruct.SetFunctionType(RAMFunctionType.ZERO);
 			objImageCommandInfo.SetNormal(true);
 			objImageCommandInfo.SetSideway(true);
 			objImageCommandInfo.SetPrintBitmap(false);
@@ -239,7 +239,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			// Normal printing Get-out bitmap
 			objImageCommandInfo = new ImageCommandInfo();
 			objCommandStruct = new ImageCommandStruct();
-			objCommandStruct.SetCommandType((int)CommandType.BITMAP);
+			objCommandStruct.SetCommandType(CommandType.BITMAP);
 			objCommandStruct.SetHeightScale((int)Rotation.NORMAL);
 			objCommandStruct.SetWidthScale((int)Rotation.NORMAL);
 			objCommandStruct.SetMaxCommandHeight(512);
@@ -270,7 +270,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			int iCommandType = objCommandStruct.GetCommandType();
 
 			if (m_BarCodeImageStruct != null) {
-				objCommandStruct.SetFunctionType((int)BitmapFunctionType.BIT_MAP);
+				objCommandStruct.SetFunctionType(BitmapFunctionType.BIT_MAP);
 				objCommandStruct.SetWidthScale((int)Rotation.NORMAL);
 				objCommandStruct.SetHeightScale((int)Rotation.NORMAL);
 			}
@@ -284,7 +284,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 
 				// The combination of USB and DMA processing does not change the maximum output size.
 				// In case of the combination of TCP and DMA processing, the maximum output size changes to 256.
-				if (!bSideWays && (m_iXmlPortType != (int)ConnectType.TCP)) {
+				if (!bSideWays && (m_iXmlPortType != ConnectType.TCP)) {
 					objDataStruct.SetAdjustingWithDMA(true);
 					MAX_LINE = 256;
 				}
@@ -331,7 +331,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		/// <since>VersionIndex_1_2_0000</since>
 		protected override void InitializeCommonProperties() {
 			m_objProperties = new PrinterCommonProperties();
-			m_objPrinterSetting = new UnicodePrinterSetting((int)BufferId.First);
+			m_objPrinterSetting = new UnicodePrinterSetting(BufferId.First);
 			int iStationIndex = 0;
 			m_aobjStationSetting[iStationIndex] = new CommonStationSetting();
 
@@ -348,7 +348,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			}
 
 			// Character code
-			m_objProperties.SetCapCharacterSet((int)CodePageType.STANDARD32);
+			m_objProperties.SetCapCharacterSet(CodePageType.STANDARD32);
 			// Simultaneous transaction processing
 			m_objProperties.SetCapConcurrentJrnRec(false);
 			m_objProperties.SetCapConcurrentJrnSlp(false);
@@ -367,38 +367,38 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			m_objProperties.SetState((int)ControlState.Idle);
 			m_objProperties.SetAsyncMode(false);
 			m_objProperties.SetCartridgeNotify((int)CartridgeNotification.DISABLED);
-			m_objProperties.SetCharacterSet((int)CodePageType.PC_CP437);
+			m_objProperties.SetCharacterSet(CodePageType.PC_CP437);
 
 			m_objProperties.SetCharacterSetList(new int[] {
-            (int)CodePageType.PC_CP0,
-            (int)CodePageType.PC_CP437,
-            (int)CodePageType.PC_CP850,
-            (int)CodePageType.PC_CP852,
-            (int)CodePageType.PC_CP858,
-            (int)CodePageType.PC_CP860,
-            (int)CodePageType.PC_CP863,
-            (int)CodePageType.PC_CP865,
-            (int)CodePageType.PC_CP866,
-            (int)CodePageType.UNICODE,
-            (int)CodePageType.WINDOWS,
+            CodePageType.PC_CP0,
+            CodePageType.PC_CP437,
+            CodePageType.PC_CP850,
+            CodePageType.PC_CP852,
+            CodePageType.PC_CP858,
+            CodePageType.PC_CP860,
+            CodePageType.PC_CP863,
+            CodePageType.PC_CP865,
+            CodePageType.PC_CP866,
+            CodePageType.UNICODE,
+            CodePageType.WINDOWS,
         });
 
 			m_objProperties.SetCoverOpen(false);
 			m_objProperties.SetErrorLevel((int)PrinterErrorLevel.None);
-			m_objProperties.SetErrorStation((int)Station.OPOS_S_RECEIPT);
+			m_objProperties.SetErrorStation(Station.OPOS_S_RECEIPT);
 			m_objProperties.SetErrorString("");
 			m_objProperties.SetFlagWhenIdle(false);
 			m_objProperties.SetFontTypefaceList(new string[] { "" });
 			m_objProperties.SetMapCharacterSet(false);
 			m_objProperties.SetMapMode((int)MapMode.Dots);
 			m_objProperties.SetRotateSpecial((int)Rotation.NORMAL);
-			m_objProperties.SetPageModeStation((int)Station.OPOS_S_RECEIPT);
+			m_objProperties.SetPageModeStation(Station.OPOS_S_RECEIPT);
 
-			int iKanjiType = (int)KanjiType.UNICODE;
+			int iKanjiType = KanjiType.UNICODE;
 			if (m_iXmlTwoByteCharacter == 1)
-				iKanjiType = (int)KanjiType.SHIFT_JIS;
+				iKanjiType = KanjiType.SHIFT_JIS;
 			else
-				iKanjiType = (int)KanjiType.UNICODE;
+				iKanjiType = KanjiType.UNICODE;
 
 			SetCharacterSetProperties(iKanjiType);
 		}
@@ -421,14 +421,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		/// </summary>
 		/// <since>VersionIndex_1_2_0000</since>
 		protected override void InitializeReceiptProperties() {
-			int iStation = (int)StationIndex.OPOS_S_RECEIPT;
+			int iStation = StationIndex.OPOS_S_RECEIPT;
 
 			m_objProperties.SetCapStn2Color(false, iStation);
 			m_objProperties.SetCapStnBarCode(true, iStation);
 			m_objProperties.SetCapStnBitmap(true, iStation);
 			m_objProperties.SetCapStnBold(true, iStation);
-			m_objProperties.SetCapStnCartridgeSensor((int)CartridgeSensor.NONE, iStation);
-			m_objProperties.SetCapStnColor((int)ColorType.PRIMARY, iStation);
+			m_objProperties.SetCapStnCartridgeSensor(CartridgeSensor.NONE, iStation);
+			m_objProperties.SetCapStnColor(ColorType.PRIMARY, iStation);
 			m_objProperties.SetCapStnDhigh(true, iStation);
 			m_objProperties.SetCapStnDwide(true, iStation);
 			m_objProperties.SetCapStnDwideDhigh(true, iStation);
@@ -446,8 +446,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			m_objProperties.SetCapStnPageMode(true, iStation);
 			m_objProperties.SetStnBarCodeRotationList(new int[] { (int)Rotation.NORMAL, (int)Rotation.RIGHT_90, (int)Rotation.LEFT_90, (int)Rotation.ROTATE_180 }, iStation);
 			m_objProperties.SetStnBitmapRotationList(new int[] { (int)Rotation.NORMAL, (int)Rotation.RIGHT_90, (int)Rotation.LEFT_90, (int)Rotation.ROTATE_180 }, iStation);
-			m_objProperties.SetStnCartridgeState((int)CartridgeState.NONE, iStation);
-			m_objProperties.SetStnCurrentCartridge((int)ColorType.PRIMARY, iStation);
+			m_objProperties.SetStnCartridgeState(CartridgeState.NONE, iStation);
+			m_objProperties.SetStnCurrentCartridge(ColorType.PRIMARY, iStation);
 			m_objProperties.SetStnEmpty(false, iStation);
 			m_objProperties.SetStnLetterQuality(false, iStation);
 			m_objProperties.SetStnLineChars(42, iStation);
@@ -458,8 +458,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			m_objProperties.SetStnNearEnd(false, iStation);
 			m_objProperties.SetStnSidewaysMaxChars(138, iStation);
 			m_objProperties.SetStnSidewaysMaxLines(17, iStation);
-			m_objProperties.SetPageModeDescriptor((int)JournalPrinterDescriptor.NORMAL, iStation);
-			m_objProperties.SetPageModePrintDirection((int)PrinterPageModePrintDirection.LEFT_TO_RIGHT, iStation);
+			m_objProperties.SetPageModeDescriptor(JournalPrinterDescriptor.NORMAL, iStation);
+			m_objProperties.SetPageModePrintDirection(PrinterPageModePrintDirection.LEFT_TO_RIGHT, iStation);
 			m_objProperties.SetPageModePrintArea(new Rectangle(0, 0, 0, 0), iStation);
 			m_objProperties.SetPageModeHorizontalPosition(0, iStation);
 			m_objProperties.SetPageModeVerticalPosition(0, iStation);
@@ -470,7 +470,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			int iPageModeWidth = 512;
 
 			if ((1 == m_iXmlTwoByteCharacter)) {
-				if (m_iXmlRecPaperSize == (int)PaperSize.SIZE58) {
+				if (m_iXmlRecPaperSize == PaperSize.SIZE58) {
 					m_objProperties.SetStnLineChars(34, iStation);
 					m_objProperties.SetStnLineCharsList(new int[] { 34, 52 }, iStation);
 					m_objProperties.SetStnLineWidth(416, iStation);
@@ -496,7 +496,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 
 			// Initializes the Station Setting
 			m_aobjStationSetting[iStation].SetFontIndex(0);
-			m_aobjStationSetting[iStation].SetAlignment((int)Alignment.LEFT);
+			m_aobjStationSetting[iStation].SetAlignment(Alignment.LEFT);
 			m_aobjStationSetting[iStation].SetCurrent2ByteCharHeight(24);
 			m_aobjStationSetting[iStation].SetCurrent2ByteCharWidth(24);
 			m_aobjStationSetting[iStation].SetCurrent2ByteCharAboveBaseLine(21);
@@ -504,7 +504,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			m_aobjStationSetting[iStation].SetCurrentCharWidth(12);
 			m_aobjStationSetting[iStation].SetCurrentCharAboveBaseLine(21);
 			m_aobjStationSetting[iStation].SetLeftMargin(0);
-			m_aobjStationSetting[iStation].SetLetterQuality((int)LetterQuality.DRAFT);
+			m_aobjStationSetting[iStation].SetLetterQuality(LetterQuality.DRAFT);
 			m_aobjStationSetting[iStation].SetLineHeight(24);
 			m_aobjStationSetting[iStation].SetLineSpacing(30);
 			m_aobjStationSetting[iStation].SetRotationMode((int)Rotation.NORMAL);
@@ -537,7 +537,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		/// </summary>
 		/// <since>VersionIndex_1_2_0000</since>
 		protected virtual void InitializeRecUsingCommand() {
-			int iStationIndex = (int)StationIndex.OPOS_S_RECEIPT;
+			int iStationIndex = StationIndex.OPOS_S_RECEIPT;
 
 			// Default：The height of the ball(dot)
 			m_objCapStruct.SetDefaultCharHeight(24, iStationIndex);
@@ -554,15 +554,15 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			// Shading command 
 			m_objCapStruct.SetCapShading(false, iStationIndex);
 			// Cutter mode
-			m_objCapStruct.SetCutterType((int)CutterMode.FULL, iStationIndex);
+			m_objCapStruct.SetCutterType(CutterMode.FULL, iStationIndex);
 			// The distance from the print head to the cutter(dot) 
 			m_objCapStruct.SetDistanceHeadToCutter(122, iStationIndex);
 			// The distance from the stamp to the cutter(dot) 
 			m_objCapStruct.SetDistanceStampToCutter(0, iStationIndex);
 			// Switch the font according to the character Kanji character font settings
-			m_objCapStruct.SetFixedKanjiFont((int)FontSetting.SWITCH, iStationIndex);
+			m_objCapStruct.SetFixedKanjiFont(FontSetting.SWITCH, iStationIndex);
 			// Head type
-			m_objCapStruct.SetHeadType((int)HeadType.WARE912, iStationIndex);
+			m_objCapStruct.SetHeadType(HeadType.WARE912, iStationIndex);
 			// Kanji character number
 			m_objCapStruct.SetKanjiFontNumber(1, iStationIndex);
 			// Line-feed width (maximum value)(dot)  
@@ -596,13 +596,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 
 			// Character information 0 font The character ball
 			CharacterInformationStruct font0 = new CharacterInformationStruct();
-			font0.SetFontType((int)FontType.ANK);
+			font0.SetFontType(FontType.ANK);
 			font0.SetWidth(12);
 			font0.SetHeight(24);
-			font0.SetUnit(((int)FontUnitType.DOT));
+			font0.SetUnit(FontUnitType.DOT);
 			// Character information 1 font
 			CharacterInformationStruct font1 = (CharacterInformationStruct)font0.Clone();
-			font1.SetFontType((int)FontType.ASCII);
+			font1.SetFontType(FontType.ASCII);
 			font1.SetWidth(9);
 
 			if (1 != m_iXmlTwoByteCharacter)
@@ -613,17 +613,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				// In the case of T70 font (speeding), the settings of character information must also be defined in one byte.
 				font0.SetKanjiWidth(24);
 				font0.SetKanjiHeight(24);
-				font0.SetKanjiUnit((int)FontUnitType.DOT);
+				font0.SetKanjiUnit(FontUnitType.DOT);
 
 				font1.SetWidth(8);
 				font1.SetHeight(16);
 				font1.SetKanjiWidth(16);
 				font1.SetKanjiHeight(16);
-				font1.SetKanjiUnit((int)FontUnitType.DOT);
+				font1.SetKanjiUnit(FontUnitType.DOT);
 				m_objCapStruct.SetKanjiFontNumber(2, iStationIndex);
 			}
 
-			font1.SetUnit((int)FontUnitType.DOT);
+			font1.SetUnit(FontUnitType.DOT);
 			m_objCapStruct.SetFontInfo(font0, 0, iStationIndex);
 			m_objCapStruct.SetFontInfo(font1, 1, iStationIndex);
 			m_aobjCommandSetter[iStationIndex].SetDeviceCapability(m_objCapStruct);
@@ -719,7 +719,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		/// </summary>
 		/// <since>VersionIndex_1_2_0000</since>
 		protected override void SetBarCodeList() {
-			int iStationIndex = (int)StationIndex.OPOS_S_RECEIPT;
+			int iStationIndex = StationIndex.OPOS_S_RECEIPT;
 
 			// Parameter "data" after convert 
 			// data	number of characters	Character code
@@ -735,25 +735,25 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			// Please refer to the each specification for the others.
 
 			// In barcode type definition
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.UPCA));
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.UPCE));
+			AddBarCodeList(iStationIndex, BarCodeType.UPCA);
+			AddBarCodeList(iStationIndex, BarCodeType.UPCE);
 
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.JAN8));
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.EAN8));
+			AddBarCodeList(iStationIndex, BarCodeType.JAN8);
+			AddBarCodeList(iStationIndex, BarCodeType.EAN8);
 
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.JAN13));
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.EAN13));
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.Code39));
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.Itf));
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.Codebar));
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.Code93));
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.Code128));
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.Code128Parsed));
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.QRCODE));
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.QRCODEMODEL1));
-			AddBarCodeList(iStationIndex, (int)(BarCodeType.QRCODEMODEL2));
-			if ((int)(m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_MODEL_NAME)) == (int)(OptType.TRUE))
-				AddBarCodeList(iStationIndex, (int)(BarCodeType.PDF417));
+			AddBarCodeList(iStationIndex, BarCodeType.JAN13);
+			AddBarCodeList(iStationIndex, BarCodeType.EAN13);
+			AddBarCodeList(iStationIndex, BarCodeType.Code39);
+			AddBarCodeList(iStationIndex, BarCodeType.Itf);
+			AddBarCodeList(iStationIndex, BarCodeType.Codebar);
+			AddBarCodeList(iStationIndex, BarCodeType.Code93);
+			AddBarCodeList(iStationIndex, BarCodeType.Code128);
+			AddBarCodeList(iStationIndex, BarCodeType.Code128Parsed);
+			AddBarCodeList(iStationIndex, BarCodeType.QRCODE);
+			AddBarCodeList(iStationIndex, BarCodeType.QRCODEMODEL1);
+			AddBarCodeList(iStationIndex, BarCodeType.QRCODEMODEL2);
+			if ((int)(m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_MODEL_NAME)) == OptType.TRUE)
+				AddBarCodeList(iStationIndex, BarCodeType.PDF417);
 		}
 
 		/// <summary>
@@ -763,14 +763,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		/// </summary>
 		/// <since>VersionIndex_1_2_0000</since>
 		protected override void UpdateProperties() {
-			int iStationIndex = (int)StationIndex.OPOS_S_RECEIPT;
+			int iStationIndex = StationIndex.OPOS_S_RECEIPT;
 
 			int iModelType = (int)m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_MODEL_NAME);
 			int lDeviceSetting5 = (int)(m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_PARALLEL));
 			int iMainPaperWidth = (lDeviceSetting5 & 0xFFFF) / 100;
 
 			//Line width
-			if (iModelType != (int)optKanji.TRUE) {
+			if (iModelType != optKanji.TRUE) {
 				switch (m_objProperties.GetStnLineChars(iStationIndex)) {
 					case 42:
 						break;
@@ -785,7 +785,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				m_objProperties.SetStnLineWidth(512, iStationIndex);
 			} else {
 				// In the case of double-byte characters, 58 mm paper
-				if (iMainPaperWidth == (int)PaperSize.SIZE58) {
+				if (iMainPaperWidth == PaperSize.SIZE58) {
 					// Maximum width of the single-byte character
 					switch (m_objProperties.GetStnLineChars(iStationIndex)) {
 						case 34:
@@ -831,11 +831,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			{
 				m_objProperties.SetCapStn2Color(true, iStationIndex);
 				//Colors supported
-				m_objProperties.SetCapStnColor((int)ColorType.PRIMARY | (int)ColorType.SECONDARY, iStationIndex);
+				m_objProperties.SetCapStnColor(ColorType.PRIMARY | ColorType.SECONDARY, iStationIndex);
 			} else {
 				m_objProperties.SetCapStn2Color(false, iStationIndex);
 				//Colors supported
-				m_objProperties.SetCapStnColor((int)ColorType.PRIMARY, iStationIndex);
+				m_objProperties.SetCapStnColor(ColorType.PRIMARY, iStationIndex);
 			}
 
 			SetCharacterSetProperties(iModelType);
@@ -844,7 +844,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			m_objPrinterSetting.SetBuffer(false);
 			m_objPrinterSetting.SetFontTypeface(0);
 			m_objPrinterSetting.SetFontTypefaceName("");
-			m_objPrinterSetting.SetIncludeEscSequence((int)Sequence.NON);
+			m_objPrinterSetting.SetIncludeEscSequence(Sequence.NON);
 			m_objPrinterSetting.SetStation(iStationIndex);
 
 			// Set a property to be updated.
@@ -854,7 +854,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			m_objPrinterSetting.SetBuffer(false);
 			m_objPrinterSetting.SetFontTypeface(0);
 			m_objPrinterSetting.SetFontTypefaceName("");
-			m_objPrinterSetting.SetIncludeEscSequence((int)Sequence.NON);
+			m_objPrinterSetting.SetIncludeEscSequence(Sequence.NON);
 			m_objPrinterSetting.SetStation(iStationIndex);
 			m_objDeviceSetting = (BasePrinterSetting)m_objPrinterSetting.Clone();
 			m_objDeviceSetting.UpdateProperties(null);
@@ -866,7 +866,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		/// </summary>
 		/// <since>VersionIndex_1_2_0000</since>
 		protected override void UpdateUsingCommand() {
-			int iStationIndex = (int)StationIndex.OPOS_S_RECEIPT;
+			int iStationIndex = StationIndex.OPOS_S_RECEIPT;
 			int iKanjiFontNumber = 1;
 			int dpi = 180;
 
@@ -877,26 +877,26 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			// Attribute setting of the character information 0
 			objCharacterInformationDefault.SetWidth(12);
 			objCharacterInformationDefault.SetHeight(24);
-			objCharacterInformationDefault.SetFontType((int)FontType.ANK);
-			objCharacterInformationDefault.SetUnit((int)FontUnitType.DOT);
+			objCharacterInformationDefault.SetFontType(FontType.ANK);
+			objCharacterInformationDefault.SetUnit(FontUnitType.DOT);
 
 			// Attribute setting of the character information 1
-			objCharacterInformationFont1.SetFontType((int)FontType.ASCII);
-			objCharacterInformationFont1.SetUnit((int)FontUnitType.DOT);
+			objCharacterInformationFont1.SetFontType(FontType.ASCII);
+			objCharacterInformationFont1.SetUnit(FontUnitType.DOT);
 
 			// Two-byte model
-			if (iModelType == (int)optKanji.TRUE) {
+			if (iModelType == optKanji.TRUE) {
 				iKanjiFontNumber = 2;
 				dpi = 203;
 				// One in double -byte
 				objCharacterInformationDefault.SetKanjiWidth(24);
 				objCharacterInformationDefault.SetKanjiHeight(24);
-				objCharacterInformationDefault.SetKanjiUnit(((int)FontUnitType.DOT));
+				objCharacterInformationDefault.SetKanjiUnit(FontUnitType.DOT);
 				objCharacterInformationFont1.SetWidth(8);
 				objCharacterInformationFont1.SetHeight(16);
 				objCharacterInformationFont1.SetKanjiWidth(16);
 				objCharacterInformationFont1.SetKanjiHeight(16);
-				objCharacterInformationFont1.SetKanjiUnit(((int)FontUnitType.DOT));
+				objCharacterInformationFont1.SetKanjiUnit(FontUnitType.DOT);
 			} else { // One-byte model
 				objCharacterInformationFont1.SetWidth(9);
 				objCharacterInformationFont1.SetHeight(17);
@@ -918,11 +918,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		/// </summary>
 		/// <since>VersionIndex_1_2_0000</since>
 		protected override void SetRecCharcterFontInfo() {
-			int iStationIndex = (int)StationIndex.OPOS_S_RECEIPT;
+			int iStationIndex = StationIndex.OPOS_S_RECEIPT;
 			int iModelType = (int)m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_MODEL_NAME);
 
 			// One-byte model
-			if (iModelType != (int)optKanji.TRUE) {
+			if (iModelType != optKanji.TRUE) {
 				switch (m_aobjStationSetting[iStationIndex].GetFontIndex()) {
 					case 0:
 						// Line width
@@ -1009,7 +1009,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		protected override void CheckPrintBarCodeParameter(int iStationIndex, string strData, int iSymbology, int iHeight, int iWidth, int iAlignment, int iTextPosition) {
 			//data check
 			if ((strData == null) || (strData.Length == 0)) {
-				throw new PosControlException("\"data\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+				throw new PosControlException("\"data\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 			}
 			//symbol check
 			CheckBarCodeType(iStationIndex, iSymbology);
@@ -1034,15 +1034,15 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 
 			// Height
 			if (iHeight <= 0) {
-				throw new PosControlException("\"height\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+				throw new PosControlException("\"height\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 			}
 			// Width
 			if (iWidth <= 0) {
-				throw new PosControlException("\"width\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+				throw new PosControlException("\"width\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 			}
 			// Alignment
-			if (iAlignment < 0 && iAlignment != (int)Alignment.LEFT && iAlignment != (int)Alignment.CENTER && iAlignment != (int)Alignment.RIGHT) {
-				throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+			if (iAlignment < 0 && iAlignment != Alignment.LEFT && iAlignment != Alignment.CENTER && iAlignment != Alignment.RIGHT) {
+				throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 			}
 
 			iPrintWidth = GetLineWidth(iStationIndex, true);
@@ -1061,9 +1061,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			// Barcode height
 			switch (iSymbology) {
 				// two-dimensional barcode
-				case (int)BarCodeType.PDF417:
-				case (int)BarCodeType.QRCODEMODEL1:
-				case (int)BarCodeType.QRCODEMODEL2:
+				case BarCodeType.PDF417:
+				case BarCodeType.QRCODEMODEL1:
+				case BarCodeType.QRCODEMODEL2:
 					break;
 
 				// One-dimensional barcode
@@ -1077,7 +1077,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 					}
 
 					if (iHeight > MAX_BARCODE_HEIGHT) {
-						throw new PosControlException("\"height\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+						throw new PosControlException("\"height\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 					}
 
 					break;
@@ -1085,35 +1085,35 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 
 			// Barcode width
 			if (iWidth > iPrintWidth) {
-				throw new PosControlException("\"width\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+				throw new PosControlException("\"width\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 			}
 
 			// Alignment
 			if (iAlignment > 0) {
 				if (iAlignment > iPrintWidth) {
-					throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 
 				if ((iWidth + iAlignment) > iPrintWidth) {
-					throw new PosControlException("\"width\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("\"width\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 
 				//  GS L
 				if (m_aobjCommandSetter[iStationIndex].GetCommandLeftMargin(iAlignment, iStationIndex).Length == 0) {
-					throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.PROPERTY);
+					throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, remarkcode.PROPERTY);
 				}
 			} else {
-				if ((((int)Alignment.CENTER == iAlignment) || ((int)Alignment.RIGHT == iAlignment)) &&
+				if (((Alignment.CENTER == iAlignment) || (Alignment.RIGHT == iAlignment)) &&
 					(m_aobjCommandSetter[iStationIndex].GetCommandAlignment(iAlignment, iStationIndex)).Length == 0) {
 					// Alignment command
-					throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.PROPERTY);
+					throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, remarkcode.PROPERTY);
 				}
 			}
 
 			// Check the position of the print character string. 
 			if (iTextPosition != (int)BarCodeTextPosition.None && iTextPosition != (int)BarCodeTextPosition.Above
 				&& iTextPosition != (int)BarCodeTextPosition.Below) {
-				throw new PosControlException("\"textPosition\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+				throw new PosControlException("\"textPosition\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 			}
 
 			m_iBarCodeSymbology = iSymbology;
@@ -1153,9 +1153,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 					lMaxWidth = work;
 				} else if (
 					// One-dimensional barcode
-					m_iBarCodeSymbology != (int)BarCodeType.PDF417
-					&& m_iBarCodeSymbology != (int)BarCodeType.QRCODEMODEL1
-					&& m_iBarCodeSymbology != (int)BarCodeType.QRCODEMODEL2
+					m_iBarCodeSymbology != BarCodeType.PDF417
+					&& m_iBarCodeSymbology != BarCodeType.QRCODEMODEL1
+					&& m_iBarCodeSymbology != BarCodeType.QRCODEMODEL2
 				) {
 					const int MAX_BARCODE_HEIGHT = 255;
 					lMaxHeight = MAX_BARCODE_HEIGHT;
@@ -1175,16 +1175,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 
 					// ANK font A
 					case 0:
-						iFont = (int)HriCode.Printer.FONT_A;
+						iFont = HriCode.Printer.FONT_A;
 						break;
 					case 1:
-						iFont = (int)HriCode.Printer.FONT_B;
+						iFont = HriCode.Printer.FONT_B;
 						break;
 					case 2:
-						iFont = (int)HriCode.Printer.FONT_C;
+						iFont = HriCode.Printer.FONT_C;
 						break;
 					default:
-						iFont = (int)HriCode.Printer.FONT_A;
+						iFont = HriCode.Printer.FONT_A;
 						break;
 				}
 				objBarCodeCreator.SetFont(iFont);
@@ -1208,14 +1208,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				objBarCodeCreator.SetCode128CompactPrintMode(m_iXMLCode128CompactPrintMode);
 
 				switch (m_iBarCodeSymbology) {
-					case ((int)BarCodeType.PDF417):
+					case BarCodeType.PDF417:
 						// PDF417_Error check level、Modify、before width、Before height
 						objBarCodeCreator.SetOptionalInfo(CreateOptionalInfoPDF417());
 						break;
-					case ((int)BarCodeType.QRCODE):
-					case ((int)BarCodeType.UQRCODE):
-					case ((int)BarCodeType.QRCODEMODEL1):
-					case ((int)BarCodeType.QRCODEMODEL2):
+					case BarCodeType.QRCODE:
+					case BarCodeType.UQRCODE:
+					case BarCodeType.QRCODEMODEL1:
+					case BarCodeType.QRCODEMODEL2:
 						// QRCode Mode、QR version、Error check level、Module size、Convert mode
 						objBarCodeCreator.SetOptionalInfo(CreateOptionalInfoQRCode());
 						break;
@@ -1241,26 +1241,26 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 
 				//（In・Out = 引数 , obj）
 				if (obj == null) {
-					throw new PosControlException("The 3rd parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("The 3rd parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 
-				if (command == (int)CommonDefine.PTR_DI_SET_BARCODE_STRUCT) {
+				if (command == CommonDefine.PTR_DI_SET_BARCODE_STRUCT) {
 					if (m_objPrinterInit.GetLanguageType() != 2) {
 						// Supported on two-byte models only.
-						throw new PosControlException("The setting is not supported.", ErrorCode.Illegal, (int)remarkcode.PEIFINTERNAL);
+						throw new PosControlException("The setting is not supported.", ErrorCode.Illegal, remarkcode.PEIFINTERNAL);
 					}
 
 					// In page mode operation checking during the BarcodeImage
 					for (int i = 0; i < m_aobjPageMode.Length; i++) {
 						if (null != m_aobjPageMode[i] && m_aobjPageMode[i].IsPageMode()) {
-							throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, (int)remarkcode.PAGEMODEPRINTING);
+							throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, remarkcode.PAGEMODEPRINTING);
 						}
 					}
 
 					// Each end BarcodeImage before print check
 					for (int i = 0; i < m_aobjTransactionPrint.Length; i++) {
 						if (null != m_aobjTransactionPrint[i]) {
-							throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, (int)remarkcode.TRANSACTIONPRINTING);
+							throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, remarkcode.TRANSACTIONPRINTING);
 						}
 					}
 
@@ -1268,7 +1268,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 					for (int i = 0; i < m_aobjRotatePrint.Length; i++) {
 						if ((null != m_aobjRotatePrint[i]) &&
 							(m_aobjRotatePrint[i].GetMode() != (int)Rotation.NORMAL)) {
-							throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, (int)remarkcode.ROTATEPRINTING);
+							throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, remarkcode.ROTATEPRINTING);
 						}
 					}
 
@@ -1282,65 +1282,65 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 
 					//The bar code's fixed vertical position
 					int iVerticalPosition = 0;
-					int code = data >> (int)BarcodeImageMaskOperation.SHIFT_DATA;
+					int code = data >> BarcodeImageMaskOperation.SHIFT_DATA;
 					switch (code) {
 						case 0x40:  // Bottom
-							iVerticalPosition = (int)QueuePositionUnitOfQR.BOTTOM;
+							iVerticalPosition = QueuePositionUnitOfQR.BOTTOM;
 							break;
 						case 0x80:  // Middle
-							iVerticalPosition = (int)QueuePositionUnitOfQR.CENTER;
+							iVerticalPosition = QueuePositionUnitOfQR.CENTER;
 							break;
 						case 0x100: // Top
-							iVerticalPosition = (int)QueuePositionUnitOfQR.TOP;
+							iVerticalPosition = QueuePositionUnitOfQR.TOP;
 							break;
 						default:
 							// Vertical queue position
 							throw new PosControlException(
 									"The 2nd parameter is illegal.",
-									ErrorCode.Illegal, (int)remarkcode.DATA);
+									ErrorCode.Illegal, remarkcode.DATA);
 					}
 
 					// Print mode
 					bool bTransparent = false;
-					if ((data & (int)BarcodeImageMaskOperation.PRINT_MODE) == (int)BarCodePrintMode.TRANSPARENT_PRINT) {
+					if ((data & BarcodeImageMaskOperation.PRINT_MODE) == BarCodePrintMode.TRANSPARENT_PRINT) {
 						bTransparent = true;
-					} else if ((data & (int)BarcodeImageMaskOperation.PRINT_MODE) == (int)BarCodePrintMode.NORMAL_PRINT) {
+					} else if ((data & BarcodeImageMaskOperation.PRINT_MODE) == BarCodePrintMode.NORMAL_PRINT) {
 						bTransparent = false;
 					} else {
 						throw new PosControlException(
 									"The 2nd parameter is illegal.",
-									ErrorCode.Illegal, (int)remarkcode.DATA);
+									ErrorCode.Illegal, remarkcode.DATA);
 					}
 					m_BarCodeImageStruct = new BarCodeImageStruct();
 					m_BarCodeImageStruct.SetVerticalPosition(iVerticalPosition);
 					m_BarCodeImageStruct.SetTransparent(bTransparent);
 
 					byte[] PDF_HIGH_SPEED_FIT_COMMAND;
-					if (((int)m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_PARALLEL) & 0xFFFF) / 100 == (int)PaperSize.SIZE58) {
+					if (((int)m_objPrinterInit.GetDeviceSetting(DeviceSettingIndex.OPT_PARALLEL) & 0xFFFF) / 100 == PaperSize.SIZE58) {
 						// 1 Pixel = 0.125 mm
 						// Command of 2-dimensional bar code printing speed setting
 						// 58 mm
 						PDF_HIGH_SPEED_FIT_COMMAND = new byte[] {
-							(byte)ASCII.GS,
+							ASCII.GS,
 							(byte)'(',
 							(byte)'K',
-							(byte)0x02,
-							(byte)0x00,
-							(byte)0x32,
-							(byte)0x03
+							0x02,
+							0x00,
+							0x32,
+							0x03
 						};
 						m_BarCodeImageStruct.SetPrintSpeedCommand(PDF_HIGH_SPEED_FIT_COMMAND);
 					} else {
 						// Command of 2-dimensional bar code printing speed setting
 						// 80 mm
 						PDF_HIGH_SPEED_FIT_COMMAND = new byte[] {
-							(byte)ASCII.GS,
+							ASCII.GS,
 							(byte)'(',
 							(byte)'K',
-							(byte)0x02,
-							(byte)0x00,
-							(byte)0x32,
-							(byte)0x06
+							0x02,
+							0x00,
+							0x32,
+							0x06
 						};
 						m_BarCodeImageStruct.SetPrintSpeedCommand(PDF_HIGH_SPEED_FIT_COMMAND);
 					}
@@ -1390,20 +1390,20 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 
 					// Station parameter checking
 					if (iStation == (int)PrinterStation.Journal) {
-						throw new PosControlException("\"station\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+						throw new PosControlException("\"station\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 					}
 
 					// Print bar code state checking 
 					if (!GetCapBarCode(iStationIndex)) {
 						// CapBarCode checking 
-						throw new PosControlException("There is no function.", ErrorCode.Illegal, (int)remarkcode.PROPERTY);
+						throw new PosControlException("There is no function.", ErrorCode.Illegal, remarkcode.PROPERTY);
 					}
 
 					// State of Page mode checking
 					if (m_aobjPageMode[iStationIndex] != null && m_aobjPageMode[iStationIndex].IsPageMode() &&
 						!CheckPageModePrintBarcode(iStationIndex)) {
 						// CapPageModePrintBarCode checking
-						throw new PosControlException("There is no function.", ErrorCode.Illegal, (int)remarkcode.PROPERTY);
+						throw new PosControlException("There is no function.", ErrorCode.Illegal, remarkcode.PROPERTY);
 					}
 
 					int iHeight = height;
@@ -1442,7 +1442,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 						// In the case of trapped PosControlException
 						throw new PosControlException(
 							"\"data\" parameter is illegal."
-							, ErrorCode.Illegal, (int)remarkcode.DATA);
+							, ErrorCode.Illegal, remarkcode.DATA);
 					}
 
 					// For create barcode print command
@@ -1555,10 +1555,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		/// <since>VersionIndex_1_2_0000</since>
 		protected override void CheckBarCodeType(int iStationIndex, int iSymbology) {
 			if (this.m_BarCodeImageStruct != null &&
-				iSymbology != (int)BarCodeType.QRCODEMODEL1
-				&& iSymbology != (int)BarCodeType.QRCODEMODEL2) {
+				iSymbology != BarCodeType.QRCODEMODEL1
+				&& iSymbology != BarCodeType.QRCODEMODEL2) {
 				// Error during the barcode image registration processing
-				throw new PosControlException("\"symbology\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+				throw new PosControlException("\"symbology\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 			}
 			base.CheckBarCodeType(iStationIndex, iSymbology);
 		}
@@ -1579,9 +1579,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				CheckOpenClaimEnable();
 
 				if ((7 & (int)level) == 0) {
-					throw new PosControlException("Function is not supported.", ErrorCode.Illegal, (int)remarkcode.PROPERTY);
+					throw new PosControlException("Function is not supported.", ErrorCode.Illegal, remarkcode.PROPERTY);
 				}
-				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, (int)remarkcode.PEIFINTERNAL);
+				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, remarkcode.PEIFINTERNAL);
 
 			} else {
 				return base.CheckHealth(level);
@@ -1609,23 +1609,23 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 
 				// Station parameter checking
 				if (iStation == (int)PrinterStation.Journal) {
-					throw new PosControlException("\"station\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("\"station\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 
 				// State of bitmap checking
 				if (!GetCapBitmap(iStationIndex)) {
-					throw new PosControlException("There is no function.", ErrorCode.Illegal, (int)remarkcode.PROPERTY);
+					throw new PosControlException("There is no function.", ErrorCode.Illegal, remarkcode.PROPERTY);
 				}
 
 				// State of page mode checking
 				if (m_aobjPageMode[iStationIndex] != null && m_aobjPageMode[iStationIndex].IsPageMode() &&
 					!CheckPageModePrintBitmap(iStationIndex)) {
-					throw new PosControlException("There is no function.", ErrorCode.Illegal, (int)remarkcode.PROPERTY);
+					throw new PosControlException("There is no function.", ErrorCode.Illegal, remarkcode.PROPERTY);
 				}
 
 				// If the file name is empty or null
 				if (fileName == null || fileName.Length == 0) {
-					throw new PosControlException("The file type is different.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("The file type is different.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 
 				//==================================
@@ -1633,7 +1633,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				//==================================
 				// Parameter checking 
 				CheckBitmapParameter(iStationIndex, iWidth, (int)iAlignment, false);
-				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.PrintBitmap(station, fileName, width, alignment);
@@ -1659,12 +1659,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				// Parameter checking
 				//==================================
 				if (strData == null) {
-					throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 				//==================================
 				// Checking the printer state
 				//==================================
-				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.PrintNormal(station, strData);
@@ -1691,12 +1691,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				// Parameter checking
 				//==================================
 				if (strData == null) {
-					throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 				//==================================
 				// Checking the printer state
 				//==================================
-				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.PrintImmediate(station, strData);
@@ -1715,7 +1715,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			if (this.m_BarCodeImageStruct != null) {
 				//Open、DeviceEnable checking
 				CheckOpenClaimEnable();
-				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.PrintTwoNormal(stations, strData1, strData2);
@@ -1741,7 +1741,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 
 				// Station parameter checking
 				if (iStation == (int)PrinterStation.Journal) {
-					throw new PosControlException("\"station\" parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("\"station\" parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 
 				// Bitmap / barcode rotation flags
@@ -1751,18 +1751,18 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				if (CheckRotatePrint(iStationIndex, iPrintRotation, true, bBitmap, bBarcode) == (int)Rotation.NORMAL &&
 					(bBitmap || bBarcode)) {
 					// Rotation parameter checking
-					throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 
 				// Rotation print state checking
 				if ((null != m_aobjPageMode[iStationIndex]) && m_aobjPageMode[iStationIndex].IsPageMode()) {
 					// Do rotation printing during page mode end
-					throw new PosControlException("Under pagemode printing.", ErrorCode.Illegal, (int)remarkcode.PAGEMODEPRINTING);
+					throw new PosControlException("Under pagemode printing.", ErrorCode.Illegal, remarkcode.PAGEMODEPRINTING);
 				}
 
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.RotatePrint(station, rotation);
@@ -1785,11 +1785,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				this.GetStationIndex(iStation);
 
 				if (iControl != (int)PrinterTransactionControl.Transaction && iControl != (int)PrinterTransactionControl.Normal) {
-					throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.TransactionPrint(station, control);
@@ -1809,24 +1809,24 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				CheckOpenClaimEnable();
 
 				// Printer station paper cutter checking
-				if (!((PosPrinter)this).CapRecPaperCut) {
-					throw new PosControlException("There is no function.", ErrorCode.Illegal, (int)remarkcode.PROPERTY);
+				if (!this.CapRecPaperCut) {
+					throw new PosControlException("There is no function.", ErrorCode.Illegal, remarkcode.PROPERTY);
 				}
 
 				// Parameter checking
 				if (iPercentage < 0 || iPercentage > 100) {
-					throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 
 				// Paper cutting command processing during page mode
 				int iStationIndex = this.GetStationIndex((int)PrinterStation.Receipt);
 				if (m_aobjPageMode[iStationIndex] != null && m_aobjPageMode[iStationIndex].IsPageMode()) {
 					// Not implemented during page mode
-					throw new PosControlException("Under pagemode printing.", ErrorCode.Illegal, (int)remarkcode.PAGEMODEPRINTING);
+					throw new PosControlException("Under pagemode printing.", ErrorCode.Illegal, remarkcode.PAGEMODEPRINTING);
 				}
 
 				// Peripherals function wasn't available during the barcode image registration.
-				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, (int)remarkcode.PEIFINTERNAL);
+				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, remarkcode.PEIFINTERNAL);
 			} else {
 				// Call the processing of the superclass
 				base.CutPaper(iPercentage);
@@ -1844,16 +1844,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			if (this.m_BarCodeImageStruct != null) {
 				//Interface check
 				CheckOpenClaimEnable();
-				ConfirmStation((int)StationIndex.OPOS_S_JOURNAL);
+				ConfirmStation(StationIndex.OPOS_S_JOURNAL);
 
 				// Printer station at prinside checking
-				if (!((PosPrinter)this).CapSlpBothSidesPrint) {
-					throw new PosControlException("There is no function.", ErrorCode.Illegal, (int)remarkcode.PROPERTY);
+				if (!this.CapSlpBothSidesPrint) {
+					throw new PosControlException("There is no function.", ErrorCode.Illegal, remarkcode.PROPERTY);
 				}
 
 				//Condition state Checking
 				try {
-					((BaseConfirmState)m_objConfirmState).ConfirmCondition((int)StationIndex.OPOS_S_JOURNAL);
+					m_objConfirmState.ConfirmCondition(StationIndex.OPOS_S_JOURNAL);
 				} catch (IllegalParameterException e) {
 					throw new PosControlException(e.GetMessage(), (ErrorCode)(-1), e);
 				} catch (PrinterStateException e) {
@@ -1861,14 +1861,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				}
 
 				// Printside switch command processing during page mode
-				int iStationIndex = (int)StationIndex.OPOS_S_JOURNAL;
+				int iStationIndex = StationIndex.OPOS_S_JOURNAL;
 				if (m_aobjPageMode[iStationIndex] != null && m_aobjPageMode[iStationIndex].IsPageMode()) {
 					// Not implemented during page mode
-					throw new PosControlException("Under pagemode printing.", ErrorCode.Illegal, (int)remarkcode.PAGEMODEPRINTING);
+					throw new PosControlException("Under pagemode printing.", ErrorCode.Illegal, remarkcode.PAGEMODEPRINTING);
 				}
 
 				//Occurrence error(Fatalerror)
-				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, (int)remarkcode.PEIFINTERNAL);
+				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, remarkcode.PEIFINTERNAL);
 
 			} else {
 				// Call the processing of the superclass
@@ -1890,7 +1890,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PROPERTY);
+					, ErrorCode.Illegal, remarkcode.PROPERTY);
 
 			} else {
 				// Call the processing of the superclass
@@ -1908,13 +1908,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			if (this.m_BarCodeImageStruct != null) {
 				//Open、DeviceEnable checking
 				CheckOpenClaimEnable();
-				if (iTimeout != (int)PeriPheralWaiting.FOREVER && iTimeout < 0) {
+				if (iTimeout != PeriPheralWaiting.FOREVER && iTimeout < 0) {
 					// Parameter checking
-					throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.BeginInsertion(iTimeout);
@@ -1932,7 +1932,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				CheckOpenClaimEnable();
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.EndInsertion();
@@ -1949,13 +1949,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			if (this.m_BarCodeImageStruct != null) {
 				//Open、DeviceEnable checking
 				CheckOpenClaimEnable();
-				if (iTimeout != (int)PeriPheralWaiting.FOREVER && iTimeout < 0) {
+				if (iTimeout != PeriPheralWaiting.FOREVER && iTimeout < 0) {
 					// Parameter checking
-					throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.BeginRemoval(iTimeout);
@@ -1973,7 +1973,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				CheckOpenClaimEnable();
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.EndRemoval();
@@ -1998,12 +1998,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				// Parameter checking
 				//==================================
 				if (strData == null) {
-					throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 				//==================================
 				// Checking the printer state
 				//==================================
-				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+				throw new PosControlException("The printer state is illegal.", ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.ValidateData(station, strData);
@@ -2026,17 +2026,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				int iLocation = (int)location;
 				// Parameter checking（Location）
 				if (iLocation < (int)PrinterLogoLocation.Top || iLocation > (int)PrinterLogoLocation.Bottom) {
-					throw new PosControlException("The 1st parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("The 1st parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 
 				// Parameter checking（strData）
 				if (strData == null || strData.IndexOf(((char)ASCII.ESC) + "|tL") != -1 || strData.IndexOf(((char)ASCII.ESC) + "|bL") != -1) {
 					// Station or set to print a blank line (feed line) does not support the MBU logo printing information that you are trying to set.
-					throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, (int)remarkcode.DATA);
+					throw new PosControlException("The 2nd parameter is illegal.", ErrorCode.Illegal, remarkcode.DATA);
 				}
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.SetLogo(location, strData);
@@ -2055,7 +2055,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				CheckOpenClaimEnable();
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.ClearPrintArea();
@@ -2077,7 +2077,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				CheckOpenClaimEnable();
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.PageModePrint(objControl);
@@ -2098,7 +2098,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				CheckOpenClaimEnable();
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.PrintPageMode(iStationIndex, bAsyncMode);
@@ -2118,7 +2118,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				CheckOpenClaimEnable();
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.ResetStatistics(statistics);
@@ -2138,7 +2138,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				CheckOpenClaimEnable();
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.RetrieveStatistics(ref statistics);
@@ -2157,7 +2157,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				CheckOpenClaimEnable();
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.UpdateStatistics(statistics);
@@ -2176,7 +2176,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				CheckOpenClaimEnable();
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.UpdateFirmware(strFirmwareFilePath);
@@ -2197,7 +2197,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				CheckOpenClaimEnable();
 				// Peripherals function wasn't available during the barcode image registration.
 				throw new PosControlException("The printer state is illegal."
-					, ErrorCode.Illegal, (int)remarkcode.PEIFBARCODEPRINTING);
+					, ErrorCode.Illegal, remarkcode.PEIFBARCODEPRINTING);
 			} else {
 				// Call the processing of the superclass
 				base.CompareFirmwareVersion(strFirmwareFilePath, ref result);
@@ -2225,9 +2225,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				} else {
 					data_buffer = new ByteArray(m_abyInitializeCommand);
 				}
-                data_buffer.Append((int)ASCII.ESC);
-                data_buffer.Append((int)ASCII.R);
-                data_buffer.Append((int)InternationalCharacter.UNICODE);
+                data_buffer.Append(ASCII.ESC);
+                data_buffer.Append(ASCII.R);
+                data_buffer.Append(InternationalCharacter.UNICODE);
                 m_abyInitializeCommand = data_buffer.GetBytes();
             }
 		}

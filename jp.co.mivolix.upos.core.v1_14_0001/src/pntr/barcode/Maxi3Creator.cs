@@ -38,11 +38,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr.barcode
                 // The ranges 0x22–0x2F, 0x30–0x39 and 0x3A join up, so together they allow every
                 // byte from '"' to ':'. '!' (0x21), lowercase letters and all other bytes fall
                 // outside and throw.
-                if (((abyCode_Postal[cnt] < (byte)0x41) || (abyCode_Postal[cnt] > (byte)0x5A)) &&	// A?Z
-                     (abyCode_Postal[cnt] != (byte)0x20) &&											// SPACE
-                    ((abyCode_Postal[cnt] < (byte)0x22) || (abyCode_Postal[cnt] > (byte)0x2f)) &&	// \"#$%&'()*+,-./
-                     ((abyCode_Postal[cnt] < (byte)0x30) || (abyCode_Postal[cnt] > (byte)0x39)) &&	// 0?9
-                     (abyCode_Postal[cnt] != (byte)0x3a))											// :
+                if (((abyCode_Postal[cnt] < 0x41) || (abyCode_Postal[cnt] > 0x5A)) &&	// A?Z
+                     (abyCode_Postal[cnt] != 0x20) &&											// SPACE
+                    ((abyCode_Postal[cnt] < 0x22) || (abyCode_Postal[cnt] > 0x2f)) &&	// \"#$%&'()*+,-./
+                     ((abyCode_Postal[cnt] < 0x30) || (abyCode_Postal[cnt] > 0x39)) &&	// 0?9
+                     (abyCode_Postal[cnt] != 0x3a))											// :
                 {
                     throw new PrintBarCodeException(1004, "\"data\" parameter is illegal.");
                 }
