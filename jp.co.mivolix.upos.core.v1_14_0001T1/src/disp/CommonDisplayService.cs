@@ -5022,7 +5022,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp
 
 				try
 				{
-					m_objServiceHelper.CheckHealth((int)level, (CheckHealthCallback)this, (CheckHealthCallback)null, (CheckHealthCallback)null, (CheckHealthCallbackInteractive)this);
+					m_objServiceHelper.CheckHealth((int)level, this, null, null, this);
 				}
 				finally
 				{

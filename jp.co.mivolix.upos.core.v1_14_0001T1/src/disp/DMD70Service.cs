@@ -2509,7 +2509,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp
             }
 	        // The data is encoded with the CharacterSet in effect at display time, not at the time
 	        // it was set.
-	        byte[] bQRCodeData = ConvertBarCodeData(m_strQRCodeData, ((LineDisplay)this).CharacterSet);
+	        byte[] bQRCodeData = ConvertBarCodeData(m_strQRCodeData, this.CharacterSet);
             byte[] baCommand = m_objCommand.GetBacodeDataCommand(iData[0], iData[1], iData[2], aiData[0], bQRCodeData);
             try
             {
@@ -3180,7 +3180,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp
             // 対象ウィンドウごとに処理を行い、送信データを生成
             //**********************************************************************
             for (int iCounter = 0; iCounter < m_iMaxWindowCount; iCounter++) {
-                a_objBaseDisplayWindow = (BaseDisplayWindow) m_aobjBaseDisplayWindow[iCounter];	// BaseDisplayWindowインスタンスを取得
+                a_objBaseDisplayWindow = m_aobjBaseDisplayWindow[iCounter];	// BaseDisplayWindowインスタンスを取得
                 if (a_objBaseDisplayWindow != null) {
                 	iMarqueeFormat = m_aiDisableMarqueeFormat[iCounter];
                 	iMarqueeType = m_aiDisableMarqueeType[iCounter];

@@ -12,55 +12,55 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp
 		/// <summary>
 		/// ディスクリプタ設定コマンドヘッダ
 		/// </summary>
-		protected byte[] m_abyDescriptorHeader = new byte[] { (byte)0x1f, (byte)0x23 };
+		protected byte[] m_abyDescriptorHeader = new byte[] { 0x1f, 0x23 };
 
 		/// <summary>
 		/// ディスクリプタ全消去コマンド
 		/// </summary>
-		protected byte[] m_abyAllClearDescriptor = new byte[] { (byte)0x1f, (byte)0x23, (byte)0x00, (byte)0x00 };
+		protected byte[] m_abyAllClearDescriptor = new byte[] { 0x1f, 0x23, 0x00, 0x00 };
 		/// <summary>
 		/// カーソルOFFコマンド
 		/// </summary>
-		protected byte[] m_abyCursorOff = new byte[] { (byte)0x1f, (byte)0x43, (byte)0x00 };
+		protected byte[] m_abyCursorOff = new byte[] { 0x1f, 0x43, 0x00 };
 		/// <summary>
 		/// Glyph_ONコマンド
 		/// </summary>
-		protected byte[] m_abyGlyphOn = new byte[] { (byte)0x1b, (byte)0x25, (byte)0x01 };
+		protected byte[] m_abyGlyphOn = new byte[] { 0x1b, 0x25, 0x01 };
 		/// <summary>
 		/// スクリーンモード設定コマンドヘッダ
 		/// </summary>
-		protected byte[] m_abySetScreenModeHeader = new byte[] { (byte)0x1F, (byte)0x28, (byte)0x44, (byte)0x04, (byte)0x00, (byte)0x03 };
+		protected byte[] m_abySetScreenModeHeader = new byte[] { 0x1F, 0x28, 0x44, 0x04, 0x00, 0x03 };
 
 		/// <summary>
 		/// SlideShowモードON初期化コマンド
 		/// </summary>
 
-		protected byte[] m_abySlideShow = new byte[] { (byte)0x1F, (byte)0x28, (byte)0x4B, (byte)0x02, (byte)0x00, (byte)0x03 };
+		protected byte[] m_abySlideShow = new byte[] { 0x1F, 0x28, 0x4B, 0x02, 0x00, 0x03 };
 
 		/// <summary>
 		/// フォント優先設定初期化コマンド
 		/// </summary>
-		protected byte[] m_abyFontPriority = new byte[] { (byte)0x1F, (byte)0x28, (byte)0x4E, (byte)0x03, (byte)0x00, (byte)0x3C, (byte)0x00 };
+		protected byte[] m_abyFontPriority = new byte[] { 0x1F, 0x28, 0x4E, 0x03, 0x00, 0x3C, 0x00 };
 		/// <summary>
 		/// バーコード消去コマンド
 		/// </summary>
-		protected byte[] m_abyClearBarcode = new byte[] { (byte)0x1f, (byte)0x28, (byte)0x6b, (byte)0x03, (byte)0x00, (byte)0x31, (byte)0x60, (byte)0x30 };
+		protected byte[] m_abyClearBarcode = new byte[] { 0x1f, 0x28, 0x6b, 0x03, 0x00, 0x31, 0x60, 0x30 };
 		/// <summary>
 		/// バーコードタイプ設定コマンド
 		/// </summary>
-		protected byte[] m_abyBarcodeType = new byte[] { (byte)0x1f, (byte)0x28, (byte)0x6b, (byte)0x04, (byte)0x00, (byte)0x31, (byte)0x41 };
+		protected byte[] m_abyBarcodeType = new byte[] { 0x1f, 0x28, 0x6b, 0x04, 0x00, 0x31, 0x41 };
 		/// <summary>
 		/// バーコードモジュールサイズ設定コマンド
 		/// </summary>
-		protected byte[] m_abyBarcodeModuleSize = new byte[] { (byte)0x1f, (byte)0x28, (byte)0x6b, (byte)0x03, (byte)0x00, (byte)0x31, (byte)0x43 };
+		protected byte[] m_abyBarcodeModuleSize = new byte[] { 0x1f, 0x28, 0x6b, 0x03, 0x00, 0x31, 0x43 };
 		/// <summary>
 		/// バーコードデータ設定コマンド
 		/// </summary>
-		protected byte[] m_abyBarcodeData = new byte[] { (byte)0x1f, (byte)0x28, (byte)0x6b };
+		protected byte[] m_abyBarcodeData = new byte[] { 0x1f, 0x28, 0x6b };
 		/// <summary>
 		/// バーコード表示コマンド
 		/// </summary>
-		protected byte[] m_abyBarcodeDisplay = new byte[] { (byte)0x1F, (byte)0x28, (byte)0x6B, (byte)0x08, (byte)0x00, (byte)0x31, (byte)0x51, (byte)0x30, (byte)0x01 };
+		protected byte[] m_abyBarcodeDisplay = new byte[] { 0x1F, 0x28, 0x6B, 0x08, 0x00, 0x31, 0x51, 0x30, 0x01 };
 		#endregion
 
 		#region LayoutMode

@@ -97,7 +97,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.drw
 			// The stored time is in ms and is converted to pulse-step units, then rounded and
 			// clamped to 1..8 in real-time mode or 1..255 otherwise. For example, 100 ms with a
 			// 100 ms step gives 1, and 950 ms gives 10 (clamped to 8 in real-time mode).
-			float	fOnTime = (float)m_iOnTime;
+			float	fOnTime = m_iOnTime;
 				
 			int		iOnTime = 0;
 				
@@ -143,7 +143,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.drw
 		public virtual int GetOffTime( bool bRealTime )
 		{
 			// Modified not to convert off-time when REAL-TIME mode.
-			float	fOffTime = (float)m_iOffTime;
+			float	fOffTime = m_iOffTime;
 				
 			int		iOffTime = 0;
 

@@ -521,7 +521,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.drw
 				// The port is opened only when the device is not yet enabled. If opening fails,
 				// the claim is given back so the caller is not left holding it.
 				base.Claim(iTimeout);
-				if (!((PosCommon)this).DeviceEnabled)
+				if (!this.DeviceEnabled)
 				{
 					try
 					{
@@ -551,7 +551,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.drw
 				base.Release();
 
                 // If DeviceEnabled property == false, identification communication and monitoring end
-                if (!((PosCommon)this).DeviceEnabled) 
+                if (!this.DeviceEnabled) 
                 {
 				    try
 				    {

@@ -1231,7 +1231,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej
 					// The marker points at the end of the last transaction written. Print and
 					// query ranges that start at this marker therefore begin after everything
 					// stored so far.
-					long lFilePosition = (long)m_objBinaryIO.GetAbsoluteLastTransaction();
+					long lFilePosition = m_objBinaryIO.GetAbsoluteLastTransaction();
 					int iLogNumber = m_objBinaryIO.GetAbsoluteLastLog();
 
 					m_objMarkerIO.AddMarkerContent(strText, iLogNumber, lFilePosition);
@@ -2789,7 +2789,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej
 			// PrinterStateException.
 			for (int i = 0, iCount = m_aiConfirmStateStations.Length; i < iCount; i++)
 			{
-				((pstat.BaseConfirmState)m_objConfirmState).ConfirmCondition(m_aiConfirmStateStations[i]);
+				m_objConfirmState.ConfirmCondition(m_aiConfirmStateStations[i]);
 			}
 		}
 

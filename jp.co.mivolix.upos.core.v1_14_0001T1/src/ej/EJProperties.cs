@@ -322,7 +322,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej
             m_bCapRetrieveMarkerByDateTime = false;
             m_bCapRetrieveMarkersDateTime = false;
             // Station and capability station go back to the receipt station, not zero.
-            m_bCapStation = (int)JrnConstants.JRN_CAP_STATION_RECEIPT;
+            m_bCapStation = JrnConstants.JRN_CAP_STATION_RECEIPT;
             m_bCapStorageEnabled = false;
             m_bCapSuspendPrintContent = false;
             m_bCapSuspendQueryContent = false;
@@ -332,7 +332,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej
             // The medium is treated as available by default after a reset.
             m_bMediumIsAvailable = true;
             m_dMediumSize = 0;
-            m_iStation = (int)JrnConstants.JRN_CAP_STATION_RECEIPT;
+            m_iStation = JrnConstants.JRN_CAP_STATION_RECEIPT;
             m_bWaterMark = false;
 
             // The state object is reset last, after all the property values have been restored.

@@ -113,7 +113,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			
 			// A 90 degree rotation prints across the paper feed, so the usable width becomes the
 			// page height and the other way round.
-			if (iRotateMode == (int)RotativePrint.Right90 || iRotateMode == (int)RotativePrint.Left90)
+			if (iRotateMode == RotativePrint.Right90 || iRotateMode == RotativePrint.Left90)
 			{
 				int iTemp = iPageHeight;
 				iPageHeight = iLineWidth;
@@ -123,7 +123,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			//------------------
 			// BarCode Type
 			//------------------
-			if (GetBarCodeType(m_iBarCodeSymbology) == (int)BarCodeType.Type1D)
+			if (GetBarCodeType(m_iBarCodeSymbology) == BarCodeType.Type1D)
 			{
 				//unit
 				int iMaxHeight = 255;
@@ -194,7 +194,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			//-----------------------
 			// BarCode DataProcess
 			//-----------------------
-			if (GetBarCodeType(iSymbology) != (int)BarCodeType.Type1D)
+			if (GetBarCodeType(iSymbology) != BarCodeType.Type1D)
 			{
 				// 2D symbologies go through the BinaryConversion setting; 1D data is taken one
 				// char per byte below.
@@ -301,13 +301,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				// For an unknown code type strTemp stays empty and the data is returned unchanged.
 				switch (m_iCode128Type)
 				{
-					case (int)Code128Type.CODE_TYPE_A:
+					case Code128Type.CODE_TYPE_A:
 						strTemp = "{A";
 						break;
-					case (int)Code128Type.CODE_TYPE_B:
+					case Code128Type.CODE_TYPE_B:
 						strTemp = "{B";
 						break;
-					case (int)Code128Type.CODE_TYPE_C:
+					case Code128Type.CODE_TYPE_C:
 						strTemp = "{C";
 						break;
 				}
@@ -374,7 +374,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			{
 				// Each GS byte (0x1D) becomes the two bytes "{1", so the output grows by one byte
 				// per separator; for example, "01" GS "10" becomes "01{110".
-				if (abyBarCodeData[idx] == (byte)0x1D) // GS SEPARATOR
+				if (abyBarCodeData[idx] == 0x1D) // GS SEPARATOR
 				{
 					objByteArray.Append((byte)'{');
 					objByteArray.Append((byte)'1');
@@ -411,7 +411,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				int iLineWidth = GetLineWidth(iStationIndex, false);
 				int iPageHeight = GetMaxPageHeight(iStationIndex, false);
 				
-				if (iRotateMode == (int)RotativePrint.Right90 || iRotateMode == (int)RotativePrint.Left90)
+				if (iRotateMode == RotativePrint.Right90 || iRotateMode == RotativePrint.Left90)
 				{
 					int iTemp = iPageHeight;
 					iPageHeight = iLineWidth;
@@ -421,7 +421,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				
 				// This overwrites the height that was swapped above, so rotation affects only the
 				// maximum width here: 255 dots for 1D and no limit for 2D.
-				if (GetBarCodeType(m_iBarCodeSymbology) == (int)BarCodeType.Type1D)
+				if (GetBarCodeType(m_iBarCodeSymbology) == BarCodeType.Type1D)
 				{
 					//With unlimited rotation are the height of a maximum of 255dots.
 					iPageHeight = 255;
@@ -466,7 +466,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				// Stations 3 and 4 use the slip paper entry for the minimum module size.
 				if (iStationIndex == 3 || iStationIndex == 4)
 				{
-					iStation = (int)CurrentStation.SLIP_PAPER;
+					iStation = CurrentStation.SLIP_PAPER;
 				}
 				
 				objBarCodeCommander.SetHeight(iHeight);
@@ -667,9 +667,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			{
 				// Rotated slip printing is refused on the side slip, and also when the slip
 				// selection changed after rotated printing started.
-				if (iStationIndex == (int)CurrentStation.SLIP_PAPER)
+				if (iStationIndex == CurrentStation.SLIP_PAPER)
 				{
-					if (m_objProperties.GetSlpPrintSide() == (int)StationSLP.StationSLP_SIDE)
+					if (m_objProperties.GetSlpPrintSide() == StationSLP.StationSLP_SIDE)
 					{
 						throw new PosControlException("Function is not supported.", ErrorCode.Illegal, _RESULTCODE.E_INVALIDPARAMETER_NOSUPPORT);
 					}
@@ -713,16 +713,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			// Rotate90; an unknown direction leaves the mask at 0 and always fails.
 			switch (iPageModePrintDirection)
 			{
-				case (int)Direction.LeftToRight:
+				case Direction.LeftToRight:
 					iResult = (int)PageModeDescriptorBits.Barcode;
 					break;
-				case (int)Direction.TopToBottom:
+				case Direction.TopToBottom:
 					iResult = (int)PageModeDescriptorBits.Rotate90;
 					break;
-				case (int)Direction.BottomToTop:
+				case Direction.BottomToTop:
 					iResult = (int)PageModeDescriptorBits.Rotate90;
 					break;
-				case (int)Direction.RightToLeft:
+				case Direction.RightToLeft:
 					iResult = (int)PageModeDescriptorBits.Barcode;
 					break;
 			}
@@ -760,7 +760,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			}
 			catch (PrintBarCodeException pbe)
 			{
-				throw new PosControlException(pbe.GetMessage(), ErrorCode.Illegal, (int)pbe.GetErrorCode(), pbe);
+				throw new PosControlException(pbe.GetMessage(), ErrorCode.Illegal, pbe.GetErrorCode(), pbe);
 			}
 			catch (IllegalParameterException ipe)
 			{
@@ -793,7 +793,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 		/// <param name="iStationIndex">Specifies a index of station.</param>
 		protected virtual int GetRotateModeFromPageModeDirection(int iStationIndex)
 		{
-			int iRotateMode = (int)RotativePrint.Normal;
+			int iRotateMode = RotativePrint.Normal;
 			
 			// Without an active page mode the rotation is always Normal.
 			if ((m_aobjPageMode[iStationIndex] != null) && (m_aobjPageMode[iStationIndex].IsPageMode()))
@@ -801,17 +801,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				int iPageModePrintDirection = m_objProperties.GetPageModePrintDirection(iStationIndex);
 				switch (iPageModePrintDirection)
 				{
-					case (int)Direction.LeftToRight:
-						iRotateMode = (int)RotativePrint.Normal;
+					case Direction.LeftToRight:
+						iRotateMode = RotativePrint.Normal;
 						break;
-					case (int)Direction.TopToBottom:
-						iRotateMode = (int)RotativePrint.Right90;
+					case Direction.TopToBottom:
+						iRotateMode = RotativePrint.Right90;
 						break;
-					case (int)Direction.BottomToTop:
-						iRotateMode = (int)RotativePrint.Left90;
+					case Direction.BottomToTop:
+						iRotateMode = RotativePrint.Left90;
 						break;
-					case (int)Direction.RightToLeft:
-						iRotateMode = (int)RotativePrint.Rotate180;
+					case Direction.RightToLeft:
+						iRotateMode = RotativePrint.Rotate180;
 						break;
 				}
 			}
@@ -826,17 +826,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 		/// <param name="iSymbology">Barcode type.</param>
 		protected virtual void AddBarCodeList(int iStationIndex, int iSymbology)
 		{
-			if (m_aMapBarCodeType[(int)iStationIndex] == null)
+			if (m_aMapBarCodeType[iStationIndex] == null)
 			{
-				m_aMapBarCodeType[(int)iStationIndex] = new System.Collections.Hashtable(0);
+				m_aMapBarCodeType[iStationIndex] = new System.Collections.Hashtable(0);
 			}
 			int iKey = iSymbology;
 			// Duplicate symbologies are ignored; the value stored is the station index and only
 			// the key is looked up.
-			if (m_aMapBarCodeType[(int)iStationIndex][iKey] == null)
+			if (m_aMapBarCodeType[iStationIndex][iKey] == null)
 			{
 				int iValue = iStationIndex;
-				m_aMapBarCodeType[(int)iStationIndex].Add(iKey, iValue);
+				m_aMapBarCodeType[iStationIndex].Add(iKey, iValue);
 			}
 		}
 
@@ -846,15 +846,15 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 		protected virtual void ClearBarcodeList()
 		{
 			// Only the roll and slip maps are cleared; other station entries keep their lists.
-			if (m_aMapBarCodeType[(int)CurrentStation.ROLL_PAPER] != null)
+			if (m_aMapBarCodeType[CurrentStation.ROLL_PAPER] != null)
 			{
-				m_aMapBarCodeType[(int)CurrentStation.ROLL_PAPER].Clear();
-				m_aMapBarCodeType[(int)CurrentStation.ROLL_PAPER] = null;
+				m_aMapBarCodeType[CurrentStation.ROLL_PAPER].Clear();
+				m_aMapBarCodeType[CurrentStation.ROLL_PAPER] = null;
 			}
-			if (m_aMapBarCodeType[(int)CurrentStation.SLIP_PAPER] != null)
+			if (m_aMapBarCodeType[CurrentStation.SLIP_PAPER] != null)
 			{
-				m_aMapBarCodeType[(int)CurrentStation.SLIP_PAPER].Clear();
-				m_aMapBarCodeType[(int)CurrentStation.SLIP_PAPER] = null;
+				m_aMapBarCodeType[CurrentStation.SLIP_PAPER].Clear();
+				m_aMapBarCodeType[CurrentStation.SLIP_PAPER] = null;
 			}
 		}
 		
@@ -1065,7 +1065,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			BasePrinterSetting objPrintSetting = m_objPrinterSetting.GetPrinterSetting(iStationIndex);
 			
 			// PrintBitmap transmission data is decided to have been recorded in the Printer Buffer
-			objPrintSetting.SetRotationMode((int)RotativePrint.Normal);
+			objPrintSetting.SetRotationMode(RotativePrint.Normal);
 			
 			objPrintSetting.SetBuffer(true);
 
@@ -1102,9 +1102,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 		{
 			try
 			{
-				if (iStationIndex == (int)CurrentStation.SLIP_PAPER)
+				if (iStationIndex == CurrentStation.SLIP_PAPER)
 				{
-					if (m_objProperties.GetSlpPrintSide() == (int)StationSLP.StationSLP_SIDE)
+					if (m_objProperties.GetSlpPrintSide() == StationSLP.StationSLP_SIDE)
 					{
 						throw new PosControlException("Function is not supported.", ErrorCode.Illegal, _RESULTCODE.E_INVALIDPARAMETER_NOSUPPORT);
 					}
@@ -1161,16 +1161,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			// Bitmap90; an unknown direction always fails.
 			switch (iPageModePrintDirection)
 			{
-				case (int)Direction.LeftToRight:
+				case Direction.LeftToRight:
 					iResult = (int)PageModeDescriptorBits.Graphic;
 					break;
-				case (int)Direction.TopToBottom:
+				case Direction.TopToBottom:
 					iResult = (int)PageModeDescriptorBits.Bitmap90;
 					break;
-				case (int)Direction.BottomToTop:
+				case Direction.BottomToTop:
 					iResult = (int)PageModeDescriptorBits.Bitmap90;
 					break;
-				case (int)Direction.RightToLeft:
+				case Direction.RightToLeft:
 					iResult = (int)PageModeDescriptorBits.Graphic;
 					break;
 			}

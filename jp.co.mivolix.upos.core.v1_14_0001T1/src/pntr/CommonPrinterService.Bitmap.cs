@@ -157,7 +157,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 
             // When slip side 2 is selected and the endorse font is off, only left alignment is
             // allowed: centering, right alignment and any dot offset are rejected.
-            if (iStationIndex == 1 && m_objProperties.GetSlpPrintSide() == (int)CommandVariable.PrintSideType.SIDE2 &&
+            if (iStationIndex == 1 && m_objProperties.GetSlpPrintSide() == CommandVariable.PrintSideType.SIDE2 &&
                !this.m_bEndorseFont)
             {
                 if (iAlignment == POSPrinterConst.PTR_BM_CENTER ||
@@ -306,7 +306,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				objImageDataStruct.SetMaxPaperHeight(GetLineWidth(iStationIndex, false));
 				if (iDpiX != iDpiY)
 				{
-					objImageDataStruct.SetDPIRatio((float)iDpiX / (float)iDpiY);
+					objImageDataStruct.SetDPIRatio(iDpiX / (float)iDpiY);
 				}
 			}
 			return objImageDataStruct;
@@ -940,7 +940,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 
 				try
 				{
-					SendOutputData(objOutputData, ((PosPrinter)this).AsyncMode, bFlow, bImmediate);
+					SendOutputData(objOutputData, this.AsyncMode, bFlow, bImmediate);
 					m_objServiceHelper.SetPrintData(m_objPrintStruct);
 				}
 				catch (PosControlException pce)

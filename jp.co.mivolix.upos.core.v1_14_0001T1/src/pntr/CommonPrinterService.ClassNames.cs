@@ -87,19 +87,19 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                 {
                     // A station whose five names are not all present has every one of them
                     // blanked, so a station is either fully configured or fully empty.
-                    m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexJournal]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnCommandSetter");
-                    m_astrXmlNormalClass[(int)Definitions.StationIndexInfo.StationIndexJournal]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnNormalCommandCreator");
-                    m_astrXmlTransClass[(int)Definitions.StationIndexInfo.StationIndexJournal]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnTransactionCommandCreator");
-                    m_astrXmlRotateClass[(int)Definitions.StationIndexInfo.StationIndexJournal]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnRotateCommandCreator");
-                    m_astrXmlPageModeClass[(int)Definitions.StationIndexInfo.StationIndexJournal] = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnPageModeCommandCreator");
-                    if (0 == m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexJournal].Length  || 0 == m_astrXmlNormalClass[(int)Definitions.StationIndexInfo.StationIndexJournal].Length  ||
-                        0 == m_astrXmlTransClass[(int)Definitions.StationIndexInfo.StationIndexJournal].Length   || 0 == m_astrXmlRotateClass[(int)Definitions.StationIndexInfo.StationIndexJournal].Length || 0 == m_astrXmlPageModeClass[(int)Definitions.StationIndexInfo.StationIndexJournal].Length)
+                    m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexJournal]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnCommandSetter");
+                    m_astrXmlNormalClass[Definitions.StationIndexInfo.StationIndexJournal]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnNormalCommandCreator");
+                    m_astrXmlTransClass[Definitions.StationIndexInfo.StationIndexJournal]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnTransactionCommandCreator");
+                    m_astrXmlRotateClass[Definitions.StationIndexInfo.StationIndexJournal]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnRotateCommandCreator");
+                    m_astrXmlPageModeClass[Definitions.StationIndexInfo.StationIndexJournal] = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnPageModeCommandCreator");
+                    if (0 == m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexJournal].Length  || 0 == m_astrXmlNormalClass[Definitions.StationIndexInfo.StationIndexJournal].Length  ||
+                        0 == m_astrXmlTransClass[Definitions.StationIndexInfo.StationIndexJournal].Length   || 0 == m_astrXmlRotateClass[Definitions.StationIndexInfo.StationIndexJournal].Length || 0 == m_astrXmlPageModeClass[Definitions.StationIndexInfo.StationIndexJournal].Length)
                     {
-                        m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexJournal]    = "";
-                        m_astrXmlNormalClass[(int)Definitions.StationIndexInfo.StationIndexJournal]    = "";
-                        m_astrXmlTransClass[(int)Definitions.StationIndexInfo.StationIndexJournal]     = "";
-                        m_astrXmlRotateClass[(int)Definitions.StationIndexInfo.StationIndexJournal]    = "";
-                        m_astrXmlPageModeClass[(int)Definitions.StationIndexInfo.StationIndexJournal]  = "";
+                        m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexJournal]    = "";
+                        m_astrXmlNormalClass[Definitions.StationIndexInfo.StationIndexJournal]    = "";
+                        m_astrXmlTransClass[Definitions.StationIndexInfo.StationIndexJournal]     = "";
+                        m_astrXmlRotateClass[Definitions.StationIndexInfo.StationIndexJournal]    = "";
+                        m_astrXmlPageModeClass[Definitions.StationIndexInfo.StationIndexJournal]  = "";
                     }
                 }
                 catch (Exception s)
@@ -109,19 +109,19 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 
                 try
                 {
-                    m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexReceipt]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecCommandSetter");
-                    m_astrXmlNormalClass[(int)Definitions.StationIndexInfo.StationIndexReceipt]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecNormalCommandCreator");
-                    m_astrXmlTransClass[(int)Definitions.StationIndexInfo.StationIndexReceipt]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecTransactionCommandCreator");
-                    m_astrXmlRotateClass[(int)Definitions.StationIndexInfo.StationIndexReceipt]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecRotateCommandCreator");
-                    m_astrXmlPageModeClass[(int)Definitions.StationIndexInfo.StationIndexReceipt]   = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecPageModeCommandCreator");
-                    if (0 == m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexReceipt].Length   || 0 == m_astrXmlNormalClass[(int)Definitions.StationIndexInfo.StationIndexReceipt].Length ||
-                        0 == m_astrXmlTransClass[(int)Definitions.StationIndexInfo.StationIndexReceipt].Length    || 0 == m_astrXmlRotateClass[(int)Definitions.StationIndexInfo.StationIndexReceipt].Length || 0 == m_astrXmlPageModeClass[(int)Definitions.StationIndexInfo.StationIndexReceipt].Length)
+                    m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexReceipt]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecCommandSetter");
+                    m_astrXmlNormalClass[Definitions.StationIndexInfo.StationIndexReceipt]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecNormalCommandCreator");
+                    m_astrXmlTransClass[Definitions.StationIndexInfo.StationIndexReceipt]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecTransactionCommandCreator");
+                    m_astrXmlRotateClass[Definitions.StationIndexInfo.StationIndexReceipt]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecRotateCommandCreator");
+                    m_astrXmlPageModeClass[Definitions.StationIndexInfo.StationIndexReceipt]   = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecPageModeCommandCreator");
+                    if (0 == m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexReceipt].Length   || 0 == m_astrXmlNormalClass[Definitions.StationIndexInfo.StationIndexReceipt].Length ||
+                        0 == m_astrXmlTransClass[Definitions.StationIndexInfo.StationIndexReceipt].Length    || 0 == m_astrXmlRotateClass[Definitions.StationIndexInfo.StationIndexReceipt].Length || 0 == m_astrXmlPageModeClass[Definitions.StationIndexInfo.StationIndexReceipt].Length)
                     {
-                        m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexReceipt]    = "";
-                        m_astrXmlNormalClass[(int)Definitions.StationIndexInfo.StationIndexReceipt]    = "";
-                        m_astrXmlTransClass[(int)Definitions.StationIndexInfo.StationIndexReceipt]     = "";
-                        m_astrXmlRotateClass[(int)Definitions.StationIndexInfo.StationIndexReceipt]    = "";
-                        m_astrXmlPageModeClass[(int)Definitions.StationIndexInfo.StationIndexReceipt]  = "";
+                        m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexReceipt]    = "";
+                        m_astrXmlNormalClass[Definitions.StationIndexInfo.StationIndexReceipt]    = "";
+                        m_astrXmlTransClass[Definitions.StationIndexInfo.StationIndexReceipt]     = "";
+                        m_astrXmlRotateClass[Definitions.StationIndexInfo.StationIndexReceipt]    = "";
+                        m_astrXmlPageModeClass[Definitions.StationIndexInfo.StationIndexReceipt]  = "";
                     }
                 }
                 catch (Exception s)
@@ -131,19 +131,19 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 
                 try
                 {
-                    m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexSlip]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpCommandSetter");
-                    m_astrXmlNormalClass[(int)Definitions.StationIndexInfo.StationIndexSlip]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpNormalCommandCreator");
-                    m_astrXmlTransClass[(int)Definitions.StationIndexInfo.StationIndexSlip]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpTransactionCommandCreator");
-                    m_astrXmlRotateClass[(int)Definitions.StationIndexInfo.StationIndexSlip]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpRotateCommandCreator");
-                    m_astrXmlPageModeClass[(int)Definitions.StationIndexInfo.StationIndexSlip]  = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpPageModeCommandCreator");
-                    if (0 == m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexSlip].Length   || 0 == m_astrXmlNormalClass[(int)Definitions.StationIndexInfo.StationIndexSlip].Length ||
-                        0 == m_astrXmlTransClass[(int)Definitions.StationIndexInfo.StationIndexSlip].Length    || 0 == m_astrXmlRotateClass[(int)Definitions.StationIndexInfo.StationIndexSlip].Length || 0 == m_astrXmlPageModeClass[(int)Definitions.StationIndexInfo.StationIndexSlip].Length)
+                    m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexSlip]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpCommandSetter");
+                    m_astrXmlNormalClass[Definitions.StationIndexInfo.StationIndexSlip]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpNormalCommandCreator");
+                    m_astrXmlTransClass[Definitions.StationIndexInfo.StationIndexSlip]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpTransactionCommandCreator");
+                    m_astrXmlRotateClass[Definitions.StationIndexInfo.StationIndexSlip]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpRotateCommandCreator");
+                    m_astrXmlPageModeClass[Definitions.StationIndexInfo.StationIndexSlip]  = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpPageModeCommandCreator");
+                    if (0 == m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexSlip].Length   || 0 == m_astrXmlNormalClass[Definitions.StationIndexInfo.StationIndexSlip].Length ||
+                        0 == m_astrXmlTransClass[Definitions.StationIndexInfo.StationIndexSlip].Length    || 0 == m_astrXmlRotateClass[Definitions.StationIndexInfo.StationIndexSlip].Length || 0 == m_astrXmlPageModeClass[Definitions.StationIndexInfo.StationIndexSlip].Length)
                     {
-                        m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexSlip]    = "";
-                        m_astrXmlNormalClass[(int)Definitions.StationIndexInfo.StationIndexSlip]    = "";
-                        m_astrXmlTransClass[(int)Definitions.StationIndexInfo.StationIndexSlip]     = "";
-                        m_astrXmlRotateClass[(int)Definitions.StationIndexInfo.StationIndexSlip]    = "";
-                        m_astrXmlPageModeClass[(int)Definitions.StationIndexInfo.StationIndexSlip]  = "";
+                        m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexSlip]    = "";
+                        m_astrXmlNormalClass[Definitions.StationIndexInfo.StationIndexSlip]    = "";
+                        m_astrXmlTransClass[Definitions.StationIndexInfo.StationIndexSlip]     = "";
+                        m_astrXmlRotateClass[Definitions.StationIndexInfo.StationIndexSlip]    = "";
+                        m_astrXmlPageModeClass[Definitions.StationIndexInfo.StationIndexSlip]  = "";
                     }
                 }
                 catch (Exception s)
@@ -153,9 +153,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 
                 // All three stations null means no command setter was found anywhere; this is
                 // reported as NoService rather than as an internal failure.
-                if ((null == m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexJournal]) &&
-                    (null == m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexReceipt]) &&
-                    (null == m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexSlip]))
+                if ((null == m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexJournal]) &&
+                    (null == m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexReceipt]) &&
+                    (null == m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexSlip]))
                 {
                     // 名称が取得できなかった場合はXMLに記載なしとして
                     // 例外を返す
@@ -164,9 +164,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 
                 // All three stations blank also means NoService; a single configured station is
                 // enough to continue.
-                if ((0 == m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexJournal].Length) &&
-                    (0 == m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexReceipt].Length) &&
-                    (0 == m_astrXmlCmdSetClass[(int)Definitions.StationIndexInfo.StationIndexSlip].Length))
+                if ((0 == m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexJournal].Length) &&
+                    (0 == m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexReceipt].Length) &&
+                    (0 == m_astrXmlCmdSetClass[Definitions.StationIndexInfo.StationIndexSlip].Length))
                 {
                     // 名称が空として取得できた場合はXMLに記載なしとして
                     // 例外を返す
@@ -178,23 +178,23 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                 try
                 {
                     // Reflection用の自クラスのアセンブリのフルパスの取得
-                    m_astrXmlCmdSetClassAssem[(int)Definitions.StationIndexInfo.StationIndexJournal]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnCommandSetterAssem");
-                    m_astrXmlNormalClassAssem[(int)Definitions.StationIndexInfo.StationIndexJournal]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnNormalCommandCreatorAssem");
-                    m_astrXmlTransClassAssem[(int)Definitions.StationIndexInfo.StationIndexJournal]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnTransactionCommandCreatorAssem");
-                    m_astrXmlRotateClassAssem[(int)Definitions.StationIndexInfo.StationIndexJournal]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnRotateCommandCreatorAssem");
-                    m_astrXmlPageModeClassAssem[(int)Definitions.StationIndexInfo.StationIndexJournal]  = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnPageModeCommandCreatorAssem");
+                    m_astrXmlCmdSetClassAssem[Definitions.StationIndexInfo.StationIndexJournal]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnCommandSetterAssem");
+                    m_astrXmlNormalClassAssem[Definitions.StationIndexInfo.StationIndexJournal]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnNormalCommandCreatorAssem");
+                    m_astrXmlTransClassAssem[Definitions.StationIndexInfo.StationIndexJournal]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnTransactionCommandCreatorAssem");
+                    m_astrXmlRotateClassAssem[Definitions.StationIndexInfo.StationIndexJournal]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnRotateCommandCreatorAssem");
+                    m_astrXmlPageModeClassAssem[Definitions.StationIndexInfo.StationIndexJournal]  = m_objXMLDeviceInfo.GetValue("PrinterCommand", "JrnPageModeCommandCreatorAssem");
                         
-                    m_astrXmlCmdSetClassAssem[(int)Definitions.StationIndexInfo.StationIndexReceipt]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecCommandSetterAssem");
-                    m_astrXmlNormalClassAssem[(int)Definitions.StationIndexInfo.StationIndexReceipt]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecNormalCommandCreatorAssem");
-                    m_astrXmlTransClassAssem[(int)Definitions.StationIndexInfo.StationIndexReceipt]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecTransactionCommandCreatorAssem");
-                    m_astrXmlRotateClassAssem[(int)Definitions.StationIndexInfo.StationIndexReceipt]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecRotateCommandCreatorAssem");
-                    m_astrXmlPageModeClassAssem[(int)Definitions.StationIndexInfo.StationIndexReceipt]  = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecPageModeCommandCreatorAssem");
+                    m_astrXmlCmdSetClassAssem[Definitions.StationIndexInfo.StationIndexReceipt]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecCommandSetterAssem");
+                    m_astrXmlNormalClassAssem[Definitions.StationIndexInfo.StationIndexReceipt]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecNormalCommandCreatorAssem");
+                    m_astrXmlTransClassAssem[Definitions.StationIndexInfo.StationIndexReceipt]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecTransactionCommandCreatorAssem");
+                    m_astrXmlRotateClassAssem[Definitions.StationIndexInfo.StationIndexReceipt]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecRotateCommandCreatorAssem");
+                    m_astrXmlPageModeClassAssem[Definitions.StationIndexInfo.StationIndexReceipt]  = m_objXMLDeviceInfo.GetValue("PrinterCommand", "RecPageModeCommandCreatorAssem");
                         
-                    m_astrXmlCmdSetClassAssem[(int)Definitions.StationIndexInfo.StationIndexSlip]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpCommandSetterAssem");
-                    m_astrXmlNormalClassAssem[(int)Definitions.StationIndexInfo.StationIndexSlip]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpNormalCommandCreatorAssem");
-                    m_astrXmlTransClassAssem[(int)Definitions.StationIndexInfo.StationIndexSlip]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpTransactionCommandCreatorAssem");
-                    m_astrXmlRotateClassAssem[(int)Definitions.StationIndexInfo.StationIndexSlip]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpRotateCommandCreatorAssem");
-                    m_astrXmlPageModeClassAssem[(int)Definitions.StationIndexInfo.StationIndexSlip]  = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpPageModeCommandCreatorAssem");
+                    m_astrXmlCmdSetClassAssem[Definitions.StationIndexInfo.StationIndexSlip]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpCommandSetterAssem");
+                    m_astrXmlNormalClassAssem[Definitions.StationIndexInfo.StationIndexSlip]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpNormalCommandCreatorAssem");
+                    m_astrXmlTransClassAssem[Definitions.StationIndexInfo.StationIndexSlip]     = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpTransactionCommandCreatorAssem");
+                    m_astrXmlRotateClassAssem[Definitions.StationIndexInfo.StationIndexSlip]    = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpRotateCommandCreatorAssem");
+                    m_astrXmlPageModeClassAssem[Definitions.StationIndexInfo.StationIndexSlip]  = m_objXMLDeviceInfo.GetValue("PrinterCommand", "SlpPageModeCommandCreatorAssem");
                 }
                 catch (IllegalParameterException) {}
             }
@@ -510,7 +510,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 
             // The receipt station's command setter builds the panel switch command for every
             // station; an empty command means the device has none and is reported as illegal.
-            cmd = m_aobjCommandSetter[(int)Definitions.StationIndexInfo.StationIndexReceipt].GetCommandPanelSwitch(bOnOff);
+            cmd = m_aobjCommandSetter[Definitions.StationIndexInfo.StationIndexReceipt].GetCommandPanelSwitch(bOnOff);
 
             if (0!=cmd.Length)
             {
@@ -621,15 +621,15 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
         {
             switch (iStationIndex)
             {
-                case (int)Definitions.StationIndexInfo.StationIndexJournal:
+                case Definitions.StationIndexInfo.StationIndexJournal:
                     SetJrnCharcterFontInfo();
                     break;
 
-                case (int)Definitions.StationIndexInfo.StationIndexReceipt:
+                case Definitions.StationIndexInfo.StationIndexReceipt:
                     SetRecCharcterFontInfo();
                     break;
 
-                case (int)Definitions.StationIndexInfo.StationIndexSlip:
+                case Definitions.StationIndexInfo.StationIndexSlip:
                     SetSlpCharcterFontInfo();
                     break;
                 default:
@@ -657,10 +657,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
         {
             if (null != m_objImageCommandControl)
             {
-                m_objImageCommandControl.SetStationIndex((int)Definitions.StationIndexInfo.StationIndexReceipt);
+                m_objImageCommandControl.SetStationIndex(Definitions.StationIndexInfo.StationIndexReceipt);
                 m_objImageCommandControl.SetImageCommandInfo(null);
 
-                m_objImageCommandControl.SetStationIndex((int)Definitions.StationIndexInfo.StationIndexSlip);
+                m_objImageCommandControl.SetStationIndex(Definitions.StationIndexInfo.StationIndexSlip);
                 m_objImageCommandControl.SetImageCommandInfo(null);
             }
             m_objImageCommandControl = null;
@@ -1089,13 +1089,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             switch (iStation)
             {
                 case UposInterface.PTR_S_JOURNAL:
-                    iStationIndex = (int)Definitions.StationIndexInfo.StationIndexJournal;
+                    iStationIndex = Definitions.StationIndexInfo.StationIndexJournal;
                     break;
                 case UposInterface.PTR_S_RECEIPT:
-                    iStationIndex = (int)Definitions.StationIndexInfo.StationIndexReceipt;
+                    iStationIndex = Definitions.StationIndexInfo.StationIndexReceipt;
                     break;
                 case UposInterface.PTR_S_SLIP:
-                    iStationIndex = (int)Definitions.StationIndexInfo.StationIndexSlip;
+                    iStationIndex = Definitions.StationIndexInfo.StationIndexSlip;
                     break;
                 default:
                     throw new PosControlException("\"station\" parameter is illegal.", ErrorCode.Illegal, 1004);

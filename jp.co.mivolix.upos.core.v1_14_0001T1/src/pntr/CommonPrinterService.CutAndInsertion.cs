@@ -986,7 +986,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				    try
 				    {
 					    // to confirm printer state
-					    ((BaseConfirmState)m_objConfirmState).ConfirmCondition(-1);
+					    m_objConfirmState.ConfirmCondition(-1);
 				    }
 				    catch (IllegalParameterException ie)
 				    {
@@ -1115,11 +1115,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             {
                 if (m_bOfflineCommandExecute)
                 {
-                    ((BaseConfirmState)m_objConfirmState).ConfirmCondition(-1, true);
+                    m_objConfirmState.ConfirmCondition(-1, true);
                 }
                 else
                 {
-                    ((BaseConfirmState)m_objConfirmState).ConfirmCondition(-1);
+                    m_objConfirmState.ConfirmCondition(-1);
                 }
             }
             catch (jp.co.mivolix.uposcommon.IllegalParameterException ex)

@@ -209,10 +209,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 		{
 			// SEND is always removed; bFlag also removes internally received data. Communication
 			// errors during removal are ignored.
-			int iTarget = (int)CommBaseConst.DATA_TYPE.SEND;
+			int iTarget = CommBaseConst.DATA_TYPE.SEND;
 			if (true == bFlag)
 			{
-				iTarget |= (int)CommBaseConst.DATA_TYPE.RECEIVE_INTERNAL;
+				iTarget |= CommBaseConst.DATA_TYPE.RECEIVE_INTERNAL;
 			}
 			try
 			{
@@ -1363,7 +1363,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 						// Records the send time in milliseconds, opening the window in which
 						// replies are forwarded as DirectIO events.
 						m_lDirectIOOutputTime = System.DateTime.Now.Ticks / 10000;
-						SendOutputCommand( m_objPrinterSetting.GetStation(), (byte[])obj, (int)CommBaseConst.SEND_TYPE.NORMAL, true, false );
+						SendOutputCommand( m_objPrinterSetting.GetStation(), (byte[])obj, CommBaseConst.SEND_TYPE.NORMAL, true, false );
 						break;
 
 					// Sending the command string without paper feeding when online.
@@ -1378,7 +1378,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 						m_lDirectIOOutputTime = System.DateTime.Now.Ticks / 10000;
 						// The online bypass sends without selecting a station, then refreshes
 						// device properties.
-						SendOutputCommand( (byte[])obj, (int)CommBaseConst.SEND_TYPE.NORMAL, false, false );
+						SendOutputCommand( (byte[])obj, CommBaseConst.SEND_TYPE.NORMAL, false, false );
 						m_objDeviceSetting.UpdateProperties(null);
 						break;
 

@@ -500,7 +500,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				// This is reached both when the loop breaks on success and when the deadline runs
 				// out, so the test repeats the success condition. The port is closed before the
 				// throw, so a failed claim does not leave it open.
-				if (!bCurrentState || (abyResData[2] != (byte) 0x30))
+				if (!bCurrentState || (abyResData[2] != 0x30))
 				{
 					// ポート処理
 					ClosePort();
@@ -712,7 +712,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 					// the pattern accepts any value. The first byte that does not match ends the
 					// read with failure; it does not resynchronise and look for the pattern
 					// further on.
-					if (abyResData[0] == abyBaseData[iResCnt] || abyBaseData[iResCnt] == (byte)0xFF)
+					if (abyResData[0] == abyBaseData[iResCnt] || abyBaseData[iResCnt] == 0xFF)
 					{
 						abyResponseData[iResCnt] = abyResData[0];
 						iResCnt++;
@@ -900,7 +900,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				// プリンター処理
 				try
 				{
-					((BaseConfirmState)m_objConfirmState).ConfirmCondition(-1);
+					m_objConfirmState.ConfirmCondition(-1);
 				}
 				catch (IllegalParameterException ipe)
 				{
@@ -1054,7 +1054,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			}
 			else
 			{
-				m_objPrinterInit.SetNullDataSize(((int)0x80), true);
+				m_objPrinterInit.SetNullDataSize(0x80, true);
 			}
 		}
 
@@ -1303,7 +1303,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				// gives a ratio of 2.0.
 				if (iDpiX != iDpiY)
 				{
-					m_aobjImageDataStruct[iStation].SetDPIRatio((float)iDpiY / (float)iDpiX);
+					m_aobjImageDataStruct[iStation].SetDPIRatio(iDpiY / (float)iDpiX);
 				}
 			}
 			
@@ -1323,7 +1323,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				iDpiY = m_objCapStruct.GetPrintDpiY(iStation); ;
 				if (iDpiX != iDpiY)
 				{
-					m_aobjImageDataStruct[iStation].SetDPIRatio((float)iDpiY / (float)iDpiX);
+					m_aobjImageDataStruct[iStation].SetDPIRatio(iDpiY / (float)iDpiX);
 				}
 			}
 		}

@@ -137,7 +137,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             // Check condition for no error.
             try
             {
-                ((BaseConfirmState)m_objConfirmState).ConfirmCondition(-1);
+                m_objConfirmState.ConfirmCondition(-1);
             }
             catch (IllegalParameterException e)
             {
@@ -300,7 +300,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             {
                 try
                 {
-                    ((BaseConfirmState)this.m_objConfirmState).
+                    m_objConfirmState.
                                 ConfirmCondition(-1);
                     break;
                 }
@@ -386,7 +386,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             {
                 // A missing entry leaves the name null, and concatenation then yields just the
                 // suffix, e.g. "_ank.txt".
-                strFilename = (string)m_objEntry.GetStringValue("PhysicalPrinterName");
+                strFilename = m_objEntry.GetStringValue("PhysicalPrinterName");
             }
             catch (Exception)
             {

@@ -71,11 +71,11 @@ public abstract partial class CommonPrinterService : PosPrinterShimBasic, jp.co.
 						// of the memory index, so an offline printer does not block the delete.
 						if ( m_bOfflineCommandExecute == false )
 						{
-							((jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.BaseConfirmState)m_objConfirmState).ConfirmCondition(iMemoryIndex);
+							m_objConfirmState.ConfirmCondition(iMemoryIndex);
 						}
 						else
 						{
-							((jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.BaseConfirmState)m_objConfirmState).ConfirmCondition(-1);
+							m_objConfirmState.ConfirmCondition(-1);
 						}
 					}
 				}
@@ -760,7 +760,7 @@ public abstract partial class CommonPrinterService : PosPrinterShimBasic, jp.co.
 		OutputDataStruct outputData = new OutputDataStruct();
 		
 		// When the output to the printer data to set the device-specific information.
-		outputData.SetDataInformation(abyCommand, (BasePrinterSetting) null, (BasePrinterSetting) null, bAppendDevice, bAppendLF);
+		outputData.SetDataInformation(abyCommand, null, null, bAppendDevice, bAppendLF);
 		
 		// You set the port timeout value.
 		outputData.SetPortTimeout(iPortTimeout);
@@ -1337,7 +1337,7 @@ public abstract partial class CommonPrinterService : PosPrinterShimBasic, jp.co.
 			
 			OutputDataStruct outputData = new OutputDataStruct();
 			
-			outputData.SetDataInformation(abyCommand, (BasePrinterSetting) null, (BasePrinterSetting) null, true);
+			outputData.SetDataInformation(abyCommand, null, null, true);
 			
 			// Immediate-request mode is entered before the send and always left in finally, so the
 			// asynchronous thread is not left paused.

@@ -812,7 +812,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                 if (base.DeviceEnabled == true)
                 {
                     //Enabled状態時
-                    throw new PosControlException("Enable state.", ErrorCode.Illegal, (OposInt)e_CATEGORY_STATUS.UPOS_CS_NOT_STATUS_READY);
+                    throw new PosControlException("Enable state.", ErrorCode.Illegal, e_CATEGORY_STATUS.UPOS_CS_NOT_STATUS_READY);
                 }
 
                 int iBuff = (int)value;
@@ -827,13 +827,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                             && CapRecCartridgeSensor == PrinterCartridgeSensors.None
                             && CapSlpCartridgeSensor == PrinterCartridgeSensors.None)
                         {
-                            throw new PosControlException("There is no function.", ErrorCode.Illegal, (OposInt)e_CATEGORY_ESBC.UPOS_E_NOHARDWARE);
+                            throw new PosControlException("There is no function.", ErrorCode.Illegal, e_CATEGORY_ESBC.UPOS_E_NOHARDWARE);
                         }
                     }
                     else
                     {
                         //引数不正
-                        throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, (OposInt)e_CATEGORY_ESBC.UPOS_E_ILLEGAL);
+                        throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, e_CATEGORY_ESBC.UPOS_E_ILLEGAL);
                     }
                 }
 
@@ -861,8 +861,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                 bool blCodeChangeFlag = false;
 				// Records whether the previous character set was one of the two Unicode sets,
 				// since leaving Unicode needs the printer table reset below.
-				if (((int)e_character_set.UPOS_CS_UNICODE == m_objProperties.GetCharacterSet())
-					|| ((int)e_character_set.UPOS_CS_UNICODE_RAW == m_objProperties.GetCharacterSet()))
+				if ((e_character_set.UPOS_CS_UNICODE == m_objProperties.GetCharacterSet())
+					|| (e_character_set.UPOS_CS_UNICODE_RAW == m_objProperties.GetCharacterSet()))
 				{
 					blCodeChangeFlag = true;
 				}
@@ -880,15 +880,15 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 				}
                 if (!blParamOK)
                 {
-                    throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, (OposInt)e_CATEGORY_ESBC.UPOS_E_ILLEGAL);
+                    throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, e_CATEGORY_ESBC.UPOS_E_ILLEGAL);
                 }
 
                 // The new value is stored before the printer setting changes, so the stored
                 // character set is updated even if a later setting call throws.
                 m_objProperties.SetCharacterSet(value); //internalに保持
 
-				if ((value == (int)e_character_set.UPOS_CS_UNICODE)
-					|| (value == (int)e_character_set.UPOS_CS_UNICODE_RAW))
+				if ((value == e_character_set.UPOS_CS_UNICODE)
+					|| (value == e_character_set.UPOS_CS_UNICODE_RAW))
 				{
 					// For either Unicode set the table follows the chosen set and kanji mode is
 					// set to -1.
@@ -1034,7 +1034,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                 //CapMapCharacterSet=fales時にMapCharacterSetをtrueにしようとするとエラー
                 if (CapMapCharacterSet == false && value == true)
                 {
-                    throw new PosControlException("There is no function.", ErrorCode.Illegal, (OposInt)e_CATEGORY_ESBC.UPOS_E_NOHARDWARE);
+                    throw new PosControlException("There is no function.", ErrorCode.Illegal, e_CATEGORY_ESBC.UPOS_E_NOHARDWARE);
                 }
 
 				m_objProperties.SetMapCharacterSet(value);
@@ -1059,12 +1059,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                 int iBuff = (int)value;
                 // Only the four UPOS map modes (dots, English, metric, twips) are accepted; any
                 // other integer cast to MapMode is rejected.
-                if (iBuff != (int)e_MAPMODE.UPOS_MM_DOTS
-                    && iBuff != (int)e_MAPMODE.UPOS_MM_ENGLISH
-                    && iBuff != (int)e_MAPMODE.UPOS_MM_METRIC
-                    && iBuff != (int)e_MAPMODE.UPOS_MM_TWIPS)
+                if (iBuff != e_MAPMODE.UPOS_MM_DOTS
+                    && iBuff != e_MAPMODE.UPOS_MM_ENGLISH
+                    && iBuff != e_MAPMODE.UPOS_MM_METRIC
+                    && iBuff != e_MAPMODE.UPOS_MM_TWIPS)
                 {
-                    throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, (int)e_CATEGORY_ESBC.UPOS_E_ILLEGAL);
+                    throw new PosControlException("Parameter is illegal.", ErrorCode.Illegal, e_CATEGORY_ESBC.UPOS_E_ILLEGAL);
                 }
 
 				m_objProperties.SetMapMode((int)value);
@@ -1080,7 +1080,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpenClaimEnable();
-                ConfirmStation((int)e_Station.UPOS_S_RECEIPT);
+                ConfirmStation(e_Station.UPOS_S_RECEIPT);
                 return m_objProperties.GetRecLinesToPaperCut();
             }
 		}
@@ -1115,7 +1115,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                 // illegal parameter.
                 if (blNotSupportrotation)
                 {
-                    throw new PosControlException("There is no function.", ErrorCode.Illegal, (OposInt)e_CATEGORY_ESBC.UPOS_E_NOHARDWARE);
+                    throw new PosControlException("There is no function.", ErrorCode.Illegal, e_CATEGORY_ESBC.UPOS_E_NOHARDWARE);
                 }
                 //整合性チェック
 
@@ -1133,7 +1133,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             {
                 CheckOpenClaimEnable();
                 int iSlipSelection = m_objProperties.GetSlipSelection();
-                ConfirmStation((int)e_Station.UPOS_S_SLIP);
+                ConfirmStation(e_Station.UPOS_S_SLIP);
                 return m_objProperties.GetSlpLinesNearEndToEnd();
             }
 		}
@@ -1147,7 +1147,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpenClaimEnable();
-                ConfirmStation((int)e_Station.UPOS_S_SLIP);
+                ConfirmStation(e_Station.UPOS_S_SLIP);
 
                 // When full-slip paper is supported the maximum line count cannot be known, so 0
                 // is returned instead of the stored value.
@@ -1170,7 +1170,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpenClaimEnable();
-                ConfirmStation((int)e_Station.UPOS_S_SLIP);
+                ConfirmStation(e_Station.UPOS_S_SLIP);
                 return (PrinterSide)m_objProperties.GetSlpPrintSide();
             }
 		}
@@ -1184,7 +1184,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCap2Color((int)e_cap_station_function.UPOS_PRINTER_JOURNAL);
+                return GetCap2Color(e_cap_station_function.UPOS_PRINTER_JOURNAL);
             }
 		}
 
@@ -1197,7 +1197,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCap2Color((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCap2Color(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1226,7 +1226,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapBarCode((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapBarCode(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1253,7 +1253,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapBitmap((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapBitmap(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1280,7 +1280,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapBold((int)e_cap_station_function.UPOS_PRINTER_JOURNAL);
+                return GetCapBold(e_cap_station_function.UPOS_PRINTER_JOURNAL);
             }
 		}
 
@@ -1293,7 +1293,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapBold((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapBold(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1320,7 +1320,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return (PrinterCartridgeSensors)GetCapCartridgeSensor((int)e_cap_station_function.UPOS_PRINTER_JOURNAL);
+                return (PrinterCartridgeSensors)GetCapCartridgeSensor(e_cap_station_function.UPOS_PRINTER_JOURNAL);
             }
 		}
 
@@ -1333,7 +1333,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return (PrinterCartridgeSensors)GetCapCartridgeSensor((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return (PrinterCartridgeSensors)GetCapCartridgeSensor(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1360,7 +1360,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return (PrinterColors)GetCapColor((int)e_cap_station_function.UPOS_PRINTER_JOURNAL);
+                return (PrinterColors)GetCapColor(e_cap_station_function.UPOS_PRINTER_JOURNAL);
             }
 		}
 
@@ -1373,7 +1373,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return (PrinterColors)GetCapColor((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return (PrinterColors)GetCapColor(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1400,7 +1400,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapDHigh((int)e_cap_station_function.UPOS_PRINTER_JOURNAL);
+                return GetCapDHigh(e_cap_station_function.UPOS_PRINTER_JOURNAL);
             }
 		}
 
@@ -1413,7 +1413,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapDHigh((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapDHigh(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1440,7 +1440,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapDWide((int)e_cap_station_function.UPOS_PRINTER_JOURNAL);
+                return GetCapDWide(e_cap_station_function.UPOS_PRINTER_JOURNAL);
             }
 		}
 
@@ -1453,7 +1453,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapDWide((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapDWide(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1480,7 +1480,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapDWideDHigh((int)e_cap_station_function.UPOS_PRINTER_JOURNAL);
+                return GetCapDWideDHigh(e_cap_station_function.UPOS_PRINTER_JOURNAL);
             }
 		}
 
@@ -1493,7 +1493,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapDWideDHigh((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapDWideDHigh(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1520,7 +1520,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapEmptySensor((int)e_cap_station_function.UPOS_PRINTER_JOURNAL);
+                return GetCapEmptySensor(e_cap_station_function.UPOS_PRINTER_JOURNAL);
             }
 		}
 
@@ -1533,7 +1533,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapEmptySensor((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapEmptySensor(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1560,7 +1560,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapItalic((int)e_cap_station_function.UPOS_PRINTER_JOURNAL);
+                return GetCapItalic(e_cap_station_function.UPOS_PRINTER_JOURNAL);
             }
 		}
 
@@ -1573,7 +1573,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapItalic((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapItalic(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1600,7 +1600,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapLeft90((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapLeft90(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1627,7 +1627,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapNearEndSensor((int)e_cap_station_function.UPOS_PRINTER_JOURNAL);
+                return GetCapNearEndSensor(e_cap_station_function.UPOS_PRINTER_JOURNAL);
             }
 		}
 
@@ -1640,7 +1640,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapNearEndSensor((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapNearEndSensor(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1667,7 +1667,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapPresent((int)e_cap_station_function.UPOS_PRINTER_JOURNAL);
+                return GetCapPresent(e_cap_station_function.UPOS_PRINTER_JOURNAL);
             }
 		}
 
@@ -1680,7 +1680,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapPresent((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapPresent(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1695,7 +1695,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                 CheckOpen();
                 // Unlike the other slip capabilities, presence sensing always uses the fixed slip
                 // code and ignores the current slip selection.
-                return GetCapPresent((int)e_cap_station_function.UPOS_PRINTER_SLIP);
+                return GetCapPresent(e_cap_station_function.UPOS_PRINTER_SLIP);
             }
 		}
 
@@ -1708,7 +1708,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapRight90((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapRight90(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1735,7 +1735,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapRotate180((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapRotate180(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1762,7 +1762,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapUnderline((int)e_cap_station_function.UPOS_PRINTER_JOURNAL);
+                return GetCapUnderline(e_cap_station_function.UPOS_PRINTER_JOURNAL);
             }
 		}
 
@@ -1775,7 +1775,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                return GetCapUnderline((int)e_cap_station_function.UPOS_PRINTER_RECEIPT);
+                return GetCapUnderline(e_cap_station_function.UPOS_PRINTER_RECEIPT);
             }
 		}
 
@@ -1804,8 +1804,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                 CheckOpen();
                 // The station is confirmed before its rotation list is read, so a printer without
                 // this station raises an error instead of returning a list.
-                ConfirmStation((int)e_Station.UPOS_S_RECEIPT);
-                return ConvertArrayToRotationList(GetBarCodeRotationList((int)e_Station.UPOS_S_RECEIPT));
+                ConfirmStation(e_Station.UPOS_S_RECEIPT);
+                return ConvertArrayToRotationList(GetBarCodeRotationList(e_Station.UPOS_S_RECEIPT));
             }
 		}
 
@@ -1823,7 +1823,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                 // that selection rather than the plain slip station code.
                 int iSlipSelection = m_objProperties.GetSlipSelection();
 
-                ConfirmStation((int)e_Station.UPOS_S_SLIP);
+                ConfirmStation(e_Station.UPOS_S_SLIP);
                 return ConvertArrayToRotationList(GetBarCodeRotationList(iSlipSelection));
             }
 		}
@@ -1837,8 +1837,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpen();
-                ConfirmStation((int)e_Station.UPOS_S_RECEIPT);
-                return ConvertArrayToRotationList(GetBitmapRotationList((int)e_Station.UPOS_S_RECEIPT));
+                ConfirmStation(e_Station.UPOS_S_RECEIPT);
+                return ConvertArrayToRotationList(GetBitmapRotationList(e_Station.UPOS_S_RECEIPT));
             }
 		}
 
@@ -1854,7 +1854,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 
                 int iSlipSelection = m_objProperties.GetSlipSelection();
 
-                ConfirmStation((int)e_Station.UPOS_S_SLIP);
+                ConfirmStation(e_Station.UPOS_S_SLIP);
                 return ConvertArrayToRotationList(GetBitmapRotationList(iSlipSelection));
             }
 		}
@@ -1868,7 +1868,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpenClaimEnable();
-                return (PrinterCartridgeStates)GetCartridgeState((int)e_Station.UPOS_S_JOURNAL);
+                return (PrinterCartridgeStates)GetCartridgeState(e_Station.UPOS_S_JOURNAL);
 			}
 		}
 
@@ -1881,7 +1881,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpenClaimEnable();
-                return (PrinterCartridgeStates)GetCartridgeState((int)e_Station.UPOS_S_RECEIPT);
+                return (PrinterCartridgeStates)GetCartridgeState(e_Station.UPOS_S_RECEIPT);
 			}
 		}
 
@@ -1894,7 +1894,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             get
             {
                 CheckOpenClaimEnable();
-                return (PrinterCartridgeStates)GetCartridgeState((int)e_Station.UPOS_S_SLIP);
+                return (PrinterCartridgeStates)GetCartridgeState(e_Station.UPOS_S_SLIP);
 			}
 		}
 
@@ -1911,14 +1911,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
                 CheckOpenClaimEnable();
                 // Reading or setting the current cartridge requires an open, claimed, enabled
                 // device and an existing station for that station.
-                ConfirmStation((int)e_Station.UPOS_S_JOURNAL);
-                return (PrinterColors)GetCurrentCartridge((int)e_Station.UPOS_S_JOURNAL);
+                ConfirmStation(e_Station.UPOS_S_JOURNAL);
+                return (PrinterColors)GetCurrentCartridge(e_Station.UPOS_S_JOURNAL);
 			}
 			set
 			{
                 CheckOpenClaimEnable();
-                ConfirmStation((int)e_Station.UPOS_S_JOURNAL);
-				SetCurrentCartridge((int)e_Station.UPOS_S_JOURNAL, (int)value);
+                ConfirmStation(e_Station.UPOS_S_JOURNAL);
+				SetCurrentCartridge(e_Station.UPOS_S_JOURNAL, (int)value);
 			}
 		}
 
@@ -1933,14 +1933,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 			get
 			{
                 CheckOpenClaimEnable();
-                ConfirmStation((int)e_Station.UPOS_S_RECEIPT);
-                return (PrinterColors)GetCurrentCartridge((int)e_Station.UPOS_S_RECEIPT);
+                ConfirmStation(e_Station.UPOS_S_RECEIPT);
+                return (PrinterColors)GetCurrentCartridge(e_Station.UPOS_S_RECEIPT);
 			}
 			set
 			{
                 CheckOpenClaimEnable();
-                ConfirmStation((int)e_Station.UPOS_S_RECEIPT);
-                SetCurrentCartridge((int)e_Station.UPOS_S_RECEIPT, (int)value);
+                ConfirmStation(e_Station.UPOS_S_RECEIPT);
+                SetCurrentCartridge(e_Station.UPOS_S_RECEIPT, (int)value);
 			}
 		}
 

@@ -362,7 +362,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
             int iOrgErrorCode = orgException.GetErrorCode();
             // Codes with a fixed message replace the original port exception text; 20, 21 and
             // unmapped codes keep it.
-            this.m_strMessage = ((System.Exception)orgException).Message;
+            this.m_strMessage = orgException.Message;
 
             switch (iOrgErrorCode)
             {
@@ -392,14 +392,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr
 
                     this.m_iErrorCode = (int)Microsoft.PointOfService.ErrorCode.Illegal;
                     this.m_iErrorCodeExtended = 0;
-                    this.m_strMessage = ((System.Exception)orgException).Message;
+                    this.m_strMessage = orgException.Message;
                     break;
 
                 case 20:
 
                     this.m_iErrorCode = (int)Microsoft.PointOfService.ErrorCode.Illegal;
                     this.m_iErrorCodeExtended = 1005;
-                    this.m_strMessage = ((System.Exception)orgException).Message;
+                    this.m_strMessage = orgException.Message;
                     break;
 
                 case 7:

@@ -442,7 +442,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.scan
             // Listener registration errors are ignored; the status request below is still sent.
             try
             {
-                ((BaseConfirmState)m_objConfirmState).AddStateListener(new UpdateState(UpdateState), 33, false);
+                m_objConfirmState.AddStateListener(new UpdateState(UpdateState), 33, false);
             }
             catch (jp.co.mivolix.uposcommon.IllegalParameterException)
             {
@@ -476,7 +476,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.scan
                 {
                     try
                     {
-                        ((BaseConfirmState)m_objConfirmState).AddStateListener(new UpdateState(UpdateState), 1, false);
+                        m_objConfirmState.AddStateListener(new UpdateState(UpdateState), 1, false);
                     }
                     catch (jp.co.mivolix.uposcommon.IllegalParameterException)
                     {
@@ -1550,7 +1550,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.scan
                 // initialization failure.
                 try
                 {
-                    ((BaseConfirmState)m_objConfirmState).ConfirmCondition(-1);
+                    m_objConfirmState.ConfirmCondition(-1);
                 }
                 catch (jp.co.mivolix.uposcommon.IllegalParameterException iae)
                 {

@@ -330,10 +330,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
 					m_astrValue[iKind] = System.Convert.ToString(iValue);
 					break;
 				case 12:	// Numeric
-					m_aiValue[iKind] = (int)iValue;
+					m_aiValue[iKind] = iValue;
 					break;
 				case 13:	// Hours
-					m_alValue[iKind] = (long)iValue;
+					m_alValue[iKind] = iValue;
 					break;
 			}
 		}
@@ -376,7 +376,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
 					m_aiValue[iKind] = ReviseValue((long)m_aiValue[iKind] + iValue);
 					break;
 				case 13:	// Hours
-					m_alValue[iKind] += (long)iValue;
+					m_alValue[iKind] += iValue;
 					break;
 			}
 		}
@@ -396,7 +396,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
 					// The increment is clamped to int first, and the sum is done in long before
 					// the second clamp.
 					long lData = ReviseValue(lValue);
-					m_aiValue[iKind] = ReviseValue((long)m_aiValue[iKind] + lData);
+					m_aiValue[iKind] = ReviseValue(m_aiValue[iKind] + lData);
 					break;
 				case 13:	// Hours
 					m_alValue[iKind] += lValue;

@@ -169,14 +169,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.stat
             // scaled. For example, print 288 and original 576 give a GCD of 288, so the ratio is
             // 1/2.
             int iCd = GetGCD(iPrintWidth, iOrgImageWidth);
-            int iPrintWidthFix = (int)(iPrintWidth / iCd);
-            int iOrgImageWidthFix = (int )(iOrgImageWidth / iCd);
+            int iPrintWidthFix = iPrintWidth / iCd;
+            int iOrgImageWidthFix = iOrgImageWidth / iCd;
             // 印刷幅に合わせた画像の高さ
             int iOrgImageHeightFix = (int)((long)iOrgImageHeight * iPrintWidthFix / iOrgImageWidthFix);
 
             int iPrintedCount = (iOrgImageHeightFix * iPrintWidth) / (iCharHeight * iCharWidth);
-            int iLinePrintedCount = (int)((iOrgImageHeightFix / iCharHeight));
-            int iLineFeedCount = (int)(( iOrgImageHeightFix ) / iCharHeight);
+            int iLinePrintedCount = (iOrgImageHeightFix / iCharHeight);
+            int iLineFeedCount = ( iOrgImageHeightFix ) / iCharHeight;
             
             switch (m_iStationIndex)
             {

@@ -392,8 +392,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.glyph
 		protected virtual byte[] CreateCommandHeader(int iStartCode, int iEndCode, int iByteHeight)
 		{
 			byte[] abyCommand = new byte[5];
-			abyCommand[0] = (byte)0x1b;
-			abyCommand[1] = (byte)0x26;
+			abyCommand[0] = 0x1b;
+			abyCommand[1] = 0x26;
 			// The height, start code and end code are each truncated to one byte, so codes above
 			// 255 wrap around.
 			abyCommand[2] = (byte)(iByteHeight & 0x00ff);

@@ -87,7 +87,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.image
 			{
 				// The work image is checked first, so an unsaved registration hides a saved one
 				// that has the same number.
-				if ((Object) m_objWorkImage != null && m_objWorkImage.GetImageNumber() == iImageNumber)
+				if (m_objWorkImage != null && m_objWorkImage.GetImageNumber() == iImageNumber)
 				{
 					return m_objWorkImage;
 				}
@@ -171,7 +171,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.image
 		{
 			lock (this)
 			{
-				if ((Object) m_objWorkImage == null)
+				if (m_objWorkImage == null)
 				{
 					return ;
 				}

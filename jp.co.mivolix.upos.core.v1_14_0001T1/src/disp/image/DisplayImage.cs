@@ -121,7 +121,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.image
 		{
 			lock (this)
 			{
-				if ((System.Object) m_objWorkImage != null)
+				if (m_objWorkImage != null)
 				{
 					base.SaveWorkImage();
 					// The number advances only when there was a work image to save, so numbers

@@ -106,7 +106,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.image
 				
 				int iWorkImageNumber = 0;
 				
-				if ((System.Object) m_objWorkImage != null)
+				if (m_objWorkImage != null)
 				{
 					iWorkImageNumber = m_objWorkImage.GetImageNumber();
 				}
@@ -128,7 +128,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.image
 					}
 				}
 				
-				if ((System.Object) m_objWorkImage != null)
+				if (m_objWorkImage != null)
 				{
 					CreateCommandDataAndAddStream(m_objWorkImage, objOutStream);
 					iCount++;
@@ -172,7 +172,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.image
 				
 				int iWorkImageNumber = 0;
 				
-				if ((System.Object) m_objWorkImage != null)
+				if (m_objWorkImage != null)
 				{
 					iWorkImageNumber = m_objWorkImage.GetImageNumber();
 				}
@@ -194,7 +194,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.image
 					}
 				}
 				
-				if ((System.Object) m_objWorkImage != null)
+				if (m_objWorkImage != null)
 				{
 					((DownloadImageStruct) m_objWorkImage).SetDeviceNumber(iBitmapNumber);
 				}

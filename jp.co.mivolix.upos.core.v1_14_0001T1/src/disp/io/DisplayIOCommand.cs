@@ -35,7 +35,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.io
 		/// Brightness off command.
 		/// $1F $45 $FF
 		/// </summary>
-		protected	byte[]	m_abyBrightnessOff = {0x1f, 0x45, ((byte)0xff)};
+		protected	byte[]	m_abyBrightnessOff = {0x1f, 0x45, 0xff};
 
 		/// <summary>
 		/// Header of window select command.

@@ -20,7 +20,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 		/// <summary>
 		/// Marquee format
 		/// </summary>
-		protected volatile int m_iMarqueeFormat = (int) ShareConsts.DISP_MF_INPUT_DATA;
+		protected volatile int m_iMarqueeFormat = ShareConsts.DISP_MF_INPUT_DATA;
 		
 		/// <summary>
 		/// Marquee type
@@ -314,8 +314,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 				}
 
 				// PARAMw玸s
-				if (iFormat != (int)ShareConsts.DISP_MF_INPUT_DATA &&
-					iFormat != (int)ShareConsts.DISP_MF_WINDOW)
+				if (iFormat != ShareConsts.DISP_MF_INPUT_DATA &&
+					iFormat != ShareConsts.DISP_MF_WINDOW)
 				{
 					// THROW
 					throw new IllegalParameterException(ErrorCode.E_PARAM, "iFormat");
@@ -508,7 +508,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 				// TCY蒼(Oሇʒu菬)
 				if (m_iMarqueeCount < iViewSize)
 				{
-					if (m_iMarqueeFormat == (int) ShareConsts.DISP_MF_INPUT_DATA)
+					if (m_iMarqueeFormat == ShareConsts.DISP_MF_INPUT_DATA)
 					{
 						// 
 						m_bMarqueeDirection = false;
@@ -584,7 +584,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 
 			// NABvȂ炷邪ACiIɈ֘A
 			// WidthTestȂ0Ֆڂ̃CfbNȊOɐݒ肷邱Ƃ͂ʂł邪_ȂƂɂB
-			if ((m_iMarqueeFormat == (int) ShareConsts.DISP_MF_WINDOW) && (iViewColumn < 0))
+			if ((m_iMarqueeFormat == ShareConsts.DISP_MF_WINDOW) && (iViewColumn < 0))
 			{
 				iViewColumn = 0;
 			}
@@ -634,7 +634,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 
 			// NABvȂ炷邪ACiIɈ֘A
 			// WidthTestȂ0Ֆڂ̃CfbNȊOɐݒ肷邱Ƃ͂ʂł邪_ȂƂɂB
-			if ((m_iMarqueeFormat == (int) ShareConsts.DISP_MF_WINDOW) && (iViewColumn < 0))
+			if ((m_iMarqueeFormat == ShareConsts.DISP_MF_WINDOW) && (iViewColumn < 0))
 			{
 				iViewColumn = 0;
 			}
@@ -681,7 +681,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 
 			// NLvLJE^ƂɃxbgȏꍇAEB
 			// jZbgK\B
-			if ((m_iMarqueeFormat == (int) ShareConsts.DISP_MF_WINDOW)
+			if ((m_iMarqueeFormat == ShareConsts.DISP_MF_WINDOW)
 			 && (m_iMarqueeCount < m_objCapWindowStruct.GetViewportColumns() - 1))
 			{
 				// Window format pins the view to the rightmost full viewport until the text fills
@@ -732,7 +732,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 
 			// NLvLJE^ƂɃxbgȏꍇAEB
 			// jZbgK\B
-			if ((m_iMarqueeFormat == (int) ShareConsts.DISP_MF_WINDOW)
+			if ((m_iMarqueeFormat == ShareConsts.DISP_MF_WINDOW)
 			 && (m_iMarqueeCount < m_objCapWindowStruct.GetViewportColumns() - 1))
 			{
 				iViewColumn = m_objCapWindowStruct.GetLogicalColumns() - m_objCapWindowStruct.GetViewportColumns();
@@ -778,7 +778,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 
 			// NABvȂ炷邪ACiIɈ֘A
 			// WidthTestȂ0Ֆڂ̃CfbNȊOɐݒ肷邱Ƃ͂ʂł邪_ȂƂɂB
-			if ((m_iMarqueeFormat == (int) ShareConsts.DISP_MF_WINDOW) && (iViewRow < 0))
+			if ((m_iMarqueeFormat == ShareConsts.DISP_MF_WINDOW) && (iViewRow < 0))
 			{
 				iViewRow = 0;
 			}
@@ -822,7 +822,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 
 			// NABvȂ炷邪ACiIɈ֘A
 			// WidthTestȂ0Ֆڂ̃CfbNȊOɐݒ肷邱Ƃ͂ʂł邪_ȂƂɂB
-			if ((m_iMarqueeFormat == (int) ShareConsts.DISP_MF_WINDOW) && (iViewRow < 0))
+			if ((m_iMarqueeFormat == ShareConsts.DISP_MF_WINDOW) && (iViewRow < 0))
 			{
 				iViewRow = 0;
 			}
@@ -867,7 +867,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 
 			// NLvLJE^ƂɃxbgȏꍇAEB
 			// jZbgK\     A]bgAxbgB
-			if ((m_iMarqueeFormat == (int) ShareConsts.DISP_MF_WINDOW)
+			if ((m_iMarqueeFormat == ShareConsts.DISP_MF_WINDOW)
 			 && (m_iMarqueeCount < m_objCapWindowStruct.GetViewportRows() - 1))
 			{
 				// LԂ̓T[er
@@ -914,7 +914,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 
 			// NLvLJE^ƂɃxbgȏꍇAEB
 			// jZbgK\     A]bgAxbgB
-			if ((m_iMarqueeFormat == (int) ShareConsts.DISP_MF_WINDOW)
+			if ((m_iMarqueeFormat == ShareConsts.DISP_MF_WINDOW)
 			 && (m_iMarqueeCount < m_objCapWindowStruct.GetViewportRows() - 1))
 			{
 				// LԂ̓T[er

@@ -606,7 +606,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 						// A line feed that is not the last item is folded into the same command as
 						// the characters after it, so one step never ends on a bare line feed. The
 						// last item always ends the step.
-						if ((objCharacter.GetCharData() != (int) ('\n')) || (iCount + 1 == iDataSize))
+						if ((objCharacter.GetCharData() != '\n') || (iCount + 1 == iDataSize))
 						{
 							m_abyOutputCommand = objOutputData.GetBytes();
 							objOutputData = new ByteArray(new byte[0]);
@@ -896,7 +896,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.disp.win
 				for (int iCount = 0; iCount < iDataSize; iCount++)
 				{
 					objCharacterData = (CharacterDataStruct) vData[iCount];
-					if (objCharacterData.GetCharData() == ((int) ('\n')) && objCharacterData.GetCharLength() == 1)
+					if (objCharacterData.GetCharData() == '\n' && objCharacterData.GetCharLength() == 1)
 					{
 						return true;
 					}

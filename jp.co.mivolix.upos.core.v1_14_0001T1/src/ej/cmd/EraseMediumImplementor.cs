@@ -142,7 +142,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd
 							this.m_bSuspendedThread = true;
 							// Waits at most one second at a time, so a resume or stop is noticed
 							// within a second even if no pulse arrives.
-							System.Threading.Monitor.Wait(this, (System.TimeSpan) new System.TimeSpan(1000 * System.TimeSpan.TicksPerMillisecond));
+							System.Threading.Monitor.Wait(this, new System.TimeSpan(1000 * System.TimeSpan.TicksPerMillisecond));
 						}
 					}
 					catch (System.Exception e)

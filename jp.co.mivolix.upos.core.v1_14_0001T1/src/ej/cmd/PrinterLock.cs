@@ -110,7 +110,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd
                 }
                 else
                 {
-                    ht_LockTable[service] = (object)thisSrvLockCount;
+                    ht_LockTable[service] = thisSrvLockCount;
                 }
             }
         }

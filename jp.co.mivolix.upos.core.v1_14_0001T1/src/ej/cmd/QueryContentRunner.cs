@@ -33,7 +33,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.ej.cmd
 			QueryIO QueryIO,
 			BinaryIO BinaryIO)
 		{
-			m_RunnerImplementor = (jp.co.mivolix.uposcommon.core.v1_14_0001.util.MivolixCommonThread)implementor;
+			m_RunnerImplementor = implementor;
 			m_QueryIO = QueryIO;
 			m_BinaryIO = BinaryIO;
 		}

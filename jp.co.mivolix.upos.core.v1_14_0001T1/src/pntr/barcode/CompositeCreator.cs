@@ -77,7 +77,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
         protected internal virtual int LOWORD(int iSymbologyType)
         {
             // Keeps the low 16 bits. Example: 13172839 gives 103.
-            return iSymbologyType & (int)0x0000ffff;
+            return iSymbologyType & 0x0000ffff;
         }
 
         public virtual int GetBottomMargin()
@@ -767,10 +767,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 
 			// symbology type.
 			// 2D:GS 1
-			int symbology_type = (int)'1';
+			int symbology_type = '1';
 			// symbology
 			// 2D:A PDF417
-            int symbology = (int)'A';
+            int symbology = 'A';
 
             // adjust Quit Zone
             CheckQuietZone();
@@ -795,10 +795,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			
 			// symbology type.
 			// 1D:JAN8
-			int symbology_type = (int)'0';
+			int symbology_type = '0';
 			// symbology
 			// 1D:A JAN8
-			int symbology = (int)'A';
+			int symbology = 'A';
 
             // HRI
             int zhri_len = 7;
@@ -836,10 +836,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 
 			// symbology type.
 			// 1D:JAN13
-			int symbology_type = (int)'0';
+			int symbology_type = '0';
 			// symbology
 			// 1D:B JAN13
-			int symbology = (int)'B';
+			int symbology = 'B';
 			
 			// HRI
             int zhri_len = 11;
@@ -876,10 +876,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			
 			// symbology type.
 			// 1D:UPCA
-			int symbology_type = (int)'0';
+			int symbology_type = '0';
 			// symbology
 			// 1D:C UPCA
-			int symbology = (int)'C';
+			int symbology = 'C';
 			
 			// HRI
             int zhri_len = 11;
@@ -916,10 +916,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 
 			// symbology type.
 			// 1D:UPCE
-			int symbology_type = (int)'0';
+			int symbology_type = '0';
 			// symbology
 			// 1D:D UPCE
-			int symbology = (int)'D';
+			int symbology = 'D';
 			
 			// HRI
 			int zhri_len = 11;
@@ -941,7 +941,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 					throw new PrintBarCodeException(jp.co.mivolix.upos.v194.pntr.ResultCodeConstants.E_ILLEGAL, "\"data\" parameter is illegal.");
 				}
 				// when data is 11, symbology is 'E'
-                symbology = (int)'E';
+                symbology = 'E';
 			}
 			// not 6 or 11, error.
 			if (abyBarCodeData.Length != 6 && abyBarCodeData.Length != 11)
@@ -976,10 +976,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			
 			// symbology type.
 			// 1D:GS1
-			int symbology_type = (int)'0';
+			int symbology_type = '0';
 			// symbology
 			// 1D:F GS1(RSS_Omnidirectional):
-			int symbology = (int)'F';
+			int symbology = 'F';
 			
 			// check parameter
 			CheckParameter_GS1(abyBarCodeData);
@@ -1005,10 +1005,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			
 			// symbology type.
 			// 1D:GS1
-			int symbology_type = (int)'0';
+			int symbology_type = '0';
 			// symbology
 			// 1D: G GS1_Databar_Truncated
-			int symbology = (int)'G';
+			int symbology = 'G';
 			
 			// check parameter
 			this.CheckParameter_GS1(abyBarCodeData);
@@ -1034,10 +1034,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			
 			// symbology type.
 			// 1D:GS1
-			int symbology_type = (int)'0';
+			int symbology_type = '0';
 			// symbology
 			// 1D: H GS1_Databar_Stacked H
-			int symbology = (int)'H';
+			int symbology = 'H';
 			
 			// check parameter
 			this.CheckParameter_GS1(abyBarCodeData);
@@ -1063,10 +1063,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			
 			// symbology type.
 			// 1D:GS1
-			int symbology_type = (int)'0';
+			int symbology_type = '0';
 			// symbology
 			// 1D: J GS1_Databar_Limited J
-			int symbology = (int)'J';
+			int symbology = 'J';
 			
 			// check parameter
 			this.CheckParameter_GS1_L(abyBarCodeData);
@@ -1092,10 +1092,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			
 			// symbology type.
 			// 1D:GS1
-			int symbology_type = (int)'0';
+			int symbology_type = '0';
 			// symbology
 			// 1D: I GS1_Databar_Stacked_Omnidirectional I
-			int symbology = (int)'I';
+			int symbology = 'I';
 			
 			// check parameter
 			this.CheckParameter_GS1(abyBarCodeData);
@@ -1121,10 +1121,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			
 			// symbology type.
 			// 1D:GS1
-			int symbology_type = (int)'0';
+			int symbology_type = '0';
 			// symbology
 			// 1D: K GS1_Databar_Expanded
-			int symbology = (int)'K';
+			int symbology = 'K';
 			
 			// check parameter
 			this.CheckParameter_GS1_E(abyBarCodeData);
@@ -1150,10 +1150,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			
 			// symbology type.
 			// 1D:GS1
-			int symbology_type = (int)'0';
+			int symbology_type = '0';
 			// symbology
 			// 1D: L GS1_Databar_Expanded_Stacked
-			int symbology = (int)'L';
+			int symbology = 'L';
 			
 			// check parameter
 			this.CheckParameter_GS1_E_S(abyBarCodeData);
@@ -1179,10 +1179,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			
 			// symbology type.
 			// 1D:GS1
-			int symbology_type = (int)'0';
+			int symbology_type = '0';
 			// symbology
 			// 1D: M compositmode_GS1_128 M
-			int symbology = (int)'M';
+			int symbology = 'M';
 			
 			// check parameter
 			this.CheckParameter_GS1_128(abyBarCodeData);
@@ -1668,17 +1668,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
             }
 
             // for Module Size Command
-            byte[] byModuleSizeCmd = new byte[] { 0x1D, 0x28, 0x6B, 0x03, 0x00, (byte)0x34, (byte)0x43, (byte)m_iModuleWidth };
+            byte[] byModuleSizeCmd = new byte[] { 0x1D, 0x28, 0x6B, 0x03, 0x00, 0x34, 0x43, (byte)m_iModuleWidth };
 
             // for Width Command
-            byte[] byWidthCmd = new byte[] { 29, 40, 107, 4, 0, (byte)0x34, (byte)0x47, byWidth_Low, byWidth_Hig };
+            byte[] byWidthCmd = new byte[] { 29, 40, 107, 4, 0, 0x34, 0x47, byWidth_Low, byWidth_Hig };
 
             // for Human Readable Command            
-            byte[] byHRIFontCmd = new byte[] { 0x1D, 0x28, 0x6B, 0x03, 0x00, (byte)0x34, (byte)0x48, byHRICmd };
+            byte[] byHRIFontCmd = new byte[] { 0x1D, 0x28, 0x6B, 0x03, 0x00, 0x34, 0x48, byHRICmd };
 
             // pL and pH count the 5 header bytes plus the data. Example: 13 data bytes give 18, so
             // pL = 0x12 and pH = 0x00. A width of 300 is sent as 0x2C 0x01.
-            byte[] byCompositeCmd = new byte[] { 0x1D, 0x28, 0x6B, byParamength_Low, byParamength_Hig, (byte)0x34, (byte)0x50, (byte)0x30, bType, bSimbol };
+            byte[] byCompositeCmd = new byte[] { 0x1D, 0x28, 0x6B, byParamength_Low, byParamength_Hig, 0x34, 0x50, 0x30, bType, bSimbol };
 			
 			// create command.
 			abyRetCmd = this.Append(abyRetCmd, byModuleSizeCmd);
@@ -1699,7 +1699,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
             if (bType == (byte)'1')
 			{
 				// change composit mode command.
-                byte[] byComppositeStar = new byte[] { 29, 40, 107, 3, 0, (byte)0x34, (byte)0x51, (byte)0x30 };
+                byte[] byComppositeStar = new byte[] { 29, 40, 107, 3, 0, 0x34, 0x51, 0x30 };
 				// append to command.
 				abyRetCmd = this.Append(abyRetCmd, byComppositeStar);
 			}

@@ -47,7 +47,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
         /// </summary>
         public virtual void SetWidth(int iWidth)
         {
-            if (iWidth < 1 || iWidth > (int) m_iMaxWidth)
+            if (iWidth < 1 || iWidth > m_iMaxWidth)
             {
                 throw new jp.co.mivolix.uposcommon.IllegalParameterException(1004, 
                     "width");
@@ -117,8 +117,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
             iostruct.SetiBarcodeDataSize(abyBarCodeData.Length);
             iostruct.SetiBarcodeSizeX(m_iWidth);
             iostruct.SetiBarcodeSizeY(m_iHeight);
-            iostruct.SetiPrintAreaX((int) m_iMaxWidth);
-            iostruct.SetiPrintAreaY((int) m_iMaxHeight);
+            iostruct.SetiPrintAreaX(m_iMaxWidth);
+            iostruct.SetiPrintAreaY(m_iMaxHeight);
             iostruct.SetiSymbolType(m_iDatamatrixSymbolType);
             iostruct.SetiMinimumModuleSize(m_iMinimumModuleSize);
 
@@ -141,8 +141,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
             }
             // From here on GetWidth and GetHeight return the encoded size, not the requested one,
             // so a later call asks for the size of the previous symbol.
-            m_iWidth = (int) outiostruct.GetOutput_iBarcodeSizeX();
-            m_iHeight = (int) outiostruct.GetOutput_iBarcodeSizeY();
+            m_iWidth = outiostruct.GetOutput_iBarcodeSizeX();
+            m_iHeight = outiostruct.GetOutput_iBarcodeSizeY();
 
             m_iLeftMargin = nMargin;
             m_iRightMargin = nMargin;
@@ -161,10 +161,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 
 
             // The encoder's symbol sizes are cast to byte here, so values above 255 would wrap.
-            byte[] abyLogoDefine = new byte[]{(byte)0x1D, (byte)0x28, (byte)0x6B, (byte)0x05, (byte)0x00, (byte)0x36, (byte)0x42, (byte)m_iDatamatrixSymbolType, (byte)outiostruct.GetOutput_iSymbolSizeY(), (byte)outiostruct.GetOutput_iSymbolSizeX()};
-            byte[] abyModuleSize = new byte[]{(byte)0x1D, (byte)0x28, (byte)0x6B, (byte)0x03, (byte)0x00, (byte)0x36, (byte)0x43, (byte)outiostruct.GetOutput_iBarcodeModuleSize()};
-            byte[] abyPrologue = new byte[]{(byte)0x1D, (byte)0x28, (byte)0x6B, (byte)nPL, (byte)nPH, (byte)0x36, (byte)0x50, (byte)0x30};
-            byte[] abyEpilogue = new byte[]{(byte)0x1D, (byte)0x28, (byte)0x6B, (byte)0x03, (byte)0x00, (byte)0x36, (byte)0x51, (byte)0x30};
+            byte[] abyLogoDefine = new byte[]{0x1D, 0x28, 0x6B, 0x05, 0x00, 0x36, 0x42, (byte)m_iDatamatrixSymbolType, (byte)outiostruct.GetOutput_iSymbolSizeY(), (byte)outiostruct.GetOutput_iSymbolSizeX()};
+            byte[] abyModuleSize = new byte[]{0x1D, 0x28, 0x6B, 0x03, 0x00, 0x36, 0x43, (byte)outiostruct.GetOutput_iBarcodeModuleSize()};
+            byte[] abyPrologue = new byte[]{0x1D, 0x28, 0x6B, (byte)nPL, (byte)nPH, 0x36, 0x50, 0x30};
+            byte[] abyEpilogue = new byte[]{0x1D, 0x28, 0x6B, 0x03, 0x00, 0x36, 0x51, 0x30};
 
             // The order of the sub-commands is fixed: symbol definition, module size, the data
             // prologue, the raw data, and the epilogue.
@@ -186,8 +186,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
             int nLen1 = aby1.Length;
             int nLen2 = aby2.Length;
             byte[] abyCombined = new byte[nLen1 + nLen2];
-            System.Array.Copy((System.Array) aby1, 0, (System.Array) abyCombined, 0, nLen1);
-            System.Array.Copy((System.Array) aby2, 0, (System.Array) abyCombined, nLen1, nLen2);
+            System.Array.Copy(aby1, 0, abyCombined, 0, nLen1);
+            System.Array.Copy(aby2, 0, abyCombined, nLen1, nLen2);
             return abyCombined;
         }
 

@@ -574,13 +574,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 				if (abyData[i] == 0x7b)
 				{
 					// A "{" in the last position has no partner character, so it is rejected.
-					if (i < (int) abyData.Length - 1)
+					if (i < abyData.Length - 1)
 					{
 						// Check the next character is "1", "3", "{", "(", ")" or "*".
-						if (((byte) abyData[i + 1] == 0x31) || ((byte) abyData[i + 1] == 0x33) || ((byte) abyData[i + 1] == 0x7b) || ((byte) abyData[i + 1] == 0x28) || ((byte) abyData[i + 1] == 0x29) || ((byte) abyData[i + 1] == 0x2a))
+						if ((abyData[i + 1] == 0x31) || (abyData[i + 1] == 0x33) || (abyData[i + 1] == 0x7b) || (abyData[i + 1] == 0x28) || (abyData[i + 1] == 0x29) || (abyData[i + 1] == 0x2a))
 						{
 							// Check that just one character follows the pair.
-							if ((int) abyData.Length - (i + 2) == 1)
+							if (abyData.Length - (i + 2) == 1)
 							{
 								// Output the trouble with data.
 								throw new PrintBarCodeException(ERROR_ILLEGAL, "\"data\" parameter is illegal.");
@@ -819,7 +819,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			byte[] comPrintBarCode;
 			// The length goes out as a single byte, so data longer than 255 bytes would wrap. The
 			// 255-byte length checks prevent this.
-			comPrintBarCode = new byte[]{0x1d, (byte) 0x6b, bySymbologyType, (byte) abyBarCodeData.Length};
+			comPrintBarCode = new byte[]{0x1d, 0x6b, bySymbologyType, (byte) abyBarCodeData.Length};
 
 			// The setup commands come first so that they are already in effect when GS k prints,
 			// and the data bytes come last.

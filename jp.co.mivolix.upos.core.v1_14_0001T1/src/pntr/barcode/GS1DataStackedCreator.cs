@@ -555,11 +555,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			int iSizeL = iSize / 256;
 
 			// The module size is cast to a single byte, so a value above 255 wraps.
-			byte[] comModuleSize = new byte[] {(byte) 0x1d, (byte) 0x28, (byte) 0x6b, 0x03, 0x00, 0x33, 0x43, (byte)m_iModuleWidth};
-			byte[] comBarcodeSize = new byte[] {(byte) 0x1d, (byte) 0x28, (byte) 0x6b, 0x04, 0x00, 0x33, 0x47, (byte)iSizeH, (byte)iSizeL};
-			byte[] comPDF417Command = new byte[] {(byte) 0x1d, (byte) 0x28, (byte) 0x6b, (byte)low, (byte)high, 0x33, 0x50, 0x30, bSimbol};
+			byte[] comModuleSize = new byte[] {0x1d, 0x28, 0x6b, 0x03, 0x00, 0x33, 0x43, (byte)m_iModuleWidth};
+			byte[] comBarcodeSize = new byte[] {0x1d, 0x28, 0x6b, 0x04, 0x00, 0x33, 0x47, (byte)iSizeH, (byte)iSizeL};
+			byte[] comPDF417Command = new byte[] {0x1d, 0x28, 0x6b, (byte)low, (byte)high, 0x33, 0x50, 0x30, bSimbol};
 			byte[] comPrintBarCode;
-			comPrintBarCode = new byte[] {(byte) 0x1d, (byte) 0x28, (byte) 0x6b, 0x03, 0x00, 0x33, 0x51, 0x30};
+			comPrintBarCode = new byte[] {0x1d, 0x28, 0x6b, 0x03, 0x00, 0x33, 0x51, 0x30};
 
 			abyCommand = Append(abyCommand, comModuleSize);
 			if (bSimbol == 0x4c)

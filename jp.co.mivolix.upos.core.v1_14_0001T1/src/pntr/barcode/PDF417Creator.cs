@@ -427,23 +427,23 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			//*--------------------------
 			//* モジュールサイズを指定
 			//*--------------------------
-			byte[] module		= {(byte)29, (byte)'(', (byte)'k', (byte)3, (byte)0, (byte)48, (byte)'C', (byte)m_iModuleWidth};
+			byte[] module		= {29, (byte)'(', (byte)'k', 3, 0, 48, (byte)'C', (byte)m_iModuleWidth};
 			//*--------------------------
 			//* PDF417 版の列数を指定
 			//*--------------------------
-			byte[] column		= {(byte)29, (byte)'(', (byte)'k', (byte)3, (byte)0, (byte)48, (byte)'A', (byte)m_iColumns};
+			byte[] column		= {29, (byte)'(', (byte)'k', 3, 0, 48, (byte)'A', (byte)m_iColumns};
 			//*--------------------------
 			//* 誤り訂正レベルを指定
 			//*--------------------------
-			byte[] errorLevel	= {(byte)29, (byte)'(', (byte)'k', (byte)4, (byte)0, (byte)48, (byte)'E', (byte)'1', (byte)1};
+			byte[] errorLevel	= {29, (byte)'(', (byte)'k', 4, 0, 48, (byte)'E', (byte)'1', 1};
 			//*--------------------------
 			//* データ長を指定
 			//*--------------------------
-			byte[] dataLength	= {(byte)29, (byte)'(', (byte)'k', (byte)upperL, (byte)upperH, (byte)48, (byte)'P', (byte)'0'};
+			byte[] dataLength	= {29, (byte)'(', (byte)'k', (byte)upperL, (byte)upperH, 48, (byte)'P', (byte)'0'};
 			//*--------------------------
 			//* PDF417 ２次元シンボル印刷コマンド生成
 			//*--------------------------
-			byte[] print		= {(byte)29, (byte)'(', (byte)'k', (byte)3, (byte)0, (byte)48, (byte)'Q', (byte)'0'};
+			byte[] print		= {29, (byte)'(', (byte)'k', 3, 0, 48, (byte)'Q', (byte)'0'};
 
 			//*--------------------------
 			//* モジュールサイズを結合

@@ -426,7 +426,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			//*--------------------------
 			//* モジュールサイズを指定
 			//*--------------------------
-			byte[]	module					= {(byte)29, (byte)'(', (byte)'k', (byte)3, (byte)0, (byte)48, (byte)'C', (byte)m_iModuleWidth};
+			byte[]	module					= {29, (byte)'(', (byte)'k', 3, 0, 48, (byte)'C', (byte)m_iModuleWidth};
 			//*--------------------------
 			//* PDF417 版の列数を指定
 			//*--------------------------
@@ -435,16 +435,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			// the printer. Otherwise it sends the computed count.
 			if (m_iOptionColumnCount == -1) {
 				if (m_iOptionCompactMode == 1) {
-					column					= new byte[]{(byte)29, (byte)'(', (byte)'k', (byte)3, (byte)0, (byte)48, (byte)'A', (byte)0};
+					column					= new byte[]{29, (byte)'(', (byte)'k', 3, 0, 48, (byte)'A', 0};
 				}
 				else {
-					column					= new byte[]{(byte)29, (byte)'(', (byte)'k', (byte)3, (byte)0, (byte)48, (byte)'A', (byte)m_iColumns};
+					column					= new byte[]{29, (byte)'(', (byte)'k', 3, 0, 48, (byte)'A', (byte)m_iColumns};
 				}
 			}
 			else {
 				// An explicit column count is sent exactly as given, even if it differs from the
 				// count computed in CheckSize.
-				column						= new byte[]{(byte)29, (byte)'(', (byte)'k', (byte)3, (byte)0, (byte)48, (byte)'A', (byte)m_iOptionColumnCount};
+				column						= new byte[]{29, (byte)'(', (byte)'k', 3, 0, 48, (byte)'A', (byte)m_iOptionColumnCount};
 			}
 			//*--------------------------
 			//* PDF417 行数指定丸め処理の指定
@@ -453,47 +453,47 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			// The row, height and compact-mode commands stay empty when their option is -1, so
 			// Append adds nothing for them.
 			if (m_iOptionRowCount != -1) {
-				row							= new byte[]{(byte)29, (byte)'(', (byte)'k', (byte)3, (byte)0, (byte)48, (byte)'B', (byte)m_iOptionRowCount};
+				row							= new byte[]{29, (byte)'(', (byte)'k', 3, 0, 48, (byte)'B', (byte)m_iOptionRowCount};
 			}
 			//*--------------------------
 			//* PDF417 高さ指定丸め処理の指定
 			//*--------------------------
 			byte[]	height					= new byte[0];
 			if (m_iOptionHeight != -1) {
-				height						= new byte[]{(byte)29, (byte)'(', (byte)'k', (byte)3, (byte)0, (byte)48, (byte)'D', (byte)m_iOptionHeight};
+				height						= new byte[]{29, (byte)'(', (byte)'k', 3, 0, 48, (byte)'D', (byte)m_iOptionHeight};
 			}
 			//*--------------------------
 			//* PDF417 モードの指定
 			//*--------------------------
 			byte[]	compact					= new byte[0];
 			if (m_iOptionCompactMode != -1) {
-				compact						= new byte[]{(byte)29, (byte)'(', (byte)'k', (byte)3, (byte)0, (byte)48, (byte)'F', (byte)m_iOptionCompactMode};
+				compact						= new byte[]{29, (byte)'(', (byte)'k', 3, 0, 48, (byte)'F', (byte)m_iOptionCompactMode};
 			}
 			//*--------------------------
 			//* 誤り訂正レベルを指定
 			//*--------------------------
 			byte[]	errorLevel				= new byte[0];
 			if (m_iOptionErrorCorrection == -1) {
-				errorLevel					= new byte[]{(byte)29, (byte)'(', (byte)'k', (byte)4, (byte)0, (byte)48, (byte)'E', (byte)'1', (byte)1};
+				errorLevel					= new byte[]{29, (byte)'(', (byte)'k', 4, 0, 48, (byte)'E', (byte)'1', 1};
 			}
 			else if (0 <= m_iOptionErrorCorrection
 				 && m_iOptionErrorCorrection <= 8) {
 				// The level is sent as an ASCII digit. For example, an option of 3 is sent as '3'.
-				errorLevel					= new byte[]{(byte)29, (byte)'(', (byte)'k', (byte)4, (byte)0, (byte)48, (byte)'E', (byte)'0', (byte)('0' + m_iOptionErrorCorrection)};
+				errorLevel					= new byte[]{29, (byte)'(', (byte)'k', 4, 0, 48, (byte)'E', (byte)'0', (byte)('0' + m_iOptionErrorCorrection)};
 			}
 			else {
 				// This level is sent as a raw byte after '1', unlike the ASCII digit in the 0 to 8
 				// case.
-				errorLevel					= new byte[]{(byte)29, (byte)'(', (byte)'k', (byte)4, (byte)0, (byte)48, (byte)'E', (byte)'1', (byte)(m_iOptionErrorCorrection / 10)};
+				errorLevel					= new byte[]{29, (byte)'(', (byte)'k', 4, 0, 48, (byte)'E', (byte)'1', (byte)(m_iOptionErrorCorrection / 10)};
 			}
 			//*--------------------------
 			//* データ長を指定
 			//*--------------------------
-			byte[]	dataLength				= {(byte)29, (byte)'(', (byte)'k', (byte)upperL, (byte)upperH, (byte)48, (byte)'P', (byte)'0'};
+			byte[]	dataLength				= {29, (byte)'(', (byte)'k', (byte)upperL, (byte)upperH, 48, (byte)'P', (byte)'0'};
 			//*--------------------------
 			//* PDF417 ２次元シンボル印刷コマンド生成
 			//*--------------------------
-			byte[]	print					= {(byte)29, (byte)'(', (byte)'k', (byte)3, (byte)0, (byte)48, (byte)'Q', (byte)'0'};
+			byte[]	print					= {29, (byte)'(', (byte)'k', 3, 0, 48, (byte)'Q', (byte)'0'};
 
 			//*--------------------------
 			//* モジュールサイズを結合

@@ -609,32 +609,32 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			//* QRモデルを指定(固定)
 			//*--------------------------
 			var		model		= new byte[] {
-				(byte) 29, (byte) '(', (byte) 'k', (byte) 4, (byte) 0, (byte) 49, (byte) 'A', m_byQRModel, (byte) 0
+				29, (byte) '(', (byte) 'k', 4, 0, 49, (byte) 'A', m_byQRModel, 0
 			};
 
 			//*--------------------------
 			//* モジュールの大きさを設定
 			//*--------------------------
 			var		module			= new byte[] {
-				(byte) 29, (byte) '(', (byte) 'k', (byte) 3, (byte) 0, (byte) 49, (byte) 'C', (byte) m_iModuleWidth
+				29, (byte) '(', (byte) 'k', 3, 0, 49, (byte) 'C', (byte) m_iModuleWidth
 			};
 			//*--------------------------
 			//* 誤り訂正レベル(固定)
 			//*--------------------------
 			var		errorLevel		= new byte[] {
-				(byte) 29, (byte) '(', (byte) 'k', (byte) 3, (byte) 0, (byte) 49, (byte) 'E', (byte) '0'
+				29, (byte) '(', (byte) 'k', 3, 0, 49, (byte) 'E', (byte) '0'
 			};
 			//*--------------------------
 			//* データ長を指定
 			//*--------------------------
 			var		dataLength		= new byte[] {
-				(byte) 29, (byte) '(', (byte) 'k', (byte) upperL, (byte) upperH, (byte) 49, (byte) 'P', (byte) '0'
+				29, (byte) '(', (byte) 'k', (byte) upperL, (byte) upperH, 49, (byte) 'P', (byte) '0'
 			};
 			//*--------------------------
 			//* QR-Code 印刷データ送信
 			//*--------------------------
 			var		print			= new byte[] {
-				(byte) 29, (byte) '(', (byte) 'k', (byte) 3, (byte) 0, (byte) 49, (byte) 'Q', (byte) '0'
+				29, (byte) '(', (byte) 'k', 3, 0, 49, (byte) 'Q', (byte) '0'
 			};
 
 			//*--------------------------

@@ -223,7 +223,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			bcodeinf.SetModuleWidth(2);
 			bcodeinf.SetModuleHeight(2);
 			bcodeinf.SetErrorLevel(m_iErrorCorrection);
-			bcodeinf.SetModel((int)(m_byQRModel - '0'));
+			bcodeinf.SetModel(m_byQRModel - '0');
 			bcodeinf.SetInputVersion(0);
 			bcodeinf.SetMaxWidth(m_iMaxWidth);
 
@@ -237,9 +237,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			// the symbol's module count, which is used as both its width and its height.
 			m_iModuleWidth = bcodeinf.GetModuleWidth();
 
-			iNumModules = (int)(iModules/m_iModuleWidth);
+			iNumModules = iModules/m_iModuleWidth;
 
-			int iHeight = (int)(bcodeinf.GetHeight() / m_iModuleWidth);
+			int iHeight = bcodeinf.GetHeight() / m_iModuleWidth;
 			int iSize   = iNumModules;
 
 			// Picks the largest module size from 1 to 16 whose total width still fits in m_iWidth.
@@ -264,8 +264,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			}
 			// The symbol is square, so width and height are both the module count times the module
 			// size.
-			m_iWidth  = (int)(iSize * m_iModuleWidth);
-			m_iHeight = (int)(iSize * m_iModuleWidth);
+			m_iWidth  = iSize * m_iModuleWidth;
+			m_iHeight = iSize * m_iModuleWidth;
 		}
 
 		/// <summary>
@@ -314,16 +314,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.barcode
 			int byL = (iLength + 3) % 256;
 			int byH = (iLength + 3) / 256;
 
-			byte[] SET_QR_MODEL = {(byte)0x1D, (byte)0x28,(byte)0x6B, (byte)0x04, (byte)0x00,
-								   (byte)0x31, (byte)0x41, m_byQRModel, (byte)0x00};
-			byte[] SET_QR_MODULE_WIDTH = {(byte)0x1D, (byte)0x28, (byte)0x6B, (byte)0x03, (byte)0x00,
-										  (byte)0x31, (byte)0x43, (byte)m_iModuleWidth};
-			byte[] SET_QR_LEVEL = {(byte)0x1D, (byte)0x28, (byte)0x6B, (byte)0x03, (byte)0x00,
-										  (byte)0x31, (byte)0x45, (byte)(m_iErrorCorrection + '0')};
-			byte[] WRITE_QR_DATA = {(byte)0x1D, (byte)0x28, (byte)0x6B, (byte)byL, (byte)byH,
-										  (byte)0x31, (byte)0x50, (byte)0x30};
-			byte[] PRINT_QR_SYMBOL = {(byte)0x1D, (byte)0x28, (byte)0x6B, (byte)0x03,(byte)0x00,
-											(byte)0x31, (byte)0x51, (byte)0x30};
+			byte[] SET_QR_MODEL = {0x1D, 0x28,0x6B, 0x04, 0x00,
+								   0x31, 0x41, m_byQRModel, 0x00};
+			byte[] SET_QR_MODULE_WIDTH = {0x1D, 0x28, 0x6B, 0x03, 0x00,
+										  0x31, 0x43, (byte)m_iModuleWidth};
+			byte[] SET_QR_LEVEL = {0x1D, 0x28, 0x6B, 0x03, 0x00,
+										  0x31, 0x45, (byte)(m_iErrorCorrection + '0')};
+			byte[] WRITE_QR_DATA = {0x1D, 0x28, 0x6B, (byte)byL, (byte)byH,
+										  0x31, 0x50, 0x30};
+			byte[] PRINT_QR_SYMBOL = {0x1D, 0x28, 0x6B, 0x03,0x00,
+											0x31, 0x51, 0x30};
 	
 			// Model, module size and level are sent before the data is written, and printing comes
 			// last. The data bytes must follow WRITE_QR_DATA directly, because its length field

@@ -178,7 +178,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
         /// <param name="objCommonPrinterService">A printer service.</param>
 		public virtual void SetPrinterService(CommonPrinterService objCommonPrinterService)
 		{
-			if ((object)objCommonPrinterService == null)
+			if (objCommonPrinterService == null)
 			{
                 throw new IllegalParameterException(1004, "objCommonPrinterService");
 			}
@@ -325,7 +325,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             }
             //4.00 add end
 
-            m_objPrinterSetting = (BasePrinterSetting)objPrinterSetting;
+            m_objPrinterSetting = objPrinterSetting;
             m_objPrinterCommonProperties = objPrinterProperties;
 
             int iStringTailDataOffset, iLoopCount;
@@ -2788,7 +2788,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 try
                 {
                     SidewayPrintImageStruct objSidewayPrintImageStruct = m_objSetBitmap.GetSidewayPrintImageStruct(iNumber, 258);
-                    if ((object)objSidewayPrintImageStruct != null)
+                    if (objSidewayPrintImageStruct != null)
                     {
                         int iCommandType = objSidewayPrintImageStruct.GetCommandType();
                         // An upside-down image whose command type has bit 256 set (bits 768

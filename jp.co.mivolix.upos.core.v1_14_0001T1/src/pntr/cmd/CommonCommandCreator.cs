@@ -287,10 +287,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             bool bAppendAlignment = false; // Alignment追加判定
             bool bAppendLeftMargin = false; // LeftMargin追加判定
 
-            if ((lDifferenceSetting & (long)DifferencePropertyOffset.StationOffset) == (long)DifferencePropertyOffset.StationOffset)
+            if ((lDifferenceSetting & DifferencePropertyOffset.StationOffset) == DifferencePropertyOffset.StationOffset)
             {
                 int iTempStation = objPrinterSetting.GetStation(); // 印字面
-                if (iTempStation == (int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)
+                if (iTempStation == DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)
                 {
                     iTempStation = objPrinterSetting.GetSlipSelection();
                 }
@@ -299,7 +299,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     objCommandBuffer.Append(GetCommandSelectPrintSheet(iTempStation, -1));
                 }
             }
-            if ((lDifferenceSetting & (long)DifferencePropertyOffset.CodePageOffset) == (long)DifferencePropertyOffset.CodePageOffset)
+            if ((lDifferenceSetting & DifferencePropertyOffset.CodePageOffset) == DifferencePropertyOffset.CodePageOffset)
             {
                 int iTempCodePage = objPrinterSetting.GetCharacterSet(); // コードページ
                 if (iTempCodePage != -1)
@@ -310,7 +310,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     ); // コードページの半角文字を漢字モードから復帰させるコマンド取得
                 }
             }
-            if ((lDifferenceSetting & (long)DifferencePropertyOffset.InternationalCharOffset) == (long)DifferencePropertyOffset.InternationalCharOffset)
+            if ((lDifferenceSetting & DifferencePropertyOffset.InternationalCharOffset) == DifferencePropertyOffset.InternationalCharOffset)
             {
                 int iTempInternationalChar = objPrinterSetting.GetInternationalCharacter(); // グラフィック文字生成の言語
                 if (iTempInternationalChar != -1)
@@ -318,7 +318,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     objCommandBuffer.Append(GetCommandInternationalChar(iTempInternationalChar));
                 }
             }
-            if ((lDifferenceSetting & (long)DifferencePropertyOffset.FontTypefaceOffset) == (long)DifferencePropertyOffset.FontTypefaceOffset)
+            if ((lDifferenceSetting & DifferencePropertyOffset.FontTypefaceOffset) == DifferencePropertyOffset.FontTypefaceOffset)
             {
                 int iFontTypeface = objPrinterSetting.GetFontTypeface(); // 文字種
                 string strFontTypefaceName = objPrinterSetting.GetFontTypefaceName(); // 文字種の名前
@@ -326,7 +326,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 {
                     if (strFontTypefaceName.Equals("OCR-B"))
                     {
-                        objCommandBuffer.Append(GetCommandQuality((int)DevicePublic.PrintQuality.E_PRINTER_SUPERIOR_PRINT,
+                        objCommandBuffer.Append(GetCommandQuality(DevicePublic.PrintQuality.E_PRINTER_SUPERIOR_PRINT,
                                                                     objPrinterSetting.GetStation())); //LetterQualityを強制的に高品位印字にセットするコマンド取得
                     }
                     else if (strFontTypefaceName.Equals(""))
@@ -340,16 +340,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     objCommandBuffer.Append(GetCommandFontType(iFontTypeface, objPrinterSetting.GetStation()));
                 }
             }
-            if ((lDifferenceSetting & (long)DifferencePropertyOffset.UpsideDownOffset) == (long)DifferencePropertyOffset.UpsideDownOffset)
+            if ((lDifferenceSetting & DifferencePropertyOffset.UpsideDownOffset) == DifferencePropertyOffset.UpsideDownOffset)
             {
                 bool bDirection = false; // 方向
                 bool bFlag = false; // 製御コード出力判定
-                if (objPrinterSetting.GetRotationMode() == (int)DevicePublic.RotationMode.PTR_RP_NORMAL)
+                if (objPrinterSetting.GetRotationMode() == DevicePublic.RotationMode.PTR_RP_NORMAL)
                 {
                     bDirection = false;
                     bFlag = true;
                 }
-                else if (objPrinterSetting.GetRotationMode() == (int)DevicePublic.RotationMode.PTR_RP_ROTATE180)
+                else if (objPrinterSetting.GetRotationMode() == DevicePublic.RotationMode.PTR_RP_ROTATE180)
                 {
                     bDirection = true;
                     bFlag = true;
@@ -359,7 +359,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     objCommandBuffer.Append(GetCommandUpsideDown(bDirection)); // 上下印刷
                 }
             }
-            if ((lDifferenceSetting & (long)DifferencePropertyOffset.FontIndexOffset) == (long)DifferencePropertyOffset.FontIndexOffset)
+            if ((lDifferenceSetting & DifferencePropertyOffset.FontIndexOffset) == DifferencePropertyOffset.FontIndexOffset)
             {
                 int iTempFontIndex = objPrinterSetting.GetFontIndex(); //フォントインデックス
                 int iTempStation = objPrinterSetting.GetStation(); //プリント場所
@@ -369,7 +369,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     objCommandBuffer.Append(GetCommandFont(iTempFontIndex, false, 0, 0, 0, iCharacterSet, iTempStation));
                 }
             }
-            if ((lDifferenceSetting & (long)DifferencePropertyOffset.HorizontalPositionOffset) == (long)DifferencePropertyOffset.HorizontalPositionOffset)
+            if ((lDifferenceSetting & DifferencePropertyOffset.HorizontalPositionOffset) == DifferencePropertyOffset.HorizontalPositionOffset)
             {
                 int iTempHlp = objPrinterSetting.GetLineHeight(); // 行の高さ
                 if (iTempHlp != -1)
@@ -377,7 +377,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     objCommandBuffer.Append(GetCommandCondense(iTempHlp, objPrinterSetting.GetStation()));
                 }
             }
-            if ((lDifferenceSetting & (long)DifferencePropertyOffset.LetterQualityOffset) == (long)DifferencePropertyOffset.LetterQualityOffset)
+            if ((lDifferenceSetting & DifferencePropertyOffset.LetterQualityOffset) == DifferencePropertyOffset.LetterQualityOffset)
             {
                 int iLetterQuality = objPrinterSetting.GetLetterQuality(); // 文字印刷品質
                 if (iLetterQuality != -1)
@@ -385,7 +385,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     objCommandBuffer.Append(GetCommandQuality(iLetterQuality, objPrinterSetting.GetStation()));
                 }
             }
-            if ((lDifferenceSetting & (long)DifferencePropertyOffset.LineSpacingOffset) == (long)DifferencePropertyOffset.LineSpacingOffset)
+            if ((lDifferenceSetting & DifferencePropertyOffset.LineSpacingOffset) == DifferencePropertyOffset.LineSpacingOffset)
             {
                 int iLineSpacing = objPrinterSetting.GetLineSpacing(); // 改行ピッチ
                 if (iLineSpacing != -1)
@@ -393,7 +393,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     if (!bSelectSettingSheet)
                     {
                         int iTempStation = objPrinterSetting.GetStation(); // 印字面
-                        if (iTempStation == (int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)
+                        if (iTempStation == DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)
                         {
                             iTempStation = objPrinterSetting.GetSlipSelection();
                         }
@@ -406,7 +406,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     objCommandBuffer.Append(GetCommandSetLF(iLineSpacing));
                 }
             }
-            if ((lDifferenceSetting & (long)DifferencePropertyOffset.AlignmentOffset) == (long)DifferencePropertyOffset.AlignmentOffset)
+            if ((lDifferenceSetting & DifferencePropertyOffset.AlignmentOffset) == DifferencePropertyOffset.AlignmentOffset)
             {
                 int iTempAlignment = objPrinterSetting.GetAlignment(); // 左寄せ/中央寄せ/右寄せ
                 if (iTempAlignment != -1)
@@ -415,7 +415,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 }
                 bAppendAlignment = true;
             }
-            if ((lDifferenceSetting & (long)DifferencePropertyOffset.LeftMarginOffset) == (long)DifferencePropertyOffset.LeftMarginOffset)
+            if ((lDifferenceSetting & DifferencePropertyOffset.LeftMarginOffset) == DifferencePropertyOffset.LeftMarginOffset)
             {
                 int iTempLeftMargin = objPrinterSetting.GetLeftMargin(); // 左マージン
                 if (iTempLeftMargin != -1)
@@ -423,7 +423,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     if (!bSelectSettingSheet)
                     {
                         int iTempStation = objPrinterSetting.GetStation(); // 印字面
-                        if (iTempStation == (int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)
+                        if (iTempStation == DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)
                         {
                             iTempStation = objPrinterSetting.GetSlipSelection();
                         }
@@ -437,7 +437,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 }
                 bAppendLeftMargin = true;
             }
-            if ((lDifferenceSetting & (long)DifferencePropertyOffset.FontColorOffset) == (long)DifferencePropertyOffset.FontColorOffset)
+            if ((lDifferenceSetting & DifferencePropertyOffset.FontColorOffset) == DifferencePropertyOffset.FontColorOffset)
             {
                 objCommandBuffer.Append(ResetESCSequence(objPrinterSetting, bAppendAlignment, bAppendLeftMargin));
             }
@@ -458,22 +458,22 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
         /// </remarks>
         public virtual void SetLogo(int iLocation, string strData)
         {
-            if (iLocation != (int)DevicePublic.LogoLocation.PTR_L_TOP
-                && iLocation != (int)DevicePublic.LogoLocation.PTR_L_BOTTOM)
+            if (iLocation != DevicePublic.LogoLocation.PTR_L_TOP
+                && iLocation != DevicePublic.LogoLocation.PTR_L_BOTTOM)
             {
-                throw new IllegalParameterException((int)ErrorCode.E_ILLEGAL, "The first parameter is an invalid parameter.");
+                throw new IllegalParameterException(ErrorCode.E_ILLEGAL, "The first parameter is an invalid parameter.");
 
             }
             if (strData == null)
             {
-                throw new IllegalParameterException((int)ErrorCode.E_ILLEGAL, "The second parameter is an invalid parameter.");
+                throw new IllegalParameterException(ErrorCode.E_ILLEGAL, "The second parameter is an invalid parameter.");
             }
             switch (iLocation)
             {
-                case (int)DevicePublic.LogoLocation.PTR_L_TOP:
+                case DevicePublic.LogoLocation.PTR_L_TOP:
                     m_strTopLogo = strData;
                     break;
-                case (int)DevicePublic.LogoLocation.PTR_L_BOTTOM:
+                case DevicePublic.LogoLocation.PTR_L_BOTTOM:
                     m_strBottomLogo = strData;
                     break;
             }
@@ -488,9 +488,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
         {
             switch (iLocation)
             {
-                case (int)DevicePublic.LogoLocation.PTR_L_TOP:
+                case DevicePublic.LogoLocation.PTR_L_TOP:
                     return m_strTopLogo;
-                case (int)DevicePublic.LogoLocation.PTR_L_BOTTOM:
+                case DevicePublic.LogoLocation.PTR_L_BOTTOM:
                     return m_strBottomLogo;
             }
             return "";
@@ -725,18 +725,18 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte bData = 0;
                 switch (iStatusType) //ビットマスク
                 {
-                    case (int)UPOS_DeviceStatusMask.UPOS_RT_PRINTER_STATUS:
+                    case UPOS_DeviceStatusMask.UPOS_RT_PRINTER_STATUS:
                         bData = 1;
                         break;
-                    case (int)UPOS_DeviceStatusMask.UPOS_RT_OFFLINE_CAUSE:
+                    case UPOS_DeviceStatusMask.UPOS_RT_OFFLINE_CAUSE:
                         bData = 2;
                         break;
-                    case (int)UPOS_DeviceStatusMask.UPOS_RT_ERROR_CAUSE:
+                    case UPOS_DeviceStatusMask.UPOS_RT_ERROR_CAUSE:
                         bData = 3;
                         break;
-                    case (int)UPOS_DeviceStatusMask.UPOS_RT_ROLLPAPER_SENSOR:
-                        if (!(m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL))
-                            && !(m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT)))
+                    case UPOS_DeviceStatusMask.UPOS_RT_ROLLPAPER_SENSOR:
+                        if (!(m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL))
+                            && !(m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT)))
                         {
                             return bCommand;
                         }
@@ -745,8 +745,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                             bData = 4;
                         }
                         break;
-                    case (int)UPOS_DeviceStatusMask.UPOS_RT_SLIP_SENSOR:
-                        if (!(m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)))
+                    case UPOS_DeviceStatusMask.UPOS_RT_SLIP_SENSOR:
+                        if (!(m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)))
                         {
                             return bCommand;
                         }
@@ -755,8 +755,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                             bData = 5;
                         }
                         break;
-                    case (int)UPOS_DeviceStatusMask.UPOS_RT_SLP_JAM_LENGTH:
-                        if (!(m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION)))
+                    case UPOS_DeviceStatusMask.UPOS_RT_SLP_JAM_LENGTH:
+                        if (!(m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION)))
                         {
                             return bCommand;
                         }
@@ -902,26 +902,26 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
                 //ステーション有無の判定
                 if (m_objDeviceCapabilityStruct.GetStationPresent
-                    ((int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)) //スリップステーション
+                    (DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)) //スリップステーション
                 {
                     iStationKindCount += 1;
                 }
-                if (m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL))
+                if (m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL))
                 // ジャーナルステーション
                 {
                     iStationKindCount += 1;
                 }
-                if (m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT))
+                if (m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT))
                 // インテリジェントレシート
                 {
                     iStationKindCount += 1;
                 }
-                if (m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION))
+                if (m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION))
                 // バリデーションステーション
                 {
                     iStationKindCount += 1;
                 }
-                if (m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED))
+                if (m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED))
                 //リザーブステーション
                 {
                     iStationKindCount += 1;
@@ -932,19 +932,19 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 }
                 switch (iStationIndex)
                 {
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP: //スリップステーション
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP: //スリップステーション
                         bData = 4;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL: //ジャーナルステーション
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL: //ジャーナルステーション
                         bData = 1;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT: //インテリジェントレシート
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT: //インテリジェントレシート
                         bData = 2;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION: //バリデーションステーション
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION: //バリデーションステーション
                         bData = 8;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED: //リザーブステーション
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED: //リザーブステーション
                         bData = 64;
                         break;
                     default:
@@ -996,26 +996,26 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
                 //ステーション有無の判定
                 if (m_objDeviceCapabilityStruct.GetStationPresent
-                    ((int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)) //スリップステーション
+                    (DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)) //スリップステーション
                 {
                     iStationKindCount += 1;
                 }
-                if (m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL))
+                if (m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL))
                 // ジャーナルステーション
                 {
                     iStationKindCount += 1;
                 }
-                if (m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT))
+                if (m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT))
                 // インテリジェントレシート
                 {
                     iStationKindCount += 1;
                 }
-                if (m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION))
+                if (m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION))
                 // バリデーションステーション
                 {
                     iStationKindCount += 1;
                 }
-                if (m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED))
+                if (m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED))
                 //リザーブステーション
                 {
                     iStationKindCount += 1;
@@ -1026,16 +1026,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 }
                 switch (iStationIndex)
                 {
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP: //スリップステーション
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP: //スリップステーション
                         bData = 4;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL: //ジャーナルステーション
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL: //ジャーナルステーション
                         bData = 1;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT: //インテリジェントレシート
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT: //インテリジェントレシート
                         bData = 2;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION: //バリデーションステーション
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION: //バリデーションステーション
                         bData = 8;
                         break;
                     default:
@@ -1100,22 +1100,22 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 if (iPercentage == 100)
                 {
                     //フルカットサポートがあるか
-                    if (((m_objDeviceCapabilityStruct.GetCutterType((int)DevicePublic.Cutter.E_PRINTER_CUTTER_KIND_PARTIAL) & (int)SettingValues.FullCutSupport) == (int)SettingValues.FullCutSupport))
+                    if (((m_objDeviceCapabilityStruct.GetCutterType(DevicePublic.Cutter.E_PRINTER_CUTTER_KIND_PARTIAL) & SettingValues.FullCutSupport) == SettingValues.FullCutSupport))
                     {
-                        byCutType = (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_FULL_CUTTING; //カット種別はフルカット
+                        byCutType = DevicePublic.PrintGSSetting.E_PRINTER_PAPER_FULL_CUTTING; //カット種別はフルカット
                     }
                     else
                     {
-                        byCutType = (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
+                        byCutType = DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
                     }
                 }
                 else if (iPercentage < 100 && iPercentage >= 80)
                 {
-                    byCutType = (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
+                    byCutType = DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
                 }
                 else
                 {
-                    byCutType = (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
+                    byCutType = DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
                 }
                 objByteCommand.Append(m_strCutterCommand);
                 objByteCommand.Append(byCutType);
@@ -1128,22 +1128,22 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 if (iPercentage == 100)
                 {
                     //フルカットサポートがあるか
-                    if (((m_objDeviceCapabilityStruct.GetCutterType((int)DevicePublic.Cutter.E_PRINTER_CUTTER_KIND_PARTIAL) & (int)SettingValues.FullCutSupport) == (int)SettingValues.FullCutSupport))
+                    if (((m_objDeviceCapabilityStruct.GetCutterType(DevicePublic.Cutter.E_PRINTER_CUTTER_KIND_PARTIAL) & SettingValues.FullCutSupport) == SettingValues.FullCutSupport))
                     {
-                        byCutType = (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_FULL_CUTTING; //カット種別はフルカット
+                        byCutType = DevicePublic.PrintGSSetting.E_PRINTER_PAPER_FULL_CUTTING; //カット種別はフルカット
                     }
                     else
                     {
-                        byCutType = (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
+                        byCutType = DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
                     }
                 }
                 else if (iPercentage < 100 && iPercentage >= 80)
                 {
-                    byCutType = (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
+                    byCutType = DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
                 }
                 else
                 {
-                    byCutType = (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
+                    byCutType = DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
                 }
                 objByteCommand.Append(m_strCutterCommand_GS_28h_V_fn48);
                 objByteCommand.Append(byCutType);
@@ -1224,26 +1224,26 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
             if (m_strCutterCommand.Equals(((char)0x1d).ToString() + "V"))
             {
-                bByte[0] = (int)SettingValues.UseFeedCommand;
+                bByte[0] = SettingValues.UseFeedCommand;
                 if (iPercentage == 100)
                 {
                     //フルカットサポートがあるか
-                    if (((m_objDeviceCapabilityStruct.GetCutterType((int)DevicePublic.Cutter.E_PRINTER_CUTTER_KIND_PARTIAL) & (int)SettingValues.FullCutSupport) == (int)SettingValues.FullCutSupport))
+                    if (((m_objDeviceCapabilityStruct.GetCutterType(DevicePublic.Cutter.E_PRINTER_CUTTER_KIND_PARTIAL) & SettingValues.FullCutSupport) == SettingValues.FullCutSupport))
                     {
-                        bByte[0] |= (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_FULL_CUTTING; //カット種別はフルカット
+                        bByte[0] |= DevicePublic.PrintGSSetting.E_PRINTER_PAPER_FULL_CUTTING; //カット種別はフルカット
                     }
                     else
                     {
-                        bByte[0] |= (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
+                        bByte[0] |= DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
                     }
                 }
                 else if (iPercentage < 100 && iPercentage >= 80)
                 {
-                    bByte[0] |= (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
+                    bByte[0] |= DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
                 }
                 else
                 {
-                    bByte[0] |= (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
+                    bByte[0] |= DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
                 }
                 bByte2[0] = (byte)iFeed;
                 objByteCommand.Append(m_strCutterCommand);
@@ -1257,22 +1257,22 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 if (iPercentage == 100)
                 {
                     //フルカットサポートがあるか
-                    if (((m_objDeviceCapabilityStruct.GetCutterType((int)DevicePublic.Cutter.E_PRINTER_CUTTER_KIND_PARTIAL) & (int)SettingValues.FullCutSupport) == (int)SettingValues.FullCutSupport))
+                    if (((m_objDeviceCapabilityStruct.GetCutterType(DevicePublic.Cutter.E_PRINTER_CUTTER_KIND_PARTIAL) & SettingValues.FullCutSupport) == SettingValues.FullCutSupport))
                     {
-                        byCutType = (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_FULL_CUTTING; //カット種別はフルカット
+                        byCutType = DevicePublic.PrintGSSetting.E_PRINTER_PAPER_FULL_CUTTING; //カット種別はフルカット
                     }
                     else
                     {
-                        byCutType = (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
+                        byCutType = DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
                     }
                 }
                 else if (iPercentage < 100 && iPercentage >= 80)
                 {
-                    byCutType = (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
+                    byCutType = DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
                 }
                 else
                 {
-                    byCutType = (int)DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
+                    byCutType = DevicePublic.PrintGSSetting.E_PRINTER_PAPER_CUTTING; //カット種別はデフォルトカット
                 }
                 bByte2[0] = (byte)iFeed;
                 objByteCommand.Append(m_strCutterCommand_GS_28h_V_fn49);
@@ -1320,10 +1320,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             {
                 switch (iFeedType) //制御コマンドを付記
                 {
-                    case (int)UPOS_Feed.UPOS_PF_BEGINNING://切り取り位置へ移動
+                    case UPOS_Feed.UPOS_PF_BEGINNING://切り取り位置へ移動
                         objByteCommand.Append(m_strMarkFeedCommand);
                         break;
-                    case (int)UPOS_Feed.UPOS_PF_CURRENT:
+                    case UPOS_Feed.UPOS_PF_CURRENT:
                         objByteCommand.Append(12);
                         break;
                 }
@@ -1333,16 +1333,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 String strTemp = "";
                 switch (iFeedType)
                 {
-                    case (int)UPOS_Feed.UPOS_PF_BEGINNING:
+                    case UPOS_Feed.UPOS_PF_BEGINNING:
                         strTemp = "A1";
                         break;
-                    case (int)UPOS_Feed.UPOS_PF_CUT:
+                    case UPOS_Feed.UPOS_PF_CUT:
                         strTemp = "B1";
                         break;
-                    case (int)UPOS_Feed.UPOS_PF_CUT_END:
+                    case UPOS_Feed.UPOS_PF_CUT_END:
                         strTemp = "C2";
                         break;
-                    case (int)UPOS_Feed.UPOS_PF_CURRENT:
+                    case UPOS_Feed.UPOS_PF_CURRENT:
                         strTemp = "C1";
                         break;
                     default:
@@ -1439,11 +1439,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte bEject = 0; // 排紙方向
                 if (bReverseEject)
                 {
-                    bEject = (int)DevicePublic.Eject.E_PRINTER_EJECT_FORWARD;
+                    bEject = DevicePublic.Eject.E_PRINTER_EJECT_FORWARD;
                 }
                 else
                 {
-                    bEject = (byte)0;
+                    bEject = 0;
                 }
                 objByteCommand.Append(m_strSlipReverseEject);
                 objByteCommand.Append(bEject);
@@ -1532,17 +1532,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             {
                 switch (iSide)
                 {
-                    case (int)DevicePublic.SlipSelection.E_PRINTER_SLIP: //一面印刷時
-                        bTemp = (int)DevicePublic.Select.E_PRINTER_SELECT_SLIP;
+                    case DevicePublic.SlipSelection.E_PRINTER_SLIP: //一面印刷時
+                        bTemp = DevicePublic.Select.E_PRINTER_SELECT_SLIP;
                         break;
-                    case (int)DevicePublic.SlipSelection.E_PRINTER_SLIP2: //二面印刷時
-                        if (!(m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED)))
+                    case DevicePublic.SlipSelection.E_PRINTER_SLIP2: //二面印刷時
+                        if (!(m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED)))
                         {
                             return bCommand;
                         }
                         else
                         {
-                            bTemp = (int)DevicePublic.Select.E_PRINTER_SELECT_RESERVED;
+                            bTemp = DevicePublic.Select.E_PRINTER_SELECT_RESERVED;
                         }
                         break;
                     default:
@@ -1671,14 +1671,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte bLed;
                 switch (iLEDMode)
                 {
-                    case (int)SettingValues.LedModeOff://LED消灯
-                        bLed = (int)DevicePublic.Led.E_PRINTER_LED_OFF;
+                    case SettingValues.LedModeOff://LED消灯
+                        bLed = DevicePublic.Led.E_PRINTER_LED_OFF;
                         break;
-                    case (int)SettingValues.LedModeBlink://LED点滅
-                        bLed = (int)DevicePublic.Led.E_PRINTER_LED_BLINKING;
+                    case SettingValues.LedModeBlink://LED点滅
+                        bLed = DevicePublic.Led.E_PRINTER_LED_BLINKING;
                         break;
-                    case (int)SettingValues.LedModeOn://LED点灯
-                        bLed = (int)DevicePublic.Led.E_PRINTER_LED_INSERT;
+                    case SettingValues.LedModeOn://LED点灯
+                        bLed = DevicePublic.Led.E_PRINTER_LED_INSERT;
                         break;
                     default:
                         return bCommand;
@@ -1847,8 +1847,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             ByteArray objByteCommand = new ByteArray(); // 制御コマンドバッファ
             if (m_strSlipEndInsertion.Equals(((char)0x1b).ToString() + "c0"))
             {
-                if (!(m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL))
-                    && !(m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT)))
+                if (!(m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL))
+                    && !(m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT)))
                 {
                     if (m_objDeviceCapabilityStruct.GetLineSpacingMin(iStationIndex) == 0)
                     {
@@ -1861,11 +1861,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     byte bTemp;
                     switch (iStationIndex)
                     {
-                        case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP: //スリップステーション
-                            bTemp = (int)DevicePublic.Select.E_PRINTER_SELECT_SLIP;
+                        case DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP: //スリップステーション
+                            bTemp = DevicePublic.Select.E_PRINTER_SELECT_SLIP;
                             break;
-                        case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION: //バリデーションステーション
-                            bTemp = (int)DevicePublic.Select.E_PRINTER_SELECT_VALIDATION;
+                        case DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION: //バリデーションステーション
+                            bTemp = DevicePublic.Select.E_PRINTER_SELECT_VALIDATION;
                             break;
                         default:
                             return bCommand;
@@ -2198,14 +2198,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte bAlignment = 0; // プリンタ動作モードの指定
                 switch (iAlignment)
                 {
-                    case (int)PrinterConst.PTR_TP_LEFT:
-                        bAlignment = (int)DevicePublic.AlignMode.E_PRINTER_ALIGN_LEFT;
+                    case PrinterConst.PTR_TP_LEFT:
+                        bAlignment = DevicePublic.AlignMode.E_PRINTER_ALIGN_LEFT;
                         break;
-                    case (int)PrinterConst.PTR_TP_RIGHT:
-                        bAlignment = (int)DevicePublic.AlignMode.E_PRINTER_ALIGN_RIGHT;
+                    case PrinterConst.PTR_TP_RIGHT:
+                        bAlignment = DevicePublic.AlignMode.E_PRINTER_ALIGN_RIGHT;
                         break;
-                    case (int)PrinterConst.PTR_TP_CENTER:
-                        bAlignment = (int)DevicePublic.AlignMode.E_PRINTER_ALIGN_CENTER;
+                    case PrinterConst.PTR_TP_CENTER:
+                        bAlignment = DevicePublic.AlignMode.E_PRINTER_ALIGN_CENTER;
                         break;
                     default:
                         return bCommand;
@@ -2328,11 +2328,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte byData = 0; // スリップ印字プロパティ0設定値
                 if (bPrintTwo)
                 {
-                    byData = (int)DevicePublic.PrintSlip.E_PRINTER_PAPER_PRINT_TWO_ON;
+                    byData = DevicePublic.PrintSlip.E_PRINTER_PAPER_PRINT_TWO_ON;
                 }
                 else
                 {
-                    byData = (int)DevicePublic.PrintSlip.E_PRINTER_PAPER_PRINT_TWO_OFF;
+                    byData = DevicePublic.PrintSlip.E_PRINTER_PAPER_PRINT_TWO_OFF;
                 }
                 objByteCommand.Append(m_strPrintTwoCommand);
                 objByteCommand.Append(byData);
@@ -2592,11 +2592,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte bMode = 0; // 太字の設定値
                 if (bBold)
                 {
-                    bMode = (int)SettingValues.BoldOn;
+                    bMode = SettingValues.BoldOn;
                 }
                 else
                 {
-                    bMode = (int)SettingValues.BoldOff;
+                    bMode = SettingValues.BoldOff;
                 }
                 objByteCommand.Append(m_strBoldCommand);
                 objByteCommand.Append(bMode);
@@ -2605,7 +2605,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             else if (m_strBoldCommand.Equals(((char)0x1b).ToString() + "!"))
             {
                 byte bMode = 0;
-                if (iFontIndex == (int)UPOS_Font.UPOS_PFNT_FONTB) //フォントファイルのインデックス
+                if (iFontIndex == UPOS_Font.UPOS_PFNT_FONTB) //フォントファイルのインデックス
                 {
                     bMode |= 0x01;
                 }
@@ -2613,15 +2613,15 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 {
                     bMode |= 0x08;
                 }
-                if (iUnderline == (int)UpDownMode.UPOS_UD_ON) //アンダーライン
+                if (iUnderline == UpDownMode.UPOS_UD_ON) //アンダーライン
                 {
                     bMode |= 0x80;
                 }
-                if (iHeight == (int)LogicalSizeMode.UPOS_LS_DOUBLEHIGH) //高さ
+                if (iHeight == LogicalSizeMode.UPOS_LS_DOUBLEHIGH) //高さ
                 {
                     bMode |= 0x10;
                 }
-                if (iWidth == (int)LogicalSizeMode.UPOS_LS_DOUBLEWIDE)//幅
+                if (iWidth == LogicalSizeMode.UPOS_LS_DOUBLEWIDE)//幅
                 {
                     bMode |= 0x20;
                 }
@@ -2676,7 +2676,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             if (m_strFontCommand.Equals(((char)0x1b).ToString() + "!"))
             {
                 byte bMode = 0;
-                if (iFontIndex == (int)UPOS_Font.UPOS_PFNT_FONTB) //フォントファイルのインデックス
+                if (iFontIndex == UPOS_Font.UPOS_PFNT_FONTB) //フォントファイルのインデックス
                 {
                     bMode |= 0x01;
                 }
@@ -2684,15 +2684,15 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 {
                     bMode |= 0x08;
                 }
-                if (iUnderline == (int)UpDownMode.UPOS_UD_ON) //アンダーライン
+                if (iUnderline == UpDownMode.UPOS_UD_ON) //アンダーライン
                 {
                     bMode |= 0x80;
                 }
-                if (iHeight == (int)LogicalSizeMode.UPOS_LS_DOUBLEHIGH) //高さ
+                if (iHeight == LogicalSizeMode.UPOS_LS_DOUBLEHIGH) //高さ
                 {
                     bMode |= 0x10;
                 }
-                if (iWidth == (int)LogicalSizeMode.UPOS_LS_DOUBLEWIDE)//幅
+                if (iWidth == LogicalSizeMode.UPOS_LS_DOUBLEWIDE)//幅
                 {
                     bMode |= 0x20;
                 }
@@ -2706,13 +2706,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte bMode = 0;
                 switch (iFontIndex)
                 {
-                    case (int)UPOS_Font.UPOS_PFNT_FONTA: //FontA
+                    case UPOS_Font.UPOS_PFNT_FONTA: //FontA
                         bMode = 0; 
                         break;
-                    case (int)UPOS_Font.UPOS_PFNT_FONTB: //FontB
+                    case UPOS_Font.UPOS_PFNT_FONTB: //FontB
                         bMode = 1;
                         break;
-                    case (int)UPOS_Font.UPOS_PFNT_FONTC: //FontC
+                    case UPOS_Font.UPOS_PFNT_FONTC: //FontC
                         bMode = 2;
                         break;
                     default:
@@ -2788,13 +2788,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
                 switch (iKanjiFontIndex)
                 {
-                    case (int)UPOS_Font.UPOS_PFNT_FONTA: //FontA
+                    case UPOS_Font.UPOS_PFNT_FONTA: //FontA
                         bFontMode = 0;
                         break;
-                    case (int)UPOS_Font.UPOS_PFNT_FONTB: //FontB
+                    case UPOS_Font.UPOS_PFNT_FONTB: //FontB
                         bFontMode = 1;
                         break;
-                    case (int)UPOS_Font.UPOS_PFNT_FONTC: //FontC
+                    case UPOS_Font.UPOS_PFNT_FONTC: //FontC
                         bFontMode = 2;
                         break;
                     default:
@@ -2843,9 +2843,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             if (m_strFontTypeCommand.Equals(((char)0x1b).ToString() + "M"))
             {
                 byte byData = 0; // 文字種類の設定値
-                if (iFontTypeIndex == (int)DevicePublic.FontType.E_PRINTER_FONT_OCR)
+                if (iFontTypeIndex == DevicePublic.FontType.E_PRINTER_FONT_OCR)
                 { //OCR-B仕様
-                    byData = (int)DevicePublic.FontSetting.E_PRINTER_PRINT_TYPEFACE_BITMAP;
+                    byData = DevicePublic.FontSetting.E_PRINTER_PRINT_TYPEFACE_BITMAP;
                 }
                 else
                 {
@@ -2898,7 +2898,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             byte[] bCommand = new byte[] { }; // 制御コマンド
             ByteArray objByteCommand = new ByteArray(); // 制御コマンドバッファ
 
-            if (iUnderline < (int)UpDownMode.UPOS_UD_OFF || iUnderline > m_objDeviceCapabilityStruct.GetUnderLineThicknessMax(iStationIndex))
+            if (iUnderline < UpDownMode.UPOS_UD_OFF || iUnderline > m_objDeviceCapabilityStruct.GetUnderLineThicknessMax(iStationIndex))
             {
                 return bCommand;
             }
@@ -2912,7 +2912,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             else if (m_strUnderlineCommand.Equals(((char)0x1b).ToString() + "!"))
             {
                 byte bMode = 0;
-                if (iFontIndex == (int)UPOS_Font.UPOS_PFNT_FONTB) //フォントファイルのインデックス
+                if (iFontIndex == UPOS_Font.UPOS_PFNT_FONTB) //フォントファイルのインデックス
                 {
                     bMode |= 0x01;
                 }
@@ -2920,16 +2920,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 {
                     bMode |= 0x08;
                 }
-                if (iUnderline == (int)UpDownMode.UPOS_UD_ON) //アンダーライン
+                if (iUnderline == UpDownMode.UPOS_UD_ON) //アンダーライン
                 {
                     bMode |= 0x80;
                 }
-                if (iHeight == (int)LogicalSizeMode.UPOS_LS_DOUBLEHIGH) //高さ
+                if (iHeight == LogicalSizeMode.UPOS_LS_DOUBLEHIGH) //高さ
                 {
                     bMode |= 0x10;
                 }
                 if (iWidth ==
-                    (int)LogicalSizeMode.UPOS_LS_DOUBLEWIDE)
+                    LogicalSizeMode.UPOS_LS_DOUBLEWIDE)
                     //幅
                 {
                     bMode |= 0x20;
@@ -2981,7 +2981,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             byte[] bCommand = new byte[] { }; // 制御コマンド
             ByteArray objByteCommand = new ByteArray(); // 制御コマンドバッファ
 
-            if (iUnderline < (int)UpDownMode.UPOS_UD_OFF || iUnderline > m_objDeviceCapabilityStruct.GetUnderLineThicknessMax(iStationIndex))
+            if (iUnderline < UpDownMode.UPOS_UD_OFF || iUnderline > m_objDeviceCapabilityStruct.GetUnderLineThicknessMax(iStationIndex))
             {
                 return bCommand;
             }
@@ -3065,7 +3065,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             else if (m_strFontSizeCommand.Equals(((char)0x1b).ToString() + "!"))
             {
                 byte bMode = 0;
-                if (iFontIndex == (int)UPOS_Font.UPOS_PFNT_FONTB) //フォントファイルのインデックス
+                if (iFontIndex == UPOS_Font.UPOS_PFNT_FONTB) //フォントファイルのインデックス
                 {
                     bMode |= 0x01;
                 }
@@ -3073,17 +3073,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 {
                     bMode |= 0x08;
                 }
-                if (iUnderline == (int)UpDownMode.UPOS_UD_ON) //アンダーライン
+                if (iUnderline == UpDownMode.UPOS_UD_ON) //アンダーライン
                 {
                     bMode |= 0x80;
                 }
                 if (iHeight ==
-                    (int)LogicalSizeMode.UPOS_LS_DOUBLEHIGH) //高さ
+                    LogicalSizeMode.UPOS_LS_DOUBLEHIGH) //高さ
                 {
                     bMode |= 0x10;
                 }
                 if (iWidth ==
-                    (int)LogicalSizeMode.UPOS_LS_DOUBLEWIDE) //幅
+                    LogicalSizeMode.UPOS_LS_DOUBLEWIDE) //幅
                 {
                     bMode |= 0x20;
                 }
@@ -3093,17 +3093,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 if (m_objDeviceCapabilityStruct.GetKanjiFontNumber(iStationIndex) >= 1)//漢字フォントの取得
                 {
                     byte bMode2 = 0;
-                    if (iUnderline == (int)UpDownMode.UPOS_UD_ON) //漢字アンダーライン
+                    if (iUnderline == UpDownMode.UPOS_UD_ON) //漢字アンダーライン
                     {
                         bMode2 |= 0x80;
                     }
                     if (iHeight ==
-                        (int)LogicalSizeMode.UPOS_LS_DOUBLEHIGH) //高さ
+                        LogicalSizeMode.UPOS_LS_DOUBLEHIGH) //高さ
                     {
                         bMode2 |= 0x08;
                     }
                     if (iWidth ==
-                        (int)LogicalSizeMode.UPOS_LS_DOUBLEWIDE) //幅
+                        LogicalSizeMode.UPOS_LS_DOUBLEWIDE) //幅
                     {
                         bMode2 |= 0x04;
                     }
@@ -3160,11 +3160,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte bMode = 0; // 反転印刷設定値
                 if (bReverseVideo) //反転印刷の有無
                 {
-                    bMode = (int)DevicePublic.PrintMode.E_PRINTER_PRINT_VIDEO_ON;
+                    bMode = DevicePublic.PrintMode.E_PRINTER_PRINT_VIDEO_ON;
                 }
                 else
                 {
-                    bMode = (int)DevicePublic.PrintMode.E_PRINTER_PRINT_VIDEO_OFF;
+                    bMode = DevicePublic.PrintMode.E_PRINTER_PRINT_VIDEO_OFF;
                 }
                 objByteCommand.Append(m_strReverseVideoCommand);
                 objByteCommand.Append(bMode);
@@ -3211,12 +3211,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte byColor = 0; // プリンタ動作モードの指定
                 switch (iColor)
                 {
-                    case (int)DevicePublic.PrintColor.E_PRINTER_PRINT_MODECOLOR_BLACK:
+                    case DevicePublic.PrintColor.E_PRINTER_PRINT_MODECOLOR_BLACK:
                         //黒色
                         byColor = 0;
                         break;
                     case
-                        (int)DevicePublic.PrintColor.E_PRINTER_PRINT_MODECOLOR_RED:
+                        DevicePublic.PrintColor.E_PRINTER_PRINT_MODECOLOR_RED:
                         //赤
                         byColor = 1;
                         break;
@@ -3232,10 +3232,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte byColor = 0; // プリンタ動作モードの指定
                 switch (iColor)
                 {
-                    case (int)DevicePublic.PrintColor.E_PRINTER_PRINT_MODECOLOR_BLACK: //黒色
+                    case DevicePublic.PrintColor.E_PRINTER_PRINT_MODECOLOR_BLACK: //黒色
                         byColor = 49;
                         break;
-                    case (int)DevicePublic.PrintColor.E_PRINTER_PRINT_MODECOLOR_RED: //赤
+                    case DevicePublic.PrintColor.E_PRINTER_PRINT_MODECOLOR_RED: //赤
                         byColor = 50;
                         break;
                     default:
@@ -3317,26 +3317,26 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 int iStationKindCount = 0; //設置している印字面セット値
 
                 if (m_objDeviceCapabilityStruct.GetStationPresent
-                    ((int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)) //スリップステーション
+                    (DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP)) //スリップステーション
                 {
                     iStationKindCount += 1;
                 }
-                if (m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL))
+                if (m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL))
                 // ジャーナルステーション
                 {
                     iStationKindCount += 1;
                 }
-                if (m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT))
+                if (m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT))
                 // インテリジェントレシート
                 {
                     iStationKindCount += 1;
                 }
-                if (m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION))
+                if (m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION))
                 // バリデーションステーション
                 {
                     iStationKindCount += 1;
                 }
-                if (m_objDeviceCapabilityStruct.GetStationPresent((int)DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED))
+                if (m_objDeviceCapabilityStruct.GetStationPresent(DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED))
                 //リザーブステーション
                 {
                     iStationKindCount += 1;
@@ -3348,38 +3348,38 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte byBase = 0;
                 switch (iStationIndex)
                 {
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP: //スリップステーション
-                        byBase = (int)DevicePublic.Select.E_PRINTER_SELECT_SLIP;
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP: //スリップステーション
+                        byBase = DevicePublic.Select.E_PRINTER_SELECT_SLIP;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL: //ジャーナルステーション
-                        byBase = (int)DevicePublic.Select.E_PRINTER_SELECT_JOURNAL;
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL: //ジャーナルステーション
+                        byBase = DevicePublic.Select.E_PRINTER_SELECT_JOURNAL;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT: //インテリジェントレシート
-                        byBase = (int)DevicePublic.Select.E_PRINTER_SELECT_RECEIPT;
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT: //インテリジェントレシート
+                        byBase = DevicePublic.Select.E_PRINTER_SELECT_RECEIPT;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION: //バリデーションステーション
-                        byBase = (int)DevicePublic.Select.E_PRINTER_SELECT_VALIDATION;
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION: //バリデーションステーション
+                        byBase = DevicePublic.Select.E_PRINTER_SELECT_VALIDATION;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED: //リザーブステーション
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED: //リザーブステーション
                         return bCommand;
                     default:
                         return bCommand;
                 }
                 switch (iStationIndex2)
                 {
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP: //スリップステーション
-                        byBase |= (int)DevicePublic.Select.E_PRINTER_SELECT_SLIP;
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_SLIP: //スリップステーション
+                        byBase |= DevicePublic.Select.E_PRINTER_SELECT_SLIP;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL: //ジャーナルステーション
-                        byBase |= (int)DevicePublic.Select.E_PRINTER_SELECT_JOURNAL;
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_JOURNAL: //ジャーナルステーション
+                        byBase |= DevicePublic.Select.E_PRINTER_SELECT_JOURNAL;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT: //インテリジェントレシート
-                        byBase |= (int)DevicePublic.Select.E_PRINTER_SELECT_RECEIPT;
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_RECEIPT: //インテリジェントレシート
+                        byBase |= DevicePublic.Select.E_PRINTER_SELECT_RECEIPT;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION: //バリデーションステーション
-                        byBase |= (int)DevicePublic.Select.E_PRINTER_SELECT_VALIDATION;
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_VALIDATION: //バリデーションステーション
+                        byBase |= DevicePublic.Select.E_PRINTER_SELECT_VALIDATION;
                         break;
-                    case (int)DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED: //リザーブステーション
+                    case DevicePublic.StationType.E_PRINTER_STATION_ID_RESERVED: //リザーブステーション
                         return bCommand;
                 }
                 objByteCommand.Append(m_strSelectPrintSheetCommand);
@@ -3513,17 +3513,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
         {
             byte[] bCommand = new byte[] { };
             ByteArray objByteCommand = new ByteArray();
-            if (iQuality == (int)DevicePublic.PrintQuality.E_PRINTER_SUPERIOR_PRINT) //高品位印字
+            if (iQuality == DevicePublic.PrintQuality.E_PRINTER_SUPERIOR_PRINT) //高品位印字
             {
                 switch (iHeadType)
                 {
-                    case (int)DevicePublic.PrinterHead.E_PRINTER_TH206_REGISTOR:
+                    case DevicePublic.PrinterHead.E_PRINTER_TH206_REGISTOR:
                         objByteCommand.Append(((char)0x1b).ToString() + "U" + ((char)0x01).ToString());
                         break;
-                    case (int)DevicePublic.PrinterHead.E_PRINTER_TH270_REGISTOR:
+                    case DevicePublic.PrinterHead.E_PRINTER_TH270_REGISTOR:
                         objByteCommand.Append(((char)0x1d).ToString() + "b" + ((char)0x01).ToString());
                         break;
-                    case (int)DevicePublic.PrinterHead.E_PRINTER_TH220II_REGISTOR:
+                    case DevicePublic.PrinterHead.E_PRINTER_TH220II_REGISTOR:
                         objByteCommand.Append(((char)0x1b).ToString() + "U" + ((char)0x01).ToString());
                         break;
                 }
@@ -3532,13 +3532,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             {
                 switch (iHeadType)
                 {
-                    case (int)DevicePublic.PrinterHead.E_PRINTER_TH206_REGISTOR:
+                    case DevicePublic.PrinterHead.E_PRINTER_TH206_REGISTOR:
                         objByteCommand.Append(((char)0x1b).ToString() + "U" + ((char)0x00).ToString());
                         break;
-                    case (int)DevicePublic.PrinterHead.E_PRINTER_TH270_REGISTOR:
+                    case DevicePublic.PrinterHead.E_PRINTER_TH270_REGISTOR:
                         objByteCommand.Append(((char)0x1d).ToString() + "b" + ((char)0x00).ToString());
                         break;
-                    case (int)DevicePublic.PrinterHead.E_PRINTER_TH220II_REGISTOR:
+                    case DevicePublic.PrinterHead.E_PRINTER_TH220II_REGISTOR:
                         objByteCommand.Append(((char)0x1b).ToString() + "U" + ((char)0x00).ToString());
                         break;
                 }
@@ -3648,13 +3648,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 //ヘッド種別の取得
                 int iHeadType = m_objDeviceCapabilityStruct.GetHeadType(iStationIndex); //ヘッド種別
                 byte byData = 0;
-                if (iHeadType == (int)DevicePublic.PrinterHead.E_PRINTER_TH206_REGISTOR)
+                if (iHeadType == DevicePublic.PrinterHead.E_PRINTER_TH206_REGISTOR)
                 {
                     byData = 1;
                 }
                 else if (bLetterQuality) //通常印刷
                 {
-                    byData = (int)DevicePublic.Resolution.E_PRINTER_NORMAL_RESOLUTION_MODE; //等倍印刷巣
+                    byData = DevicePublic.Resolution.E_PRINTER_NORMAL_RESOLUTION_MODE; //等倍印刷巣
                 }
                 else
                 {
@@ -3714,7 +3714,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 objByteCommand.Append(byUpperKey);
                 objByteCommand.Append(byLowerKey);
 
-                if (m_objDeviceCapabilityStruct.GetHeadType(iStationIndex) == (int)DevicePublic.PrinterHead.E_PRINTER_TH206_REGISTOR)
+                if (m_objDeviceCapabilityStruct.GetHeadType(iStationIndex) == DevicePublic.PrinterHead.E_PRINTER_TH206_REGISTOR)
                 {
 
                     objByteCommand.Append((byte)0x02);
@@ -3803,11 +3803,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte bMode = 0;
                 if (iType == 0) //マークフィードからの位置
                 {
-                    bMode = (byte)0;
+                    bMode = 0;
                 }
                 else //直前の印字領域終了位置からの位置
                 {
-                    bMode = (byte)1;
+                    bMode = 1;
                 }
                 objByteCommand.Append(m_strLineHeadCommand);
                 objByteCommand.Append(bMode);
@@ -3942,11 +3942,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 byte bData = 0;
                 switch (iPaperType)
                 {
-                    case (int)SettingValues.SettingPaperType_Recommend://推奨紙
-                        bData = (int)SettingValues.SettingPaperTypeCodeRecommend;
+                    case SettingValues.SettingPaperType_Recommend://推奨紙
+                        bData = SettingValues.SettingPaperTypeCodeRecommend;
                         break;
-                    case (int)SettingValues.SettingPaperType_Amt://AMT
-                        bData = (int)SettingValues.SettingPaperTypeCode_Amt;
+                    case SettingValues.SettingPaperType_Amt://AMT
+                        bData = SettingValues.SettingPaperTypeCode_Amt;
                         break;
                     default:
                         return bCommand;
@@ -4013,22 +4013,22 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 if (iPercentage == 100)
                 {
                     //フルカットサポートがあるか
-                    if (((m_objDeviceCapabilityStruct.GetCutterType((int)DevicePublic.Cutter.E_PRINTER_CUTTER_KIND_PARTIAL) & (int)SettingValues.FullCutSupport) == (int)SettingValues.FullCutSupport))
+                    if (((m_objDeviceCapabilityStruct.GetCutterType(DevicePublic.Cutter.E_PRINTER_CUTTER_KIND_PARTIAL) & SettingValues.FullCutSupport) == SettingValues.FullCutSupport))
                     {
-                        bByte[0] = (int)DevicePublic.PrintFeedSetting.E_PRINTER_PAPER_FEED_FULL_CUTTING; //カット種別はフルカット
+                        bByte[0] = DevicePublic.PrintFeedSetting.E_PRINTER_PAPER_FEED_FULL_CUTTING; //カット種別はフルカット
                     }
                     else
                     {
-                        bByte[0] = (int)DevicePublic.PrintFeedSetting.E_PRINTER_PAPER_FEED_CUTTING; //カット種別はデフォルトカット
+                        bByte[0] = DevicePublic.PrintFeedSetting.E_PRINTER_PAPER_FEED_CUTTING; //カット種別はデフォルトカット
                     }
                 }
                 else if (iPercentage < 100 && iPercentage >= 80)
                 {
-                    bByte[0] = (int)DevicePublic.PrintFeedSetting.E_PRINTER_PAPER_FEED_CUTTING; //カット種別はデフォルトカット
+                    bByte[0] = DevicePublic.PrintFeedSetting.E_PRINTER_PAPER_FEED_CUTTING; //カット種別はデフォルトカット
                 }
                 else
                 {
-                    bByte[0] = (int)DevicePublic.PrintFeedSetting.E_PRINTER_PAPER_FEED_CUTTING; //カット種別はデフォルトカット
+                    bByte[0] = DevicePublic.PrintFeedSetting.E_PRINTER_PAPER_FEED_CUTTING; //カット種別はデフォルトカット
                 }
                 objByteCommand.Append(m_strReservedCutCommand);
                 objByteCommand.Append(bByte);
@@ -4041,22 +4041,22 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 if (iPercentage == 100)
                 {
                     //フルカットサポートがあるか
-                    if (((m_objDeviceCapabilityStruct.GetCutterType((int)DevicePublic.Cutter.E_PRINTER_CUTTER_KIND_PARTIAL) & (int)SettingValues.FullCutSupport) == (int)SettingValues.FullCutSupport))
+                    if (((m_objDeviceCapabilityStruct.GetCutterType(DevicePublic.Cutter.E_PRINTER_CUTTER_KIND_PARTIAL) & SettingValues.FullCutSupport) == SettingValues.FullCutSupport))
                     {
-                        bTemp = (int)DevicePublic.PrintValidationSetting.E_PRINTER_PAPER_VALIDATION_FULL_CUTTING; //カット種別はフルカット
+                        bTemp = DevicePublic.PrintValidationSetting.E_PRINTER_PAPER_VALIDATION_FULL_CUTTING; //カット種別はフルカット
                     }
                     else
                     {
-                        bTemp = (int)DevicePublic.PrintValidationSetting.E_PRINTER_PAPER_VALIDATION_CUTTING; //カット種別はデフォルトカット
+                        bTemp = DevicePublic.PrintValidationSetting.E_PRINTER_PAPER_VALIDATION_CUTTING; //カット種別はデフォルトカット
                     }
                 }
                 else if (iPercentage < 100 && iPercentage >= 80)
                 {
-                    bTemp = (int)DevicePublic.PrintValidationSetting.E_PRINTER_PAPER_VALIDATION_CUTTING; //カット種別はデフォルトカット
+                    bTemp = DevicePublic.PrintValidationSetting.E_PRINTER_PAPER_VALIDATION_CUTTING; //カット種別はデフォルトカット
                 }
                 else
                 {
-                    bTemp = (int)DevicePublic.PrintValidationSetting.E_PRINTER_PAPER_VALIDATION_CUTTING; //カット種別はデフォルトカット
+                    bTemp = DevicePublic.PrintValidationSetting.E_PRINTER_PAPER_VALIDATION_CUTTING; //カット種別はデフォルトカット
                 }
                 objByteCommand.Append(m_strReservedCutCommand);
                 objByteCommand.Append(bTemp);

@@ -423,7 +423,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		public CommonPageModeArea()
 		{
             // ----------<属性の初期化>----------
-            m_iColor = (int)ColorConst.PTR_AC_BLACK;
+            m_iColor = ColorConst.PTR_AC_BLACK;
             // -1 stands for plain left alignment. It differs from PTR_BC_LEFT: only -1 uses the
             // stored horizontal position and passes tabs through as they are.
             m_iAlignment = -1;
@@ -697,7 +697,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				{
                     ByteArray objModeBuf = new ByteArray();
 					objModeBuf.Append(m_objCommandCreator.GetCommandPageModePrintDirection(2));			// '90Rightと指定し、
-					objModeBuf.Append((int) 32);														// 1行印字する
+					objModeBuf.Append(32);														// 1行印字する
 					objModeBuf.Append(m_objCommandCreator.GetCommandPageModePrintDirection(1));			// '元のLeftに戻す
                     objAllPageModeData.Append(objModeBuf.GetBytes());
 				}
@@ -779,7 +779,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		/// </remarks>
 		public virtual void SetEmphasis(int iEmphasis)
 		{
-            if (iEmphasis == (int) PTR_EM.PTR_EM_TRUE)
+            if (iEmphasis == PTR_EM.PTR_EM_TRUE)
             {
                 m_bEmphasis = true;
             }
@@ -892,7 +892,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			SetPrintSetting(objPrinterSetting);
 			int iStation = m_objCurrentPrinterSetting.GetStation();
 			// スリップの設定はSlipSelectionで行う。
-			if (iStation == (int) PTR_S.PTR_S_SLIP) iStation = m_objCurrentPrinterSetting.GetSlipSelection();
+			if (iStation == PTR_S.PTR_S_SLIP) iStation = m_objCurrentPrinterSetting.GetSlipSelection();
 
 			// Each request starts again at the top-left of the area and from the default baseline.
 			// This always comes before m_iCurrentBaseLine is set again below.
@@ -909,14 +909,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 			// In the 90° directions the width and height of the area swap. Any other direction
 			// leaves both at 0, so every character wraps.
-			if (m_iDirection == (int) PTR_PM.PTR_PM_LEFT ||
-				m_iDirection == (int) PTR_PM.PTR_PM_180_ROTATED)
+			if (m_iDirection == PTR_PM.PTR_PM_LEFT ||
+				m_iDirection == PTR_PM.PTR_PM_180_ROTATED)
 			{
                 iPageModePrintAreaWidth = m_iPageModePrintAreaWidth;
                 iPageModePrintAreaHeight = m_iPageModePrintAreaHeight;
 			}
-            else if (m_iDirection == (int)PTR_PM.PTR_PM_90_RIGHT ||
-                m_iDirection == (int)PTR_PM.PTR_PM_90_LEFT)
+            else if (m_iDirection == PTR_PM.PTR_PM_90_RIGHT ||
+                m_iDirection == PTR_PM.PTR_PM_90_LEFT)
 			{
 				iPageModePrintAreaWidth = m_iPageModePrintAreaHeight;
 				iPageModePrintAreaHeight = m_iPageModePrintAreaWidth;
@@ -949,7 +949,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 			// At double density the horizontal values work in half-dots. Widths given in unit 0
 			// are doubled, and widths in other units are taken as already scaled.
-			if (m_iDensity == (int) PTR_PM_DENSITY.PRINT_DENSITY_DOUBLE)
+			if (m_iDensity == PTR_PM_DENSITY.PRINT_DENSITY_DOUBLE)
 			{
 				iPageModePrintAreaWidth *= 2;
 				m_iWidthCursor *= 2;
@@ -1050,7 +1050,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					{
 						int iDefaultFontWidth = m_objDeviceCapabilityStruct.GetDefaultCharWidth(iStation);
 						int iDefaultFontHeight = m_objDeviceCapabilityStruct.GetDefaultCharHeight(iStation);
-						if (m_iDensity == (int) PTR_PM_DENSITY.PRINT_DENSITY_DOUBLE)
+						if (m_iDensity == PTR_PM_DENSITY.PRINT_DENSITY_DOUBLE)
 						{
 							iDefaultFontWidth *= 2;
 						}
@@ -1164,7 +1164,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						if( aiNextOffset[0] > 1 )
 						{
 							//ESC|1Cが含まれていることを記録する
-							m_objCurrentPrinterSetting.SetIncludeEscSequence((int) PTR_EM.PTR_EM_TRUE);
+							m_objCurrentPrinterSetting.SetIncludeEscSequence(PTR_EM.PTR_EM_TRUE);
 						}
 					}
 					else if (cOneOffset > 31)
@@ -1451,30 +1451,30 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			{
 				int iBarcodePosition = m_iVerticalPosition + iBarcodeHeight;
 
-				if (iBarcodeAlignment == (int) PTR_BC_ALIGNMENT.PTR_BC_LEFT)
+				if (iBarcodeAlignment == PTR_BC_ALIGNMENT.PTR_BC_LEFT)
 				{
 					// Left alignment is tested from the horizontal start position. Right and
 					// centre alignment only test the bare barcode width.
 					iSetBarcodePosition = m_iHorizontalPosition + iBarcodeWidth;
-					m_iAlignment = (int)PTR_BC_ALIGNMENT.PTR_BC_LEFT;
+					m_iAlignment = PTR_BC_ALIGNMENT.PTR_BC_LEFT;
 					m_iWidthCursor = iBarcodeWidth;
 				}
-				else if (iBarcodeAlignment == (int) PTR_BC_ALIGNMENT.PTR_BC_RIGHT)
+				else if (iBarcodeAlignment == PTR_BC_ALIGNMENT.PTR_BC_RIGHT)
 				{
 					iSetBarcodePosition = iBarcodeWidth;
-					m_iAlignment = (int)PTR_BC_ALIGNMENT.PTR_BC_RIGHT;
+					m_iAlignment = PTR_BC_ALIGNMENT.PTR_BC_RIGHT;
 					m_iWidthCursor = iBarcodeWidth;
 				}
-				else if (iBarcodeAlignment == (int) PTR_BC_ALIGNMENT.PTR_BC_CENTER)
+				else if (iBarcodeAlignment == PTR_BC_ALIGNMENT.PTR_BC_CENTER)
 				{
 					iSetBarcodePosition = iBarcodeWidth;
-					m_iAlignment = (int)PTR_BC_ALIGNMENT.PTR_BC_CENTER;
+					m_iAlignment = PTR_BC_ALIGNMENT.PTR_BC_CENTER;
 					m_iWidthCursor = iBarcodeWidth;
 				}
 				else if (iBarcodeAlignment >= 0)
 				{
 					iSetBarcodePosition = iBarcodeAlignment + iBarcodeWidth;
-					m_iAlignment = (int)PTR_BC_ALIGNMENT.PTR_BC_LEFT;
+					m_iAlignment = PTR_BC_ALIGNMENT.PTR_BC_LEFT;
 					m_iWidthCursor = iBarcodeWidth;
 				}
 				else
@@ -1482,14 +1482,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					throw new SmartException(1004, "Alignment");
 				}
 
-				if (m_iDirection == (int) PTR_PM.PTR_PM_LEFT || 
-					m_iDirection == (int) PTR_PM.PTR_PM_180_ROTATED)
+				if (m_iDirection == PTR_PM.PTR_PM_LEFT || 
+					m_iDirection == PTR_PM.PTR_PM_180_ROTATED)
 				{
                     iPageModePrintAreaWidth = m_iPageModePrintAreaWidth;
                     iPageModePrintAreaHeight = m_iPageModePrintAreaHeight;
 				}
-                else if (m_iDirection == (int)PTR_PM.PTR_PM_90_RIGHT ||
-                    m_iDirection == (int)PTR_PM.PTR_PM_90_LEFT)
+                else if (m_iDirection == PTR_PM.PTR_PM_90_RIGHT ||
+                    m_iDirection == PTR_PM.PTR_PM_90_LEFT)
 				{
 					iPageModePrintAreaWidth = m_iPageModePrintAreaHeight;
 					iPageModePrintAreaHeight = m_iPageModePrintAreaWidth;
@@ -1644,14 +1644,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 				int iPageModePrintAreaWidth = 0;
 				int iPageModePrintAreaHeight = 0;
-				if (m_iDirection == (int) PTR_PM.PTR_PM_LEFT || 
-					m_iDirection == (int) PTR_PM.PTR_PM_180_ROTATED)
+				if (m_iDirection == PTR_PM.PTR_PM_LEFT || 
+					m_iDirection == PTR_PM.PTR_PM_180_ROTATED)
 				{
 					iPageModePrintAreaWidth = m_iPageModePrintAreaWidth;
 					iPageModePrintAreaHeight = m_iPageModePrintAreaHeight;
 				}
-                else if (m_iDirection == (int)PTR_PM.PTR_PM_90_RIGHT ||
-                    m_iDirection == (int)PTR_PM.PTR_PM_90_LEFT)
+                else if (m_iDirection == PTR_PM.PTR_PM_90_RIGHT ||
+                    m_iDirection == PTR_PM.PTR_PM_90_LEFT)
 				{
 					iPageModePrintAreaWidth = m_iPageModePrintAreaHeight;
 					iPageModePrintAreaHeight = m_iPageModePrintAreaWidth;
@@ -1846,13 +1846,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
             // In the 90° directions the area's width and height swap roles. Any other direction
             // value leaves the height at 0, which makes every line take the overflow branch below.
-            if (m_iDirection == (int)PTR_PM.PTR_PM_LEFT ||
-                m_iDirection == (int)PTR_PM.PTR_PM_180_ROTATED)
+            if (m_iDirection == PTR_PM.PTR_PM_LEFT ||
+                m_iDirection == PTR_PM.PTR_PM_180_ROTATED)
 			{
 				iPageModePrintAreaHeight = m_iPageModePrintAreaHeight;
 			}
-            else if (m_iDirection == (int)PTR_PM.PTR_PM_90_RIGHT ||
-                m_iDirection == (int)PTR_PM.PTR_PM_90_LEFT)
+            else if (m_iDirection == PTR_PM.PTR_PM_90_RIGHT ||
+                m_iDirection == PTR_PM.PTR_PM_90_LEFT)
 			{
 				iPageModePrintAreaHeight = m_iPageModePrintAreaWidth;
 			}
@@ -2009,7 +2009,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		{
 			bool blRet = false;
 
-			char cCheck = (char) cInput;
+			char cCheck = cInput;
 
 
 			switch (ByteArray.GetCodePageIndex(m_objCurrentPrinterSetting.GetCharacterSet()))
@@ -2071,7 +2071,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			m_bBold = false;
 			m_iUnderLineThickness = 0;
 			m_bItalic = false;
-			m_iColor = (int) ColorConst.PTR_AC_BLACK;
+			m_iColor = ColorConst.PTR_AC_BLACK;
 			m_bReverseVideo= false;
 
 			// ピッチ属性と倍率の初期化
@@ -2079,7 +2079,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			m_aiFontSize[1] = 1;
 
 			// ステーション内アライメント
-			m_iAlignment = (int)PTR_BC_ALIGNMENT.PTR_BC_LEFT;
+			m_iAlignment = PTR_BC_ALIGNMENT.PTR_BC_LEFT;
 		}
 
 		/// <summary>
@@ -2279,16 +2279,16 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				else if (strData.Substring(iOffset).StartsWith("cA"))
 				{
 					iEscOffset += 2;
-					m_iAlignment = (int) PTR_BC_ALIGNMENT.PTR_BC_CENTER;
+					m_iAlignment = PTR_BC_ALIGNMENT.PTR_BC_CENTER;
 					blEscBreak = false;
-                    m_abyAttributeAlignment = CreateAlignmentCommand((int)PTR_BC_ALIGNMENT.PTR_BC_CENTER, false);
+                    m_abyAttributeAlignment = CreateAlignmentCommand(PTR_BC_ALIGNMENT.PTR_BC_CENTER, false);
 				}
 				else if (strData.Substring(iOffset).StartsWith("rA"))
 				{
 					iEscOffset += 2;
-					m_iAlignment = (int) PTR_BC_ALIGNMENT.PTR_BC_RIGHT;
+					m_iAlignment = PTR_BC_ALIGNMENT.PTR_BC_RIGHT;
 					blEscBreak = false;
-                    m_abyAttributeAlignment = CreateAlignmentCommand((int)PTR_BC_ALIGNMENT.PTR_BC_RIGHT, false);
+                    m_abyAttributeAlignment = CreateAlignmentCommand(PTR_BC_ALIGNMENT.PTR_BC_RIGHT, false);
 				}
 				else if (strData.Substring(iOffset).StartsWith("N"))
 				{
@@ -2316,9 +2316,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				else if (strData.Substring(iOffset).StartsWith("lA"))
 				{
 					iEscOffset += 2;
-					m_iAlignment = (int) PTR_BC_ALIGNMENT.PTR_BC_LEFT;
+					m_iAlignment = PTR_BC_ALIGNMENT.PTR_BC_LEFT;
 					blEscBreak = false;
-                    m_abyAttributeAlignment = CreateAlignmentCommand((int)PTR_BC_ALIGNMENT.PTR_BC_LEFT, false);
+                    m_abyAttributeAlignment = CreateAlignmentCommand(PTR_BC_ALIGNMENT.PTR_BC_LEFT, false);
 				}
 				else if (strData.Substring(iOffset).StartsWith(ESC_BOLD_CANCEL))
 				{
@@ -2762,7 +2762,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			int iFontIndex = m_objCurrentPrinterSetting.GetFontIndex();
 
 			// ボールドかつOCR-Bの設定では印字させない
-			if ( m_objCurrentPrinterSetting.GetFontTypeface() != (int) PrinterConst.PTR_TP_TRANSACTION 
+			if ( m_objCurrentPrinterSetting.GetFontTypeface() != PrinterConst.PTR_TP_TRANSACTION 
 					&& m_objCurrentPrinterSetting.GetFontTypefaceName().Equals( PrinterConst.PTR_TP_TYPEFACE_OCRB ) 
 					&& bBold == true )
 			{
@@ -2818,7 +2818,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				return new byte[0];
 			}
 			// 反転かつOCR-Bの設定では印字させない
-			if( m_objCurrentPrinterSetting.GetFontTypeface() != (int) PrinterConst.PTR_TP_TRANSACTION 
+			if( m_objCurrentPrinterSetting.GetFontTypeface() != PrinterConst.PTR_TP_TRANSACTION 
 					&& m_objCurrentPrinterSetting.GetFontTypefaceName().Equals( PrinterConst.PTR_TP_TYPEFACE_OCRB ) 
 					&& bReverseVideo == true )
 			{
@@ -2879,8 +2879,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			// Only printers whose minimum line spacing is 0 get a CR before centre or right
 			// alignment in the middle of a line, so the pending text is printed before the
 			// alignment changes.
-			if (((iAlignment == (int) PTR_BC_ALIGNMENT.PTR_BC_RIGHT || 
-				iAlignment == (int) PTR_BC_ALIGNMENT.PTR_BC_CENTER) && m_iWidthCharCursor != 0) && bLQT)
+			if (((iAlignment == PTR_BC_ALIGNMENT.PTR_BC_RIGHT || 
+				iAlignment == PTR_BC_ALIGNMENT.PTR_BC_CENTER) && m_iWidthCharCursor != 0) && bLQT)
 			{
 				objAlignment.Append("\r");
 			}
@@ -2930,7 +2930,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				int iFontIndex = m_objCurrentPrinterSetting.GetFontIndex();
 
 				// OCR-Bの場合は、ここでフォントを変更させないように対策
-				if( m_objCurrentPrinterSetting.GetFontTypeface() == (int) PrinterConst.PTR_TP_TRANSACTION )
+				if( m_objCurrentPrinterSetting.GetFontTypeface() == PrinterConst.PTR_TP_TRANSACTION )
 				{
                     int iCharacterSet = m_objCurrentPrinterSetting.GetCharacterSet();
                     objDefultCommand.Append(m_objCommandCreator.GetCommandFont(iFontIndex, false, 0, 1, 1, iCharacterSet, iStation));
@@ -2958,9 +2958,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 				objDefultCommand.Append(CreateRGBColorCommand(true, 0, blDispExceptionPause));
 
-				if (m_iColor != (int) ColorConst.PTR_AC_BLACK)		// 強調色を利用しているとき
+				if (m_iColor != ColorConst.PTR_AC_BLACK)		// 強調色を利用しているとき
 				{
-					objDefultCommand.Append(CreateColorCommand(true, (int) ColorConst.PTR_AC_BLACK, blDispExceptionPause));
+					objDefultCommand.Append(CreateColorCommand(true, ColorConst.PTR_AC_BLACK, blDispExceptionPause));
 				}
 
 				if (m_bReverseVideo == true)
@@ -3037,7 +3037,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			int iStation = m_objCurrentPrinterSetting.GetStation();
 
 			// スリップの設定はSlipSelectionで行う。
-			if (iStation == (int) PTR_S.PTR_S_SLIP) iStation = m_objCurrentPrinterSetting.GetSlipSelection();
+			if (iStation == PTR_S.PTR_S_SLIP) iStation = m_objCurrentPrinterSetting.GetSlipSelection();
 
 			// ページモードにおけるバーコードのサポートを確認する
 			if ( !(m_objPrinterCommonProperties.GetCapStnBarCode( iStation ) 
@@ -3050,14 +3050,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 			int iPrintDirection = GetPrintDirection();
 
-			if (iPrintDirection == (int) PTR_PM.PTR_PM_LEFT ||
-				iPrintDirection == (int) PTR_PM.PTR_PM_180_ROTATED)
+			if (iPrintDirection == PTR_PM.PTR_PM_LEFT ||
+				iPrintDirection == PTR_PM.PTR_PM_180_ROTATED)
 
 			{
 				iPageModePrintAreaWidth   = m_iPageModePrintAreaWidth;    // ページモードの印字領域（横）
 			}
-            else if (iPrintDirection == (int)PTR_PM.PTR_PM_90_RIGHT ||
-                iPrintDirection == (int)PTR_PM.PTR_PM_90_LEFT)
+            else if (iPrintDirection == PTR_PM.PTR_PM_90_RIGHT ||
+                iPrintDirection == PTR_PM.PTR_PM_90_LEFT)
 			{
 				iPageModePrintAreaWidth   = m_iPageModePrintAreaHeight;	// ページモードの印字領域（横）
 			}
@@ -3066,7 +3066,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				return new byte[0];
 			}
 
-			if (iStation == (int) PTR_S.PTR_S_JOURNAL)
+			if (iStation == PTR_S.PTR_S_JOURNAL)
 			{
 				return new byte[0];
 			}
@@ -3154,7 +3154,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			int iStation = m_objCurrentPrinterSetting.GetStation();
 
 			// スリップの設定はSlipSelectionで行う。
-			if (iStation == (int) PTR_S.PTR_S_SLIP) iStation = m_objCurrentPrinterSetting.GetSlipSelection();
+			if (iStation == PTR_S.PTR_S_SLIP) iStation = m_objCurrentPrinterSetting.GetSlipSelection();
 
 			if ( !m_objPrinterCommonProperties.GetCapStnBitmap( iStation ) )
 			{
@@ -3171,14 +3171,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 			int iPrintDirection = GetPrintDirection();
 
-			if (iPrintDirection == (int) PTR_PM.PTR_PM_LEFT ||
-				iPrintDirection == (int) PTR_PM.PTR_PM_180_ROTATED)
+			if (iPrintDirection == PTR_PM.PTR_PM_LEFT ||
+				iPrintDirection == PTR_PM.PTR_PM_180_ROTATED)
 
 			{
 				iPageModePrintAreaWidth   = m_iPageModePrintAreaWidth;    // ページモードの印字領域（横）
 			}
-            else if (iPrintDirection == (int)PTR_PM.PTR_PM_90_RIGHT ||
-                iPrintDirection == (int)PTR_PM.PTR_PM_90_LEFT)
+            else if (iPrintDirection == PTR_PM.PTR_PM_90_RIGHT ||
+                iPrintDirection == PTR_PM.PTR_PM_90_LEFT)
 			{
 				iPageModePrintAreaWidth   = m_iPageModePrintAreaHeight;    // ページモードの印字領域（横）
 			}
@@ -3187,7 +3187,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				return new byte[0];
 			}
 
-			if (iStation == (int) PTR_S.PTR_S_JOURNAL)
+			if (iStation == PTR_S.PTR_S_JOURNAL)
 			{
 				return new byte[0];
 			}
@@ -3251,13 +3251,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			}
 
 			int iPageModeSize = 0;
-			if (m_iDirection == (int) PTR_PM.PTR_PM_LEFT || 
-				m_iDirection == (int) PTR_PM.PTR_PM_180_ROTATED)
+			if (m_iDirection == PTR_PM.PTR_PM_LEFT || 
+				m_iDirection == PTR_PM.PTR_PM_180_ROTATED)
 			{
 				iPageModeSize = m_iPageModePrintAreaHeight;
 			}
-            else if (m_iDirection == (int)PTR_PM.PTR_PM_90_RIGHT ||
-                m_iDirection == (int)PTR_PM.PTR_PM_90_LEFT)
+            else if (m_iDirection == PTR_PM.PTR_PM_90_RIGHT ||
+                m_iDirection == PTR_PM.PTR_PM_90_LEFT)
 			{
 				iPageModeSize = m_iPageModePrintAreaWidth;
 			}
@@ -3297,7 +3297,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			int iStation = m_objCurrentPrinterSetting.GetStation();
 
 			// スリップの設定はSlipSelectionで行う。
-			if (iStation == (int) PTR_S.PTR_S_SLIP) iStation = m_objCurrentPrinterSetting.GetSlipSelection();
+			if (iStation == PTR_S.PTR_S_SLIP) iStation = m_objCurrentPrinterSetting.GetSlipSelection();
 
             ByteArray objUnitsCommand = new ByteArray();
 			int iPageModeSize = 0;
@@ -3311,13 +3311,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				iNumber = 9999;
 			}
 
-			if (m_iDirection == (int) PTR_PM.PTR_PM_LEFT || 
-				m_iDirection == (int) PTR_PM.PTR_PM_180_ROTATED)
+			if (m_iDirection == PTR_PM.PTR_PM_LEFT || 
+				m_iDirection == PTR_PM.PTR_PM_180_ROTATED)
 			{
 				iPageModeSize = m_iPageModePrintAreaHeight;
 			}
-            else if (m_iDirection == (int)PTR_PM.PTR_PM_90_RIGHT ||
-                m_iDirection == (int)PTR_PM.PTR_PM_90_LEFT)
+            else if (m_iDirection == PTR_PM.PTR_PM_90_RIGHT ||
+                m_iDirection == PTR_PM.PTR_PM_90_LEFT)
 			{
 				iPageModeSize = m_iPageModePrintAreaWidth;
 			}
@@ -3357,7 +3357,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			int iStation = m_objCurrentPrinterSetting.GetStation();
 
 			// スリップの設定はSlipSelectionで行う。
-			if (iStation == (int) PTR_S.PTR_S_SLIP) iStation = m_objCurrentPrinterSetting.GetSlipSelection();
+			if (iStation == PTR_S.PTR_S_SLIP) iStation = m_objCurrentPrinterSetting.GetSlipSelection();
 
 			// FontTypefaceListプロパティはPrinterPropertyクラスで定義
 			string[] strFontTypefaceList = m_objPrinterCommonProperties.GetFontTypefaceList();
@@ -3389,7 +3389,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 				// あたらしいフォント種別コマンドを生成
 				m_objCurrentPrinterSetting.SetFontTypeface(iNumber);
-				if (iNumber == (int) PrinterConst.PTR_TP_TRANSACTION)
+				if (iNumber == PrinterConst.PTR_TP_TRANSACTION)
 				{
 					int iFontIndex = m_objCurrentPrinterSetting.GetFontIndex();
 					m_objCurrentPrinterSetting.SetFontTypefaceName("");
@@ -3457,7 +3457,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			}
 
 			// 下線かつOCR-Bの設定では印字させない
-			if ( m_objCurrentPrinterSetting.GetFontTypeface() != (int) PrinterConst.PTR_TP_TRANSACTION 
+			if ( m_objCurrentPrinterSetting.GetFontTypeface() != PrinterConst.PTR_TP_TRANSACTION 
 					&& m_objCurrentPrinterSetting.GetFontTypefaceName().Equals( PrinterConst.PTR_TP_TYPEFACE_OCRB ) 
 					&& iNumber != 0)
 			{
@@ -3482,13 +3482,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		{
 			if (!bNumflag)
 			{
-				iNumber = (int) ColorConst.PTR_AC_SECOND_COLOR_2;
+				iNumber = ColorConst.PTR_AC_SECOND_COLOR_2;
 			}
 			// 第1色以外かつOCR-Bの設定では印字させない
 			int iStation = m_objCurrentPrinterSetting.GetStation();
-			if( m_objCurrentPrinterSetting.GetFontTypeface() != (int) PrinterConst.PTR_TP_TRANSACTION 
+			if( m_objCurrentPrinterSetting.GetFontTypeface() != PrinterConst.PTR_TP_TRANSACTION 
 					&& m_objCurrentPrinterSetting.GetFontTypefaceName().Equals( PrinterConst.PTR_TP_TYPEFACE_OCRB ) 
-					&& iNumber != (int) ColorConst.PTR_AC_BLACK )
+					&& iNumber != ColorConst.PTR_AC_BLACK )
 			{
 				return new byte[0];
 			}
@@ -3559,7 +3559,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 			// With OCR-B only 1x1 is allowed, so any magnification is refused while that typeface
 			// is active.
-			if (m_objCurrentPrinterSetting.GetFontTypeface() != (int) PrinterConst.PTR_TP_TRANSACTION 
+			if (m_objCurrentPrinterSetting.GetFontTypeface() != PrinterConst.PTR_TP_TRANSACTION 
 					&& m_objCurrentPrinterSetting.GetFontTypefaceName().Equals( PrinterConst.PTR_TP_TYPEFACE_OCRB ) )
 			{
 				// OCRBなら倍角を実装しない
@@ -3600,18 +3600,18 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 			int iRealJustification = 0;
 
-            if (m_iDirection == (int)PTR_PM.PTR_PM_LEFT ||
-                m_iDirection == (int)PTR_PM.PTR_PM_180_ROTATED)
+            if (m_iDirection == PTR_PM.PTR_PM_LEFT ||
+                m_iDirection == PTR_PM.PTR_PM_180_ROTATED)
 			{
 				iPageModePrintAreaWidth = m_iPageModePrintAreaWidth;    // ページモードの印字領域（横）
 			}
-			else if (m_iDirection == (int) PTR_PM.PTR_PM_90_RIGHT ||
-					m_iDirection == (int) PTR_PM.PTR_PM_90_LEFT)
+			else if (m_iDirection == PTR_PM.PTR_PM_90_RIGHT ||
+					m_iDirection == PTR_PM.PTR_PM_90_LEFT)
 			{
 				iPageModePrintAreaWidth = m_iPageModePrintAreaHeight;	// ページモードの印字領域（横）
 			}
 
-			if( m_iDensity == (int) PTR_PM_DENSITY.PRINT_DENSITY_DOUBLE )
+			if( m_iDensity == PTR_PM_DENSITY.PRINT_DENSITY_DOUBLE )
 			{
 				iPageModePrintAreaWidth  *= 2;
 			}
@@ -3619,7 +3619,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			// Right alignment places the line so that it ends one dot before the right edge. With
 			// an area of 512 and a line of 120, the start is 512 - 121 = 391. At double density
 			// the working width is doubled, so the result is halved back into printer dots.
-			if (m_iAlignment == (int) PTR_BC_ALIGNMENT.PTR_BC_RIGHT)
+			if (m_iAlignment == PTR_BC_ALIGNMENT.PTR_BC_RIGHT)
 			{
 				iRealJustification = iPageModePrintAreaWidth - ( m_iWidthCursor + 1 );
 				if( iRealJustification < 0 )
@@ -3627,24 +3627,24 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					iRealJustification = 0;
 				}
 
-				if( m_iDensity == (int) PTR_PM_DENSITY.PRINT_DENSITY_DOUBLE )
+				if( m_iDensity == PTR_PM_DENSITY.PRINT_DENSITY_DOUBLE )
 				{
 					iRealJustification /= 2;
 				}
 			}
-			else if (m_iAlignment == (int) PTR_BC_ALIGNMENT.PTR_BC_CENTER)
+			else if (m_iAlignment == PTR_BC_ALIGNMENT.PTR_BC_CENTER)
 			{
 				// Centre alignment starts at half the space left over. With an area of 512 and a
 				// line of 120, the start is 196.
 				iRealJustification = ( iPageModePrintAreaWidth - m_iWidthCursor ) / 2;
 
-				if( m_iDensity == (int) PTR_PM_DENSITY.PRINT_DENSITY_DOUBLE )
+				if( m_iDensity == PTR_PM_DENSITY.PRINT_DENSITY_DOUBLE )
 				{
 					iRealJustification /= 2;
 				}
 			
 			}
-			else if (m_iAlignment == (int) PTR_BC_ALIGNMENT.PTR_BC_LEFT)
+			else if (m_iAlignment == PTR_BC_ALIGNMENT.PTR_BC_LEFT)
 			{
 				// ここで単位換算してしまうとDOUBLEのカウントが2ドットづつずれていく
 				iRealJustification = iPosition;
@@ -3656,7 +3656,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 							m_objDeviceCapabilityStruct.GetPrintDpiX( m_iStationIndex ) );
 			}
 
-			if( m_iDensity == (int) PTR_PM_DENSITY.PRINT_DENSITY_DOUBLE )
+			if( m_iDensity == PTR_PM_DENSITY.PRINT_DENSITY_DOUBLE )
 			{
 				if( iRealJustification > ( iPageModePrintAreaWidth / 2 ) )
 				{
@@ -3684,13 +3684,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		{
             int iPageModePrintAreaHeight = 0;
 
-            if (m_iDirection == (int)PTR_PM.PTR_PM_LEFT ||
-                m_iDirection == (int)PTR_PM.PTR_PM_180_ROTATED)
+            if (m_iDirection == PTR_PM.PTR_PM_LEFT ||
+                m_iDirection == PTR_PM.PTR_PM_180_ROTATED)
 			{
 				iPageModePrintAreaHeight = m_iPageModePrintAreaHeight;	// ページモードの印字領域（縦）
 			}
-			else if (m_iDirection == (int) PTR_PM.PTR_PM_90_RIGHT ||
-					m_iDirection == (int) PTR_PM.PTR_PM_90_LEFT)
+			else if (m_iDirection == PTR_PM.PTR_PM_90_RIGHT ||
+					m_iDirection == PTR_PM.PTR_PM_90_LEFT)
 			{
 				iPageModePrintAreaHeight = m_iPageModePrintAreaWidth;	// ページモードの印字領域（縦）
 			}
@@ -3701,7 +3701,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 			// At normal density the position is moved back by one dot, and the result is then kept
 			// between 0 and the area height.
-			if( m_iDensity == (int) PTR_PM_DENSITY.PRINT_DENSITY_NORMAL )
+			if( m_iDensity == PTR_PM_DENSITY.PRINT_DENSITY_NORMAL )
 			{
 				iRealJustification --;
 			}
@@ -3837,7 +3837,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			// Stationを取得する
 			int iStation = m_objCurrentPrinterSetting.GetStation();
 			// スリップの設定はSlipSelectionで行う。
-			if (iStation == (int) PTR_S.PTR_S_SLIP) iStation = m_objCurrentPrinterSetting.GetSlipSelection();
+			if (iStation == PTR_S.PTR_S_SLIP) iStation = m_objCurrentPrinterSetting.GetSlipSelection();
 
 			// A ruled line never produces output. An unsupported ruled line only throws when asked
 			// to, and otherwise nothing happens.
@@ -3862,7 +3862,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		public void SetStrikeThrough( int iNumber, bool bEnable, bool bThrowException )
 		{
 			int iStation = m_objCurrentPrinterSetting.GetStation();
-			if( iStation == (int) PTR_S.PTR_S_SLIP )
+			if( iStation == PTR_S.PTR_S_SLIP )
             {
                 iStation = m_objCurrentPrinterSetting.GetSlipSelection();
             }
@@ -3933,7 +3933,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 				if (m_abyAttributeAlignment == null || m_abyAttributeAlignment.Length == 0)
 				{
-					m_abyAttributeAlignment = CreateAlignmentCommand( (int) PTR_BC_ALIGNMENT.PTR_BC_LEFT , false);
+					m_abyAttributeAlignment = CreateAlignmentCommand( PTR_BC_ALIGNMENT.PTR_BC_LEFT , false);
 				}
 				
 				if (m_abyAttributeUnderline == null || m_abyAttributeUnderline.Length == 0)

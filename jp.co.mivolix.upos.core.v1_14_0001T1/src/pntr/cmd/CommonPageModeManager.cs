@@ -744,7 +744,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			// though, so SetStartSetting must be called before any area is created.
 			try
 			{
-				objPageModeArea.SetCommandCreator((BaseCommandCreator)m_objCommandCreator);
+				objPageModeArea.SetCommandCreator(m_objCommandCreator);
 				objPageModeArea.SetDeviceCapability(m_objDeviceCapabilityStruct);
 				objPageModeArea.SetImageInstance(m_objSetBitmap);
 				objPageModeArea.SetStartSetting((BasePrinterSetting)m_objStartPrinterSetting.Clone());

@@ -554,7 +554,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		/// Glyph table indexed [language type][character type]: rows follow the LANGUAGE_TYPE
 		/// values and the three columns follow the CHARACTER_TYPE values.
 		/// </summary>
-		protected byte[][][] m_abyStrikeThroughCharcterCode = new byte[][][]{new byte[][] { new byte[]{(byte) 0xC4}, new byte[]{(byte) 0xEE}, new byte[]{0x20}}, new byte[][] { new byte[]{0x81, 0x5C}, new byte[]{0x81, 0x51}, new byte[]{0x81, 0x40}}, new byte[][] { new byte[]{0xA9, 0xA4}, new byte[]{0xA3, 0xFE}, new byte[]{0xA1, 0xA1}}, new byte[][] { new byte[]{0xA2, 0x77}, new byte[]{0xA1, 0xC3}, new byte[]{0xA1, 0x40}}};
+		protected byte[][][] m_abyStrikeThroughCharcterCode = new byte[][][]{new byte[][] { new byte[]{0xC4}, new byte[]{0xEE}, new byte[]{0x20}}, new byte[][] { new byte[]{0x81, 0x5C}, new byte[]{0x81, 0x51}, new byte[]{0x81, 0x40}}, new byte[][] { new byte[]{0xA9, 0xA4}, new byte[]{0xA3, 0xFE}, new byte[]{0xA1, 0xA1}}, new byte[][] { new byte[]{0xA2, 0x77}, new byte[]{0xA1, 0xC3}, new byte[]{0xA1, 0x40}}};
 		
 		/// <summary>
 		/// Reposition command whose two zero bytes are later filled by UpdateAlignment.

@@ -573,7 +573,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     }
                 }
                 else if (null != m_objUnicodeCharacterControl &&
-                    m_objUnicodeCharacterControl.IsRegistered((int)cTarget))
+                    m_objUnicodeCharacterControl.IsRegistered(cTarget))
                 {
                     //--------------------------------------------------
                     //  保持している文字列が存在しているかを確認する
@@ -638,7 +638,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     // through the text encoding. For strikethrough, each one is recorded as a
                     // single space of the matching width class.
                     abyCommand2 = m_objUnicodeCharacterControl.GetCommand(
-                        (int)cTarget, iISetInfo, iTableInfo, iKanjiModeInfo );
+                        cTarget, iISetInfo, iTableInfo, iKanjiModeInfo );
 
                     m_bFirstData = true;
 
@@ -667,7 +667,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
                     // Word characters use the double-byte width and switch bKanji on. This affects
                     // how the next pending text run is flushed.
-                    if (!m_objUnicodeCharacterControl.IsWordChar((int)cTarget))
+                    if (!m_objUnicodeCharacterControl.IsWordChar(cTarget))
                     {
                         bKanji = false;
                     }
@@ -1323,7 +1323,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 objBarCodeCommandCreator.SetPrintAreaY(
                     m_objDeviceCapabilityStruct.GetMaxPageHeight(station));
 
-                if (iDataType != (int)jp.co.mivolix.upos.core.v1_14_0001T1.Constants.PTR_BC_TEXT_NONE)
+                if (iDataType != Constants.PTR_BC_TEXT_NONE)
                 {
                     // The HRI area width is the default character width times the text length. For
                     // example, 12 dots times 8 characters gives 96. With no HRI text, both sizes

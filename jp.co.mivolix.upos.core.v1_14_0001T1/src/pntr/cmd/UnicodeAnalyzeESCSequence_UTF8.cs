@@ -329,7 +329,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 }
 
                 // Conversion date for the user character.
-                else if ((m_objUnicodeCharacterControl!=null) && (m_objUnicodeCharacterControl.IsRegistered((int)cData)))
+                else if ((m_objUnicodeCharacterControl!=null) && (m_objUnicodeCharacterControl.IsRegistered(cData)))
                 {
                     if (iIndex != -1)
                     {
@@ -364,7 +364,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     }
 
                     byte[] byteTmpBuf = new byte[0];
-                    byteTmpBuf = ((UnicodeCharacterControl)m_objUnicodeCharacterControl).GetCommand(cData, iInitCode, iCodeTable, iKanjiMode);
+                    byteTmpBuf = m_objUnicodeCharacterControl.GetCommand(cData, iInitCode, iCodeTable, iKanjiMode);
                     m_bFirstData = true;
                     if (m_iNeedFeed == -1)
                     {
@@ -378,7 +378,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     int iCharHeight = m_aiFontSize[0];
 
                     int iCharWidth = objPrinterSetting.GetCurrentCharWidth();
-                    if (((UnicodeCharacterControl)m_objUnicodeCharacterControl).IsWordChar((int)cData) == false)
+                    if (m_objUnicodeCharacterControl.IsWordChar(cData) == false)
                     {
                         bIsTwoByteChar = false;
                     }
@@ -603,7 +603,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             int iStation = this.m_objPrinterSetting.GetStation();
             // For the receipt station, the barcode capability and rotation list are taken from the
             // slip selection instead.
-            if (iStation == (int)PrinterStation.PTR_TP_RECEIPT)
+            if (iStation == PrinterStation.PTR_TP_RECEIPT)
             {
                 iStation = this.m_objPrinterSetting.GetSlipSelection();
             }
@@ -673,7 +673,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
             // 90-degree and 180-degree rotation are allowed only when the station's rotation list
             // contains that exact mode.
-            if (iRotationMode == (int)PrinterStation.PTR_RP_RIGHT90 || iRotationMode == (int)PrinterStation.PTR_RP_LEFT90)
+            if (iRotationMode == PrinterStation.PTR_RP_RIGHT90 || iRotationMode == PrinterStation.PTR_RP_LEFT90)
             {
                 bool flg = false;
                 for (int i = 0; i < rotation_list.Length; i++)
@@ -689,7 +689,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     return new byte[0];
                 }
             }
-            if (iRotationMode == (int)PrinterStation.PTR_RP_ROTATE180)
+            if (iRotationMode == PrinterStation.PTR_RP_ROTATE180)
             {
                 bool flg = false;
                 for (int i = 0; i < rotation_list.Length; i++)
@@ -706,7 +706,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 }
             }
 
-            if (iStation == (int)PrinterStation.PTR_TP_TRANSACTION)
+            if (iStation == PrinterStation.PTR_TP_TRANSACTION)
             {
                 if (bThrowException) throw new PrinterCommandException(111, "BC is not supported.");
                 return new byte[0];
@@ -720,7 +720,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             }
 
             bool isRotation = false;
-            if (iRotationMode != (int)PrinterRecRotationProp.PTR_RP_NORMAL)
+            if (iRotationMode != PrinterRecRotationProp.PTR_RP_NORMAL)
             {
                 isRotation = true;
             }
@@ -797,7 +797,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
             // The upside-down on and off commands wrap only the barcode bytes, so the text after
             // it prints normally.
-            if (iRotationMode == (int)PrinterRecRotationProp.PTR_RP_ROTATE180)
+            if (iRotationMode == PrinterRecRotationProp.PTR_RP_ROTATE180)
             {
                 objTmp.Append(this.m_objCommandCreator.GetCommandUpsideDown(false));
             }            
@@ -807,18 +807,18 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             }
             objTmp.Append(abyBarCode);
 
-            if (iRotationMode == (int)PrinterRecRotationProp.PTR_RP_ROTATE180)
+            if (iRotationMode == PrinterRecRotationProp.PTR_RP_ROTATE180)
             {
                 objTmp.Append(this.m_objCommandCreator.GetCommandUpsideDown(true));
             }
             // The station is worked out again after the command is built. For the transaction
             // station, the built bytes are dropped.
             iStation = this.m_objPrinterSetting.GetStation();
-            if (iStation == (int)PrinterStation.PTR_TP_RECEIPT)
+            if (iStation == PrinterStation.PTR_TP_RECEIPT)
             {
                 iStation = this.m_objPrinterSetting.GetSlipSelection();
             }
-            if (iStation == (int)PrinterStation.PTR_TP_TRANSACTION)
+            if (iStation == PrinterStation.PTR_TP_TRANSACTION)
             {
                 return new byte[0];
             }
@@ -842,7 +842,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
         /// </summary>
         protected virtual bool Check2ByteChar(char cText, byte[] abyText)
         {
-            if (m_objDeviceCapabilityStruct.GetTwoByteCharacter() == (int)PrinterTwoByteCharacter.PTR_GB_2312)
+            if (m_objDeviceCapabilityStruct.GetTwoByteCharacter() == PrinterTwoByteCharacter.PTR_GB_2312)
             {
                 return Check2ByteCharGB2312(cText, abyText);
             }
@@ -851,7 +851,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
         protected virtual bool Check4ByteChar(char cText, byte[] abyText)
         {
-            if (m_objDeviceCapabilityStruct.GetTwoByteCharacter() == (int)PrinterTwoByteCharacter.PTR_GB_2312)
+            if (m_objDeviceCapabilityStruct.GetTwoByteCharacter() == PrinterTwoByteCharacter.PTR_GB_2312)
             {
                 return false;
             }

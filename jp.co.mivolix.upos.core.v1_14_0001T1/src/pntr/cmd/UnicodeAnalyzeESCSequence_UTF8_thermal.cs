@@ -22,7 +22,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		{
 			bool result = false;
 			// Masking with 65535 keeps the index inside the 16-bit range of a char.
-			long num = ((long) cData) & 65535L;
+			long num = cData & 65535L;
 			if (num >= 32L && num <= 127L)
 			{
 				result = false;
@@ -292,7 +292,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					// The comparison is between the surrogate's code value and the index, so it is
 					// not a bounds check on the string; when it holds, the rest of the text is
 					// dropped.
-					if ((int)c <= i + 1)
+					if (c <= i + 1)
 					{
 						break;
 					}
@@ -385,7 +385,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						this.m_iAlignmentStringWidth = 0;
 					}
 				}
-				else if ((int)c == 27 && i != length - 1 && text[i + 1] == '|')
+				else if (c == 27 && i != length - 1 && text[i + 1] == '|')
 				{
 					if (runStart != -1)
 					{
@@ -459,7 +459,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						length = text.Length;
 					}
 				}
-				else if (this.m_objUnicodeCharacterControl != null && this.m_objUnicodeCharacterControl.IsRegistered((int)c))
+				else if (this.m_objUnicodeCharacterControl != null && this.m_objUnicodeCharacterControl.IsRegistered(c))
 				{
 					if (runStart != -1)
 					{
@@ -496,9 +496,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					}
 					// The glyph bytes are held in glyphCommand and emitted on the next pass or after the
 					// loop, once the glyph width has been checked against the line.
-					glyphCommand = this.m_objUnicodeCharacterControl.GetCommand((int)c, codeSet, charTable, kanjiMode);
+					glyphCommand = this.m_objUnicodeCharacterControl.GetCommand(c, codeSet, charTable, kanjiMode);
 					this.m_bFirstData = true;
-					if (!this.m_objUnicodeCharacterControl.IsWordChar((int)c))
+					if (!this.m_objUnicodeCharacterControl.IsWordChar(c))
 					{
 						wideMode = false;
 					}
@@ -508,7 +508,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					}
 					glyphPending = true;
 				}
-				else if ((int)c > 31)
+				else if (c > 31)
 				{
 					CharacterInformationStruct fontInfo = this.m_objDeviceCapabilityStruct.GetFontInfo(this.m_objPrinterSetting.GetFontIndex(), this.m_objPrinterSetting.GetStation());
 					if (this.m_iNeedFeed == -1)
@@ -518,7 +518,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					this.m_iCursorPosition++;
 					// Only visible ASCII 33 to 126 is counted here; the wide branch below counts
 					// again.
-					if ((int)c >= 33 && (int)c <= 126)
+					if (c >= 33 && c <= 126)
 					{
 						base.m_objPrintStruct.SetCharPrintedCount(1);
 					}
@@ -1166,39 +1166,39 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		protected virtual bool Check2ByteCharForGB18030(char cText, byte[] abyText)
 		{
 			// These code point ranges are rejected before the byte pair is checked.
-			if ((int)cText >= 59238 && (int)cText <= 59243)
+			if (cText >= 59238 && cText <= 59243)
 			{
 				return false;
 			}
-			if ((int)cText >= 59245 && (int)cText <= 59276)
+			if (cText >= 59245 && cText <= 59276)
 			{
 				return false;
 			}
-			if ((int)cText >= 59287 && (int)cText <= 59334)
+			if (cText >= 59287 && cText <= 59334)
 			{
 				return false;
 			}
-			if ((int)cText >= 59337 && (int)cText <= 59366)
+			if (cText >= 59337 && cText <= 59366)
 			{
 				return false;
 			}
-			if ((int)cText >= 59380 && (int)cText <= 59412)
+			if (cText >= 59380 && cText <= 59412)
 			{
 				return false;
 			}
 			int[] array = new int[2];
-			array[0] = (int)abyText[0] & 255;
-			array[1] = (int)abyText[1] & 255;
+			array[0] = abyText[0] & 255;
+			array[1] = abyText[1] & 255;
 			// Three lead and trail byte blocks are rejected, and every other pair is accepted.
 			return (array[0] < 170 || array[0] > 175 || array[1] < 161 || array[1] > 254) && (array[0] < 248 || array[0] > 253 || array[1] < 161 || array[1] > 254) && (array[0] < 161 || array[0] > 167 || array[1] < 64 || array[1] > 126);
 		}
 		protected virtual bool Check4ByteCharForGB18030(char cText, byte[] abyText)
 		{
 			int[] array = new int[4];
-			array[0] = (int)abyText[0] & 255;
-			array[1] = (int)abyText[1] & 255;
-			array[2] = (int)abyText[2] & 255;
-			array[3] = (int)abyText[3] & 255;
+			array[0] = abyText[0] & 255;
+			array[1] = abyText[1] & 255;
+			array[2] = abyText[2] & 255;
+			array[3] = abyText[3] & 255;
 			// Accepts only the listed four-byte GB18030 ranges; abyText needs at least four bytes.
 			return array[0] == 129 && array[1] == 57 && array[2] == 238 && array[3] == 57 || (array[0] == 129 && array[1] == 57 && array[2] >= 239 && array[2] <= 254 && array[3] >= 48 && array[3] <= 57) || (array[0] == 254 && array[1] == 48 && array[2] >= 129 && array[2] <= 254 && array[3] >= 48 && array[3] <= 57) || (array[0] == 254 && array[1] == 57 && array[2] >= 129 && array[2] <= 254 && array[3] >= 48 && array[3] <= 57);
 		}

@@ -631,7 +631,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     }
                     #endregion
                 }
-                else if (m_objUnicodeCharacterControl != null && m_objUnicodeCharacterControl.IsRegistered((int)cCanTargetText))
+                else if (m_objUnicodeCharacterControl != null && m_objUnicodeCharacterControl.IsRegistered(cCanTargetText))
                 {
                     if (iTemp != -1)
                     {
@@ -674,11 +674,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                         }
                     }
 
-                    spaceCommand = m_objUnicodeCharacterControl.GetCommand((Int32)cCanTargetText, codeSet, charTable, kanjimode);
+                    spaceCommand = m_objUnicodeCharacterControl.GetCommand(cCanTargetText, codeSet, charTable, kanjimode);
 
                     m_bFirstData = true;
                     // Word characters take the Kanji width path, the others the single-byte width.
-                    if (!m_objUnicodeCharacterControl.IsWordChar((int)cCanTargetText))
+                    if (!m_objUnicodeCharacterControl.IsWordChar(cCanTargetText))
                     {
                         bEscKanji = false;
                     }

@@ -29,7 +29,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                // The font-priority commands are emitted on every call, whatever bits are set in
                // lDifferenceSetting, so each appended block always starts with the first and
                // second font choices for the current character set.
-               bytearray.Append(this.GetFontPriorityCommand((int)FontPriorty.FIRST_FONT, objPrinterSetting.GetCharacterSet()));
+               bytearray.Append(this.GetFontPriorityCommand(FontPriorty.FIRST_FONT, objPrinterSetting.GetCharacterSet()));
 
                // For the four multi-byte code pages the second font is CC997_CS; for every other
                // character set the second font is CC932_CS.
@@ -38,11 +38,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     objPrinterSetting.GetCharacterSet() == Convert.ToInt32(CharacterCode.CC949_CS) ||
                     objPrinterSetting.GetCharacterSet() == Convert.ToInt32(CharacterCode.CC950_CS) )
                {
-                    bytearray.Append(this.GetFontPriorityCommand((int)FontPriorty.SECOND_FONT, Convert.ToInt32(CharacterCode.CC997_CS)));
+                    bytearray.Append(this.GetFontPriorityCommand(FontPriorty.SECOND_FONT, Convert.ToInt32(CharacterCode.CC997_CS)));
                }
                else
                {
-                    bytearray.Append(this.GetFontPriorityCommand((int)FontPriorty.SECOND_FONT, Convert.ToInt32(CharacterCode.CC932_CS)));
+                    bytearray.Append(this.GetFontPriorityCommand(FontPriorty.SECOND_FONT, Convert.ToInt32(CharacterCode.CC932_CS)));
                }
 
                // Bit 1 is tested as a literal instead of a DifferenceEvent member; when it is set,
@@ -67,7 +67,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
                }
 
-               if ((lDifferenceSetting & (long)DifferenceEvent.KanjiModeOn) == (long)DifferenceEvent.KanjiModeOn)
+               if ((lDifferenceSetting & DifferenceEvent.KanjiModeOn) == DifferenceEvent.KanjiModeOn)
                {
                     // The settings object is cast to UnicodePrinterSetting, so any other
                     // BasePrinterSetting throws InvalidCastException here and at the next two
@@ -90,17 +90,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     }
                }
 
-               if ((lDifferenceSetting & (long)DifferenceEvent.CharacterType) == (long)DifferenceEvent.CharacterType)
+               if ((lDifferenceSetting & DifferenceEvent.CharacterType) == DifferenceEvent.CharacterType)
                {
                     bytearray.Append(this.m_objUnicodeCharacterCodeCreator.CreateCharTableSelectCommand(((UnicodePrinterSetting)objPrinterSetting).GetCharacterTableForUnicode()));
                }
 
-               if ((lDifferenceSetting & (long)DifferenceEvent.NationalCharacterinitialValue) == (long)DifferenceEvent.NationalCharacterinitialValue)
+               if ((lDifferenceSetting & DifferenceEvent.NationalCharacterinitialValue) == DifferenceEvent.NationalCharacterinitialValue)
                {
                     bytearray.Append(this.m_objUnicodeCharacterCodeCreator.CreateInternationalCharSelectCommand(((UnicodePrinterSetting)objPrinterSetting).GetInternationalCharForUnicode(), this.m_objDeviceCapabilityStruct.GetKanjiCodePage()));
                }
 
-               if ((lDifferenceSetting & (long)DifferenceEvent.FontType) == (long)DifferenceEvent.FontType)
+               if ((lDifferenceSetting & DifferenceEvent.FontType) == DifferenceEvent.FontType)
                {
                     //LetterQuality
                     int iLetterQuality = -1;
@@ -141,7 +141,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     }
                }
 
-               if ((lDifferenceSetting & (long)DifferenceEvent.UpsideRotation) == (long)DifferenceEvent.UpsideRotation)
+               if ((lDifferenceSetting & DifferenceEvent.UpsideRotation) == DifferenceEvent.UpsideRotation)
                {
 
                     int mode = objPrinterSetting.GetRotationMode();
@@ -189,7 +189,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     bytearray.Append(this.GetCommandFont(fontIndex, false, 0, 0, 0, characterSet, station));
                }
 
-               if ((lDifferenceSetting & (long)DifferenceEvent.CharacterHeight) == (long)DifferenceEvent.CharacterHeight)
+               if ((lDifferenceSetting & DifferenceEvent.CharacterHeight) == DifferenceEvent.CharacterHeight)
                {
                     int iLineHeight = objPrinterSetting.GetLineHeight();
 
@@ -199,7 +199,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     }
                }
 
-               if ((lDifferenceSetting & (long)DifferenceEvent.LetterQuality) == (long)DifferenceEvent.LetterQuality)
+               if ((lDifferenceSetting & DifferenceEvent.LetterQuality) == DifferenceEvent.LetterQuality)
                {
                     int iLetterQuality = objPrinterSetting.GetLetterQuality();
 
@@ -209,7 +209,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     }
                }
 
-               if ((lDifferenceSetting & (long)DifferenceEvent.LineSpacing) == (long)DifferenceEvent.LineSpacing)
+               if ((lDifferenceSetting & DifferenceEvent.LineSpacing) == DifferenceEvent.LineSpacing)
                {
 
                     int line_spacing = objPrinterSetting.GetLineSpacing();
@@ -241,7 +241,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     }
                }
 
-               if ((lDifferenceSetting & (long)DifferenceEvent.Alignment) == (long)DifferenceEvent.Alignment)
+               if ((lDifferenceSetting & DifferenceEvent.Alignment) == DifferenceEvent.Alignment)
                {
                     //alignment
                     int alignment = objPrinterSetting.GetAlignment();
@@ -256,7 +256,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     pos_alignment_change_output = true;
                }
 
-               if ((lDifferenceSetting & (long)DifferenceEvent.MarginUnits) == (long)DifferenceEvent.MarginUnits)
+               if ((lDifferenceSetting & DifferenceEvent.MarginUnits) == DifferenceEvent.MarginUnits)
                {
                     //position(horizontal)
                     int leftMargin = objPrinterSetting.GetLeftMargin();
@@ -285,7 +285,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
                // This runs last so ResetESCSequence can see which alignment and area changes were
                // handled in this call.
-               if ((lDifferenceSetting & (long)DifferenceEvent.PrintAreadirectionESC) == (long)DifferenceEvent.PrintAreadirectionESC)
+               if ((lDifferenceSetting & DifferenceEvent.PrintAreadirectionESC) == DifferenceEvent.PrintAreadirectionESC)
                {
                     bytearray.Append(this.ResetESCSequence(objPrinterSetting, pos_alignment_change_output, area_paramater_change_output));
                }
@@ -309,18 +309,18 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                //
                // Priority
                //
-               if (iPriority == (int)FontPriorty.FIRST_FONT || iPriority == (int)FontPriorty.SECOND_FONT)
+               if (iPriority == FontPriorty.FIRST_FONT || iPriority == FontPriorty.SECOND_FONT)
                {
 
                     switch (iCodepage)
                     {
-                         case (int)CharacterCode.CC932_CS:
+                         case CharacterCode.CC932_CS:
                               // Eight-byte command: FS, '(', 0x43, a two-byte little-endian length
                               // of 3 (0x03, 0x00), then the three parameter bytes 0x3c, priority
                               // and font. With FIRST_FONT the priority byte is FIRST_FONT - 1.
                               oCommand = new byte[]{
-                                ((int)SpecialCharacterCode.FS) ,
-                                ((int)SpecialCharacterCode.OPENING_PARENTHESIS) ,
+                                SpecialCharacterCode.FS ,
+                                SpecialCharacterCode.OPENING_PARENTHESIS ,
                                 0x43 ,
                                 0x03 ,
                                 0x00 ,
@@ -329,10 +329,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                                 0x0b
                               };
                               break;
-                         case (int)CharacterCode.CC936_CS:
+                         case CharacterCode.CC936_CS:
                               oCommand = new byte[]{
-                                ((int)SpecialCharacterCode.FS) ,
-                                ((int)SpecialCharacterCode.OPENING_PARENTHESIS) ,
+                                SpecialCharacterCode.FS ,
+                                SpecialCharacterCode.OPENING_PARENTHESIS ,
                                 0x43 ,
                                 0x03 ,
                                 0x00 ,
@@ -341,10 +341,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                                 0x14
                               };
                               break;
-                         case (int)CharacterCode.CC949_CS:
+                         case CharacterCode.CC949_CS:
                               oCommand = new byte[]{
-                                ((int)SpecialCharacterCode.FS) ,
-                                ((int)SpecialCharacterCode.OPENING_PARENTHESIS) ,
+                                SpecialCharacterCode.FS ,
+                                SpecialCharacterCode.OPENING_PARENTHESIS ,
                                 0x43 ,
                                 0x03 ,
                                 0x00 ,
@@ -353,10 +353,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                                 0x29
                               };
                               break;
-                         case (int)CharacterCode.CC950_CS:
+                         case CharacterCode.CC950_CS:
                               oCommand = new byte[]{
-                                ((int)SpecialCharacterCode.FS) ,
-                                ((int)SpecialCharacterCode.OPENING_PARENTHESIS) ,
+                                SpecialCharacterCode.FS ,
+                                SpecialCharacterCode.OPENING_PARENTHESIS ,
                                 0x43 ,
                                 0x03 ,
                                 0x00 ,
@@ -368,8 +368,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                          // Any code page not listed, including CC997_CS, selects font byte 0x00.
                          default:
                               oCommand = new byte[]{
-                                ((int)SpecialCharacterCode.FS) ,
-                                ((int)SpecialCharacterCode.OPENING_PARENTHESIS) ,
+                                SpecialCharacterCode.FS ,
+                                SpecialCharacterCode.OPENING_PARENTHESIS ,
                                 0x43 ,
                                 0x03 ,
                                 0x00 ,

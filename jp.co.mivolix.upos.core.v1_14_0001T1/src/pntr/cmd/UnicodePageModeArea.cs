@@ -544,7 +544,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                             m_objCurrentPrinterSetting.SetIncludeEscSequence(PrinterConst.SCF_TP_TRUE);
                         }
                     }
-                    else if (m_objUnicodeCharacterControl != null && m_objUnicodeCharacterControl.IsRegistered((int)cChar))
+                    else if (m_objUnicodeCharacterControl != null && m_objUnicodeCharacterControl.IsRegistered(cChar))
                     {
                         //Check the Definition Character
                         int iOffset = AppendActualStringData(strTextData, iEscByte, i, abyDefinitionCharacter);
@@ -585,11 +585,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                         }
 
                         // The command for the designated definition character is acquired.
-                        abyReplaceCommand = m_objUnicodeCharacterControl.GetCommand((int)cChar, iICharSet, iCtable, iKanjiMode);
+                        abyReplaceCommand = m_objUnicodeCharacterControl.GetCommand(cChar, iICharSet, iCtable, iKanjiMode);
 
                         //Decided 1 byte or 2 bytes
                         bool bIsDoubleByteCharacter = false;
-                        if (!(m_objUnicodeCharacterControl.IsWordChar((int)cChar)))
+                        if (!(m_objUnicodeCharacterControl.IsWordChar(cChar)))
                         {
                             bIsDoubleByteCharacter = false;
                         }
@@ -1966,7 +1966,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             // A double-byte result is possible only when the current character set is Unicode or
             // equals the kanji set itself. For any other single code page this returns false, so
             // the character is laid out as single-byte.
-            if((iCurrentCharset != (int)CodePage.Unicode) && (iKanjiSet != iCurrentCharset)){
+            if((iCurrentCharset != CodePage.Unicode) && (iKanjiSet != iCurrentCharset)){
                 return false;
             }
             bool bResult = false;

@@ -532,7 +532,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                     }
                     // 特殊文字対応
                     else if ((m_objUnicodeCharacterControl != null) &&
-                             (m_objUnicodeCharacterControl.IsRegistered((int)cData)))
+                             (m_objUnicodeCharacterControl.IsRegistered(cData)))
                     {
                         iWordEnd = AppendActualStringData(strAppendLogo, iWordEnd, iData, abyReplaceCommand);
                         abyReplaceCommand = new byte[0];
@@ -562,10 +562,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                         // The command is held in abyControlCommand and only moved into the replace
                         // slot at the top of the next pass. It is therefore applied when the text
                         // containing this character is flushed.
-                        abyControlCommand = m_objUnicodeCharacterControl.GetCommand((int)cData, iISetInfo, iTableInfo, iKanjiMode);
+                        abyControlCommand = m_objUnicodeCharacterControl.GetCommand(cData, iISetInfo, iTableInfo, iKanjiMode);
 
                         bool bWord = false;
-                        if (!m_objUnicodeCharacterControl.IsWordChar((int)cData))
+                        if (!m_objUnicodeCharacterControl.IsWordChar(cData))
                         {
                             bWord = false;
                         }
@@ -1457,7 +1457,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             {
                 try
                 {
-                    ((ByteArray)m_objBufferData).Append(abyReplaceCommand);
+                    m_objBufferData.Append(abyReplaceCommand);
                     m_objESCStrikeThrough.AddStrikeThroughData(' ', m_bKanjiMode);
                     ((UnicodeByteArray)m_objBufferData).Append_Unicode_UTF8(strData.Substring(iOffset + 1, iEnd - (iOffset + 1)));
                     m_objESCStrikeThrough.AddStrikeThroughData(strData.Substring(iOffset + 1, iEnd - (iOffset + 1)), m_bKanjiMode);

@@ -66,9 +66,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			{
 				switch (codes[i])
 				{
-					case (int)CodePage.SHIFT_JIS:
-					case (int)CodePage.SIMPLIFIED_CHINESE:
-					case (int)CodePage.TRADITIONAL_CHINESE:
+					case CodePage.SHIFT_JIS:
+					case CodePage.SIMPLIFIED_CHINESE:
+					case CodePage.TRADITIONAL_CHINESE:
 						handled = true;
 						m_iKanjiSet = codes[i];
 						break;
@@ -107,7 +107,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			// A slip station is narrowed to the selected slip, because capabilities are looked up
 			// per physical station.
 			int iStnType = m_objCurrentPrinterSetting.GetStation();
-			if(iStnType == (int)JrnRecPrintStationType.PRINTDATA_STATION_SLIP )
+			if(iStnType == JrnRecPrintStationType.PRINTDATA_STATION_SLIP )
 			{
 				iStnType = m_objCurrentPrinterSetting.GetSlipSelection();
 			}
@@ -157,7 +157,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 }
                 else
                 {
-                    ((UnicodeByteArray)m_objBufferData).SetKanjiMode((int)objPrinterSetting.GetKanjiModeForUnicode());
+                    ((UnicodeByteArray)m_objBufferData).SetKanjiMode(objPrinterSetting.GetKanjiModeForUnicode());
                 }
 
                 // Strike-through is primed with the whole string and the current attribute command
@@ -319,7 +319,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						}
 						// The command is held in abyLogoString and only moved into abyChgData at
 						// the next loop pass or after the loop.
-						abyLogoString = m_objUnicodeCharacterControl.GetCommand((int)cChar ,iISet ,iTable, iKanjiMode);
+						abyLogoString = m_objUnicodeCharacterControl.GetCommand(cChar ,iISet ,iTable, iKanjiMode);
 
 						//---------------------------------------
 						//文字空白関連処理	Start.
@@ -327,7 +327,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						bool bBunkatsuKanji = false;		//漢字組み文字＆漢字以外でのCheck
 
 						// 漢字以外の場合の禁則処理（漢字にはかからないようにする）
-						if(!m_objUnicodeCharacterControl.IsWordChar((int)cChar) )
+						if(!m_objUnicodeCharacterControl.IsWordChar(cChar) )
 						{
 							//　漢字以外
 							bBunkatsuKanji = false;
@@ -409,7 +409,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						// Only in forward slip rotate-font mode turned 90 degrees either way is
 						// the allowed width doubled. This matches the page height that
 						// GetRotateData halves.
-						if (iStnType == (int)JrnRecPrintStationType.PRINTDATA_STATION_JOURNAL || iStnType == (int)JrnRecPrintStationType.PRINTDATA_STATION_SLIP)
+						if (iStnType == JrnRecPrintStationType.PRINTDATA_STATION_JOURNAL || iStnType == JrnRecPrintStationType.PRINTDATA_STATION_SLIP)
 						{
 							// ジャーナル／スリップの場合のみ回転引数を調整しないとならない
 							// 90度回転印字コマンド送出の際、RotateModeとして度数　
@@ -453,7 +453,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						// For example, 12 dots at double width adds 24.
 						m_iWidthCursor += iBaseHDot * iBaseDot;
 						iBaseDy = iBaseDy * iBaseVDot;
-						m_iAboveBaseLineDots = Math.Max(m_iAboveBaseLineDots, (int)(iAboveBaseLine * iBaseVDot));
+						m_iAboveBaseLineDots = Math.Max(m_iAboveBaseLineDots, iAboveBaseLine * iBaseVDot);
 						m_iMaxCharHeightDots = Math.Max(m_iMaxCharHeightDots, iBaseDy);
 
 						if(iOffset == -1)
@@ -608,7 +608,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						//回転印字設定値		Start.
 						//---------------------------------------
 						int iRotateMode = 1;
-						if (iStnType == (int)JrnRecPrintStationType.PRINTDATA_STATION_JOURNAL || iStnType == (int)JrnRecPrintStationType.PRINTDATA_STATION_SLIP)
+						if (iStnType == JrnRecPrintStationType.PRINTDATA_STATION_JOURNAL || iStnType == JrnRecPrintStationType.PRINTDATA_STATION_SLIP)
 						{
 							// ジャーナル／スリップの場合のみ回転引数を調整しないとならない
 							// 90度回転印字コマンド送出の際、RotateModeとして度数　
@@ -649,7 +649,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 						}
 						m_iWidthCursor += iBaseHDot * iBaseDot;
 						iBaseDy = iBaseDy * iBaseVDot;
-						m_iAboveBaseLineDots = Math.Max(m_iAboveBaseLineDots, (int)(iAboveBaseLine * iBaseVDot));
+						m_iAboveBaseLineDots = Math.Max(m_iAboveBaseLineDots, iAboveBaseLine * iBaseVDot);
 						m_iMaxCharHeightDots = Math.Max(m_iMaxCharHeightDots, iBaseDy);
 
 						if(iOffset == -1)
@@ -903,7 +903,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             if (m_objDeviceCapabilityStruct is ExtentionFontDeviceCapabilityStruct)
             {
                 int iStnType = m_objCurrentPrinterSetting.GetStation();
-                if (iStnType == (int)JrnRecPrintStationType.PRINTDATA_STATION_SLIP)
+                if (iStnType == JrnRecPrintStationType.PRINTDATA_STATION_SLIP)
                 {
                     iStnType = m_objCurrentPrinterSetting.GetSlipSelection();
                 }
@@ -952,7 +952,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
             if (m_objDeviceCapabilityStruct is ExtentionFontDeviceCapabilityStruct)
             {
                 int iStnType = m_objCurrentPrinterSetting.GetStation();
-                if (iStnType == (int)JrnRecPrintStationType.PRINTDATA_STATION_SLIP)
+                if (iStnType == JrnRecPrintStationType.PRINTDATA_STATION_SLIP)
                 {
                     iStnType = m_objCurrentPrinterSetting.GetSlipSelection();
                 }
@@ -1069,7 +1069,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					//---------------------
 					try
 					{
-						((ByteArray)(UnicodeByteArray)m_objBufferData).Append(abyReplaceCommand);
+						((UnicodeByteArray)m_objBufferData).Append(abyReplaceCommand);
 						// The replacement command stands in for the character at iOffset.
 						// Strike-through counts it as one space, and the text resumes at
 						// iOffset+1.
@@ -1126,7 +1126,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		protected internal override byte[] CreateBarCodeCommand(int iNumber, String strAttribute, bool bThrowException)
 		{
 			int iStnType = m_objCurrentPrinterSetting.GetStation();
-			if(iStnType == (int)JrnRecPrintStationType.PRINTDATA_STATION_SLIP )
+			if(iStnType == JrnRecPrintStationType.PRINTDATA_STATION_SLIP )
 			{
 				iStnType = m_objCurrentPrinterSetting.GetSlipSelection();
 			}
@@ -1255,7 +1255,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		protected virtual bool Check2ByteCharUnicode(char cCharacter, int iKanjiSet, int iCurrentCharset)
 		{
 			//すでに特定の漢字コードでセットされていた場合、かつ設定された特定の漢字Setであれば実行
-			if(iCurrentCharset != (int)CodePage.UNICODE && iKanjiSet != iCurrentCharset)
+			if(iCurrentCharset != CodePage.UNICODE && iKanjiSet != iCurrentCharset)
 			{
 				return false;
 			}
@@ -1264,7 +1264,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 
 			switch (iKanjiSet)
 			{
-				case (int)CodePage.SHIFT_JIS:
+				case CodePage.SHIFT_JIS:
 					try
 					{
 						char[] cSource = new char[] { cCharacter };
@@ -1277,7 +1277,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					}
 					catch (Exception) { }
 					break;
-				case (int)CodePage.TRADITIONAL_CHINESE:
+				case CodePage.TRADITIONAL_CHINESE:
 					try
 					{
 						char[] cSource = new char[] { cCharacter };
@@ -1288,7 +1288,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					}
 					catch (Exception) { }
 					break;
-				case (int)CodePage.SIMPLIFIED_CHINESE:
+				case CodePage.SIMPLIFIED_CHINESE:
 					bRet = CheckSimplifiedChineseMultiByte(cCharacter);
 					break;
 			}
@@ -1334,7 +1334,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 				objBackData.Append(m_objCommandCreator.GetCommandUnitFeed(iBCLeftMarginDots));
 			}
 
-			if (iStnType == (int)JrnRecPrintStationType.PRINTDATA_STATION_SLIP)
+			if (iStnType == JrnRecPrintStationType.PRINTDATA_STATION_SLIP)
 			{
 				if (m_bSlipRotateFont && m_iSlipRotateFontType == PrinterConst.OPOS_RP_SLIP_ORIG_FORWARD)
 				{
@@ -1352,11 +1352,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 					objBackData.Append(m_objCommandCreator.GetCommandPageModeBegin(1));
 					if (GetModeDirection() == PrinterConst.OPOS_PC_TURN_RIGHT_90)
 					{
-						objBackData.Append(new byte[] { (byte)'\x1B', (byte)'T', (byte)0x31 });
+						objBackData.Append(new byte[] { (byte)'\x1B', (byte)'T', 0x31 });
 					}
 					else if (GetModeDirection() == PrinterConst.OPOS_PC_TURN_LEFT_90)
 					{
-						objBackData.Append(new byte[] { (byte)'\x1B', (byte)'T', (byte)0x33 });
+						objBackData.Append(new byte[] { (byte)'\x1B', (byte)'T', 0x33 });
 					}
 					objBackData.Append(m_objCommandCreator.GetCommandPageModePrintArea(new Rectangle(0, 0, m_iPageModeMaxHeight, iModeHeight)));
 				}
@@ -1507,7 +1507,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 			else
 			{
 				// East Asian "Width" Table
-				long lWidthClass = EastAsianWidthTableConst.EAST_ASIAN_WIDTH_TABLE[(int)cText, 1];
+				long lWidthClass = EastAsianWidthTableConst.EAST_ASIAN_WIDTH_TABLE[cText, 1];
 				if ((lWidthClass >= 3) && (lWidthClass <= 5))
 				{
 					bRet = true;

@@ -105,7 +105,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 		public override void AppendPrintData(String strData, BasePrinterSetting objPrinterSetting, PrinterCommonProperties objPrinterCommonProperties)
 		{
 			//Initialize the Kanji set.
-			m_iKanjiSet = (int)0;
+			m_iKanjiSet = 0;
 
 			//Check the parameter.
 			//Check strData.
@@ -361,7 +361,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
 								if (tmpint[0] > 1)
 								{
 									//Set if it includes an escape sequence of 4 characters or more.
-									m_objCurrentPrinterSetting.SetIncludeEscSequence ((int)includeEscSequence.INCLUDE_ESC_SEQUENCE);
+									m_objCurrentPrinterSetting.SetIncludeEscSequence (includeEscSequence.INCLUDE_ESC_SEQUENCE);
 								}
 							}
 							else if(m_objUnicodeCharacterControl != null && m_objUnicodeCharacterControl.IsRegistered(cData))

@@ -74,8 +74,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 					// アセンブリ名が無い場合はフルパスでのクラス名となる
 					// コンストラクタに渡す引数はないので、コンストラクタ引数なしのものを使用する
 					newbp = (BasePrintBitmap)
-						((System.Type) System.Type.GetType(
-						classNameStruct.GetPrintBitmapClassName())).GetConstructor(new System.Type[] {}).Invoke(new Object[] {});
+						System.Type.GetType(
+						classNameStruct.GetPrintBitmapClassName()).GetConstructor(new System.Type[] {}).Invoke(new Object[] {});
 				}
 				else
 				{
@@ -152,8 +152,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 					// アセンブリ名が無い場合はフルパスでのクラス名となる
 					// コンストラクタに渡す引数はないので、コンストラクタ引数なしのものを使用する
 					newbp = (BaseSetBitmap)
-						((System.Type) System.Type.GetType(
-						classNameStruct.GetSetBitmapClassName())).GetConstructor(new System.Type[] {}).Invoke(new Object[] {});
+						System.Type.GetType(
+						classNameStruct.GetSetBitmapClassName()).GetConstructor(new System.Type[] {}).Invoke(new Object[] {});
 				}
 				else
 				{

@@ -87,10 +87,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 					// アセンブリ名が無い場合はフルパスでのクラス名となる
 					// コンストラクタに渡す引数はないので、コンストラクタ引数なしのものを使用する
 					m_CheckImageFile = (BaseCheckImageFile)
-						((System.Type)
+						
 						System.Type.GetType(
 						classNameStruct.GetCheckImageFileClassName())
-						).GetConstructor(new System.Type[] {}).Invoke(new Object[] {});
+						.GetConstructor(new System.Type[] {}).Invoke(new Object[] {});
 				}
 				else
 				{
@@ -106,10 +106,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 					// アセンブリ名が無い場合はフルパスでのクラス名となる
 					// コンストラクタに渡す引数はないので、コンストラクタ引数なしのものを使用する
 					m_ImageCommandFactory = (ImageCommandFactory)
-						((System.Type)
+						
 						System.Type.GetType(
 						classNameStruct.GetCommandFactoryClassName())
-						).GetConstructor(new System.Type[] {}).Invoke(new Object[] {});
+						.GetConstructor(new System.Type[] {}).Invoke(new Object[] {});
 				}
 				else
 				{
@@ -257,7 +257,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			ImageDataStruct imageDataStruct, ImageCommandStruct imageCommandStruct)
 		{
 			byte[] result = GetImageCommandExtended(CommonPrinterService.ImageDataType.FileName, strFileName,
-				null, (Opos.PointOfService.PrintBitmapType)0, iWidth, iAlignment, iRotateMode,
+				null, 0, iWidth, iAlignment, iRotateMode,
 				imageDataStruct, imageCommandStruct);
 			return result;
 		}// メソッド GetImageCommand の終了
@@ -389,7 +389,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			
 			// The height-to-width ratio passed on includes the scale difference; for example ratio
 			// 1.0 with width scale 2 and height scale 1 gives 2.0.
-			tmpratio = tmpratio * (float)cloneImageCommandStruct.GetWidthScale() / (float)cloneImageCommandStruct.GetHeightScale();
+			tmpratio = tmpratio * cloneImageCommandStruct.GetWidthScale() / cloneImageCommandStruct.GetHeightScale();
 			
 			// 画像を印字したドット幅をファイルの高さ、幅から求める
 			m_CheckImageFile.ConvImageToPixels(width, tmpratio);

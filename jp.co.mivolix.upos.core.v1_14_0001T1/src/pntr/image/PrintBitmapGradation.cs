@@ -231,7 +231,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			}
 
 			// Convert horizontal ratio from image pixel to printing dot
-			fRatio *= (float)commandStruct.GetWidthScale() / (float)commandStruct.GetHeightScale();
+			fRatio *= commandStruct.GetWidthScale() / (float)commandStruct.GetHeightScale();
 
 			// Convert the image from dots to pixels
 			m_CheckImageFile.ConvImageToPixels(iWidthTmp, fRatio);
@@ -348,7 +348,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 					}
 					for (int lims = 0; lims < iDataOffset; ++lims)
 					{
-						byBmpData[iData++] = (byte)0x00;
+						byBmpData[iData++] = 0x00;
 					}
 				}
 			}

@@ -38,7 +38,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			MemoryStream ms = new MemoryStream();
 			// Header is GS v 0 m xL xH yL yH; bytes 3 to 7 are filled below, so the array must
 			// stay eight bytes long.
-			byte[] byteCmd = new byte[]{(byte) (0x1d), (byte) (0x76), (byte) (0x30), (byte) (0), (byte) (0), (byte) (0), (byte) (0), (byte) (0)};
+			byte[] byteCmd = new byte[]{0x1d, 0x76, 0x30, 0, 0, 0, 0, 0};
 			int iFuncType = commandStruct.GetFunctionType();
 
 			//check function type
@@ -93,7 +93,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 				sidewayPrintImageStruct.SetDotHeight(abyPrimaryColor.Length * commandStruct.GetHeightScale());
 				// Paper is fed by the full image height after printing.
 				sidewayPrintImageStruct.SetLineFeedDots(sidewayPrintImageStruct.GetDotHeight());
-				sidewayPrintImageStruct.SetPrintingCommand((byte[]) ms.ToArray());
+				sidewayPrintImageStruct.SetPrintingCommand(ms.ToArray());
 			}
 			return ms.ToArray();
 		}
@@ -161,7 +161,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			byte[] byPosition;
             
 			//command " ESC $ xL xH"
-			byPosition = new byte[]{(byte) (0x1b), (byte) (0x24), (byte) (iPosition & (0xff)), (byte) ((iPosition & (0xff00)) >> 8)};
+			byPosition = new byte[]{0x1b, 0x24, (byte) (iPosition & (0xff)), (byte) ((iPosition & (0xff00)) >> 8)};
 			return byPosition;
 		}
 	}

@@ -346,12 +346,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 				dprratio = 1f / dprratio;
 				if (width > imageCommandStruct.GetWidthScale())
 				{
-					width = (int)((float)width / dprratio);
+					width = (int)(width / dprratio);
 				}
 			}
 			// Folds the scale aspect into the ratio passed to the converter, so with width scale 2
 			// and height scale 1 a DPI ratio of 1 becomes 2.
-			dprratio *= (float)imageCommandStruct.GetWidthScale() / (float)imageCommandStruct.GetHeightScale();
+			dprratio *= imageCommandStruct.GetWidthScale() / (float)imageCommandStruct.GetHeightScale();
 			this.m_CheckImageFile.ConvImageToPixels(width, dprratio);
 			imageWidth = this.m_CheckImageFile.GetWidth();
 			imageHeight = this.m_CheckImageFile.GetHeight();
@@ -1085,7 +1085,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			{
 				for (int j = 0; j < data[i].Length; j++)
 				{
-					sum += (int)data[i][j] * j;
+					sum += data[i][j] * j;
 					if (sum > 1879048191)
 					{
 						sum %= 253;

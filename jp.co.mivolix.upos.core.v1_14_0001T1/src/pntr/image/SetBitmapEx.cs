@@ -43,7 +43,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			// Check bitmap width
 			if (!bSideway)
 			{
-				if (iOrgWidth != (int)PrinterConst.PTR_BM_ASIS &&
+				if (iOrgWidth != PrinterConst.PTR_BM_ASIS &&
                     iOrgWidth <= 0)
 				{
 					throw new PrinterImageException(PrinterConst.JPOS_E_ILLEGAL, 1004
@@ -56,9 +56,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 				}
 				if (iAlignment < 0)
 				{
-					if (iAlignment != (int)PrinterConst.PTR_BM_CENTER &&
-						iAlignment != (int)PrinterConst.PTR_BM_LEFT &&
-						iAlignment != (int)PrinterConst.PTR_BM_RIGHT)
+					if (iAlignment != PrinterConst.PTR_BM_CENTER &&
+						iAlignment != PrinterConst.PTR_BM_LEFT &&
+						iAlignment != PrinterConst.PTR_BM_RIGHT)
 					{
 						throw new PrinterImageException(PrinterConst.JPOS_E_ILLEGAL, 1004
                             , "\"alignment\" parameter is illegal.");
@@ -86,7 +86,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			}
 
 			// Set a print width
-			if (iOrgWidth == (int)PrinterConst.PTR_BM_ASIS)
+			if (iOrgWidth == PrinterConst.PTR_BM_ASIS)
 			{
 				iOrgWidth = m_CheckImageFile.GetWidth();
 				if ((iOrgWidth > imageDataStruct.GetMaxPaperWidth()) ||
@@ -122,12 +122,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 				fDPIRatio = 1.0f / fDPIRatio;
 				if (iOrgWidth > imageCommandStruct.GetWidthScale())
 				{
-					iOrgWidth = (int)((float)iOrgWidth / fDPIRatio);
+					iOrgWidth = (int)(iOrgWidth / fDPIRatio);
 				}
 			}
 			// The ratio passed to the converter also carries the width/height scale aspect. For
 			// example, ratio 1.0 with scales 2 and 1 gives 2.0.
-			fDPIRatio = fDPIRatio * ((float)imageCommandStruct.GetWidthScale() / (float)imageCommandStruct.GetHeightScale());
+			fDPIRatio = fDPIRatio * (imageCommandStruct.GetWidthScale() / (float)imageCommandStruct.GetHeightScale());
 			m_CheckImageFile.ConvImageToPixels(iOrgWidth, fDPIRatio);
 			iImageWidth = m_CheckImageFile.GetWidth();
 			iImageHeight = m_CheckImageFile.GetHeight();
@@ -169,7 +169,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 				BarCodeImageStruct barCodeImageStruct = new BarCodeImageStruct();
 				// The clone shares the barcode's image arrays, so it gets its own blank image of the
 				// same size: the barcode is not printed in the spot colour.
-				barCodeImageStruct = m_BarCodeImageStruct.Clone() as BarCodeImageStruct;
+				barCodeImageStruct = m_BarCodeImageStruct.Clone() ;
 				byte[][] abySpotImageData = new byte[m_BarCodeImageStruct.GetImageData().Length][];
 				for (int i = 0; i < abySpotImageData.Length; i++)
 				{
@@ -204,7 +204,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 				// The same oversize result is reported differently depending on the caller's
 				// width. With ASIS it is "too big" (extended 206); with an explicit width it is an
 				// illegal width.
-				if (iWidth == (int)PrinterConst.PTR_BM_ASIS)
+				if (iWidth == PrinterConst.PTR_BM_ASIS)
 				{
 					throw new PrinterImageException(PrinterConst.JPOS_E_EXTENDED, 206
                         , "This image is too big.");
@@ -221,18 +221,18 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			}
 			// Left alignment becomes offset 0. Center and right become offsets only when DMA
 			// adjustment is on; otherwise the negative constant is kept for the printer.
-			if (iAlignment == (int)PrinterConst.PTR_BM_LEFT)
+			if (iAlignment == PrinterConst.PTR_BM_LEFT)
 			{
 				iAlignment = 0;
 			}
-			else if (objUnitedBarCodeImage.GetUnitedImageAlignment() == (int)PrinterConst.PTR_BM_CENTER)
+			else if (objUnitedBarCodeImage.GetUnitedImageAlignment() == PrinterConst.PTR_BM_CENTER)
 			{
 				if (imageDataStruct.GetAdjustingWithDMA())
 				{
 					iAlignment = (imageDataStruct.GetMaxPaperWidth() - iPrintWidth) / 2;
 				}
 			}
-			else if (objUnitedBarCodeImage.GetUnitedImageAlignment() == (int)PrinterConst.PTR_BM_RIGHT)
+			else if (objUnitedBarCodeImage.GetUnitedImageAlignment() == PrinterConst.PTR_BM_RIGHT)
 			{
 				if (imageDataStruct.GetAdjustingWithDMA())
 				{

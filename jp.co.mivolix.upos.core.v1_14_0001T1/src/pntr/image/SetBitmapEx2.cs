@@ -77,7 +77,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			}
 
 			// The normal command corresponding to the registration number is acquired.
-			SetBitmapStruct setBitmapStruct = (SetBitmapStruct)m_SetBitmapStruct[iRegistNum - 1];
+			SetBitmapStruct setBitmapStruct = m_SetBitmapStruct[iRegistNum - 1];
 			ImageCommandStruct sideImageCommandStruct = null;
 			if (bIsSideway)
 			{

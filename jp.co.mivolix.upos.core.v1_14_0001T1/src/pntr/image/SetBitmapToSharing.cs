@@ -43,11 +43,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			{	// ファイル名指定がない --> 直接データ指定
 				// The direct-data path needs both structs, so each null argument is rejected by
 				// name.
-				if ((object) imageDataStruct == null)
+				if (imageDataStruct == null)
 				{
 					throw new IllegalParameterException(IllegalParameterException.CODE_PARAM_1004_ILLEGALPARAM, "imageDataStruct");
 				}
-				if ((object) imageCommandStruct == null)
+				if (imageCommandStruct == null)
 				{
 					throw new IllegalParameterException(IllegalParameterException.CODE_PARAM_1004_ILLEGALPARAM, "imageCommandStruct");
 				}
@@ -59,7 +59,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 				ImageCommandStruct tempSidewayImageCommandStruct = null;
 				// A sideway struct is set up when the caller passes one, or when the DPI ratio is
 				// not 1 even without one; otherwise no sideway bitmap is made.
-				if ((object) sidewayImageCommandStruct != null)
+				if (sidewayImageCommandStruct != null)
 				{
 					tempSidewayImageCommandStruct = (ImageCommandStruct) sidewayImageCommandStruct.Clone();
 				}
@@ -103,7 +103,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 				// The sideway pass runs after the normal pass because it builds on the state that
 				// pass left in m_TempSetBitmapStruct. Its return value is dropped and the normal
 				// command is returned.
-				if ((object) tempSidewayImageCommandStruct == null)
+				if (tempSidewayImageCommandStruct == null)
 				{
 					return abyRet;
 				}
@@ -270,7 +270,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 				// Width and height are swapped here to match the rotated layout.
 				imageCommandStruct.SetImageWidth(calcHeight);
 				imageCommandStruct.SetImageHeight(realWidth);
-				m_TempSetBitmapStruct.SetImageCommandStruct((ImageCommandStruct) imageCommandStruct);
+				m_TempSetBitmapStruct.SetImageCommandStruct(imageCommandStruct);
 				m_TempSetBitmapStruct.SetAdjustingWithDMA(imageDataStruct.GetAdjustingWithDMA());
 				m_TempSetBitmapStruct.SetAlignment(iAlignment);
 				m_TempSetBitmapStruct.SetMaxPaperWidth(imageDataStruct.GetMaxPaperWidth());
@@ -348,7 +348,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			
 			imageCommandStruct.SetImageWidth(calcHeight);
 			imageCommandStruct.SetImageHeight(realWidth);
-			m_TempSetBitmapStruct.SetSidewayImageCommandStruct((ImageCommandStruct) imageCommandStruct);
+			m_TempSetBitmapStruct.SetSidewayImageCommandStruct(imageCommandStruct);
 			
 			
 			return new byte[0];

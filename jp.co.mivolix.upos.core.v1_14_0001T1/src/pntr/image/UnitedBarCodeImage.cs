@@ -163,7 +163,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 								break;
 							
 						case 2:  // CENTER
-								iQuietZoneDif = (int) ((iQuietZoneDif/2));
+								iQuietZoneDif = (iQuietZoneDif/2);
 								
 								if (iOtherUpMargin > iQuietZoneDif)
 								{
@@ -441,7 +441,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			byte[][] abyData = new byte[iHeight][];
 			// Rows are rounded up to whole bytes. For example, 20 dots need 3 bytes, and new
 			// arrays are all zero, which is white.
-			int iLength = (int) ((iWidth + 7) / 8);
+			int iLength = (iWidth + 7) / 8;
 			for (int i = 0; i < iHeight; i++)
 			{
 				abyData[i] = new byte[iLength];
@@ -481,7 +481,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			}
 			try
 			{
-				int iWidth = (int) ((iXPosition/8));
+				int iWidth = (iXPosition/8);
 				for (int i = 0; i < abyForeground.Length; i++)
 				{
 	                // A whole-byte copy overwrites the background, so any bits shifted before the
@@ -524,13 +524,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			}
 			try
 			{
-				int iWidth = (int) ((iXPosition / 8));
+				int iWidth = (iXPosition / 8);
 				for (int i = 0; i < abyForeground.Length; i++)
 				{
 					for (int j = 0; j < abyForeground[i].Length; j++)
 					{
 						// AND clears background bits wherever the foreground bit is 0.
-						abyBackground[i + iYPosition][iWidth + j] &= (byte) (abyForeground[i][j]);
+						abyBackground[i + iYPosition][iWidth + j] &= abyForeground[i][j];
 					}
 				}
 			}
@@ -558,10 +558,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			byte[][] abyMergin_BarData = ConvertImageArray.ConvRasterWithinMargin(abyBarCode, iBarCodeWidth, iBitoffset);
 			
 			// 左端と右端のバイト位置の計算
-			int iFirst = (int) ((m_iBarCodeX / 8));
+			int iFirst = (m_iBarCodeX / 8);
 			// This is the end byte index of the barcode span, used as an exclusive bound; the
 			// last partial byte is included.
-			int iLast = (int) (((m_iBarCodeX + iBarCodeWidth + 7) / 8));
+			int iLast = ((m_iBarCodeX + iBarCodeWidth + 7) / 8);
 			
 			int m = m_iBarCodeY + iBarCodeHeight;
 			for (int j = m_iBarCodeY; j < m; j++)

@@ -21,7 +21,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 				return null;
 			}
 			
-			if ((object) commandStruct == null)
+			if (commandStruct == null)
 			{
 				return null;
 			}
@@ -29,7 +29,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.image
 			MemoryStream msPrintCommandOutput = new MemoryStream();
 			byte[] SET_COMMAND = new byte[]{0x1d, 0x51, 0x30, 0, 0, 0, 0, 0};
 			
-			byte[] CUT_COMMAND = new byte[]{(byte) (0x1b), (byte) ('J'), (byte) (0x00)};
+			byte[] CUT_COMMAND = new byte[]{0x1b, (byte) ('J'), 0x00};
 			
 			int functionType = commandStruct.GetFunctionType();
 			int cMaxCommandHeight = commandStruct.GetMaxCommandHeight();

@@ -3071,7 +3071,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
                         iSupportNo = this.m_abyMemSWSupportNo[i] - 1;
                         // Only banks still holding the '2' marker (not yet known) are read from
                         // the device; banks already known are not read again.
-                        if (abyCurrentAllMemorySwitch[iSupportNo][0] == (byte)0x32)//2
+                        if (abyCurrentAllMemorySwitch[iSupportNo][0] == 0x32)//2
                         {
 
                             // Byte 6 of the read command carries the bank number, so the command
@@ -3221,14 +3221,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
                     for (int i = 0; i < this.m_abyMemSWSupportNo.Length; i++)
                     {
                         iSupportNo = this.m_abyMemSWSupportNo[i] - 1;
-                        if (iNewMemory[iSupportNo][0] != (byte)0x32)//2
+                        if (iNewMemory[iSupportNo][0] != 0x32)//2
                         {
                             //上位で変更している設定を反映する
                             for (int j = 0; j < 8; j++)
                             {
                                 // Values requested by the caller (not '2') win over what the
                                 // device had, so the cache matches what was just written.
-                                if ((m_abyMemorySwitch[iSupportNo][j] != (byte)0x32) &&
+                                if ((m_abyMemorySwitch[iSupportNo][j] != 0x32) &&
                                     (m_abyMemorySwitch[iSupportNo][j] != iNewMemory[iSupportNo][j]))
                                 {
                                     iNewMemory[iSupportNo][j] = m_abyMemorySwitch[iSupportNo][j];
@@ -3270,12 +3270,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init
                 iSupportNo = this.m_abyMemSWSupportNo[i] - 1;
                 // A bank still unread ('2') is never written, even if the caller asked for
                 // changes.
-                if (abyCurrentAllMemorySwitch[iSupportNo][0] != (byte)0x32)//2
+                if (abyCurrentAllMemorySwitch[iSupportNo][0] != 0x32)//2
                 {
                     for (int j = 0; j < 8; j++)
                     {
                         // One differing switch is enough to send the whole 8-byte bank.
-                        if ((m_abyMemorySwitch[iSupportNo][j] != (byte)0x32) &&
+                        if ((m_abyMemorySwitch[iSupportNo][j] != 0x32) &&
                             (m_abyMemorySwitch[iSupportNo][j] != abyCurrentAllMemorySwitch[iSupportNo][j]))
                         {
                             iModifyItem[iModifyCount++] = m_abyMemSWSupportNo[i];

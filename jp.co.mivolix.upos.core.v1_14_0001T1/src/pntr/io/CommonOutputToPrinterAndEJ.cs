@@ -187,7 +187,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io
 					//デバイス選択コマンドの付加
 					if (dataStruct.GetAppendDeviceSelect())
 					{
-						byte[] selectPrinter = { (byte)0x1B, (byte)0x3D, (byte)0x01 }; // プリンタ選択
+						byte[] selectPrinter = { 0x1B, 0x3D, 0x01 }; // プリンタ選択
 						outputStream.Write(selectPrinter, 0, selectPrinter.Length);
 					}
 
@@ -660,7 +660,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io
 					// changes, and the same array is returned.
 					for (int i = index; i < index + iRepLen; i++)
 					{
-						OriginalCommand[i] = (byte)0x00;
+						OriginalCommand[i] = 0x00;
 					}
 					// Matches never overlap, because the search continues after the end of the one
 					// just cleared.

@@ -96,7 +96,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io
 		protected override byte[] GetResponseCommand(int iProcessID)
 		{
 			byte[] temp;
-				temp = new byte[]{(byte) (0x1d), (byte) (0x28), (byte) (0x48), (byte) (0x06), (byte) (0x00), (byte) (0x30), (byte) (0x30), (byte) (0x20), (byte) (0x20), (byte) (0x20), (byte) (0x20)};
+				temp = new byte[]{0x1d, 0x28, 0x48, 0x06, 0x00, 0x30, 0x30, 0x20, 0x20, 0x20, 0x20};
 				// ID encoded base 93 into four digits added to 0x20, least significant last.
 				// Example: 10000 gives 10000%93=49, 107%93=14, 1, 0, so bytes 7..10 are 0x20,
 				// 0x21, 0x2E, 0x51. IDs at or above 93^4 wrap into the top digit.

@@ -28,7 +28,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io
 			// Int form; byte, array and string fields keep defaults.
 			m_iResponseObjectType =  PrinterIOConst.PTR_INPUT_TYPE_INT;
 			m_iResponseType = iResponseType;
-			m_iResponse = (int) iResponse;
+			m_iResponse = iResponse;
 		}
 		
 		/// <summary>プリンタからの応答を解析した結果を元に状態通知クラスを生成する。</summary>
@@ -39,7 +39,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io
 		{
 			m_iResponseObjectType =  PrinterIOConst.PTR_INPUT_TYPE_INT;
 			m_iResponseType = iResponseType;
-			m_iResponse = (int) iResponse;
+			m_iResponse = iResponse;
 			// Only this constructor sets the reset counter; other forms leave it 0.
 			m_iResetCounter = iResetCounter;
 		}
@@ -51,7 +51,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.io
 		{
 			m_iResponseObjectType =  PrinterIOConst.PTR_INPUT_TYPE_BYTE;
 			m_iResponseType = iResponseType;
-			m_byResponse = (byte) byResponse;
+			m_byResponse = byResponse;
 		}
 		
 		/// <summary>プリンタからの応答を解析した結果を元に状態通知クラスを生成する。</summary>

@@ -628,7 +628,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop
 		{
 			// Error codes other than ERROR_NORMAL are ORed into the state, so they accumulate. For
 			// example, 0x1 and then 0x4 give 0x5. Only ERROR_NORMAL clears the state.
-			if (iErrorState != (int) ErrorCommon.ERROR_NORMAL)
+			if (iErrorState != ErrorCommon.ERROR_NORMAL)
 			{
 				m_iErrorState |= iErrorState;
 			}
@@ -2208,7 +2208,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop
 			objStationSetting.SetAlignment(objProperties.GetAlignment());
 			objStationSetting.SetLeftMargin(objProperties.GetLeftMargin());
 
-			long lStationResult = (long)ErrorCommon.ERROR_NORMAL;
+			long lStationResult = ErrorCommon.ERROR_NORMAL;
 			long lIndependentResult = PrinterPropertyConst.PTR_PROP_ROTATION_MODE | PrinterPropertyConst.PTR_PROP_FONT_INDEX | PrinterPropertyConst.PTR_PROP_LINE_HEIGHT
 				| PrinterPropertyConst.PTR_PROP_LETTER_QUALITY | PrinterPropertyConst.PTR_PROP_LINE_SPACING | PrinterPropertyConst.PTR_PROP_ALIGNMENT
 				| PrinterPropertyConst.PTR_PROP_LEFT_MARGIN;

@@ -427,8 +427,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop
             if (objProperties == null)
             {
                 // システムデフォルト
-                m_iCharacterTable = (int)0xFFFF;
-                m_iInternationalChar = (int)0xFFFF;
+                m_iCharacterTable = 0xFFFF;
+                m_iInternationalChar = 0xFFFF;
                 m_iKanjiMode = -1;
                 return;
             }
@@ -448,8 +448,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop
             if (objProperties == null)
             {
                 // システムデフォルト
-                m_iCharacterTable = (int)0xFFFF;
-                m_iInternationalChar = (int)0xFFFF;
+                m_iCharacterTable = 0xFFFF;
+                m_iInternationalChar = 0xFFFF;
                 m_iKanjiMode = -1;
             }
             else
@@ -477,8 +477,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.prop
         {
             // These are the same defaults the field initialisers use: 0xFFFF for the table and
             // international character, -1 for kanji mode.
-            m_iCharacterTable = (int)0xFFFF;							// 文字セット
-            m_iInternationalChar = (int)0xFFFF;							// 国際文字
+            m_iCharacterTable = 0xFFFF;							// 文字セット
+            m_iInternationalChar = 0xFFFF;							// 国際文字
             m_iKanjiMode = -1;											// 漢字モード
         }
 

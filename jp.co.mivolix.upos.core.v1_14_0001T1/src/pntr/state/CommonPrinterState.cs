@@ -1959,7 +1959,7 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
     }
 
     //登録されているすべてのListenerに通知を行う
-    NotifyEvent(objEvent, (UpdateState)null);
+    NotifyEvent(objEvent, null);
 
     if (objEvent.GetEventType() == StateEvent.PTR_PE_STATUS_UPDATE)
     {
