@@ -109,12 +109,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 			// Data events are turned off as part of the reset, so a caller must enable them again
 			// after it.
 			SetDataEventEnabled(false);
-			m_bCapAutoGenerateFileID = (bool) false;
-			m_bCapAutoGenerateImageTagData = (bool) false;
-			m_bCapDefineCropArea = (bool) false;
-			m_bCapMICRDevice = (bool) false;
-			m_bCapImageTagData = (bool) false;
-			m_bCapStoreImageFiles = (bool) false;
+			m_bCapAutoGenerateFileID = false;
+			m_bCapAutoGenerateImageTagData = false;
+			m_bCapDefineCropArea = false;
+			m_bCapMICRDevice = false;
+			m_bCapImageTagData = false;
+			m_bCapStoreImageFiles = false;
 			m_iCropAreaCount = 0;
 			m_iDocumentHeight = 0;
 			m_iDocumentWidth = 0;

@@ -1168,7 +1168,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
             // 33 is passed unchanged to the state object's listener registration.
             try
             {
-                ((BaseConfirmState)m_objCheckState).AddStateListener(
+                m_objCheckState.AddStateListener(
                         new UpdateState(this.UpdateState), 33, false);
             }
             catch (IllegalParameterException) 
@@ -1202,7 +1202,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                 {
                     try
                     {
-                        ((BaseConfirmState)m_objCheckState).AddStateListener(
+                        m_objCheckState.AddStateListener(
                                 new UpdateState(this.UpdateState), 33, false);
                     }
                     catch (IllegalParameterException)
@@ -2380,7 +2380,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                     // Mode 1 selects the insertion-start check. The state object throws
                     // PrinterStateException when the current state does not allow it.
                     m_objCheckState.SetFormControlMode(1);
-                    ((BaseConfirmState)m_objCheckState).ConfirmCondition(5);
+                    m_objCheckState.ConfirmCondition(5);
                     return;
                 }
                 catch (PrinterStateException PSe)
@@ -2477,7 +2477,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                 try
                 {
                     m_objCheckState.SetFormControlMode(3);
-                    ((BaseConfirmState)m_objCheckState).ConfirmCondition(5);
+                    m_objCheckState.ConfirmCondition(5);
                     return;
                 }
                 catch (PrinterStateException PSe)
@@ -2587,7 +2587,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                 try
                 {
                     m_objCheckState.SetFormControlMode(2);
-                    ((BaseConfirmState)m_objCheckState).ConfirmCondition(5);
+                    m_objCheckState.ConfirmCondition(5);
                     return;
                 }
                 catch (PrinterStateException PSe)
@@ -2662,7 +2662,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                 try
                 {
                     m_objCheckState.SetFormControlMode(4);
-                    ((BaseConfirmState)m_objCheckState).ConfirmCondition(5);
+                    m_objCheckState.ConfirmCondition(5);
                     return;
                 }
                 catch (PrinterStateException PSe)
@@ -4352,7 +4352,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                 m_iClaimErrorCount++;
                 try
                 {
-                    ((BaseConfirmState)m_objCheckState).ConfirmCondition(-1);
+                    m_objCheckState.ConfirmCondition(-1);
                 }
                 catch (IllegalParameterException iPe)
                 {
@@ -4502,7 +4502,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
             {
                 if (iStation != -1)
                 {
-                    ((BaseConfirmState)m_objCheckState).ConfirmCondition(iStation);
+                    m_objCheckState.ConfirmCondition(iStation);
                 }
                 else
                 {

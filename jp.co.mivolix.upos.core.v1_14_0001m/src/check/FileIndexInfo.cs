@@ -258,7 +258,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 			{
 				data = (System.Collections.DictionaryEntry) itr.Current;
 				// The map must hold only boxed int values, or this cast throws.
-				iVal = (int) ((System.Int32) data.Value);
+				iVal = (System.Int32) data.Value;
 				strKey = (System.String) data.Key;
 				
 				abyData = GetBinary(iVal, strKey);
@@ -321,7 +321,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 			abyData[2] = (byte) ((16711680 & iValue) >> 16);
 			
 			
-			abyData[3] = (byte) (unchecked((int) ((long) ((4278190080L & iValue) >> 24 & 255L))));
+			abyData[3] = (byte) (unchecked((int) ((4278190080L & iValue) >> 24 & 255L)));
 			
 			
 			abyData[4] = (byte) (255 & iStrLen);
@@ -333,7 +333,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 			abyData[6] = (byte) ((16711680 & iStrLen) >> 16);
 			
 			
-			abyData[7] = (byte) (unchecked((int) ((long) ((4278190080L & iStrLen) >> 24 & 255L))));
+			abyData[7] = (byte) (unchecked((int) ((4278190080L & iStrLen) >> 24 & 255L)));
 			
 			
 			

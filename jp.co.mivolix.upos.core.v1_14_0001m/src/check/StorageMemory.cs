@@ -594,7 +594,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 			abyLenID[2] = (byte) ((16711680 & iLenID) >> 16);
 			
 			
-			abyLenID[3] = (byte) (unchecked((int) ((long) ((4278190080L & iLenID) >> 24 & 255L))));
+			abyLenID[3] = (byte) (unchecked((int) ((4278190080L & iLenID) >> 24 & 255L)));
 			
 			
 			
@@ -607,7 +607,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 			abyLenTag[2] = (byte) ((16711680 & iLenTag) >> 16);
 			
 			
-			abyLenTag[3] = (byte) (unchecked((int) ((long) ((4278190080L & iLenTag) >> 24 & 255L))));
+			abyLenTag[3] = (byte) (unchecked((int) ((4278190080L & iLenTag) >> 24 & 255L)));
 			
 			
 			MemoryStream outByte = new MemoryStream();
@@ -638,7 +638,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 				
 				m_iImageMemoryStatus = 3;
 				
-				throw new PosControlException("There is not enough free space to store images.", ErrorCode.Extended, (int) 203);
+				throw new PosControlException("There is not enough free space to store images.", ErrorCode.Extended, 203);
 			}
 
             FileStream outFile = null;
@@ -675,7 +675,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
 				// written.
 				m_iImageMemoryStatus = 3;
 				
-				throw new PosControlException(e.Message, ErrorCode.Extended, (int) 203, e);
+				throw new PosControlException(e.Message, ErrorCode.Extended, 203, e);
 			}
 			
 			m_iImageMemoryStatus = 2;

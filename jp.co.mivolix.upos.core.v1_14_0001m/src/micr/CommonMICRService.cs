@@ -768,7 +768,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 				{
 					iPowerNotify |= STATE_LISTEN_POWER;
 				}
-				((BaseConfirmState)m_objMICRState).AddStateListener(new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.
+				m_objMICRState.AddStateListener(new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.
 					UpdateState(UpdateState), iPowerNotify, false);
 			}
 			catch(IllegalParameterException e)
@@ -818,7 +818,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 							iPowerNotify |= STATE_LISTEN_POWER;
 						}
 
-						((BaseConfirmState)m_objMICRState).AddStateListener(new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.UpdateState(UpdateState),iPowerNotify, false);
+						m_objMICRState.AddStateListener(new jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.UpdateState(UpdateState),iPowerNotify, false);
 					}
 					catch(IllegalParameterException exc)
 					{
@@ -1354,7 +1354,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 				{
 					m_objMICRState.SetFormControlMode( FORM_MODE_INSERTION );
 
-					((BaseConfirmState)m_objMICRState).ConfirmCondition( CONFIRM_COVER_OPEN_AND_ERROR );
+					m_objMICRState.ConfirmCondition( CONFIRM_COVER_OPEN_AND_ERROR );
 				}
 				catch(PrinterStateException e)
 				{
@@ -1444,7 +1444,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 				try
 				{
 					m_objMICRState.SetFormControlMode( FORM_MODE_EJECT );
-					((BaseConfirmState)m_objMICRState).ConfirmCondition( CONFIRM_COVER_OPEN_AND_ERROR );
+					m_objMICRState.ConfirmCondition( CONFIRM_COVER_OPEN_AND_ERROR );
 				}
 				catch(PrinterStateException e)
 				{
@@ -1564,7 +1564,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 				try
 				{
 					m_objMICRState.SetFormControlMode(FORM_MODE_END_INSERTION);
-					((BaseConfirmState)m_objMICRState).ConfirmCondition( CONFIRM_COVER_OPEN_AND_ERROR );
+					m_objMICRState.ConfirmCondition( CONFIRM_COVER_OPEN_AND_ERROR );
 				}
 				catch(PrinterStateException e)
 				{
@@ -1634,7 +1634,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 				try
 				{
 					m_objMICRState.SetFormControlMode( FORM_MODE_END_EJECT );
-					((BaseConfirmState)m_objMICRState).ConfirmCondition( CONFIRM_COVER_OPEN_AND_ERROR );
+					m_objMICRState.ConfirmCondition( CONFIRM_COVER_OPEN_AND_ERROR );
 				}
 				catch(PrinterStateException e)
 				{
@@ -2242,7 +2242,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 			try															//(0011)
 			{
 				XMLParser.ExecuteParser(strCfgFile);					//(0013)
-				objDeviceInfo = (BaseXMLDeviceInfo)new XMLParser().GetDeviceInfo(strDeviceName);//(0015)
+				objDeviceInfo = new XMLParser().GetDeviceInfo(strDeviceName);//(0015)
 			}																		
 			catch(Exception e)													//(0017)
 			{
@@ -2725,7 +2725,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 
 				try
 				{
-					((BaseConfirmState)m_objMICRState).ConfirmCondition(-1);	//(0022)
+					m_objMICRState.ConfirmCondition(-1);	//(0022)
 				}
 				catch(IllegalParameterException e2)	//(00029)
 				{
@@ -2933,7 +2933,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 			{
 				if( iStation != -1 )										//(0001)
 				{															//(0002)
-					((BaseConfirmState)m_objMICRState).ConfirmCondition(iStation);//(0018)
+					m_objMICRState.ConfirmCondition(iStation);//(0018)
 				}															//(0005)
 				else
 				{															//(0005)
@@ -3135,7 +3135,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 		protected virtual void SetMICRData( string strData, int iReadState ){
 			int iResultCode = 0;
 			int iResultCodeExtended = 0;
-			MICRDataStruct objMicrData = (MICRDataStruct)new MICRDataStruct();	//(0002)
+			MICRDataStruct objMicrData = new MICRDataStruct();	//(0002)
 
 			// A '?' in the read text means at least one character could not be read, so the read
 			// is counted as unread rather than as read.
@@ -3427,10 +3427,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 			// With no generic bit in byte 2, the MICR text starts at byte 3 and the read state
 			// stays 0.
 			int iIndex = 3;
-			if( (chASB & (byte)(0x08)) != 0 ){			// GenericBit
+			if( (chASB & 0x08) != 0 ){			// GenericBit
 				// Only the low six bits of byte 3 form the read state, so it lies in 0 to 63;
 				// AnalyzeMICRError maps 1 to 10 and treats every other value as no error.
-				iReadState = abyResponse[3] & (byte)(0x3f);	// ReadStateBit
+				iReadState = abyResponse[3] & 0x3f;	// ReadStateBit
 				// The loop does not stop at the first delimiter, so the text starts after the last
 				// delimiter in the whole response. Example: in a 20 byte response with delimiters
 				// at 5 and 9, the text runs from byte 10 to byte 18.

@@ -129,7 +129,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 			for (int i = iStartY; i < iEndY; i++) {
 				iTmpHeightMulWidth = i * iImageWidth;
 				for (int j = iStartX; j < iEndX; j++) {
-					abyImageData[iTmpHeightMulWidth + j] = (byte)aiTmpConvertValue[(byte)abyImageData[iTmpHeightMulWidth + j]];
+					abyImageData[iTmpHeightMulWidth + j] = (byte)aiTmpConvertValue[abyImageData[iTmpHeightMulWidth + j]];
 				}
 			}
 
@@ -346,7 +346,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 				iTmpHeightMulWidth = i * iWidth;
 				for (j = iStartX; j < iEndX; j++) {
 					// Each pixel byte is replaced by its entry in the 256-entry table.
-					abyImageData[iTmpHeightMulWidth + j] = abyColorTable[(byte)abyImageData[iTmpHeightMulWidth + j]];
+					abyImageData[iTmpHeightMulWidth + j] = abyColorTable[abyImageData[iTmpHeightMulWidth + j]];
 				}
 			}
 

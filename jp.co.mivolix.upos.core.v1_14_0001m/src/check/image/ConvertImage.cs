@@ -149,7 +149,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 				for (int j = 0; j < iImageWidth; ++j) {
 					// The gray raster is read as one byte per pixel. Values below the threshold
 					// set their bit, and the rest stay 0.
-					if (((byte)abyImageArray[i * iImageWidth + j]) < iThreshold) {
+					if (abyImageArray[i * iImageWidth + j] < iThreshold) {
 						abyRasterData[i * iQuaternionBitWidth + j / 8] |= (abyCheckBit[j % 8]);
 					}
 				}

@@ -80,7 +80,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
         	Bitmap objScratch = new Bitmap(objImage, iWidth, iHeight);
 
             Bitmap objDest = new Bitmap(iWidth, iHeight, objImage.PixelFormat);
-            ColorPalette objPalette = ((Image) objImage).Palette;
+            ColorPalette objPalette = objImage.Palette;
             objDest.Palette = objPalette;
 
 			// Rows are packed with no padding here; the destination stride is applied during the
@@ -155,11 +155,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
         	// New bitmap keeps the source format, palette and resolution, with the rectangle's
         	// size.
         	Bitmap rCanvas = new Bitmap(objRect.Width, objRect.Height, objImage.PixelFormat);
-			if (((Image) objImage).Palette.Entries.Length != 0)
+			if (objImage.Palette.Entries.Length != 0)
 			{
-				ColorPalette objPalette = ((Image) rCanvas).Palette;
-				CopyPalette(((Image) objImage).Palette.Entries, objPalette.Entries);
-				((Image) rCanvas).Palette = objPalette;
+				ColorPalette objPalette = rCanvas.Palette;
+				CopyPalette(objImage.Palette.Entries, objPalette.Entries);
+				rCanvas.Palette = objPalette;
 			}
 			
 			byte[] abyData = GetRasterData(objImage, objRect);
@@ -180,7 +180,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 					}
 					rCanvas.UnlockBits(objCopyDest);
 
-					rCanvas.SetResolution(((Image)objImage).HorizontalResolution, ((Image)objImage).VerticalResolution);
+					rCanvas.SetResolution(objImage.HorizontalResolution, objImage.VerticalResolution);
 
 					return rCanvas;
 				}

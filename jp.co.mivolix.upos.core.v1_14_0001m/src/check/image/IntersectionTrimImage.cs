@@ -559,14 +559,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 				i_iTotal = i_iTotal + aiY[i_iCheck];
 			}
 
-			i_adAve[0] = (double)(i_iTotal) / (double)(iSize);
+			i_adAve[0] = i_iTotal / (double)(iSize);
 
 			i_iTotal = 0;
 			for (i_iCheck = 0; i_iCheck < iSize; i_iCheck++)
 			{
 				i_iTotal = i_iTotal + aiX[i_iCheck];
 			}
-			i_adAve[1] = (double)(i_iTotal) / (double)(iSize);
+			i_adAve[1] = i_iTotal / (double)(iSize);
 
 			double i_dXY = 0;
 			double i_dX2 = 0;

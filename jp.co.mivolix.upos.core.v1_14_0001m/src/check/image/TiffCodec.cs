@@ -479,12 +479,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 			{
 				if (bLittleEndian == true)
 				{
-					iResult = iResult | ((int)((ushort)abyData[iOffset + i] & 0xFF) << (i * 8));
+					iResult = iResult | ((abyData[iOffset + i] & 0xFF) << (i * 8));
 				}
 				else
 				{
 					iResult = iResult << 8;
-					iResult = iResult | (byte)((ushort)abyData[iOffset + i] & 0xFF);
+					iResult = iResult | (byte)(abyData[iOffset + i] & 0xFF);
 				}
 			}
 			return iResult;

@@ -69,7 +69,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 			
 			{
 				byte[] temp = new byte[2];
-				byte byTemp = (byte) (0);
+				byte byTemp = 0;
 				int iCount = 0;
 				int iBinaryCount = 0;
 				

@@ -21,11 +21,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 		/// <summary>
 		/// An empty message is used when none is given.
 		/// </summary>
-		public ScanException(int iErrorCode):this(iErrorCode, "", (System.Exception) null)
+		public ScanException(int iErrorCode):this(iErrorCode, "", null)
 		{
 		}
 		
-		public ScanException(int iErrorCode, System.String strMessage):this(iErrorCode, strMessage, (System.Exception) null)
+		public ScanException(int iErrorCode, System.String strMessage):this(iErrorCode, strMessage, null)
 		{
 		}
 		

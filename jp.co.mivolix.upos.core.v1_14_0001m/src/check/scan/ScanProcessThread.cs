@@ -192,7 +192,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 					
 					try
 					{
-						System.Threading.Monitor.Wait(m_objWaitData, System.TimeSpan.FromMilliseconds((double) lWaitTemp));
+						System.Threading.Monitor.Wait(m_objWaitData, System.TimeSpan.FromMilliseconds(lWaitTemp));
 					}
 					catch (System.Threading.ThreadInterruptedException)
 					{

@@ -527,7 +527,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 				
 				// Names are separated by 0x1F on the wire. These become commas, and one trailing
 				// comma is then removed, so an empty list stays "".
-				strContents = strContents.Replace((char) 0x1F, (char) ',');
+				strContents = strContents.Replace((char) 0x1F, ',');
 
 				if (strContents.EndsWith(","))
 				{
@@ -881,7 +881,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 					
 					// Before data reception has started, a document scan is cancelled with the
 					// card variant of the insert-cancel command.
-					if ((Object)m_objScanningSetting != null && !m_bReadStart)
+					if (m_objScanningSetting != null && !m_bReadStart)
 					{
 						//// Distinction of A card/check while observation is canceled
 						if (m_objScanningSetting.GetType() == UposConst.PTR_SS_DOCUMENT)
@@ -917,7 +917,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 				return ;
 			}
 			
-			if ((Object)m_objScanningSetting == null)
+			if (m_objScanningSetting == null)
 			{
 				return ;
 			}
@@ -1089,7 +1089,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 					}
 					try
 					{
-						System.Threading.Monitor.Wait(m_objWriteWait, System.TimeSpan.FromMilliseconds((double) lWaitTemp));
+						System.Threading.Monitor.Wait(m_objWriteWait, System.TimeSpan.FromMilliseconds(lWaitTemp));
 					}
 					catch (System.Threading.ThreadInterruptedException)
 					{
@@ -1137,7 +1137,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 		{
 			lock (m_objWaitInfo)
 			{
-				byte byType = (byte) 0;
+				byte byType = 0;
 				int iSS = 1;
 				// The value set by InitializeWaitInformation selects which response byte is
 				// accepted. 1 is prescan, 2 is free memory, 3 is the storage list and 4 is
@@ -1167,7 +1167,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 					}
 				
 				//// A response packet is checked.
-				if (byType != (int) 0)
+				if (byType != 0)
 				{
 					// The type byte sits at index 1. Packets of another type are dropped, so an
 					// unrelated information response never completes the wait.
@@ -1253,7 +1253,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 					//// Cancel processing of a prescan
 					if (m_bPreScanCancel)
 					{
-						if ((Object)objState != null && objState.GetCheckMode() == CHECK_MODE_APS)
+						if (objState != null && objState.GetCheckMode() == CHECK_MODE_APS)
 						{
 							//// At the time of an overhead inserter
 							throw new ScanException(ScanException.PRESCANCANCEL);
@@ -1263,12 +1263,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 					}
 					
 					//// Taking in period processing
-					if ((Object)objState != null)
+					if (objState != null)
 					{
 						//// PrinterState confirmation
 						try
 						{
-							((BaseConfirmState)objState).ConfirmCondition(CONFIRM_PRIORITY);
+							objState.ConfirmCondition(CONFIRM_PRIORITY);
 						}
 						catch (jp.co.mivolix.uposcommon.IllegalParameterException)
 						{
@@ -1284,7 +1284,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 					
 					try
 					{
-						System.Threading.Monitor.Wait(m_objWaitInfo, System.TimeSpan.FromMilliseconds((double) lWaitTemp));
+						System.Threading.Monitor.Wait(m_objWaitInfo, System.TimeSpan.FromMilliseconds(lWaitTemp));
 					}
 					catch (System.Threading.ThreadInterruptedException)
 					{
@@ -1338,7 +1338,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 		protected virtual void CheckScanFeasible(ScanSettingStruct objSetting)
 		{
 			int iScanType = objSetting.GetType();
-			byte bCondition = (byte) 0;
+			byte bCondition = 0;
 			
 			switch (iScanType)
 			{
@@ -1510,7 +1510,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 			}
 
 			ByteArray objByteArray = new ByteArray();
-			Rectangle r1 = (Rectangle)Rectangle.Empty;
+			Rectangle r1 = Rectangle.Empty;
 			byte[] abyCommand = null;
 			
 			//// <1C><28><67><05><00><29><__><__><__><__>
@@ -1519,13 +1519,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 			
 			r1 = objSetting.GetReadArea();
 			
-			if ((Rectangle) r1 != Rectangle.Empty)
+			if (r1 != Rectangle.Empty)
 			{
 				//// When a scan area is set up, rewrite a send format.
-				abyCommand[6] = (byte) ((int) r1.X & 0xFF);
-				abyCommand[7] = (byte) ((int) r1.Y & 0xFF);
-				abyCommand[8] = (byte) (((int) r1.X + (int) r1.Width) & 0xFF);
-				abyCommand[9] = (byte) (((int) r1.Y + (int) r1.Height) & 0xFF);
+				abyCommand[6] = (byte) (r1.X & 0xFF);
+				abyCommand[7] = (byte) (r1.Y & 0xFF);
+				abyCommand[8] = (byte) ((r1.X + r1.Width) & 0xFF);
+				abyCommand[9] = (byte) ((r1.Y + r1.Height) & 0xFF);
 			}
 			
 			//// It adds to a send format to a command line......
@@ -1553,11 +1553,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.scan
 						continue;
 
 					abyCommand = new byte[]{0x1C, 0x28, 0x67, 0x06, 0x00, 0x39, 0x00, 0x00, 0x00, 0x00, 0x00};
-					abyCommand[6] = (byte) (((int) i + 1) & 0xFF);
-					abyCommand[7] = (byte) ((int) ary[i].X & 0xFF);
-					abyCommand[8] = (byte) ((int) ary[i].Y & 0xFF);
-					abyCommand[9] = (byte) (((int) ary[i].X + (int) ary[i].Width) & 0xFF);
-					abyCommand[10] = (byte) (((int) ary[i].Y + (int) ary[i].Height) & 0xFF);
+					abyCommand[6] = (byte) ((i + 1) & 0xFF);
+					abyCommand[7] = (byte) (ary[i].X & 0xFF);
+					abyCommand[8] = (byte) (ary[i].Y & 0xFF);
+					abyCommand[9] = (byte) ((ary[i].X + ary[i].Width) & 0xFF);
+					abyCommand[10] = (byte) ((ary[i].Y + ary[i].Height) & 0xFF);
 					
 					objByteArray.Append(abyCommand);
 				}

@@ -298,7 +298,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
             }
 
             // Recaliculate drawing data size
-            int iScale = (int)(m_objBarCodeImageStruct.GetWidth() / stSymbolData.Width);
+            int iScale = m_objBarCodeImageStruct.GetWidth() / stSymbolData.Width;
             // Width and Height are overwritten with the scaled symbol size, so the caller's
             // requested width is lost after encoding.
             m_objBarCodeImageStruct.SetWidth(iScale * stSymbolData.Width);

@@ -406,7 +406,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 			for (int i = 0; i < abyData.Length; i++)
 			{
 				// Only ASCII 0 to 9 are accepted.
-				if (abyData[i] < (byte)ConstJavaIF.JAVA_48 || abyData[i] > (byte)ConstJavaIF.JAVA_57)
+				if (abyData[i] < ConstJavaIF.JAVA_48 || abyData[i] > ConstJavaIF.JAVA_57)
 				{
 					throw new PrintBarCodeException(1004, "\"data\" parameter is illegal.");
 				}

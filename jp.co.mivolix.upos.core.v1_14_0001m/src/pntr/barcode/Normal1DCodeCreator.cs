@@ -584,7 +584,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 
 			// UPC-E data of 7 digits or more must begin with '0'.
 			if ((abyBarCodeData.Length >= 7) &&
-				(abyBarCodeData[0] != (byte)0x30))
+				(abyBarCodeData[0] != 0x30))
 			{
 				throw new PrintBarCodeException(1004, "\"data\" parameter is illegal.");
 			}
@@ -827,7 +827,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 				{
 					blRepertir = false;
 
-					iTemp = abyData[i] & (int)0xff;
+					iTemp = abyData[i] & 0xff;
 
 					switch (iTemp)
 					{

@@ -394,7 +394,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 				if (m_iOptionCompactMode == 1)
 				{
 					
-					byPDF417Column = new byte[] { 0x1d, 0x28, 0x6b, 0x03, 0x00, 0x30, 0x41, (byte) 0x00 };
+					byPDF417Column = new byte[] { 0x1d, 0x28, 0x6b, 0x03, 0x00, 0x30, 0x41, 0x00 };
 				}
 				else
 				{

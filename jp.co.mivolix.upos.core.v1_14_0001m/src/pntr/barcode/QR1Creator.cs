@@ -559,7 +559,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.barcode
 			//----------------------------------------------------------------------------
 			
 			
-			byTmp = new byte[] { (byte)0x1d, (byte)0x28, (byte)0x6b, (byte)0x04, (byte)0x00, (byte)0x31, (byte)0x41, m_byQRModel, (byte)0x00 };
+			byTmp = new byte[] { 0x1d, 0x28, 0x6b, 0x04, 0x00, 0x31, 0x41, m_byQRModel, 0x00 };
 			byCommand2 = new byte[] { 0x1d, 0x28, 0x6b, 0x03, 0x00, 0x31, 0x43, (byte)m_iModuleWidth }; 			// Width of module.
 			byCommand3 = new byte[] { 0x1d, 0x28, 0x6b, 0x03, 0x00, 0x31, 0x45, 0x30 };     // Error correction level.
 			byCommand4 = new byte[] { 0x1d, 0x28, 0x6b, byCommand1[0], byCommand1[1], 0x31, 0x50, 0x30 };	// Bar code data.

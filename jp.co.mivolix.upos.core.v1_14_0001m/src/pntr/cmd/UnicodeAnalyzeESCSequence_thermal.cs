@@ -316,7 +316,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd
                             if(nKanjiStartIndex != -1)
                             {
                                 //Output the string which able to process until that moment to the output String.
-                                tempstr = (String) ExtractStringData(strTemp, nKanjiStartIndex + 1, iCtrSearch);
+                                tempstr = ExtractStringData(strTemp, nKanjiStartIndex + 1, iCtrSearch);
                                 // Pending text is written in the mode that was active before the
                                 // switch, so text already gathered is never re-encoded in the new
                                 // mode.
@@ -806,7 +806,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd
                             if(nKanjiStartIndex != -1)
                             {
                                 //Output the string which able to process until that moment to the output String.
-                                tempstr = (String) ExtractStringData(strTemp, nKanjiStartIndex, iCtrSearch);
+                                tempstr = ExtractStringData(strTemp, nKanjiStartIndex, iCtrSearch);
                                 if(boolPrintWordChar)
                                 {
                                     objCommandData.Append_Kanji(tempstr, nKanjiKanjiSet);
@@ -1023,7 +1023,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd
                         if (nKanjiStartIndex != -1)
                         {
                             //Output the string which able to process until that moment to the output String.
-                            tempstr = (String)ExtractStringData(strTemp, nKanjiStartIndex + 1, strTemp.Length);
+                            tempstr = ExtractStringData(strTemp, nKanjiStartIndex + 1, strTemp.Length);
                             objCommandData.Append(bytesWordChar);
                             boolWordCharacter = false;
                             //Add the word as a two-byte character data to print

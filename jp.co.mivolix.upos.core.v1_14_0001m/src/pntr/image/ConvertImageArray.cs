@@ -96,7 +96,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 				for (Int32 iRow = 0; iRow < abyNewData.Length; iRow++)
 				{
 					// 1回目のドット余白
-					iData = ((Int32)abyOrgData[iRow][0] & 0x00ff);
+					iData = (abyOrgData[iRow][0] & 0x00ff);
 					abyNewData[iRow][0] = (byte)((iData >> iMargin) & 0x00ff);
 
 					// 1桁目以下のドット余白処理
@@ -104,14 +104,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 					{
 						// The previous byte is joined to the current one so that bits shifted out
 						// to the right carry into the next byte.
-						iData = ((((Int32)abyOrgData[iRow][iCol - 1]) & 0x00ff) << 8) | (((Int32)abyOrgData[iRow][iCol]) & 0x00ff);
+						iData = ((abyOrgData[iRow][iCol - 1] & 0x00ff) << 8) | (abyOrgData[iRow][iCol] & 0x00ff);
 						abyNewData[iRow][iCol] = (byte)((iData >> iMargin) & 0x00ff);
 					}
 
 					// データを増やした場合に増えた分も処理
 					if (abyOrgData[0].Length != abyNewData[0].Length)
 					{
-						iData = (((Int32)abyOrgData[iRow][abyOrgData[0].Length - 1]) & 0x00ff) << 8;
+						iData = (abyOrgData[iRow][abyOrgData[0].Length - 1] & 0x00ff) << 8;
 						abyNewData[iRow][abyNewData[0].Length - 1] = (byte)((iData >> iMargin) & 0x00ff);
 					}
 				}
@@ -169,7 +169,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 
 					for (; col < abyOrgData[0].Length; col++)
 					{
-						iData = (((Int32)iData) << 8) | (((Int32)abyOrgData[iRow][col]) & 0x00ff);
+						iData = (iData << 8) | (abyOrgData[iRow][col] & 0x00ff);
 						byBuff = (byte)((iData >> iMoveSize) & 0x00ff);
 						byData = 0;
 						// bit位置変更
@@ -264,7 +264,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 								// output bytes made from one source byte.
 								if ((abyOrgData[iRow][iCol] & aHexA[(iRemind + i) / iHRate]) != 0)
 								{
-									tmp |= (Int32)(aHexA[i] & 0xff);
+									tmp |= aHexA[i] & 0xff;
 								}
 							}
 

@@ -210,7 +210,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 					sidewayPrintImageStruct.SetDotHeight(sidewayPrintImageStruct.GetDotHeight() / 2);
 				}
 
-				sidewayPrintImageStruct.SetLineFeedDots((int)sidewayPrintImageStruct.GetDotHeight());
+				sidewayPrintImageStruct.SetLineFeedDots(sidewayPrintImageStruct.GetDotHeight());
 
 			}
 
@@ -228,7 +228,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 		{
 			// Rebuilds the same print command as the stored-image path, without needing bitmap
 			// data.
-			byte[] abyPositionCommand = new byte[] {GS, (byte)'(', (byte)'L', 6, 0, 48, (byte)0, (byte)0, (byte)0, (byte)0, (byte)0};
+			byte[] abyPositionCommand = new byte[] {GS, (byte)'(', (byte)'L', 6, 0, 48, 0, 0, 0, 0, 0};
 
 			int xmul = imageCommandStruct.GetWidthScale();
 			int ymul = imageCommandStruct.GetHeightScale();

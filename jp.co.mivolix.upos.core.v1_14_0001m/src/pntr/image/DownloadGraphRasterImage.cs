@@ -212,7 +212,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 		/// <returns>印刷命令</returns>
 		public virtual byte[] GetPrintingCommand(ImageCommandStruct imageCommandStruct)
 		{
-			byte[] abyPositionCommand = new byte[] {GS, (byte)'(', (byte)'L', 6, 0, 48, (byte)0, (byte)0, (byte)0, (byte)0, (byte)0};
+			byte[] abyPositionCommand = new byte[] {GS, (byte)'(', (byte)'L', 6, 0, 48, 0, 0, 0, 0, 0};
 
 			int xmul = imageCommandStruct.GetWidthScale();
 			int ymul = imageCommandStruct.GetHeightScale();

@@ -260,8 +260,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
 
                 if (isVerticalDoubleWide)
                 {
-                    abyPrintNVImageAddress[7] = (byte) (int)('2');
-                    abyPrintNVImageAddress[8] = (byte) (int)('2');
+                    abyPrintNVImageAddress[7] = (int)('2');
+                    abyPrintNVImageAddress[8] = (int)('2');
                     byte[] aby8 = abyPrintNVImageAddress;
                     os.Write(aby8, 0, aby8.Length);
                 }

@@ -243,19 +243,19 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.image
             bOut[0x02] = (byte)(fsize & 0x000000ff);
             bOut[0x03] = (byte)((fsize & 0x0000ff00) >> 8);
             bOut[0x04] = (byte)((fsize & 0x00ff0000) >> 16);
-            bOut[0x05] = (byte)((fsize & (Int64)0xff000000) >> 24);
-            bOut[0x0A] = (byte)0x36;
-            bOut[0x0E] = (byte)0x28;
+            bOut[0x05] = (byte)((fsize & 0xff000000) >> 24);
+            bOut[0x0A] = 0x36;
+            bOut[0x0E] = 0x28;
             bOut[0x12] = (byte)(m_iPixelWidth & 0x000000ff);
             bOut[0x13] = (byte)((m_iPixelWidth & 0x0000FF00) >> 8);
             bOut[0x14] = (byte)((m_iPixelWidth & 0x00FF0000) >> 16);
-            bOut[0x15] = (byte)((m_iPixelWidth & (Int64)0xFF000000) >> 24);
+            bOut[0x15] = (byte)((m_iPixelWidth & 0xFF000000) >> 24);
             bOut[0x16] = (byte)(m_iPixelHeight & 0x000000ff);
             bOut[0x17] = (byte)((m_iPixelHeight & 0x0000FF00) >> 8);
             bOut[0x18] = (byte)((m_iPixelHeight & 0x00FF0000) >> 16);
-            bOut[0x19] = (byte)((m_iPixelHeight & (Int64)0xFF000000) >> 24);
-            bOut[0x1A] = (byte)0x1;
-            bOut[0x1C] = (byte)0x18;
+            bOut[0x19] = (byte)((m_iPixelHeight & 0xFF000000) >> 24);
+            bOut[0x1A] = 0x1;
+            bOut[0x1C] = 0x18;
             int indexd = 0x36;
             // Mode 1 copies the rows bottom-up with their pixel order kept, which is the plain BMP
             // bottom-up layout.

@@ -50,14 +50,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 			//
 			// Set function support flag
 			//
-			m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_PROCESSID;
+			m_iOtherFunction |= PrinterInitializeConst.PTR_FUNC_PROCESSID;
 			// Every port type starts with these function flags set. Ports 1, 3 and 5 later clear
 			// the offline-response and clear-buffer flags.
-			m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_DLE_DC4_1;
-			m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_DLE_DC4_8;
-			m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_OFFLINE_RESPONSE;
-			m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_CLEAR_BUFFER;
-			m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_POWERON;
+			m_iOtherFunction |= PrinterInitializeConst.PTR_FUNC_DLE_DC4_1;
+			m_iOtherFunction |= PrinterInitializeConst.PTR_FUNC_DLE_DC4_8;
+			m_iOtherFunction |= PrinterInitializeConst.PTR_FUNC_OFFLINE_RESPONSE;
+			m_iOtherFunction |= PrinterInitializeConst.PTR_FUNC_CLEAR_BUFFER;
+			m_iOtherFunction |= PrinterInitializeConst.PTR_FUNC_POWERON;
 			//
 			// Reset information
 			//
@@ -139,9 +139,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 			{
 				new byte[]
 				{
-					(byte)0x1d, 0x50, 0xcb, 0xcb, // Initialize GSP
-					(byte)0x1b, 0x63/* c */, 0x33/* 3 */, 0x00/* On */, // Misreading = On, Checksum error = On
-					(byte)0x1b, 0x63/* c */, 0x34/* 4 */, 0x00/* On */, // Unprintable = On, Buffer full = On
+					0x1d, 0x50, 0xcb, 0xcb, // Initialize GSP
+					0x1b, 0x63/* c */, 0x33/* 3 */, 0x00/* On */, // Misreading = On, Checksum error = On
+					0x1b, 0x63/* c */, 0x34/* 4 */, 0x00/* On */, // Unprintable = On, Buffer full = On
 				},
 			};
 			//
@@ -164,8 +164,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 						0x1D,0x28,0x4A,0x02,0x00,0x02,0x00,
 						
 					};
-					m_iOtherFunction &= ~((int)PrinterInitializeConst.PTR_FUNC_OFFLINE_RESPONSE);
-					m_iOtherFunction &= ~((int)PrinterInitializeConst.PTR_FUNC_CLEAR_BUFFER);
+					m_iOtherFunction &= ~PrinterInitializeConst.PTR_FUNC_OFFLINE_RESPONSE;
+					m_iOtherFunction &= ~PrinterInitializeConst.PTR_FUNC_CLEAR_BUFFER;
 					break;
 				}
 				// All other ports send the same sequence but with the parameters set to 2 and 1,
@@ -348,7 +348,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 			object objResult = null;
 			if (iID == PrinterInitializeConst.PTR_SET_ID_PEELER)
 			{
-				objResult = (object)m_bPeelerFunction;
+				objResult = m_bPeelerFunction;
 			}
 			else
 			{
@@ -503,7 +503,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 						throw new Microsoft.PointOfService.PosControlException("PrinterFunction Send", Microsoft.PointOfService.ErrorCode.Failure, 0);
 					}
 					char[] acNow = new char[m_abyResponseData.Length];
-					((byte[])m_abyResponseData).CopyTo(acNow, 0);
+					m_abyResponseData.CopyTo(acNow, 0);
 					//
 					// returns count
 					//
@@ -542,14 +542,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 					switch(m_aiLayoutSettings[0])
 					{
 						case 0x31:
-							m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_BLACKMARK;
+							m_iOtherFunction |= PrinterInitializeConst.PTR_FUNC_BLACKMARK;
 							break;
 						case 0x40:
-							m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_LABEL;
+							m_iOtherFunction |= PrinterInitializeConst.PTR_FUNC_LABEL;
 							break;
 						case 0x41:	// Label + BlackMark
-							m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_LABEL;
-							m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_BLACKMARK;
+							m_iOtherFunction |= PrinterInitializeConst.PTR_FUNC_LABEL;
+							m_iOtherFunction |= PrinterInitializeConst.PTR_FUNC_BLACKMARK;
 							break;
 						case 0x30:	// Normal
 							break;
@@ -588,7 +588,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 						// Bit 0 of reply byte 4 marks the peeler as present.
 						if ((m_abyResponseData[ 4 ] & 0x01) == 0x01)
 						{
-							m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_PEELER;
+							m_iOtherFunction |= PrinterInitializeConst.PTR_FUNC_PEELER;
 							m_bPeelerFunction = true;
 							UpdateDLEEOTSupport();
 						}
@@ -602,7 +602,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 					m_abyMemorySwitch[7][7] = (byte)'0';
 					m_abyMemorySwitch[7][6] = (byte)'0';
 					m_abyMemorySwitch[7][5] = (byte)'0';
-					m_iOtherFunction &= ~((int)PrinterInitializeConst.PTR_FUNC_CUTTER);
+					m_iOtherFunction &= ~PrinterInitializeConst.PTR_FUNC_CUTTER;
 					try
 					{
 						// These calls move the ASB positions for the cutter, label removal and
@@ -655,7 +655,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 						throw new Microsoft.PointOfService.PosControlException("PrinterFunction Send", Microsoft.PointOfService.ErrorCode.Failure, 0);
 					}
 					char[] acNow = new char[m_abyResponseData.Length];
-					((byte[])m_abyResponseData).CopyTo(acNow, 0);
+					m_abyResponseData.CopyTo(acNow, 0);
 					// The digits sit from offset 6 up to the last byte. The value is scaled by
 					// 100, so "80" gives 8000. The reply length is not checked here, so a short
 					// reply throws.
@@ -845,11 +845,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
 					0x05/* A */, 0x00/* subcommand */, 0x00, 0x00
 				};
 				abyUserParam2[ 6] = (byte)'t';
-				abyUserParam2[ 7] = (byte)0x01;
+				abyUserParam2[ 7] = 0x01;
 				// Color
 				if ((m_iColorSetting & PrinterInitializeConst.PTR_COLOR_CUSTOM1) == PrinterInitializeConst.PTR_COLOR_CUSTOM1)
 				{
-					abyUserParam2[ 8] = (byte)0x01;
+					abyUserParam2[ 8] = 0x01;
 				}
 			}
 			try
@@ -871,7 +871,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init
             // ASCII '1', but the test masks bits, so other digits may also match.
             if (m_iDeviceID == 64 && (m_abyCurrentMemorySwitch[1][6] & 0x31) == 0x31)
             {
-                m_iOtherFunction |= (int)PrinterInitializeConst.PTR_FUNC_CUTTER;
+                m_iOtherFunction |= PrinterInitializeConst.PTR_FUNC_CUTTER;
             }
         }
 		/// <summary>

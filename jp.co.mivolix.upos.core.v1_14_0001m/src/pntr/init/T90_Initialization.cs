@@ -38,7 +38,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init {
 			m_iColorSetting = 1;
 			// Automatic status reporting command; the final 0xFF enables every status bit the
 			// command allows.
-			m_abyASBCommand = new byte[] {0x1D, 0x61, (byte)0xFF};
+			m_abyASBCommand = new byte[] {0x1D, 0x61, 0xFF};
 			m_abyGSISupportFunction = new byte[] {0x01, 0x02, 0x03, 0x45, 0x70};
 			m_abyDLEEOTSupportFunction = new byte[][] {new byte[] {0x01}, new byte[] {0x02}, new byte[] {0x03}, new byte[] {0x04}};
 			m_abyGetMemSWCommand = new byte[] {0x1D, 0x28, 0x45, 0x02, 0x00, 0x04, 0x00};

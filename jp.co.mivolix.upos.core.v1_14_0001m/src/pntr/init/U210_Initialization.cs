@@ -24,7 +24,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.init {
 			// Receipt width defaults to 7600 (76 mm).
 			m_iReceiptPaperSize = 7600;
 			m_iColorSetting = 1;
-			m_abyASBCommand = new byte[] {0x1D, 0x61, (byte)0xFF};
+			m_abyASBCommand = new byte[] {0x1D, 0x61, 0xFF};
 			// The first entry is empty, so index 0 sends no status request.
 			m_abyDLEEOTSupportFunction = new byte [][] { new byte[] {}, new byte[] {0x01}, new byte[] {0x02}, new byte[] {0x03},
 											new byte[] {0x04}};

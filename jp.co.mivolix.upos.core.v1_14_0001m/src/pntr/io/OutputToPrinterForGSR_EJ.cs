@@ -41,9 +41,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
 			byte[] data = new byte[3];
 			
 			// GS r n
-			data[0] = unchecked((byte) 0x1d);
-			data[1] = unchecked((byte) 114);
-			data[2] = unchecked((byte) 1);
+			data[0] = unchecked(0x1d);
+			data[1] = unchecked(114);
+			data[2] = unchecked(1);
 			
 			return data;
 		}
@@ -67,7 +67,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
 					}
 					try
 					{
-						System.Threading.Monitor.Wait(m_objLockPrinted, TimeSpan.FromMilliseconds((double) lRestTimeout));
+						System.Threading.Monitor.Wait(m_objLockPrinted, TimeSpan.FromMilliseconds(lRestTimeout));
 					}
 					catch (System.Threading.ThreadInterruptedException e)
 					{

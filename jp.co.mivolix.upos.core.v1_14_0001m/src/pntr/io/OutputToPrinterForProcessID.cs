@@ -116,13 +116,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
 		protected override byte[] GetResponseCommand(int iProcessID)
 		{
 			byte[] data = new byte[]{
-										unchecked((byte) 0x1d),
-										unchecked((byte) 0x28),
-										unchecked((byte) 0x48),
+										unchecked(0x1d),
+										unchecked(0x28),
+										unchecked(0x48),
 										6,
 										0,
-										unchecked((byte) 0x30),
-										unchecked((byte) 0x30),
+										unchecked(0x30),
+										unchecked(0x30),
 										32,
 										32,
 										32,
@@ -219,7 +219,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
 						// otherwise throw or wait forever.
 						if (lRestTimeout > 0)
 						{
-							System.Threading.Monitor.Wait(m_objLockPrinted, TimeSpan.FromMilliseconds((double) lRestTimeout));
+							System.Threading.Monitor.Wait(m_objLockPrinted, TimeSpan.FromMilliseconds(lRestTimeout));
 						}
 					}
 					catch (System.Threading.ThreadInterruptedException e)

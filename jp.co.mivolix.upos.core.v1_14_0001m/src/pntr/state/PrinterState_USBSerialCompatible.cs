@@ -258,7 +258,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 		public PrinterStateInkStruct GetPrinterInkStruct()
 		{
 			if (m_InkState!=null){
-				m_PrinterStateInkStruct=(PrinterStateInkStruct)m_InkState.GetPrinterInkStruct();
+				m_PrinterStateInkStruct=m_InkState.GetPrinterInkStruct();
 				return (PrinterStateInkStruct)(m_PrinterStateInkStruct.Clone());
 				
 			}
@@ -2603,7 +2603,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 				if (m_InkState != null)
 				{
 					m_InkState.AnalyzeInkASB(iInkASB);
-					m_PrinterStateInkStruct=(PrinterStateInkStruct)m_InkState.GetPrinterInkStruct();
+					m_PrinterStateInkStruct=m_InkState.GetPrinterInkStruct();
 				}
 			}
 		}
@@ -2983,7 +2983,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 			{
 				if (m_InkState != null)
 				{
-					m_PrinterStateInkStruct=(PrinterStateInkStruct)m_InkState.GetPrinterInkStruct();
+					m_PrinterStateInkStruct=m_InkState.GetPrinterInkStruct();
 				}
 				UpdatePropStruct();
 			}
@@ -3007,7 +3007,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 				UpdateInkState(objEvent);
 				break;
 			default:
-				NotifyEvent(objEvent, (UpdateState)null);
+				NotifyEvent(objEvent, null);
 				break;
 			}
 
@@ -3015,7 +3015,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 			{
 				if (m_InkState != null)
 				{
-					m_PrinterStateInkStruct=(PrinterStateInkStruct)m_InkState.GetPrinterInkStruct();
+					m_PrinterStateInkStruct=m_InkState.GetPrinterInkStruct();
 				}
 				UpdatePropStruct();
 			}
