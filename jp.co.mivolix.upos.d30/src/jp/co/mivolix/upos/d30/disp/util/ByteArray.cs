@@ -166,7 +166,7 @@ namespace jp.co.mivolix.upos.d30.disp.util
         {
             try
             {
-                return (String)m_astrCodePageString[iIndex];
+                return m_astrCodePageString[iIndex];
             }
             catch (Exception)
             {
@@ -650,7 +650,7 @@ namespace jp.co.mivolix.upos.d30.disp.util
             // call.
             byte[] data = new byte[m_baosByteArray.Length];
             data = m_baosByteArray.ToArray();
-            return (byte)data[iIndex];
+            return data[iIndex];
         }
 
         /// <summary>
