@@ -174,12 +174,12 @@ namespace jp.co.mivolix.upos.generic.pntr
             int iStationIndex = 0;
 
             //CharacterSet
-            if ((int)m_iXmlDefaultCodePage != -1)
+            if (m_iXmlDefaultCodePage != -1)
             {
                bool flag = false;
                for(int i = 0; i < clsProp.GetCharacterSetList().Length; i++)
                {
-                  if((int)m_iXmlDefaultCodePage == clsProp.GetCharacterSetList()[i])
+                  if(m_iXmlDefaultCodePage == clsProp.GetCharacterSetList()[i])
                   {
                      flag = true;
                      break;
@@ -188,7 +188,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                if(flag)
                {
-                  clsProp.SetCharacterSet((int)m_iXmlDefaultCodePage);
+                  clsProp.SetCharacterSet(m_iXmlDefaultCodePage);
                }
                else
                {
@@ -236,25 +236,25 @@ namespace jp.co.mivolix.upos.generic.pntr
                 }
                 else
                 {
-                    if ((int)m_iXmlDefaultCodePage == 932)
+                    if (m_iXmlDefaultCodePage == 932)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightJPFontC);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthJPFontC);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsJPFontC);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 936)
+                    else if (m_iXmlDefaultCodePage == 936)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightSCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthSCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsSCFontA);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 949)
+                    else if (m_iXmlDefaultCodePage == 949)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightKOFontB);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthKOFontB);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsKOFontB);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 950)
+                    else if (m_iXmlDefaultCodePage == 950)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightTCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthTCFontA);
@@ -302,25 +302,25 @@ namespace jp.co.mivolix.upos.generic.pntr
                 }
                 else
                 {
-                    if ((int)m_iXmlDefaultCodePage == 932)
+                    if (m_iXmlDefaultCodePage == 932)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightJPFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthJPFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsJPFontA);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 936)
+                    else if (m_iXmlDefaultCodePage == 936)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightSCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthSCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsSCFontA);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 949)
+                    else if (m_iXmlDefaultCodePage == 949)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightKOFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthKOFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsKOFontA);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 950)
+                    else if (m_iXmlDefaultCodePage == 950)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightTCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthTCFontA);
@@ -368,25 +368,25 @@ namespace jp.co.mivolix.upos.generic.pntr
                 }
                 else
                 {
-                    if ((int)m_iXmlDefaultCodePage == 932)
+                    if (m_iXmlDefaultCodePage == 932)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightJPFontB);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthJPFontB);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsJPFontB);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 936)
+                    else if (m_iXmlDefaultCodePage == 936)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightSCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthSCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsSCFontA);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 949)
+                    else if (m_iXmlDefaultCodePage == 949)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightKOFontB);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthKOFontB);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsKOFontB);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 950)
+                    else if (m_iXmlDefaultCodePage == 950)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightTCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthTCFontA);
@@ -434,25 +434,25 @@ namespace jp.co.mivolix.upos.generic.pntr
                 }
                 else
                 {
-                    if ((int)m_iXmlDefaultCodePage == 932)
+                    if (m_iXmlDefaultCodePage == 932)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightJPFontC);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthJPFontC);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsJPFontC);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 936)
+                    else if (m_iXmlDefaultCodePage == 936)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightSCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthSCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsSCFontA);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 949)
+                    else if (m_iXmlDefaultCodePage == 949)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightKOFontB);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthKOFontB);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsKOFontB);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 950)
+                    else if (m_iXmlDefaultCodePage == 950)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightTCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthTCFontA);
@@ -500,25 +500,25 @@ namespace jp.co.mivolix.upos.generic.pntr
                 }
                 else
                 {
-                    if ((int)m_iXmlDefaultCodePage == 932)
+                    if (m_iXmlDefaultCodePage == 932)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightJPFontB);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthJPFontB);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsJPFontB);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 936)
+                    else if (m_iXmlDefaultCodePage == 936)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightSCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthSCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsSCFontA);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 949)
+                    else if (m_iXmlDefaultCodePage == 949)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightKOFontB);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthKOFontB);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(m_iPropBaseLineDotsKOFontB);
                     }
-                    else if ((int)m_iXmlDefaultCodePage == 950)
+                    else if (m_iXmlDefaultCodePage == 950)
                     {
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(m_iPropCharacterHeightTCFontA);
                         m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(m_iPropCharacterWidthTCFontA);

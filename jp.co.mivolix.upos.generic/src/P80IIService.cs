@@ -137,7 +137,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 this.m_objPrinterInit.SetNullDataSize(128, true);
             }
 
-            int iAutoPowerOffIndex = (int)DeviceSettingInformationStruct.Id.AutoPowerOffIndex;
+            int iAutoPowerOffIndex = DeviceSettingInformationStruct.Id.AutoPowerOffIndex;
             int iAutoPowerOffData = this.m_iXmlAutoPowerOff;
             this.m_objPrinterInit.SetDeviceSetting(iAutoPowerOffIndex, iAutoPowerOffData);
         }
@@ -219,7 +219,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             if(!m_bPropSupportUTF8) 
             {
                 iCharacterSet = (int)m_objPrinterInit.GetDeviceSetting(
-                    (int)DeviceSettingInformationStruct.Id.KanjiModeIndex);
+                    DeviceSettingInformationStruct.Id.KanjiModeIndex);
                 if((iCharacterSet == -1) || (iCharacterSet == int.MinValue))
                 {
                     // ファイルから取得した文字コードの値
@@ -268,9 +268,9 @@ namespace jp.co.mivolix.upos.generic.pntr
                 m_objLayoutSetting.GetLineWidth();
             }
 
-            if((m_objPrinterInit.GetOtherFunction() & (int)OtherFunctionInformationStruct.Id.DefaultPapercutModeBit)
+            if((m_objPrinterInit.GetOtherFunction() & OtherFunctionInformationStruct.Id.DefaultPapercutModeBit)
                 != 
-                (int)OtherFunctionInformationStruct.Id.DefaultPapercutModeBit)
+                OtherFunctionInformationStruct.Id.DefaultPapercutModeBit)
             {
                 objProperties.SetCapRecPapercut(false);
             }
@@ -281,7 +281,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 
             // Page Mode Height
             int iOverridePageModeHeight = (int)m_objPrinterInit.GetDeviceSetting(
-                (int)DeviceSettingInformationStruct.Id.PaperSizeIndex);
+                DeviceSettingInformationStruct.Id.PaperSizeIndex);
             int iPageMode = m_iPropPageModeMaxHeight;
             m_objCapStruct.SetMaxPageHeight(iPageMode, iStationType);
 
@@ -758,8 +758,8 @@ namespace jp.co.mivolix.upos.generic.pntr
 
             // サポートメソッド、プロパティチェック設定
             long lIndependent =
-                (long)IndependentPropertiesStruct.Id.SwitchPanelPropertiesBit |
-                (long)IndependentPropertiesStruct.Id.RecLinesToPaperCutPropertyBit;
+                IndependentPropertiesStruct.Id.SwitchPanelPropertiesBit |
+                IndependentPropertiesStruct.Id.RecLinesToPaperCutPropertyBit;
 
             this.m_objPrinterSetting.SetIndependentProperties(lIndependent);
             //--------------
@@ -802,7 +802,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             this.m_objCapStruct.SetDistanceHeadToCutter(this.m_iPropDistanceHeadToCutter, iStationType);
             this.m_objCapStruct.SetDistanceStampToCutter(0, iStationType);
             this.m_objCapStruct.SetFixedKanjiFont(0, iStationType);
-            this.m_objCapStruct.SetHeadType((int)CapabilityInformationStruct.HeadTypeStruct.ThermalDouble, iStationType); 
+            this.m_objCapStruct.SetHeadType(CapabilityInformationStruct.HeadTypeStruct.ThermalDouble, iStationType); 
             this.m_objCapStruct.SetKanjiFontNumber(1, iStationType);
             this.m_objCapStruct.SetLineSpacingMax(255, iStationType);
             this.m_objCapStruct.SetLineSpacingMin(1, iStationType);
@@ -813,7 +813,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             this.m_objCapStruct.SetReverseFeedMax(0, iStationType);
             this.m_objCapStruct.SetStationPresent(true, iStationType);
             this.m_objCapStruct.SetUnderLineThicknessMax(2, iStationType);
-            this.m_objCapStruct.SetARPInstall((int)CapabilityInformationStruct.ARPInstallStruct.Built, iStationType);
+            this.m_objCapStruct.SetARPInstall(CapabilityInformationStruct.ARPInstallStruct.Built, iStationType);
             this.m_objCapStruct.SetStrikeThrough(true, iStationType);
 
             // Page Mode
@@ -827,17 +827,17 @@ namespace jp.co.mivolix.upos.generic.pntr
                     {
                         // FontAサイズ設定
                         CharacterInformationStruct cisFontA = new CharacterInformationStruct();
-                        cisFontA.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontA);
+                        cisFontA.SetFontType(CharacterInformationStruct.FontTypeStruct.FontA);
                         cisFontA.SetWidth(this.m_iPropCharacterWidthANKFontA);
                         cisFontA.SetHeight(this.m_iPropCharacterHeightANKFontA);
-                        cisFontA.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontA.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         // FontBサイズ設定
                         CharacterInformationStruct cisFontB = (CharacterInformationStruct)cisFontA.Clone();
-                        cisFontB.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontB);
+                        cisFontB.SetFontType(CharacterInformationStruct.FontTypeStruct.FontB);
                         cisFontB.SetWidth(this.m_iPropCharacterWidthANKFontB);
                         cisFontB.SetHeight(this.m_iPropCharacterHeightANKFontB);
-                        cisFontB.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontB.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         if(0 != this.m_iXmlTwoByteCharacter)
                         {
@@ -847,10 +847,10 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthJPFontA);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightJPFontA);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthJPFontB);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightJPFontB);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             }
                             else if(3 == this.m_iXmlTwoByteCharacter)    // TC
                             {
@@ -858,10 +858,10 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             }
                             else if(4 == this.m_iXmlTwoByteCharacter)    // SC
                             {
@@ -869,38 +869,38 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             }
                         }
 
-                        this.m_objCapStruct.SetFontInfo(cisFontA, (int)CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
-                        this.m_objCapStruct.SetFontInfo(cisFontB, (int)CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontA, CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontB, CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
                     }
                     else    // 日本仕様
                     {
                         // FontAサイズ設定
                         CharacterInformationStruct cisFontA = new CharacterInformationStruct();
-                        cisFontA.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontA);
+                        cisFontA.SetFontType(CharacterInformationStruct.FontTypeStruct.FontA);
                         cisFontA.SetWidth(this.m_iPropCharacterWidthANKFontA);
                         cisFontA.SetHeight(this.m_iPropCharacterHeightANKFontA);
-                        cisFontA.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontA.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         // FontBサイズ設定
                         CharacterInformationStruct cisFontB = (CharacterInformationStruct)cisFontA.Clone();
-                        cisFontB.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontB);
+                        cisFontB.SetFontType(CharacterInformationStruct.FontTypeStruct.FontB);
                         cisFontB.SetWidth(this.m_iPropCharacterWidthANKFontBForJP);
                         cisFontB.SetHeight(this.m_iPropCharacterHeightANKFontBForJP);
-                        cisFontB.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontB.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         // FontCサイズ設定
                         CharacterInformationStruct cisFontC = (CharacterInformationStruct)cisFontA.Clone();
-                        cisFontC.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontC);
+                        cisFontC.SetFontType(CharacterInformationStruct.FontTypeStruct.FontC);
                         cisFontC.SetWidth(this.m_iPropCharacterWidthANKFontC);
                         cisFontC.SetHeight(this.m_iPropCharacterHeightANKFontC);
-                        cisFontC.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontC.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         if(0 != this.m_iXmlTwoByteCharacter)
                         {
@@ -910,13 +910,13 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthJPFontA);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightJPFontA);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthJPFontB);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightJPFontB);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthJPFontC);
                                 cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightJPFontC);
-                                cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             }
                             else if(3 == this.m_iXmlTwoByteCharacter)    // TC
                             {
@@ -924,13 +924,13 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA);
                                 cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA);
-                                cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             }
                             else if(4 == this.m_iXmlTwoByteCharacter)    // SC
                             {
@@ -938,19 +938,19 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                                 cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                                cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             }
                         }
 
-                        this.m_objCapStruct.SetFontInfo(cisFontA, (int)CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
-                        this.m_objCapStruct.SetFontInfo(cisFontB, (int)CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
-                        this.m_objCapStruct.SetFontInfo(cisFontC, (int)CharacterInformationStruct.FontTypeStruct.FontC, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontA, CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontB, CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontC, CharacterInformationStruct.FontTypeStruct.FontC, iStationType);
                     }
                 }
                 else
@@ -960,17 +960,17 @@ namespace jp.co.mivolix.upos.generic.pntr
                     {
                         // FontAサイズ設定
                         CharacterInformationStruct cisFontA = new CharacterInformationStruct();
-                        cisFontA.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontA);
+                        cisFontA.SetFontType(CharacterInformationStruct.FontTypeStruct.FontA);
                         cisFontA.SetWidth(this.m_iPropCharacterWidthANKFontA_ColumnEmulate);
                         cisFontA.SetHeight(this.m_iPropCharacterHeightANKFontA_ColumnEmulate);
-                        cisFontA.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontA.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         // FontBサイズ設定
                         CharacterInformationStruct cisFontB = new CharacterInformationStruct();
-                        cisFontB.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontB);
+                        cisFontB.SetFontType(CharacterInformationStruct.FontTypeStruct.FontB);
                         cisFontB.SetWidth(this.m_iPropCharacterWidthANKFontB_ColumnEmulate);
                         cisFontB.SetHeight(this.m_iPropCharacterHeightANKFontB_ColumnEmulate);
-                        cisFontB.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontB.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         if(0 != this.m_iXmlTwoByteCharacter)
                         {
@@ -980,10 +980,10 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthJPFontA_ColumnEmulate);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightJPFontA_ColumnEmulate);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthJPFontB_ColumnEmulate);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightJPFontB_ColumnEmulate);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             }
                             else if(3 == this.m_iXmlTwoByteCharacter)    // TC
                             {
@@ -991,10 +991,10 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA_ColumnEmulate);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA_ColumnEmulate);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA_ColumnEmulate);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA_ColumnEmulate);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             }
                             else if(4 == this.m_iXmlTwoByteCharacter)    // SC
                             {
@@ -1002,37 +1002,37 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             }
                         }
-                        this.m_objCapStruct.SetFontInfo(cisFontA, (int)CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
-                        this.m_objCapStruct.SetFontInfo(cisFontB, (int)CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontA, CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontB, CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
                     }
                     else    // 日本用
                     {
                         // FontAサイズ設定
                         CharacterInformationStruct cisFontA = new CharacterInformationStruct();
-                        cisFontA.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontA);
+                        cisFontA.SetFontType(CharacterInformationStruct.FontTypeStruct.FontA);
                         cisFontA.SetWidth(this.m_iPropCharacterWidthANKFontA_ColumnEmulate);
                         cisFontA.SetHeight(this.m_iPropCharacterHeightANKFontA_ColumnEmulate);
-                        cisFontA.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontA.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         // FontBサイズ設定
                         CharacterInformationStruct cisFontB = new CharacterInformationStruct();
-                        cisFontB.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontB);
+                        cisFontB.SetFontType(CharacterInformationStruct.FontTypeStruct.FontB);
                         cisFontB.SetWidth(this.m_iPropCharacterWidthANKFontBForJP);
                         cisFontB.SetHeight(this.m_iPropCharacterHeightANKFontBForJP);
-                        cisFontB.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontB.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         // FontCサイズ設定
                         CharacterInformationStruct cisFontC = new CharacterInformationStruct();
-                        cisFontC.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontC);
+                        cisFontC.SetFontType(CharacterInformationStruct.FontTypeStruct.FontC);
                         cisFontC.SetWidth(this.m_iPropCharacterWidthANKFontC_ColumnEmulate);
                         cisFontC.SetHeight(this.m_iPropCharacterHeightANKFontC_ColumnEmulate);
-                        cisFontC.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontC.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         if(0 != this.m_iXmlTwoByteCharacter)
                         {
@@ -1042,13 +1042,13 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthJPFontA_ColumnEmulate);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightJPFontA_ColumnEmulate);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthJPFontB_ColumnEmulate);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightJPFontB_ColumnEmulate);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthJPFontC_ColumnEmulate);
                                 cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightJPFontC_ColumnEmulate);
-                                cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             }
                             else if(3 == this.m_iXmlTwoByteCharacter)    // TC
                             {
@@ -1056,13 +1056,13 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA_ColumnEmulate);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA_ColumnEmulate);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA_ColumnEmulate);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA_ColumnEmulate);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA_ColumnEmulate);
                                 cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA_ColumnEmulate);
-                                cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             }
                             else if(4 == this.m_iXmlTwoByteCharacter)    // SC
                             {
@@ -1070,19 +1070,19 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                                 cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                                 cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                                cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                                cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             }
                         }
 
-                        this.m_objCapStruct.SetFontInfo(cisFontA, (int)CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
-                        this.m_objCapStruct.SetFontInfo(cisFontB, (int)CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
-                        this.m_objCapStruct.SetFontInfo(cisFontC, (int)CharacterInformationStruct.FontTypeStruct.FontC, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontA, CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontB, CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontC, CharacterInformationStruct.FontTypeStruct.FontC, iStationType);
                     }
                 }
             }
@@ -1094,27 +1094,27 @@ namespace jp.co.mivolix.upos.generic.pntr
                     {
                         // FontAサイズ設定
                         CharacterInformationStruct cisFontA = new CharacterInformationStruct();
-                        cisFontA.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontA);
+                        cisFontA.SetFontType(CharacterInformationStruct.FontTypeStruct.FontA);
                         cisFontA.SetWidth(this.m_iPropCharacterWidthANKFontA);
                         cisFontA.SetHeight(this.m_iPropCharacterHeightANKFontA);
-                        cisFontA.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontA.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         // FontBサイズ設定
                         CharacterInformationStruct cisFontB = (CharacterInformationStruct)cisFontA.Clone();
-                        cisFontB.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontB);
+                        cisFontB.SetFontType(CharacterInformationStruct.FontTypeStruct.FontB);
                         cisFontB.SetWidth(this.m_iPropCharacterWidthANKFontB);
                         cisFontB.SetHeight(this.m_iPropCharacterHeightANKFontB);
-                        cisFontB.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontB.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         if(932 == this.m_iXmlDefaultCodePage) {
                             this.m_objCapStruct.SetKanjiFontNumber(2, iStationType );
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthJPFontA);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightJPFontA);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthJPFontB);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightJPFontB);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                         }
                         else
                         {
@@ -1124,10 +1124,10 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthKOFontA);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightKOFontA);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthKOFontB);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightKOFontB);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             }
                             else
                             {
@@ -1135,51 +1135,51 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             }
                         }
 
-                        this.m_objCapStruct.SetFontInfo(cisFontA, (int)CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
-                        this.m_objCapStruct.SetFontInfo(cisFontB, (int)CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontA, CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontB, CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
                     }
                     else
                     {
                         // FontAサイズ設定
                         CharacterInformationStruct cisFontA = new CharacterInformationStruct();
-                        cisFontA.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontA);
+                        cisFontA.SetFontType(CharacterInformationStruct.FontTypeStruct.FontA);
                         cisFontA.SetWidth(this.m_iPropCharacterWidthANKFontA);
                         cisFontA.SetHeight(this.m_iPropCharacterHeightANKFontA);
-                        cisFontA.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontA.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         // FontBサイズ設定
                         CharacterInformationStruct cisFontB = (CharacterInformationStruct)cisFontA.Clone();
-                        cisFontB.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontB);
+                        cisFontB.SetFontType(CharacterInformationStruct.FontTypeStruct.FontB);
                         cisFontB.SetWidth(this.m_iPropCharacterWidthANKFontBForJP);
                         cisFontB.SetHeight(this.m_iPropCharacterHeightANKFontBForJP);
-                        cisFontB.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontB.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         // FontCサイズ設定
                         CharacterInformationStruct cisFontC = (CharacterInformationStruct)cisFontA.Clone();
-                        cisFontC.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontC);
+                        cisFontC.SetFontType(CharacterInformationStruct.FontTypeStruct.FontC);
                         cisFontC.SetWidth(this.m_iPropCharacterWidthANKFontC);
                         cisFontC.SetHeight(this.m_iPropCharacterHeightANKFontC);
-                        cisFontC.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontC.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         if(932 == this.m_iXmlDefaultCodePage) {
                             this.m_objCapStruct.SetKanjiFontNumber(3, iStationType );
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthJPFontA);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightJPFontA);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthJPFontB);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightJPFontB);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthJPFontC);
                             cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightJPFontC);
-                            cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                            cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                         }
                         else
                         {
@@ -1189,13 +1189,13 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthKOFontA);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightKOFontA);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthKOFontB);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightKOFontB);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                                 cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthKOFontB);
                                 cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightKOFontB);
-                                cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             }
                             else
                             {
@@ -1203,19 +1203,19 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                                 cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                                 cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                                cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             }
                         }
 
-                        this.m_objCapStruct.SetFontInfo(cisFontA, (int)CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
-                        this.m_objCapStruct.SetFontInfo(cisFontB, (int)CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
-                        this.m_objCapStruct.SetFontInfo(cisFontC, (int)CharacterInformationStruct.FontTypeStruct.FontC, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontA, CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontB, CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontC, CharacterInformationStruct.FontTypeStruct.FontC, iStationType);
                     }
                 }
                 else
@@ -1225,27 +1225,27 @@ namespace jp.co.mivolix.upos.generic.pntr
                     {
                         // FontAサイズ設定
                         CharacterInformationStruct cisFontA = new CharacterInformationStruct();
-                        cisFontA.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontA);
+                        cisFontA.SetFontType(CharacterInformationStruct.FontTypeStruct.FontA);
                         cisFontA.SetWidth(this.m_iPropCharacterWidthANKFontA_ColumnEmulate);
                         cisFontA.SetHeight(this.m_iPropCharacterHeightANKFontA_ColumnEmulate);
-                        cisFontA.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontA.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         // FontBサイズ設定
                         CharacterInformationStruct cisFontB = (CharacterInformationStruct)cisFontA.Clone();
-                        cisFontB.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontB);
+                        cisFontB.SetFontType(CharacterInformationStruct.FontTypeStruct.FontB);
                         cisFontB.SetWidth(10);
                         cisFontB.SetHeight(24);
-                        cisFontB.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontB.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         if(932 == this.m_iXmlDefaultCodePage) {
                             this.m_objCapStruct.SetKanjiFontNumber(2, iStationType );
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthJPFontA_ColumnEmulate);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightJPFontA_ColumnEmulate);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthJPFontB_ColumnEmulate);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightJPFontB_ColumnEmulate);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                         }
                         else
                         {
@@ -1255,10 +1255,10 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthKOFontA_ColumnEmulate);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightKOFontA_ColumnEmulate);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthKOFontB_ColumnEmulate);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightKOFontB_ColumnEmulate);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             }
                             else
                             {
@@ -1266,51 +1266,51 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             }
                         }
 
-                        this.m_objCapStruct.SetFontInfo(cisFontA, (int)CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
-                        this.m_objCapStruct.SetFontInfo(cisFontB, (int)CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontA, CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontB, CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
                     }
                     else
                     {
                         // FontAサイズ設定
                         CharacterInformationStruct cisFontA = new CharacterInformationStruct();
-                        cisFontA.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontA);
+                        cisFontA.SetFontType(CharacterInformationStruct.FontTypeStruct.FontA);
                         cisFontA.SetWidth(this.m_iPropCharacterWidthANKFontA_ColumnEmulate);
                         cisFontA.SetHeight(this.m_iPropCharacterHeightANKFontA_ColumnEmulate);
-                        cisFontA.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontA.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         // FontBサイズ設定
                         CharacterInformationStruct cisFontB = (CharacterInformationStruct)cisFontA.Clone();
-                        cisFontB.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontB);
+                        cisFontB.SetFontType(CharacterInformationStruct.FontTypeStruct.FontB);
                         cisFontB.SetWidth(this.m_iPropCharacterWidthANKFontBForJP);
                         cisFontB.SetHeight(this.m_iPropCharacterHeightANKFontBForJP);
-                        cisFontB.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontB.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         // FontCサイズ設定
                         CharacterInformationStruct cisFontC = (CharacterInformationStruct)cisFontA.Clone();
-                        cisFontC.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontC);
+                        cisFontC.SetFontType(CharacterInformationStruct.FontTypeStruct.FontC);
                         cisFontC.SetWidth(this.m_iPropCharacterWidthANKFontC_ColumnEmulate);
                         cisFontC.SetHeight(this.m_iPropCharacterHeightANKFontC_ColumnEmulate);
-                        cisFontC.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                        cisFontC.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                         if(932 == this.m_iXmlDefaultCodePage) {
                             this.m_objCapStruct.SetKanjiFontNumber(3, iStationType );
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthJPFontA_ColumnEmulate);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightJPFontA_ColumnEmulate);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthJPFontB_ColumnEmulate);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightJPFontB_ColumnEmulate);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthJPFontC_ColumnEmulate);
                             cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightJPFontC_ColumnEmulate);
-                            cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                            cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                         }
                         else
                         {
@@ -1320,13 +1320,13 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthKOFontA_ColumnEmulate);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightKOFontA_ColumnEmulate);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthKOFontB_ColumnEmulate);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightKOFontB_ColumnEmulate);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                                 cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthKOFontB_ColumnEmulate);
                                 cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightKOFontB_ColumnEmulate);
-                                cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             }
                             else
                             {
@@ -1334,18 +1334,18 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                                 cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                                 cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                                cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                                 cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                                 cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                                cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                                 cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                                 cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                                cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot );
+                                cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot );
                             }
                         }
-                        this.m_objCapStruct.SetFontInfo(cisFontA, (int)CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
-                        this.m_objCapStruct.SetFontInfo(cisFontB, (int)CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
-                        this.m_objCapStruct.SetFontInfo(cisFontC, (int)CharacterInformationStruct.FontTypeStruct.FontC, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontA, CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontB, CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
+                        this.m_objCapStruct.SetFontInfo(cisFontC, CharacterInformationStruct.FontTypeStruct.FontC, iStationType);
                     }
                 }
             }
@@ -1457,7 +1457,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 if(m_objPrinterInit != null)
                 {
                     iCharacterSet = (int)m_objPrinterInit.GetDeviceSetting(
-                        (int)DeviceSettingInformationStruct.Id.KanjiModeIndex);
+                        DeviceSettingInformationStruct.Id.KanjiModeIndex);
                 }
                 else
                 {
@@ -2068,8 +2068,8 @@ namespace jp.co.mivolix.upos.generic.pntr
             objProperties.SetStnLineSpacing(30, iStationType);
             objProperties.SetStnSidewaysMaxChars(this.m_iPropRecSidewaysMaxChars80mm, iStationType);
             objProperties.SetStnSidewaysMaxLines(this.m_iPropRecSidewaysMaxLines80mm, iStationType);
-            objProperties.SetPageModeDescriptor((int)PageModeInformationStruct.DescriptorFlag.CapRecLeftRight, iStationType);
-            objProperties.SetPageModePrintDirection((int)PageModeInformationStruct.DirectionFlag.Left, iStationType);
+            objProperties.SetPageModeDescriptor(PageModeInformationStruct.DescriptorFlag.CapRecLeftRight, iStationType);
+            objProperties.SetPageModePrintDirection(PageModeInformationStruct.DirectionFlag.Left, iStationType);
             objProperties.SetPageModePrintArea(new Rectangle(0, 0, 0, 0), iStationType);
             objProperties.SetPageModeHorizontalPosition(0, iStationType);
             objProperties.SetPageModeVerticalPosition(0, iStationType);
@@ -2537,7 +2537,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 int iStationType = 0;
 
                 int iCharacterSet = (int)this.m_objPrinterInit.GetDeviceSetting(
-                    (int)DeviceSettingInformationStruct.Id.KanjiModeIndex);
+                    DeviceSettingInformationStruct.Id.KanjiModeIndex);
 
                 try 
                 {
@@ -2552,20 +2552,20 @@ namespace jp.co.mivolix.upos.generic.pntr
                     // Common
                     // FontAサイズ設定
                     CharacterInformationStruct cisFontA = new CharacterInformationStruct();
-                    cisFontA.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontA);
+                    cisFontA.SetFontType(CharacterInformationStruct.FontTypeStruct.FontA);
                     cisFontA.SetWidth(this.m_iPropCharacterWidthANKFontA);
                     if(true == this.m_bColumnEmulation)
                         cisFontA.SetWidth(this.m_iPropCharacterWidthANKFontA_ColumnEmulate);
 
                     cisFontA.SetHeight(this.m_iPropCharacterHeightANKFontA);
-                    cisFontA.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                    cisFontA.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                     // FontBサイズ設定
                     CharacterInformationStruct cisFontB = new CharacterInformationStruct();
-                    cisFontB.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontB);
+                    cisFontB.SetFontType(CharacterInformationStruct.FontTypeStruct.FontB);
                     cisFontB.SetWidth(this.m_iPropCharacterWidthANKFontB);
                     cisFontB.SetHeight(this.m_iPropCharacterHeightANKFontB);
-                    cisFontB.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                    cisFontB.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                     if(false == this.m_bColumnEmulation)
                     {
@@ -2591,10 +2591,10 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthJPFontA);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightJPFontA);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthJPFontB);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightJPFontB);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                         } else if(iCharacterSet == 4) {
                             try 
                             {
@@ -2608,10 +2608,10 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                         } else if(iCharacterSet == 16) {
                             try 
                             {
@@ -2625,10 +2625,10 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                         } else {
                             try 
                             {
@@ -2664,10 +2664,10 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthJPFontA_ColumnEmulate);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightJPFontA_ColumnEmulate);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthJPFontB_ColumnEmulate);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightJPFontB_ColumnEmulate);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                         } else if(iCharacterSet == 4) {
                             try 
                             {
@@ -2681,10 +2681,10 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA_ColumnEmulate);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA_ColumnEmulate);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA_ColumnEmulate);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA_ColumnEmulate);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                         } else if(iCharacterSet == 16) {
                             try 
                             {
@@ -2698,10 +2698,10 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                         } else {
                             try 
                             {
@@ -2713,8 +2713,8 @@ namespace jp.co.mivolix.upos.generic.pntr
                             }
                         }
                     }
-                    this.m_objCapStruct.SetFontInfo(cisFontA, (int)CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
-                    this.m_objCapStruct.SetFontInfo(cisFontB, (int)CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
+                    this.m_objCapStruct.SetFontInfo(cisFontA, CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
+                    this.m_objCapStruct.SetFontInfo(cisFontB, CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
                     this.m_objCapStruct.SetKanjiFontNumber(propRecLineCharsSet, iStationType );
 
                     this.m_aobjCommandSetter[iStationType].SetDeviceCapability(this.m_objCapStruct);
@@ -2724,27 +2724,27 @@ namespace jp.co.mivolix.upos.generic.pntr
                     // Common
                     // FontAサイズ設定
                     CharacterInformationStruct cisFontA = new CharacterInformationStruct();
-                    cisFontA.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontA);
+                    cisFontA.SetFontType(CharacterInformationStruct.FontTypeStruct.FontA);
                     cisFontA.SetWidth(this.m_iPropCharacterWidthANKFontA);
                     if(true == this.m_bColumnEmulation)
                         cisFontA.SetWidth(this.m_iPropCharacterWidthANKFontA_ColumnEmulate);
 
                     cisFontA.SetHeight(this.m_iPropCharacterHeightANKFontA);
-                    cisFontA.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                    cisFontA.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                     // FontBサイズ設定
                     CharacterInformationStruct cisFontB = new CharacterInformationStruct();
-                    cisFontB.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontB);
+                    cisFontB.SetFontType(CharacterInformationStruct.FontTypeStruct.FontB);
                     cisFontB.SetWidth(this.m_iPropCharacterWidthANKFontBForJP);
                     cisFontB.SetHeight(this.m_iPropCharacterHeightANKFontBForJP);
-                    cisFontB.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                    cisFontB.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                     // FontCサイズ設定
                     CharacterInformationStruct cisFontC = new CharacterInformationStruct();
-                    cisFontC.SetFontType((int)CharacterInformationStruct.FontTypeStruct.FontC);
+                    cisFontC.SetFontType(CharacterInformationStruct.FontTypeStruct.FontC);
                     cisFontC.SetWidth(this.m_iPropCharacterWidthANKFontC);
                     cisFontC.SetHeight(this.m_iPropCharacterHeightANKFontC);
-                    cisFontC.SetUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                    cisFontC.SetUnit(CharacterInformationStruct.UnitStruct.Dot);
 
                     if(false == this.m_bColumnEmulation)
                     {
@@ -2770,13 +2770,13 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthJPFontA);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightJPFontA);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthJPFontB);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightJPFontB);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthJPFontC);
                             cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightJPFontC);
-                            cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                         } else if(iCharacterSet == 4) {
                             try 
                             {
@@ -2790,13 +2790,13 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA);
                             cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA);
-                            cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                         } else if(iCharacterSet == 16) {
                             try 
                             {
@@ -2810,13 +2810,13 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA);
                             cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA);
-                            cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                         } else {
                             try 
                             {
@@ -2852,13 +2852,13 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthJPFontA_ColumnEmulate);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightJPFontA_ColumnEmulate);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthJPFontB_ColumnEmulate);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightJPFontB_ColumnEmulate);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthJPFontC_ColumnEmulate);
                             cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightJPFontC_ColumnEmulate);
-                            cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                         } else if(iCharacterSet == 4) {
                             try 
                             {
@@ -2872,13 +2872,13 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA_ColumnEmulate);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA_ColumnEmulate);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA_ColumnEmulate);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA_ColumnEmulate);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthTCFontA_ColumnEmulate);
                             cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightTCFontA_ColumnEmulate);
-                            cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                         } else if(iCharacterSet == 16) {
                             try 
                             {
@@ -2892,13 +2892,13 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                             cisFontA.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                             cisFontA.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                            cisFontA.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontA.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontB.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                             cisFontB.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                            cisFontB.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontB.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                             cisFontC.SetKanjiWidth(this.m_iPropCharacterWidthSCFontA_ColumnEmulate);
                             cisFontC.SetKanjiHeight(this.m_iPropCharacterHeightSCFontA_ColumnEmulate);
-                            cisFontC.SetKanjiUnit((int)CharacterInformationStruct.UnitStruct.Dot);
+                            cisFontC.SetKanjiUnit(CharacterInformationStruct.UnitStruct.Dot);
                         } else {
                             try 
                             {
@@ -2910,9 +2910,9 @@ namespace jp.co.mivolix.upos.generic.pntr
                             }
                         }
                     }
-                    this.m_objCapStruct.SetFontInfo(cisFontA, (int)CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
-                    this.m_objCapStruct.SetFontInfo(cisFontB, (int)CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
-                    this.m_objCapStruct.SetFontInfo(cisFontC, (int)CharacterInformationStruct.FontTypeStruct.FontC, iStationType);
+                    this.m_objCapStruct.SetFontInfo(cisFontA, CharacterInformationStruct.FontTypeStruct.FontA, iStationType);
+                    this.m_objCapStruct.SetFontInfo(cisFontB, CharacterInformationStruct.FontTypeStruct.FontB, iStationType);
+                    this.m_objCapStruct.SetFontInfo(cisFontC, CharacterInformationStruct.FontTypeStruct.FontC, iStationType);
                     this.m_objCapStruct.SetKanjiFontNumber(propRecLineCharsSet, iStationType );
 
                     this.m_aobjCommandSetter[iStationType].SetDeviceCapability(this.m_objCapStruct);

@@ -972,7 +972,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 return;
             }
 
-            PrinterCommonProperties prop = (PrinterCommonProperties)m_objProperties; 
+            PrinterCommonProperties prop = m_objProperties; 
 
 			// The station to use (receipt)
             int iStation = 0;		
@@ -1000,7 +1000,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 			this.m_objCapStruct.SetMaxPageHeight(iPropPageModeMaxHeight , iStation);
 
             // Details (low-order byte) is "Paper settings"
-            int iPageSize = ((int)(iDeviceSetting & 0xffff)) / 100;
+            int iPageSize = (iDeviceSetting & 0xffff) / 100;
 
             int iPropPaparWidth80mm = this.m_iPropPaparWidth80mm;
             if ( iDeviceSetting == -1 || iDeviceSetting == int.MinValue )
@@ -1752,7 +1752,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             {
                 m_objCapStruct = m_objExFontHelper.UpdateCapabilityStruct(m_objCapStruct);
             }
-            ((BaseCommandCreator) this.m_aobjCommandSetter[iStation]).SetDeviceCapability(this.m_objCapStruct);
+            this.m_aobjCommandSetter[iStation].SetDeviceCapability(this.m_objCapStruct);
 
             #endregion
 
@@ -1775,7 +1775,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 }
                 this.m_aobjCommandSetter[iStation].SetCommandCutter( "\u001D(V\u0002\u00000" );				//Cutter "Feed paper cut"
                 this.m_aobjCommandSetter[iStation].SetCommandCutterFuncB( "\u001D(V\u0003\u00001" );			//Paper cut (cut mode)		
-                ((BaseCommandCreator)this.m_aobjCommandSetter[iStation]).SetReservedCutCommand( "\u001D(V\u0003\u00003" );			//Paper cut (feed + cut mode)
+                this.m_aobjCommandSetter[iStation].SetReservedCutCommand( "\u001D(V\u0003\u00003" );			//Paper cut (feed + cut mode)
                 this.m_aobjCommandSetter[iStation].SetCommandFont( "\u001BM" );						//Font change (16-dot-font)
                 this.m_aobjCommandSetter[iStation].SetCommandFontSize( "\u001D!" );					//Font size
                 this.m_aobjCommandSetter[iStation].SetCommandFontType( "\u001BM" );					//Character type change (16-dot-font
@@ -1919,7 +1919,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             }
             base.SetRecCharcterFontInfo();
 
-            PrinterCommonProperties prop = (PrinterCommonProperties)m_objProperties;
+            PrinterCommonProperties prop = m_objProperties;
 
             // The station to use (receipt)
             int iStation = 0;
@@ -2666,7 +2666,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 			}
 			this.m_aobjStationSetting[iStation].SetLeftMargin( 0 );								//Left margin in dot
 			this.m_aobjStationSetting[iStation].SetLetterQuality( 0 );							//Print quality
-			this.m_aobjStationSetting[iStation].SetLineHeight( (int)(24) );						//Line height
+			this.m_aobjStationSetting[iStation].SetLineHeight( 24 );						//Line height
 			this.m_aobjStationSetting[iStation].SetLineSpacing( 30 );				//Line spacing
 			this.m_aobjStationSetting[iStation].SetRotationMode( 1 );							//Rotate character
 			
@@ -3205,7 +3205,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 
                 //Change the capability setting as appropriate
                 this.m_objCapStruct.SetKanjiFontNumber( j , iStation );
-                ((BaseCommandCreator) this.m_aobjCommandSetter[iStation]).SetDeviceCapability(this.m_objCapStruct );
+                this.m_aobjCommandSetter[iStation].SetDeviceCapability(this.m_objCapStruct );
             }
 
             // UTF-8/multi-font support changes ---------------------------------->

@@ -286,8 +286,8 @@ namespace jp.co.mivolix.upos.generic.pntr {
 						// value: 0), get the TM_H6000 values.
 						switch (Convert.ToInt32(m_objPrinterInit.GetDeviceSetting(PrinterIoControl.IO_TYPE_INIT_NETWORK_INTERFACE_LIBRARY_MODEL))) {
 						case apijpiPSD.TM_T88G_T:
-							m_objPrinterSetting.SetInternationalCharForUnicode((int)SimpleDeviceSetting.TM_T88G_INTERNATIONAL_CHARACTER.TM_T88G_CHARCODE_EUROPEAN_UNICODE);
-							m_objPrinterSetting.SetKanjiModeForUnicode((int)SimpleDeviceSetting.TM_T88G_KANJIMODE_FOR_UNICODE.TM_TG88G_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
+							m_objPrinterSetting.SetInternationalCharForUnicode(SimpleDeviceSetting.TM_T88G_INTERNATIONAL_CHARACTER.TM_T88G_CHARCODE_EUROPEAN_UNICODE);
+							m_objPrinterSetting.SetKanjiModeForUnicode(SimpleDeviceSetting.TM_T88G_KANJIMODE_FOR_UNICODE.TM_TG88G_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
 							break;
 
 						case apijpiPSD.TM_M30:
@@ -295,16 +295,16 @@ namespace jp.co.mivolix.upos.generic.pntr {
 							// On M30 models this flag selects the European set instead of the
 							// Unicode set.
 							if (m_bXMLDefalutICSMatchingUnicodeModule) {
-								m_objPrinterSetting.SetInternationalCharForUnicode((int)SimpleDeviceSetting.TM_M30_INTERNATIONAL_CHARACTER.TM_M30_CHARCODE_EUROPEAN);
+								m_objPrinterSetting.SetInternationalCharForUnicode(SimpleDeviceSetting.TM_M30_INTERNATIONAL_CHARACTER.TM_M30_CHARCODE_EUROPEAN);
 							} else {
-								m_objPrinterSetting.SetInternationalCharForUnicode((int)SimpleDeviceSetting.TM_M30_INTERNATIONAL_CHARACTER.TM_M30_CHARCODE_UNICODE);
+								m_objPrinterSetting.SetInternationalCharForUnicode(SimpleDeviceSetting.TM_M30_INTERNATIONAL_CHARACTER.TM_M30_CHARCODE_UNICODE);
 							}
-							m_objPrinterSetting.SetKanjiModeForUnicode((int)SimpleDeviceSetting.TM_M30_KANJIMODE_FOR_UNICODE.TM_M30_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
+							m_objPrinterSetting.SetKanjiModeForUnicode(SimpleDeviceSetting.TM_M30_KANJIMODE_FOR_UNICODE.TM_M30_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
 							break;
 
 						default:
-							m_objPrinterSetting.SetInternationalCharForUnicode((int)SimpleDeviceSetting.TM_H6000_INTERNATIONAL_CHARACTER.TM_H6000_CHARCODE_EUROPEAN_UNICODE);
-							m_objPrinterSetting.SetKanjiModeForUnicode((int)SimpleDeviceSetting.TM_H6000_KANJIMODE_FOR_UNICODE.TM_H6000_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
+							m_objPrinterSetting.SetInternationalCharForUnicode(SimpleDeviceSetting.TM_H6000_INTERNATIONAL_CHARACTER.TM_H6000_CHARCODE_EUROPEAN_UNICODE);
+							m_objPrinterSetting.SetKanjiModeForUnicode(SimpleDeviceSetting.TM_H6000_KANJIMODE_FOR_UNICODE.TM_H6000_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
 							break;
 						}
 					}
@@ -313,23 +313,23 @@ namespace jp.co.mivolix.upos.generic.pntr {
 				if ((m_objDeviceSetting != null) && (m_objPrinterSetting != null)) {
 					switch (Convert.ToInt32(m_objPrinterInit.GetDeviceSetting(PrinterIoControl.IO_TYPE_INIT_NETWORK_INTERFACE_LIBRARY_MODEL))) {
 					case apijpiPSD.TM_T88G_T:
-						m_objPrinterSetting.SetInternationalCharForUnicode((int)SimpleDeviceSetting.TM_T88G_INTERNATIONAL_CHARACTER.TM_T88G_CHARCODE_EUROPEAN_UNICODE);
-						m_objPrinterSetting.SetKanjiModeForUnicode((int)SimpleDeviceSetting.TM_T88G_KANJIMODE_FOR_UNICODE.TM_TG88G_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
+						m_objPrinterSetting.SetInternationalCharForUnicode(SimpleDeviceSetting.TM_T88G_INTERNATIONAL_CHARACTER.TM_T88G_CHARCODE_EUROPEAN_UNICODE);
+						m_objPrinterSetting.SetKanjiModeForUnicode(SimpleDeviceSetting.TM_T88G_KANJIMODE_FOR_UNICODE.TM_TG88G_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
 						break;
 
 					case apijpiPSD.TM_M30:
 					case apijpiPSD.TM_M30II:
 						if (m_bXMLDefalutICSMatchingUnicodeModule) {
-							m_objPrinterSetting.SetInternationalCharForUnicode((int)SimpleDeviceSetting.TM_M30_INTERNATIONAL_CHARACTER.TM_M30_CHARCODE_EUROPEAN);
+							m_objPrinterSetting.SetInternationalCharForUnicode(SimpleDeviceSetting.TM_M30_INTERNATIONAL_CHARACTER.TM_M30_CHARCODE_EUROPEAN);
 						} else {
-							m_objPrinterSetting.SetInternationalCharForUnicode((int)SimpleDeviceSetting.TM_M30_INTERNATIONAL_CHARACTER.TM_M30_CHARCODE_UNICODE);
+							m_objPrinterSetting.SetInternationalCharForUnicode(SimpleDeviceSetting.TM_M30_INTERNATIONAL_CHARACTER.TM_M30_CHARCODE_UNICODE);
 						}
-						m_objPrinterSetting.SetKanjiModeForUnicode((int)SimpleDeviceSetting.TM_M30_KANJIMODE_FOR_UNICODE.TM_M30_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
+						m_objPrinterSetting.SetKanjiModeForUnicode(SimpleDeviceSetting.TM_M30_KANJIMODE_FOR_UNICODE.TM_M30_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
 						break;
 
 					default:
-						m_objPrinterSetting.SetInternationalCharForUnicode((int)SimpleDeviceSetting.TM_H6000_INTERNATIONAL_CHARACTER.TM_H6000_CHARCODE_EUROPEAN_UNICODE);
-						m_objPrinterSetting.SetKanjiModeForUnicode((int)SimpleDeviceSetting.TM_H6000_KANJIMODE_FOR_UNICODE.TM_H6000_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
+						m_objPrinterSetting.SetInternationalCharForUnicode(SimpleDeviceSetting.TM_H6000_INTERNATIONAL_CHARACTER.TM_H6000_CHARCODE_EUROPEAN_UNICODE);
+						m_objPrinterSetting.SetKanjiModeForUnicode(SimpleDeviceSetting.TM_H6000_KANJIMODE_FOR_UNICODE.TM_H6000_KANJIMODE_FOR_UNICODE_UNSUPPORTED);
 						break;
 					}
 				}
@@ -341,7 +341,7 @@ namespace jp.co.mivolix.upos.generic.pntr {
 			m_bOfflineCommandExecute = capStru.GetOfflineCommandExecuteFunction();
 			m_objServiceHelper.SetOfflineCommandExecute(m_bOfflineCommandExecute);
 
-			((jp.co.mivolix.upos.core.v1_14_0001T1.pntr.state.BaseConfirmState)m_objConfirmState).
+			m_objConfirmState.
 				EndInitialize(event_.GetResetCount());
 
 		}
@@ -616,7 +616,7 @@ namespace jp.co.mivolix.upos.generic.pntr {
 			}
 			objCommand = new ImageCommandInfo();
 			objImageCommand = new ImageCommandStruct();
-			objImageCommand.SetCommandType((int)CustomImageCommand.SIDEWAY_NV_IMAGE);
+			objImageCommand.SetCommandType(CustomImageCommand.SIDEWAY_NV_IMAGE);
 			objImageCommand.SetHeightScale(DefaultImageCommand.NV_MIN_HEIGHT_SCALE);
 			objImageCommand.SetWidthScale(DefaultImageCommand.NV_MIN_WIDTH_SCALE);
 			objImageCommand.SetFunctionType(ImageCommandStruct.IMAGE_PRINT_REGISTERED);

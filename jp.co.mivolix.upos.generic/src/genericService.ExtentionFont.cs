@@ -20,16 +20,16 @@ namespace jp.co.mivolix.upos.generic.pntr
 			ExtentionCharacterStruct info = (ExtentionCharacterStruct)m_objCapStruct.GetFontInfo(iIndex, iStationIndex);
 			if (info != null)
 			{
-				objProperties.SetStnLineHeight(((CharacterInformationStruct)info).GetHeight(), iStationIndex);
-				m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(((CharacterInformationStruct)info).GetHeight());
-				m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(((CharacterInformationStruct)info).GetWidth());
+				objProperties.SetStnLineHeight(info.GetHeight(), iStationIndex);
+				m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(info.GetHeight());
+				m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(info.GetWidth());
 				if (info.GetBaseLine() != 0)
 				{
 					m_aobjStationSetting[iStationIndex].SetCurrentCharAboveBaseLine(info.GetBaseLine());
 				}
 				else
 				{
-					switch (((CharacterInformationStruct)info).GetHeight())
+					switch (info.GetHeight())
 					{
 						case 17:
 							m_aobjStationSetting[iStationIndex].SetCurrentCharAboveBaseLine(16);

@@ -552,7 +552,7 @@ namespace jp.co.mivolix.upos.generic.pntr
               //end v1.7.0056 add	
 
             // v1.8.0002 add start
-            if (m_objExFontHelper.IsFlexibleFontAvailableReplaced((int)iCom))
+            if (m_objExFontHelper.IsFlexibleFontAvailableReplaced(iCom))
             {
                 m_objCapStruct = m_objExFontHelper.UpdateCapabilityStruct(m_objCapStruct);
             }

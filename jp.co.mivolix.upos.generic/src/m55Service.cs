@@ -1152,7 +1152,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 m_objCapStruct = m_objExFontHelper.UpdateCapabilityStruct(m_objCapStruct);
             }
             // Set the command class to use
-            ((BaseCommandCreator)m_aobjCommandSetter[iStation]).SetDeviceCapability(m_objCapStruct);
+            m_aobjCommandSetter[iStation].SetDeviceCapability(m_objCapStruct);
             try
             {
                 // Set the command spring
@@ -1171,7 +1171,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 }
                 m_aobjCommandSetter[iStation].SetCommandCutter("\u001D(V\u0002\00");//command set cutter
                 m_aobjCommandSetter[iStation].SetCommandCutterFuncB("\u001D(V\u0003\01");
-                ((BaseCommandCreator)m_aobjCommandSetter[iStation]).SetReservedCutCommand("\u001D(V\u0003\03");
+                m_aobjCommandSetter[iStation].SetReservedCutCommand("\u001D(V\u0003\03");
                 m_aobjCommandSetter[iStation].SetCommandFont("\u001BM");
                 m_aobjCommandSetter[iStation].SetCommandFontSize("\u001D!");
                 m_aobjCommandSetter[iStation].SetCommandFontType("\u001BM");
@@ -2045,7 +2045,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 }
                 // Set to the device capabilities of the printer to reflect the current setting.
                 m_objCapStruct.SetKanjiFontNumber(iChar2Byte, iStation);
-                ((BaseCommandCreator)m_aobjCommandSetter[iStation]).SetDeviceCapability(m_objCapStruct);
+                m_aobjCommandSetter[iStation].SetDeviceCapability(m_objCapStruct);
             }
             // Update character set
             int[] iFlexibleOnly = m_objExFontHelper.GetFlexibleOnlyCodepage(0);

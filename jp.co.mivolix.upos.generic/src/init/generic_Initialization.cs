@@ -581,7 +581,7 @@ namespace jp.co.mivolix.upos.generic.pntr.init
             }
             else
             {
-                m_iDefaultMemSwitch = (int)MemorySwitchType.NONE;
+                m_iDefaultMemSwitch = MemorySwitchType.NONE;
             }
         }
 
@@ -592,18 +592,18 @@ namespace jp.co.mivolix.upos.generic.pntr.init
         /// <returns>ESC/POS応答の種類</returns>
         protected override int CheckPrinterFuncResType(int iFunctionType)
         {
-            int iRet = (int)ResponseType.ERROR;
+            int iRet = ResponseType.ERROR;
             switch ((GSIFunctionValue)iFunctionType)
             {
                 case GSIFunctionValue.RECEIPT_PAPER_SELECTED_INT:
-                    iRet = (int)ResponseType.STATUS_ANALYZE;              
+                    iRet = ResponseType.STATUS_ANALYZE;              
                     break;
                 case GSIFunctionValue.POWER_REPORTING_SELECTED_INT:
                     // The power-reporting function is only queried when a change is pending. Once
                     // m_iSetPowerReporting is -1, this case returns the error response type.
                     if (-1 != m_iSetPowerReporting)
                     {
-                        iRet = (int)ResponseType.STATUS_ANALYZE;
+                        iRet = ResponseType.STATUS_ANALYZE;
                     }
                     break;
                 default:
@@ -729,11 +729,11 @@ namespace jp.co.mivolix.upos.generic.pntr.init
                     }
 
                     //NV4する
-                    byte byChgData = (byte)(abyResult[0] | (int)FunctionBit.POWER_REPORTING_BIT);
+                    byte byChgData = (byte)(abyResult[0] | FunctionBit.POWER_REPORTING_BIT);
                     //値の加工
                     if (0 == m_iSetPowerReporting)
                     {
-                        byChgData = (byte)(abyResult[0] & ~(int)FunctionBit.POWER_REPORTING_BIT);
+                        byChgData = (byte)(abyResult[0] & ~FunctionBit.POWER_REPORTING_BIT);
                     }
 
                     // The last byte of the write command holds the new NV value; the bytes before
@@ -1089,7 +1089,7 @@ namespace jp.co.mivolix.upos.generic.pntr.init
             }
 
             //設定番号の１みの場合特殊搭乗
-            if ((int)MemorySwitchType.NEARENDPAPER == m_iDefaultMemSwitch)
+            if (MemorySwitchType.NEARENDPAPER == m_iDefaultMemSwitch)
             {
                 // プリンタの全ての設定がオフであることが前提（設定は設定値を全て書き込む)
                 m_abyMemorySwitch[7] = new byte[] { 0x32, 0x32, 0x32, 0x31, 0x31, 0x31, 0x31, 0x31 };
@@ -1099,7 +1099,7 @@ namespace jp.co.mivolix.upos.generic.pntr.init
             byte[] abyRet = base.CreateMemorySwitchCommand();
             // An empty command for the near-end setting means the base could not build it, and
             // this is raised as unsupported rather than silently skipped.
-            if ((int)MemorySwitchType.NEARENDPAPER == m_iDefaultMemSwitch && abyRet.Length == 0)
+            if (MemorySwitchType.NEARENDPAPER == m_iDefaultMemSwitch && abyRet.Length == 0)
             {
                 throw new PosControlException("The setting is not supported.",
                         ErrorCode.Failure, 0);
@@ -1190,18 +1190,18 @@ namespace jp.co.mivolix.upos.generic.pntr.init
                 base.InitializeASBInformation();
 
                 //オフラインステータス
-                m_PrinterStateCapStruct.SetASB_Offline((int)(ASBStatusBit.OFF_LINE));
+                m_PrinterStateCapStruct.SetASB_Offline(ASBStatusBit.OFF_LINE);
 
                 //フタオープンステータス
-                m_PrinterStateCapStruct.SetASB_Cover((int)(ASBStatusBit.COVER_OPEN));
+                m_PrinterStateCapStruct.SetASB_Cover(ASBStatusBit.COVER_OPEN);
 
                 //紙送りステータス
-                m_PrinterStateCapStruct.SetASB_PaperFeed((int)(ASBStatusBit.RECEIPT_PAPER_FEED));
+                m_PrinterStateCapStruct.SetASB_PaperFeed(ASBStatusBit.RECEIPT_PAPER_FEED);
 
                 if (m_bGenericInitialization_AutoCutterError)
                 {
                     //オートカッターエラー
-                    m_PrinterStateCapStruct.SetASB_Autocutter((int)(ASBStatusBit.AUTOCUTTER_ERROR));
+                    m_PrinterStateCapStruct.SetASB_Autocutter(ASBStatusBit.AUTOCUTTER_ERROR);
                 }
                 else
                 {
@@ -1211,7 +1211,7 @@ namespace jp.co.mivolix.upos.generic.pntr.init
                 if (m_bGenericInitialization_WaitOnline)
                 {
                     //出力可能ステータス
-                    m_PrinterStateCapStruct.SetASB_WaitOnline((int)(ASBStatusBit.WAIT_ON_LINE));
+                    m_PrinterStateCapStruct.SetASB_WaitOnline(ASBStatusBit.WAIT_ON_LINE);
                 }
                 else
                 {
@@ -1221,13 +1221,13 @@ namespace jp.co.mivolix.upos.generic.pntr.init
                 if (m_bGenericInitialization_FeedButton)
                 {
                     //FeedButtonステータス追加
-                    m_PrinterStateCapStruct.SetASB_FeedButton((int)(ASBStatusBit.FEED_BUTTON));
+                    m_PrinterStateCapStruct.SetASB_FeedButton(ASBStatusBit.FEED_BUTTON);
                 }
 
                 if (m_bGenericInitialization_MechanicalError)
                 {
                     //機械的エラー
-                    m_PrinterStateCapStruct.SetASB_Mechanical((int)SpecialAsb.Buffer.MECHANIC);
+                    m_PrinterStateCapStruct.SetASB_Mechanical(SpecialAsb.Buffer.MECHANIC);
                 }
                 else
                 {
@@ -1236,7 +1236,7 @@ namespace jp.co.mivolix.upos.generic.pntr.init
                 if (m_bGenericInitialization_UnrecoverableError)
                 {
                     //復帰不能なエラー
-                    m_PrinterStateCapStruct.SetASB_UnRecoverable((int)SpecialAsb.Buffer.UNRECOVER);
+                    m_PrinterStateCapStruct.SetASB_UnRecoverable(SpecialAsb.Buffer.UNRECOVER);
                 }
                 else
                 {
@@ -1245,7 +1245,7 @@ namespace jp.co.mivolix.upos.generic.pntr.init
                 if (m_bGenericInitialization_AutoRecover)
                 {
                     //自動復帰
-                    m_PrinterStateCapStruct.SetASB_Automatically((int)SpecialAsb.Buffer.AUTORECOVER);
+                    m_PrinterStateCapStruct.SetASB_Automatically(SpecialAsb.Buffer.AUTORECOVER);
                 }
                 else
                 {
@@ -1254,7 +1254,7 @@ namespace jp.co.mivolix.upos.generic.pntr.init
                 if (m_bGenericInitialization_ReceiptNearEnd)
                 {
                     //レシートニアエンド
-                    m_PrinterStateCapStruct.SetASB_RecNearEnd((int)SpecialAsb.Buffer.R_NEAREND);
+                    m_PrinterStateCapStruct.SetASB_RecNearEnd(SpecialAsb.Buffer.R_NEAREND);
                 }
                 else
                 {
@@ -1263,7 +1263,7 @@ namespace jp.co.mivolix.upos.generic.pntr.init
                 if (m_bGenericInitialization_ReceiptEnd)
                 {
                     //レシートエンド
-                    m_PrinterStateCapStruct.SetASB_RecEnd((int)SpecialAsb.Buffer.R_EMPTY);
+                    m_PrinterStateCapStruct.SetASB_RecEnd(SpecialAsb.Buffer.R_EMPTY);
                 }
                 else
                 {
@@ -1272,14 +1272,14 @@ namespace jp.co.mivolix.upos.generic.pntr.init
                 if (m_bGenericInitialization_OfflineCommandExecute)
                 {
                     //高精度EXTステータスの設定
-                    m_PrinterStateCapStruct.SetExtASB_RecOffline((int)EXTASBStatusBitQ300.R_OFF_LINE);
-                    m_PrinterStateCapStruct.SetExtASB_OfflineExecute((int)EXTASBStatusBitQ300.R_ASB_RECOVERY_FAILURE);
+                    m_PrinterStateCapStruct.SetExtASB_RecOffline(EXTASBStatusBitQ300.R_OFF_LINE);
+                    m_PrinterStateCapStruct.SetExtASB_OfflineExecute(EXTASBStatusBitQ300.R_ASB_RECOVERY_FAILURE);
                 }
 
                 if (true == m_bGenericInitialization_PaperTakenSensorStatus)
                 {
-                    m_PrinterStateCapStruct.SetASB_PaperTakenSensorStatus((int)(ASBStatusBit.PAPER_SENSOR));
-                    m_PrinterStateCapStruct.SetASB_PaperTakenSensorStatusState((int)(ASBStatusBit.PAPER_SENSOR_STATE));
+                    m_PrinterStateCapStruct.SetASB_PaperTakenSensorStatus(ASBStatusBit.PAPER_SENSOR);
+                    m_PrinterStateCapStruct.SetASB_PaperTakenSensorStatusState(ASBStatusBit.PAPER_SENSOR_STATE);
                 }
             }
             catch (jp.co.mivolix.uposcommon.IllegalParameterException)
@@ -1306,7 +1306,7 @@ namespace jp.co.mivolix.upos.generic.pntr.init
                 
             if ((m_objDeviceInfo.GetOtherFunction() & 134217728) != 0)
             {
-                m_abyExtASBCommand = new byte[] { 0x1c, 0x28, 0x65, 0x02, 0x00, 0x33, (byte)0xff };
+                m_abyExtASBCommand = new byte[] { 0x1c, 0x28, 0x65, 0x02, 0x00, 0x33, 0xff };
                 m_abyOfflineResponseSetting = new byte[] {0x1D, 
                     0x28, 
                     0x48, 0x03, 0x00, 0x31, 0x30, 0x00,  //用紙切れ時のｲﾚｷﾞｭﾗｰﾚｽﾎﾟﾝｽを応答しないように
@@ -1322,8 +1322,8 @@ namespace jp.co.mivolix.upos.generic.pntr.init
                 m_objDeviceInfo.RemoveOtherFunction(8192);
                 m_objDeviceInfo.RemoveOtherFunction(16384);
                         						
-                m_PrinterStateCapStruct.SetExtASB_RecOffline((int)EXTASBStatusBitQ300.R_OFF_LINE);
-                m_PrinterStateCapStruct.SetExtASB_OfflineExecute((int)EXTASBStatusBitQ300.R_ASB_RECOVERY_FAILURE);
+                m_PrinterStateCapStruct.SetExtASB_RecOffline(EXTASBStatusBitQ300.R_OFF_LINE);
+                m_PrinterStateCapStruct.SetExtASB_OfflineExecute(EXTASBStatusBitQ300.R_ASB_RECOVERY_FAILURE);
                 m_PrinterStateCapStruct.SetOfflineCommandExecuteFunction(true);
             }
             else
