@@ -1293,7 +1293,7 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 			}
 
 			// コマンド生成部にデバイスケーパビリティを登録
-			((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).SetDeviceCapability(m_objCapStruct);
+			m_aobjCommandSetter[iStationIndex].SetDeviceCapability(m_objCapStruct);
 			//特殊コマンドの登録(Receipt用)
 			try
 			{
@@ -1381,7 +1381,7 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 				m_aobjCommandSetter[iStationIndex].SetSoundMelodyCommand("\u001B(A\u0003\u0000a");
 
 				// GS V
-				((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).SetReservedCutCommand("\u001DV");
+				m_aobjCommandSetter[iStationIndex].SetReservedCutCommand("\u001DV");
 			}
 			catch (IllegalParameterException exception)
 			{
@@ -1794,16 +1794,16 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 				iIndex, iStationIndex);
 			if (info != null)
 			{
-				objProperties.SetStnLineHeight(((CharacterInformationStruct) info).GetHeight(), iStationIndex);
-				m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(((CharacterInformationStruct) info).GetHeight());
-				m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(((CharacterInformationStruct) info).GetWidth());
+				objProperties.SetStnLineHeight(info.GetHeight(), iStationIndex);
+				m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(info.GetHeight());
+				m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(info.GetWidth());
 				if ( info.GetBaseLine() != 0)
 				{
 					m_aobjStationSetting[iStationIndex].SetCurrentCharAboveBaseLine( info.GetBaseLine());
 				}
 				else
 				{
-					int height = ((CharacterInformationStruct)info).GetHeight();
+					int height = info.GetHeight();
 					switch (height)
 					{
 						case 17:
@@ -2276,7 +2276,7 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 				{
 					throw new PosControlException("\"width\" parameter is illegal.", ErrorCode.Illegal,  1004);
 				}
-				if (((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandLeftMargin(iAlignment, iStationIndex).Length == 0)
+				if (m_aobjCommandSetter[iStationIndex].GetCommandLeftMargin(iAlignment, iStationIndex).Length == 0)
 				{
 					throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, 1004);
 				}
@@ -2284,7 +2284,7 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 			else if (iAlignment == -2 || iAlignment == -3)
 			{
 				//位置揃えコマンドの取得が行えるかのチェック
-				if (((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandAlignment(iAlignment, iStationIndex).Length == 0)
+				if (m_aobjCommandSetter[iStationIndex].GetCommandAlignment(iAlignment, iStationIndex).Length == 0)
 				{
 					throw new PosControlException("\"alignment\" parameter is illegal.", ErrorCode.Illegal, 1004);
 				}
@@ -2312,7 +2312,7 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 				try
 				{
 					objPageMode.InitializePageModeInstance(iStationIndex, objProperties);
-					objPageMode.SetCommandCreator((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]);
+					objPageMode.SetCommandCreator(m_aobjCommandSetter[iStationIndex]);
 					objPageMode.SetDeviceCapability(m_objCapStruct);
 					objPageMode.SetImageInstance(m_aobjSetBitmap[iStationIndex]);
 					if (objPageMode is UnicodePageModeManager)
@@ -2380,7 +2380,7 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 						if (lPropertiesBit != 0)
 						{
 							leData.Append(
-								((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetAppendedCommand(
+								m_aobjCommandSetter[iStationIndex].GetAppendedCommand(
 									lPropertiesBit, leEnd));
 						}
 
@@ -2458,7 +2458,7 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 				}
 				try
 				{
-					m_aobjRotatePrint[iStationIndex].SetCommandCreator((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]);
+					m_aobjRotatePrint[iStationIndex].SetCommandCreator(m_aobjCommandSetter[iStationIndex]);
 					m_aobjRotatePrint[iStationIndex].SetDeviceCapability(m_objCapStruct);
 					m_aobjRotatePrint[iStationIndex].SetImageInstance(m_aobjSetBitmap[iStationIndex]);
 					m_aobjRotatePrint[iStationIndex].SetPrinterService(this);
@@ -2920,7 +2920,7 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 			// サービス側の機能：オフラインコマンドの実行可能を保持する
 			m_objServiceHelper.SetOfflineCommandExecute(m_bOfflineCommandExecute);
 			//状態遷移
-			((BaseConfirmState) m_objConfirmState).EndInitialize(event_Init.GetResetCount());
+			m_objConfirmState.EndInitialize(event_Init.GetResetCount());
 		}
 
 		/// <summary>
@@ -3092,7 +3092,7 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 					(m_objPrinterInit.GetOtherFunction() & 0x4000)
 						== 0x4000);
 
-				m_objOutputToPrinter.Open(m_objPort, (BaseAccessToService)this, m_objResponseAnalyzer);
+				m_objOutputToPrinter.Open(m_objPort, this, m_objResponseAnalyzer);
 				m_objOutputToPrinter.SetCreateExceptionClass(m_objUPOSExceptionCreator);
 
 				//非同期送信用キューの生成
@@ -3136,7 +3136,7 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 				object work = new object();
 				lock (work)
 				{
-					while ((lCurrentTime + ((long)(m_lXmlTransmitTimeout) * 2))
+					while ((lCurrentTime + (m_lXmlTransmitTimeout * 2))
 								>= (System.DateTime.Now.Ticks / 10000))
 					{
 						if (CommonProperties.State == ControlState.Idle)
