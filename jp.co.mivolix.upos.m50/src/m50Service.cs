@@ -769,8 +769,8 @@ namespace jp.co.mivolix.upos.m50.pntr
 			}
 
 			//Statistical information flag support
-			((CommonProperties)m_objProperties).SetCapStatisticsReporting(m_bXmlSupportStats);
-			((CommonProperties)m_objProperties).SetCapUpdateStatistics(m_bXmlSupportStats);
+			m_objProperties.SetCapStatisticsReporting(m_bXmlSupportStats);
+			m_objProperties.SetCapUpdateStatistics(m_bXmlSupportStats);
 
 			//A flag to support the code page conversion
 			m_objProperties.SetCapCharacterSet(997);
@@ -780,13 +780,13 @@ namespace jp.co.mivolix.upos.m50.pntr
 			objProperties.SetCapCoverSensor(true);
 			objProperties.SetCapMapCharacterSet(true);
 			objProperties.SetCapTransaction(true);
-			((CommonProperties)objProperties).SetCheckHealthText("");
-			((CommonProperties)objProperties).SetClaimed(false);
-			((CommonProperties)objProperties).SetDeviceEnabled(false);
-			((CommonProperties)objProperties).SetFreezeEvents(false);
-			((CommonProperties)objProperties).SetOutputID(0);
-			((CommonProperties)objProperties).SetPowerNotify((int)PowerNotification.Disabled);
-			((CommonProperties)objProperties).SetState((int)ControlState.Idle);
+			objProperties.SetCheckHealthText("");
+			objProperties.SetClaimed(false);
+			objProperties.SetDeviceEnabled(false);
+			objProperties.SetFreezeEvents(false);
+			objProperties.SetOutputID(0);
+			objProperties.SetPowerNotify((int)PowerNotification.Disabled);
+			objProperties.SetState((int)ControlState.Idle);
 			objProperties.SetAsyncMode(false);
 			objProperties.SetCartridgeNotify(0);
 			objProperties.SetCharacterSet(997);
@@ -1057,7 +1057,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 				m_objCapStruct = m_objExFontHelper.UpdateCapabilityStruct(m_objCapStruct);
 			}
 
-			((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).SetDeviceCapability(m_objCapStruct);
+			m_aobjCommandSetter[iStationIndex].SetDeviceCapability(m_objCapStruct);
 
 			// BaseCommandCreator
 			try
@@ -1195,7 +1195,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 					if (objTmpCharStruct is ExtentionCharacterStruct)
 					{
 						// The maximum number of characters
-						int iNumberOfCharacters = (m_objProperties.GetStnLineWidth(iStationIndex) / ((CharacterInformationStruct)(ExtentionCharacterStruct)objTmpCharStruct).GetWidth());
+						int iNumberOfCharacters = (m_objProperties.GetStnLineWidth(iStationIndex) / ((ExtentionCharacterStruct)objTmpCharStruct).GetWidth());
 						if (iNumberOfCharacters > iTmpLineChars)
 						{
 							// The maximum number of characters, line feed is saved.
@@ -2015,7 +2015,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 													1004);
 				}
 				if (
-					((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandLeftMargin(iAlignment, iStationIndex).Length == 0)
+					m_aobjCommandSetter[iStationIndex].GetCommandLeftMargin(iAlignment, iStationIndex).Length == 0)
 				{
 					// alignment command
 					throw new PosControlException("\"alignment\" parameter is illegal.",
@@ -2027,7 +2027,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 				(iAlignment == -3))
 			{
 				if (
-					((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetCommandAlignment(iAlignment, iStationIndex).Length == 0)
+					m_aobjCommandSetter[iStationIndex].GetCommandAlignment(iAlignment, iStationIndex).Length == 0)
 				{
 					// alignment command
 					throw new PosControlException("\"alignment\" parameter is illegal.",
@@ -2053,7 +2053,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 				try
 				{
 					objPageMode.InitializePageModeInstance(iStationIndex, objProperties);
-					objPageMode.SetCommandCreator((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]);
+					objPageMode.SetCommandCreator(m_aobjCommandSetter[iStationIndex]);
 					objPageMode.SetDeviceCapability(m_objCapStruct);
 					// "SetBitmap" possibility check
 					objPageMode.SetImageInstance(m_aobjSetBitmap[iStationIndex]);
@@ -2129,7 +2129,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 						lProperty = lProperty | m_aobjRotatePrint[iStationIndex].GetPrintSetting().CompareProperties(objPrinterDevice);
 						if (lProperty != 0)
 						{
-							bytearray.Append(((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).GetAppendedCommand(lProperty, objPrinterDevice));
+							bytearray.Append(m_aobjCommandSetter[iStationIndex].GetAppendedCommand(lProperty, objPrinterDevice));
 						}
 
 						// Settings for the statistics control of the printing
@@ -2192,7 +2192,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 
 				try
 				{
-					m_aobjRotatePrint[iStationIndex].SetCommandCreator((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]);
+					m_aobjRotatePrint[iStationIndex].SetCommandCreator(m_aobjCommandSetter[iStationIndex]);
 					m_aobjRotatePrint[iStationIndex].SetDeviceCapability(m_objCapStruct);
 					// "SetBitmap" possibility check
 					m_aobjRotatePrint[iStationIndex].SetImageInstance(m_aobjSetBitmap[iStationIndex]);
@@ -2298,7 +2298,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 			objProperties.SetStnLineChars(42, iStationIndex);
 
 			objProperties.SetStnLineCharsList(new int[] { 42, 56 }, iStationIndex);
-			objProperties.SetStnLineHeight((int)24, iStationIndex);
+			objProperties.SetStnLineHeight(24, iStationIndex);
 			objProperties.SetStnLineSpacing(30, iStationIndex);
 			objProperties.SetStnLineWidth(512, iStationIndex);
 			objProperties.SetStnSidewaysMaxChars(200, iStationIndex);
@@ -2582,7 +2582,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 			m_bOfflineCommandExecute = objPrinterStateCap.GetOfflineCommandExecuteFunction();
 			m_objServiceHelper.SetOfflineCommandExecute(m_bOfflineCommandExecute);
 
-			((BaseConfirmState)m_objConfirmState).EndInitialize(@event.GetResetCount());
+			m_objConfirmState.EndInitialize(@event.GetResetCount());
 		}
 		#endregion
 
@@ -2670,7 +2670,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 		{
 
 			// Only code page 936 is converted here with the printer setting's encoding.
-			if (((PosPrinter)this).CharacterSet != 936)
+			if (this.CharacterSet != 936)
 			{
 				return base.ConvertStringToBytes(strData, iBinaryConversion);
 			}

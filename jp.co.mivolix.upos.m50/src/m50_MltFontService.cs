@@ -241,7 +241,7 @@ namespace jp.co.mivolix.upos.m50.pntr
                 //FlexibleFontHelperÇÃå„épópÇèÓïÒÇçXêV
                 m_objCapStruct = m_objExFontHelper.UpdateCapabilityStruct(m_objCapStruct);
             }
-            ((BaseCommandCreator)m_aobjCommandSetter[iStationIndex]).SetDeviceCapability(m_objCapStruct);
+            m_aobjCommandSetter[iStationIndex].SetDeviceCapability(m_objCapStruct);
 
             try {
                 m_aobjCommandSetter[iStationIndex].SetCommandAlignment("\x001Ba");
@@ -449,7 +449,7 @@ namespace jp.co.mivolix.upos.m50.pntr
             m_bOfflineCommandExecute = prinerStruct.GetOfflineCommandExecuteFunction();
             m_objServiceHelper.SetOfflineCommandExecute(m_bOfflineCommandExecute);
 
-            ((BaseConfirmState)(m_objConfirmState)).EndInitialize(event_Renamed.GetResetCount());
+            m_objConfirmState.EndInitialize(event_Renamed.GetResetCount());
         }
 
         protected override void UpdateProperties() {
