@@ -481,7 +481,7 @@ namespace jp.co.mivolix.upos.trace.pntr
 			{
 				// The cast picks the params overload with a null argument array, so the call is
 				// logged with no arguments rather than with one null argument.
-				m_objHelper.CallMethod(nIndex, "ClearPrintArea", (object[])null);
+				m_objHelper.CallMethod(nIndex, "ClearPrintArea", null);
 				m_objInnerService.ClearPrintArea();
 				m_objHelper.CallEndMethod(nIndex, "ClearPrintArea", null);
 			}
@@ -4239,7 +4239,7 @@ namespace jp.co.mivolix.upos.trace.pntr
 			long nIndex = GetCallIndex();
 			try
 			{
-				m_objHelper.CallMethod(nIndex, "EndRemoval", (object[])null);
+				m_objHelper.CallMethod(nIndex, "EndRemoval", null);
 				m_objInnerService.EndRemoval();
 				m_objHelper.ReturnFunction(nIndex, "EndRemoval", false, null);
 			}
@@ -4258,7 +4258,7 @@ namespace jp.co.mivolix.upos.trace.pntr
 			long nIndex = GetCallIndex();
 			try
 			{
-				m_objHelper.CallMethod(nIndex, "EndInsertion", (object[])null);
+				m_objHelper.CallMethod(nIndex, "EndInsertion", null);
 				m_objInnerService.EndInsertion();
 				m_objHelper.ReturnFunction(nIndex, "EndInsertion", false, null);
 			}
@@ -4364,7 +4364,7 @@ namespace jp.co.mivolix.upos.trace.pntr
 			long nIndex = GetCallIndex();
 			try
 			{
-				m_objHelper.CallMethod(nIndex, "ClearOutput", (object[])null);
+				m_objHelper.CallMethod(nIndex, "ClearOutput", null);
 				m_objInnerService.ClearOutput();
 				m_objHelper.ReturnFunction(nIndex, "ClearOutput", false, null);
 			}
@@ -4512,7 +4512,7 @@ namespace jp.co.mivolix.upos.trace.pntr
 			long nIndex = GetCallIndex();
 			try
 			{
-				m_objHelper.CallMethod(nIndex, "RetrieveStatistics", (object[])null);
+				m_objHelper.CallMethod(nIndex, "RetrieveStatistics", null);
 				String strRet = m_objInnerService.RetrieveStatistics();
 				m_objHelper.ReturnFunction(nIndex, "RetrieveStatistics", true, strRet);
 				return strRet;
@@ -4592,7 +4592,7 @@ namespace jp.co.mivolix.upos.trace.pntr
 			long nIndex = GetCallIndex();
 			try
 			{
-				m_objHelper.CallMethod(nIndex, "ResetStatistics", (object[])null);
+				m_objHelper.CallMethod(nIndex, "ResetStatistics", null);
 				m_objInnerService.ResetStatistics();
 				m_objHelper.ReturnFunction(nIndex, "ResetStatistics", false, null);
 			}
@@ -4611,7 +4611,7 @@ namespace jp.co.mivolix.upos.trace.pntr
 			long nIndex = GetCallIndex();
 			try
 			{
-				m_objHelper.CallMethod(nIndex, "Release", (object[])null);
+				m_objHelper.CallMethod(nIndex, "Release", null);
 				m_objInnerService.Release();
 				m_objHelper.ReturnFunction(nIndex, "Release", false, null);
 			}
@@ -4698,7 +4698,7 @@ namespace jp.co.mivolix.upos.trace.pntr
 			long nIndex = GetCallIndex();
 			try
 			{
-				m_objHelper.CallMethod(nIndex, "Open", (object[])null);
+				m_objHelper.CallMethod(nIndex, "Open", null);
 				m_objInnerService.Open();
 				m_objHelper.ReturnFunction(nIndex, "Open", false, null);
 			}
@@ -4726,7 +4726,7 @@ namespace jp.co.mivolix.upos.trace.pntr
 			long nIndex = GetCallIndex();
 			try
 			{
-				m_objHelper.CallMethod(nIndex, "Close", (object[])null);
+				m_objHelper.CallMethod(nIndex, "Close", null);
 				m_objInnerService.Close();
 				// The return is logged before EndTrace, so the trace ends with Close's result.
 				m_objHelper.ReturnFunction(nIndex, "Close", false, null);

@@ -240,7 +240,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 					m_objHelper.CallGetProperty(callIndex, "CapAutoGenerateFileId");
 					bool value = m_objInnerService.CapAutoGenerateFileId;
 					// The bool is boxed here. The helper receives the object, not text.
-					m_objHelper.ReturnFunction(callIndex, "CapAutoGenerateFileId", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapAutoGenerateFileId", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -256,7 +256,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapAutoGenerateImageTagData");
 					bool value = m_objInnerService.CapAutoGenerateImageTagData;
-					m_objHelper.ReturnFunction(callIndex, "CapAutoGenerateImageTagData", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapAutoGenerateImageTagData", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -272,7 +272,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapAutoSize");
 					bool value = m_objInnerService.CapAutoSize;
-					m_objHelper.ReturnFunction(callIndex, "CapAutoSize", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapAutoSize", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -288,7 +288,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapColor");
 					Microsoft.PointOfService.CheckColors value = m_objInnerService.CapColor;
-					m_objHelper.ReturnFunction(callIndex, "CapColor", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapColor", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -304,7 +304,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapConcurrentMicr");
 					bool value = m_objInnerService.CapConcurrentMicr;
-					m_objHelper.ReturnFunction(callIndex, "CapConcurrentMicr", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapConcurrentMicr", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -320,7 +320,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapDefineCropArea");
 					bool value = m_objInnerService.CapDefineCropArea;
-					m_objHelper.ReturnFunction(callIndex, "CapDefineCropArea", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapDefineCropArea", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -336,7 +336,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapImageFormat");
 					Microsoft.PointOfService.CheckImageFormats value = m_objInnerService.CapImageFormat;
-					m_objHelper.ReturnFunction(callIndex, "CapImageFormat", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapImageFormat", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -352,7 +352,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapImageTagData");
 					bool value = m_objInnerService.CapImageTagData;
-					m_objHelper.ReturnFunction(callIndex, "CapImageTagData", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapImageTagData", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -368,7 +368,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapMicrDevice");
 					bool value = m_objInnerService.CapMicrDevice;
-					m_objHelper.ReturnFunction(callIndex, "CapMicrDevice", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapMicrDevice", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -384,7 +384,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapPowerReporting");
 					Microsoft.PointOfService.PowerReporting value = m_objInnerService.CapPowerReporting;
-					m_objHelper.ReturnFunction(callIndex, "CapPowerReporting", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapPowerReporting", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -400,7 +400,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapStoreImageFiles");
 					bool value = m_objInnerService.CapStoreImageFiles;
-					m_objHelper.ReturnFunction(callIndex, "CapStoreImageFiles", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapStoreImageFiles", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -416,7 +416,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapValidationDevice");
 					bool value = m_objInnerService.CapValidationDevice;
-					m_objHelper.ReturnFunction(callIndex, "CapValidationDevice", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapValidationDevice", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -432,7 +432,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "AutoDisable");
 					bool value = m_objInnerService.AutoDisable;
-					m_objHelper.ReturnFunction(callIndex, "AutoDisable", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "AutoDisable", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -443,7 +443,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "AutoDisable", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "AutoDisable", value);
 					m_objInnerService.AutoDisable = value;
 					m_objHelper.ReturnFunction(callIndex, "AutoDisable", false, null);
 				}
@@ -460,7 +460,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "Color");
 					Microsoft.PointOfService.CheckColors value = m_objInnerService.Color;
-					m_objHelper.ReturnFunction(callIndex, "Color", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "Color", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -471,7 +471,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "Color", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "Color", value);
 					m_objInnerService.Color = value;
 					m_objHelper.ReturnFunction(callIndex, "Color", false, null);
 				}
@@ -488,7 +488,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "ConcurrentMicr");
 					bool value = m_objInnerService.ConcurrentMicr;
-					m_objHelper.ReturnFunction(callIndex, "ConcurrentMicr", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "ConcurrentMicr", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -499,7 +499,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "ConcurrentMicr", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "ConcurrentMicr", value);
 					m_objInnerService.ConcurrentMicr = value;
 					m_objHelper.ReturnFunction(callIndex, "ConcurrentMicr", false, null);
 				}
@@ -516,7 +516,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CropAreaCount");
 					int value = m_objInnerService.CropAreaCount;
-					m_objHelper.ReturnFunction(callIndex, "CropAreaCount", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CropAreaCount", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -532,7 +532,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "DataCount");
 					int value = m_objInnerService.DataCount;
-					m_objHelper.ReturnFunction(callIndex, "DataCount", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "DataCount", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -548,7 +548,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "DataEventEnabled");
 					bool value = m_objInnerService.DataEventEnabled;
-					m_objHelper.ReturnFunction(callIndex, "DataEventEnabled", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "DataEventEnabled", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -559,7 +559,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "DataEventEnabled", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "DataEventEnabled", value);
 					m_objInnerService.DataEventEnabled = value;
 					m_objHelper.ReturnFunction(callIndex, "DataEventEnabled", false, null);
 				}
@@ -576,7 +576,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "DocumentHeight");
 					int value = m_objInnerService.DocumentHeight;
-					m_objHelper.ReturnFunction(callIndex, "DocumentHeight", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "DocumentHeight", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -587,7 +587,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "DocumentHeight", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "DocumentHeight", value);
 					m_objInnerService.DocumentHeight = value;
 					m_objHelper.ReturnFunction(callIndex, "DocumentHeight", false, null);
 				}
@@ -604,7 +604,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "DocumentWidth");
 					int value = m_objInnerService.DocumentWidth;
-					m_objHelper.ReturnFunction(callIndex, "DocumentWidth", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "DocumentWidth", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -615,7 +615,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "DocumentWidth", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "DocumentWidth", value);
 					m_objInnerService.DocumentWidth = value;
 					m_objHelper.ReturnFunction(callIndex, "DocumentWidth", false, null);
 				}
@@ -660,7 +660,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "FileIndex");
 					int value = m_objInnerService.FileIndex;
-					m_objHelper.ReturnFunction(callIndex, "FileIndex", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "FileIndex", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -671,7 +671,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "FileIndex", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "FileIndex", value);
 					m_objInnerService.FileIndex = value;
 					m_objHelper.ReturnFunction(callIndex, "FileIndex", false, null);
 				}
@@ -692,7 +692,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "ImageData");
 					System.Drawing.Bitmap value = m_objInnerService.ImageData;
-					m_objHelper.ReturnFunction(callIndex, "ImageData", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "ImageData", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -708,7 +708,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "ImageFormat");
 					Microsoft.PointOfService.CheckImageFormats value = m_objInnerService.ImageFormat;
-					m_objHelper.ReturnFunction(callIndex, "ImageFormat", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "ImageFormat", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -719,7 +719,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "ImageFormat", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "ImageFormat", value);
 					m_objInnerService.ImageFormat = value;
 					m_objHelper.ReturnFunction(callIndex, "ImageFormat", false, null);
 				}
@@ -736,7 +736,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "ImageMemoryStatus");
 					Microsoft.PointOfService.ImageMemoryStatus value = m_objInnerService.ImageMemoryStatus;
-					m_objHelper.ReturnFunction(callIndex, "ImageMemoryStatus", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "ImageMemoryStatus", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -780,7 +780,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "MapMode");
 					Microsoft.PointOfService.MapMode value = m_objInnerService.MapMode;
-					m_objHelper.ReturnFunction(callIndex, "MapMode", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "MapMode", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -791,7 +791,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "MapMode", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "MapMode", value);
 					m_objInnerService.MapMode = value;
 					m_objHelper.ReturnFunction(callIndex, "MapMode", false, null);
 				}
@@ -808,7 +808,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "MaxCropAreas");
 					int value = m_objInnerService.MaxCropAreas;
-					m_objHelper.ReturnFunction(callIndex, "MaxCropAreas", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "MaxCropAreas", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -824,7 +824,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "PowerNotify");
 					Microsoft.PointOfService.PowerNotification value = m_objInnerService.PowerNotify;
-					m_objHelper.ReturnFunction(callIndex, "PowerNotify", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "PowerNotify", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -835,7 +835,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "PowerNotify", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "PowerNotify", value);
 					m_objInnerService.PowerNotify = value;
 					m_objHelper.ReturnFunction(callIndex, "PowerNotify", false, null);
 				}
@@ -852,7 +852,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "PowerState");
 					Microsoft.PointOfService.PowerState value = m_objInnerService.PowerState;
-					m_objHelper.ReturnFunction(callIndex, "PowerState", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "PowerState", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -868,7 +868,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "Quality");
 					int value = m_objInnerService.Quality;
-					m_objHelper.ReturnFunction(callIndex, "Quality", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "Quality", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -879,7 +879,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "Quality", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "Quality", value);
 					m_objInnerService.Quality = value;
 					m_objHelper.ReturnFunction(callIndex, "Quality", false, null);
 				}
@@ -913,7 +913,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "RemainingImagesEstimate");
 					int value = m_objInnerService.RemainingImagesEstimate;
-					m_objHelper.ReturnFunction(callIndex, "RemainingImagesEstimate", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "RemainingImagesEstimate", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -1098,7 +1098,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "Claimed");
 					bool value = m_objInnerService.Claimed;
-					m_objHelper.ReturnFunction(callIndex, "Claimed", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "Claimed", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -1114,7 +1114,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "DeviceEnabled");
 					bool value = m_objInnerService.DeviceEnabled;
-					m_objHelper.ReturnFunction(callIndex, "DeviceEnabled", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "DeviceEnabled", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -1125,7 +1125,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "DeviceEnabled", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "DeviceEnabled", value);
 					m_objInnerService.DeviceEnabled = value;
 					m_objHelper.ReturnFunction(callIndex, "DeviceEnabled", false, null);
 				}
@@ -1142,7 +1142,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "FreezeEvents");
 					bool value = m_objInnerService.FreezeEvents;
-					m_objHelper.ReturnFunction(callIndex, "FreezeEvents", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "FreezeEvents", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -1153,7 +1153,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			set{
 				long callIndex = GetCallIndex();
 				try{
-					m_objHelper.CallSetProperty(callIndex, "FreezeEvents", (Object)value);
+					m_objHelper.CallSetProperty(callIndex, "FreezeEvents", value);
 					m_objInnerService.FreezeEvents = value;
 					m_objHelper.ReturnFunction(callIndex, "FreezeEvents", false, null);
 				}
@@ -1170,7 +1170,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "State");
 					Microsoft.PointOfService.ControlState value = m_objInnerService.State;
-					m_objHelper.ReturnFunction(callIndex, "State", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "State", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -1261,7 +1261,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 			try{
 				m_objHelper.CallMethod(callIndex, "DirectIO", new Object[]{command, data, obj});
 				Microsoft.PointOfService.DirectIOData value = m_objInnerService.DirectIO(command, data, obj);
-				m_objHelper.ReturnFunction(callIndex, "DirectIO", true, (Object)value);
+				m_objHelper.ReturnFunction(callIndex, "DirectIO", true, value);
 				return value;
 			}
 			catch(Exception e){
@@ -1352,7 +1352,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapStatisticsReporting");
 					bool value = m_objInnerService.CapStatisticsReporting;
-					m_objHelper.ReturnFunction(callIndex, "CapStatisticsReporting", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapStatisticsReporting", true, value);
 					return value;
 				}
 				catch(Exception e){
@@ -1368,7 +1368,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.check {
 				try{
 					m_objHelper.CallGetProperty(callIndex, "CapUpdateStatistics");
 					bool value = m_objInnerService.CapUpdateStatistics;
-					m_objHelper.ReturnFunction(callIndex, "CapUpdateStatistics", true, (Object)value);
+					m_objHelper.ReturnFunction(callIndex, "CapUpdateStatistics", true, value);
 					return value;
 				}
 				catch(Exception e){

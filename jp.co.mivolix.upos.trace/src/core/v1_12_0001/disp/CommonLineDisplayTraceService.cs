@@ -79,7 +79,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.disp
 			m_objHelper = new CommonTraceServiceHelper();
 
 			// デバイスカテゴリを設定
-			m_strDeviceCategory = (string)"LineDisplay";
+			m_strDeviceCategory = "LineDisplay";
 		}
 
 		/// <summary>
@@ -2596,7 +2596,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.disp
 			string sLogicalName = null;
 			// The logical name goes into the device information that the helper attaches to the
 			// trace.
-			sLogicalName = (string)GetConfigurationProperty("LogicalName");
+			sLogicalName = GetConfigurationProperty("LogicalName");
 
 			// m_strDeviceName is never assigned in this class, so it is whatever a derived class
 			// has set by the time Open runs.

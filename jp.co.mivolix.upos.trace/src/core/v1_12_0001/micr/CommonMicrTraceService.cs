@@ -432,7 +432,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				    m_objHelper.CallGetProperty(lMethodIndex, "CapPowerReporting");
                     // The cast to PosCommon selects the common member declared on the base type,
                     // so the inner service's own implementation of that member is the one reached.
-                    PowerReporting objRetVal = ((PosCommon)m_objInnerService).CapPowerReporting;
+                    PowerReporting objRetVal = m_objInnerService.CapPowerReporting;
 				    m_objHelper.ReturnFunction(lMethodIndex, "CapPowerReporting", true, objRetVal);
 				    return objRetVal;
 				}
@@ -453,7 +453,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "CapStatisticsReporting");
-                    Boolean objRetVal = ((PosCommon)m_objInnerService).CapStatisticsReporting;
+                    Boolean objRetVal = m_objInnerService.CapStatisticsReporting;
 				    m_objHelper.ReturnFunction(lMethodIndex, "CapStatisticsReporting", true, objRetVal);
 				    return objRetVal;
 				}
@@ -474,7 +474,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "CapUpdateStatistics");
-                    Boolean objRetVal = ((PosCommon)m_objInnerService).CapUpdateStatistics;
+                    Boolean objRetVal = m_objInnerService.CapUpdateStatistics;
 				    m_objHelper.ReturnFunction(lMethodIndex, "CapUpdateStatistics", true, objRetVal);
 				    return objRetVal;
 				}
@@ -495,7 +495,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "CheckHealthText");
-                    String objRetVal = ((PosCommon)m_objInnerService).CheckHealthText;
+                    String objRetVal = m_objInnerService.CheckHealthText;
 				    m_objHelper.ReturnFunction(lMethodIndex, "CheckHealthText", true, objRetVal);
 				    return objRetVal;
 				}
@@ -516,7 +516,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "Claimed");
-                    Boolean objRetVal = ((PosCommon)m_objInnerService).Claimed;
+                    Boolean objRetVal = m_objInnerService.Claimed;
 				    m_objHelper.ReturnFunction(lMethodIndex, "Claimed", true, objRetVal);
 				    return objRetVal;
 				}
@@ -537,7 +537,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "DeviceDescription");
-                    String objRetVal = ((PosCommon)m_objInnerService).DeviceDescription;
+                    String objRetVal = m_objInnerService.DeviceDescription;
 				    m_objHelper.ReturnFunction(lMethodIndex, "DeviceDescription", true, objRetVal);
 				    return objRetVal;
 				}
@@ -558,7 +558,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "DeviceEnabled");
-                    Boolean objRetVal = ((PosCommon)m_objInnerService).DeviceEnabled;
+                    Boolean objRetVal = m_objInnerService.DeviceEnabled;
 				    m_objHelper.ReturnFunction(lMethodIndex, "DeviceEnabled", true, objRetVal);
 				    return objRetVal;
 				}
@@ -575,7 +575,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallSetProperty(lMethodIndex, "DeviceEnabled", value);
-                    ((PosCommon)m_objInnerService).DeviceEnabled = value;
+                    m_objInnerService.DeviceEnabled = value;
 				    m_objHelper.ReturnFunction(lMethodIndex, "DeviceEnabled", false, null);
 				}
 				catch(Exception e) 
@@ -595,7 +595,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "DeviceName");
-                    String objRetVal = ((PosCommon)m_objInnerService).DeviceName;
+                    String objRetVal = m_objInnerService.DeviceName;
 				    m_objHelper.ReturnFunction(lMethodIndex, "DeviceName", true, objRetVal);
 				    return objRetVal;
 				}
@@ -616,7 +616,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "FreezeEvents");
-                    Boolean objRetVal = ((PosCommon)m_objInnerService).FreezeEvents;
+                    Boolean objRetVal = m_objInnerService.FreezeEvents;
 				    m_objHelper.ReturnFunction(lMethodIndex, "FreezeEvents", true, objRetVal);
 				    return objRetVal;
 				}
@@ -633,7 +633,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallSetProperty(lMethodIndex, "FreezeEvents", value);
-                    ((PosCommon)m_objInnerService).FreezeEvents = value;
+                    m_objInnerService.FreezeEvents = value;
 				    m_objHelper.ReturnFunction(lMethodIndex, "FreezeEvents", false, null);
 				}
 				catch(Exception e) 
@@ -653,7 +653,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "PowerNotify");
-                    PowerNotification objRetVal = ((PosCommon)m_objInnerService).PowerNotify;
+                    PowerNotification objRetVal = m_objInnerService.PowerNotify;
 				    m_objHelper.ReturnFunction(lMethodIndex, "PowerNotify", true, objRetVal);
 				    return objRetVal;
 				}
@@ -670,7 +670,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallSetProperty(lMethodIndex, "PowerNotify", value);
-                    ((PosCommon)m_objInnerService).PowerNotify = value;
+                    m_objInnerService.PowerNotify = value;
 				    m_objHelper.ReturnFunction(lMethodIndex, "PowerNotify", false, null);
 				}
 				catch(Exception e) 
@@ -690,7 +690,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "PowerState");
-                    PowerState objRetVal = ((PosCommon)m_objInnerService).PowerState;
+                    PowerState objRetVal = m_objInnerService.PowerState;
 				    m_objHelper.ReturnFunction(lMethodIndex, "PowerState", true, objRetVal);
 				    return objRetVal;
 				}
@@ -711,7 +711,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "ServiceObjectDescription");
-                    String objRetVal = ((PosCommon)m_objInnerService).ServiceObjectDescription;
+                    String objRetVal = m_objInnerService.ServiceObjectDescription;
 				    m_objHelper.ReturnFunction(lMethodIndex, "ServiceObjectDescription", true, objRetVal);
 				    return objRetVal;
 				}
@@ -732,7 +732,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "ServiceObjectVersion");
-                    Version objRetVal = ((PosCommon)m_objInnerService).ServiceObjectVersion;
+                    Version objRetVal = m_objInnerService.ServiceObjectVersion;
 				    m_objHelper.ReturnFunction(lMethodIndex, "ServiceObjectVersion", true, objRetVal);
 				    return objRetVal;
 				}
@@ -753,7 +753,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				try 
 				{
 				    m_objHelper.CallGetProperty(lMethodIndex, "State");
-                    ControlState objRetVal = ((PosCommon)m_objInnerService).State;
+                    ControlState objRetVal = m_objInnerService.State;
 				    m_objHelper.ReturnFunction(lMethodIndex, "State", true, objRetVal);
 				    return objRetVal;
 				}
@@ -902,7 +902,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				// the parameters, so the trace shows them in call order.
 				m_objHelper.CallMethod(lMethodIndex, "UpdateStatistics", new object[] { statistics, value } );
 
-				((PosCommon)m_objInnerService).UpdateStatistics(statistics, value);
+				m_objInnerService.UpdateStatistics(statistics, value);
 
 				m_objHelper.ReturnFunction(lMethodIndex, "UpdateStatistics", false, null);
 			}
@@ -921,7 +921,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "UpdateStatistics", new object[] { statistics } );
 
-				((PosCommon)m_objInnerService).UpdateStatistics(statistics);
+				m_objInnerService.UpdateStatistics(statistics);
 
 				m_objHelper.ReturnFunction(lMethodIndex, "UpdateStatistics", false, null);
 			}
@@ -940,7 +940,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "UpdateStatistic", new object[] { name, value } );
 
-				((PosCommon)m_objInnerService).UpdateStatistic(name, value);
+				m_objInnerService.UpdateStatistic(name, value);
 
 				m_objHelper.ReturnFunction(lMethodIndex, "UpdateStatistic", false, null);
 			}
@@ -962,7 +962,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "RetrieveStatistic", new object[] { statistic } );
 
-				objRetVal = ((PosCommon)m_objInnerService).RetrieveStatistic(statistic);
+				objRetVal = m_objInnerService.RetrieveStatistic(statistic);
 
 				m_objHelper.ReturnFunction(lMethodIndex, "RetrieveStatistic", true, objRetVal);
 
@@ -984,7 +984,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "RetrieveStatistics", new object[] { statistics } );
 
-				objRetVal = ((PosCommon)m_objInnerService).RetrieveStatistics(statistics);
+				objRetVal = m_objInnerService.RetrieveStatistics(statistics);
 
 				m_objHelper.ReturnFunction(lMethodIndex, "RetrieveStatistics", true, objRetVal);
 
@@ -1006,7 +1006,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "RetrieveStatistics", new object[] { statistics } );
 
-				objRetVal = ((PosCommon)m_objInnerService).RetrieveStatistics(statistics);
+				objRetVal = m_objInnerService.RetrieveStatistics(statistics);
 
 				m_objHelper.ReturnFunction(lMethodIndex, "RetrieveStatistics", true, objRetVal);
 
@@ -1027,7 +1027,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "RetrieveStatistics", null);
 
-				String objRetVal = ((PosCommon)m_objInnerService).RetrieveStatistics();
+				String objRetVal = m_objInnerService.RetrieveStatistics();
 
 				m_objHelper.ReturnFunction(lMethodIndex, "RetrieveStatistics", true, objRetVal);
 
@@ -1048,7 +1048,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "ResetStatistic", new object[] { statistic } );
 
-				((PosCommon)m_objInnerService).ResetStatistic(statistic);
+				m_objInnerService.ResetStatistic(statistic);
 
 				m_objHelper.ReturnFunction(lMethodIndex, "ResetStatistic", false, null);
 			}
@@ -1067,7 +1067,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "ResetStatistics", new object[] { statistics } );
 
-				((PosCommon)m_objInnerService).ResetStatistics(statistics);
+				m_objInnerService.ResetStatistics(statistics);
 
 				m_objHelper.ReturnFunction(lMethodIndex, "ResetStatistics", false, null);
 			}
@@ -1086,7 +1086,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "ResetStatistics", new object[] { statistics } );
 
-				((PosCommon)m_objInnerService).ResetStatistics(statistics);
+				m_objInnerService.ResetStatistics(statistics);
 
 				m_objHelper.ReturnFunction(lMethodIndex, "ResetStatistics", false, null);
 			}
@@ -1105,7 +1105,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "ResetStatistics", null);
 
-				((PosCommon)m_objInnerService).ResetStatistics();
+				m_objInnerService.ResetStatistics();
 
 				m_objHelper.ReturnFunction(lMethodIndex, "ResetStatistics", false, null);
 			}
@@ -1124,7 +1124,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "Release", null);
 
-				((PosCommon)m_objInnerService).Release();
+				m_objInnerService.Release();
 
 				m_objHelper.ReturnFunction(lMethodIndex, "Release", false, null);
 			}
@@ -1146,7 +1146,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				// sees them. The DirectIOData returned is then written as the return value.
 				m_objHelper.CallMethod(lMethodIndex, "DirectIO", new object[] { command, data, obj } );
 
-				objRetVal = ((PosCommon)m_objInnerService).DirectIO(command, data, obj);
+				objRetVal = m_objInnerService.DirectIO(command, data, obj);
 
 				m_objHelper.ReturnFunction(lMethodIndex, "DirectIO", true, objRetVal);
 
@@ -1179,7 +1179,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 					// The configured maximum size is in kilobytes and is turned into bytes here.
 					// For example, "512" becomes 512 * 1024 = 524288. A non-numeric size throws
 					// and is caught below, which turns tracing off.
-					iSize = (int)(Convert.ToInt32(sSize) * 1024);
+					iSize = Convert.ToInt32(sSize) * 1024;
 					// Convert.ToBoolean only accepts "True" or "False", in any letter case. Any
 					// other text throws and is caught below.
 					bTrace = Convert.ToBoolean(sTrace);
@@ -1194,7 +1194,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			String sLogicalName = null;
 			// The logical name comes from the same configuration as the trace settings and goes to
 			// the helper with the category and device name.
-			sLogicalName = (string)this.GetConfigurationProperty("LogicalName");
+			sLogicalName = this.GetConfigurationProperty("LogicalName");
 
 			// The device information and the trace switch must be set up before GetCallIndex runs
 			// below. GetCallIndex asks the helper whether trace mode is on, so the Open call gets
@@ -1209,7 +1209,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "Open", null);
 
-				((PosCommon)m_objInnerService).Open();
+				m_objInnerService.Open();
 
 				m_objHelper.ReturnFunction(lMethodIndex, "Open", false, null);
 			}
@@ -1232,7 +1232,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "Close", null);
 
-				((PosCommon)m_objInnerService).Close();
+				m_objInnerService.Close();
 
 				m_objHelper.ReturnFunction(lMethodIndex, "Close", false, null);
 				// The trace is ended only after Close succeeds and its return is logged. If Close
@@ -1254,7 +1254,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "Claim", new object[] { timeout } );
 
-				((PosCommon)m_objInnerService).Claim(timeout);
+				m_objInnerService.Claim(timeout);
 
 				m_objHelper.ReturnFunction(lMethodIndex, "Claim", false, null);
 			}
@@ -1276,7 +1276,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				// the return value before it is handed back.
 				m_objHelper.CallMethod(lMethodIndex, "CheckHealth", new object[] { level } );
 
-				objRetVal = ((PosCommon)m_objInnerService).CheckHealth(level);
+				objRetVal = m_objInnerService.CheckHealth(level);
 
 				m_objHelper.ReturnFunction(lMethodIndex, "CheckHealth", true, objRetVal);
 
@@ -1299,7 +1299,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				{
 					m_objHelper.CallGetProperty(lMethodIndex, "CapCompareFirmwareVersion");
 
-					Boolean objRetVal = ((PosCommon)m_objInnerService).CapCompareFirmwareVersion;
+					Boolean objRetVal = m_objInnerService.CapCompareFirmwareVersion;
 
 					// This capability is written to the trace as its text form ("True" or
 					// "False"). The value returned to the caller is still the Boolean.
@@ -1325,7 +1325,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				{
 					m_objHelper.CallGetProperty(lMethodIndex, "CapUpdateFirmware");
 
-					Boolean objRetVal = ((PosCommon)m_objInnerService).CapUpdateFirmware;
+					Boolean objRetVal = m_objInnerService.CapUpdateFirmware;
 
 					// As above, the trace receives the text form while the caller gets the
 					// Boolean.
@@ -1350,7 +1350,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "CompareFirmwareVersion", new object[] { firmwareFileName } );
 
-				objRetVal = ((PosCommon)m_objInnerService).CompareFirmwareVersion(firmwareFileName);
+				objRetVal = m_objInnerService.CompareFirmwareVersion(firmwareFileName);
 
 				// The end of this method is written with CallEndMethod rather than ReturnFunction.
 				// The file name and the comparison result are written together as one entry.
@@ -1373,7 +1373,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 			{
 				m_objHelper.CallMethod(lMethodIndex, "UpdateFirmware", new object[] { firmwareFileName } );
 
-				((PosCommon)m_objInnerService).UpdateFirmware(firmwareFileName);
+				m_objInnerService.UpdateFirmware(firmwareFileName);
 
 				// The end is again written with CallEndMethod, repeating the file name so the end
 				// entry can be read on its own.
@@ -1518,7 +1518,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				// the first outside listener is added.
 				if (TraceDirectIOEvent == null)
 				{
-					((PosCommon)m_objInnerService).DirectIOEvent += new Microsoft.PointOfService.DirectIOEventHandler(m_objInnerService_DirectIOEvent);
+					m_objInnerService.DirectIOEvent += new Microsoft.PointOfService.DirectIOEventHandler(m_objInnerService_DirectIOEvent);
 				}
 				TraceDirectIOEvent += value;
 			}
@@ -1529,7 +1529,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				TraceDirectIOEvent -= value;
 				if (TraceDirectIOEvent == null)
 				{
-					((PosCommon)m_objInnerService).DirectIOEvent -= new Microsoft.PointOfService.DirectIOEventHandler(m_objInnerService_DirectIOEvent);
+					m_objInnerService.DirectIOEvent -= new Microsoft.PointOfService.DirectIOEventHandler(m_objInnerService_DirectIOEvent);
 				}
 			}
 		}
@@ -1569,7 +1569,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				// listener.
 				if (TraceStatusUpdateEvent == null)
 				{
-					((PosCommon)m_objInnerService).StatusUpdateEvent += new Microsoft.PointOfService.StatusUpdateEventHandler(m_objInnerService_StatusUpdateEvent);
+					m_objInnerService.StatusUpdateEvent += new Microsoft.PointOfService.StatusUpdateEventHandler(m_objInnerService_StatusUpdateEvent);
 				}
 				TraceStatusUpdateEvent += value;
 			}
@@ -1580,7 +1580,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001.micr
 				TraceStatusUpdateEvent -= value;
 				if (TraceStatusUpdateEvent == null)
 				{
-					((PosCommon)m_objInnerService).StatusUpdateEvent -= new Microsoft.PointOfService.StatusUpdateEventHandler(m_objInnerService_StatusUpdateEvent);
+					m_objInnerService.StatusUpdateEvent -= new Microsoft.PointOfService.StatusUpdateEventHandler(m_objInnerService_StatusUpdateEvent);
 				}
 			}
 		}

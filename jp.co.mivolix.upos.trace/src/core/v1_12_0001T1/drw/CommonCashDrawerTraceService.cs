@@ -164,7 +164,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                     m_objHelper.CallGetProperty(lIndex, "CapPowerReporting");
                     // The cast to PosCommon reaches members declared on the common base; the call
                     // still dispatches to the inner service's override.
-                    PowerReporting enRet = ((PosCommon)m_objInnerService).CapPowerReporting;
+                    PowerReporting enRet = m_objInnerService.CapPowerReporting;
                     m_objHelper.ReturnFunction(lIndex, "CapPowerReporting", true, enRet);
 
                     return enRet;
@@ -185,7 +185,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "CapStatisticsReporting");
-                    bool bRet = ((PosCommon)m_objInnerService).CapStatisticsReporting;
+                    bool bRet = m_objInnerService.CapStatisticsReporting;
                     m_objHelper.ReturnFunction(lIndex, "CapStatisticsReporting", true, bRet);
 
                     return bRet;
@@ -206,7 +206,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "CapUpdateStatistics");
-                    bool bRet = ((PosCommon)m_objInnerService).CapUpdateStatistics;
+                    bool bRet = m_objInnerService.CapUpdateStatistics;
                     m_objHelper.ReturnFunction(lIndex, "CapUpdateStatistics", true, bRet);
 
                     return bRet;
@@ -228,7 +228,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "CheckHealthText");
-                    string strRet = ((PosCommon)m_objInnerService).CheckHealthText;
+                    string strRet = m_objInnerService.CheckHealthText;
                     m_objHelper.ReturnFunction(lIndex, "CheckHealthText", true, strRet);
 
                     return strRet;
@@ -250,7 +250,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "Claimed");
-                    bool bRet = ((PosCommon)m_objInnerService).Claimed;
+                    bool bRet = m_objInnerService.Claimed;
                     m_objHelper.ReturnFunction(lIndex, "Claimed", true, bRet);
 
                     return bRet;
@@ -272,7 +272,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "DeviceDescription");
-                    string strRet = ((PosCommon)m_objInnerService).DeviceDescription;
+                    string strRet = m_objInnerService.DeviceDescription;
                     m_objHelper.ReturnFunction(lIndex, "DeviceDescription", true, strRet);
 
                     return strRet;
@@ -294,7 +294,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "DeviceEnabled");
-                    bool bRet = ((PosCommon)m_objInnerService).DeviceEnabled;
+                    bool bRet = m_objInnerService.DeviceEnabled;
                     m_objHelper.ReturnFunction(lIndex, "DeviceEnabled", true, bRet);
 
                     return bRet;
@@ -314,7 +314,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallSetProperty(lIndex, "DeviceEnabled", value);
-                    ((PosCommon)m_objInnerService).DeviceEnabled = value;
+                    m_objInnerService.DeviceEnabled = value;
                     m_objHelper.ReturnFunction(lIndex, "DeviceEnabled", false, null);
                 }
                 catch (Exception e)
@@ -334,7 +334,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "DeviceName");
-                    string strRet = ((PosCommon)m_objInnerService).DeviceName;
+                    string strRet = m_objInnerService.DeviceName;
                     m_objHelper.ReturnFunction(lIndex, "DeviceName", true, strRet);
 
                     return strRet;
@@ -356,7 +356,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "FreezeEvents");
-                    bool bRet = ((PosCommon)m_objInnerService).FreezeEvents;
+                    bool bRet = m_objInnerService.FreezeEvents;
                     m_objHelper.ReturnFunction(lIndex, "FreezeEvents", true, bRet);
 
                     return bRet;
@@ -374,7 +374,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallSetProperty(lIndex, "FreezeEvents", value);
-                    ((PosCommon)m_objInnerService).FreezeEvents = value;
+                    m_objInnerService.FreezeEvents = value;
                     m_objHelper.ReturnFunction(lIndex, "FreezeEvents", false, null);
                 }
                 catch (Exception e)
@@ -394,7 +394,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "PowerNotify");
-                    PowerNotification enRet = ((PosCommon)m_objInnerService).PowerNotify;
+                    PowerNotification enRet = m_objInnerService.PowerNotify;
                     m_objHelper.ReturnFunction(lIndex, "PowerNotify", true, enRet);
 
                     return enRet;
@@ -412,7 +412,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallSetProperty(lIndex, "PowerNotify", value);
-                    ((PosCommon)m_objInnerService).PowerNotify = value;
+                    m_objInnerService.PowerNotify = value;
                     m_objHelper.ReturnFunction(lIndex, "PowerNotify", false, null);
                 }
                 catch (Exception e)
@@ -432,7 +432,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "PowerState");
-                    PowerState enRet = ((PosCommon)m_objInnerService).PowerState;
+                    PowerState enRet = m_objInnerService.PowerState;
                     m_objHelper.ReturnFunction(lIndex, "PowerState", true, enRet);
 
                     return enRet;
@@ -454,7 +454,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "ServiceObjectDescription");
-                    string strRet = ((PosCommon)m_objInnerService).ServiceObjectDescription;
+                    string strRet = m_objInnerService.ServiceObjectDescription;
                     m_objHelper.ReturnFunction(lIndex, "ServiceObjectDescription", true, strRet);
 
                     return strRet;
@@ -476,7 +476,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "ServiceObjectVersion");
-                    Version objRet = ((PosCommon)m_objInnerService).ServiceObjectVersion;
+                    Version objRet = m_objInnerService.ServiceObjectVersion;
                     m_objHelper.ReturnFunction(lIndex, "ServiceObjectVersion", true, objRet);
 
                     return objRet;
@@ -498,7 +498,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "State");
-                    ControlState enRet = ((PosCommon)m_objInnerService).State;
+                    ControlState enRet = m_objInnerService.State;
                     m_objHelper.ReturnFunction(lIndex, "State", true, enRet);
 
                     return enRet;
@@ -551,7 +551,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "UpdateStatistics", statistics, value);
-                ((PosCommon)m_objInnerService).UpdateStatistics(statistics, value);
+                m_objInnerService.UpdateStatistics(statistics, value);
                 m_objHelper.ReturnFunction(lIndex, "UpdateStatistics", false, null);
             }
             catch (Exception e)
@@ -568,7 +568,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "UpdateStatistics", statistics);
-                ((PosCommon)m_objInnerService).UpdateStatistics(statistics);
+                m_objInnerService.UpdateStatistics(statistics);
                 m_objHelper.ReturnFunction(lIndex, "UpdateStatistics", false, null);
             }
             catch (Exception e)
@@ -585,7 +585,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "UpdateStatistic", name, value);
-                ((PosCommon)m_objInnerService).UpdateStatistic(name, value);
+                m_objInnerService.UpdateStatistic(name, value);
                 m_objHelper.ReturnFunction(lIndex, "UpdateStatistic", false, null);
             }
             catch (Exception e)
@@ -602,7 +602,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "RetrieveStatistic", statistic);
-                string strRet = ((PosCommon)m_objInnerService).RetrieveStatistic(statistic);
+                string strRet = m_objInnerService.RetrieveStatistic(statistic);
                 m_objHelper.ReturnFunction(lIndex, "RetrieveStatistic", true, strRet);
 
                 return strRet;
@@ -622,7 +622,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 // The array is wrapped in an object[] so the helper receives it as one argument
                 // instead of spreading its elements as separate parameters.
                 m_objHelper.CallMethod(lIndex, "RetrieveStatistics", new object[] { statistics });
-                string strRet = ((PosCommon)m_objInnerService).RetrieveStatistics(statistics);
+                string strRet = m_objInnerService.RetrieveStatistics(statistics);
                 m_objHelper.ReturnFunction(lIndex, "RetrieveStatistics", true, strRet);
 
                 return strRet;
@@ -641,7 +641,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "RetrieveStatistics", statistics);
-                string strRet = ((PosCommon)m_objInnerService).RetrieveStatistics(statistics);
+                string strRet = m_objInnerService.RetrieveStatistics(statistics);
                 m_objHelper.ReturnFunction(lIndex, "RetrieveStatistics", true, strRet);
 
                 return strRet;
@@ -661,7 +661,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             {
                 // Null here stands for an empty argument list.
                 m_objHelper.CallMethod(lIndex, "RetrieveStatistics", null);
-                string strRet = ((PosCommon)m_objInnerService).RetrieveStatistics();
+                string strRet = m_objInnerService.RetrieveStatistics();
                 m_objHelper.ReturnFunction(lIndex, "RetrieveStatistics", true, strRet);
 
                 return strRet;
@@ -680,7 +680,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "ResetStatistic", statistic);
-                ((PosCommon)m_objInnerService).ResetStatistic(statistic);
+                m_objInnerService.ResetStatistic(statistic);
                 m_objHelper.ReturnFunction(lIndex, "ResetStatistic", false, null);
             }
             catch (Exception e)
@@ -697,7 +697,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "ResetStatistics", new object[] { statistics });
-                ((PosCommon)m_objInnerService).ResetStatistics(statistics);
+                m_objInnerService.ResetStatistics(statistics);
                 m_objHelper.ReturnFunction(lIndex, "ResetStatistics", false, null);
             }
             catch (Exception e)
@@ -714,7 +714,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "ResetStatistics", statistics);
-                ((PosCommon)m_objInnerService).ResetStatistics(statistics);
+                m_objInnerService.ResetStatistics(statistics);
                 m_objHelper.ReturnFunction(lIndex, "ResetStatistics", false, null);
             }
             catch (Exception e)
@@ -731,7 +731,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "ResetStatistics", null);
-                ((PosCommon)m_objInnerService).ResetStatistics();
+                m_objInnerService.ResetStatistics();
                 m_objHelper.ReturnFunction(lIndex, "ResetStatistics", false, null);
             }
             catch (Exception e)
@@ -748,7 +748,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "Release", null);
-                ((PosCommon)m_objInnerService).Release();
+                m_objInnerService.Release();
                 m_objHelper.ReturnFunction(lIndex, "Release", false, null);
             }
             catch (Exception e)
@@ -765,7 +765,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "DirectIO", command, data, obj);
-                DirectIOData objRet = ((PosCommon)m_objInnerService).DirectIO(command, data, obj);
+                DirectIOData objRet = m_objInnerService.DirectIO(command, data, obj);
                 m_objHelper.ReturnFunction(lIndex, "DirectIO", true, objRet);
 
                 return objRet;
@@ -817,7 +817,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "Open", null);
-                ((PosCommon)m_objInnerService).Open();
+                m_objInnerService.Open();
                 m_objHelper.ReturnFunction(lIndex, "Open", false, null);
             }
             catch (Exception e)
@@ -836,7 +836,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "Close", null);
-                ((PosCommon)m_objInnerService).Close();
+                m_objInnerService.Close();
                 m_objHelper.ReturnFunction(lIndex, "Close", false, null);
                 // EndTrace runs only after a successful Close; if Close throws, the trace stays
                 // open.
@@ -856,7 +856,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "Claim", timeout);
-                ((PosCommon)m_objInnerService).Claim(timeout);
+                m_objInnerService.Claim(timeout);
                 m_objHelper.ReturnFunction(lIndex, "Claim", false, null);
             }
             catch (Exception e)
@@ -873,7 +873,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "CheckHealth", level);
-                string strRet = ((PosCommon)m_objInnerService).CheckHealth(level);
+                string strRet = m_objInnerService.CheckHealth(level);
                 m_objHelper.ReturnFunction(lIndex, "CheckHealth", true, strRet);
 
                 return strRet;
@@ -894,7 +894,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "CapCompareFirmwareVersion");
-                    bool bRet = ((PosCommon)m_objInnerService).CapCompareFirmwareVersion;
+                    bool bRet = m_objInnerService.CapCompareFirmwareVersion;
                     // These two results are logged as strings, unlike the other boolean
                     // properties.
                     string strRet = bRet.ToString();
@@ -919,7 +919,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "CapUpdateFirmware");
-                    bool bRet = ((PosCommon)m_objInnerService).CapUpdateFirmware;
+                    bool bRet = m_objInnerService.CapUpdateFirmware;
                     string strRet = bRet.ToString();
                     m_objHelper.ReturnFunction(lIndex, "CapUpdateFirmware", true, strRet);
 
@@ -940,7 +940,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "CompareFirmwareVersion", firmwareFileName);
-                CompareFirmwareResult enRet = ((PosCommon)m_objInnerService).CompareFirmwareVersion(firmwareFileName);
+                CompareFirmwareResult enRet = m_objInnerService.CompareFirmwareVersion(firmwareFileName);
                 // Firmware calls log their end through CallEndMethod with the file name, not
                 // through ReturnFunction.
                 m_objHelper.CallEndMethod(lIndex, "CompareFirmwareVersion", firmwareFileName, enRet);
@@ -961,7 +961,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             try
             {
                 m_objHelper.CallMethod(lIndex, "UpdateFirmware", firmwareFileName);
-                ((PosCommon)m_objInnerService).UpdateFirmware(firmwareFileName);
+                m_objInnerService.UpdateFirmware(firmwareFileName);
                 m_objHelper.CallEndMethod(lIndex, "UpdateFirmware", firmwareFileName);
             }
             catch (Exception e)
@@ -985,7 +985,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 // subscribe to the inner service twice.
                 if (DirectIOEventDelegate == null)
                 {
-                    ((PosCommon)m_objInnerService).DirectIOEvent += new DirectIOEventHandler(m_objInnerService_DirectIOEvent);
+                    m_objInnerService.DirectIOEvent += new DirectIOEventHandler(m_objInnerService_DirectIOEvent);
                 }
 
 
@@ -1000,7 +1000,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
                 // and method, not identity.
                 if (DirectIOEventDelegate == null)
                 {
-                    ((PosCommon)m_objInnerService).DirectIOEvent -= new DirectIOEventHandler(m_objInnerService_DirectIOEvent);
+                    m_objInnerService.DirectIOEvent -= new DirectIOEventHandler(m_objInnerService_DirectIOEvent);
                 }
             }
         }
@@ -1056,7 +1056,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
             {
                 if (StatusUpdateEventDelegate == null)
                 {
-                    ((PosCommon)m_objInnerService).StatusUpdateEvent += new StatusUpdateEventHandler(m_objInnerService_StatusUpdateEvent);
+                    m_objInnerService.StatusUpdateEvent += new StatusUpdateEventHandler(m_objInnerService_StatusUpdateEvent);
                 }
 
 
@@ -1069,7 +1069,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.drw
 
                 if (StatusUpdateEventDelegate == null)
                 {
-                    ((PosCommon)m_objInnerService).StatusUpdateEvent -= new StatusUpdateEventHandler(m_objInnerService_StatusUpdateEvent);
+                    m_objInnerService.StatusUpdateEvent -= new StatusUpdateEventHandler(m_objInnerService_StatusUpdateEvent);
                 }
             }
         }

@@ -345,7 +345,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.ej
 					// The set is recorded before it is passed on, so a value the device service
 					// rejects still appears in the trace, followed by the exception record.
 					m_objHelper.CallSetProperty(lCallIndex, "DeviceEnabled", value);
-					m_objInnerService.DeviceEnabled = (bool)value;
+					m_objInnerService.DeviceEnabled = value;
 					m_objHelper.ReturnFunction(lCallIndex, "DeviceEnabled", false, null);
 				}
 				catch (Exception e)
@@ -411,7 +411,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.ej
 				try
 				{
 					m_objHelper.CallSetProperty(lCallIndex, "FreezeEvents", value);
-					m_objInnerService.FreezeEvents = (bool)value;
+					m_objInnerService.FreezeEvents = value;
 					m_objHelper.ReturnFunction(lCallIndex, "FreezeEvents", false, null);
 				}
 				catch (Exception e)
@@ -452,7 +452,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.ej
 				try
 				{
 					m_objHelper.CallSetProperty(lCallIndex, "PowerNotify", value);
-					m_objInnerService.PowerNotify = (Microsoft.PointOfService.PowerNotification)value;
+					m_objInnerService.PowerNotify = value;
 					m_objHelper.ReturnFunction(lCallIndex, "PowerNotify", false, null);
 				}
 				catch (Exception e)
@@ -1243,7 +1243,7 @@ public override bool AsyncMode
 				try
 				{
 					m_objHelper.CallSetProperty(lCallIndex, "AsyncMode", value);
-					m_objInnerService.AsyncMode = (bool)value;
+					m_objInnerService.AsyncMode = value;
 					m_objHelper.ReturnFunction(lCallIndex, "AsyncMode", false, null);
 				}
 				catch (Exception e)
@@ -1283,7 +1283,7 @@ public override bool AutoDisable
 				try
 				{
 					m_objHelper.CallSetProperty(lCallIndex, "AutoDisable", value);
-					m_objInnerService.AutoDisable = (bool)value;
+					m_objInnerService.AutoDisable = value;
 					m_objHelper.ReturnFunction(lCallIndex, "AutoDisable", false, null);
 				}
 				catch (Exception e)
@@ -1707,7 +1707,7 @@ public override bool DataEventEnabled
 				try
 				{
 					m_objHelper.CallSetProperty(lCallIndex, "DataEventEnabled", value);
-					m_objInnerService.DataEventEnabled = (bool)value;
+					m_objInnerService.DataEventEnabled = value;
 					m_objHelper.ReturnFunction(lCallIndex, "DataEventEnabled", false, null);
 				}
 				catch (Exception e)
@@ -1747,7 +1747,7 @@ public override bool FlagWhenIdle
 				try
 				{
 					m_objHelper.CallSetProperty(lCallIndex, "FlagWhenIdle", value);
-					m_objInnerService.FlagWhenIdle = (bool)value;
+					m_objInnerService.FlagWhenIdle = value;
 					m_objHelper.ReturnFunction(lCallIndex, "FlagWhenIdle", false, null);
 				}
 				catch (Exception e)
@@ -1907,7 +1907,7 @@ public override Microsoft.PointOfService.ElectronicJournalStations Station
 				try
 				{
 					m_objHelper.CallSetProperty(lCallIndex, "Station", value);
-					m_objInnerService.Station = (Microsoft.PointOfService.ElectronicJournalStations)value;
+					m_objInnerService.Station = value;
 					m_objHelper.ReturnFunction(lCallIndex, "Station", false, null);
 				}
 				catch (Exception e)
@@ -1947,7 +1947,7 @@ public override bool StorageEnabled
 				try
 				{
 					m_objHelper.CallSetProperty(lCallIndex, "StorageEnabled", value);
-					m_objInnerService.StorageEnabled = (bool)value;
+					m_objInnerService.StorageEnabled = value;
 					m_objHelper.ReturnFunction(lCallIndex, "StorageEnabled", false, null);
 				}
 				catch (Exception e)
@@ -2011,7 +2011,7 @@ public override bool Watermark
 				try
 				{
 					m_objHelper.CallSetProperty(lCallIndex, "Watermark", value);
-					m_objInnerService.Watermark = (bool)value;
+					m_objInnerService.Watermark = value;
 					m_objHelper.ReturnFunction(lCallIndex, "Watermark", false, null);
 				}
 				catch (Exception e)

@@ -4542,7 +4542,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0001T1.pntr
             m_objHelper.InitializeDeviceInformation(m_strDeviceCategory, m_strDeviceName, LogicalName);
             // StartTrace has to run before the first GetCallIndex below. GetCallIndex consults
             // IsTraceMode, so reversing the order would give Open the index 0.
-            m_objHelper.StartTrace(bTracing, tracefile, (int)nMaxsize);
+            m_objHelper.StartTrace(bTracing, tracefile, nMaxsize);
             long callIndex = GetCallIndex();
             try
             {

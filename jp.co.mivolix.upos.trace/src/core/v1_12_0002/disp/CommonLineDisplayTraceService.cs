@@ -456,7 +456,7 @@ public override int[] CharacterSetList
 		long	lCallIndex = GetCallIndex();
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "CharacterSetList" );
-			int[]	objRetValue = (int[])m_objInnerService.CharacterSetList;
+			int[]	objRetValue = m_objInnerService.CharacterSetList;
 			m_objHelper.ReturnFunction( lCallIndex, "CharacterSetList", true, objRetValue );
 			return objRetValue;
 		}
@@ -660,7 +660,7 @@ public override Microsoft.PointOfService.RangeOfCharacters[] CustomGlyphList
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "CustomGlyphList" );
 			Microsoft.PointOfService.RangeOfCharacters[]	objRetValue 
-				= (Microsoft.PointOfService.RangeOfCharacters[])m_objInnerService.CustomGlyphList;
+				= m_objInnerService.CustomGlyphList;
 			m_objHelper.ReturnFunction( lCallIndex, "CustomGlyphList", true, objRetValue );
 			return objRetValue;
 		}
@@ -1115,7 +1115,7 @@ public override Microsoft.PointOfService.DisplayScreenMode[] ScreenModeList
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "ScreenModeList" );
 			Microsoft.PointOfService.DisplayScreenMode[]	objRetValue 
-				= (Microsoft.PointOfService.DisplayScreenMode[])m_objInnerService.ScreenModeList;
+				= m_objInnerService.ScreenModeList;
 			m_objHelper.ReturnFunction( lCallIndex, "ScreenModeList", true, objRetValue );
 			return objRetValue;
 		}
@@ -1139,7 +1139,7 @@ public override Microsoft.PointOfService.PowerReporting CapPowerReporting
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "CapPowerReporting" );
 			Microsoft.PointOfService.PowerReporting	objRetValue 
-				= (Microsoft.PointOfService.PowerReporting)m_objInnerService.CapPowerReporting;
+				= m_objInnerService.CapPowerReporting;
 			m_objHelper.ReturnFunction( lCallIndex, "CapPowerReporting", true, objRetValue );
 			return objRetValue;
 		}
@@ -1158,7 +1158,7 @@ public override bool CapStatisticsReporting
 		long	lCallIndex = GetCallIndex();
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "CapStatisticsReporting" );
-			bool	objRetValue = (bool)m_objInnerService.CapStatisticsReporting;
+			bool	objRetValue = m_objInnerService.CapStatisticsReporting;
 			m_objHelper.ReturnFunction( lCallIndex, "CapStatisticsReporting", true, objRetValue );
 			return objRetValue;
 		}
@@ -1177,7 +1177,7 @@ public override bool CapUpdateStatistics
 		long	lCallIndex = GetCallIndex();
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "CapUpdateStatistics" );
-			bool	objRetValue = (bool)m_objInnerService.CapUpdateStatistics;
+			bool	objRetValue = m_objInnerService.CapUpdateStatistics;
 			m_objHelper.ReturnFunction( lCallIndex, "CapUpdateStatistics", true, objRetValue );
 			return objRetValue;
 		}
@@ -1196,7 +1196,7 @@ public override string CheckHealthText
 		long	lCallIndex = GetCallIndex();
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "CheckHealthText" );
-			string	objRetValue = (string)m_objInnerService.CheckHealthText;
+			string	objRetValue = m_objInnerService.CheckHealthText;
 			m_objHelper.ReturnFunction( lCallIndex, "CheckHealthText", true, objRetValue );
 			return objRetValue;
 		}
@@ -1215,7 +1215,7 @@ public override bool Claimed
 		long	lCallIndex = GetCallIndex();
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "Claimed" );
-			bool	objRetValue = (bool)m_objInnerService.Claimed;
+			bool	objRetValue = m_objInnerService.Claimed;
 			m_objHelper.ReturnFunction( lCallIndex, "Claimed", true, objRetValue );
 			return objRetValue;
 		}
@@ -1234,7 +1234,7 @@ public override string DeviceDescription
 		long	lCallIndex = GetCallIndex();
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "DeviceDescription" );
-			string	objRetValue = (string)m_objInnerService.DeviceDescription;
+			string	objRetValue = m_objInnerService.DeviceDescription;
 			m_objHelper.ReturnFunction( lCallIndex, "DeviceDescription", true, objRetValue );
 			return objRetValue;
 		}
@@ -1253,7 +1253,7 @@ public override bool DeviceEnabled
 		long	lCallIndex = GetCallIndex();
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "DeviceEnabled" );
-			bool	objRetValue = (bool)m_objInnerService.DeviceEnabled;
+			bool	objRetValue = m_objInnerService.DeviceEnabled;
 			m_objHelper.ReturnFunction( lCallIndex, "DeviceEnabled", true, objRetValue );
 			return objRetValue;
 		}
@@ -1286,7 +1286,7 @@ public override string DeviceName
 		long	lCallIndex = GetCallIndex();
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "DeviceName" );
-			string	objRetValue = (string)m_objInnerService.DeviceName;
+			string	objRetValue = m_objInnerService.DeviceName;
 			m_objHelper.ReturnFunction( lCallIndex, "DeviceName", true, objRetValue );
 			return objRetValue;
 		}
@@ -1305,7 +1305,7 @@ public override bool FreezeEvents
 		long	lCallIndex = GetCallIndex();
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "FreezeEvents" );
-			bool	objRetValue = (bool)m_objInnerService.FreezeEvents;
+			bool	objRetValue = m_objInnerService.FreezeEvents;
 			m_objHelper.ReturnFunction( lCallIndex, "FreezeEvents", true, objRetValue );
 			return objRetValue;
 		}
@@ -1339,7 +1339,7 @@ public override Microsoft.PointOfService.PowerNotification PowerNotify
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "PowerNotify" );
 			Microsoft.PointOfService.PowerNotification	objRetValue 
-				= (Microsoft.PointOfService.PowerNotification)m_objInnerService.PowerNotify;
+				= m_objInnerService.PowerNotify;
 			m_objHelper.ReturnFunction( lCallIndex, "PowerNotify", true, objRetValue );
 			return objRetValue;
 		}
@@ -1373,7 +1373,7 @@ public override Microsoft.PointOfService.PowerState PowerState
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "PowerState" );
 			Microsoft.PointOfService.PowerState	objRetValue 
-				= (Microsoft.PointOfService.PowerState)m_objInnerService.PowerState;
+				= m_objInnerService.PowerState;
 			m_objHelper.ReturnFunction( lCallIndex, "PowerState", true, objRetValue );
 			return objRetValue;
 		}
@@ -1392,7 +1392,7 @@ public override string ServiceObjectDescription
 		long	lCallIndex = GetCallIndex();
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "ServiceObjectDescription" );
-			string	objRetValue = (string)m_objInnerService.ServiceObjectDescription;
+			string	objRetValue = m_objInnerService.ServiceObjectDescription;
 			m_objHelper.ReturnFunction( lCallIndex, "ServiceObjectDescription", true, objRetValue );
 			return objRetValue;
 		}
@@ -1411,7 +1411,7 @@ public override Version ServiceObjectVersion
 		long	lCallIndex = GetCallIndex();
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "ServiceObjectVersion" );
-			Version	objRetValue = (Version)m_objInnerService.ServiceObjectVersion;
+			Version	objRetValue = m_objInnerService.ServiceObjectVersion;
 			m_objHelper.ReturnFunction( lCallIndex, "ServiceObjectVersion", true, objRetValue );
 			return objRetValue;
 		}
@@ -1431,7 +1431,7 @@ public override Microsoft.PointOfService.ControlState State
 		try{
 			m_objHelper.CallGetProperty( lCallIndex, "State" );
 			Microsoft.PointOfService.ControlState	objRetValue 
-				= (Microsoft.PointOfService.ControlState)m_objInnerService.State;
+				= m_objInnerService.State;
 			m_objHelper.ReturnFunction( lCallIndex, "State", true, objRetValue );
 			return objRetValue;
 		}

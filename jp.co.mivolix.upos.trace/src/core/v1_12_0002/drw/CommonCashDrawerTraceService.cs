@@ -184,7 +184,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
 
                     // The members in this region go through the PosCommon view of the inner
                     // service. The result is the same object either way.
-                    PowerReporting siResult = ((PosCommon)m_objInnerService).CapPowerReporting;
+                    PowerReporting siResult = m_objInnerService.CapPowerReporting;
 
                     m_objHelper.ReturnFunction(lCallIndex, "CapPowerReporting", true, siResult);
                     return siResult;
@@ -207,7 +207,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "CapStatisticsReporting");
 
-                    bool bResult = ((PosCommon)m_objInnerService).CapStatisticsReporting;
+                    bool bResult = m_objInnerService.CapStatisticsReporting;
 
                     m_objHelper.ReturnFunction(lCallIndex, "CapStatisticsReporting", true, bResult);
                     return bResult;
@@ -230,7 +230,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "CapUpdateStatistics");
 
-                    bool bResult = ((PosCommon)m_objInnerService).CapUpdateStatistics;
+                    bool bResult = m_objInnerService.CapUpdateStatistics;
 
                     m_objHelper.ReturnFunction(lCallIndex, "CapUpdateStatistics", true, bResult);
                     return bResult;
@@ -253,7 +253,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "CheckHealthText");
 
-                    string bResult = ((PosCommon)m_objInnerService).CheckHealthText;
+                    string bResult = m_objInnerService.CheckHealthText;
 
                     m_objHelper.ReturnFunction(lCallIndex, "CheckHealthText", true, bResult);
                     return bResult;
@@ -276,7 +276,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "Claimed");
 
-                    bool bResult = ((PosCommon)m_objInnerService).Claimed;
+                    bool bResult = m_objInnerService.Claimed;
 
                     m_objHelper.ReturnFunction(lCallIndex, "Claimed", true, bResult);
                     return bResult;
@@ -299,7 +299,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "DeviceDescription");
 
-                    string bResult = ((PosCommon)m_objInnerService).DeviceDescription;
+                    string bResult = m_objInnerService.DeviceDescription;
 
                     m_objHelper.ReturnFunction(lCallIndex, "DeviceDescription", true, bResult);
                     return bResult;
@@ -322,7 +322,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "DeviceEnabled");
 
-                    bool bResult = ((PosCommon)m_objInnerService).DeviceEnabled;
+                    bool bResult = m_objInnerService.DeviceEnabled;
 
                     m_objHelper.ReturnFunction(lCallIndex, "DeviceEnabled", true, bResult);
                     return bResult;
@@ -343,7 +343,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                     // appears in the trace followed by its exception.
                     m_objHelper.CallSetProperty(lCallIndex, "DeviceEnabled", value);
 
-                    ((PosCommon)m_objInnerService).DeviceEnabled = value;
+                    m_objInnerService.DeviceEnabled = value;
 
                     m_objHelper.ReturnFunction(lCallIndex, "DeviceEnabled", false, null);
                 }
@@ -365,7 +365,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "DeviceName");
 
-                    string bResult = ((PosCommon)m_objInnerService).DeviceName;
+                    string bResult = m_objInnerService.DeviceName;
 
                     m_objHelper.ReturnFunction(lCallIndex, "DeviceName", true, bResult);
                     return bResult;
@@ -388,7 +388,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "FreezeEvents");
 
-                    bool bResult = ((PosCommon)m_objInnerService).FreezeEvents;
+                    bool bResult = m_objInnerService.FreezeEvents;
 
                     m_objHelper.ReturnFunction(lCallIndex, "FreezeEvents", true, bResult);
                     return bResult;
@@ -407,7 +407,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallSetProperty(lCallIndex, "FreezeEvents", value);
 
-                    ((PosCommon)m_objInnerService).FreezeEvents = value;
+                    m_objInnerService.FreezeEvents = value;
 
                     m_objHelper.ReturnFunction(lCallIndex, "FreezeEvents", false, null);
                 }
@@ -429,7 +429,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "PowerNotify");
 
-                    PowerNotification siResult = ((PosCommon)m_objInnerService).PowerNotify;
+                    PowerNotification siResult = m_objInnerService.PowerNotify;
 
                     m_objHelper.ReturnFunction(lCallIndex, "PowerNotify", true, siResult);
                     return siResult;
@@ -448,7 +448,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallSetProperty(lCallIndex, "PowerNotify", value);
 
-                    ((PosCommon)m_objInnerService).PowerNotify = value;
+                    m_objInnerService.PowerNotify = value;
 
                     m_objHelper.ReturnFunction(lCallIndex, "PowerNotify", false, null);
                 }
@@ -470,7 +470,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "PowerState");
 
-                    PowerState siResult = ((PosCommon)m_objInnerService).PowerState;
+                    PowerState siResult = m_objInnerService.PowerState;
 
                     m_objHelper.ReturnFunction(lCallIndex, "PowerState", true, siResult);
                     return siResult;
@@ -493,7 +493,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "ServiceObjectDescription");
 
-                    string bResult = ((PosCommon)m_objInnerService).ServiceObjectDescription;
+                    string bResult = m_objInnerService.ServiceObjectDescription;
 
                     m_objHelper.ReturnFunction(lCallIndex, "ServiceObjectDescription", true, bResult);
                     return bResult;
@@ -516,7 +516,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "ServiceObjectVersion");
 
-                    Version bResult = ((PosCommon)m_objInnerService).ServiceObjectVersion;
+                    Version bResult = m_objInnerService.ServiceObjectVersion;
 
                     m_objHelper.ReturnFunction(lCallIndex, "ServiceObjectVersion", true, bResult);
                     return bResult;
@@ -539,7 +539,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "State");
 
-                    ControlState siResult = ((PosCommon)m_objInnerService).State;
+                    ControlState siResult = m_objInnerService.State;
 
                     m_objHelper.ReturnFunction(lCallIndex, "State", true, siResult);
                     return siResult;
@@ -612,7 +612,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 m_objHelper.CallMethod(lCallIndex, "UpdateStatistics", statistics, value);
 
-                ((PosCommon)m_objInnerService).UpdateStatistics(statistics, value);
+                m_objInnerService.UpdateStatistics(statistics, value);
 
                 m_objHelper.ReturnFunction(lCallIndex, "UpdateStatistics", false, null);
             }
@@ -633,7 +633,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 // instead of spreading its items as separate ones.
                 m_objHelper.CallMethod(lCallIndex, "UpdateStatistics", new Object[] { statistics });
 
-                ((PosCommon)m_objInnerService).UpdateStatistics(statistics);
+                m_objInnerService.UpdateStatistics(statistics);
 
                 m_objHelper.ReturnFunction(lCallIndex, "UpdateStatistics", false, null);
             }
@@ -652,7 +652,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 m_objHelper.CallMethod(lCallIndex, "UpdateStatistic", name, value);
 
-                ((PosCommon)m_objInnerService).UpdateStatistic(name, value);
+                m_objInnerService.UpdateStatistic(name, value);
 
                 m_objHelper.ReturnFunction(lCallIndex, "UpdateStatistic", false, null);
             }
@@ -671,7 +671,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 m_objHelper.CallMethod(lCallIndex, "RetrieveStatistic", statistic);
 
-                string bResult = ((PosCommon)m_objInnerService).RetrieveStatistic(statistic);
+                string bResult = m_objInnerService.RetrieveStatistic(statistic);
 
                 m_objHelper.ReturnFunction(lCallIndex, "RetrieveStatistic", true, bResult);
 
@@ -693,7 +693,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 // The names array is wrapped as one argument, as in UpdateStatistics.
                 m_objHelper.CallMethod(lCallIndex, "RetrieveStatistics", new Object[] { statistics });
 
-                string bResult = ((PosCommon)m_objInnerService).RetrieveStatistics(statistics);
+                string bResult = m_objInnerService.RetrieveStatistics(statistics);
 
                 m_objHelper.ReturnFunction(lCallIndex, "RetrieveStatistics", true, bResult);
 
@@ -714,7 +714,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 m_objHelper.CallMethod(lCallIndex, "RetrieveStatistics", statistics);
 
-                string bResult = ((PosCommon)m_objInnerService).RetrieveStatistics(statistics);
+                string bResult = m_objInnerService.RetrieveStatistics(statistics);
 
                 m_objHelper.ReturnFunction(lCallIndex, "RetrieveStatistics", true, bResult);
 
@@ -735,7 +735,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 m_objHelper.CallMethod(lCallIndex, "RetrieveStatistics", null);
 
-                string bResult = ((PosCommon)m_objInnerService).RetrieveStatistics();
+                string bResult = m_objInnerService.RetrieveStatistics();
 
                 m_objHelper.ReturnFunction(lCallIndex, "RetrieveStatistics", true, bResult);
 
@@ -756,7 +756,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 m_objHelper.CallMethod(lCallIndex, "ResetStatistic", statistic);
 
-                ((PosCommon)m_objInnerService).ResetStatistic(statistic);
+                m_objInnerService.ResetStatistic(statistic);
 
                 m_objHelper.ReturnFunction(lCallIndex, "ResetStatistic", false, null);
             }
@@ -776,7 +776,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 // The names array is wrapped as one argument, as in UpdateStatistics.
                 m_objHelper.CallMethod(lCallIndex, "ResetStatistics", new Object[] { statistics });
 
-                ((PosCommon)m_objInnerService).ResetStatistics(statistics);
+                m_objInnerService.ResetStatistics(statistics);
 
                 m_objHelper.ReturnFunction(lCallIndex, "ResetStatistics", false, null);
             }
@@ -795,7 +795,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 m_objHelper.CallMethod(lCallIndex, "ResetStatistics", statistics);
 
-                ((PosCommon)m_objInnerService).ResetStatistics(statistics);
+                m_objInnerService.ResetStatistics(statistics);
 
                 m_objHelper.ReturnFunction(lCallIndex, "ResetStatistics", false, null);
             }
@@ -814,7 +814,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 m_objHelper.CallMethod(lCallIndex, "ResetStatistics", null);
 
-                ((PosCommon)m_objInnerService).ResetStatistics();
+                m_objInnerService.ResetStatistics();
 
                 m_objHelper.ReturnFunction(lCallIndex, "ResetStatistics", false, null);
             }
@@ -832,7 +832,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             try
             {
                 m_objHelper.CallMethod(lCallIndex, "Release", null);
-                ((PosCommon)m_objInnerService).Release();
+                m_objInnerService.Release();
                 m_objHelper.ReturnFunction(lCallIndex, "Release", false, null);
             }
             catch (Exception e)
@@ -853,7 +853,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 m_objHelper.CallMethod(lCallIndex, "DirectIO",
                     command, data, obj);
 
-                DirectIOData objResult = ((PosCommon)m_objInnerService).DirectIO(command, data, obj);
+                DirectIOData objResult = m_objInnerService.DirectIO(command, data, obj);
 
                 m_objHelper.ReturnFunction(lCallIndex, "DirectIO", true, objResult);
                 return objResult;
@@ -911,7 +911,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 m_objHelper.CallMethod(lCallIndex, "Open", null);
 
-                ((PosCommon)m_objInnerService).Open();
+                m_objInnerService.Open();
 
                 m_objHelper.ReturnFunction(lCallIndex, "Open", false, null);
             }
@@ -935,7 +935,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             try
             {
                 m_objHelper.CallMethod(lCallIndex, "Close", null);
-                ((PosCommon)m_objInnerService).Close();
+                m_objInnerService.Close();
                 m_objHelper.ReturnFunction(lCallIndex, "Close", false, null);
                 m_objHelper.EndTrace();
             }
@@ -957,7 +957,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             try
             {
                 m_objHelper.CallMethod(lCallIndex, "Claim", timeout);
-                ((PosCommon)m_objInnerService).Claim(timeout);
+                m_objInnerService.Claim(timeout);
                 m_objHelper.ReturnFunction(lCallIndex, "Claim", false, null);
             }
             catch (Exception e)
@@ -976,7 +976,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 m_objHelper.CallMethod(lCallIndex, "CheckHealth", level);
 
-                string bResult = ((PosCommon)m_objInnerService).CheckHealth(level);
+                string bResult = m_objInnerService.CheckHealth(level);
 
                 m_objHelper.ReturnFunction(lCallIndex, "CheckHealth", true, bResult);
 
@@ -999,7 +999,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "CapCompareFirmwareVersion");
 
-                    bool bResult = ((PosCommon)m_objInnerService).CapCompareFirmwareVersion;
+                    bool bResult = m_objInnerService.CapCompareFirmwareVersion;
                     // The result is logged as its string form, "True" or "False". Callers still
                     // receive the bool.
                     string bRetValue = bResult.ToString();
@@ -1024,7 +1024,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 {
                     m_objHelper.CallGetProperty(lCallIndex, "CapUpdateFirmware");
 
-                    bool bResult = ((PosCommon)m_objInnerService).CapUpdateFirmware;
+                    bool bResult = m_objInnerService.CapUpdateFirmware;
                     // Logged as text, as in CapCompareFirmwareVersion. The bool itself is
                     // returned.
                     string bRetValue = bResult.ToString();
@@ -1047,7 +1047,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 m_objHelper.CallMethod(lCallIndex, "CompareFirmwareVersion", firmwareFileName);
 
-                CompareFirmwareResult bResult = ((PosCommon)m_objInnerService).CompareFirmwareVersion(firmwareFileName);
+                CompareFirmwareResult bResult = m_objInnerService.CompareFirmwareVersion(firmwareFileName);
 
                 // The end entry goes through CallEndMethod and records the file name together with
                 // the comparison result, not through ReturnFunction.
@@ -1070,7 +1070,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 m_objHelper.CallMethod(lCallIndex, "UpdateFirmware", firmwareFileName);
 
-                ((PosCommon)m_objInnerService).UpdateFirmware(firmwareFileName);
+                m_objInnerService.UpdateFirmware(firmwareFileName);
 
                 // The end entry repeats the file name. There is no return value to record.
                 m_objHelper.CallEndMethod(lCallIndex, "UpdateFirmware", new Object[] { firmwareFileName });
@@ -1097,7 +1097,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 // subscriber.
                 if (this.TraceDirectIOEvent == null)
                 {
-                    ((PosCommon)m_objInnerService).DirectIOEvent
+                    m_objInnerService.DirectIOEvent
                         += new DirectIOEventHandler(m_objInnerService_DirectIOEvent);
                 }
                 this.TraceDirectIOEvent += value;
@@ -1110,7 +1110,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 this.TraceDirectIOEvent -= value;
                 if (this.TraceDirectIOEvent == null)
                 {
-                    ((PosCommon)m_objInnerService).DirectIOEvent
+                    m_objInnerService.DirectIOEvent
                         -= new DirectIOEventHandler(m_objInnerService_DirectIOEvent);
                 }
             }
@@ -1159,7 +1159,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
             {
                 if (this.TraceStatusUpdateEvent == null)
                 {
-                    ((PosCommon)m_objInnerService).StatusUpdateEvent
+                    m_objInnerService.StatusUpdateEvent
                         += new StatusUpdateEventHandler(m_objInnerService_StatusUpdateEvent);
                 }
                 this.TraceStatusUpdateEvent += value;
@@ -1169,7 +1169,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.drw
                 this.TraceStatusUpdateEvent -= value;
                 if (this.TraceStatusUpdateEvent == null)
                 {
-                    ((PosCommon)m_objInnerService).StatusUpdateEvent
+                    m_objInnerService.StatusUpdateEvent
                         -= new StatusUpdateEventHandler(m_objInnerService_StatusUpdateEvent);
                 }
             }

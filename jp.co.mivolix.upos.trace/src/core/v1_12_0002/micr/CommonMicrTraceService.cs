@@ -852,7 +852,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.micr
             {
                 // The null array marks a call with no arguments in the trace. The cast picks the
                 // object[] parameter form rather than a single null argument.
-                m_objHelper.CallMethod(lCallIndex, "EndRemoval", (object[])null);
+                m_objHelper.CallMethod(lCallIndex, "EndRemoval", null);
                 m_objInnerService.EndRemoval();
                 m_objHelper.ReturnFunction(lCallIndex, "EndRemoval", false, null);
             }
@@ -871,7 +871,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.micr
             long lCallIndex = GetCallIndex();
             try
             {
-                m_objHelper.CallMethod(lCallIndex, "EndInsertion", (object[])null);
+                m_objHelper.CallMethod(lCallIndex, "EndInsertion", null);
                 m_objInnerService.EndInsertion();
                 m_objHelper.ReturnFunction(lCallIndex, "EndInsertion", false, null);
             }
@@ -931,7 +931,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.micr
             long lCallIndex = GetCallIndex();
             try
             {
-                m_objHelper.CallMethod(lCallIndex, "ClearInput", (object[])null);
+                m_objHelper.CallMethod(lCallIndex, "ClearInput", null);
                 m_objInnerService.ClearInput();
                 m_objHelper.ReturnFunction(lCallIndex, "ClearInput", false, null);
             }
@@ -950,7 +950,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.micr
             long lCallIndex = GetCallIndex();
             try
             {
-                m_objHelper.CallMethod(lCallIndex, "ClearInputProperties", (object[])null);
+                m_objHelper.CallMethod(lCallIndex, "ClearInputProperties", null);
                 m_objInnerService.ClearInputProperties();
                 m_objHelper.ReturnFunction(lCallIndex, "ClearInputProperties", false, null);
             }
@@ -1102,7 +1102,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.micr
             long lCallIndex = GetCallIndex();
             try
             {
-                m_objHelper.CallMethod(lCallIndex, "RetrieveStatistics", (object[])null);
+                m_objHelper.CallMethod(lCallIndex, "RetrieveStatistics", null);
                 string ret = m_objInnerService.RetrieveStatistics();
                 m_objHelper.ReturnFunction(lCallIndex, "RetrieveStatistics", true, ret);
                 return ret;
@@ -1184,7 +1184,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.micr
             long lCallIndex = GetCallIndex();
             try
             {
-                m_objHelper.CallMethod(lCallIndex, "ResetStatistics", (object[])null);
+                m_objHelper.CallMethod(lCallIndex, "ResetStatistics", null);
                 m_objInnerService.ResetStatistics();
                 m_objHelper.ReturnFunction(lCallIndex, "ResetStatistics", false, null);
             }
@@ -1203,7 +1203,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.micr
             long lCallIndex = GetCallIndex();
             try
             {
-                m_objHelper.CallMethod(lCallIndex, "Release", (object[])null);
+                m_objHelper.CallMethod(lCallIndex, "Release", null);
                 m_objInnerService.Release();
                 m_objHelper.ReturnFunction(lCallIndex, "Release", false, null);
             }
@@ -1286,7 +1286,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.micr
             long lCallIndex = GetCallIndex();
             try
             {
-                m_objHelper.CallMethod(lCallIndex, "Open", (object[])null);
+                m_objHelper.CallMethod(lCallIndex, "Open", null);
                 m_objInnerService.Open();
                 m_objHelper.ReturnFunction(lCallIndex, "Open", false, null);
             }
@@ -1309,7 +1309,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.micr
             long lCallIndex = GetCallIndex();
             try
             {
-                m_objHelper.CallMethod(lCallIndex, "Close", (object[])null);
+                m_objHelper.CallMethod(lCallIndex, "Close", null);
                 m_objInnerService.Close();
                 m_objHelper.ReturnFunction(lCallIndex, "Close", false, null);
 

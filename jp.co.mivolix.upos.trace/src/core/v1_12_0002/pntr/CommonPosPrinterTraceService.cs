@@ -5698,11 +5698,11 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.pntr
                 {
                     this.m_objInnerService.OutputCompleteEvent += new OutputCompleteEventHandler(m_objInnerService_OutputCompleteEvent);
                 }
-                TraceOutputCompleteEvent += (OutputCompleteEventHandler)value;
+                TraceOutputCompleteEvent += value;
             }
             remove
             {
-                TraceOutputCompleteEvent -= (OutputCompleteEventHandler)value;
+                TraceOutputCompleteEvent -= value;
                 // The check runs after the removal, so it is true only once the last subscriber is
                 // gone.
                 if (TraceOutputCompleteEvent == null)
@@ -5760,11 +5760,11 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.pntr
                 {
                     this.m_objInnerService.ErrorEvent += new DeviceErrorEventHandler(m_objInnerService_ErrorEvent);
                 }
-                TraceErrorEvent += (DeviceErrorEventHandler)value;
+                TraceErrorEvent += value;
             }
             remove
             {
-                TraceErrorEvent -= (DeviceErrorEventHandler)value;
+                TraceErrorEvent -= value;
                 if (TraceErrorEvent == null)
                 {
                     this.m_objInnerService.ErrorEvent -= new DeviceErrorEventHandler(m_objInnerService_ErrorEvent);
@@ -5814,11 +5814,11 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.pntr
                 {
                     this.m_objInnerService.DirectIOEvent += new DirectIOEventHandler(m_objInnerService_DirectIOEvent);
                 }
-                TraceDirectIOEvent += (DirectIOEventHandler)value;
+                TraceDirectIOEvent += value;
             }
             remove
             {
-                TraceDirectIOEvent -= (DirectIOEventHandler)value;
+                TraceDirectIOEvent -= value;
                 if (TraceDirectIOEvent == null)
                 {
                     this.m_objInnerService.DirectIOEvent -= new DirectIOEventHandler(m_objInnerService_DirectIOEvent);
@@ -5868,11 +5868,11 @@ namespace jp.co.mivolix.upos.trace.core.v1_12_0002.pntr
                 {
                     this.m_objInnerService.StatusUpdateEvent += new StatusUpdateEventHandler(m_objInnerService_StatusUpdateEvent);
                 }
-                TraceStatusUpdateEvent += (StatusUpdateEventHandler)value;
+                TraceStatusUpdateEvent += value;
             }
             remove
             {
-                TraceStatusUpdateEvent -= (StatusUpdateEventHandler)value;
+                TraceStatusUpdateEvent -= value;
                 if (TraceStatusUpdateEvent == null)
                 {
                     this.m_objInnerService.StatusUpdateEvent -= new StatusUpdateEventHandler(m_objInnerService_StatusUpdateEvent);

@@ -2054,7 +2054,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001.disp {
 			// runtime type.
 			try {
 				// Before calling a method
-				m_objHelper.CallMethod(lCallIndex, "UpdateStatistics", statistics, (object)value);
+				m_objHelper.CallMethod(lCallIndex, "UpdateStatistics", statistics, value);
 				// call a method of inner service
 				m_objInnerService.UpdateStatistics(statistics, value);
 				// Processing after a call method
@@ -2099,7 +2099,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001.disp {
 			long lCallIndex = GetCallIndex();
 			try {
 				// Before calling a method
-				m_objHelper.CallMethod(lCallIndex, "UpdateStatistic", name, (object)value);
+				m_objHelper.CallMethod(lCallIndex, "UpdateStatistic", name, value);
 				// call a method of inner service
 				m_objInnerService.UpdateStatistic(name, value);
 				// Processing after a call method

@@ -2303,7 +2303,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.disp
                     m_objHelper.CallGetProperty(lIdxLog, "CapCompareFirmwareVersion");
                     // These firmware members are reached through PosCommon rather than through
                     // LineDisplay directly.
-                    bool blRet = (m_objInnerService as PosCommon).CapCompareFirmwareVersion;
+                    bool blRet = m_objInnerService .CapCompareFirmwareVersion;
 
                     // The result is logged as its string form, while the caller still gets the
                     // bool itself.
@@ -2327,7 +2327,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.disp
                 try
                 {
                     m_objHelper.CallGetProperty(lIdxLog, "CapUpdateFirmware");
-                    bool blRet = (m_objInnerService as PosCommon).CapUpdateFirmware;
+                    bool blRet = m_objInnerService .CapUpdateFirmware;
 
                     // As with CapCompareFirmwareVersion, the trace gets the text form and the
                     // caller gets the bool.
@@ -2354,7 +2354,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.disp
             {
                 m_objHelper.CallMethod(lIdxLog, "CompareFirmwareVersion", new Object[] { firmwareFileName });
                 // The result is handed back after it has been logged with the file name.
-                CompareFirmwareResult ret = (m_objInnerService as PosCommon).CompareFirmwareVersion(firmwareFileName);
+                CompareFirmwareResult ret = m_objInnerService .CompareFirmwareVersion(firmwareFileName);
                 // The return is logged with CallEndMethod, with the file name and the comparison
                 // result together in one argument list.
                 m_objHelper.CallEndMethod(lIdxLog, "CompareFirmwareVersion", new Object[] { firmwareFileName, ret });
@@ -2373,7 +2373,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.disp
             try
             {
                 m_objHelper.CallMethod(lIdxLog, "UpdateFirmware", new Object[] { firmwareFileName });
-                (m_objInnerService as PosCommon).UpdateFirmware(firmwareFileName);
+                m_objInnerService .UpdateFirmware(firmwareFileName);
                 // The end entry repeats the file name so the trace shows which file the update
                 // finished for.
                 m_objHelper.CallEndMethod(lIdxLog, "UpdateFirmware", new Object[] { firmwareFileName });

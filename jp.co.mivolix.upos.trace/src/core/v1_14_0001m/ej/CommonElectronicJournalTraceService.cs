@@ -97,7 +97,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                     m_objHelper.CallGetProperty(lIndex, "CapCompareFirmwareVersion");
                     // Common UnifiedPOS members are reached through the PosCommon base type. The
                     // electronic journal members further down use the inner service directly.
-                    bool bReturn = ((PosCommon)m_objInnerService).CapCompareFirmwareVersion;
+                    bool bReturn = m_objInnerService.CapCompareFirmwareVersion;
                     // This property and CapUpdateFirmware pass the result to ReturnFunction as a
                     // string. The other getters pass the raw value.
                     string strValue = bReturn.ToString();
@@ -125,7 +125,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "CapPowerReporting");
-                    PowerReporting enumReturn = ((PosCommon)m_objInnerService).CapPowerReporting;
+                    PowerReporting enumReturn = m_objInnerService.CapPowerReporting;
                     m_objHelper.ReturnFunction(lIndex, "CapPowerReporting", true, enumReturn);
 
                     return enumReturn;
@@ -148,7 +148,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "CapStatisticsReporting");
-                    bool bReturn = ((PosCommon)m_objInnerService).CapStatisticsReporting;
+                    bool bReturn = m_objInnerService.CapStatisticsReporting;
                     m_objHelper.ReturnFunction(lIndex, "CapStatisticsReporting", true, bReturn);
 
                     return bReturn;
@@ -171,7 +171,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "CapUpdateFirmware");
-                    bool bReturn = ((PosCommon)m_objInnerService).CapUpdateFirmware;
+                    bool bReturn = m_objInnerService.CapUpdateFirmware;
                     string strValue = bReturn.ToString();
                     m_objHelper.ReturnFunction(lIndex, "CapUpdateFirmware", true, strValue);
 
@@ -195,7 +195,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "CapUpdateStatistics");
-                    bool bReturn = ((PosCommon)m_objInnerService).CapUpdateStatistics;
+                    bool bReturn = m_objInnerService.CapUpdateStatistics;
                     m_objHelper.ReturnFunction(lIndex, "CapUpdateStatistics", true, bReturn);
 
                     return bReturn;
@@ -218,7 +218,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "CheckHealthText");
-                    string strReturn = ((PosCommon)m_objInnerService).CheckHealthText;
+                    string strReturn = m_objInnerService.CheckHealthText;
                     m_objHelper.ReturnFunction(lIndex, "CheckHealthText", true, strReturn);
 
                     return strReturn;
@@ -241,7 +241,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "Claimed");
-                    bool bReturn = ((PosCommon)m_objInnerService).Claimed;
+                    bool bReturn = m_objInnerService.Claimed;
                     m_objHelper.ReturnFunction(lIndex, "Claimed", true, bReturn);
 
                     return bReturn;
@@ -264,7 +264,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "DeviceDescription");
-                    string strReturn = ((PosCommon)m_objInnerService).DeviceDescription;
+                    string strReturn = m_objInnerService.DeviceDescription;
                     m_objHelper.ReturnFunction(lIndex, "DeviceDescription", true, strReturn);
 
                     return strReturn;
@@ -287,7 +287,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "DeviceEnabled");
-                    bool bReturn = ((PosCommon)m_objInnerService).DeviceEnabled;
+                    bool bReturn = m_objInnerService.DeviceEnabled;
                     m_objHelper.ReturnFunction(lIndex, "DeviceEnabled", true, bReturn);
 
                     return bReturn;
@@ -306,7 +306,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                     // The requested value is recorded before it is applied. A rejected set
                     // therefore shows as a set record followed by an exception record.
                     m_objHelper.CallSetProperty(lIndex, "DeviceEnabled", value);
-                    ((PosCommon)m_objInnerService).DeviceEnabled = value;
+                    m_objInnerService.DeviceEnabled = value;
                     // A setter has no result, so the return record is written with the flag false
                     // and a null value.
                     m_objHelper.ReturnFunction(lIndex, "DeviceEnabled", false, null);
@@ -329,7 +329,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "DeviceName");
-                    string strReturn = ((PosCommon)m_objInnerService).DeviceName;
+                    string strReturn = m_objInnerService.DeviceName;
                     m_objHelper.ReturnFunction(lIndex, "DeviceName", true, strReturn);
 
                     return strReturn;
@@ -352,7 +352,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "FreezeEvents");
-                    bool bReturn = ((PosCommon)m_objInnerService).FreezeEvents;
+                    bool bReturn = m_objInnerService.FreezeEvents;
                     m_objHelper.ReturnFunction(lIndex, "FreezeEvents", true, bReturn);
 
                     return bReturn;
@@ -369,7 +369,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallSetProperty(lIndex, "FreezeEvents", value);
-                    ((PosCommon)m_objInnerService).FreezeEvents = value;
+                    m_objInnerService.FreezeEvents = value;
                     m_objHelper.ReturnFunction(lIndex, "FreezeEvents", false, null);
                 }
                 catch (System.Exception exp)
@@ -390,7 +390,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "PowerNotify");
-                    PowerNotification enumReturn = ((PosCommon)m_objInnerService).PowerNotify;
+                    PowerNotification enumReturn = m_objInnerService.PowerNotify;
                     m_objHelper.ReturnFunction(lIndex, "PowerNotify", true, enumReturn);
 
                     return enumReturn;
@@ -407,7 +407,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallSetProperty(lIndex, "PowerNotify", value);
-                    ((PosCommon)m_objInnerService).PowerNotify = value;
+                    m_objInnerService.PowerNotify = value;
                     m_objHelper.ReturnFunction(lIndex, "PowerNotify", false, null);
                 }
                 catch (System.Exception exp)
@@ -428,7 +428,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "PowerState");
-                    PowerState enumReturn = ((PosCommon)m_objInnerService).PowerState;
+                    PowerState enumReturn = m_objInnerService.PowerState;
                     m_objHelper.ReturnFunction(lIndex, "PowerState", true, enumReturn);
 
                     return enumReturn;
@@ -451,7 +451,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "ServiceObjectDescription");
-                    string strReturn = ((PosCommon)m_objInnerService).ServiceObjectDescription;
+                    string strReturn = m_objInnerService.ServiceObjectDescription;
                     m_objHelper.ReturnFunction(lIndex, "ServiceObjectDescription", true, strReturn);
 
                     return strReturn;
@@ -474,7 +474,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "ServiceObjectVersion");
-                    System.Version objReturn = ((PosCommon)m_objInnerService).ServiceObjectVersion;
+                    System.Version objReturn = m_objInnerService.ServiceObjectVersion;
                     m_objHelper.ReturnFunction(lIndex, "ServiceObjectVersion", true, objReturn);
 
                     return objReturn;
@@ -497,7 +497,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 try
                 {
                     m_objHelper.CallGetProperty(lIndex, "State");
-                    ControlState enumReturn = ((PosCommon)m_objInnerService).State;
+                    ControlState enumReturn = m_objInnerService.State;
                     m_objHelper.ReturnFunction(lIndex, "State", true, enumReturn);
 
                     return enumReturn;
@@ -520,7 +520,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 // keeps exactly one forwarding subscription however many handlers are added.
                 if (this.TraceDirectIOEvent == null)
                 {
-                    ((PosCommon)m_objInnerService).DirectIOEvent += new Microsoft.PointOfService.DirectIOEventHandler(this.m_objInnerService_DirectIOEvent);
+                    m_objInnerService.DirectIOEvent += new Microsoft.PointOfService.DirectIOEventHandler(this.m_objInnerService_DirectIOEvent);
                 }
                 // The handler is stored on the private event, never on the inner service. The
                 // inner service sees only the forwarding method.
@@ -535,7 +535,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 // delegate works for removal because delegates compare equal by target and method.
                 if (this.TraceDirectIOEvent == null)
                 {
-                    ((PosCommon)m_objInnerService).DirectIOEvent -= new Microsoft.PointOfService.DirectIOEventHandler(this.m_objInnerService_DirectIOEvent);
+                    m_objInnerService.DirectIOEvent -= new Microsoft.PointOfService.DirectIOEventHandler(this.m_objInnerService_DirectIOEvent);
                 }
             }
         }
@@ -586,7 +586,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             {
                 if (this.TraceStatusUpdateEvent == null)
                 {
-                    ((PosCommon)m_objInnerService).StatusUpdateEvent += new Microsoft.PointOfService.StatusUpdateEventHandler(this.m_objInnerService_StatusUpdateEvent);
+                    m_objInnerService.StatusUpdateEvent += new Microsoft.PointOfService.StatusUpdateEventHandler(this.m_objInnerService_StatusUpdateEvent);
                 }
                 this.TraceStatusUpdateEvent += value;
             }
@@ -595,7 +595,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 this.TraceStatusUpdateEvent -= value;
                 if (this.TraceStatusUpdateEvent == null)
                 {
-                    ((PosCommon)m_objInnerService).StatusUpdateEvent -= new Microsoft.PointOfService.StatusUpdateEventHandler(this.m_objInnerService_StatusUpdateEvent);
+                    m_objInnerService.StatusUpdateEvent -= new Microsoft.PointOfService.StatusUpdateEventHandler(this.m_objInnerService_StatusUpdateEvent);
                 }
             }
         }
@@ -638,7 +638,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 // The health-check level is logged as the call argument before the device runs the
                 // check.
                 m_objHelper.CallMethod(lIndex, "CheckHealth", level);
-                string strReturn = ((PosCommon)m_objInnerService).CheckHealth(level);
+                string strReturn = m_objInnerService.CheckHealth(level);
                 m_objHelper.ReturnFunction(lIndex, "CheckHealth", true, strReturn);
 
                 return strReturn;
@@ -662,7 +662,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 // The timeout is logged as given, so a negative or zero wait value can be seen in
                 // the trace.
                 m_objHelper.CallMethod(lIndex, "Claim", timeout);
-                ((PosCommon)m_objInnerService).Claim(timeout);
+                m_objInnerService.Claim(timeout);
                 m_objHelper.ReturnFunction(lIndex, "Claim", false, null);
             }
             catch (System.Exception exp)
@@ -681,7 +681,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             {
                 // A null argument list marks a method that takes no parameters.
                 m_objHelper.CallMethod(lIndex, "Close", null);
-                ((PosCommon)m_objInnerService).Close();
+                m_objInnerService.Close();
                 m_objHelper.ReturnFunction(lIndex, "Close", false, null);
                 // The trace is closed only after the device has closed successfully. If Close
                 // throws, the exception is logged and the trace stays open.
@@ -710,7 +710,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             try
             {
                 m_objHelper.CallMethod(lIndex, "CompareFirmwareVersion", firmwareFileName);
-                CompareFirmwareResult enumReturn = ((PosCommon)m_objInnerService).CompareFirmwareVersion(firmwareFileName);
+                CompareFirmwareResult enumReturn = m_objInnerService.CompareFirmwareVersion(firmwareFileName);
                 // The firmware file name and the comparison result are logged together in one end
                 // record.
                 m_objHelper.CallEndMethod(lIndex, "CompareFirmwareVersion", firmwareFileName, enumReturn);
@@ -738,7 +738,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 // All three DirectIO inputs are logged. The object argument goes to the helper as
                 // it stands.
                 m_objHelper.CallMethod(lIndex, "DirectIO", command, data, obj);
-                DirectIOData objReturn = ((PosCommon)m_objInnerService).DirectIO(command, data, obj);
+                DirectIOData objReturn = m_objInnerService.DirectIO(command, data, obj);
                 m_objHelper.ReturnFunction(lIndex, "DirectIO", true, objReturn);
 
                 return objReturn;
@@ -797,7 +797,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             try
             {
                 m_objHelper.CallMethod(lIndex, "Open", null);
-                ((PosCommon)m_objInnerService).Open();
+                m_objInnerService.Open();
                 m_objHelper.ReturnFunction(lIndex, "Open", false, null);
             }
             catch (System.Exception exp)
@@ -818,7 +818,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             try
             {
                 m_objHelper.CallMethod(lIndex, "Release", null);
-                ((PosCommon)m_objInnerService).Release();
+                m_objInnerService.Release();
                 m_objHelper.ReturnFunction(lIndex, "Release", false, null);
             }
             catch (System.Exception exp)
@@ -837,7 +837,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             try
             {
                 m_objHelper.CallMethod(lIndex, "ResetStatistic", statistic);
-                ((PosCommon)m_objInnerService).ResetStatistic(statistic);
+                m_objInnerService.ResetStatistic(statistic);
                 m_objHelper.ReturnFunction(lIndex, "ResetStatistic", false, null);
             }
             catch (System.Exception exp)
@@ -858,7 +858,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 // The array is wrapped in an object[]. Otherwise the helper's argument list would
                 // take the names as separate arguments instead of one argument.
                 m_objHelper.CallMethod(lIndex, "ResetStatistics", new object[] { statistics });
-                ((PosCommon)m_objInnerService).ResetStatistics(statistics);
+                m_objInnerService.ResetStatistics(statistics);
                 m_objHelper.ReturnFunction(lIndex, "ResetStatistics", false, null);
             }
             catch (System.Exception exp)
@@ -879,7 +879,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 // The category value is logged as one argument, unlike the string-array overload
                 // above.
                 m_objHelper.CallMethod(lIndex, "ResetStatistics", statistics);
-                ((PosCommon)m_objInnerService).ResetStatistics(statistics);
+                m_objInnerService.ResetStatistics(statistics);
                 m_objHelper.ReturnFunction(lIndex, "ResetStatistics", false, null);
             }
             catch (System.Exception exp)
@@ -897,7 +897,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             try
             {
                 m_objHelper.CallMethod(lIndex, "ResetStatistics", null);
-                ((PosCommon)m_objInnerService).ResetStatistics();
+                m_objInnerService.ResetStatistics();
                 m_objHelper.ReturnFunction(lIndex, "ResetStatistics", false, null);
             }
             catch (System.Exception exp)
@@ -917,7 +917,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             try
             {
                 m_objHelper.CallMethod(lIndex, "RetrieveStatistic", statistic);
-                string strReturn = ((PosCommon)m_objInnerService).RetrieveStatistic(statistic);
+                string strReturn = m_objInnerService.RetrieveStatistic(statistic);
                 m_objHelper.ReturnFunction(lIndex, "RetrieveStatistic", true, strReturn);
 
                 return strReturn;
@@ -941,7 +941,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 // The array is wrapped so that the helper logs it as one argument rather than as
                 // separate names.
                 m_objHelper.CallMethod(lIndex, "RetrieveStatistics", new object[] { statistics });
-                string strReturn = ((PosCommon)m_objInnerService).RetrieveStatistics(statistics);
+                string strReturn = m_objInnerService.RetrieveStatistics(statistics);
                 m_objHelper.ReturnFunction(lIndex, "RetrieveStatistics", true, strReturn);
 
                 return strReturn;
@@ -963,7 +963,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             try
             {
                 m_objHelper.CallMethod(lIndex, "RetrieveStatistics", statistics);
-                string strReturn = ((PosCommon)m_objInnerService).RetrieveStatistics(statistics);
+                string strReturn = m_objInnerService.RetrieveStatistics(statistics);
                 m_objHelper.ReturnFunction(lIndex, "RetrieveStatistics", true, strReturn);
 
                 return strReturn;
@@ -984,7 +984,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             try
             {
                 m_objHelper.CallMethod(lIndex, "RetrieveStatistics", null);
-                string strReturn = ((PosCommon)m_objInnerService).RetrieveStatistics();
+                string strReturn = m_objInnerService.RetrieveStatistics();
                 m_objHelper.ReturnFunction(lIndex, "RetrieveStatistics", true, strReturn);
 
                 return strReturn;
@@ -1010,7 +1010,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             try
             {
                 m_objHelper.CallMethod(lIndex, "UpdateFirmware", firmwareFileName);
-                ((PosCommon)m_objInnerService).UpdateFirmware(firmwareFileName);
+                m_objInnerService.UpdateFirmware(firmwareFileName);
                 // Only the file name is logged on completion. The update returns no result.
                 m_objHelper.CallEndMethod(lIndex, "UpdateFirmware", firmwareFileName);
             }
@@ -1032,7 +1032,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             {
                 // Both the category and the value are logged before the update is applied.
                 m_objHelper.CallMethod(lIndex, "UpdateStatistics", statistics, value);
-                ((PosCommon)m_objInnerService).UpdateStatistics(statistics, value);
+                m_objInnerService.UpdateStatistics(statistics, value);
                 m_objHelper.ReturnFunction(lIndex, "UpdateStatistics", false, null);
             }
             catch (System.Exception exp)
@@ -1053,7 +1053,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
                 // The statistics array is wrapped so that it is logged as one argument rather than
                 // as separate elements.
                 m_objHelper.CallMethod(lIndex, "UpdateStatistics", new object[] { statistics });
-                ((PosCommon)m_objInnerService).UpdateStatistics(statistics);
+                m_objInnerService.UpdateStatistics(statistics);
                 m_objHelper.ReturnFunction(lIndex, "UpdateStatistics", false, null);
             }
             catch (System.Exception exp)
@@ -1073,7 +1073,7 @@ namespace jp.co.mivolix.upos.trace.core.v1_14_0001m.ej
             try
             {
                 m_objHelper.CallMethod(lIndex, "UpdateStatistic", name, value);
-                ((PosCommon)m_objInnerService).UpdateStatistic(name, value);
+                m_objInnerService.UpdateStatistic(name, value);
                 m_objHelper.ReturnFunction(lIndex, "UpdateStatistic", false, null);
             }
             catch (System.Exception exp)
