@@ -109,7 +109,7 @@ namespace jp.co.mivolix.uposcommon.core.v1_11_0001.util
         {
             byte[][] Command = new byte[3][];
 
-            short retVal = UnicodeComvertData((short)m_iUnicodeHandle, strData, (int)pCodePages, Command);
+            short retVal = UnicodeComvertData((short)m_iUnicodeHandle, strData, pCodePages, Command);
             UnicodeConvStruct struUnicode = new UnicodeConvStruct();
             if (retVal < 0)
             {
