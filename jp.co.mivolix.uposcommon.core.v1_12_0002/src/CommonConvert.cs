@@ -112,7 +112,7 @@ namespace jp.co.mivolix.uposcommon.core.v1_12_0002.util
             //動作をエミュレーションしている。
             if (bytesRead == 0) return -1;
             for (int i = start; i < start + bytesRead; i++)
-                target[i] = (byte)tencoded[i];
+                target[i] = tencoded[i];
             return bytesRead;
         }
 
