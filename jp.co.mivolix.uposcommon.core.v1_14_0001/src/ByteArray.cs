@@ -128,7 +128,7 @@ namespace jp.co.mivolix.uposcommon.core.v1_14_0001.util
 					RegKey.Close();
 				}
 			}
-			if ((Boolean)ExistStrFilepath)
+			if (ExistStrFilepath)
 			{
 				ReadEncodeInfo( RegPath );
 

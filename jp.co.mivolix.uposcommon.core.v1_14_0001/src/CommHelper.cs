@@ -315,13 +315,13 @@ namespace jp.co.mivolix.uposcommon.core.v1_14_0001.util
 				if (strValue.Length > 0)
 				{
 					aObj = new Object[1];
-					aObj[0] = (Object)strValue;
+					aObj[0] = strValue;
 					if ("System.Int32".Equals(aobjMethds[i].GetParameters()[0].ParameterType.FullName))
 					{
 						// Int32 setters receive the parsed number; text that does not parse throws
 						// out of this method.
 						int iParam = Int32.Parse(strValue);
-						aObj[0] = (Object)iParam;
+						aObj[0] = iParam;
 					}
 					aobjMethds[i].Invoke(objInstance, aObj);
 				}
