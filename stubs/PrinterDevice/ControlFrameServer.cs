@@ -100,7 +100,7 @@ namespace PrinterDevice
 				case 0x14:
 					// Buffer size: bytes in transit (always 0 here), then the buffer size.
 					m_objLog("control frame: buffer size");
-					abyData = new byte[] { 0, 0, 0, 0, (byte)((BUFFER_SIZE >> 24) & 0xFF), (byte)((BUFFER_SIZE >> 16) & 0xFF), (byte)((BUFFER_SIZE >> 8) & 0xFF), (byte)(BUFFER_SIZE & 0xFF) };
+					abyData = new byte[] { 0, 0, 0, 0, (BUFFER_SIZE >> 24) & 0xFF, (BUFFER_SIZE >> 16) & 0xFF, (BUFFER_SIZE >> 8) & 0xFF, BUFFER_SIZE & 0xFF };
 					break;
 				case 0x15:
 					// Flow type: the setting asked for is the setting made.
