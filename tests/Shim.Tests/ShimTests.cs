@@ -78,7 +78,7 @@ namespace Shim.Tests
 
         static PosCommon Ready(string kind)
         {
-            PosCommon device = kind == "drawer" ? (PosCommon)new TestDrawer() : new TestScanner();
+            PosCommon device = kind == "drawer" ? new TestDrawer() : new TestScanner();
             ((IRecordingDevice)device).Statistics = true;
             ((IRecordingDevice)device).Update = true;
             device.Open();
