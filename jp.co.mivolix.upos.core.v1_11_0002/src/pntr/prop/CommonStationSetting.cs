@@ -100,8 +100,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 
 		public virtual void SetLetterQuality(int iLetterQuality)
 		{
-			int num = iLetterQuality;
-			switch (num)
+			switch (iLetterQuality)
 			{
 			case 0:
 			case 1:
@@ -131,8 +130,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.prop
 
 		public virtual void SetAlignment(int iAlignment)
 		{
-			int num = iAlignment;
-			switch (num)
+			switch (iAlignment)
 			{
 			case -1:
 			case -2:
