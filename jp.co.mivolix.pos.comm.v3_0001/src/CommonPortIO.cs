@@ -162,7 +162,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001 {
                 case 2:
                     break;
                 default:
-                    this.ThrowCommException(8);
+                    this.ThrowCommException(CommControlConst.PORT_ERROR_PARAM);
                     break;
             }
 
@@ -225,7 +225,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001 {
 			// Error 2 means not initialized; every port operation that runs CheckOpenPort reaches
 			// this check first.
 			if (!m_bInitialize) {
-				ThrowCommException(2);
+				ThrowCommException(CommControlConst.PORT_ERROR_NOT_INITIALIZED);
 			}
 		}
 
@@ -243,7 +243,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001 {
 			// reports error 2, not 4.
 			CheckInitialize();
 			if (!m_bOpen) {
-				ThrowCommException(4);
+				ThrowCommException(CommControlConst.PORT_ERROR_NOT_OPEN);
 			}
 		}
 
@@ -265,13 +265,13 @@ namespace jp.co.mivolix.pos.comm.v3_0001 {
             // A null or empty port name is reported as error 7 (illegal init contents), not as
             // error 3.
             if ((this.m_strPortName == null) || (this.m_strPortName.Equals(""))) {
-                this.ThrowCommException(7);
+                this.ThrowCommException(CommControlConst.PORT_ERROR_INIT_INFO);
             }
 
             // A buffer size must be at least 1, while a timeout of 0 is allowed; for example,
             // buffer 0x1000 with timeout 0 passes.
             if ((this.m_iOutputBufferSize <= 0) || (this.m_iInputBufferSize <= 0) || (this.m_iOutputTimeout < 0) || (this.m_iInputTimeout < 0)) {
-                this.ThrowCommException(7);
+                this.ThrowCommException(CommControlConst.PORT_ERROR_INIT_INFO);
             }
 
             // The sign of the read interval sets the flag; the interval itself is not stored in
@@ -298,7 +298,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001 {
                         // that is not a number or is out of range is reported as error 7.
                         this.m_aiDeviceIDs[i] = Int32.Parse(strList[i]);
                     } catch {
-                        this.ThrowCommException(7);
+                        this.ThrowCommException(CommControlConst.PORT_ERROR_INIT_INFO);
                     }
                 }
             }
@@ -333,34 +333,34 @@ namespace jp.co.mivolix.pos.comm.v3_0001 {
 			string strErrorString = iError.ToString();
 
 			switch (iError) {
-				case 1:
+				case CommControlConst.PORT_ERROR_INITIALIZED:
 					strErrorString = "It had already been initialized.";
 					break;
-				case 2:
+				case CommControlConst.PORT_ERROR_NOT_INITIALIZED:
 					strErrorString = "It is not initialized.";
 					break;
-				case 4:
+				case CommControlConst.PORT_ERROR_NOT_OPEN:
 					strErrorString = "The port is not open.";
 					break;
-				case 3:
+				case CommControlConst.PORT_ERROR_BADPORT:
 					strErrorString = "The port name is illegal.";
 					break;
-				case 11:
+				case CommControlConst.PORT_ERROR_ALREADYOPEN:
 					strErrorString = "The port is already open.";
 					break;
-				case 5:
+				case CommControlConst.PORT_ERROR_PORTUSED:
 					strErrorString = "The port is being used by the other system.";
 					break;
-				case 6:
+				case CommControlConst.PORT_ERROR_STREAM:
 					strErrorString = "Failed in the acquisition of the input/output stream.";
 					break;
-				case 7:
+				case CommControlConst.PORT_ERROR_INIT_INFO:
 					strErrorString = "The contents of the initialization information class are illegal.";
 					break;
-				case 8:
+				case CommControlConst.PORT_ERROR_PARAM:
 					strErrorString = "The parameter is illegal.";
 					break;
-				case 9:
+				case CommControlConst.PORT_ERROR_NOTSUPPORT:
 					strErrorString = "The setting is not supported.";
 					break;
 			}
