@@ -1550,10 +1550,9 @@ namespace jp.co.mivolix.pos.comm
                 break;
 
 
-            // The raw code 13 is passed instead of an ExceptionCode name.
             case PHJNI_PORT_BUSY                    :
                 // (13) Error !
-                ThrowCommException(13);
+                ThrowCommException(ExceptionCode.ERROR_BUSY);
                 break;
 
 

@@ -177,7 +177,7 @@ namespace jp.co.mivolix.pos.comm
             if (iFlow != PortControlConst.CTL_FLOW_DTR_DSR)
             {
                 // Only DTR/DSR flow control is accepted; any other value throws error code 9.
-                ThrowCommException(9);
+                ThrowCommException(ICommControlConst.PORT_ERROR_NOTSUPPORT);
             }
         }
 
