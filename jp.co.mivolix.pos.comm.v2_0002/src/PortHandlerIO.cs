@@ -161,10 +161,10 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 		public override void Init(PortInitStruct pis)
 		{
 			// if already initialized, ignore this call.
-			if (m_bInitialize)	{ ThrowCommException(1); }
+			if (m_bInitialize)	{ ThrowCommException(CommControlConst.PORT_ERROR_INITIALIZED); }
 
 			// does pis type match?
-			if (!(pis is PortHandlerInitStruct))	{ ThrowCommException(8); }
+			if (!(pis is PortHandlerInitStruct))	{ ThrowCommException(ERROR_BAD_PARAMETER); }
 
 			InitializeCommonSettings(pis);
 
@@ -187,19 +187,19 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			// check status
 			CheckInitialize();
 
-			if (m_bOpen)						{ ThrowCommException(11); }
+			if (m_bOpen)						{ ThrowCommException(ERROR_ALREADY_OPENED); }
 
 			try {
 				// The parameter suffix from CreatePortNameParam is added to the name only here;
 				// TemporaryOpen uses a name without it.
 				iJNIResult = Open(m_PortHandlerPortName + m_strPortParam, pHandle);
 			} catch {
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 
 			// Power-off maps to exception 3 straight away, and an invalid parameter is reported as
 			// a port I/O error (also 3 through ThrowJNIErrorException) instead of 8.
-			if (PHJNI_PORT_POWER_OFF == iJNIResult)		{ ThrowCommException(3); }
+			if (PHJNI_PORT_POWER_OFF == iJNIResult)		{ ThrowCommException(ERROR_PRINTER_INVALID); }
 			else if (PHJNI_INVALID_PARAMETER == iJNIResult)	{ ThrowJNIErrorException(PHJNI_PORT_IO_ERROR); }
 			if (PHJNI_SUCCESS != iJNIResult)	{ ThrowJNIErrorException(iJNIResult); }
 
@@ -254,7 +254,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 					e = ee;
 				}
 				m_bOpen = false;
-				ThrowCommException(3);
+				ThrowCommException(ERROR_PRINTER_INVALID);
 			}
 
 			// Flow control is forced back to normal on every open, whatever was set before, and
@@ -295,7 +295,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			try {
 				iJNIResult = Close(m_JNIHandle);
 			} catch {
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 			if (PHJNI_SUCCESS != iJNIResult)	{ ThrowJNIErrorException(iJNIResult); }
 
@@ -316,7 +316,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			try {
 				iJNIResult = IOCtl(m_JNIHandle, PH_PORT_DEVICE_RESET, null, 0, null, 0, null);
 			} catch {
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 
 			if (PHJNI_SUCCESS != iJNIResult)	{ ThrowJNIErrorException(iJNIResult); }
@@ -333,13 +333,13 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			CheckOpenPort();
 
 			// check parameter
-			if (null == abyData)	{ ThrowCommException(8); }
-			if (0 > iOffset)		{ ThrowCommException(8); }
-			if (0 > iOutputLength)	{ ThrowCommException(8); }
+			if (null == abyData)	{ ThrowCommException(ERROR_BAD_PARAMETER); }
+			if (0 > iOffset)		{ ThrowCommException(ERROR_BAD_PARAMETER); }
+			if (0 > iOutputLength)	{ ThrowCommException(ERROR_BAD_PARAMETER); }
 			// This also rejects an empty array, even with a zero length: for a 10-byte array,
 			// offset 10 with length 0 throws.
-			if (!(abyData.Length > iOffset))				{ ThrowCommException(8); }
-			if (abyData.Length - iOffset < iOutputLength)	{ ThrowCommException(8); }
+			if (!(abyData.Length > iOffset))				{ ThrowCommException(ERROR_BAD_PARAMETER); }
+			if (abyData.Length - iOffset < iOutputLength)	{ ThrowCommException(ERROR_BAD_PARAMETER); }
 
 			// copy to output buffer
 			outData						= new Byte[iOutputLength];
@@ -353,7 +353,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			try {
 				iJNIResult = Write(m_JNIHandle, outData, iOutputLength, pByteWritten);
 			} catch {
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 
 			// A partial write counts as success: the error is raised only when no bytes were
@@ -379,15 +379,15 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			CheckOpenPort();
 
 			// check parameter
-			if (null == abyDataBuffer)							{ ThrowCommException(8); }
-			if (!(0 < iLength))									{ ThrowCommException(8); }
-			if (abyDataBuffer.Length < iLength)					{ ThrowCommException(8); }
+			if (null == abyDataBuffer)							{ ThrowCommException(ERROR_BAD_PARAMETER); }
+			if (!(0 < iLength))									{ ThrowCommException(ERROR_BAD_PARAMETER); }
+			if (abyDataBuffer.Length < iLength)					{ ThrowCommException(ERROR_BAD_PARAMETER); }
 
 			// get data
 			try {
 				iJNIResult = Read(m_JNIHandle, abyDataBuffer, iLength, piRecLength);
 			} catch {
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 			if (PHJNI_SUCCESS != iJNIResult)	{ ThrowJNIErrorException(iJNIResult); }
 
@@ -422,7 +422,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			try {
 				iJNIResult = Clear(m_JNIHandle);
 			} catch {
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 
 			if (PHJNI_SUCCESS != iJNIResult)	{ ThrowJNIErrorException(iJNIResult); }
@@ -440,7 +440,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 
 			CheckOpenPort();
 
-			if (!(cis is PortHandlerIOStruct))	{ ThrowCommException(8); }
+			if (!(cis is PortHandlerIOStruct))	{ ThrowCommException(ERROR_BAD_PARAMETER); }
 
 			PortHandlerIOStruct phis		= (PortHandlerIOStruct)cis;
 
@@ -456,7 +456,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			try {
 				iJNIResult = IOCtl(m_JNIHandle, iCommandID, abySendData, iSendByte, abyReceiveArea, iAreaByte, aiReceiveByte);
 			} catch {
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 
 			if (PHJNI_SUCCESS != iJNIResult)	{ ThrowJNIErrorException(iJNIResult); }
@@ -474,7 +474,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			try {
 				iState					= CheckEPurasPowerStatus(m_JNIHandle);
 			} catch (Exception) {
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 
 			// Native PHE_PORT_POWER_* values map one to one onto 0..4; anything else becomes -1
@@ -529,7 +529,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			try {
 				iJNIResult = IOCtl(m_JNIHandle, iCommandID, abyCommandParam, iParamBytes, null, 0, null);
 			} catch {
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 
 			if (PHJNI_SUCCESS != iJNIResult)	{ ThrowJNIErrorException(iJNIResult); }
@@ -570,7 +570,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 				if (-1 != num && num + 1 < m_PortHandlerPortName.Length) {
 					strPortNameBody		= m_PortHandlerPortName.Substring(num + 1);
 				} else {
-					ThrowCommException(8);	// never execute at this time.
+					ThrowCommException(ERROR_BAD_PARAMETER);	// never execute at this time.
 				}
 
 				strSendData				= strPortNameBody + "/" + strResource + '\0';
@@ -594,7 +594,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 					bTempOpen			= false;
 				}
 
-				ThrowCommException(21, ".NET String.GetBytes() convert error.");
+				ThrowCommException(CommControlConst.PORT_ERROR_FAILURE, ".NET String.GetBytes() convert error.");
 			}
 
 			iSendByte					= abySendData.Length;
@@ -617,7 +617,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			}
 
 			if (bIOErrorOccurs) {
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 
 			if (PHJNI_SUCCESS != iJNIResult)	{ ThrowJNIErrorException(iJNIResult); }
@@ -633,13 +633,13 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			// starting with the same text. The full ON/OFFLINE/OFF set gives 2; the three reduced
 			// sets give 1.
 			if (0 == strValue.IndexOf(XV_PORT_POWER_FULL + '\0')) {
-				iCapPowerStatus			= 2;
+				iCapPowerStatus			= POWER_STATUS_CAPABLE_UNBLOCK;
 			} else if (0 == strValue.IndexOf(XV_PORT_POWER_USB_DM + '\0')  ||
 					   0 == strValue.IndexOf(XV_PORT_POWER_SERIAL_HW + '\0')  ||
 					   0 == strValue.IndexOf(XV_PORT_POWER_SERIAL_SW + '\0')) {
-				iCapPowerStatus			= 1;
+				iCapPowerStatus			= CAP_POWER_BBM;
 			} else {
-				ThrowCommException(21, "Port is not COM/USB/NET/LPT.");
+				ThrowCommException(CommControlConst.PORT_ERROR_FAILURE, "Port is not COM/USB/NET/LPT.");
 			}
 
 			return iCapPowerStatus;
@@ -648,7 +648,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 		public override int GetFlowControl()
 		{
 			CheckInitialize();
-			return 2;
+			return FLOW_CAPABILITY_BOTH;
 		}
 
 		/// <summary>
@@ -667,14 +667,14 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 				if ('/' != m_PortHandlerPortName[num - 1])
 					strTempPortName		= m_PortHandlerPortName.Substring(0, num);
 				else
-					ThrowCommException(8);	// never execute at this time.
+					ThrowCommException(ERROR_BAD_PARAMETER);	// never execute at this time.
 			} else
-				ThrowCommException(8);		// never execute at this time.
+				ThrowCommException(ERROR_BAD_PARAMETER);		// never execute at this time.
 
 			try {
 				iJNIResult				= Open(strTempPortName, pHandle);
 			} catch {
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 			if (PHJNI_SUCCESS != iJNIResult)	{ ThrowJNIErrorException(iJNIResult); }
 
@@ -686,7 +686,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			try {
 				iJNIResult				= Close(Handle);
 			} catch {
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 			if (PHJNI_SUCCESS != iJNIResult)	{ ThrowJNIErrorException(iJNIResult); }
 		}
@@ -702,66 +702,66 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			case PHJNI_SUCCESS:
 				return;
 			case PHJNI_INVALID_HANDLE:
-				ThrowCommException(8);
+				ThrowCommException(ERROR_BAD_PARAMETER);
 				return;
 			case PHJNI_INVALID_CONFIGURATION:
-				ThrowCommException(3);
+				ThrowCommException(ERROR_PRINTER_INVALID);
 				return;
 			case PHJNI_INVALID_PARAMETER:
-				ThrowCommException(8);
+				ThrowCommException(ERROR_BAD_PARAMETER);
 				return;
 			case PHJNI_NOT_SUPPORTED:
-				ThrowCommException(9);
+				ThrowCommException(CommControlConst.PORT_ERROR_NOTSUPPORT);
 				return;
 			case PHJNI_UNEXPECTED_WIN32_ERROR:
-				ThrowCommException(21, "PortHandler Win32 error.");
+				ThrowCommException(CommControlConst.PORT_ERROR_FAILURE, "PortHandler Win32 error.");
 				return;
 			case PHJNI_ALLOCATION_ERROR:
-				ThrowCommException(21, "PortHandler allocation error.");
+				ThrowCommException(CommControlConst.PORT_ERROR_FAILURE, "PortHandler allocation error.");
 				return;
 			case PHJNI_INSUFFICIENT_MEMORY:
-				ThrowCommException(8);
+				ThrowCommException(ERROR_BAD_PARAMETER);
 				return;
 			case PHJNI_NO_DATA:
-				ThrowCommException(20);
+				ThrowCommException(CommControlConst.PORT_ERROR_ILLEGAL);
 				return;
 			case PHJNI_LOCK_REQUIRED:
-				ThrowCommException(4);
+				ThrowCommException(CommControlConst.PORT_ERROR_NOT_OPEN);
 				return;
 			case PHJNI_NO_CONNECTION:
-				ThrowCommException(12);
+				ThrowCommException(ERROR_OFFLINE);
 				return;
 			case PHJNI_TIMEOUT:
-				ThrowCommException(11);
+				ThrowCommException(ERROR_ALREADY_OPENED);
 				return;
 			case PHJNI_PENDING:
-				ThrowCommException(20, "PortHandler PENDING");
+				ThrowCommException(CommControlConst.PORT_ERROR_ILLEGAL, "PortHandler PENDING");
 				return;
 			case PHJNI_PERMISSION_ERROR:
-				ThrowCommException(20, "PortHandler PERMISSION_ERROR");
+				ThrowCommException(CommControlConst.PORT_ERROR_ILLEGAL, "PortHandler PERMISSION_ERROR");
 				return;
 			case PHJNI_NOT_MIVOLIX:
-				ThrowCommException(20, "PortHandler NOT_MIVOLIX");
+				ThrowCommException(CommControlConst.PORT_ERROR_ILLEGAL, "PortHandler NOT_MIVOLIX");
 				return;
 			case PHJNI_PORT_OPEN_FAILURE:
-				ThrowCommException(3);
+				ThrowCommException(ERROR_PRINTER_INVALID);
 				return;
 			case PHJNI_PORT_IO_ERROR:
-				ThrowCommException(3);
+				ThrowCommException(ERROR_PRINTER_INVALID);
 				return;
 			case PHJNI_PORT_POWER_OFF:
-				ThrowCommException(12);
+				ThrowCommException(ERROR_OFFLINE);
 				return;
 			case PHJNI_PORT_BUSY:
-				ThrowCommException(13);
+				ThrowCommException(CommControlConst.PORT_ERROR_BUSY);
 				return;
 			case PHJNI_ILLEGAL_ERROR:
-				ThrowCommException(21, "PortHandlerIO JNI illegal error.");
+				ThrowCommException(CommControlConst.PORT_ERROR_FAILURE, "PortHandlerIO JNI illegal error.");
 				return;
 			default:
 				break;
 			}
-			ThrowCommException(21, "PortHandler unexpected error.");
+			ThrowCommException(CommControlConst.PORT_ERROR_FAILURE, "PortHandler unexpected error.");
 		}
 
         /// <summary>
@@ -894,7 +894,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			// For flow 1 a CTS-offline reading (2) is reported as on; for flow 2 a DSR-offline
 			// reading (1) is; flow 0 leaves the state as read.
 			if (iFlow != 2 && iFlow != 1 && iFlow != 0) {
-				ThrowCommException(8);
+				ThrowCommException(ERROR_BAD_PARAMETER);
 			}
 
 			int iState					= CheckPowerStatus();
