@@ -151,7 +151,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 		{
 			if(m_bInitialize)
 			{
-				ThrowCommException(1);
+				ThrowCommException(CommControlConst.PORT_ERROR_INITIALIZED);
 			}
 
 			InitImpl(pis);

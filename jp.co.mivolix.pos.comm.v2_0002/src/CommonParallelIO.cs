@@ -176,7 +176,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 			// Init may run only once per object; a second call throws error code 1.
 			if(m_bInitialize)       // Already initialized.
 			{
-				ThrowCommException(1);
+				ThrowCommException(CommControlConst.PORT_ERROR_INITIALIZED);
 			}
 			// Checked before InitializeCommonSettings, so a wrong struct type leaves the object
 			// uninitialized and untouched.

@@ -340,7 +340,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
             {
                 // Error code 12 is raised only for power state 4. A state of 3 is still treated as
                 // connected.
-                ThrowCommException(12);
+                ThrowCommException(ERROR_OFFLINE);
             }
         }
 
@@ -397,12 +397,12 @@ namespace jp.co.mivolix.pos.comm.v2_0002
                     case 5:
                         // Win32 error 5 (access denied) is mapped to error code 5, meaning the
                         // port is held by another process.
-                        ThrowCommException(5);
+                        ThrowCommException(ERROR_ALREADY_IN_USE);
                         break;
                     case 2:
                         // Win32 error 2 (file not found) is mapped to error code 3, meaning the
                         // port name does not exist.
-                        ThrowCommException(3);
+                        ThrowCommException(ERROR_PRINTER_INVALID);
                         break;
 
                     default:
@@ -696,7 +696,7 @@ namespace jp.co.mivolix.pos.comm.v2_0002
 
                 default:
                     //Instrument exception generation processing. (flow control parameter setting error)
-                    ThrowCommException(8);
+                    ThrowCommException(ERROR_BAD_PARAMETER);
                     break;
             }
 
