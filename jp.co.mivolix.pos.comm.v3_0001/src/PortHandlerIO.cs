@@ -461,7 +461,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			if(m_bInitialize)
 			{
 				//例外を発生（既に初期化されています）
-				ThrowCommException(1);
+				ThrowCommException(CommControlConst.PORT_ERROR_INITIALIZED);
 			}
 
 			//ポート初期化情報に指定されるべきフラグが入っていなければエラー
@@ -554,7 +554,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			{
 				// Opening an already open instance is rejected before any native handle is
 				// created.
-				ThrowCommException(11);
+				ThrowCommException(CommControlConst.PORT_ERROR_ALREADYOPEN);
 			}
 
 			try
@@ -1460,24 +1460,24 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			if(1 != (alValue[0] & 1))
 			{
 				//取得不可
-				iCapPowerStatus = 0;
+				iCapPowerStatus = CommControlConst.PORT_CAP_POWER_NONE;
 			}
 			else if(8 == (alValue[0] & 8))
 			{
-				iCapPowerStatus = 1;
+				iCapPowerStatus = CommControlConst.PORT_CAP_POWER_STANDARD;
 			}
 			else if(6 == (alValue[0] & 6))
 			{
-				iCapPowerStatus = 2;
+				iCapPowerStatus = CommControlConst.PORT_CAP_POWER_ADVANCED;
 			}
 			else if(5 == (alValue[0] & 5))
 			{
-				iCapPowerStatus = 1;
+				iCapPowerStatus = CommControlConst.PORT_CAP_POWER_STANDARD;
 			}
 			else
 			{
 				//取得不可
-				iCapPowerStatus = 0;
+				iCapPowerStatus = CommControlConst.PORT_CAP_POWER_NONE;
 			}
 
 			return iCapPowerStatus;
@@ -1494,7 +1494,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 	
 			// The value 2 is returned without querying the port; CheckFlowControl in the writer
 			// treats anything other than 1 as allowing the no-flow override.
-			return 2;
+			return CommControlConst.PORT_FLOW_CONTROL_FREE;
 		}
 
 		#endregion
@@ -1585,15 +1585,15 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					break;
 				case PHJNI_NOT_SUPPORTED:
 					//サポートしていない
-					ThrowCommException(9);
+					ThrowCommException(CommControlConst.PORT_ERROR_NOTSUPPORT);
 					break;
 				case PHJNI_UNEXPECTED_WIN32_ERROR:
 					//Win32　API関連のエラー
-					ThrowCommException(21, "PortHandler Win32 error.");
+					ThrowCommException(BaseException.UNEXPECTED, "PortHandler Win32 error.");
 					break;
 				case PHJNI_ALLOCATION_ERROR:
 					//Win32　APIの領域確保エラー
-					ThrowCommException(21, "PortHandler allocation error.");
+					ThrowCommException(BaseException.UNEXPECTED, "PortHandler allocation error.");
 					break;
 				case PHJNI_INSUFFICIENT_MEMORY:
 					//Win32　APIのBufferが足りない
@@ -1601,31 +1601,31 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					break;
 				case PHJNI_NO_DATA:
 					//データがない
-					ThrowCommException(20);
+					ThrowCommException(CommControlConst.PORT_ERROR_ILLEGAL);
 					break;
 				case PHJNI_LOCK_REQUIRED:
 					//ロックが必要
-					ThrowCommException(4);
+					ThrowCommException(CommControlConst.PORT_ERROR_NOT_OPEN);
 					break;
 				case PHJNI_NO_CONNECTION:
 					//接続がない
-					ThrowCommException(12);
+					ThrowCommException(CommControlConst.PORT_ERROR_POWEROFF);
 					break;
 				case PHJNI_TIMEOUT:
 						//タイムアウト
-					ThrowCommException(11);
+					ThrowCommException(CommControlConst.PORT_ERROR_ALREADYOPEN);
 					break;
 				case PHJNI_PENDING:
 					//保留中
-					ThrowCommException(20, "PortHandler PENDING");
+					ThrowCommException(CommControlConst.PORT_ERROR_ILLEGAL, "PortHandler PENDING");
 					break;
 				case PHJNI_PERMISSION_ERROR:
 					//許可されない操作
-					ThrowCommException(20, "PortHandler PERMISSION_ERROR");
+					ThrowCommException(CommControlConst.PORT_ERROR_ILLEGAL, "PortHandler PERMISSION_ERROR");
 					break;
 				case PHJNI_NOT_MIVOLIX:
 					//対象製品ではない
-					ThrowCommException(20, "PortHandler NOT_MIVOLIX");
+					ThrowCommException(CommControlConst.PORT_ERROR_ILLEGAL, "PortHandler NOT_MIVOLIX");
 					break;
 				case PHJNI_PORT_OPEN_FAILURE:
 					//ポートに接続していない
@@ -1635,11 +1635,11 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				// checks power off first, so an open reports OFF_OR_OFFLINE instead.
 				case PHJNI_PORT_POWER_OFF:
 					//ポートの電源断
-					ThrowCommException(12);
+					ThrowCommException(CommControlConst.PORT_ERROR_POWEROFF);
 					break;
 				case PHJNI_PORT_BUSY:
 					//ポートが処理し切れない状態
-					ThrowCommException(13);
+					ThrowCommException(CommControlConst.PORT_ERROR_BUSY);
 					break;
 				case PHJNI_PORT_USED:
 					//ポートを他が使っている
@@ -1647,11 +1647,11 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					break;
 				case PHJNI_ILLEGAL_ERROR:
 					//JNI固有の不正エラー
-					ThrowCommException(21, "PortHandlerIO JNI illegal error.");
+					ThrowCommException(BaseException.UNEXPECTED, "PortHandlerIO JNI illegal error.");
 					break;
 				default:
 					//未知のエラー
-					ThrowCommException(21, "PortHandler unexpected error.");
+					ThrowCommException(BaseException.UNEXPECTED, "PortHandler unexpected error.");
 					break;
 			}
 		}
