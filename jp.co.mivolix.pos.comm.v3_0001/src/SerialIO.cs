@@ -157,14 +157,14 @@ namespace jp.co.mivolix.pos.comm.v3_0001
         public override int GetCapPowerStatus()
         {
             CheckInitialize();
-            return 1;
+            return CommControlConst.PORT_CAP_POWER_STANDARD;
         }
 
         /// <summary>通信ポートのフロー制御機能を取得します。</summary>
         public override int GetFlowControl()
         {
             CheckInitialize();
-            return 2;
+            return CommControlConst.PORT_FLOW_CONTROL_FREE;
         }
 
         /// <summary>このオブジェクトを使用して通信を行うために、IOC(<see cref="CommonIOStruct"/>クラス)の設定を行います。<br />

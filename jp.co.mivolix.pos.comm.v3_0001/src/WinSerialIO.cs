@@ -130,7 +130,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					m_objCommState.DTRControl = (int)Win32APIConst.DTR_CONTROL_ENABLE;
 					break;
 				case POSConst.FLOW_RTSCTS :
-					ThrowCommException(9);
+					ThrowCommException(CommControlConst.PORT_ERROR_NOTSUPPORT);
 					break;
 				default :
 					ThrowCommException(POSConst.E_PARAM);
@@ -163,7 +163,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 		{			
 			if (m_bInitialize)
 			{
-				ThrowCommException(1);
+				ThrowCommException(CommControlConst.PORT_ERROR_INITIALIZED);
 			}
 			
 			// Only SerialInitStruct is accepted. Any other PortInitStruct throws E_PARAM before
@@ -193,14 +193,14 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 
 			switch(sis.GetBitLength())
 			{
-				case 7 : 
+				case SerialInitStruct.BITLENGTH_7 : 
 					m_iBitLength = 7;
 					break;
-				case 8 :
+				case SerialInitStruct.BITLENGTH_8 :
 					m_iBitLength = 8;
 					break;
 				default :
-					ThrowCommException(7);
+					ThrowCommException(CommControlConst.PORT_ERROR_INIT_INFO);
 					break;
 			}
 
@@ -216,7 +216,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					m_iStopBits = Convert.ToInt32(Win32APIConst.ONE5STOPBITS);
 					break;
 				default :
-					ThrowCommException(7);
+					ThrowCommException(CommControlConst.PORT_ERROR_INIT_INFO);
 					break;
 			}
 
@@ -238,7 +238,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					m_iParity = Convert.ToInt32(Win32APIConst.SPACEPARITY);
 					break;
 				default:
-					ThrowCommException(7);
+					ThrowCommException(CommControlConst.PORT_ERROR_INIT_INFO);
 					break;
 			}
 
@@ -251,7 +251,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				case POSConst.FLOW_DTR :
 					break;
 				default :
-					ThrowCommException(7);
+					ThrowCommException(CommControlConst.PORT_ERROR_INIT_INFO);
 					break;
 			}
 
@@ -271,7 +271,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			CheckInitialize();
 			if (m_bOpen)
 			{
-				ThrowCommException(11);
+				ThrowCommException(CommControlConst.PORT_ERROR_ALREADYOPEN);
 			}
 			// Share mode 0 opens the port exclusively, so a port held elsewhere fails with access
 			// denied. FILE_FLAG_OVERLAPPED is needed because every read and write passes an
