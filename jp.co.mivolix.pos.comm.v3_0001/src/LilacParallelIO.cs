@@ -137,8 +137,8 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			//power確認
 			int w_iPowerState = CheckPowerStatus();
 			// State 4 means the printer cannot be reached, so reconnection fails with code 12.
-			if(w_iPowerState == 4){
-				ThrowCommException(12);
+			if(w_iPowerState == CommControlConst.PORT_POWER_POWEROFF){
+				ThrowCommException(CommControlConst.PORT_ERROR_POWEROFF);
 			}
 
 			return;
@@ -182,13 +182,13 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				int w_iErrorCode = Marshal.GetLastWin32Error();
 				switch(w_iErrorCode){
 					case Win32API.ERROR_ACCESS_DENIED:
-						ThrowCommException(5);
+						ThrowCommException(CommControlConst.PORT_ERROR_PORTUSED);
 						break;
 					case Win32API.ERROR_FILE_NOT_FOUND:
-						ThrowCommException(3);
+						ThrowCommException(CommControlConst.PORT_ERROR_BADPORT);
 						break;
 					default:
-						ThrowCommException(10,w_iErrorCode.ToString());
+						ThrowCommException(CommControlConst.PORT_ERROR_NATIVE,w_iErrorCode.ToString());
 						break;
 				}
 			}
@@ -221,7 +221,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			if(!SD_SetCommTimeouts(m_objPortHandle, ref w_stCommTimeOuts))
 			{
 				w_objUm.PinnedUnLock();
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 			w_objUm.PinnedUnLock();
 		}
@@ -318,7 +318,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					int w_iErrorCode = Marshal.GetLastWin32Error();
 					if(w_iErrorCode != 0){
 						string w_strErrorCode = "Read error :"+Convert.ToString(w_iErrorCode);
-						ThrowCommException(10,w_strErrorCode);
+						ThrowCommException(CommControlConst.PORT_ERROR_NATIVE,w_strErrorCode);
 					}
 				}
 			}
@@ -407,7 +407,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				case 2:
 					break;
 				default:
-					ThrowCommException(8);
+					ThrowCommException(CommControlConst.PORT_ERROR_PARAM);
 					break;
 			}
 			// m_iFlowValueは変更を行う。

@@ -38,13 +38,13 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				int w_iErrCode = Marshal.GetLastWin32Error();
 				switch(w_iErrCode){
 					case Win32API.ERROR_ACCESS_DENIED:
-						ThrowCommException(5);
+						ThrowCommException(CommControlConst.PORT_ERROR_PORTUSED);
 						break;
 					case Win32API.ERROR_FILE_NOT_FOUND:
-						ThrowCommException(3);
+						ThrowCommException(CommControlConst.PORT_ERROR_BADPORT);
 						break;
 					default:
-						ThrowCommException(10,w_iErrCode.ToString());
+						ThrowCommException(CommControlConst.PORT_ERROR_NATIVE,w_iErrCode.ToString());
 						break;
 				}
 			}
@@ -85,7 +85,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			w_objUm.PinnedUnLock();
 
 			if(!w_blBoolReturn){
-				ThrowCommException(10);
+				ThrowCommException(CommControlConst.PORT_ERROR_NATIVE);
 			}
 		}
 
@@ -160,7 +160,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					int w_iErrorCode = Marshal.GetLastWin32Error();
 					if(w_iErrorCode != 0){
 						string w_strErrorCode = "Read error :"+Convert.ToString(w_iErrorCode);
-						ThrowCommException(10,w_strErrorCode);
+						ThrowCommException(CommControlConst.PORT_ERROR_NATIVE,w_strErrorCode);
 					}
 				}
 			}
@@ -194,7 +194,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 		{
 			// Only flow type 1 is accepted; anything else throws code 9.
 			if(iFlow!=1){
-				ThrowCommException(9);
+				ThrowCommException(CommControlConst.PORT_ERROR_NOTSUPPORT);
 			}
 			return;
 		}
