@@ -327,7 +327,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             CheckInitialize();
             if (m_bOpen == true)
             {
-                ThrowCommException(11);
+                ThrowCommException(CommControlConst.PORT_ERROR_ALREADYOPEN);
             }
 
             try
@@ -345,7 +345,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             // below, so they give different codes than ThrowJNIErrorException would.
             if (PHResult == PHJNI_PORT_POWER_OFF)
             {
-                ThrowCommException(3);
+                ThrowCommException(PosCommException.NO_EXIST);
             }
             else if (PHJNI_INVALID_PARAMETER == PHResult)
             {
@@ -431,7 +431,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
                 {
                 }
                 m_bOpen = false;
-                ThrowCommException(3);
+                ThrowCommException(PosCommException.NO_EXIST);
             }
 
             try
@@ -450,7 +450,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
                 {
                 }
                 m_bOpen = false;
-                ThrowCommException(5);
+                ThrowCommException(PosCommException.IN_USE);
             }
 
             // 滞留データクリア
@@ -1011,7 +1011,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
                     ThrowCommException(PosCommException.INVALID_PARAMETER);
                     break;
                 case PHJNI_INVALID_CONFIGURATION:
-                    ThrowCommException(3);
+                    ThrowCommException(PosCommException.NO_EXIST);
                     break;
                 case PHJNI_INVALID_PARAMETER:
                     ThrowCommException(PosCommException.INVALID_PARAMETER);
@@ -1038,7 +1038,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
                     ThrowCommException(PosCommException.DISCONNECT);
                     break;
                 case PHJNI_TIMEOUT:
-                    ThrowCommException(11);
+                    ThrowCommException(CommControlConst.PORT_ERROR_ALREADYOPEN);
                     break;
                 case PHJNI_PENDING:
                     ThrowCommException(PosCommException.NO_EXIST, "PortHandler PENDING");
@@ -1050,10 +1050,10 @@ namespace jp.co.mivolix.pos.comm.v4_0001
                     ThrowCommException(PosCommException.NO_EXIST, "PortHandler NOT_MIVOLIX");
                     break;
                 case PHJNI_PORT_OPEN_FAILURE:
-                    ThrowCommException(3);
+                    ThrowCommException(PosCommException.NO_EXIST);
                     break;
                 case PHJNI_PORT_IO_ERROR:
-                    ThrowCommException(3);
+                    ThrowCommException(PosCommException.NO_EXIST);
                     break;
                 case PHJNI_PORT_POWER_OFF:
                     ThrowCommException(PosCommException.DISCONNECT);
@@ -1062,7 +1062,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
                     ThrowCommException(PosCommException.ILLEGAL);
                     break;
                 case PHJNI_PORT_USED:
-                    ThrowCommException(5);
+                    ThrowCommException(PosCommException.IN_USE);
                     break;
                 case PHJNI_ILLEGAL_ERROR:
                     ThrowCommException(PosCommException.FAILURE, "PortHandlerIO JNI illegal error.");
