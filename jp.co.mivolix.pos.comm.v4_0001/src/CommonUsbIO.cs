@@ -227,7 +227,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 			}
 			else
 			{
-				ThrowCommException( 7 );
+				ThrowCommException( CommControlConst.PORT_ERROR_INIT_INFO );
 			}
 
 			// Over the Windows pipe the reported power capability drops from 2 to 1.

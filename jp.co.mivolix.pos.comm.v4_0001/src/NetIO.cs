@@ -112,7 +112,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
       // exception from the check has already been swallowed, so this flag alone decides between
       // throwing code 4 and rebuilding the TCP connection.
       if( !m_bUdpResponse ){
-	ThrowCommException( 4 );
+	ThrowCommException( Epos2Exception.ERR_OPEN );
       }
       
       TcpPortClose();

@@ -153,7 +153,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 					break;
 				}
 				default: 
-					ThrowCommException(7);
+					ThrowCommException(CommControlConst.PORT_ERROR_INIT_INFO);
 					break;
 				
 			}
@@ -177,7 +177,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 					break;
 				}
 				default: 
-					ThrowCommException(7);
+					ThrowCommException(CommControlConst.PORT_ERROR_INIT_INFO);
 					break;
 				
 			}
@@ -213,7 +213,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 					break;
 				}
 				default: 
-					ThrowCommException(7);
+					ThrowCommException(CommControlConst.PORT_ERROR_INIT_INFO);
 					break;
 				
 			}
@@ -233,7 +233,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 					break;
 				}
 				default: 
-					ThrowCommException(7);
+					ThrowCommException(CommControlConst.PORT_ERROR_INIT_INFO);
 					break;
 				
 			}
