@@ -42,12 +42,12 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             // run first.
             if (m_portInner != null)
             {
-                throw new CommControlException(1);
+                throw new CommControlException(ASSERT.UNINITED_OBJECT);
             }
             PortLogStruct pls = pii.GetLogStruct();
             if (pls == null)
             {
-                throw new CommControlException(7);
+                throw new CommControlException(ASSERT.INVALID_STRUCT);
             }
             m_strLogFileName = pls.GetLogFileName();
             m_iLogLevel = pls.GetLogLevel();
@@ -55,7 +55,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             // A log file name is mandatory; this wrapper has no mode without logging.
             if (m_strLogFileName == null || m_strLogFileName.Equals(""))
             {
-                throw new CommControlException(7);
+                throw new CommControlException(ASSERT.INVALID_STRUCT);
             }
             InitializeLog(m_strLogFileName);
 
@@ -91,7 +91,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
                     // The class named by IoClassName is not a valid I/O class.
                     if (!(instPort is BasePortIO))
                     {
-                        throw new CommControlException(7,
+                        throw new CommControlException(ASSERT.INVALID_STRUCT,
                             "IoClassNameプロパティで指定されたクラスは有効なI/Oクラスではありません。");
                     }
                     m_portInner = (BasePortIO)instPort;
@@ -103,7 +103,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             }
             catch (Exception e)
             {
-                throw new CommControlException(7, e.Message);
+                throw new CommControlException(ASSERT.INVALID_STRUCT, e.Message);
             }
 
             try
@@ -141,7 +141,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
                 catch
                 {
                     // The file cannot be written.
-                    throw new CommControlException(20, m_strLogFileName + " ファイルは書き込みできません。");
+                    throw new CommControlException(ASSERT.LOG_FILE_NOT_WRITEABLE, m_strLogFileName + " ファイルは書き込みできません。");
                 }
                 fiTempStream = null;
 
@@ -155,7 +155,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
                 catch (Exception)
                 {
                     // Failed to create the file.
-                    throw new CommControlException(20, m_strLogFileName + " ファイルはの生成に失敗しました。");
+                    throw new CommControlException(ASSERT.LOG_FILE_NOT_WRITEABLE, m_strLogFileName + " ファイルはの生成に失敗しました。");
                 }
             }
             m_objFile = fiTemp;
@@ -190,7 +190,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 StringBuilder sb = new StringBuilder();
                 // Open, close, reconnect and reset are logged at level 1. Reads, writes and clear
@@ -221,7 +221,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 StringBuilder sb = new StringBuilder();
                 sb.Append(GetWriteMethodStartLog(1, "PortClose", null, 0));
@@ -248,7 +248,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 StringBuilder sb = new StringBuilder();
                 sb.Append(GetWriteMethodStartLog(1, "PortReconnect", null, 0));
@@ -275,7 +275,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 StringBuilder sb = new StringBuilder();
                 sb.Append(GetWriteMethodStartLog(1, "PortReset", null, 0));
@@ -302,7 +302,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 int result = 0;
                 StringBuilder sb = new StringBuilder();
@@ -351,7 +351,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 int result = 0;
                 StringBuilder sb = new StringBuilder();
@@ -389,7 +389,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 int result = 0;
                 StringBuilder sb = new StringBuilder();
@@ -429,7 +429,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 int result = 0;
                 StringBuilder sb = new StringBuilder();
@@ -466,7 +466,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 int result = 0;
                 StringBuilder sb = new StringBuilder();
@@ -500,7 +500,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 StringBuilder sb = new StringBuilder();
                 object[] objParam = new object[] { iClear };
@@ -528,7 +528,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 StringBuilder sb = new StringBuilder();
                 object[] objParam = new object[] { cis };
@@ -556,7 +556,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 int result = 0;
                 StringBuilder sb = new StringBuilder();
@@ -590,7 +590,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 int result = 0;
                 StringBuilder sb = new StringBuilder();
@@ -625,7 +625,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 int result = 0;
                 StringBuilder sb = new StringBuilder();
@@ -658,7 +658,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 StringBuilder sb = new StringBuilder();
                 object[] objParam = new object[] { iFlow };
@@ -686,7 +686,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 int result = 0;
                 StringBuilder sb = new StringBuilder();
@@ -716,7 +716,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 int result = 0;
                 StringBuilder sb = new StringBuilder();
@@ -746,7 +746,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 int result = 0;
                 StringBuilder sb = new StringBuilder();
@@ -799,7 +799,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
             {
                 if (m_portInner == null)
                 {
-                    throw new CommControlException(2);
+                    throw new CommControlException(ASSERT.NO_PORT_OPEN);
                 }
                 string result = "";
                 StringBuilder sb = new StringBuilder();
