@@ -116,9 +116,9 @@ namespace jp.co.mivolix.pos.comm.v3_0001
         public virtual void InitPort(PortInitStruct portInitStruct)
 		{
 			if (portInitStruct == null)
-				throw new CommControlException(8);
+				throw new CommControlException(CommControlConst.PORT_ERROR_PARAM);
             if (m_objPortInitStruct != null)
-                throw new CommControlException(1);
+                throw new CommControlException(CommControlConst.PORT_ERROR_INITIALIZED);
 
 			m_objPortInitStruct = portInitStruct;
 
@@ -175,12 +175,12 @@ namespace jp.co.mivolix.pos.comm.v3_0001
             }
             catch (System.Exception)
             {
-                throw new CommControlException(7);
+                throw new CommControlException(CommControlConst.PORT_ERROR_INIT_INFO);
             }
 
 			if (m_objBasePortIO == null)
 			{
-				throw new CommControlException(8);
+				throw new CommControlException(CommControlConst.PORT_ERROR_PARAM);
 			}
 			try
 			{
@@ -236,7 +236,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				{
 					if (!m_bOpenFromReserveObject)
 					{
-						throw new CommControlException(20, "This communication port is reserved by other object.");
+						throw new CommControlException(CommControlConst.PORT_ERROR_ILLEGAL, "This communication port is reserved by other object.");
 					}
 				}
 				int i_iCount = 0;
@@ -306,7 +306,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				{
 					if (objPortReserveObject != m_objPortReserveObject)
 					{
-						throw new CommControlException(20, "It does not agree with the communication port that was closed.");
+						throw new CommControlException(CommControlConst.PORT_ERROR_ILLEGAL, "It does not agree with the communication port that was closed.");
 					}
 				}
 				if (m_objPortReserveObject == null)
@@ -410,11 +410,11 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			// CheckFlowControl.
 			if (abyData == null || abyData.Length == 0 || iLength <= 0 
                  || iLength > abyData.Length
-                 || (iFlow != 0 && iFlow != 100
-						&& iFlow != 1 && iFlow != 2) ||
+                 || (iFlow != CommControlConst.PORT_FLOW_OFF && iFlow != CommControlConst.PORT_FLOW_OFF_SPECIAL
+						&& iFlow != CommControlConst.PORT_FLOW_DTR_DSR && iFlow != CommControlConst.PORT_FLOW_RTS_CTS) ||
 				iTimeout < 0 || objOwner == null)
 			{
-				throw new CommControlException(8);
+				throw new CommControlException(CommControlConst.PORT_ERROR_PARAM);
 			}
 			CheckPortOpen();
 			CheckExclusivePort(objOwner);
@@ -432,11 +432,11 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 		{
 			if (abyData == null || abyData.Length == 0 || iLength <= 0
                 || iLength > abyData.Length
-                || (iFlow != 0 && iFlow != 100
-						&& iFlow != 1 && iFlow != 2) ||
+                || (iFlow != CommControlConst.PORT_FLOW_OFF && iFlow != CommControlConst.PORT_FLOW_OFF_SPECIAL
+						&& iFlow != CommControlConst.PORT_FLOW_DTR_DSR && iFlow != CommControlConst.PORT_FLOW_RTS_CTS) ||
 				objOwner == null)
 			{
-				throw new CommControlException(8);
+				throw new CommControlException(CommControlConst.PORT_ERROR_PARAM);
 			}
 			CheckPortOpen();
 			CheckExclusivePort(objOwner);
@@ -469,11 +469,11 @@ namespace jp.co.mivolix.pos.comm.v3_0001
             {
                 if (abyData == null || abyData.Length == 0 || iOffset < 0
                     || iOutputLength <= 0 || iOffset + iOutputLength > abyData.Length
-                    || (iFlow != 0 && iFlow != 100
-						   && iFlow != 1 && iFlow != 2) ||
+                    || (iFlow != CommControlConst.PORT_FLOW_OFF && iFlow != CommControlConst.PORT_FLOW_OFF_SPECIAL
+						   && iFlow != CommControlConst.PORT_FLOW_DTR_DSR && iFlow != CommControlConst.PORT_FLOW_RTS_CTS) ||
                     iTimeout < 0 || objOwner == null)
                 {
-                    throw new CommControlException(8);
+                    throw new CommControlException(CommControlConst.PORT_ERROR_PARAM);
                 }
                 CheckPortOpen();
                 CheckExclusivePort(objOwner);
@@ -489,9 +489,9 @@ namespace jp.co.mivolix.pos.comm.v3_0001
                 {
                     // If the driver rejects flow type 100, it retries with flow 0, which also
                     // waits for the printer to be online.
-                    if (i_iFlow == 100)
+                    if (i_iFlow == CommControlConst.PORT_FLOW_OFF_SPECIAL)
                     {
-                        i_iFlow = CheckFlowControl(0);
+                        i_iFlow = CheckFlowControl(CommControlConst.PORT_FLOW_OFF);
                         m_objBasePortIO.SetFlowType(i_iFlow);
                     }
                     else
@@ -519,7 +519,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
                 if (abyData == null || abyData.Length == 0 || iLength <= 0
                      || iTimeout < 0 || objOwner == null)
                 {
-                    throw new CommControlException(8);
+                    throw new CommControlException(CommControlConst.PORT_ERROR_PARAM);
                 }
                 CheckPortOpen();
                 CheckExclusivePort(objOwner);
@@ -534,7 +534,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			// both.
 			if ((iType != 1) &&(iType != 2) && (iType != 3) || objOwner == null)
 			{
-				throw new CommControlException(8);
+				throw new CommControlException(CommControlConst.PORT_ERROR_PARAM);
 			}
 			CheckPortOpen();
 			CheckExclusivePort(objOwner);
@@ -543,11 +543,11 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			{
                 return;
 			}
-			if ((iType & 1) != 0)
+			if ((iType & CommControlConst.PORT_REMOVE_TYPE_FROM_QUEUE) != 0)
 			{
 				m_objDataQueue.RemoveData(iID, objOwner);
 			}
-			if ((iType & 2) != 0)
+			if ((iType & CommControlConst.PORT_REMOVE_TYPE_WRITING_DATA) != 0)
 			{
 				m_objWriteThread.ClearWriteData(iID, objOwner);
 			}
@@ -559,7 +559,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			{
 				if (objOwner == null)
 				{
-					throw new CommControlException(8);
+					throw new CommControlException(CommControlConst.PORT_ERROR_PARAM);
 				}
 				CheckPortOpen();
 				if (bExclusive)
@@ -572,7 +572,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					{
 						if (m_objExclusiveObject != objOwner)
 						{
-							throw new CommControlException(20, "Failed the acquisition of the specified exclusive control right.");
+							throw new CommControlException(CommControlConst.PORT_ERROR_ILLEGAL, "Failed the acquisition of the specified exclusive control right.");
 						}
 					}
 				}
@@ -586,7 +586,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 						}
 						else
 						{
-							throw new CommControlException(20, "Failed the releasing of the specified exclusive control right.");
+							throw new CommControlException(CommControlConst.PORT_ERROR_ILLEGAL, "Failed the releasing of the specified exclusive control right.");
 						}
 					}
 				}
@@ -599,7 +599,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			{
 				if (objReserveObject != m_objPortReserveObject)
 				{
-					throw new CommControlException(20, "It does not agree with the object that is reserved.");
+					throw new CommControlException(CommControlConst.PORT_ERROR_ILLEGAL, "It does not agree with the object that is reserved.");
 				}
 				m_objPortReserveObject = null;
 			}
@@ -668,7 +668,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					}
 					else
 					{
-						throw new CommControlException(20, "Cannot switch it to the synchronous mode.");
+						throw new CommControlException(CommControlConst.PORT_ERROR_ILLEGAL, "Cannot switch it to the synchronous mode.");
 					}
 				}
 			}
@@ -693,7 +693,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			CheckPortOpen();
             bool i_bNoFlowSupport = false;
             // Any flow control value other than 1 counts as no flow support.
-            if (m_objBasePortIO.GetFlowControl() != 1)
+            if (m_objBasePortIO.GetFlowControl() != CommControlConst.PORT_FLOW_CONTROL_FIXED_ON)
             {
                 i_bNoFlowSupport = true;
             }
@@ -772,7 +772,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 		{
 			if (cis == null)
 			{
-				throw new CommControlException(8);
+				throw new CommControlException(CommControlConst.PORT_ERROR_PARAM);
 			}
 			CheckPortOpen();
 			m_objBasePortIO.PortIoControl(cis);
@@ -796,7 +796,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 
 			switch (iEventType)
 			{
-				case 1:
+				case CommControlConst.PORT_EVENT_TYPE_DATA:
 				{
 					if (DataOccurred != null)
 					{
@@ -804,7 +804,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					}
 					break;
 				}
-				case 2:
+				case CommControlConst.PORT_EVENT_TYPE_SEND:
 				{
 					if (SendOccurred != null)
 					{
@@ -827,7 +827,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					break;
 				}
 
-				case 3:
+				case CommControlConst.PORT_EVENT_TYPE_PORT:
 				{
 					if (PortOccurred != null)
 					{
@@ -836,7 +836,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 					break;
 				}
 
-				case 4:
+				case CommControlConst.PORT_EVENT_TYPE_POWER:
 				{
 					if (PowerOccurred != null)
 					{
@@ -862,7 +862,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			}
 			if (m_objExclusiveObject != objCheckPort)
 			{
-				throw new CommControlException(20, "The other object has the exclusive control right.");
+				throw new CommControlException(CommControlConst.PORT_ERROR_ILLEGAL, "The other object has the exclusive control right.");
 			}
 		}
 
@@ -872,7 +872,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
         /// </summary>
         protected virtual int CheckFlowControl(int iFlow)
 		{
-			if (iFlow == 100)
+			if (iFlow == CommControlConst.PORT_FLOW_OFF_SPECIAL)
 			{
 				return iFlow;
 			}
@@ -891,26 +891,26 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			}
 			switch (i_iPowerStatus)
 			{
-				case -1:
+				case CommControlConst.PORT_POWER_UNKNOWN:
 				{
 					return iFlow;
 				}
 
-				case 0:
+				case CommControlConst.PORT_POWER_ONLINE:
 				{
 					return iFlow;
 				}
 
-				case 4:
+				case CommControlConst.PORT_POWER_POWEROFF:
 				{
 					// Status 4 fails at once with error 12 instead of waiting.
-					throw new CommControlException(12);
+					throw new CommControlException(CommControlConst.PORT_ERROR_POWEROFF);
 				}
 
 				default:
 				{
 					i_iTimeout = m_objPortInitStruct.GetQueuingOfflineTimeout();
-					if (iFlow == 0)
+					if (iFlow == CommControlConst.PORT_FLOW_OFF)
 					{
 						// Flow 0 with no flow support goes ahead without waiting, even though the
 						// printer is not online.
@@ -926,11 +926,11 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 						{
 							// A status of 4 from a power event during the wait aborts it with
 							// error 13.
-							if (m_iPowerStatus == 4)
+							if (m_iPowerStatus == CommControlConst.PORT_POWER_POWEROFF)
 							{
-								throw new CommControlException(13);
+								throw new CommControlException(CommControlConst.PORT_ERROR_BUSY);
 							}
-							if (m_objBasePortIO.CheckPowerStatus(iFlow) == 0)
+							if (m_objBasePortIO.CheckPowerStatus(iFlow) == CommControlConst.PORT_POWER_ONLINE)
 							{
 								return iFlow;
 							}
@@ -952,7 +952,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 						}
 						i_iQueueTimer += 50;
 					}
-					throw new CommControlException(13);
+					throw new CommControlException(CommControlConst.PORT_ERROR_BUSY);
 				}
 			}
 		}
@@ -961,7 +961,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 		{
 			if (m_objBasePortIO == null)
 			{
-				throw new CommControlException(2);
+				throw new CommControlException(CommControlConst.PORT_ERROR_NOT_INITIALIZED);
 			}
 		}
 
@@ -970,7 +970,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			CheckPortIOInstance();
 			if (!m_objBasePortIO.IsPortOpen())
 			{
-				throw new CommControlException(4);
+				throw new CommControlException(CommControlConst.PORT_ERROR_NOT_OPEN);
 			}
 		}
 
@@ -978,7 +978,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 		{
 			if (bAsyncMode != m_bAsyncMode)
 			{
-				throw new CommControlException(20, "Communication mode is illegal.");
+				throw new CommControlException(CommControlConst.PORT_ERROR_ILLEGAL, "Communication mode is illegal.");
 			}
 		}
 

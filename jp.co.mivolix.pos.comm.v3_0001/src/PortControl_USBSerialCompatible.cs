@@ -30,7 +30,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				{
 					if (!m_bOpenFromReserveObject)
 					{
-						throw new CommControlException(20, "This communication port is reserved by other object.");
+						throw new CommControlException(CommControlConst.PORT_ERROR_ILLEGAL, "This communication port is reserved by other object.");
 					}
 				}
 				int i_iCount = 0;

@@ -28,7 +28,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001 {
             // A second Start while a worker thread exists is rejected, so StopThread must run
             // before the thread can be started again.
             if (m_objThread != null) {
-                throw new CommControlException(20, "The thread object is not created.");
+                throw new CommControlException(CommControlConst.PORT_ERROR_ILLEGAL, "The thread object is not created.");
             }
 
             // InitializeThread runs before the flags are cleared and before the thread exists, so
@@ -47,7 +47,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001 {
                 m_objThread = null;
                 m_bSuspend = true;
                 m_bStopThread = true;
-                throw new CommControlException(20, e.Message);
+                throw new CommControlException(CommControlConst.PORT_ERROR_ILLEGAL, e.Message);
             }
         }
 
