@@ -128,7 +128,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 			// m_objPortInitStruct is set, even if the first call's structure was equal.
 			if (m_objPortInitStruct != null)
 			{
-				throw new CommControlException(1);
+				throw new CommControlException(CommControlConst.PORT_ERROR_INITIALIZED);
 			}
 
 			// The structure is saved before the IO object is built, so a creation failure below

@@ -33,7 +33,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 				{
 					if (!m_bOpenFromReserveObject)
 					{
-						throw new CommControlException(20, "This communication port is reserved by other object.");
+						throw new CommControlException(CommControlException.COMM_ERR_ILLEGAL, "This communication port is reserved by other object.");
 					}
 				}
 				int i_iCount = 0;

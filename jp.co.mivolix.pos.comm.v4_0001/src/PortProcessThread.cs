@@ -31,7 +31,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001 {
             // A second Start while a worker thread exists is rejected, so StopThread must run
             // before the thread can be started again.
             if (m_objThread != null) {
-                throw new CommControlException(20, "The thread object is not created.");
+                throw new CommControlException(CommControlException.COMM_ERR_ILLEGAL, "The thread object is not created.");
             }
 
             // InitializeThread runs before the flags are cleared and before the thread exists, so
@@ -50,7 +50,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001 {
                 m_objThread = null;
                 m_bSuspend = true;
                 m_bStopThread = true;
-                throw new CommControlException(20, e.Message);
+                throw new CommControlException(CommControlException.COMM_ERR_ILLEGAL, e.Message);
             }
         }
 
