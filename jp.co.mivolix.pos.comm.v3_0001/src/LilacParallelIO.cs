@@ -288,7 +288,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 		protected override int PortReadImpl(byte[] abyDataBuffer,int iLength)
 		{
 			// 未接続時はリードしない
-			if(m_iCurrentPowerState == 4)
+			if(m_iCurrentPowerState == CommControlConst.PORT_POWER_POWEROFF)
 			{
 				// スレッドウェイト処理
 				try{

@@ -112,7 +112,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 			int iPower = CheckPowerStatus();
 			// 4 is the power value that CheckPowerStatusImpl returns when the status or device ID
 			// cannot be read.
-			if (iPower == 4)
+			if (iPower == ICommControlConst.PORT_POWER_POWEROFF)
 			{
 				ThrowCommException(CommControlException.EPTRN_POWER_OFF);
 			}
@@ -285,7 +285,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 		{
 			// When the last known power state is 4, no read is attempted; the short sleep slows
 			// callers that poll in a loop.
-			if ( m_iCurrentPowerState == 4 )
+			if ( m_iCurrentPowerState == ICommControlConst.PORT_POWER_POWEROFF)
 			{
 				try
 				{
