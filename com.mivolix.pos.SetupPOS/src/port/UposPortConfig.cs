@@ -62,27 +62,27 @@ namespace com.mivolix.pos.SetupPOS.port
 				for (int i = 0; i < ePurasPortArray.Length; i++)
 				{
 					//get the port type
-					iPortType = pcs.GetPortConfigNumber(ePurasPortArray[i], 0);
+					iPortType = pcs.GetPortConfigNumber(ePurasPortArray[i], PCSConfig.CONFIG_PARAM_PORT_TYPE);
 					//obtain the serial or parallel port name
-					if (iPortType == 1 || iPortType == 2 || iPortType == 5)
+					if (iPortType == PCSConfig.CONFIG_PARAM_PORT_SERIAL || iPortType == PCSConfig.CONFIG_PARAM_PORT_PARALLEL || iPortType == PCSConfig.CONFIG_PARAM_PORT_BLUETOOTH)
 					{
 						//Serial port, Parallel port, Wireless serial port
-						physPort = pcs.GetPortConfigString(ePurasPortArray[i], 1);
+						physPort = pcs.GetPortConfigString(ePurasPortArray[i], PCSConfig.CONFIG_PARAM_NAME);
 						//if the port is a serial port 
-						if (iPortType == 1)
+						if (iPortType == PCSConfig.CONFIG_PARAM_PORT_SERIAL)
 						{
 							//add this port to the serial list
 							if(!m_listSerialPorts.Contains(physPort))
 								m_listSerialPorts.Add(physPort);
 						}
 							//else the port is a parallel port
-						else if (iPortType == 2)
+						else if (iPortType == PCSConfig.CONFIG_PARAM_PORT_PARALLEL)
 						{
 							//add this port to the parallel list
 							if(!m_listParallelPorts.Contains(physPort))
 								m_listParallelPorts.Add(physPort);
 						}
-						else if (iPortType == 5)
+						else if (iPortType == PCSConfig.CONFIG_PARAM_PORT_BLUETOOTH)
 						{
 							//Wireless Serial Port
 							if(!m_listSerialPorts.Contains(physPort))
@@ -210,12 +210,12 @@ namespace com.mivolix.pos.SetupPOS.port
 
 							// Types 3 and 5 are compared as the same kind, since both are handled
 							// as network ports further down.
-							if(XMLport == PCSPort || (XMLport == 3 && PCSPort == 5) || (XMLport == 5 && PCSPort == 3))
+							if(XMLport == PCSPort || (XMLport == EPurasPort.PORT_ETHERNET && PCSPort == EPurasPort.PORT_WIRELESS) || (XMLport == EPurasPort.PORT_WIRELESS && PCSPort == EPurasPort.PORT_ETHERNET))
 							{
 								switch(XMLport)
 								{
 									//serial port
-									case 0:
+									case EPurasPort.PORT_SERIAL:
 										if(en1["PortName"].Equals(en2["PortName"])    &&
 											en1["BaudRate"].Equals(en2["BaudRate"])   &&
 											en1["BitLength"].Equals(en2["BitLength"]) &&
@@ -227,7 +227,7 @@ namespace com.mivolix.pos.SetupPOS.port
 											XMLnotexist.Remove(en2);
 										}
 										break;
-									case 1:
+									case EPurasPort.PORT_PARALLEL:
 										if(en1["PortName"].Equals(en2["PortName"]))
 										{
 											PortsType.Add(en2);
@@ -235,7 +235,7 @@ namespace com.mivolix.pos.SetupPOS.port
 										}
 										break;
 										//virtual port filter
-									case 2:
+									case EPurasPort.PORT_USB:
 										// Type 2 entries are only removed when their logical names
 										// are equal and are never added to PortsType, so they are
 										// never merged in the duplicate pass below.
@@ -244,21 +244,21 @@ namespace com.mivolix.pos.SetupPOS.port
 											XMLnotexist.Remove(en2);
 										}
 										break;
-									case 3:
+									case EPurasPort.PORT_ETHERNET:
 										if(en1["PortName"].Equals(en2["PortName"]))
 										{
 											PortsType.Add(en2);
 											XMLnotexist.Remove(en2);
 										}
 										break;
-									case 5:
+									case EPurasPort.PORT_WIRELESS:
 										if(en1["PortName"].Equals(en2["PortName"]))
 										{
 											PortsType.Add(en2);
 											XMLnotexist.Remove(en2);
 										}
 										break;
-									case 6:
+									case EPurasPort.PORT_BLUETOOTH:
 										if(en1["PortName"].Equals(en2["PortName"]))
 										{
 											PortsType.Add(en2);
@@ -292,38 +292,38 @@ namespace com.mivolix.pos.SetupPOS.port
 						// The configuration type numbers (1 serial, 2 parallel, 3 USB, 4 Ethernet,
 						// 5 Bluetooth) differ from the entry PortType numbers (0 serial, 1
 						// parallel, 2 USB, 3/5 Ethernet, 6 Bluetooth).
-						switch(pcs.GetPortConfigNumber(portNameList[i], 0))
+						switch(pcs.GetPortConfigNumber(portNameList[i], PCSConfig.CONFIG_PARAM_PORT_TYPE))
 						{
 								//if its type is SERIAL
-							case 1:
+							case PCSConfig.CONFIG_PARAM_PORT_SERIAL:
 								ep = new EPurasPort(EPurasPort.PORT_SERIAL);
-								ep.m_SerialPortName  = pcs.GetPortConfigString(portNameList[i], 1);
-								ep.m_iBaudRate       = pcs.GetPortConfigNumber(portNameList[i], 5);
-								ep.m_iBitLength      = pcs.GetPortConfigNumber(portNameList[i], 7);
-								ep.m_iStopBits       = pcs.GetPortConfigNumber(portNameList[i], 9);
-								ep.m_iParity         = pcs.GetPortConfigNumber(portNameList[i], 8);
-								ep.m_iFlowType       = pcs.GetPortConfigNumber(portNameList[i], 10);
-								ep.m_iFlowTypeDM     = pcs.GetPortConfigNumber(portNameList[i], 11);
+								ep.m_SerialPortName  = pcs.GetPortConfigString(portNameList[i], PCSConfig.CONFIG_PARAM_NAME);
+								ep.m_iBaudRate       = pcs.GetPortConfigNumber(portNameList[i], PCSConfig.CONFIG_PARAM_BAUDRATE);
+								ep.m_iBitLength      = pcs.GetPortConfigNumber(portNameList[i], PCSConfig.CONFIG_PARAM_DATABIT);
+								ep.m_iStopBits       = pcs.GetPortConfigNumber(portNameList[i], PCSConfig.CONFIG_PARAM_STOPBITS);
+								ep.m_iParity         = pcs.GetPortConfigNumber(portNameList[i], PCSConfig.CONFIG_PARAM_PARITY);
+								ep.m_iFlowType       = pcs.GetPortConfigNumber(portNameList[i], PCSConfig.CONFIG_PARAM_HANDSHAKE);
+								ep.m_iFlowTypeDM     = pcs.GetPortConfigNumber(portNameList[i], PCSConfig.CONFIG_PARAM_HANDSHAKE_DM);
 								break;
 								//if its type is PARALLEL
-							case 2:
+							case PCSConfig.CONFIG_PARAM_PORT_PARALLEL:
 								ep = new EPurasPort(EPurasPort.PORT_PARALLEL);
-								ep.m_ParallelPortName= pcs.GetPortConfigString(portNameList[i], 1);
+								ep.m_ParallelPortName= pcs.GetPortConfigString(portNameList[i], PCSConfig.CONFIG_PARAM_NAME);
 								break;
 								//if its type is USB
-							case 3:
+							case PCSConfig.CONFIG_PARAM_PORT_USB:
 								ep = new EPurasPort(EPurasPort.PORT_USB);
-								ep.m_ModelName       = pcs.GetPortConfigString(portNameList[i], 4);
+								ep.m_ModelName       = pcs.GetPortConfigString(portNameList[i], PCSConfig.CONFIG_PARAM_MODEL_NAME);
 								break;
 								//if its type is ETHERNET
-							case 4:
+							case PCSConfig.CONFIG_PARAM_PORT_ETHERNET:
 								ep = new EPurasPort(EPurasPort.PORT_ETHERNET);
-								ep.m_NetPortName     = pcs.GetPortConfigString(portNameList[i], 1);
+								ep.m_NetPortName     = pcs.GetPortConfigString(portNameList[i], PCSConfig.CONFIG_PARAM_NAME);
 								break;
 								//if its type is BLUETOOTH
-							case 5:
+							case PCSConfig.CONFIG_PARAM_PORT_BLUETOOTH:
 								ep = new EPurasPort(EPurasPort.PORT_BLUETOOTH);
-								ep.m_SerialPortName  = pcs.GetPortConfigString(portNameList[i], 1);
+								ep.m_SerialPortName  = pcs.GetPortConfigString(portNameList[i], PCSConfig.CONFIG_PARAM_NAME);
 								break;
 						}
 
@@ -352,7 +352,7 @@ namespace com.mivolix.pos.SetupPOS.port
 							switch(XMLpt)
 							{	
 									//serial port ?
-								case 0:
+								case EPurasPort.PORT_SERIAL:
 									foreach(EPurasPort EPU in ePurasPorts)
 									{
 										if(EPU.m_PortType == EPurasPort.PORT_SERIAL)
@@ -387,7 +387,7 @@ namespace com.mivolix.pos.SetupPOS.port
 									}
 									break;
 									//parallel port ?
-								case 1:
+								case EPurasPort.PORT_PARALLEL:
 									foreach(EPurasPort EPU in ePurasPorts)
 									{
 										if(EPU.m_PortType == EPurasPort.PORT_PARALLEL)
@@ -402,7 +402,7 @@ namespace com.mivolix.pos.SetupPOS.port
 									}
 									break;
 									//USB port ?
-								case 2:
+								case EPurasPort.PORT_USB:
 									foreach(EPurasPort EPU in ePurasPorts)
 									{
 										if(EPU.m_PortType == EPurasPort.PORT_USB)
@@ -488,8 +488,8 @@ namespace com.mivolix.pos.SetupPOS.port
 									}
 									break;
 									//Ethernet port ?
-								case 3:
-								case 5:
+								case EPurasPort.PORT_ETHERNET:
+								case EPurasPort.PORT_WIRELESS:
 									foreach(EPurasPort EPU in ePurasPorts)
 									{
 										if(EPU.m_PortType == EPurasPort.PORT_ETHERNET)
@@ -504,7 +504,7 @@ namespace com.mivolix.pos.SetupPOS.port
 									}
 									break;
 									//Bluetooth
-								case 6:
+								case EPurasPort.PORT_BLUETOOTH:
 									foreach(EPurasPort EPU in ePurasPorts)
 									{
 										if(EPU.m_PortType == EPurasPort.PORT_BLUETOOTH)
@@ -565,74 +565,74 @@ namespace com.mivolix.pos.SetupPOS.port
 						switch(pcsPT)
 						{
 								//new SERIAL port
-							case 0:
+							case EPurasPort.PORT_SERIAL:
 								newLogPort = pcs.AddPort();
-								pcs.SetPortConfigNumber(newLogPort, 0, 1);
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_PORT_TYPE, PCSConfig.CONFIG_PARAM_PORT_SERIAL);
 								// Connection type 0 is written for every new port except the
 								// DM-D30 and DM-D70SA USB cases, which use 2.
-								pcs.SetPortConfigNumber(newLogPort, 2, 0);
-								pcs.SetPortConfigString(newLogPort, 1, en["PortName"]);
-								pcs.SetPortConfigNumber(newLogPort, 5, int.Parse(en["BaudRate"]));
-								pcs.SetPortConfigNumber(newLogPort, 7, int.Parse(en["BitLength"]));
-								pcs.SetPortConfigNumber(newLogPort, 8, int.Parse(en["Parity"]));
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_TYPE, 0);
+								pcs.SetPortConfigString(newLogPort, PCSConfig.CONFIG_PARAM_NAME, en["PortName"]);
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_BAUDRATE, int.Parse(en["BaudRate"]));
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DATABIT, int.Parse(en["BitLength"]));
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_PARITY, int.Parse(en["Parity"]));
 								// The same conversion as in the comparison above, so a port
 								// written here matches on the next run.
-								pcs.SetPortConfigNumber(newLogPort, 9, ConvertStopUPOStoPCS(int.Parse(en["StopBits"])));
-								pcs.SetPortConfigNumber(newLogPort, 10, 0);
-								pcs.SetPortConfigNumber(newLogPort, 11, 1);
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_STOPBITS, ConvertStopUPOStoPCS(int.Parse(en["StopBits"])));
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_HANDSHAKE, 0);
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_HANDSHAKE_DM, 1);
 								en["LogicalPortName"] = newLogPort;
 								break;
 								//new PARALLEL
-							case 1:
+							case EPurasPort.PORT_PARALLEL:
 								newLogPort = pcs.AddPort();
-								pcs.SetPortConfigNumber(newLogPort, 0, 2);
-								pcs.SetPortConfigNumber(newLogPort, 2, 0);
-								pcs.SetPortConfigString(newLogPort, 1, en["PortName"]);
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_PORT_TYPE, PCSConfig.CONFIG_PARAM_PORT_PARALLEL);
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_TYPE, 0);
+								pcs.SetPortConfigString(newLogPort, PCSConfig.CONFIG_PARAM_NAME, en["PortName"]);
 								en["LogicalPortName"] = newLogPort;
 								break;
 								//new USB DEVICE
-							case 2:
+							case EPurasPort.PORT_USB:
 								newLogPort = pcs.AddPort();
 
-								pcs.SetPortConfigNumber(newLogPort, 0, 3);
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_PORT_TYPE, PCSConfig.CONFIG_PARAM_PORT_USB);
 								if(en["PhysicalDevice"].Equals("DM-D30") && en["ConnectionType"].Equals("0"))
 								{
-									pcs.SetPortConfigNumber(newLogPort, 2, 2);
-									pcs.SetPortConfigString(newLogPort, 4, en["PhysicalDevice"]);
+									pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_TYPE, 2);
+									pcs.SetPortConfigString(newLogPort, PCSConfig.CONFIG_PARAM_MODEL_NAME, en["PhysicalDevice"]);
 								}
 								else if (en["PhysicalDevice"].Equals("DM-D70SA") && en["ConnectionType"].Equals("0"))
 								{
-									pcs.SetPortConfigNumber(newLogPort, 2, 2);
+									pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_TYPE, 2);
 									// The DM-D70SA device is stored under the model name "DM-D70",
 									// which is the name the USB matching above looks for.
-									pcs.SetPortConfigString(newLogPort, 4, "DM-D70");
+									pcs.SetPortConfigString(newLogPort, PCSConfig.CONFIG_PARAM_MODEL_NAME, "DM-D70");
 								}
 								else if (en["PortName"].StartsWith("COM") && en["PhysicalDevice"].StartsWith("TM-T60"))
 								{
-									pcs.SetPortConfigNumber(newLogPort, 2, 0);
-									pcs.SetPortConfigString(newLogPort, 4, en["PhysicalDevice"]);
+									pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_TYPE, 0);
+									pcs.SetPortConfigString(newLogPort, PCSConfig.CONFIG_PARAM_MODEL_NAME, en["PhysicalDevice"]);
 									// int.Parse on DeviceID throws if the entry has none, and the
 									// outer catch then aborts the rest of the update after AddPort
 									// has already run.
-									pcs.SetPortConfigNumber(newLogPort, 3, int.Parse(en["DeviceID"]));
+									pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_ID, int.Parse(en["DeviceID"]));
 								}
 								else if (en["PortName"].StartsWith("COM") && en["PhysicalDevice"].Equals("TM-J7200"))
 								{
-									pcs.SetPortConfigNumber(newLogPort, 2, 0);
-									pcs.SetPortConfigString(newLogPort, 4, en["PhysicalDevice"]);
-									pcs.SetPortConfigNumber(newLogPort, 3, int.Parse(en["DeviceID"]));
+									pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_TYPE, 0);
+									pcs.SetPortConfigString(newLogPort, PCSConfig.CONFIG_PARAM_MODEL_NAME, en["PhysicalDevice"]);
+									pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_ID, int.Parse(en["DeviceID"]));
 								}
 								else if (en["PortName"].StartsWith("COM") && en["PhysicalDevice"].Equals("TM-J7700"))
 								{
-									pcs.SetPortConfigNumber(newLogPort, 2, 0);
-									pcs.SetPortConfigString(newLogPort, 4, en["PhysicalDevice"]);
-									pcs.SetPortConfigNumber(newLogPort, 3, int.Parse(en["DeviceID"]));
+									pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_TYPE, 0);
+									pcs.SetPortConfigString(newLogPort, PCSConfig.CONFIG_PARAM_MODEL_NAME, en["PhysicalDevice"]);
+									pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_ID, int.Parse(en["DeviceID"]));
 								}
 								else
 								{
-									pcs.SetPortConfigNumber(newLogPort, 2, 0);
-									pcs.SetPortConfigString(newLogPort, 4, en["PortName"]);
-									pcs.SetPortConfigNumber(newLogPort, 3, int.Parse(en["DeviceID"]));
+									pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_TYPE, 0);
+									pcs.SetPortConfigString(newLogPort, PCSConfig.CONFIG_PARAM_MODEL_NAME, en["PortName"]);
+									pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_ID, int.Parse(en["DeviceID"]));
 								}
 
 								// Looked up with the placeholder name before it is replaced, so
@@ -648,28 +648,28 @@ namespace com.mivolix.pos.SetupPOS.port
 
 								break;
 								//new Ethernet DEVICE
-							case 3:
-							case 5:
+							case EPurasPort.PORT_ETHERNET:
+							case EPurasPort.PORT_WIRELESS:
 								newLogPort = pcs.AddPort();
-								pcs.SetPortConfigNumber(newLogPort, 0, 4);
-								pcs.SetPortConfigNumber(newLogPort, 2, 0);
-								pcs.SetPortConfigString(newLogPort, 1, en["PortName"]);
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_PORT_TYPE, PCSConfig.CONFIG_PARAM_PORT_ETHERNET);
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_TYPE, 0);
+								pcs.SetPortConfigString(newLogPort, PCSConfig.CONFIG_PARAM_NAME, en["PortName"]);
 								en["LogicalPortName"] = newLogPort;
 								break;
 								// new BLUETOOTH port
-							case 6:
+							case EPurasPort.PORT_BLUETOOTH:
 								newLogPort = pcs.AddPort();
-								pcs.SetPortConfigNumber(newLogPort, 0, 5);
-								pcs.SetPortConfigNumber(newLogPort, 2, 0);
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_PORT_TYPE, PCSConfig.CONFIG_PARAM_PORT_BLUETOOTH);
+								pcs.SetPortConfigNumber(newLogPort, PCSConfig.CONFIG_PARAM_DEVICE_TYPE, 0);
 								if (en["PortName"].Equals("COMx"))
 								{
 									// "COMx" is stored as an empty physical name, which is the
 									// form the Bluetooth matching above accepts.
-									pcs.SetPortConfigString(newLogPort, 1, "");
+									pcs.SetPortConfigString(newLogPort, PCSConfig.CONFIG_PARAM_NAME, "");
 								}
 								else
 								{
-									pcs.SetPortConfigString(newLogPort, 1, en["PortName"]);
+									pcs.SetPortConfigString(newLogPort, PCSConfig.CONFIG_PARAM_NAME, en["PortName"]);
 								}
 								en["LogicalPortName"] = newLogPort;
 								break;
@@ -690,12 +690,12 @@ namespace com.mivolix.pos.SetupPOS.port
 							int XMLport = int.Parse(en["PortType"]);
 							int PCSPort = int.Parse(old["PortType"]);
 
-							if(XMLport == PCSPort || (XMLport == 3 && PCSPort == 5) || (XMLport == 5 && PCSPort == 3))
+							if(XMLport == PCSPort || (XMLport == EPurasPort.PORT_ETHERNET && PCSPort == EPurasPort.PORT_WIRELESS) || (XMLport == EPurasPort.PORT_WIRELESS && PCSPort == EPurasPort.PORT_ETHERNET))
 							{
 								bool kl = false;
 								switch(XMLport)
 								{
-									case 0:
+									case EPurasPort.PORT_SERIAL:
 										if(en["PortName"].Equals(old["PortName"])    &&
 											en["BaudRate"].Equals(old["BaudRate"])   &&
 											en["BitLength"].Equals(old["BitLength"]) &&
@@ -706,25 +706,25 @@ namespace com.mivolix.pos.SetupPOS.port
 											kl = true;
 										}
 										break;
-									case 1:
+									case EPurasPort.PORT_PARALLEL:
 										if(en["PortName"].Equals(old["PortName"]))
 										{
 											kl = true;
 										}
 										break;
-									case 3:
+									case EPurasPort.PORT_ETHERNET:
 										if(en["PortName"].Equals(old["PortName"]))
 										{
 											kl = true;
 										}
 										break;
-									case 5:
+									case EPurasPort.PORT_WIRELESS:
 										if(en["PortName"].Equals(old["PortName"]))
 										{
 											kl = true;
 										}
 										break;
-									case 6:
+									case EPurasPort.PORT_BLUETOOTH:
 										if(en["PortName"].Equals(old["PortName"]))
 										{
 											kl = true;
@@ -824,7 +824,7 @@ namespace com.mivolix.pos.SetupPOS.port
 				{
 					// Each field is read separately so that one unreadable field leaves only that
 					// value at its default (-1 or null) instead of dropping the port.
-					strModelName = pcs.GetPortConfigString(portKey, 4);
+					strModelName = pcs.GetPortConfigString(portKey, PCSConfig.CONFIG_PARAM_MODEL_NAME);
 				}
 				catch(PCSConfigException ex) 
 				{
@@ -833,7 +833,7 @@ namespace com.mivolix.pos.SetupPOS.port
 				//retrieve the access level, represented by "Connection Type"
 				try 
 				{
-					iConnectionType = pcs.GetPortConfigNumber(portKey, 2);
+					iConnectionType = pcs.GetPortConfigNumber(portKey, PCSConfig.CONFIG_PARAM_DEVICE_TYPE);
 				}
 				catch(PCSConfigException ex) 
 				{
@@ -842,7 +842,7 @@ namespace com.mivolix.pos.SetupPOS.port
 
 				try
 				{
-					iPartNo = pcs.GetPortConfigNumber(portKey, 0);
+					iPartNo = pcs.GetPortConfigNumber(portKey, PCSConfig.CONFIG_PARAM_PORT_TYPE);
 				}
 				catch (PCSConfigException ex)
 				{
@@ -851,7 +851,7 @@ namespace com.mivolix.pos.SetupPOS.port
 				//retrieve the device ID
 				try
 				{
-					iDeviceID = pcs.GetPortConfigNumber(portKey, 3);
+					iDeviceID = pcs.GetPortConfigNumber(portKey, PCSConfig.CONFIG_PARAM_DEVICE_ID);
 				}
 				catch (PCSConfigException ex)
 				{
