@@ -91,7 +91,7 @@ namespace com.mivolix.pos.SetupPOS
 					m_objEntry["EPurasSupport"] != null &&
 					m_objEntry["EPurasSupport"].Equals("TRUE") && 
 					//Serial port
-					int.Parse(m_objEntry["PortType"]) == 0)
+					int.Parse(m_objEntry["PortType"]) == Constants.EPURAS_PORT_SERIAL)
 				{
 					// The current entry matches its own filter too, so it copies its settings onto
 					// itself.
@@ -100,7 +100,7 @@ namespace com.mivolix.pos.SetupPOS
 						if (objEntry["EPurasSupport"] != null &&    
 							objEntry["EPurasSupport"].Equals("TRUE") && 
 						    //Acquire entry which uses the same port
-							int.Parse(objEntry["PortType"]) == 0 &&
+							int.Parse(objEntry["PortType"]) == Constants.EPURAS_PORT_SERIAL &&
 							objEntry["PortName"].Equals(m_objEntry["PortName"]))
 						{
 							objEntry["BaudRate"] =  m_objEntry["BaudRate"];
