@@ -197,7 +197,7 @@ namespace com.mivolix.pos.SetupPOS
 				DynamicUIParser.Parse(objInput, m_objUIParent);
 				// Firing page 0 as added makes PagesUpdated place the parsed page into the parent
 				// panel before the dialog opens.
-				this.m_objUIParent.FirePageEvent(0,0);
+				this.m_objUIParent.FirePageEvent(PageEventArgs.EVENT_PAGE_LOAD,0);
 			}
 			finally
 			{
