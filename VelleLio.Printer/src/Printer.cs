@@ -360,7 +360,7 @@ public class Mivolix : ServicedComponent,IMivolix
     	{
         	// First asks for the bitmap at its own width, centred; if the device rejects that, the
         	// catch retries with a fixed width.
-        	m_Printer.SetBitmap (1, Microsoft.PointOfService.PrinterStation.Receipt, ruta, -11, -2);
+        	m_Printer.SetBitmap (1, Microsoft.PointOfService.PrinterStation.Receipt, ruta, Microsoft.PointOfService.PosPrinter.PrinterBitmapAsIs, Microsoft.PointOfService.PosPrinter.PrinterBitmapCenter);
         	m_Printer.PrintNormal (Microsoft.PointOfService.PrinterStation.Receipt, cutA); //codigo de ticket
     	}
     	catch 
@@ -373,7 +373,7 @@ public class Mivolix : ServicedComponent,IMivolix
     			{
     				imgVal = 87;
     			}
-	    		m_Printer.SetBitmap (1, Microsoft.PointOfService.PrinterStation.Receipt, ruta, imgVal, -2);
+	    		m_Printer.SetBitmap (1, Microsoft.PointOfService.PrinterStation.Receipt, ruta, imgVal, Microsoft.PointOfService.PosPrinter.PrinterBitmapCenter);
 		        m_Printer.PrintNormal (Microsoft.PointOfService.PrinterStation.Receipt, cutA); //codigo de ticket	
     		}
     		catch(Exception exImgLog)
@@ -392,7 +392,7 @@ public class Mivolix : ServicedComponent,IMivolix
     	{
     		// Same fallback as the file-based overload, but prints from memory without registering
     		// a bitmap.
-    		m_Printer.PrintMemoryBitmap (Microsoft.PointOfService.PrinterStation.Receipt, img, -11, -2);
+    		m_Printer.PrintMemoryBitmap (Microsoft.PointOfService.PrinterStation.Receipt, img, Microsoft.PointOfService.PosPrinter.PrinterBitmapAsIs, Microsoft.PointOfService.PosPrinter.PrinterBitmapCenter);
     	}
     	catch 
     	{
@@ -403,7 +403,7 @@ public class Mivolix : ServicedComponent,IMivolix
     			{
     				imgVal = 87;
     			}
-    			m_Printer.PrintMemoryBitmap (Microsoft.PointOfService.PrinterStation.Receipt, img, imgVal, -2);
+    			m_Printer.PrintMemoryBitmap (Microsoft.PointOfService.PrinterStation.Receipt, img, imgVal, Microsoft.PointOfService.PosPrinter.PrinterBitmapCenter);
     		}
     		catch(Exception exImgLog)
 			{
