@@ -136,9 +136,9 @@ namespace Service.Tests
             creator.SetMaxWidth(576);
             creator.SetHeight(162);
             creator.SetWidth(2);
-            creator.SetText(-13);
+            creator.SetText(PntrConst.PTR_BC_TEXT_BELOW);
 
-            byte[] command = creator.CreateBarCodeCommand(108, Encoding.ASCII.GetBytes("AB12"), false).GetCommand();
+            byte[] command = creator.CreateBarCodeCommand(PntrConst.PTR_BCS_Code39, Encoding.ASCII.GetBytes("AB12"), false).GetCommand();
 
             Assert.Equal(new byte[] {
                 0x1d, 0x68, 162,                 // GS h: height
@@ -183,7 +183,7 @@ namespace Service.Tests
             }
             var image = new CheckImageFile();
             image.SetBitmapData(bitmap, Opos.PointOfService.PrintBitmapType.Bmp);
-            image.ConvImageToPixels(-11, 1);
+            image.ConvImageToPixels(PrinterConst.PTR_BM_ASIS, 1);
             image.ReduceColor(new[] { 0 }, 0);
 
             byte[][] rows = image.GetPrimaryColorData();
