@@ -201,8 +201,8 @@ namespace jp.co.mivolix.upos.P60II.pntr
             m_objExFontHelper.InitInstance(m_strXMLExFontCount, m_strXMLExFontHeight, m_strXMLExFontWidht, m_strXMLExFontBaseLine,
                                             m_strXMLExFontLineFeed, m_strXMLExFontCodePage, m_strXMLExFontRegistered, m_strXMLExFontStation,
                                             m_objProperties.GetCharacterSetList());
-            if (m_objExFontHelper.IsExtendCodepageAvailable() || m_objExFontHelper.IsFlexibleFontAvailableReplaced(0)
-                                                                 || m_objExFontHelper.IsFlexibleFontAvailableExtended(0))
+            if (m_objExFontHelper.IsExtendCodepageAvailable() || m_objExFontHelper.IsFlexibleFontAvailableReplaced(STATION.RECEIPT)
+                                                                 || m_objExFontHelper.IsFlexibleFontAvailableExtended(STATION.RECEIPT))
             {
                 commonProp.SetCharacterSetList(m_objExFontHelper.GetPrintableCharacterSet());
             }
@@ -486,7 +486,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
         /// </summary>
         protected override void UpdateProperties()
         {
-            if (m_objExFontHelper.IsFlexibleFontAvailableReplaced(0))
+            if (m_objExFontHelper.IsFlexibleFontAvailableReplaced(STATION.RECEIPT))
             {
                 UpdatePropertiesByExtentionFont();
                 return;
@@ -496,7 +496,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
             int iStation = STATION.RECEIPT;
             // KanjiType
             int iDeviceSettingKanji = (int)m_objPrinterInit.GetDeviceSetting(DEVICE_SETTING.KANJI);
-            if (m_objExFontHelper.IsFlexibleFontAvailableReplaced(0) || m_objExFontHelper.IsExtendCodepageAvailable())
+            if (m_objExFontHelper.IsFlexibleFontAvailableReplaced(STATION.RECEIPT) || m_objExFontHelper.IsExtendCodepageAvailable())
             {
                 SetCharacterSetPropertiesByExtentionFont(iDeviceSettingKanji);
             }
@@ -560,7 +560,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
             int iDeviceSettingKanji = (int)m_objPrinterInit.GetDeviceSetting(DEVICE_SETTING.KANJI);
 
             // KanjiType
-            if (m_objExFontHelper.IsFlexibleFontAvailableReplaced(0) || m_objExFontHelper.IsExtendCodepageAvailable())
+            if (m_objExFontHelper.IsFlexibleFontAvailableReplaced(STATION.RECEIPT) || m_objExFontHelper.IsExtendCodepageAvailable())
             {
                 SetCharacterSetPropertiesByExtentionFont(iDeviceSettingKanji);
             }
@@ -574,7 +574,7 @@ namespace jp.co.mivolix.upos.P60II.pntr
             int iRecLineBack = 1624; // デフォルト:72mm
             int iPaperNarrow = (paperWidth & 0xFFFF) / 100;
 
-            if (iPaperNarrow == 58)
+            if (iPaperNarrow == RECPAPERSIZE.PAPER_TWO_INCH)
             {
                 objProp.SetStnLineWidth(420, iStation);
                 iRecLineWidth = 420;
@@ -723,8 +723,8 @@ namespace jp.co.mivolix.upos.P60II.pntr
             PrinterCommonProperties objProp = m_objProperties;
             int[] aiCharacterList = objProp.GetCharacterSetList();
 
-            if (m_objExFontHelper.IsExtendCodepageAvailable() || m_objExFontHelper.IsFlexibleFontAvailableExtended(0) ||
-                m_objExFontHelper.IsFlexibleFontAvailableReplaced(0))
+            if (m_objExFontHelper.IsExtendCodepageAvailable() || m_objExFontHelper.IsFlexibleFontAvailableExtended(STATION.RECEIPT) ||
+                m_objExFontHelper.IsFlexibleFontAvailableReplaced(STATION.RECEIPT))
             {
                 m_objExFontHelper.SetCharacterSetList(aiCharacterList);
                 aiCharacterList = m_objExFontHelper.GetPrintableCharacterSet();
@@ -755,13 +755,13 @@ namespace jp.co.mivolix.upos.P60II.pntr
         {
 
             // まずはXMLファイルに"XmlCmdSetClass"要素の記述があるか確認する
-            if (m_astrXmlCmdSetClass[0] == null)
+            if (m_astrXmlCmdSetClass[STATION.RECEIPT] == null)
             {
                 throw new PosControlException("The information is not described in XML.", ErrorCode.NoService);
             }
 
             // 次にXMLファイルに"XmlCmdSetClass"が存在するか確認する
-            if (m_astrXmlCmdSetClass[0].Length == 0)
+            if (m_astrXmlCmdSetClass[STATION.RECEIPT].Length == 0)
             {
                 throw new PosControlException("The information is not described in XML.", ErrorCode.NoService);
             }
@@ -975,11 +975,11 @@ namespace jp.co.mivolix.upos.P60II.pntr
                 if ((int)(CharacterSetCapability.Kanji) != m_objProperties.GetCapCharacterSet())
                 {
 
-                    m_aobjCommandSetter[0].SetCommandKanjiFont("");
+                    m_aobjCommandSetter[STATION.RECEIPT].SetCommandKanjiFont("");
                 }
                 else
                 {
-                    m_aobjCommandSetter[0].SetCommandKanjiFont("\u001C(A\u0002\u00000");
+                    m_aobjCommandSetter[STATION.RECEIPT].SetCommandKanjiFont("\u001C(A\u0002\u00000");
                 }
             }
             catch (Exception)
