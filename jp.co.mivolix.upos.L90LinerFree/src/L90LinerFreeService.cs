@@ -38,7 +38,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
         protected bool m_bResizeAutoScaling;
         protected int m_iXmlT88Compatible;
         protected int m_iXmlAutoScaling;
-        protected int m_iColumunMode = 2;
+        protected int m_iColumunMode = PrinterSetting.COLUMN_MODE_2;
 
         public L90LinerFreeService()
         {
@@ -144,7 +144,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 }
                 else
                 {
-                    pProperties.SetCharacterSet(997);
+                    pProperties.SetCharacterSet(PrinterConst.PTR_CCS_UNICODE);
                 }
             }
         }
@@ -166,50 +166,50 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 {
                     if (PrinterSetting.T88_COMPATIBLE_MODE_6COLUMN == m_iXmlT88Compatible)
                     {
-                        m_iColumunMode = 6;
+                        m_iColumunMode = PrinterSetting.COLUMN_MODE_6;
                     }
                     else if(PrinterSetting.T88_COMPATIBLE_MODE_FREE == m_iXmlT88Compatible)
                     {
-                        m_iColumunMode = 6;
+                        m_iColumunMode = PrinterSetting.COLUMN_MODE_6;
                     }
                     else if (PrinterSetting.T88_COMPATIBLE_MODE_5COLUMN == m_iXmlT88Compatible)
                     {
-                        m_iColumunMode = 5;
+                        m_iColumunMode = PrinterSetting.COLUMN_MODE_5;
                     }
                     else
                     {
-                        m_iColumunMode = 2;
+                        m_iColumunMode = PrinterSetting.COLUMN_MODE_2;
                     }
                 }
                 else if (PrinterSetting.PAPER_WIDTH_58 == m_iXmlRecPaperSize)
                 {
                     if (PrinterSetting.T88_COMPATIBLE_MODE_4COLUMN == m_iXmlT88Compatible)
                     {
-                        m_iColumunMode = 4;
+                        m_iColumunMode = PrinterSetting.COLUMN_MODE_4;
                     }
                     else
                     {
-                        m_iColumunMode = 2;
+                        m_iColumunMode = PrinterSetting.COLUMN_MODE_2;
                     }
                 }
                 else if (PrinterSetting.PAPER_WIDTH_40 == m_iXmlRecPaperSize)
                 {
                     if (PrinterSetting.T88_COMPATIBLE_MODE_3COLUMN == m_iXmlT88Compatible)
                     {
-                        m_iColumunMode = 3;
+                        m_iColumunMode = PrinterSetting.COLUMN_MODE_3;
                     }
                     else if (PrinterSetting.TRUE == m_iXmlAutoScaling)
                     {
-                        m_iColumunMode = 3;
+                        m_iColumunMode = PrinterSetting.COLUMN_MODE_3;
                     }
                     else
                     {
-                        m_iColumunMode = 2;
+                        m_iColumunMode = PrinterSetting.COLUMN_MODE_2;
                     }
                 }
                 else
                 {
-                    m_iColumunMode = 2;
+                    m_iColumunMode = PrinterSetting.COLUMN_MODE_2;
                 }
             }
             catch (Exception)
@@ -353,11 +353,11 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             m_objProperties.SetStnCurrentCartridge(PrinterCommonProperties.PTR_CC_MONO, iStationIndex);
             m_objProperties.SetStnEmpty(false, iStationIndex);
             m_objProperties.SetStnLetterQuality(false, iStationIndex);
-            m_objProperties.SetStnLineChars(48, iStationIndex);
+            m_objProperties.SetStnLineChars(PrinterSetting.CHARACTERS_PER_LINE_48, iStationIndex);
             m_objProperties.SetStnLineCharsList(new int[] { 48, 64 }, iStationIndex);
             m_objProperties.SetStnLineHeight(24, iStationIndex);
             m_objProperties.SetStnLineSpacing(30, iStationIndex);
-            m_objProperties.SetStnLineWidth(576, iStationIndex);
+            m_objProperties.SetStnLineWidth(PrinterSetting.WIDTH_DOTS_48, iStationIndex);
             m_objProperties.SetStnNearEnd(false, iStationIndex);
             m_objProperties.SetStnSidewaysMaxChars(69, iStationIndex);
             m_objProperties.SetStnSidewaysMaxLines(17, iStationIndex);
@@ -378,9 +378,9 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 // FOR_TMT20
                 if (m_iXmlTwoByteCharacter != PrinterSetting.TWO_BYTE_JP_MODE)
                 {
-                    m_objProperties.SetStnLineWidth(576, iStationIndex);
-                    m_objProperties.SetPageModeArea(new Size(576, 1476), iStationIndex);
-                    m_objProperties.SetStnLineChars(48, iStationIndex);
+                    m_objProperties.SetStnLineWidth(PrinterSetting.WIDTH_DOTS_48, iStationIndex);
+                    m_objProperties.SetPageModeArea(new Size(PrinterSetting.WIDTH_DOTS_48, PrinterSetting.PAGE_MODE_HEIGHT), iStationIndex);
+                    m_objProperties.SetStnLineChars(PrinterSetting.CHARACTERS_PER_LINE_48, iStationIndex);
                     m_objProperties.SetStnLineCharsList(new int[] { 48, 64 }, iStationIndex);
                     m_objProperties.SetStnLineHeight(24, iStationIndex);
                     m_objProperties.SetStnLineSpacing(30, iStationIndex);
@@ -390,9 +390,9 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 }
                 else
                 {
-                    m_objProperties.SetStnLineWidth(576, iStationIndex);
-                    m_objProperties.SetPageModeArea(new Size(576, 1476), iStationIndex);
-                    m_objProperties.SetStnLineChars(44, iStationIndex);
+                    m_objProperties.SetStnLineWidth(PrinterSetting.WIDTH_DOTS_48, iStationIndex);
+                    m_objProperties.SetPageModeArea(new Size(PrinterSetting.WIDTH_DOTS_48, PrinterSetting.PAGE_MODE_HEIGHT), iStationIndex);
+                    m_objProperties.SetStnLineChars(PrinterSetting.CHARACTERS_PER_LINE_44, iStationIndex);
                     m_objProperties.SetStnLineCharsList(new int[] { 44, 57 }, iStationIndex);
                     m_objProperties.SetStnLineHeight(24, iStationIndex);
                     m_objProperties.SetStnLineSpacing(30, iStationIndex);
@@ -408,9 +408,9 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 // FOR_TMT20
                 if (m_iXmlTwoByteCharacter != PrinterSetting.TWO_BYTE_JP_MODE)
                 {
-                    m_objProperties.SetStnLineWidth(552, iStationIndex);
-                    m_objProperties.SetPageModeArea(new Size(552, 1476), iStationIndex);
-                    m_objProperties.SetStnLineChars(46, iStationIndex);
+                    m_objProperties.SetStnLineWidth(PrinterSetting.WIDTH_DOTS_46, iStationIndex);
+                    m_objProperties.SetPageModeArea(new Size(PrinterSetting.WIDTH_DOTS_46, PrinterSetting.PAGE_MODE_HEIGHT), iStationIndex);
+                    m_objProperties.SetStnLineChars(PrinterSetting.CHARACTERS_PER_LINE_46, iStationIndex);
                     m_objProperties.SetStnLineCharsList(new int[] { 46, 61 }, iStationIndex);
                     m_objProperties.SetStnLineHeight(24, iStationIndex);
                     m_objProperties.SetStnLineSpacing(30, iStationIndex);
@@ -420,9 +420,9 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 }
                 else
                 {
-                    m_objProperties.SetStnLineWidth(552, iStationIndex);
-                    m_objProperties.SetPageModeArea(new Size(552, 1476), iStationIndex);
-                    m_objProperties.SetStnLineChars(42, iStationIndex);
+                    m_objProperties.SetStnLineWidth(PrinterSetting.WIDTH_DOTS_46, iStationIndex);
+                    m_objProperties.SetPageModeArea(new Size(PrinterSetting.WIDTH_DOTS_46, PrinterSetting.PAGE_MODE_HEIGHT), iStationIndex);
+                    m_objProperties.SetStnLineChars(PrinterSetting.CHARACTERS_PER_LINE_42, iStationIndex);
                     m_objProperties.SetStnLineCharsList(new int[] { 42, 55 }, iStationIndex);
                     m_objProperties.SetStnLineHeight(24, iStationIndex);
                     m_objProperties.SetStnLineSpacing(30, iStationIndex);
@@ -434,9 +434,9 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             else if (m_iColumunMode == PrinterSetting.T88_COMPATIBLE_MODE_2COLUMN && m_iXmlRecPaperSize == PrinterSetting.PAPER_WIDTH_80)
             {
                 SetRecColumunMode_FontProperty(m_iXmlRecPaperSize, m_iXmlTwoByteCharacter);
-                m_objProperties.SetStnLineWidth(576, iStationIndex);
-                m_objProperties.SetPageModeArea(new Size(576, 1476), iStationIndex);
-                m_objProperties.SetStnLineChars(48, iStationIndex);
+                m_objProperties.SetStnLineWidth(PrinterSetting.WIDTH_DOTS_48, iStationIndex);
+                m_objProperties.SetPageModeArea(new Size(PrinterSetting.WIDTH_DOTS_48, PrinterSetting.PAGE_MODE_HEIGHT), iStationIndex);
+                m_objProperties.SetStnLineChars(PrinterSetting.CHARACTERS_PER_LINE_48, iStationIndex);
                 m_objProperties.SetStnLineCharsList(new int[] { 48, 64 }, iStationIndex);
                 m_objProperties.SetStnLineHeight(24, iStationIndex);
                 m_objProperties.SetStnLineSpacing(30, iStationIndex);
@@ -475,7 +475,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 else
                 {
                     m_objProperties.SetStnLineWidth(420, iStationIndex);
-                    m_objProperties.SetStnLineChars(42, iStationIndex);
+                    m_objProperties.SetStnLineChars(PrinterSetting.CHARACTERS_PER_LINE_42, iStationIndex);
                     m_objProperties.SetStnLineCharsList(new int[] { 42, 60 }, iStationIndex);
                     m_objProperties.SetStnLineHeight(24, iStationIndex);
                     m_objProperties.SetStnLineSpacing(30, iStationIndex);
@@ -503,7 +503,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 else
                 {
                     m_objProperties.SetStnLineWidth(280, iStationIndex);
-                    m_objProperties.SetStnLineChars(40, iStationIndex);
+                    m_objProperties.SetStnLineChars(PrinterSetting.CHARACTERS_PER_LINE_40, iStationIndex);
                     m_objProperties.SetStnLineCharsList(new int[] { 40 }, iStationIndex);
                     m_objProperties.SetStnLineHeight(17, iStationIndex);
                     m_objProperties.SetStnLineSpacing(17, iStationIndex);
@@ -527,7 +527,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 m_objProperties.SetPageModeArea(new Size(280, 1476), iStationIndex);
             }
             
-            m_aobjStationSetting[iStationIndex].SetFontIndex(0);
+            m_aobjStationSetting[iStationIndex].SetFontIndex(PrinterSetting.CHARACTOR_FONT_A);
             m_aobjStationSetting[iStationIndex].SetAlignment(TrueTypeFontControl.HORIZONTAL_FORMAT_NOT_SUPPORTED);
             m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(24);
             m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(24);
@@ -643,7 +643,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                     m_aobjStationSetting[iStationRecStn].SetCurrentCharHeight(24);
                     m_aobjStationSetting[iStationRecStn].SetCurrentCharWidth(12);
                     m_aobjStationSetting[iStationRecStn].SetCurrentCharAboveBaseLine(21);
-                    m_aobjStationSetting[iStationRecStn].SetFontIndex(0);
+                    m_aobjStationSetting[iStationRecStn].SetFontIndex(PrinterSetting.CHARACTOR_FONT_A);
 
                     if (!m_strXmlRecCharactersPerLine.Equals(""))
                     {
@@ -783,11 +783,11 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
             else if (m_iColumunMode == PrinterSetting.COLUMN_MODE_2 && iPaperRecSize == PrinterSetting.PAPER_WIDTH_80)
             {
                 // FOR_TMT20
-                m_objProperties.SetStnLineChars(48, iStationRecStn);
+                m_objProperties.SetStnLineChars(PrinterSetting.CHARACTERS_PER_LINE_48, iStationRecStn);
                 m_objProperties.SetStnLineCharsList(new int[] { 48, 64 }, iStationRecStn);
-                m_objProperties.SetStnLineWidth(576, iStationRecStn);
+                m_objProperties.SetStnLineWidth(PrinterSetting.WIDTH_DOTS_48, iStationRecStn);
                 m_objProperties.SetStnSidewaysMaxLines(19, iStationRecStn);
-                m_objProperties.SetPageModeArea(new Size(576, 1476), iStationRecStn);
+                m_objProperties.SetPageModeArea(new Size(PrinterSetting.WIDTH_DOTS_48, PrinterSetting.PAGE_MODE_HEIGHT), iStationRecStn);
                 m_objProperties.SetStnLineHeight(24, iStationRecStn);
                 m_aobjStationSetting[iStationRecStn].SetCurrentCharHeight(24);
                 m_aobjStationSetting[iStationRecStn].SetCurrentCharWidth(12);
@@ -895,7 +895,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 }
                 else
                 {
-                    m_objProperties.SetStnLineChars(42, iStationRecStn);
+                    m_objProperties.SetStnLineChars(PrinterSetting.CHARACTERS_PER_LINE_42, iStationRecStn);
                     m_objProperties.SetStnLineCharsList(new int[] { 42, 60 }, iStationRecStn);
                     m_objProperties.SetStnLineWidth(420, iStationRecStn);
                     m_objProperties.SetStnSidewaysMaxLines(14, iStationRecStn);
@@ -966,7 +966,7 @@ namespace jp.co.mivolix.upos.L90LinerFree.pntr
                 }
                 else
                 {
-                    m_objProperties.SetStnLineChars(40, iStationRecStn);
+                    m_objProperties.SetStnLineChars(PrinterSetting.CHARACTERS_PER_LINE_40, iStationRecStn);
                     m_objProperties.SetStnLineCharsList(new int[] { 40 }, iStationRecStn);
                     m_objProperties.SetStnLineWidth(280, iStationRecStn);
                     m_objProperties.SetStnSidewaysMaxLines(17, iStationRecStn);
