@@ -331,7 +331,7 @@ namespace jp.co.mivolix.upos.H2000.pntr
             objCommonProp.SetStnNearEnd(false, iStationIndex);
             objCommonProp.SetStnSidewaysMaxChars(138, iStationIndex);
             objCommonProp.SetStnSidewaysMaxLines(HTypes.REC_PAGELINE_SIDEWAYS_LENGTH_THERMAL, iStationIndex);
-            Size szPageMoadArea = new Size(HTypes.REC_PAGEMODE_AREA_WIDHT_80, 831);
+            Size szPageMoadArea = new Size(HTypes.REC_PAGEMODE_AREA_WIDHT_80, HTypes.REC_PAGEMODE_AREA_HEIGHT_DOTLINE);
             objCommonProp.SetPageModeArea(szPageMoadArea, iStationIndex);
             objCommonProp.SetPageModeDescriptor(15, iStationIndex);
             objCommonProp.SetPageModePrintDirection(1, iStationIndex);
