@@ -79,7 +79,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 
             if (!m_bPropSupportUTF8)
             {
-                iCharacterSet = (int)m_objPrinterInit.GetDeviceSetting(2);
+                iCharacterSet = (int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.LANGUAGE_SETTING);
                 if (iCharacterSet == -1 || iCharacterSet == int.MinValue)
                 {
                     switch (m_iXmlTwoByteCharacter)
@@ -952,7 +952,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             {
                 if (m_objPrinterInit != null)
                 {
-                    nCurrentFont = (int)m_objPrinterInit.GetDeviceSetting(2);
+                    nCurrentFont = (int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.LANGUAGE_SETTING);
                 }
                 else
                 {
@@ -1416,7 +1416,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             {
                 try
                 {
-                    iCharType = (int)m_objPrinterInit.GetDeviceSetting(2);
+                    iCharType = (int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.LANGUAGE_SETTING);
                     if (iCharType == 1)
                     {
                         m_aobjCommandSetter[0].SetCommandKanjiFont(PrinterPropertyDefine.CMD_PR_ENABLE_0);

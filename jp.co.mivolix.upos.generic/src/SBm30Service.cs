@@ -994,7 +994,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             // UTF-8/multi-font support changes <----------------------------------
 
 			//Print paper height settings (paper settings)
-            int iDeviceSetting = ((int)(this.m_objPrinterInit.GetDeviceSetting(3)));
+            int iDeviceSetting = ((int)(this.m_objPrinterInit.GetDeviceSetting(iDeviceSettings.RECEIPT_COLUMN)));
 			// Set the paper cut position ((Paper cut position setting) + (Current print position setting))
             int iPropPageModeMaxHeight = m_iPropPageModeMaxHeight;
 			this.m_objCapStruct.SetMaxPageHeight(iPropPageModeMaxHeight , iStation);
@@ -1937,7 +1937,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 if(this.m_objPrinterInit != null)
                 {
                     // Kanji setting of the printer
-                    iLanguage = ((int)(this.m_objPrinterInit.GetDeviceSetting(2)));
+                    iLanguage = ((int)(this.m_objPrinterInit.GetDeviceSetting(iDeviceSettings.LANGUAGE_SETTING)));
                 }
                 else
                 {
@@ -2861,7 +2861,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 try
                 {
                     // Kanji setting of the printer
-                    iLanguage = ((int)(this.m_objPrinterInit.GetDeviceSetting(2)));
+                    iLanguage = ((int)(this.m_objPrinterInit.GetDeviceSetting(iDeviceSettings.LANGUAGE_SETTING)));
 
                     if(m_bColumnEmulation36)
                     {

@@ -307,7 +307,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 			{
 				// The kanji type is read from the device first; the configured two-byte setting is
 				// only the fallback when the device returns -1 or int.MinValue.
-				iKanjiType = (int)m_objPrinterInit.GetDeviceSetting(2);
+				iKanjiType = (int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.LANGUAGE_SETTING);
 				if (iKanjiType == -1 || iKanjiType == int.MinValue)
 				{
 					switch (m_iXmlTwoByteCharacter)
@@ -351,7 +351,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 
 			//--------------------------------------
 			//PageModeMaxHeightを更新
-			int deviceSetting = (int)m_objPrinterInit.GetDeviceSetting(3);
+			int deviceSetting = (int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.RECEIPT_COLUMN);
 			int iPropPaperModeMaxHeight = m_iPropPageModeMaxHeight;
 			m_objCapStruct.SetMaxPageHeight(iPropPaperModeMaxHeight, iStNo);
 
@@ -577,7 +577,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 			// Unlike UpdateProperties, the raw device value is used with no fallback, so -1 or
 			// int.MinValue is passed straight to the character-set method and matches no case
 			// there.
-			iKanjiType = (int)m_objPrinterInit.GetDeviceSetting(2);
+			iKanjiType = (int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.LANGUAGE_SETTING);
 
 			if (m_objExFontHelper.IsFlexibleFontAvailableReplaced(0) || m_objExFontHelper.IsExtendCodepageAvailable())
 			{
@@ -590,7 +590,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 
 			//--------------------------------------
 			//PageModeMaxHeightを更新
-			int deviceSetting = (int)m_objPrinterInit.GetDeviceSetting(3);
+			int deviceSetting = (int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.RECEIPT_COLUMN);
 			int iPropPaperModeMaxHeight = m_iPropPageModeMaxHeight;
 			m_objCapStruct.SetMaxPageHeight(iPropPaperModeMaxHeight, iStNo);
 

@@ -20,7 +20,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             if (m_objPrinterInit != null)
             {
                 // A live printer setting takes priority over the XML two-byte character value.
-                dt = (int)m_objPrinterInit.GetDeviceSetting(2);
+                dt = (int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.LANGUAGE_SETTING);
             }
             else
             {
@@ -278,7 +278,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                     // Only the low 16 bits hold the paper setting; it is divided by 100 to get
                     // millimetres, so 5800 gives 58. A zero low half falls back to the XML paper
                     // size.
-                    Int32 iRecPaperSetDipSwitch = (Int32)m_objPrinterInit.GetDeviceSetting(3);
+                    Int32 iRecPaperSetDipSwitch = (Int32)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.RECEIPT_COLUMN);
                     if ((iRecPaperSetDipSwitch & 65535) > 0)
                     {
                         iRecPaperSize = (iRecPaperSetDipSwitch & 65535) / 100;

@@ -663,7 +663,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             // Receive if the device is set
             if (!m_bPropSupportUTF8)
             {
-                iTwoByteType = ((int)m_objPrinterInit.GetDeviceSetting(2));
+                iTwoByteType = ((int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.LANGUAGE_SETTING));
                 if (iTwoByteType == -1 || iTwoByteType == int.MinValue)
                 {
                     iTwoByteType = 2;
@@ -683,7 +683,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 SetCharacterSetProperties(iTwoByteType);
             }
             // Value of paper page is the maximum height of the printable area
-            int iPaperWidthSize = ((int)m_objPrinterInit.GetDeviceSetting(3));
+            int iPaperWidthSize = ((int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.RECEIPT_COLUMN));
             int iProPaperWidthSize = m_iPropPageModeMaxHeight;
             // Set the maximum height of page
             m_objCapStruct.SetMaxPageHeight(iProPaperWidthSize, iStation);
@@ -1285,7 +1285,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             {
                 if (m_objPrinterInit != null)
                 {
-                    iChar2Byte = (int)m_objPrinterInit.GetDeviceSetting(2);
+                    iChar2Byte = (int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.LANGUAGE_SETTING);
                 }
                 else
                 {
@@ -1851,7 +1851,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 try
                 {
                     // Width / 2 Receive the possible operation mode of bytes at setting the value of the device
-                    iProFuncIndKanjiMode = (int)m_objPrinterInit.GetDeviceSetting(2);
+                    iProFuncIndKanjiMode = (int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.LANGUAGE_SETTING);
                     //When using column emulation
                     if (m_bColumnEmulation36)
                     {
