@@ -1419,13 +1419,13 @@ namespace jp.co.mivolix.upos.generic.pntr
                     iCharType = (int)m_objPrinterInit.GetDeviceSetting(iDeviceSettings.LANGUAGE_SETTING);
                     if (iCharType == 1)
                     {
-                        m_aobjCommandSetter[0].SetCommandKanjiFont(PrinterPropertyDefine.CMD_PR_ENABLE_0);
+                        m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont(PrinterPropertyDefine.CMD_PR_ENABLE_0);
                         m_objCapStruct.SetKanjiFontNumber(0, iStationIndex);
                     }
                     else if (iCharType == 2)
                     {
                         iKanjiFont  = 3;
-                        m_aobjCommandSetter[0].SetCommandKanjiFont("\u001C(A\u0002\u00000");
+                        m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont("\u001C(A\u0002\u00000");
                         m_objCapStruct.SetKanjiFontNumber(3, iStationIndex);
 
                         objStructFontA.SetKanjiWidth(m_iPropCharacterWidthJPFontA);
@@ -1451,7 +1451,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                     else if (iCharType == 4)
                     {
                         iKanjiFont = 1;
-                        m_aobjCommandSetter[0].SetCommandKanjiFont(PrinterPropertyDefine.CMD_PR_ENABLE_0);
+                        m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont(PrinterPropertyDefine.CMD_PR_ENABLE_0);
                         m_objCapStruct.SetKanjiFontNumber(1, iStationIndex);
 
                         CharacterInformationStruct objStruct;
@@ -1491,7 +1491,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                     else if (iCharType == 16)
                     {
                         iKanjiFont = 1;
-                        m_aobjCommandSetter[0].SetCommandKanjiFont(PrinterPropertyDefine.CMD_PR_ENABLE_0);
+                        m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont(PrinterPropertyDefine.CMD_PR_ENABLE_0);
                         m_objCapStruct.SetKanjiFontNumber(1, iStationIndex);
 
                         CharacterInformationStruct objStruct;
@@ -1530,7 +1530,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                     }
                     else
                     {
-                        m_aobjCommandSetter[0].SetCommandKanjiFont(PrinterPropertyDefine.CMD_PR_ENABLE_0);
+                        m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont(PrinterPropertyDefine.CMD_PR_ENABLE_0);
                         m_objCapStruct.SetKanjiFontNumber(0, iStationIndex);
                     }
                 }
@@ -1634,7 +1634,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             imageCommandInfos[nIndex++] = imgCInfoSetBitImage;
 
             m_objImageCommandControl.SetIndependedStation(false);
-            m_objImageCommandControl.SetStationIndex(0);
+            m_objImageCommandControl.SetStationIndex(PrinterStationIndex.PTR_TP_RECEIPT);
             m_objImageCommandControl.SetImageCommandInfo(imageCommandInfos);
             m_objImageCommandControl.SetDownloadMemorySize(1536);
         }

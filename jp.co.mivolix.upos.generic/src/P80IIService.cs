@@ -2541,7 +2541,7 @@ namespace jp.co.mivolix.upos.generic.pntr
 
                 try 
                 {
-                    this.m_aobjCommandSetter[0].SetCommandKanjiFont("");
+                    this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont("");
                 } 
                 catch(Exception) 
                 {
@@ -2995,7 +2995,7 @@ namespace jp.co.mivolix.upos.generic.pntr
             aImageCommandInfo[iArrayIndex] = iciBit;
 
             this.m_objImageCommandControl.SetIndependedStation(false); 
-            this.m_objImageCommandControl.SetStationIndex(0);
+            this.m_objImageCommandControl.SetStationIndex(PrinterStationIndex.PTR_TP_RECEIPT);
             this.m_objImageCommandControl.SetImageCommandInfo(aImageCommandInfo);	// All
 
             this.m_objImageCommandControl.SetDownloadMemorySize(1536);

@@ -2882,7 +2882,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                         if ( iLanguage == 1 )
                         {
                             // ANK mode
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "" );
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "" );
                             this.m_objCapStruct.SetKanjiFontNumber( 0 ,iStation );
                         }
                         else if ( iLanguage == 2 )
@@ -2890,7 +2890,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             // Shift-JIS
                             j = 3;
 
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "\u001C(A\u0002\u00000" );
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "\u001C(A\u0002\u00000" );
                             this.m_objCapStruct.SetKanjiFontNumber( 3 ,iStation );
 
                             chrInfoA.SetKanjiWidth(m_iPropCharacterWidthJPFontAColumnEmulate36);
@@ -2911,7 +2911,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             // BIG5
                             j = 1;      //Set to 16-dot font in the ANK area
 
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "" ); 
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "" ); 
                             this.m_objCapStruct.SetKanjiFontNumber ( 1 ,iStation );
                             CharacterInformationStruct chrInf = null;
                             for ( int i = 0 ; i < 3 ; i++ )
@@ -2944,7 +2944,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             // GB18030
                             j = 1;      //Set to 16-dot font in the ANK area
 
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "" ); 
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "" ); 
                             this.m_objCapStruct.SetKanjiFontNumber ( 1 ,iStation );
                             CharacterInformationStruct chrInf = null;
                             for ( int i = 0 ; i < 3 ; i++ )
@@ -2973,7 +2973,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                         }
                         else
                         {
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "" );
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "" );
                             this.m_objCapStruct.SetKanjiFontNumber( 0 ,iStation );
                         }
 
@@ -2996,7 +2996,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                         if ( iLanguage == 1 )
                         {
                             // ANK mode
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "" );
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "" );
                             this.m_objCapStruct.SetKanjiFontNumber( 0 ,iStation );
                         }
                         else if ( iLanguage == 2 )
@@ -3004,7 +3004,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             // Shift-JIS
                             j = 2;
 
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "\u001C(A\u0002\u00000" );
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "\u001C(A\u0002\u00000" );
                             this.m_objCapStruct.SetKanjiFontNumber( 2 ,iStation );
 
                             chrInfoA.SetKanjiWidth(m_iPropCharacterWidthJPFontAColumnEmulate34);
@@ -3021,7 +3021,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             // BIG5
                             j = 1;      //Set to 16-dot font in the ANK area
 
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "" ); 
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "" ); 
                             this.m_objCapStruct.SetKanjiFontNumber ( 1 ,iStation );
                             CharacterInformationStruct chrInf = null;
                             for ( int i = 0 ; i < 2 ; i++ )
@@ -3050,7 +3050,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             // GB18030
                             j = 1;      //Set to 16-dot font in the ANK area
 
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "" ); 
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "" ); 
                             this.m_objCapStruct.SetKanjiFontNumber ( 1 ,iStation );
                             CharacterInformationStruct chrInf = null;
                             for ( int i = 0 ; i < 2 ; i++ )
@@ -3075,7 +3075,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                         }
                         else
                         {
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "" );
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "" );
                             this.m_objCapStruct.SetKanjiFontNumber( 0 ,iStation );
                         }
 
@@ -3101,7 +3101,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                         if ( iLanguage == 1 )
                         {
                             // ANK mode
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "" );
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "" );
                             this.m_objCapStruct.SetKanjiFontNumber( 0 ,iStation );
                         }
                         else if ( iLanguage == 2 )
@@ -3109,7 +3109,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             // Shift-JIS
                             j = 3;
 
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "\u001C(A\u0002\u00000" );
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "\u001C(A\u0002\u00000" );
                             this.m_objCapStruct.SetKanjiFontNumber( 3 ,iStation );
 
                             chrInfoA.SetKanjiWidth(m_iPropCharacterWidthJPFontAColumnEmulate30);
@@ -3130,7 +3130,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             // BIG5
                             j = 1;      //Set to 16-dot font in the ANK area
 
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "" ); 
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "" ); 
                             this.m_objCapStruct.SetKanjiFontNumber ( 1 ,iStation );
                             CharacterInformationStruct chrInf = null;
                             for ( int i = 0 ; i < 3 ; i++ )
@@ -3163,7 +3163,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             // GB18030
                             j = 1;      //Set to 16-dot font in the ANK area
 
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "" ); 
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "" ); 
                             this.m_objCapStruct.SetKanjiFontNumber ( 1 ,iStation );
                             CharacterInformationStruct chrInf = null;
                             for ( int i = 0 ; i < 3 ; i++ )
@@ -3192,7 +3192,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                         }
                         else
                         {
-                            this.m_aobjCommandSetter[0].SetCommandKanjiFont( "" );
+                            this.m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont( "" );
                             this.m_objCapStruct.SetKanjiFontNumber( 0 ,iStation );
                         }
 

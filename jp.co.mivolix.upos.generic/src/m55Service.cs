@@ -1868,7 +1868,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                         if (iProFuncIndKanjiMode == 1)
                         {
                             //Kanji mode cancellation
-                            m_aobjCommandSetter[0].SetCommandKanjiFont("");
+                            m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont("");
                             m_objCapStruct.SetKanjiFontNumber(0, iStation);
                         }
                         else if (iProFuncIndKanjiMode == 2)
@@ -1876,7 +1876,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             //Kanji mode change to supported
                             iChar2Byte = 3;
                             //2-byte character Changes the organization of the 2-byte character supports depending on the command.
-                            m_aobjCommandSetter[0].SetCommandKanjiFont("\u001C(A\u0002\00");
+                            m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont("\u001C(A\u0002\00");
                             m_objCapStruct.SetKanjiFontNumber(3, iStation);
                             objAnkInfoA.SetKanjiWidth(m_iPropCharacterWidthJPFontAColumnEmulate36);//set the std width for Kanji Font A in dot
                             objAnkInfoA.SetKanjiHeight(m_iPropCharacterHeightJPFontAColumnEmulate36);// set the std height for Kanji Font A in dot
@@ -1893,7 +1893,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             //Kanji mode change to backward
                             iChar2Byte = 1;
                             //Kanji mode cancellation
-                            m_aobjCommandSetter[0].SetCommandKanjiFont("");
+                            m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont("");
                             m_objCapStruct.SetKanjiFontNumber(1, iStation);
                             //Traditional Chinese emulation is not provided
                             for (int i = 0; i < 3; i++)
@@ -1920,7 +1920,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             //Kanji mode change to backward
                             iChar2Byte = 1;
                             //Kanji mode cancellation
-                            m_aobjCommandSetter[0].SetCommandKanjiFont("");
+                            m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont("");
                             m_objCapStruct.SetKanjiFontNumber(1, iStation);
                             //Simplified Chinese Emulation
                             for (int i = 0; i < 3; i++)
@@ -1945,7 +1945,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                         else
                         {
                             //Kanji mode cancellation
-                            m_aobjCommandSetter[0].SetCommandKanjiFont("");
+                            m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont("");
                             m_objCapStruct.SetKanjiFontNumber(0, iStation);
                         }
                         m_objCapStruct.SetFontInfo(objAnkInfoA, 0, iStation);
@@ -1964,7 +1964,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                         if (iProFuncIndKanjiMode == 1)
                         {
                             //Kanji mode cancellation
-                            m_aobjCommandSetter[0].SetCommandKanjiFont("");
+                            m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont("");
                             m_objCapStruct.SetKanjiFontNumber(0, iStation);
                         }
                         else if (iProFuncIndKanjiMode == 2)
@@ -1972,7 +1972,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             //Kanji mode change to supported
                             iChar2Byte = 2;
                             //2-byte character Changes the organization of the 2-byte character supports depending on the command.
-                            m_aobjCommandSetter[0].SetCommandKanjiFont("\u001C(A\u0002\00");
+                            m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont("\u001C(A\u0002\00");
                             m_objCapStruct.SetKanjiFontNumber(2, iStation);
                             objAnkInfoA.SetKanjiWidth(m_iPropCharacterWidthJPFontAColumnEmulate34);//set the std width for Kanji Font A in dot
                             objAnkInfoA.SetKanjiHeight(m_iPropCharacterHeightJPFontAColumnEmulate34);// set the std height for Kanji Font A in dot
@@ -1986,7 +1986,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             //Kanji mode change to backward
                             iChar2Byte = 1;
                             //Kanji mode cancellation
-                            m_aobjCommandSetter[0].SetCommandKanjiFont("");
+                            m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont("");
                             m_objCapStruct.SetKanjiFontNumber(1, iStation);
                             //Traditional Chinese emulation is not provided
                             for (int i = 0; i < 2; i++)
@@ -2010,7 +2010,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                             //Kanji mode change to backward
                             iChar2Byte = 1;
                             //Kanji mode cancellation
-                            m_aobjCommandSetter[0].SetCommandKanjiFont("");
+                            m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont("");
                             m_objCapStruct.SetKanjiFontNumber(1, iStation);
                             //Simplified Chinese Emulation
                             for (int i = 0; i < 2; i++)
@@ -2032,7 +2032,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                         else
                         {
                             //Kanji mode cancellation
-                            m_aobjCommandSetter[0].SetCommandKanjiFont("");
+                            m_aobjCommandSetter[PrinterStationIndex.PTR_TP_RECEIPT].SetCommandKanjiFont("");
                             m_objCapStruct.SetKanjiFontNumber(0, iStation);
                         }
                         m_objCapStruct.SetFontInfo(objAnkInfoA, 0, iStation);
