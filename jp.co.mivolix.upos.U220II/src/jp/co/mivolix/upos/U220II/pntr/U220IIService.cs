@@ -260,8 +260,8 @@ namespace jp.co.mivolix.upos.U220II.pntr
             int station = 0;
 
             // Initializing device capability
-            m_objCapStruct.SetDefaultCharHeight(9, station);
-            m_objCapStruct.SetDefaultCharWidth(6, station);
+            m_objCapStruct.SetDefaultCharHeight(DEF.H_9DOTFONT, station);
+            m_objCapStruct.SetDefaultCharWidth(DEF.W_6DOTFONT, station);
             m_objCapStruct.SetCapAlignment(true, station);
             m_objCapStruct.SetBaseLineDots(9, station);
             m_objCapStruct.SetCapLeftMargin(false, station);
@@ -465,7 +465,7 @@ namespace jp.co.mivolix.upos.U220II.pntr
             m_objProperties.SetStnLetterQuality(false, iStationIndex);
             m_objProperties.SetStnLineChars(DEF.FSP_33LINECHAR, iStationIndex);
             m_objProperties.SetStnLineCharsList(new int[] { DEF.FSP_33LINECHAR, DEF.FSP_40LINECHAR }, iStationIndex);
-            m_objProperties.SetStnLineHeight(9, iStationIndex);
+            m_objProperties.SetStnLineHeight(DEF.H_9DOTFONT, iStationIndex);
             m_objProperties.SetStnLineSpacing(12, iStationIndex);
             m_objProperties.SetStnLineWidth(200, iStationIndex);
             m_objProperties.SetStnNearEnd(false, iStationIndex);
