@@ -36,7 +36,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
 
             int iWidthDotsForPageMode = 576;
             int iHeightDotsForPageMode = 1662;
-            if (m_iXmlRecPaperSize == 58) {
+            if (m_iXmlRecPaperSize == DeviceWidth.W58mm) {
                 prop.SetStnLineChars(35, iStationIndex);
                 prop.SetStnLineCharsList(new int[] { 35, 46 }, iStationIndex);
                 prop.SetStnLineWidth(420, iStationIndex);
@@ -74,7 +74,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
         /// </summary>
         protected override void UpdateProperties() {
             PrinterCommonProperties prop = m_objProperties;
-            int iStationIndex = 0;
+            int iStationIndex = PrinterStation.posPrinterStationReceipt;
 
             // Current character set
             int iCharacterSetProperty = (int)m_objPrinterInit.GetDeviceSetting(
@@ -131,7 +131,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
 
             // Set the line character
             try {
-                SetLineChars(0, prop.GetStnLineChars(iStationIndex));
+                SetLineChars(PrinterStation.posPrinterStationReceipt, prop.GetStnLineChars(iStationIndex));
             }
             catch (System.Exception) {
             }
@@ -163,7 +163,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
         protected override void UpdateProperties() {
             PrinterCommonProperties prop = m_objProperties;
             DeviceCommonStruct devCap = m_objCapStruct;
-            int iStationIndex = 0;
+            int iStationIndex = PrinterStation.posPrinterStationReceipt;
             
             // Current character set
             int iCharacterSetProperty = (int)m_objPrinterInit.GetDeviceSetting(
@@ -215,7 +215,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
 
             // Set the line character
             try {
-                SetLineChars(0, prop.GetStnLineChars(iStationIndex));
+                SetLineChars(PrinterStation.posPrinterStationReceipt, prop.GetStnLineChars(iStationIndex));
             }
             catch (System.Exception) {
             }
@@ -227,7 +227,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
         /// </summary>
         protected override void InitializeRecUsingCommand() {
             CommandStruct defCmd;                                      // Command information
-            int iStationIndex = 0;
+            int iStationIndex = PrinterStation.posPrinterStationReceipt;
             DeviceCommonStruct devCap = m_objCapStruct;
             int iHeightDotsForPageMode = 0;
 
@@ -400,7 +400,7 @@ namespace jp.co.mivolix.upos.T81II.pntr {
         /// </summary>
         protected override void InitializeReceiptProperties() {
             PrinterCommonProperties prop = m_objProperties;
-            int iStationIndex = 0;
+            int iStationIndex = PrinterStation.posPrinterStationReceipt;
 
             prop.SetCapStn2Color(false, iStationIndex);          // 2 colors printing
             prop.SetCapStnBarCode(true, iStationIndex);         // Bar code drawing
