@@ -51,7 +51,7 @@ namespace jp.co.mivolix.upos.T82II.pntr
         {
             // Defaults to 1, which the second switch maps to the ank file when nothing else sets
             // it.
-            int iCharacter = 1;
+            int iCharacter = TwoByteCharacter.PRINTER_STAR_C_ANK;
 
             // A live printer setting takes priority over the XML value; the XML mapping is used
             // only when there is no init object.
@@ -67,23 +67,23 @@ namespace jp.co.mivolix.upos.T82II.pntr
                     // Maps XML values 1 to 5 onto the flags 2, 8, 4, 16 and 32; the order is not
                     // ascending, so keep each pairing as written.
                     case 1:
-                        iCharacter = 2;
+                        iCharacter = TwoByteCharacter.PRINTER_STAR_C_KANJI;
                         break;
                     case 2:
                         iCharacter = 8;
                         break;
                     case 3:
-                        iCharacter = 4;
+                        iCharacter = TwoByteCharacter.PRINTER_STAR_C_HANJA;
                         break;
                     case 4:
-                        iCharacter = 16;
+                        iCharacter = TwoByteCharacter.PRINTER_STAR_C_SCHINESE;
                         break;
                     case 5:
-                        iCharacter = 32;
+                        iCharacter = TwoByteCharacter.PRINTER_STAR_C_THAI;
                         break;
                     // Any unlisted XML value, including 0, falls back to 1.
                     default:
-                        iCharacter = 1;
+                        iCharacter = TwoByteCharacter.PRINTER_STAR_C_ANK;
                         break;
                 }
             }
