@@ -407,86 +407,86 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
         protected override void InitializeReceiptProperties()
         {
             PrinterCommonProperties prop = this.m_objProperties;
-            int lineFeed = 0;
-            prop.SetCapStn2Color(false, lineFeed);
-            prop.SetCapStnBarCode(true, lineFeed);
-            prop.SetCapStnBitmap(true, lineFeed);
-            prop.SetCapStnBold(true, lineFeed);
-            prop.SetCapStnCartridgeSensor(0, lineFeed);
-            prop.SetCapStnColor(1, lineFeed);
-            prop.SetCapStnDhigh(true, lineFeed);
-            prop.SetCapStnDwide(true, lineFeed);
-            prop.SetCapStnDwideDhigh(true, lineFeed);
-            prop.SetCapStnEmptySensor(true, lineFeed);
-            prop.SetCapStnItalic(false, lineFeed);
-            prop.SetCapStnLeft90(true, lineFeed);
+            int iStationIndex = 0;
+            prop.SetCapStn2Color(false, iStationIndex);
+            prop.SetCapStnBarCode(true, iStationIndex);
+            prop.SetCapStnBitmap(true, iStationIndex);
+            prop.SetCapStnBold(true, iStationIndex);
+            prop.SetCapStnCartridgeSensor(0, iStationIndex);
+            prop.SetCapStnColor(1, iStationIndex);
+            prop.SetCapStnDhigh(true, iStationIndex);
+            prop.SetCapStnDwide(true, iStationIndex);
+            prop.SetCapStnDwideDhigh(true, iStationIndex);
+            prop.SetCapStnEmptySensor(true, iStationIndex);
+            prop.SetCapStnItalic(false, iStationIndex);
+            prop.SetCapStnLeft90(true, iStationIndex);
             prop.SetCapRecMarkFeed(0);
-            prop.SetCapStnNearEndSensor(true, lineFeed);
+            prop.SetCapStnNearEndSensor(true, iStationIndex);
             prop.SetCapRecPapercut(true);
-            prop.SetCapStnPresent(true, lineFeed);
-            prop.SetCapStnRight90(true, lineFeed);
-            prop.SetCapStnRotate180(true, lineFeed);
+            prop.SetCapStnPresent(true, iStationIndex);
+            prop.SetCapStnRight90(true, iStationIndex);
+            prop.SetCapStnRotate180(true, iStationIndex);
             prop.SetCapRecStamp(false);
-            prop.SetCapStnUnderline(true, lineFeed);
-            prop.SetCapStnPageMode(true, lineFeed);
-            prop.SetStnBarCodeRotationList(new int[] { 1, 257, 258, 259 }, lineFeed);
-            prop.SetStnBitmapRotationList(new int[] { 1, 257, 258, 259 }, lineFeed);
-            prop.SetStnCartridgeState(0x10000000, lineFeed);
-            prop.SetStnCurrentCartridge(1, lineFeed);
-            prop.SetStnEmpty(false, lineFeed);
-            prop.SetStnLetterQuality(false, lineFeed);
-            prop.SetStnLineChars(0x2a, lineFeed);
-            prop.SetStnLineCharsList(new int[] { 0x2a, 0x33, 0x38 }, lineFeed);
-            prop.SetStnLineHeight(0x18, lineFeed);
-            prop.SetStnLineSpacing(30, lineFeed);
-            prop.SetStnLineWidth(0x200, lineFeed);
-            prop.SetStnNearEnd(false, lineFeed);
-            prop.SetStnSidewaysMaxChars(0x8a, lineFeed);
-            prop.SetStnSidewaysMaxLines(0x11, lineFeed);
+            prop.SetCapStnUnderline(true, iStationIndex);
+            prop.SetCapStnPageMode(true, iStationIndex);
+            prop.SetStnBarCodeRotationList(new int[] { 1, 257, 258, 259 }, iStationIndex);
+            prop.SetStnBitmapRotationList(new int[] { 1, 257, 258, 259 }, iStationIndex);
+            prop.SetStnCartridgeState(0x10000000, iStationIndex);
+            prop.SetStnCurrentCartridge(1, iStationIndex);
+            prop.SetStnEmpty(false, iStationIndex);
+            prop.SetStnLetterQuality(false, iStationIndex);
+            prop.SetStnLineChars(0x2a, iStationIndex);
+            prop.SetStnLineCharsList(new int[] { 0x2a, 0x33, 0x38 }, iStationIndex);
+            prop.SetStnLineHeight(0x18, iStationIndex);
+            prop.SetStnLineSpacing(30, iStationIndex);
+            prop.SetStnLineWidth(0x200, iStationIndex);
+            prop.SetStnNearEnd(false, iStationIndex);
+            prop.SetStnSidewaysMaxChars(0x8a, iStationIndex);
+            prop.SetStnSidewaysMaxLines(0x11, iStationIndex);
             Size aArea = new Size(0x200, 0x33f);
-            prop.SetPageModeArea(aArea, lineFeed);
-            prop.SetPageModeDescriptor(15, lineFeed);
-            prop.SetPageModePrintDirection(1, lineFeed);
+            prop.SetPageModeArea(aArea, iStationIndex);
+            prop.SetPageModeDescriptor(15, iStationIndex);
+            prop.SetPageModePrintDirection(1, iStationIndex);
             Rectangle rectangle = new Rectangle(0, 0, 0, 0);
-            prop.SetPageModePrintArea(rectangle, lineFeed);
-            prop.SetPageModeHorizontalPosition(0, lineFeed);
-            prop.SetPageModeVerticalPosition(0, lineFeed);
+            prop.SetPageModePrintArea(rectangle, iStationIndex);
+            prop.SetPageModeHorizontalPosition(0, iStationIndex);
+            prop.SetPageModeVerticalPosition(0, iStationIndex);
             if (this.m_iXmlRecPaperSize == 0x3a)
             {
-                prop.SetStnLineChars(30, lineFeed);
-                prop.SetStnLineCharsList(new int[] { 30, 36, 40 }, lineFeed);
-                prop.SetStnLineWidth(0x168, lineFeed);
-                prop.SetStnSidewaysMaxLines(12, lineFeed);
+                prop.SetStnLineChars(30, iStationIndex);
+                prop.SetStnLineCharsList(new int[] { 30, 36, 40 }, iStationIndex);
+                prop.SetStnLineWidth(0x168, iStationIndex);
+                prop.SetStnSidewaysMaxLines(12, iStationIndex);
                 Size size2 = new Size(0x168, 0x67e);
-                prop.SetPageModeArea(size2, lineFeed);
+                prop.SetPageModeArea(size2, iStationIndex);
             }
             else
             {
                 Size size3 = new Size(0x200, 0x67e);
-                prop.SetPageModeArea(size3, lineFeed);
+                prop.SetPageModeArea(size3, iStationIndex);
             }
             prop.SetRecLinesToPaperCut(4);
-            this.m_aobjStationSetting[lineFeed].SetFontIndex(0);
-            this.m_aobjStationSetting[lineFeed].SetAlignment(-1);
-            this.m_aobjStationSetting[lineFeed].SetCurrent2ByteCharHeight(0x18);
-            this.m_aobjStationSetting[lineFeed].SetCurrent2ByteCharWidth(0x18);
-            this.m_aobjStationSetting[lineFeed].SetCurrent2ByteCharAboveBaseLine(0x15);
-            this.m_aobjStationSetting[lineFeed].SetCurrentCharHeight(0x18);
-            this.m_aobjStationSetting[lineFeed].SetCurrentCharWidth(12);
-            this.m_aobjStationSetting[lineFeed].SetCurrentCharAboveBaseLine(0x15);
-            this.m_aobjStationSetting[lineFeed].SetLeftMargin(0);
-            this.m_aobjStationSetting[lineFeed].SetLetterQuality(0);
-            this.m_aobjStationSetting[lineFeed].SetLineHeight(0x18);
-            this.m_aobjStationSetting[lineFeed].SetLineSpacing(30);
-            this.m_aobjStationSetting[lineFeed].SetRotationMode(1);
-            base.SetPrinterSetting(lineFeed);
+            this.m_aobjStationSetting[iStationIndex].SetFontIndex(0);
+            this.m_aobjStationSetting[iStationIndex].SetAlignment(-1);
+            this.m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(0x18);
+            this.m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(0x18);
+            this.m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(0x15);
+            this.m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(0x18);
+            this.m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(12);
+            this.m_aobjStationSetting[iStationIndex].SetCurrentCharAboveBaseLine(0x15);
+            this.m_aobjStationSetting[iStationIndex].SetLeftMargin(0);
+            this.m_aobjStationSetting[iStationIndex].SetLetterQuality(0);
+            this.m_aobjStationSetting[iStationIndex].SetLineHeight(0x18);
+            this.m_aobjStationSetting[iStationIndex].SetLineSpacing(30);
+            this.m_aobjStationSetting[iStationIndex].SetRotationMode(1);
+            base.SetPrinterSetting(iStationIndex);
             if (!this.m_strXmlRecCharactersPerLine.Equals(""))
             {
                 int lineChars = int.Parse(this.m_strXmlRecCharactersPerLine);
-                prop.SetStnLineChars(lineChars, lineFeed);
+                prop.SetStnLineChars(lineChars, iStationIndex);
                 try
                 {
-                    this.SetLineChars(lineFeed, lineChars);
+                    this.SetLineChars(iStationIndex, lineChars);
                 }
                 catch (PosControlException)
                 {
@@ -512,10 +512,10 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             if (this.m_iXmlRecLineSpacing != -1)
             {
                 int lineSpacing = this.m_iXmlRecLineSpacing;
-                prop.SetStnLineSpacing(lineSpacing, lineFeed);
+                prop.SetStnLineSpacing(lineSpacing, iStationIndex);
                 try
                 {
-                    this.SetLineSpacing(lineFeed, lineSpacing, false);
+                    this.SetLineSpacing(iStationIndex, lineSpacing, false);
                 }
                 catch (PosControlException)
                 {
@@ -526,71 +526,71 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
         protected virtual void InitializeValidationProperties()
         {
             PrinterCommonProperties prop = this.m_objProperties;
-            int lineFeed = 3;
-            base.m_objCapStruct.SetDefaultCharHeight(9, lineFeed);
-            base.m_objCapStruct.SetDefaultCharWidth(6, lineFeed);
-            base.m_objCapStruct.SetStrikeThrough(true, lineFeed);
-            prop.SetCapStn2Color(false, lineFeed);
-            prop.SetCapStnBarCode(true, lineFeed);
-            prop.SetCapStnBitmap(true, lineFeed);
-            prop.SetCapStnBold(true, lineFeed);
-            prop.SetCapStnCartridgeSensor(0, lineFeed);
-            prop.SetCapStnColor(1, lineFeed);
-            prop.SetCapStnDhigh(true, lineFeed);
-            prop.SetCapStnDwide(true, lineFeed);
-            prop.SetCapStnDwideDhigh(true, lineFeed);
-            prop.SetCapStnEmptySensor(true, lineFeed);
-            prop.SetCapStnItalic(false, lineFeed);
-            prop.SetCapStnLeft90(true, lineFeed);
-            prop.SetCapStnNearEndSensor(true, lineFeed);
-            prop.SetCapStnRight90(true, lineFeed);
-            prop.SetCapStnRotate180(true, lineFeed);
-            prop.SetCapStnUnderline(true, lineFeed);
-            prop.SetCapStnPageMode(true, lineFeed);
-            prop.SetStnBarCodeRotationList(new int[] { 1, 259 }, lineFeed);
-            prop.SetStnBitmapRotationList(new int[] { 1, 257, 258, 259 }, lineFeed);
-            prop.SetStnCartridgeState(0x10000000, lineFeed);
-            prop.SetStnCurrentCartridge(1, lineFeed);
-            prop.SetStnLetterQuality(false, lineFeed);
-            prop.SetStnLineChars(0x2d, lineFeed);
-            prop.SetStnLineCharsList(new int[] { 0x2d, 60 }, lineFeed);
-            prop.SetStnLineHeight(9, lineFeed);
-            prop.SetStnLineSpacing(12, lineFeed);
-            prop.SetStnLineWidth(270, lineFeed);
-            prop.SetStnSidewaysMaxChars(15, lineFeed);
-            prop.SetStnSidewaysMaxLines(0x16, lineFeed);
+            int iStationIndex = 3;
+            base.m_objCapStruct.SetDefaultCharHeight(9, iStationIndex);
+            base.m_objCapStruct.SetDefaultCharWidth(6, iStationIndex);
+            base.m_objCapStruct.SetStrikeThrough(true, iStationIndex);
+            prop.SetCapStn2Color(false, iStationIndex);
+            prop.SetCapStnBarCode(true, iStationIndex);
+            prop.SetCapStnBitmap(true, iStationIndex);
+            prop.SetCapStnBold(true, iStationIndex);
+            prop.SetCapStnCartridgeSensor(0, iStationIndex);
+            prop.SetCapStnColor(1, iStationIndex);
+            prop.SetCapStnDhigh(true, iStationIndex);
+            prop.SetCapStnDwide(true, iStationIndex);
+            prop.SetCapStnDwideDhigh(true, iStationIndex);
+            prop.SetCapStnEmptySensor(true, iStationIndex);
+            prop.SetCapStnItalic(false, iStationIndex);
+            prop.SetCapStnLeft90(true, iStationIndex);
+            prop.SetCapStnNearEndSensor(true, iStationIndex);
+            prop.SetCapStnRight90(true, iStationIndex);
+            prop.SetCapStnRotate180(true, iStationIndex);
+            prop.SetCapStnUnderline(true, iStationIndex);
+            prop.SetCapStnPageMode(true, iStationIndex);
+            prop.SetStnBarCodeRotationList(new int[] { 1, 259 }, iStationIndex);
+            prop.SetStnBitmapRotationList(new int[] { 1, 257, 258, 259 }, iStationIndex);
+            prop.SetStnCartridgeState(0x10000000, iStationIndex);
+            prop.SetStnCurrentCartridge(1, iStationIndex);
+            prop.SetStnLetterQuality(false, iStationIndex);
+            prop.SetStnLineChars(0x2d, iStationIndex);
+            prop.SetStnLineCharsList(new int[] { 0x2d, 60 }, iStationIndex);
+            prop.SetStnLineHeight(9, iStationIndex);
+            prop.SetStnLineSpacing(12, iStationIndex);
+            prop.SetStnLineWidth(270, iStationIndex);
+            prop.SetStnSidewaysMaxChars(15, iStationIndex);
+            prop.SetStnSidewaysMaxLines(0x16, iStationIndex);
             prop.SetSlpLinesNearEndToEnd(0);
             prop.SetSlpMaxLines(8);
             prop.SetSlpPrintSide(0);
             Size aArea = new Size(270, 90);
-            prop.SetPageModeArea(aArea, lineFeed);
-            prop.SetPageModeDescriptor(5, lineFeed);
-            prop.SetPageModePrintDirection(1, lineFeed);
+            prop.SetPageModeArea(aArea, iStationIndex);
+            prop.SetPageModeDescriptor(5, iStationIndex);
+            prop.SetPageModePrintDirection(1, iStationIndex);
             Rectangle rectangle = new Rectangle(0, 0, 0, 0);
-            prop.SetPageModePrintArea(rectangle, lineFeed);
-            prop.SetPageModeHorizontalPosition(0, lineFeed);
-            prop.SetPageModeVerticalPosition(0, lineFeed);
-            this.m_aobjStationSetting[lineFeed].SetFontIndex(0);
-            this.m_aobjStationSetting[lineFeed].SetAlignment(-1);
-            this.m_aobjStationSetting[lineFeed].SetCurrent2ByteCharHeight(0x10);
-            this.m_aobjStationSetting[lineFeed].SetCurrent2ByteCharWidth(8);
-            this.m_aobjStationSetting[lineFeed].SetCurrent2ByteCharAboveBaseLine(0x10);
-            this.m_aobjStationSetting[lineFeed].SetCurrentCharHeight(9);
-            this.m_aobjStationSetting[lineFeed].SetCurrentCharWidth(6);
-            this.m_aobjStationSetting[lineFeed].SetCurrentCharAboveBaseLine(9);
-            this.m_aobjStationSetting[lineFeed].SetLeftMargin(0);
-            this.m_aobjStationSetting[lineFeed].SetLetterQuality(0);
-            this.m_aobjStationSetting[lineFeed].SetLineHeight(9);
-            this.m_aobjStationSetting[lineFeed].SetLineSpacing(12);
-            this.m_aobjStationSetting[lineFeed].SetRotationMode(1);
-            base.SetPrinterSetting(lineFeed);
+            prop.SetPageModePrintArea(rectangle, iStationIndex);
+            prop.SetPageModeHorizontalPosition(0, iStationIndex);
+            prop.SetPageModeVerticalPosition(0, iStationIndex);
+            this.m_aobjStationSetting[iStationIndex].SetFontIndex(0);
+            this.m_aobjStationSetting[iStationIndex].SetAlignment(-1);
+            this.m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(0x10);
+            this.m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(8);
+            this.m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(0x10);
+            this.m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(9);
+            this.m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(6);
+            this.m_aobjStationSetting[iStationIndex].SetCurrentCharAboveBaseLine(9);
+            this.m_aobjStationSetting[iStationIndex].SetLeftMargin(0);
+            this.m_aobjStationSetting[iStationIndex].SetLetterQuality(0);
+            this.m_aobjStationSetting[iStationIndex].SetLineHeight(9);
+            this.m_aobjStationSetting[iStationIndex].SetLineSpacing(12);
+            this.m_aobjStationSetting[iStationIndex].SetRotationMode(1);
+            base.SetPrinterSetting(iStationIndex);
             if (!this.m_strXmlSlipCharactersPerLine.Equals(""))
             {
                 int lineChars = int.Parse(this.m_strXmlSlipCharactersPerLine);
-                prop.SetStnLineChars(lineChars, lineFeed);
+                prop.SetStnLineChars(lineChars, iStationIndex);
                 try
                 {
-                    this.SetLineChars(lineFeed, lineChars);
+                    this.SetLineChars(iStationIndex, lineChars);
                 }
                 catch (PosControlException)
                 {
@@ -599,10 +599,10 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             if (this.m_iXmlSlipLineSpacing != -1)
             {
                 int lineSpacing = this.m_iXmlSlipLineSpacing;
-                prop.SetStnLineSpacing(lineSpacing, lineFeed);
+                prop.SetStnLineSpacing(lineSpacing, iStationIndex);
                 try
                 {
-                    this.SetLineSpacing(lineFeed, lineSpacing, false);
+                    this.SetLineSpacing(iStationIndex, lineSpacing, false);
                 }
                 catch (PosControlException)
                 {
@@ -613,74 +613,74 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
         protected override void InitializeSlipProperties()
         {
             PrinterCommonProperties prop = this.m_objProperties;
-            int lineFeed = 1;
-            prop.SetCapStn2Color(false, lineFeed);
-            prop.SetCapStnBarCode(true, lineFeed);
-            prop.SetCapStnBitmap(true, lineFeed);
-            prop.SetCapStnBold(true, lineFeed);
-            prop.SetCapStnCartridgeSensor(0, lineFeed);
-            prop.SetCapStnColor(1, lineFeed);
-            prop.SetCapStnDhigh(true, lineFeed);
-            prop.SetCapStnDwide(true, lineFeed);
-            prop.SetCapStnDwideDhigh(true, lineFeed);
-            prop.SetCapStnEmptySensor(true, lineFeed);
-            prop.SetCapStnItalic(false, lineFeed);
-            prop.SetCapStnLeft90(true, lineFeed);
-            prop.SetCapStnNearEndSensor(true, lineFeed);
-            prop.SetCapStnPresent(true, lineFeed);
-            prop.SetCapStnRight90(true, lineFeed);
-            prop.SetCapStnRotate180(true, lineFeed);
-            prop.SetCapStnUnderline(true, lineFeed);
-            prop.SetCapStnPageMode(true, lineFeed);
-            prop.SetStnBarCodeRotationList(new int[] { 1, 259 }, lineFeed);
-            prop.SetStnBitmapRotationList(new int[] { 1, 257, 258, 259 }, lineFeed);
-            prop.SetStnCartridgeState(0x10000000, lineFeed);
-            prop.SetStnCurrentCartridge(1, lineFeed);
-            prop.SetStnEmpty(true, lineFeed);
-            prop.SetStnLetterQuality(false, lineFeed);
-            prop.SetStnLineChars(0x2d, lineFeed);
-            prop.SetStnLineCharsList(new int[] { 0x2d, 60 }, lineFeed);
-            prop.SetStnLineHeight(9, lineFeed);
-            prop.SetStnLineSpacing(12, lineFeed);
-            prop.SetStnLineWidth(270, lineFeed);
-            prop.SetStnNearEnd(false, lineFeed);
-            prop.SetStnSidewaysMaxChars(0x75, lineFeed);
-            prop.SetStnSidewaysMaxLines(0x16, lineFeed);
+            int iStationIndex = 1;
+            prop.SetCapStn2Color(false, iStationIndex);
+            prop.SetCapStnBarCode(true, iStationIndex);
+            prop.SetCapStnBitmap(true, iStationIndex);
+            prop.SetCapStnBold(true, iStationIndex);
+            prop.SetCapStnCartridgeSensor(0, iStationIndex);
+            prop.SetCapStnColor(1, iStationIndex);
+            prop.SetCapStnDhigh(true, iStationIndex);
+            prop.SetCapStnDwide(true, iStationIndex);
+            prop.SetCapStnDwideDhigh(true, iStationIndex);
+            prop.SetCapStnEmptySensor(true, iStationIndex);
+            prop.SetCapStnItalic(false, iStationIndex);
+            prop.SetCapStnLeft90(true, iStationIndex);
+            prop.SetCapStnNearEndSensor(true, iStationIndex);
+            prop.SetCapStnPresent(true, iStationIndex);
+            prop.SetCapStnRight90(true, iStationIndex);
+            prop.SetCapStnRotate180(true, iStationIndex);
+            prop.SetCapStnUnderline(true, iStationIndex);
+            prop.SetCapStnPageMode(true, iStationIndex);
+            prop.SetStnBarCodeRotationList(new int[] { 1, 259 }, iStationIndex);
+            prop.SetStnBitmapRotationList(new int[] { 1, 257, 258, 259 }, iStationIndex);
+            prop.SetStnCartridgeState(0x10000000, iStationIndex);
+            prop.SetStnCurrentCartridge(1, iStationIndex);
+            prop.SetStnEmpty(true, iStationIndex);
+            prop.SetStnLetterQuality(false, iStationIndex);
+            prop.SetStnLineChars(0x2d, iStationIndex);
+            prop.SetStnLineCharsList(new int[] { 0x2d, 60 }, iStationIndex);
+            prop.SetStnLineHeight(9, iStationIndex);
+            prop.SetStnLineSpacing(12, iStationIndex);
+            prop.SetStnLineWidth(270, iStationIndex);
+            prop.SetStnNearEnd(false, iStationIndex);
+            prop.SetStnSidewaysMaxChars(0x75, iStationIndex);
+            prop.SetStnSidewaysMaxLines(0x16, iStationIndex);
             prop.SetSlpLinesNearEndToEnd(0);
             prop.SetSlpMaxLines(0);
             prop.SetSlpPrintSide(0);
             this.m_aobjSlpPageModeArea[0] = new Size(270, 0x2c0);
             this.m_aobjSlpPageModeArea[1] = new Size(270, 0x2c0);
-            prop.SetPageModeArea(this.m_aobjSlpPageModeArea[0], lineFeed);
-            prop.SetPageModeDescriptor(5, lineFeed);
-            prop.SetPageModePrintDirection(1, lineFeed);
+            prop.SetPageModeArea(this.m_aobjSlpPageModeArea[0], iStationIndex);
+            prop.SetPageModeDescriptor(5, iStationIndex);
+            prop.SetPageModePrintDirection(1, iStationIndex);
             Rectangle rectangle = new Rectangle(0, 0, 0, 0);
-            prop.SetPageModePrintArea(rectangle, lineFeed);
-            prop.SetPageModeHorizontalPosition(0, lineFeed);
-            prop.SetPageModeVerticalPosition(0, lineFeed);
+            prop.SetPageModePrintArea(rectangle, iStationIndex);
+            prop.SetPageModeHorizontalPosition(0, iStationIndex);
+            prop.SetPageModeVerticalPosition(0, iStationIndex);
             prop.SetCapSlpBothSidesPrint(false);
             prop.SetCapSlpFullslip(true);
-            this.m_aobjStationSetting[lineFeed].SetFontIndex(0);
-            this.m_aobjStationSetting[lineFeed].SetAlignment(-1);
-            this.m_aobjStationSetting[lineFeed].SetCurrent2ByteCharHeight(9);
-            this.m_aobjStationSetting[lineFeed].SetCurrent2ByteCharWidth(0x12);
-            this.m_aobjStationSetting[lineFeed].SetCurrent2ByteCharAboveBaseLine(9);
-            this.m_aobjStationSetting[lineFeed].SetCurrentCharHeight(9);
-            this.m_aobjStationSetting[lineFeed].SetCurrentCharWidth(6);
-            this.m_aobjStationSetting[lineFeed].SetCurrentCharAboveBaseLine(9);
-            this.m_aobjStationSetting[lineFeed].SetLeftMargin(0);
-            this.m_aobjStationSetting[lineFeed].SetLetterQuality(0);
-            this.m_aobjStationSetting[lineFeed].SetLineHeight(9);
-            this.m_aobjStationSetting[lineFeed].SetLineSpacing(12);
-            this.m_aobjStationSetting[lineFeed].SetRotationMode(1);
-            base.SetPrinterSetting(lineFeed);
+            this.m_aobjStationSetting[iStationIndex].SetFontIndex(0);
+            this.m_aobjStationSetting[iStationIndex].SetAlignment(-1);
+            this.m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(9);
+            this.m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(0x12);
+            this.m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(9);
+            this.m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(9);
+            this.m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(6);
+            this.m_aobjStationSetting[iStationIndex].SetCurrentCharAboveBaseLine(9);
+            this.m_aobjStationSetting[iStationIndex].SetLeftMargin(0);
+            this.m_aobjStationSetting[iStationIndex].SetLetterQuality(0);
+            this.m_aobjStationSetting[iStationIndex].SetLineHeight(9);
+            this.m_aobjStationSetting[iStationIndex].SetLineSpacing(12);
+            this.m_aobjStationSetting[iStationIndex].SetRotationMode(1);
+            base.SetPrinterSetting(iStationIndex);
             if (!this.m_strXmlSlipCharactersPerLine.Equals(""))
             {
                 int lineChars = int.Parse(this.m_strXmlSlipCharactersPerLine);
-                prop.SetStnLineChars(lineChars, lineFeed);
+                prop.SetStnLineChars(lineChars, iStationIndex);
                 try
                 {
-                    this.SetLineChars(lineFeed, lineChars);
+                    this.SetLineChars(iStationIndex, lineChars);
                 }
                 catch (PosControlException)
                 {
@@ -689,10 +689,10 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             if (this.m_iXmlSlipLineSpacing != -1)
             {
                 int lineSpacing = this.m_iXmlSlipLineSpacing;
-                prop.SetStnLineSpacing(lineSpacing, lineFeed);
+                prop.SetStnLineSpacing(lineSpacing, iStationIndex);
                 try
                 {
-                    this.SetLineSpacing(lineFeed, lineSpacing, false);
+                    this.SetLineSpacing(iStationIndex, lineSpacing, false);
                 }
                 catch (PosControlException)
                 {
@@ -703,83 +703,83 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
         protected virtual void InitializeSlipReverseProperties()
         {
             PrinterCommonProperties prop = this.m_objProperties;
-            int lineFeed = 4;
-            this.m_objCapStruct.SetDefaultCharHeight(7, lineFeed);
-            this.m_objCapStruct.SetDefaultCharWidth(6, lineFeed);
-            prop.SetCapStn2Color(false, lineFeed);
-            prop.SetCapStnBarCode(false, lineFeed);
-            prop.SetCapStnBitmap(true, lineFeed);
-            prop.SetCapStnCartridgeSensor(0, lineFeed);
-            prop.SetCapStnColor(1, lineFeed);
-            prop.SetCapStnEmptySensor(true, lineFeed);
-            prop.SetCapStnItalic(false, lineFeed);
-            prop.SetCapStnLeft90(false, lineFeed);
-            prop.SetCapStnNearEndSensor(true, lineFeed);
-            prop.SetCapStnRight90(false, lineFeed);
-            prop.SetCapStnRotate180(true, lineFeed);
-            prop.SetCapStnPageMode(false, lineFeed);
-            prop.SetStnBarCodeRotationList(new int[0], lineFeed);
-            prop.SetStnBitmapRotationList(new int[] { 1, 259 }, lineFeed);
-            prop.SetStnCurrentCartridge(1, lineFeed);
-            prop.SetStnLetterQuality(false, lineFeed);
-            prop.SetStnLineHeight(7, lineFeed);
-            prop.SetStnLineWidth(240, lineFeed);
-            prop.SetStnSidewaysMaxChars(0, lineFeed);
-            prop.SetStnSidewaysMaxLines(0, lineFeed);
-            prop.SetCapStnBold(false, lineFeed);
-            prop.SetCapStnDhigh(false, lineFeed);
-            prop.SetCapStnDwide(false, lineFeed);
-            prop.SetCapStnDwideDhigh(false, lineFeed);
-            prop.SetCapStnUnderline(false, lineFeed);
-            prop.SetStnLineChars(40, lineFeed);
-            prop.SetStnLineCharsList(new int[] { 40 }, lineFeed);
-            prop.SetStnLineSpacing(10, lineFeed);
-            this.m_aobjStationSetting[lineFeed].SetFontIndex(0);
-            this.m_aobjStationSetting[lineFeed].SetAlignment(-1);
-            this.m_aobjStationSetting[lineFeed].SetCurrent2ByteCharHeight(0);
-            this.m_aobjStationSetting[lineFeed].SetCurrent2ByteCharWidth(0);
-            this.m_aobjStationSetting[lineFeed].SetCurrent2ByteCharAboveBaseLine(0);
-            this.m_aobjStationSetting[lineFeed].SetCurrentCharHeight(7);
-            this.m_aobjStationSetting[lineFeed].SetCurrentCharWidth(6);
-            this.m_aobjStationSetting[lineFeed].SetCurrentCharAboveBaseLine(0);
-            this.m_aobjStationSetting[lineFeed].SetLeftMargin(0);
-            this.m_aobjStationSetting[lineFeed].SetLetterQuality(0);
-            this.m_aobjStationSetting[lineFeed].SetLineHeight(7);
-            this.m_aobjStationSetting[lineFeed].SetLineSpacing(10);
-            this.m_aobjStationSetting[lineFeed].SetRotationMode(1);
+            int iStationIndex = 4;
+            this.m_objCapStruct.SetDefaultCharHeight(7, iStationIndex);
+            this.m_objCapStruct.SetDefaultCharWidth(6, iStationIndex);
+            prop.SetCapStn2Color(false, iStationIndex);
+            prop.SetCapStnBarCode(false, iStationIndex);
+            prop.SetCapStnBitmap(true, iStationIndex);
+            prop.SetCapStnCartridgeSensor(0, iStationIndex);
+            prop.SetCapStnColor(1, iStationIndex);
+            prop.SetCapStnEmptySensor(true, iStationIndex);
+            prop.SetCapStnItalic(false, iStationIndex);
+            prop.SetCapStnLeft90(false, iStationIndex);
+            prop.SetCapStnNearEndSensor(true, iStationIndex);
+            prop.SetCapStnRight90(false, iStationIndex);
+            prop.SetCapStnRotate180(true, iStationIndex);
+            prop.SetCapStnPageMode(false, iStationIndex);
+            prop.SetStnBarCodeRotationList(new int[0], iStationIndex);
+            prop.SetStnBitmapRotationList(new int[] { 1, 259 }, iStationIndex);
+            prop.SetStnCurrentCartridge(1, iStationIndex);
+            prop.SetStnLetterQuality(false, iStationIndex);
+            prop.SetStnLineHeight(7, iStationIndex);
+            prop.SetStnLineWidth(240, iStationIndex);
+            prop.SetStnSidewaysMaxChars(0, iStationIndex);
+            prop.SetStnSidewaysMaxLines(0, iStationIndex);
+            prop.SetCapStnBold(false, iStationIndex);
+            prop.SetCapStnDhigh(false, iStationIndex);
+            prop.SetCapStnDwide(false, iStationIndex);
+            prop.SetCapStnDwideDhigh(false, iStationIndex);
+            prop.SetCapStnUnderline(false, iStationIndex);
+            prop.SetStnLineChars(40, iStationIndex);
+            prop.SetStnLineCharsList(new int[] { 40 }, iStationIndex);
+            prop.SetStnLineSpacing(10, iStationIndex);
+            this.m_aobjStationSetting[iStationIndex].SetFontIndex(0);
+            this.m_aobjStationSetting[iStationIndex].SetAlignment(-1);
+            this.m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharHeight(0);
+            this.m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharWidth(0);
+            this.m_aobjStationSetting[iStationIndex].SetCurrent2ByteCharAboveBaseLine(0);
+            this.m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(7);
+            this.m_aobjStationSetting[iStationIndex].SetCurrentCharWidth(6);
+            this.m_aobjStationSetting[iStationIndex].SetCurrentCharAboveBaseLine(0);
+            this.m_aobjStationSetting[iStationIndex].SetLeftMargin(0);
+            this.m_aobjStationSetting[iStationIndex].SetLetterQuality(0);
+            this.m_aobjStationSetting[iStationIndex].SetLineHeight(7);
+            this.m_aobjStationSetting[iStationIndex].SetLineSpacing(10);
+            this.m_aobjStationSetting[iStationIndex].SetRotationMode(1);
             Size size2 = new Size(0, 0);
-            prop.SetPageModeArea(size2, lineFeed);
-            prop.SetPageModeDescriptor(0, lineFeed);
-            prop.SetPageModePrintDirection(0, lineFeed);
+            prop.SetPageModeArea(size2, iStationIndex);
+            prop.SetPageModeDescriptor(0, iStationIndex);
+            prop.SetPageModePrintDirection(0, iStationIndex);
             Rectangle rectangle = new Rectangle(0, 0, 0, 0);
-            prop.SetPageModePrintArea(rectangle, lineFeed);
-            prop.SetPageModeHorizontalPosition(0, lineFeed);
-            prop.SetPageModeVerticalPosition(0, lineFeed);
+            prop.SetPageModePrintArea(rectangle, iStationIndex);
+            prop.SetPageModeHorizontalPosition(0, iStationIndex);
+            prop.SetPageModeVerticalPosition(0, iStationIndex);
             if (this.m_bEndorseFont)
             {
-                base.m_objCapStruct.SetDefaultCharHeight(9, lineFeed);
-                base.m_objCapStruct.SetDefaultCharWidth(6, lineFeed);
-                this.m_aobjStationSetting[lineFeed].SetCurrentCharHeight(9);
-                this.m_aobjStationSetting[lineFeed].SetLineHeight(9);
-                prop.SetStnLineHeight(9, lineFeed);
-                prop.SetCapStnBold(true, lineFeed);
-                prop.SetCapStnDhigh(true, lineFeed);
-                prop.SetCapStnDwide(true, lineFeed);
-                prop.SetCapStnDwideDhigh(true, lineFeed);
-                prop.SetCapStnUnderline(true, lineFeed);
-                prop.SetStnLineChars(0x19, lineFeed);
-                prop.SetStnLineCharsList(new int[] { 0x19, 0x21 }, lineFeed);
-                prop.SetStnLineSpacing(12, lineFeed);
-                prop.SetStnLineWidth(150, lineFeed);
+                base.m_objCapStruct.SetDefaultCharHeight(9, iStationIndex);
+                base.m_objCapStruct.SetDefaultCharWidth(6, iStationIndex);
+                this.m_aobjStationSetting[iStationIndex].SetCurrentCharHeight(9);
+                this.m_aobjStationSetting[iStationIndex].SetLineHeight(9);
+                prop.SetStnLineHeight(9, iStationIndex);
+                prop.SetCapStnBold(true, iStationIndex);
+                prop.SetCapStnDhigh(true, iStationIndex);
+                prop.SetCapStnDwide(true, iStationIndex);
+                prop.SetCapStnDwideDhigh(true, iStationIndex);
+                prop.SetCapStnUnderline(true, iStationIndex);
+                prop.SetStnLineChars(0x19, iStationIndex);
+                prop.SetStnLineCharsList(new int[] { 0x19, 0x21 }, iStationIndex);
+                prop.SetStnLineSpacing(12, iStationIndex);
+                prop.SetStnLineWidth(150, iStationIndex);
             }
-            base.SetPrinterSetting(lineFeed);
+            base.SetPrinterSetting(iStationIndex);
             if (!this.m_strXmlEndorseCharactersPerLine.Equals(""))
             {
                 int lineChars = int.Parse(this.m_strXmlEndorseCharactersPerLine);
-                prop.SetStnLineChars(lineChars, lineFeed);
+                prop.SetStnLineChars(lineChars, iStationIndex);
                 try
                 {
-                    this.SetLineChars(lineFeed, lineChars);
+                    this.SetLineChars(iStationIndex, lineChars);
                 }
                 catch (PosControlException)
                 {
@@ -788,10 +788,10 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             if (this.m_iXmlEndorseLineSpacing != -1)
             {
                 int lineSpacing = this.m_iXmlEndorseLineSpacing;
-                prop.SetStnLineSpacing(lineSpacing, lineFeed);
+                prop.SetStnLineSpacing(lineSpacing, iStationIndex);
                 try
                 {
-                    this.SetLineSpacing(lineFeed, lineSpacing, false);
+                    this.SetLineSpacing(iStationIndex, lineSpacing, false);
                 }
                 catch (PosControlException)
                 {
@@ -2499,8 +2499,8 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                         break;
                 }
                 this.SetPrinterSetting(index);
-                int lineFeed = this.m_aobjStationSetting[index].GetFontIndex();
-                CharacterInformationStruct fontInfo = this.m_objCapStruct.GetFontInfo(lineFeed, index);
+                int iCurrentFontIndex = this.m_aobjStationSetting[index].GetFontIndex();
+                CharacterInformationStruct fontInfo = this.m_objCapStruct.GetFontInfo(iCurrentFontIndex, index);
                 if (fontInfo != null)
                 {
                     prop.SetStnLineHeight(fontInfo.GetHeight(), index);
@@ -2745,10 +2745,10 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
         protected virtual void SendChangeSideCommand(int iChangeSide)
         {
             PosControlException exception = null;
-            int charState = 1;
+            int iOtherSide = 1;
             if (iChangeSide != 2)
             {
-                charState = 2;
+                iOtherSide = 2;
             }
             bool bSendSelectSlip = false;
             byte[] commandSlipSide = this.m_aobjCommandSetter[1].GetCommandSlipSide(iChangeSide);
@@ -2824,7 +2824,7 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
                 {
                     try
                     {
-                        byte[] otherSideCommand = this.m_aobjCommandSetter[1].GetCommandSlipSide(charState);
+                        byte[] otherSideCommand = this.m_aobjCommandSetter[1].GetCommandSlipSide(iOtherSide);
                         this.SendOutputCommand(otherSideCommand, 1, true, true, -1, true);
                     }
                     catch (PosControlException exception6)
