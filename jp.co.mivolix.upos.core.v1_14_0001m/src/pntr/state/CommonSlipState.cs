@@ -77,8 +77,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 		protected volatile int m_iCurrentSlipMode = - 1;
 		protected int m_iSlipPrintSide = - 1;
 		protected int m_iLastSlipPrintSide = - 1;
-		protected int m_iSlipPaperState = 2;
-		protected int m_iLastSlipPaperState = 2;
+		protected int m_iSlipPaperState = SLIP_PAPER_EMPTY;
+		protected int m_iLastSlipPaperState = SLIP_PAPER_EMPTY;
 		protected int m_iCheckScannerMode = - 1;
 		/// <summary>
 		/// Indexed by the paper state 0, 1 or 2 to give the state code sent in the paper event.
@@ -187,12 +187,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 		{
 			lock (this)
 			{
-				if (iPrintSide != 1 && iPrintSide != 2)
+				if (iPrintSide != SLIP_NEWSIDE_SURFACE && iPrintSide != SLIP_NEWSIDE_BACK)
 				{
 					throw new IllegalParameterException(1004, "iPrintSide(" + iPrintSide.ToString() + ")");
 				}
 				
-				if (iPrintSide == 2 && m_iCurrentSlipMode != 1113 && m_iCurrentSlipMode != 1124)
+				if (iPrintSide == SLIP_NEWSIDE_BACK && m_iCurrentSlipMode != 1113 && m_iCurrentSlipMode != 1124)
 				{
 					throw new PrinterStateException(1, "Slip mode is not selected.");
 				}
@@ -742,7 +742,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 				
 				case 1113: 
 				case 1124: 
-					if (m_iSlipPaperState == 2)
+					if (m_iSlipPaperState == SLIP_PAPER_EMPTY)
 					{
 						throw new PrinterStateException(1, "Out of slip form");
 					}
@@ -837,7 +837,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
                     {
                         throw new PrinterStateException(1, "Slip mode is selected.");
                     }
-                    if (m_iSlipPaperState == 2)
+                    if (m_iSlipPaperState == SLIP_PAPER_EMPTY)
                     {
                         throw new PrinterStateException(204, "Out of slip form");
                     }
@@ -1118,7 +1118,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 
                 case 1113:
                 case 1124:
-                    if (m_iSlipPaperState != 2)
+                    if (m_iSlipPaperState != SLIP_PAPER_EMPTY)
                     {
                         break;
                     }
@@ -1766,11 +1766,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 			{
 				if (m_bSelectReverse == true)
 				{
-					m_iSlipPrintSide = 2;
+					m_iSlipPrintSide = SLIP_NEWSIDE_BACK;
 				}
 				else
 				{
-					m_iSlipPrintSide = 1;
+					m_iSlipPrintSide = SLIP_NEWSIDE_SURFACE;
 				}
 				
 				if (m_iCurrentSlipMode == 1113 ||
@@ -1801,11 +1801,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 				if ((m_iASB_TOF_Bit == 0 || (m_bTOFSensor == true)) &&
 					(m_iASB_BOF_Bit == 0 || (m_bBOFSensor == true)))
 				{
-					m_iSlipPaperState = 0;
+					m_iSlipPaperState = SLIP_PAPER_NORMAL;
 				}
 				else
 				{
-					m_iSlipPaperState = 2;
+					m_iSlipPaperState = SLIP_PAPER_EMPTY;
 				}
 			}
 			else if (m_iCurrentSlipMode == 1114 ||
@@ -1825,7 +1825,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 					(m_bSelectMICR == false) &&
 					(m_bSelectCard == false))
 				{
-					m_iSlipPaperState = 2;
+					m_iSlipPaperState = SLIP_PAPER_EMPTY;
 				}
 			}
 			else if (m_iCurrentSlipMode == 1116 ||
@@ -1840,12 +1840,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 				// via TOF and BOF. From 0 or 1, the near-end bit (active-high) gives 1. The
 				// out-of-form pattern, with only select-slip set, gives 2 and takes precedence
 				// over near-end.
-				if (m_iSlipPaperState == 2)
+				if (m_iSlipPaperState == SLIP_PAPER_EMPTY)
 				{
 					if ((m_iASB_TOF_Bit == 0 || (m_bTOFSensor == true)) &&
 						(m_iASB_BOF_Bit == 0 || (m_bBOFSensor == true)))
 					{
-						m_iSlipPaperState = 0;
+						m_iSlipPaperState = SLIP_PAPER_NORMAL;
 					}
 				}
 				//Check if the paper end coming from or not
@@ -1856,7 +1856,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 					{
 						if ((m_iNewASB & m_iASB_SlipNearEnd) == m_iASB_SlipNearEnd)
 						{
-							m_iSlipPaperState = 1;
+							m_iSlipPaperState = SLIP_PAPER_NEAREND;
 						}
 					}
 					
@@ -1873,7 +1873,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 						(m_bSelectMICR == false) &&
 						(m_bSelectCard == false))
 					{
-						m_iSlipPaperState = 2;
+						m_iSlipPaperState = SLIP_PAPER_EMPTY;
 					}
 				}
 			}
@@ -1911,7 +1911,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 			
 			// A print side of 4 is reported once and then replaced by the previous side, so it
 			// never persists as the current side.
-			if (m_iSlipPrintSide == 4)
+			if (m_iSlipPrintSide == SLIP_NEWSIDE_CENTER)
 			{
 				m_iSlipPrintSide = m_iLastSlipPrintSide;
 			}
