@@ -151,7 +151,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 				case 1124: 
 					// When the slip is empty (paper state 2) the caller gets the paper-out code 204
 					// instead of the general code 1.
-					if (2 == m_iSlipPaperState)
+					if (SLIP_PAPER_EMPTY == m_iSlipPaperState)
 					{
 						throw new PrinterStateException(204, "Out of slip form");
 					}
@@ -251,7 +251,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 					{
 						throw new PrinterStateException(1, "Slip mode is selected.");
 					}
-					else if (2 == m_iSlipPaperState)
+					else if (SLIP_PAPER_EMPTY == m_iSlipPaperState)
 					{
 						throw new PrinterStateException(204, "Out of slip form");
 					}
@@ -432,7 +432,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 					throw new PrinterStateException(1, "Waiting for the completion of a form insertion.");
 				
 				case 1113: 
-					if (2 == m_iSlipPaperState)
+					if (SLIP_PAPER_EMPTY == m_iSlipPaperState)
 					{
 						throw new PrinterStateException(1, "Out of slip form");
 					}
@@ -570,12 +570,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 				//slip reverse select
 				if (m_bSelectReverse)
 				{
-					m_iSlipPrintSide = 2;
+					m_iSlipPrintSide = SLIP_NEWSIDE_BACK;
 				}
 					//slip select
 				else
 				{
-					m_iSlipPrintSide = 1;
+					m_iSlipPrintSide = SLIP_NEWSIDE_SURFACE;
 				}
 				
 				// In 1113 with both sensors empty the side becomes 3 instead of 1 or 2.
@@ -603,22 +603,22 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 				// present.
 				if ((m_iASB_TOF_Bit == 0 || m_bTOFSensor) && (m_iASB_BOF_Bit == 0 || m_bBOFSensor))
 				{
-					m_iSlipPaperState = 0;
+					m_iSlipPaperState = SLIP_PAPER_NORMAL;
 				}
 				else
 				{
-					m_iSlipPaperState = 2;
+					m_iSlipPaperState = SLIP_PAPER_EMPTY;
 				}
 			}
 			else if (m_iCurrentSlipMode == 1112)
 			{
 				if (!(m_bTOFSensor || m_bBOFSensor))
 				{
-					m_iSlipPaperState = 2;
+					m_iSlipPaperState = SLIP_PAPER_EMPTY;
 				}
 				else
 				{
-					m_iSlipPaperState = 0;
+					m_iSlipPaperState = SLIP_PAPER_NORMAL;
 				}
 			}
 			//removal error
@@ -630,7 +630,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 					!m_bSelectSlip && !m_bSelectVali && !m_bPrintableVali &&
 					!m_bWaitInsertion && !m_bWaitRemoval && !m_bSelectMICR && !m_bSelectCard)
 				{
-					m_iSlipPaperState = 2;
+					m_iSlipPaperState = SLIP_PAPER_EMPTY;
 				}
 			}
 
@@ -648,30 +648,30 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 			{
 				// Once the state is 2, only paper seen on both sensors clears it; near-end is not
 				// checked again until then.
-				if (m_iSlipPaperState != 2)
+				if (m_iSlipPaperState != SLIP_PAPER_EMPTY)
 				{
 					// Near-end is ignored while reverse is selected.
 					if (m_iASB_SlipNearEnd != 0 && (m_iNewASB & m_iASB_SlipNearEnd) == m_iASB_SlipNearEnd && !m_bSelectReverse)
 					{
-						m_iSlipPaperState = 1;
+						m_iSlipPaperState = SLIP_PAPER_NEAREND;
 					}
 					else
 					{
-						m_iSlipPaperState = 0;
+						m_iSlipPaperState = SLIP_PAPER_NORMAL;
 					}
 					
 					//No selectに切り替えていた時に、残されたNearEndを検知した場合でも(No selectでもNearEndを検知するため)
 					//Outでもよい。
 					if (!m_bTOFSensor && !m_bBOFSensor && !m_bValiSensor && !m_bEjectionSensor && !m_bPrintableSlip && m_bSelectSlip && !m_bSelectVali && !m_bPrintableVali &&!m_bWaitInsertion && !m_bWaitRemoval && !m_bSelectMICR && !m_bSelectCard)
 					{
-						m_iSlipPaperState = 2;
+						m_iSlipPaperState = SLIP_PAPER_EMPTY;
 					}
 				}
 				else
 				{
 					if ((m_iASB_TOF_Bit == 0 || m_bTOFSensor) && (m_iASB_BOF_Bit == 0 || m_bBOFSensor))
 					{
-						m_iSlipPaperState = 0;
+						m_iSlipPaperState = SLIP_PAPER_NORMAL;
 					}
 					//No selectに切り替えていた時にスリップペーパーが無くなっても(No selectでもフォーム終了を検知するため)
 					//Outでもよい
