@@ -4668,7 +4668,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check
                     {
                         // Polls every 50 ms. Nothing pulses this local object, so each wait runs
                         // its full interval.
-                        Monitor.Wait(objSemaphore, TimeSpan.FromMilliseconds(50));
+                        Monitor.Wait(objSemaphore, TimeSpan.FromMilliseconds(CheckPollingInterval));
                     }
                 }
                 catch (System.Threading.ThreadInterruptedException) { }
