@@ -145,7 +145,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		/// </exception>
 		/// <since>VersionIndex_1_2_0000</since>
 		protected override void CreateCommandInstance() {
-			int iStationIndex = 0;
+			int iStationIndex = StationIndex.OPOS_S_RECEIPT;
 
 			// Class name in the XML is not specified
 			if (m_astrXmlCmdSetClass[iStationIndex] == null) {
@@ -251,7 +251,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 			aObjImageCommandInfo[iStation++] = objImageCommandInfo;
 
 			m_objImageCommandControl.SetIndependedStation(false);
-			m_objImageCommandControl.SetStationIndex(0);
+			m_objImageCommandControl.SetStationIndex(StationIndex.OPOS_S_RECEIPT);
 			m_objImageCommandControl.SetImageCommandInfo(aObjImageCommandInfo);
 			m_objImageCommandControl.SetDownloadMemorySize(1536); //1536byte
 		}
@@ -332,7 +332,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 		protected override void InitializeCommonProperties() {
 			m_objProperties = new PrinterCommonProperties();
 			m_objPrinterSetting = new UnicodePrinterSetting(BufferId.First);
-			int iStationIndex = 0;
+			int iStationIndex = StationIndex.OPOS_S_RECEIPT;
 			m_aobjStationSetting[iStationIndex] = new CommonStationSetting();
 
 			switch (m_objPort.GetCapPowerStatus()) {
