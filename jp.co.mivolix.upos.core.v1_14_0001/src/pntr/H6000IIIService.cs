@@ -1087,7 +1087,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			m_objProperties.SetStnSidewaysMaxChars(138, iRecStation);
 
 			// setting paper size (58mm)
-			if (m_iXmlRecPaperSize == 58) {
+			if (m_iXmlRecPaperSize == PaperSize.SIZE58) {
 				// A 58 mm roll uses a narrower page-mode area. Every other paper size gets the
 				// wider area, with the same height of 1662.
 				m_objProperties.SetPageModeArea(new Size(360, 1662), iRecStation);

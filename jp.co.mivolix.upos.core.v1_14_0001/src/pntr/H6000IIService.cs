@@ -194,7 +194,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
                 m_objProperties.SetCapStnColor(3, iIndex);
 
                 // 最大印字幅をドット単位で設定(PageMode印字可能ドット数と同じ値)
-                if (m_iXmlRecPaperSize == 58)
+                if (m_iXmlRecPaperSize == PaperSize.SIZE58)
                 {
                     // The page mode area is 360 x 415 dots on 58 mm paper and 512 x 415 otherwise.
                     // The 415 height matches the maximum page height set in
