@@ -44,12 +44,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 		/// <param name="iKanjiType">The attribute of Kanji character</param>
 		protected virtual void SetCharacterSetProperties(int iKanjiType)
 		{
-			int iKanjiCharacterSet 	= 437;
+			int iKanjiCharacterSet 	= CodePageType.PC_CP437;
 					
 			switch(iKanjiType)
 			{
 				case 1:
-					iKanjiCharacterSet = 437;
+					iKanjiCharacterSet = CodePageType.PC_CP437;
 					int[] asCharSetCode = {255, 437,  850,  858,  860,  863,  865 };
 					m_objProperties.SetCharacterSetList(asCharSetCode);
 					m_objProperties.SetCharacterSet(iKanjiCharacterSet);
@@ -57,7 +57,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 					m_objPrinterSetting.SetCharacterSet(iKanjiCharacterSet);
 					break;
 				case 2:
-					iKanjiCharacterSet = 932;
+					iKanjiCharacterSet = CodePageType.PC_SHIFT_JIS;
 					int[] asCharSetCode1 = {255, 437,  850,  858,  860,  863,  865, 932 };
 					m_objProperties.SetCharacterSetList(asCharSetCode1);
 					m_objProperties.SetCharacterSet(iKanjiCharacterSet);
@@ -100,7 +100,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			//
 			m_objProperties        = new PrinterCommonProperties();
 			m_objPrinterSetting    = new CommonPrinterSetting(0);
-			m_aobjStationSetting[0] = new CommonStationSetting();
+			m_aobjStationSetting[StationIndex.OPOS_S_RECEIPT] = new CommonStationSetting();
 			
 			//
 			// Obtains the power notice has been supported situation. 
@@ -108,10 +108,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			int iPowerStatus = m_objPort.GetCapPowerStatus();
 			switch(iPowerStatus)
 			{
-				case 2:
+				case CapType.ON_OFF:
 					CommonProperties.CapPowerReporting = PowerReporting.Advanced;
 					break;
-				case 1:
+				case CapType.ON_ONLY:
 					CommonProperties.CapPowerReporting = PowerReporting.Standard;
 					break;
 				default:
@@ -141,12 +141,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			
 			m_objProperties.SetAsyncMode(false);
 			m_objProperties.SetCartridgeNotify(0);
-			m_objProperties.SetCharacterSet(437);
+			m_objProperties.SetCharacterSet(CodePageType.PC_CP437);
 			int[] asCharacterSetCode = {255, 437,  850,  858,  860,  863,  865 };
 			m_objProperties.SetCharacterSetList(asCharacterSetCode);
 			m_objProperties.SetCoverOpen(false);
 			m_objProperties.SetErrorLevel(1);
-			m_objProperties.SetErrorStation(0);
+			m_objProperties.SetErrorStation(Station.OPOS_S_RECEIPT);
 			m_objProperties.SetErrorString("");
 			m_objProperties.SetFlagWhenIdle(false);
 			string[] asFontTypefaceList = { "" };
@@ -154,7 +154,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			m_objProperties.SetMapCharacterSet(false);
 			m_objProperties.SetMapMode(1);
 			m_objProperties.SetRotateSpecial(1);
-			m_objProperties.SetPageModeStation(0);
+			m_objProperties.SetPageModeStation(Station.OPOS_S_RECEIPT);
 			
 			int iKanji = 0x01;
 			switch (m_iXmlTwoByteCharacter)
@@ -182,7 +182,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 		protected override void InitializeReceiptProperties()
 		{																			// InitializeReceiptProperties()
 			// T88II 
-			int iStationIndex = 0;
+			int iStationIndex = StationIndex.OPOS_S_RECEIPT;
 		
 			//
 			// Set station properties.
@@ -191,8 +191,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			m_objProperties.SetCapStnBarCode(true, iStationIndex);
 			m_objProperties.SetCapStnBitmap(true, iStationIndex);
 			m_objProperties.SetCapStnBold(true, iStationIndex);
-			m_objProperties.SetCapStnCartridgeSensor(0, iStationIndex);
-			m_objProperties.SetCapStnColor(1, iStationIndex);
+			m_objProperties.SetCapStnCartridgeSensor(CartridgeSensor.NONE, iStationIndex);
+			m_objProperties.SetCapStnColor(ColorType.PRIMARY, iStationIndex);
 			m_objProperties.SetCapStnDhigh(true, iStationIndex);
 			m_objProperties.SetCapStnDwide(true, iStationIndex);
 			m_objProperties.SetCapStnDwideDhigh(true, iStationIndex);
@@ -222,7 +222,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			
 			m_objProperties.SetStnCartridgeState(268435456, 
 										iStationIndex);
-			m_objProperties.SetStnCurrentCartridge(1, 
+			m_objProperties.SetStnCurrentCartridge(ColorType.PRIMARY, 
 										iStationIndex);
 			m_objProperties.SetStnEmpty(false, iStationIndex);
 			m_objProperties.SetStnLetterQuality(false, iStationIndex);
@@ -301,7 +301,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 		/// device.</summary>
 		protected override void UpdateProperties()
 		{
-			int iStationIndex = 0;
+			int iStationIndex = StationIndex.OPOS_S_RECEIPT;
 			
 			int iDeviceSetting   = (int)m_objPrinterInit.GetDeviceSetting(2);
 			SetCharacterSetProperties(iDeviceSetting);
@@ -359,7 +359,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			m_objPrinterSetting.SetFontTypeface(0);
 			m_objPrinterSetting.SetFontTypefaceName("");
 			m_objPrinterSetting.SetIncludeEscSequence(0);
-			m_objPrinterSetting.SetStation(0);
+			m_objPrinterSetting.SetStation(StationIndex.OPOS_S_RECEIPT);
 			
 			m_objDeviceSetting = (BasePrinterSetting)m_objPrinterSetting.Clone();
 			m_objDeviceSetting.UpdateProperties(null);
@@ -368,22 +368,22 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 		/// <summary>This method creates instance of command.</summary>
 		protected override void CreateCommandInstance()
 		{													// CreateCommandInstance()
-			if(m_astrXmlCmdSetClass[0]==null)
+			if(m_astrXmlCmdSetClass[StationIndex.OPOS_S_RECEIPT]==null)
 			{
 				throw new PosControlException("The information is not described in XML."
                               			, ErrorCode.NoService);
 			}
 			
-			if(m_astrXmlCmdSetClass[0].Length==0)
+			if(m_astrXmlCmdSetClass[StationIndex.OPOS_S_RECEIPT].Length==0)
 			{
 				throw new PosControlException("The information is not described in XML."
                               			, ErrorCode.NoService);
 			}
 			try
 			{
-				m_aobjCommandSetter[0] 
-				                         = (BaseCommandSetter)CreateInstance(m_astrXmlCmdSetClass[0]
-				                         				, m_astrXmlCmdSetClassAssem[0]);
+				m_aobjCommandSetter[StationIndex.OPOS_S_RECEIPT] 
+				                         = (BaseCommandSetter)CreateInstance(m_astrXmlCmdSetClass[StationIndex.OPOS_S_RECEIPT]
+				                         				, m_astrXmlCmdSetClassAssem[StationIndex.OPOS_S_RECEIPT]);
 			}
 			catch(System.Exception)
 			{
@@ -407,7 +407,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 		/// </summary>
 		protected virtual void InitializeRecUsingCommand()
 		{													// InitializeRecUsingCommand()
-			int iStationIndex = 0;
+			int iStationIndex = StationIndex.OPOS_S_RECEIPT;
 			
 			m_objCapStruct.SetDefaultCharHeight(24, iStationIndex);
 			m_objCapStruct.SetDefaultCharWidth(12, iStationIndex);
@@ -527,10 +527,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			int iIndex = 0;
 			ImageCommandInfo objCommandInfo = new ImageCommandInfo();
 			ImageCommandStruct objCommandStruct = new ImageCommandStruct();
-			objCommandStruct.SetCommandType(257);
+			objCommandStruct.SetCommandType(CommandType.RAM);
 			objCommandStruct.SetHeightScale(1);
 			objCommandStruct.SetWidthScale(1);
-			objCommandStruct.SetFunctionType(0);
+			objCommandStruct.SetFunctionType(RAMFunctionType.ZERO);
 			objCommandInfo.SetNormal(true);
 			objCommandInfo.SetSideway(true);
 			objCommandInfo.SetPrintBitmap(false);
@@ -564,7 +564,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			objImageCommandInfo[iIndex++] = objCommandInfo;
 			
 			m_objImageCommandControl.SetIndependedStation(true);
-			m_objImageCommandControl.SetStationIndex(0);
+			m_objImageCommandControl.SetStationIndex(StationIndex.OPOS_S_RECEIPT);
 			m_objImageCommandControl.SetImageCommandInfo(objImageCommandInfo);
 			m_objImageCommandControl.SetDownloadMemorySize(0x0600);
 		}														// CreateImageCommandStruct
@@ -575,7 +575,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 		protected override void SetRecCharcterFontInfo()
 		{									// SetRecCharcterFontInfo
 			
-			int iStationIndex = 0;
+			int iStationIndex = StationIndex.OPOS_S_RECEIPT;
 			
 			switch (m_aobjStationSetting[iStationIndex].GetFontIndex())
 			{
@@ -603,7 +603,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 		/// </summary>
 		protected override void SetBarCodeList()
 		{																			// SetBarCodeList
-			int iStationIndex = 0;
+			int iStationIndex = StationIndex.OPOS_S_RECEIPT;
 			
 			AddBarCodeList(iStationIndex, 0x65);
 			AddBarCodeList(iStationIndex, 0x66);
