@@ -1349,7 +1349,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
                 { // ページモード外の場合、行単位印刷処理
                     // This 1 is overwritten by GetRotateSpecial on the next step, so it only holds
                     // until then.
-                    int iRotateMode = 1;
+                    int iRotateMode = PrinterConst.PTR_RP_NORMAL;
 
                     // 90度 270度が有効であるかのフラグ
                     bool bRotate90 = false;
@@ -1386,7 +1386,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 
                     // 横回転が無効で、通常方向以外の場合
                     if (bRotate90 == false &&
-                        iRotateMode != 1)
+                        iRotateMode != PrinterConst.PTR_RP_NORMAL)
                     {
                         // With no 90/270 rotation but a non-normal mode, such as 180 degrees, the
                         // barcode is built in its vertical form. It is then printed in the normal
@@ -1424,7 +1424,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
                         if (bLongerVerticalBarcode != false)
                         {
                             // バーコードの印刷方向を通常印刷方向に変更する
-                            iRotateMode = 1;
+                            iRotateMode = PrinterConst.PTR_RP_NORMAL;
                         }
 
                         // スリップの場合で、高さが、スリップサイズをオーバーする場合はエラー
