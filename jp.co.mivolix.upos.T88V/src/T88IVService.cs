@@ -792,8 +792,8 @@ namespace jp.co.mivolix.upos.T88V.pntr
             this.AddBarCodeList(iStationIndex, (int)BarCodeSymbology.Code128Parsed);
             this.AddBarCodeList(iStationIndex, (int)BarCodeSymbology.QRCode);
             this.AddBarCodeList(iStationIndex, (int)BarCodeSymbology.Pdf417);
-            this.AddBarCodeList(iStationIndex, 504);
-            this.AddBarCodeList(iStationIndex, 505);
+            this.AddBarCodeList(iStationIndex, BarCodeType.QRCODEMODEL1);
+            this.AddBarCodeList(iStationIndex, BarCodeType.QRCODEMODEL2);
         }
 
         /// <summary>
