@@ -134,7 +134,7 @@ namespace jp.co.mivolix.upos.T20.disp
 				}
 				// aiData[0] is written back into data for every command handled in the switch
 				// above.
-				data = aiData[0];
+				data = aiData[CommonLineDisplayConst.LDSP_INDEX0];
 			}
 		}
 		#endregion Override Method
@@ -522,7 +522,7 @@ namespace jp.co.mivolix.upos.T20.disp
 			}
 
 			// Check Font Type
-			int iFont = aiData[0];
+			int iFont = aiData[CommonLineDisplayConst.LDSP_INDEX0];
 			// Only index 0 (Font A) and index 1 (Font B) are accepted. Any other value goes to
 			// CreateExceptionBadParam.
 			switch(iFont){
