@@ -374,8 +374,8 @@ namespace jp.co.mivolix.upos.P20.pntr.init
 	
 				try
 				{
-					m_PrinterStateCapStruct.SetExtASB_RecOffline(0x04000000);		// Communication error monitor.
-					m_PrinterStateCapStruct.SetExtASB_OfflineExecute(0x10000000);	// Command execution status.
+					m_PrinterStateCapStruct.SetExtASB_RecOffline(ExtASB_RecOffline);		// Communication error monitor.
+					m_PrinterStateCapStruct.SetExtASB_OfflineExecute(ExtASB_OfflineExecute);	// Command execution status.
 				}
 				catch(IllegalParameterException)
 				{
@@ -691,7 +691,7 @@ namespace jp.co.mivolix.upos.P20.pntr.init
 			catch (Exception){}
 			// The paper size is fixed at 5800 whatever the cutter width reply holds. The reply is
 			// decoded but not used.
-			m_iDeviceRecPaperSize = 5800;
+			m_iDeviceRecPaperSize = PAPER_58MM;
 
 			//Printer ID
             objTempStruct = GetPHInfomation.GetDeviceInformation("TM.PrinterID.2", 1074200586, m_objPortControl);

@@ -93,7 +93,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 			// Transmit method for inquiring the Key Code List mask setting information.
 			this.m_abyGetKeyCodeCommand = new byte[]{0x1d, 0x28, 0x4c, 0x04, 0x00, 0x30, 0x40, 0x4b, 0x43};
 
-			this.m_objDeviceInfo.SetReceiptPaperSize(-2147483648);
+			this.m_objDeviceInfo.SetReceiptPaperSize(PAPER_UNKNOWN);
 			//Confirm for MIVOLIX device before checking the device status.
 			this.m_bCheckMIVOLIXDevice = true;
 		}
@@ -205,11 +205,11 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 					{
 						if (Encoding.Unicode.GetString(recvRollData, 0, recvRollRecvByte - 2).StartsWith("1"))
 						{
-							this.m_objDeviceInfo.SetReceiptPaperSize(5800);
+							this.m_objDeviceInfo.SetReceiptPaperSize(PAPER_58MM);
 						}
 						else
 						{
-							this.m_objDeviceInfo.SetReceiptPaperSize(8000);
+							this.m_objDeviceInfo.SetReceiptPaperSize(PAPER_80MM);
 						}
 					}
 					catch (Exception)
@@ -351,10 +351,10 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 
 					case 112: //Paper roll width.
 						if(abyData[1] == 0x31) {
-							m_objDeviceInfo.SetReceiptPaperSize(5800);
+							m_objDeviceInfo.SetReceiptPaperSize(PAPER_58MM);
 						}
 						else {
-							m_objDeviceInfo.SetReceiptPaperSize(8000);
+							m_objDeviceInfo.SetReceiptPaperSize(PAPER_80MM);
 						}
 						
 						// Additional Rolling Paper Width Information	
@@ -527,8 +527,8 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 				m_PrinterStateCapStruct.SetASB_Automatically(4194304);
 				m_PrinterStateCapStruct.SetASB_RecNearEnd(512);
 				m_PrinterStateCapStruct.SetASB_RecEnd(2048);
-				m_PrinterStateCapStruct.SetExtASB_RecOffline(67108864);
-				m_PrinterStateCapStruct.SetExtASB_OfflineExecute(268435456);
+				m_PrinterStateCapStruct.SetExtASB_RecOffline(ExtASB_RecOffline);
+				m_PrinterStateCapStruct.SetExtASB_OfflineExecute(ExtASB_OfflineExecute);
 			}catch(IllegalParameterException){
 			}
 		}
@@ -548,8 +548,8 @@ namespace jp.co.mivolix.upos.T88VI.pntr.init {
 						     0x1D, 0x28, 0x4A, 0x02, 0x00, 0x02, 0x00 };
 				m_objDeviceInfo.RemoveOtherFunction(8192);
 				m_objDeviceInfo.RemoveOtherFunction(16384);
-				m_PrinterStateCapStruct.SetExtASB_RecOffline(67108864);
-				m_PrinterStateCapStruct.SetExtASB_OfflineExecute(268435456);
+				m_PrinterStateCapStruct.SetExtASB_RecOffline(ExtASB_RecOffline);
+				m_PrinterStateCapStruct.SetExtASB_OfflineExecute(ExtASB_OfflineExecute);
 				m_PrinterStateCapStruct.SetOfflineCommandExecuteFunction(true);
 			}	
 			else {

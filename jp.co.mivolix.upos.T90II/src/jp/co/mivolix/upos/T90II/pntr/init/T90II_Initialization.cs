@@ -292,16 +292,16 @@ namespace jp.co.mivolix.upos.T90II.pntr.init
 					switch (m_abyResponseData[4])
 					{
 						case 0x32:  // 「2」
-							m_iDeviceRecPaperSize = 5800;
+							m_iDeviceRecPaperSize = PAPER_58MM;
 							break;
 						case 0x33:  // 「3」
 							m_iDeviceRecPaperSize = 6000;
 							break;
 						case 0x36:  // 「6」
-							m_iDeviceRecPaperSize = 8000;
+							m_iDeviceRecPaperSize = PAPER_80MM;
 							break;
 						default:
-							m_iDeviceRecPaperSize = 8000;
+							m_iDeviceRecPaperSize = PAPER_80MM;
 							break;
 					}
 				}

@@ -229,11 +229,11 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr.init
                     // is stored as 8000.
                     if (strType.StartsWith("1"))
                     {
-                        m_objDeviceInfo.SetReceiptPaperSize(5800);
+                        m_objDeviceInfo.SetReceiptPaperSize(PAPER_58MM);
                     }
                     else
                     {
-                        m_objDeviceInfo.SetReceiptPaperSize(8000);
+                        m_objDeviceInfo.SetReceiptPaperSize(PAPER_80MM);
                     }
                 }
                 catch (Exception)
@@ -374,9 +374,9 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr.init
 				m_PrinterStateCapStruct.SetASB_RecEnd(
 					2048);
 				m_PrinterStateCapStruct.SetExtASB_RecOffline(
-					67108864);
+					ExtASB_RecOffline);
 				m_PrinterStateCapStruct.SetExtASB_OfflineExecute(
-					268435456);
+					ExtASB_OfflineExecute);
 			} catch (IllegalParameterException) {
 			}
 		}
@@ -405,9 +405,9 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr.init
                 m_objDeviceInfo.RemoveOtherFunction(16384);
 
 				m_PrinterStateCapStruct.SetExtASB_RecOffline(
-					67108864);
+					ExtASB_RecOffline);
 				m_PrinterStateCapStruct.SetExtASB_OfflineExecute(
-					268435456);
+					ExtASB_OfflineExecute);
 				m_PrinterStateCapStruct.SetOfflineCommandExecuteFunction(
 					true);
 			} else {
@@ -483,11 +483,11 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr.init
                         // GetDeviceInformation reads it from there.
                         if (abyData[1] == 0x31)
                         {
-                            m_objDeviceInfo.SetReceiptPaperSize(5800);
+                            m_objDeviceInfo.SetReceiptPaperSize(PAPER_58MM);
                         }
                         else
                         {
-                            m_objDeviceInfo.SetReceiptPaperSize(8000);
+                            m_objDeviceInfo.SetReceiptPaperSize(PAPER_80MM);
                         }
                         GetPHInfomation.SetDeviceInformation("TM.PrinterID.112", new string(System.Text.Encoding.UTF8.GetChars(abyData), 1, 1), 0x6007000F, m_objPortControl);
                         break;
