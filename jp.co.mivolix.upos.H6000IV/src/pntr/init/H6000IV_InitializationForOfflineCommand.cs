@@ -164,11 +164,11 @@ namespace jp.co.mivolix.upos.H6000IV.pntr.init
 			try
 			{
 				m_PrinterStateCapStruct
-					.SetExtASB_RecOffline(67108864);
+					.SetExtASB_RecOffline(ExtASB_RecOffline);
 				m_PrinterStateCapStruct
-					.SetExtASB_SlpOffline(134217728);
+					.SetExtASB_SlpOffline(ExtASB_SlpOffline);
 				m_PrinterStateCapStruct
-					.SetExtASB_OfflineExecute(268435456);
+					.SetExtASB_OfflineExecute(ExtASB_OfflineExecute);
 			}
 			catch(jp.co.mivolix.uposcommon.IllegalParameterException)
 			{
