@@ -323,19 +323,19 @@ namespace jp.co.mivolix.upos.T20.pntr
 			switch (m_iXmlTwoByteCharacter)
 			{
 				case (0x01):
-					fontDef = 2;
+					fontDef = DevFontDefKey.PRT_CND_KNJ;
 					break;
 				case (0x02):
 					fontDef = 8;
 					break;
 				case (0x03):
-					fontDef = 4;
+					fontDef = DevFontDefKey.PRT_CND_CHT;
 					break;
 				case (0x04):
-					fontDef = 16;
+					fontDef = DevFontDefKey.PRT_CND_CHS;
 					break;
 				default:
-					fontDef = 1;
+					fontDef = DevFontDefKey.PRT_CND_ANK;
 					break;
 			}
 			SetCharacterSetPropertiesByExtentionFont(fontDef);
@@ -772,11 +772,11 @@ namespace jp.co.mivolix.upos.T20.pntr
 			{
 				switch (m_iXmlTwoByteCharacter)
 				{
-					case (0x01): iFontDef = (2); break;
+					case (0x01): iFontDef = (DevFontDefKey.PRT_CND_KNJ); break;
 					case (0x02): iFontDef = (8); break;
-					case (0x03): iFontDef = (4); break;
-					case (0x04): iFontDef = (16); break;
-					default: iFontDef = (1); break;
+					case (0x03): iFontDef = (DevFontDefKey.PRT_CND_CHT); break;
+					case (0x04): iFontDef = (DevFontDefKey.PRT_CND_CHS); break;
+					default: iFontDef = (DevFontDefKey.PRT_CND_ANK); break;
 				}
 			}
 
