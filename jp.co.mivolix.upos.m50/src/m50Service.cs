@@ -117,7 +117,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 					objProperties.SetCharacterSet(m_iXmlDefaultCodePage);
 					return;
 				}
-				objProperties.SetCharacterSet(997);
+				objProperties.SetCharacterSet(PrinterConst.PTR_CCS_UNICODE);
 			}
 
 			return;
@@ -132,7 +132,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 			/*  --------------------- CommonProperties ---------------------  */
 			int iDefaultCodePage = 997;
 			PrinterCommonProperties objProperties = m_objProperties;
-			objProperties.SetCapCharacterSet(997);
+			objProperties.SetCapCharacterSet(PrinterConst.PTR_CCS_UNICODE);
 
 			switch (iKanjiType)
 			{
@@ -144,8 +144,8 @@ namespace jp.co.mivolix.upos.m50.pntr
 							120, 121, 126, 130, 131, 150, 151, 152, 153, 154, 155, 255,
 							437, 720, 737, 775, 850, 851, 852, 853, 855, 857, 858, 860, 861, 862, 863, 864, 865, 866, 869,
 							997, 998, 999, 1098, 1125, 1250, 1251, 1252, 1253, 1254, 1255, 1256, 1257, 1258});
-					objProperties.SetCharacterSet(997);
-					objProperties.SetCapCharacterSet(997);
+					objProperties.SetCharacterSet(PrinterConst.PTR_CCS_UNICODE);
+					objProperties.SetCapCharacterSet(PrinterConst.PTR_CCS_UNICODE);
 					break;
 
 				// KANJI (code page 932)
@@ -156,8 +156,8 @@ namespace jp.co.mivolix.upos.m50.pntr
 							120, 121, 126, 130, 131, 150, 151, 152, 153, 154, 155, 255,
 							437, 720, 737, 775, 850, 851, 852, 853, 855, 857, 858, 860, 861, 862, 863, 864, 865, 866, 869,
 							932, 997, 998, 999, 1098, 1125, 1250, 1251, 1252, 1253, 1254, 1255, 1256, 1257, 1258});
-					objProperties.SetCharacterSet(997);
-					objProperties.SetCapCharacterSet(997);
+					objProperties.SetCharacterSet(PrinterConst.PTR_CCS_UNICODE);
+					objProperties.SetCapCharacterSet(PrinterConst.PTR_CCS_UNICODE);
 					m_objCapStruct.SetKanjiCodePage(iDefaultCodePage);
 					break;
 
@@ -169,8 +169,8 @@ namespace jp.co.mivolix.upos.m50.pntr
 							120, 121, 126, 130, 131, 150, 151, 152, 153, 154, 155, 255,
 							437, 720, 737, 775, 850, 851, 852, 853, 855, 857, 858, 860, 861, 862, 863, 864, 865, 866, 869,
 							950, 997, 998, 999, 1098, 1125, 1250, 1251, 1252, 1253, 1254, 1255, 1256, 1257, 1258});
-					objProperties.SetCharacterSet(997);
-					objProperties.SetCapCharacterSet(997);
+					objProperties.SetCharacterSet(PrinterConst.PTR_CCS_UNICODE);
+					objProperties.SetCapCharacterSet(PrinterConst.PTR_CCS_UNICODE);
 					m_objCapStruct.SetKanjiCodePage(iDefaultCodePage);
 					break;
 
@@ -182,8 +182,8 @@ namespace jp.co.mivolix.upos.m50.pntr
 							120, 121, 126, 130, 131, 150, 151, 152, 153, 154, 155, 255,
 							437, 720, 737, 775, 850, 851, 852, 853, 855, 857, 858, 860, 861, 862, 863, 864, 865, 866, 869,
 							936, 997, 998, 999, 1098, 1125, 1250, 1251, 1252, 1253, 1254, 1255, 1256, 1257, 1258});
-					objProperties.SetCharacterSet(997);
-					objProperties.SetCapCharacterSet(997);
+					objProperties.SetCharacterSet(PrinterConst.PTR_CCS_UNICODE);
+					objProperties.SetCapCharacterSet(PrinterConst.PTR_CCS_UNICODE);
 					m_objCapStruct.SetKanjiCodePage(iDefaultCodePage);
 					break;
 
@@ -773,7 +773,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 			m_objProperties.SetCapUpdateStatistics(m_bXmlSupportStats);
 
 			//A flag to support the code page conversion
-			m_objProperties.SetCapCharacterSet(997);
+			m_objProperties.SetCapCharacterSet(PrinterConst.PTR_CCS_UNICODE);
 			objProperties.SetCapConcurrentJrnRec(false);
 			objProperties.SetCapConcurrentJrnSlp(false);
 			objProperties.SetCapConcurrentRecSlp(false);
@@ -789,7 +789,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 			objProperties.SetState((int)ControlState.Idle);
 			objProperties.SetAsyncMode(false);
 			objProperties.SetCartridgeNotify(0);
-			objProperties.SetCharacterSet(997);
+			objProperties.SetCharacterSet(PrinterConst.PTR_CCS_UNICODE);
 			//List of supported code pages
 			objProperties.SetCharacterSetList(
 				new int[]{
