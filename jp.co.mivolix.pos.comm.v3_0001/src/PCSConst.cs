@@ -11,9 +11,9 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 		/// Port, config and log categories are positive alone but become negative once added to
 		/// PCS_ERR_COMMON, since their error values are built on top of that base.
 		/// </summary>
-		public const int PCS_ERR_PORT = unchecked(0x40000000);
-		public const int PCS_ERR_CONFIG = unchecked(0x20000000);
-		public const int PCS_ERR_LOG = unchecked(0x10000000);
+		public const int PCS_ERR_PORT = 0x40000000;
+		public const int PCS_ERR_CONFIG = 0x20000000;
+		public const int PCS_ERR_LOG = 0x10000000;
 		public const int PCS_SUCCESS = 0;
 
 		/// <summary>

@@ -16,11 +16,11 @@ namespace com.mivolix.pos.SetupPOS.port
         //! <summary><LI>コモンエラー</summary>
 		public const int CONFIG_ERR_COMMON = unchecked((int)0x80000000);
         //! <summary><LI>ポートエラー</summary>
-		public const int CONFIG_ERR_PORT = unchecked(0x40000000);
+		public const int CONFIG_ERR_PORT = 0x40000000;
         //! <summary><LI>設定エラー</summary>
-		public const int CONFIG_ERR_CONFIG = unchecked(0x20000000);
+		public const int CONFIG_ERR_CONFIG = 0x20000000;
         //! <summary><LI>ログ出力可能エラー</summary>
-		public const int CONFIG_ERR_LOG = unchecked(0x10000000);
+		public const int CONFIG_ERR_LOG = 0x10000000;
         //! <summary><LI>成功</summary>
 		public const int CONFIG_SUCCESS = 0;
         //! <summary><LI>パラメータエラー</summary>
@@ -32,19 +32,19 @@ namespace com.mivolix.pos.SetupPOS.port
         //! <summary><LI>devservice.exeがタイムアウト</summary>
 		public const int CONFIG_ERR_SERVICE_NO_RESPONSE = unchecked((int)0x8000000D);
         //! <summary><LI>ファイルが見つからない</summary>
-		public const int CONFIG_ERR_FILE_NOT_FOUND = unchecked(0x20000005);
+		public const int CONFIG_ERR_FILE_NOT_FOUND = 0x20000005;
         //! <summary><LI>設定ファイルアクセス拒否</summary>
-		public const int CONFIG_ERR_ACCESS_DENY = unchecked(0x20000003);
+		public const int CONFIG_ERR_ACCESS_DENY = 0x20000003;
         //! <summary><LI>設定ファイル書込み中</summary>
-		public const int CONFIG_ERR_FILE_USED = unchecked(0x20000004);
+		public const int CONFIG_ERR_FILE_USED = 0x20000004;
         //! <summary><LI>ポート追加失敗</summary>
-		public const int CONFIG_ERR_ADD_PORT = unchecked(0x20000001);
+		public const int CONFIG_ERR_ADD_PORT = 0x20000001;
         //! <summary><LI>不正な制御ＩＤ</summary>
-		public const int CONFIG_ERR_INVALID_CONTROLID = unchecked(0x20000008);
+		public const int CONFIG_ERR_INVALID_CONTROLID = 0x20000008;
         //! <summary><LI>ポートの設定が見つからない</summary>
-		public const int CONFIG_ERR_PORT_CONFIG_NOT_FOUND = unchecked(0x2000000B);
+		public const int CONFIG_ERR_PORT_CONFIG_NOT_FOUND = 0x2000000B;
         //! <summary><LI>ポートの設定が不正</summary>
-		public const int CONFIG_ERR_PORT_CONFIG_INVALID = unchecked(0x2000000A);
+		public const int CONFIG_ERR_PORT_CONFIG_INVALID = 0x2000000A;
 
 
         /// <summary>

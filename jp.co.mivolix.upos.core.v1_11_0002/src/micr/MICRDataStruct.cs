@@ -23,8 +23,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.micr
 		{
 			// 99 is the "not determined" value. MICRProperties returns the same 99 when it holds
 			// no data, so callers see one value whether or not a struct exists.
-			m_iCheckType = unchecked(99);
-			m_iCountryCode = unchecked(99);
+			m_iCheckType = 99;
+			m_iCountryCode = 99;
 		}
 
 		/// <summary>

@@ -295,7 +295,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 			// With no data held, this returns 99, the same "not determined" value that
 			// MICRDataStruct starts with.
 			if (m_objMICRData == null)
-				return unchecked(99);
+				return 99;
 			else
 				return m_objMICRData.GetCheckType();
 		}
@@ -309,7 +309,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr
 		public virtual int GetCountryCode()
 		{
 			if (m_objMICRData == null)
-				return unchecked(99);
+				return 99;
 			else
 				return m_objMICRData.GetCountryCode();
 		}

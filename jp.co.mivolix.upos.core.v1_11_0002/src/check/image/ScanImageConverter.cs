@@ -351,7 +351,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 				{
 					iFormat = ImageConst.IMAGE_FORMAT_TIFF;
 				}
-				else if (abyImageData[0] == unchecked(0xFF))
+				else if (abyImageData[0] == 0xFF)
 				{
 					iFormat = ImageConst.IMAGE_FORMAT_JPEG;
 				}

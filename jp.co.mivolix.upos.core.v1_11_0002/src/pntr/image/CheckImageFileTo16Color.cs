@@ -66,7 +66,7 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.image
 					// despite the variable names.
 					R_value = (byte) ((iValue & 0xff));
 					G_value = (byte) ((iValue & 0xff00) >> 8);
-					B_value = (byte) (((iValue) & unchecked(0xff0000)) >> 16);
+					B_value = (byte) (((iValue) & 0xff0000) >> 16);
 					
 					m_abyPrimaryImage[i][j1++] = R_value;
 					m_abyPrimaryImage[i][j1++] = G_value;

@@ -269,18 +269,18 @@ public class SetBitmapEx : SetBitmap
 
 		// Left becomes offset 0. Centre and right are turned into offsets only when adjusting with
 		// DMA; otherwise the constant is kept.
-		if (iAlignment == unchecked(PntrConst.PTR_BM_LEFT))
+		if (iAlignment == PntrConst.PTR_BM_LEFT)
 		{
 			iAlignment = 0;
 		}
-		else if (unitedImage.GetUnitedImageAlignment() == unchecked(PntrConst.PTR_BM_CENTER))
+		else if (unitedImage.GetUnitedImageAlignment() == PntrConst.PTR_BM_CENTER)
 		{
 			if (imageDataStruct.GetAdjustingWithDMA() == true)
 			{
 				iAlignment = (imageDataStruct.GetMaxPaperWidth() - iUniteImageWidth) / 2;
 			}
 		}
-		else if (unitedImage.GetUnitedImageAlignment() == unchecked(PntrConst.PTR_BM_RIGHT))
+		else if (unitedImage.GetUnitedImageAlignment() == PntrConst.PTR_BM_RIGHT)
 		{
 			if (imageDataStruct.GetAdjustingWithDMA() == true)
 			{

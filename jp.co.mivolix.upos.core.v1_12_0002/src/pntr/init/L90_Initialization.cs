@@ -177,7 +177,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.init
 			// プリンタのユーザ設定登録状態
 			this.m_abySettingCommand = new byte[][] {
 														new byte[] {
-																	   0x1D, (byte)'P', unchecked(0xCB), unchecked(0xCB),
+																	   0x1D, (byte)'P', 0xCB, 0xCB,
 																	   0x1B, (byte)'c', 0x33, 0x00,	// Imprinter Reletive Position
 																	   0x1B, (byte)'c', 0x34, 0x00 	// Imprinter Mode
 																   }

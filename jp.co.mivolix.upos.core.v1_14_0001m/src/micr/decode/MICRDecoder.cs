@@ -40,7 +40,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 				// パラメータのチェック
 				if (strMICRData == null || strMICRData.Equals(""))
 				{
-					throw new MICRDecoderException(unchecked(0x0002));
+					throw new MICRDecoderException(0x0002);
 				}
 				
 				// 文字列を小文字に置き換え
@@ -55,7 +55,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 				// データの検証(読み取れないのを表す?を検索)
 				if (strTranData.IndexOf('?') != -1)
 				{
-					throw new MICRDecoderException(unchecked(0x0003));
+					throw new MICRDecoderException(0x0003);
 				}
 				
 				// 各フィールドの解析
@@ -131,7 +131,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 				
 				if ((iSetting & idefaultSetting) != 0)
 				{
-					throw new MICRDecoderException(unchecked(0x0002));
+					throw new MICRDecoderException(0x0002);
 				}
 			}
 		}
@@ -153,7 +153,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 				// パラメータチェック
 				if ((iEnable & idefaultEnable) != 0)
 				{
-					throw new MICRDecoderException(unchecked(0x0002));
+					throw new MICRDecoderException(0x0002);
 				}
 				
 				m_iDigitSetting = iEnable;
@@ -298,8 +298,8 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 			m_strEPC = "";
 			m_strSerialNumber = "";
 			m_strTransitNumber = "";
-			m_iCheckType = unchecked(99);
-			m_iCountryCode = unchecked(99);
+			m_iCheckType = 99;
+			m_iCountryCode = 99;
 			m_bMoneyOrder = false;
 			m_bSerialParse = false;
 		}
@@ -376,11 +376,11 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 			if (iNumLength < 3)
 			{
 				m_strSerialNumber = (new System.Text.StringBuilder("")).ToString();
-				m_iCheckType = unchecked(0x0001);
+				m_iCheckType = 0x0001;
 			}
 			else
 			{
-				m_iCheckType = unchecked(0x0002);
+				m_iCheckType = 0x0002;
 			}
 			
 			return ;
@@ -433,7 +433,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 			if (GetNumLength(strMid) != 0)
 			{
 				m_strAccountNumber = strMid;
-				if (m_iCheckType != unchecked(0x0002))
+				if (m_iCheckType != 0x0002)
 				{
 					if (GetNumLength(strFront) != 0)
 					{
@@ -452,7 +452,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 			else if (GetNumLength(strFront) != 0)
 			{
 				m_strAccountNumber = strFront;
-				if (m_iCheckType != unchecked(0x0002) && GetNumLength(strBack) != 0)
+				if (m_iCheckType != 0x0002 && GetNumLength(strBack) != 0)
 				{
 					m_strSerialNumber = strBack;
 					FindSerialNumberSpecial();
@@ -507,7 +507,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 				return ;
 			}
 			
-			if (m_iCheckType != unchecked(0x0002))
+			if (m_iCheckType != 0x0002)
 			{
 				int iSerialLength = m_strSerialNumber.Length;
 				int iAccountLength = m_strAccountNumber.Length;
@@ -820,7 +820,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.micr.decode
 				if (((10 - iSum % 10) % 10) != iSumDigit)
 				{
 					// Error code 1 means MICRDecoderConst.ERROR_DIGIT.
-					throw new MICRDecoderException(unchecked(0x0001), "CheckDigit Error!");
+					throw new MICRDecoderException(0x0001, "CheckDigit Error!");
 				}
 			}
 		}

@@ -44,9 +44,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
 			byte[] data = new byte[3];
 			
 			// GS r n
-			data[0] = unchecked(0x1d);
-			data[1] = unchecked(114);
-			data[2] = unchecked(1);
+			data[0] = 0x1d;
+			data[1] = 114;
+			data[2] = 1;
 			
 			return data;
 		}

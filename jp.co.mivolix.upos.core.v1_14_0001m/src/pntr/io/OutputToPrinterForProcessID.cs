@@ -116,13 +116,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.io
 		protected override byte[] GetResponseCommand(int iProcessID)
 		{
 			byte[] data = new byte[]{
-										unchecked(0x1d),
-										unchecked(0x28),
-										unchecked(0x48),
+										0x1d,
+										0x28,
+										0x48,
 										6,
 										0,
-										unchecked(0x30),
-										unchecked(0x30),
+										0x30,
+										0x30,
 										32,
 										32,
 										32,
