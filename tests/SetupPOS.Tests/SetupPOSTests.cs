@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -356,6 +357,33 @@ public class LogicalNameTests
         {
             EntryManager.Instance.DeleteEntry(original);
         }
+    }
+
+    [Fact]
+    public void D30PortTypeCheck_DropsOnlyUsbPortFiveWithoutUsi()
+    {
+        UIParent parent = new UIParent(SetupPOSFixture.Printer("D30"));
+        string xml = "<xmlroot><page id=\"p\"><label lang=\"en_US\" value=\"p\"/>"
+            + "<choice id=\"portType\"><item value=\"USB\"/><item value=\"Serial\"/></choice>"
+            + "<choice id=\"ldType\"><item value=\"USB\"><action type=\"onEntry\"><add id=\"portName\">"
+            + "<item value=\"5\"><action type=\"onEntry\"><add id=\"usi\"/></action></item>"
+            + "<item value=\"6\"><action type=\"onEntry\"><add id=\"usi\"><item value=\"1\"/></add></action></item>"
+            + "</add></action></item></choice><choice id=\"portName\"/><choice id=\"usi\"/></page></xmlroot>";
+        DynamicUIParser.Parse(new MemoryStream(Encoding.UTF8.GetBytes(xml)), parent);
+        var args = new List<com.mivolix.pos.SetupPOS.dynamic.data.Param>();
+        foreach (string id in new[] { "portType", "ldType", "portName", "usi" })
+        {
+            var param = new com.mivolix.pos.SetupPOS.dynamic.data.Param();
+            param.SetAttributes("type", "id");
+            param.SetAttributes("value", id);
+            param.UIParent = parent;
+            args.Add(param);
+        }
+        com.mivolix.pos.SetupPOS.dynamic.util.LDNHandler.CheckAndHideLDPortType_EP_ForD30(args.ToArray());
+
+        var usb = (com.mivolix.pos.SetupPOS.dynamic.data.Item)((UIChoice)parent.IDManager.GetObject("ldType")).GetListofItems()[0];
+        var added = ((com.mivolix.pos.SetupPOS.dynamic.action.ActionAdd)usb.ListOfActions[0]).GetListAddedItems();
+        Assert.Equal(new[] { "6" }, added.ToArray().Select(i => ((com.mivolix.pos.SetupPOS.dynamic.data.Item)i).Value));
     }
 }
 

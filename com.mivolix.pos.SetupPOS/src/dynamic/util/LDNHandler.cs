@@ -941,8 +941,6 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 
 				bool isUsbUsi = false;
 
-				bool isRemove = false;
-
 				foreach (Item objItemLDType in uiLDType.GetListofItems())
 				{
 				    string ParamLDType = objItemLDType.Value;
@@ -964,6 +962,8 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 					    foreach (Item objItemLDPortName in Clonelist)
 					    {
 						string ParamLDPortName = objItemLDPortName.Value;
+
+						bool isRemove = false;
 
 						foreach (com.mivolix.pos.SetupPOS.dynamic.action.Action objActionChild in objItemLDPortName.ListOfActions)
 						{
@@ -1051,8 +1051,6 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 
 				bool isUsbUsi = false;
 
-				bool isRemove = false;
-
 				foreach (Item objItemLDType in uiLDType.GetListofItems())
 				{
 				    string ParamLDType = objItemLDType.Value;
@@ -1074,6 +1072,8 @@ namespace com.mivolix.pos.SetupPOS.dynamic.util
 					    foreach (Item objItemLDPortName in Clonelist)
 					    {
 						string ParamLDPortName = objItemLDPortName.Value;
+
+						bool isRemove = false;
 
 						foreach (com.mivolix.pos.SetupPOS.dynamic.action.Action objActionChild in objItemLDPortName.ListOfActions)
 						{
