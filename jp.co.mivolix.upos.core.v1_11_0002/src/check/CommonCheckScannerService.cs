@@ -2425,11 +2425,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check
                     switch (position)
                     {
                         case CheckImageClear.FileIndex:
-                            iType = 1;
+                            iType = 2;
                             break;
 
                         case CheckImageClear.FileId:
-                            iType = 2;
+                            iType = 1;
                             break;
 
                         case CheckImageClear.ImageTagData:
