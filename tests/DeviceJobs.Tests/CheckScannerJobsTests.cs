@@ -112,6 +112,42 @@ namespace DeviceJobs.Tests
             }
         }
 
+        [Fact]
+        public void TrimmingCutsTheDarkBackgroundLeftOfAWideCheck()
+        {
+            using (DeviceRig rig = ScannerRig("TM-H6000III"))
+            {
+                // The check (white) from x 150 on, the scanner's dark background left of it: wider than high, with no
+                // check in the first 100 columns.
+                string image = Path.Combine(rig.Folder, "check.png");
+                using (var check = new Bitmap(400, 100))
+                {
+                    using (Graphics g = Graphics.FromImage(check))
+                    {
+                        g.Clear(Color.White);
+                        g.FillRectangle(Brushes.Black, 0, 0, 150, 100);
+                    }
+                    check.Save(image, ImageFormat.Png);
+                }
+                Assert.StartsWith("OK", rig.Command("check image " + image));
+
+                CheckScanner scanner = Enabled(rig);
+                var images = new BlockingCollection<Bitmap>();
+                scanner.DataEvent += (s, e) => images.Add(scanner.ImageData);
+                Assert.StartsWith("OK", rig.Command("check insert"));
+                scanner.BeginInsertion(5000);
+                scanner.EndInsertion();
+                scanner.DataEventEnabled = true;
+                scanner.RetrieveImage(-1);
+                Bitmap scanned;
+                Assert.True(images.TryTake(out scanned, 10000), "DataEvent");
+                Assert.Equal(new Size(250, 100), scanned.Size);
+                scanner.BeginRemoval(5000);
+                scanner.EndRemoval();
+                scanner.Close();
+            }
+        }
+
         private static CheckScanner Enabled(DeviceRig rig)
         {
             Assert.StartsWith("OK", rig.Command("memsw 1 00000001"));

@@ -251,13 +251,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 				// the two calls changes which edges get the tighter range.
 				if (m_iImageWidth < m_iImageHeight)
 				{
-					m_iMaxOffset = m_iImageWidth - m_iConstTrimSize;
+					m_iMaxOffset = m_iImageHeight - m_iConstTrimSize;
 					CheckHorizontalSlope(abyRawData);
 					CheckVerticalSlope(abyRawData);
 				}
 				else
 				{
-					m_iMaxOffset = m_iImageHeight - m_iConstTrimSize;
+					m_iMaxOffset = m_iImageWidth - m_iConstTrimSize;
 					CheckVerticalSlope(abyRawData);
 					CheckHorizontalSlope(abyRawData);
 				}
