@@ -293,7 +293,8 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 				{
 					i_icY = m_point[2].Y;
 				}
-				tmpRect = CreateImageRect(iImageWidth,iImageHeight,i_iX,i_iY,i_icX,i_icY);
+				// The right and bottom corners are the check's last column and row: the rectangle ends past them.
+				tmpRect = CreateImageRect(iImageWidth,iImageHeight,i_iX,i_iY,i_icX + 1,i_icY + 1);
 			}
 			catch
 			{
