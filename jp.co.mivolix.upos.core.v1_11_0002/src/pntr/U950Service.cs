@@ -1232,6 +1232,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 						                                  e);
 						}
 					}
+					catch (PosControlException)
+					{
+						throw;
+					}
 					catch (Exception e)
 					{
 					    throw new PosControlException(e.Message,

@@ -1240,6 +1240,10 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr
 						                                  e);
 						}
 					}
+					catch (PosControlException)
+					{
+						throw;
+					}
 					catch (Exception e)
 					{
 					    throw new PosControlException(e.Message,

@@ -889,6 +889,10 @@ namespace jp.co.mivolix.upos.pntr
                             throw new PosControlException(exception2.GetMessage(), (ErrorCode)(-1), exception2);
                         }
                     }
+                    catch (PosControlException)
+                    {
+                        throw;
+                    }
                     catch (Exception exception3)
                     {
                         throw new PosControlException(exception3.Message, (ErrorCode)(-1), exception3);
