@@ -1883,10 +1883,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.state
 			}
 			if (m_lExecuteClearTime != 0)
 			{
-				// When more than 5000 ms have passed since SetClear(true), this throws 5011.
-				// Otherwise the mark is dropped and later calls no longer check it. Example: set
-				// at 1000 ms and checked at 7000 ms gives 6000 > 5000, so it throws.
-				if ((m_lExecuteClearTime + 5000) < (DateTime.Now.Ticks / 10000))
+				// Within 5000 ms of SetClear(true), this throws 5011. After that the mark is
+				// dropped and later calls no longer check it. Example: set at 1000 ms and checked
+				// at 3000 ms throws; checked at 7000 ms (6000 > 5000) drops the mark.
+				if ((m_lExecuteClearTime + 5000) >= (DateTime.Now.Ticks / 10000))
 				{
 					throw new PrinterStateException(5011, "Deleting the data within the printer.");
 				}

@@ -1401,12 +1401,12 @@ public class CommonPrinterState : BasePrinterState, BaseConfirmState, BaseState_
 
     if (m_lExecuteClearTime != 0)
     {
-      // Clear time is stored in milliseconds (Ticks / 10000). Once more than 5000 ms have passed
-      // since SetClear(true), this throws BUSY_PRINTING on every check, and m_lExecuteClearTime is
-      // not reset on that path. Within the 5000 ms window the time is reset to 0 and the check
-      // falls through. Example: cleared at 1,000,000 ms, checked at 1,006,000 ms; 1,005,000 <
-      // 1,006,000, so it throws.
-      if (m_lExecuteClearTime + 5000L < System.DateTime.Now.Ticks / 10000)
+      // Clear time is stored in milliseconds (Ticks / 10000). Within 5000 ms of SetClear(true),
+      // this throws BUSY_PRINTING on every check, and m_lExecuteClearTime is not reset on that
+      // path. Once more than 5000 ms have passed the time is reset to 0 and the check falls
+      // through. Example: cleared at 1,000,000 ms, checked at 1,004,000 ms; 1,005,000 >=
+      // 1,004,000, so it throws.
+      if (m_lExecuteClearTime + 5000L >= System.DateTime.Now.Ticks / 10000)
       {
         throw new PrinterStateException(PrinterStateException.BUSY_PRINTING, "Deleting the data within the printer.");
       }

@@ -2225,14 +2225,14 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.state
 			if (!m_bGotASB && m_iAsb == -1) {
 				throw new PrinterStateException(2004, "The power supply of the printer is off or the printer is offline.");
 			}
-            // The stamp is in milliseconds, set by SetClear(true). If more than 5000 ms have
-            // passed since it was set, the call is refused with 5011. Within the 5 s window the
-            // stamp is cleared instead. For example, a stamp of 1,000,000 compared with a current
-            // time of 1,006,000 throws, while 1,004,000 only resets the stamp to 0.
+            // The stamp is in milliseconds, set by SetClear(true). Within 5000 ms of it being
+            // set, the call is refused with 5011. After the 5 s window the stamp is cleared
+            // instead. For example, a stamp of 1,000,000 compared with a current time of
+            // 1,004,000 throws, while 1,006,000 only resets the stamp to 0.
             if (m_lExecuteClearTime != 0)
             {
-                //時刻がClear実行後から５秒を超えていた場合
-                if (m_lExecuteClearTime + 5000 < DateTime.Now.Ticks / 10000)
+                //時刻がClear実行後から５秒以内の場合
+                if (m_lExecuteClearTime + 5000 >= DateTime.Now.Ticks / 10000)
                 {
                     throw new PrinterStateException(5011, "Deleting the data within the printer.");
                 }
