@@ -124,6 +124,38 @@ namespace PrinterJobs.Tests
         }
 
         [Fact]
+        public void T70SendsANormalBitmapOverEthernetWithDmaIn256RowCommands()
+        {
+            using (var rig = new PrinterRig("TM-T70", "TwoColor=0"))
+            {
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "t70-" + System.Guid.NewGuid().ToString("N") + ".bmp");
+                using (var bitmap = new Bitmap(64, 1000))
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    graphics.Clear(Color.Black);
+                    bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Bmp);
+                }
+                try
+                {
+                    rig.Enabled().PrintBitmap(PrinterStation.Receipt, file, PosPrinter.PrinterBitmapAsIs, PosPrinter.PrinterBitmapLeft);
+                }
+                finally
+                {
+                    System.IO.File.Delete(file);
+                }
+                // GS 8 L ... 30 70 30 bx by c xL xH yL yH: with DMA the scale is spread into the data (bx = by = 1)
+                // and each command carries at most 256 rows.
+                Assert.True(rig.Received(0x1D, 0x38, 0x4C), "GS 8 L");
+                byte[] record = rig.Record();
+                foreach (int at in Enumerable.Range(0, record.Length - 16).Where(i => record[i] == 0x1D && record[i + 1] == 0x38 && record[i + 2] == 0x4C))
+                {
+                    Assert.Equal(new byte[] { 1, 1 }, record.Skip(at + 10).Take(2).ToArray());
+                    Assert.True(record[at + 15] + 256 * record[at + 16] <= 256);
+                }
+            }
+        }
+
+        [Fact]
         public void PosExplorerListsTheServiceObjectsOfCoreV1_14_0001AndItsPrinters()
         {
             using (new DeviceRig())

@@ -282,9 +282,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr {
 				// In the case of normal printing, adjusted to the maximum number of rows.
 				int MAX_LINE = 512;
 
-				// The combination of USB and DMA processing does not change the maximum output size.
-				// In case of the combination of TCP and DMA processing, the maximum output size changes to 256.
-				if (!bSideWays && (m_iXmlPortType != ConnectType.TCP)) {
+				// On every port but serial (port type 0), USB and TCP alike, DMA processing is used and the
+				// maximum output size changes to 256.
+				if (!bSideWays && (m_iXmlPortType != 0)) {
 					objDataStruct.SetAdjustingWithDMA(true);
 					MAX_LINE = 256;
 				}
