@@ -78,11 +78,6 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 		public const int BIT_MAP = 0;
 	}
 
-	public class ConnectType
-	{
-		public const int TCP = 3;
-	}
-
 	public class BufferId
 	{
 		public const int First = 0;
