@@ -929,7 +929,7 @@ namespace jp.co.mivolix.upos.generic.pntr
                 {
                     m_bColumnEmulation = true;
                 }
-                else if(strPropRecPaperSizeTmp.Equals(m_strPropSetupPOSRecPaperSize58mm_ColumnEmulate36))
+                else if(strPropRecPaperSizeTmp.Equals(m_strPropSetupPOSRecPaperSize58mm_ColumnEmulate36) || strPropRecPaperSizeTmp.Equals(m_strPropSetupPOSRecPaperSize80mm_ColumnEmulate36))
                 {
                     m_bColumnEmulation36 = true;
                 }

@@ -46,6 +46,16 @@ namespace PrinterJobs.Tests
             }
         }
 
+        // The SB-m30 on 80 mm paper in column-36 emulation (its model table's "80(36,54,60)") has that emulation's columns.
+        [Fact]
+        public void SBm30On80mmColumn36EmulationHasItsColumns()
+        {
+            using (var rig = new PrinterRig("SB-m30", "RecPaperSize=80(36,54,60)"))
+            {
+                Assert.Equal(new[] { 36, 54, 60 }, rig.Enabled().RecLineCharsList);
+            }
+        }
+
         // The TM-P80II takes its cutter from the cutter function: the entry's preCutterFunction until its start-up
         // has asked the printer, then the printer's type ID (the stand-in's has an autocutter). On receipt paper (no
         // label, no black mark) MarkFeed is a function it lacks.
