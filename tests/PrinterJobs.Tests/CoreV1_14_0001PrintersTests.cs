@@ -123,6 +123,18 @@ namespace PrinterJobs.Tests
             }
         }
 
+        // The stand-in's TM-T81II has no kanji (its start-up reads type 32): its character set is 437, one of that type's list.
+        [Fact]
+        public void T81IIWithoutKanjiHasACharacterSetOfItsList()
+        {
+            using (var rig = new PrinterRig("TM-T81II"))
+            {
+                PosPrinter printer = rig.Enabled();
+                Assert.Equal(437, printer.CharacterSet);
+                Assert.Contains(437, printer.CharacterSetList);
+            }
+        }
+
         [Fact]
         public void T70SendsANormalBitmapOverEthernetWithDmaIn256RowCommands()
         {

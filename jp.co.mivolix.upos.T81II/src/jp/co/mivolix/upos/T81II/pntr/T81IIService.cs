@@ -44,6 +44,7 @@ namespace jp.co.mivolix.upos.T81II.pntr
 					iPageIndex = 437;
 					objPrtProp.SetCharacterSetList(new int[]{ 120,121,126,130,131,437,997 }
 						);
+					objPrtProp.SetCharacterSet(iPageIndex);
 					m_iSupportFunction = 0;
 					break;
 			}
