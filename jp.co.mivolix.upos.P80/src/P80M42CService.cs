@@ -635,7 +635,7 @@ namespace jp.co.mivolix.upos.P80.pntr
 			int iLineChars60 = iNewLineWidth / 10;
 			int iLineChars68 = iNewLineWidth / 8;
 			// RecCharacterPerLine
-			int iNowColumns = int.Parse(m_strXmlRecCharactersPerLine);
+			int iNowColumns = m_strXmlRecCharactersPerLine.Equals("") ? prop.GetStnLineChars(iStationIndex) : int.Parse(m_strXmlRecCharactersPerLine);
 			int iTWOBYTE = (int)m_objPrinterInit.GetDeviceSetting(2);
 
 			if (iTWOBYTE == 2)

@@ -12,8 +12,10 @@ namespace PrinterJobs.Tests
     {
         [Theory]
         [InlineData("TM-T70II")]
-        // The TM-P80's cutter is an option its entry names, as are the 42 columns the 42C service sizes the line by.
+        // The TM-P80's cutter is an option its entry names, as are the 42 columns the 42C service sizes the line by;
+        // without them (empty) it sizes the line by its font.
         [InlineData("TM-P80-42C", "Cutter=true", "RecCharactersPerLine=42")]
+        [InlineData("TM-P80-42C", "Cutter=true")]
         public void PrintsTwoLinesWithAnEscapeSequenceAndCuts(string device, params string[] properties)
         {
             using (var rig = new PrinterRig(device, properties))
