@@ -1668,7 +1668,7 @@ namespace jp.co.mivolix.upos.T88V.pntr
 			}
 			int maxBarCodeHeight = 255;
 			bool bUseMaxPageHeight = false;
-			switch (iStationIndex)
+			switch (m_iBarCodeSymbology)
 			{
 			case 133:
 			case 134:

@@ -1938,7 +1938,7 @@ namespace jp.co.mivolix.upos.m50.pntr
 
 			// Height limit for two-dimensional symbols
 			int iChangeBarcode = 255;
-			switch (iStationIndex)
+			switch (m_iBarCodeSymbology)
 			{
 				case 133:
 				case 134:

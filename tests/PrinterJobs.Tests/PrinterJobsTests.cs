@@ -81,6 +81,20 @@ namespace PrinterJobs.Tests
             }
         }
 
+        // A two-dimensional code may be as tall as the page (the 255-dot limit is the one-dimensional codes').
+        [Fact]
+        public void PrintBarCodePrintsAMaxiCodeTallerThan255Dots()
+        {
+            using (var rig = new PrinterRig(Device))
+            {
+                PosPrinter printer = rig.Enabled();
+                // Mode 2: postal code, country and service class, then the message.
+                printer.PrintBarCode(PrinterStation.Receipt, "123456789\u001d840\u001d001\u001dMAXICODE ON THE RECEIPT", BarCodeSymbology.MaxiCode,
+                    300, 300, BarCodeCenter, BarCodeTextPosition.None);
+                Assert.True(Contains(rig.Record(), "MAXICODE ON THE RECEIPT"));
+            }
+        }
+
         [Fact]
         public void PrintBitmapSendsARasterImage()
         {

@@ -1748,7 +1748,7 @@ namespace jp.co.mivolix.upos.T88VI.pntr
 
 			// Height limit for two-dimensional symbols
 			int iChangeBarcode = 255;
-			switch (iStationIndex)
+			switch (m_iBarCodeSymbology)
 			{
 				case 133:
 				case 134:

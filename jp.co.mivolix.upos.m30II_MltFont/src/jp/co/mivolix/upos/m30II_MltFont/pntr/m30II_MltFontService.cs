@@ -2215,7 +2215,7 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 				iStationWidth = work;
 			}
 			int iMaxHeight = 255;
-			switch (iStationIndex)
+			switch (m_iBarCodeSymbology)
 			{
 				case 133:
 				case 134:
