@@ -2346,10 +2346,11 @@ namespace jp.co.mivolix.upos.H2000.pntr
             //Transmission of command data
             SendOutputCommand(objData.GetBytes(), 1, true, true);
 
-            //Printer response wait, acquire the state
+            //Printer response wait (up to the transmit timeout), acquire the state
+            long waittime = DateTime.Now.Ticks / 10000 + m_lXmlTransmitTimeout;
             lock(objWait)
             {
-                while(m_abyResponseData == null)
+                while(m_abyResponseData == null && DateTime.Now.Ticks / 10000 < waittime)
                 {
                     try
                     {

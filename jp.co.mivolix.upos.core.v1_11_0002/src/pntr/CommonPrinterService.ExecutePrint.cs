@@ -765,10 +765,11 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 			object objNotifyFirmLockObject = new object();
 			
 			SendOutputCommand(objSlipCheck.GetBytes(), 1, true, true);
+			long lWaitEnd = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + m_lXmlTransmitTimeout;
 			lock (objNotifyFirmLockObject)
 			{
 				//受信待機
-				while (m_abyResponseData == null)
+				while (m_abyResponseData == null && DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond < lWaitEnd)
 				{
 					try
 					{
@@ -782,9 +783,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr
 					try
 					{
 						// Wait 50 ms per pass (10000 ticks per ms × 50), then recheck the
-						// condition before waiting again. The loop ends only when
-						// m_abyResponseData becomes non-null. The lock object is local, so nothing
-						// else can pulse it, and each pass runs to its full timeout.
+						// condition before waiting again. The loop ends when m_abyResponseData
+						// becomes non-null or the transmit timeout has passed (no reply: illegal
+						// response below). The lock object is local, so nothing else can pulse it,
+						// and each pass runs to its full timeout.
 						System.Threading.Monitor.Wait(objNotifyFirmLockObject, (new System.TimeSpan((System.Int64) 10000 * 50)));
 					}
 					catch (System.Threading.ThreadInterruptedException)

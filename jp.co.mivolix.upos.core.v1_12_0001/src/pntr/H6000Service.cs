@@ -2035,10 +2035,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 				true, //Error check
 				true);
 
+			//Wait up to the transmit timeout
+			long lWaitEnd = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + m_lXmlTransmitTimeout;
 			lock (objSync)
 			{
 				//When the response data is nullity,
-				while (m_abyResponseData == null)
+				while (m_abyResponseData == null && DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond < lWaitEnd)
 				{
 					//During the error, wait
 					try

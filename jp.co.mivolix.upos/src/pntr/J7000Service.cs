@@ -2063,9 +2063,10 @@ namespace jp.co.mivolix.upos.pntr
 			Object oSync = new Object();
 			SendOutputCommand(byCommand, CommonConst.PRN_STATION_SLIP, true, true);
 
+			long timeWait = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + m_lXmlTransmitTimeout;
 			lock (oSync) 
 			{
-				while (m_abyResponseData == null) 
+				while (m_abyResponseData == null && timeWait >= (DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond)) 
 				{
 					try
 					{

@@ -2859,9 +2859,10 @@ namespace jp.co.mivolix.upos.H6000VI.pntr
             object state = new object();
             this.m_abyResponseData = null;
             this.SendOutputCommand(array.GetBytes(), 1, true, true, -1, true);
+            long responseDeadline = (DateTime.Now.Ticks/10000L) + this.m_lXmlTransmitTimeout;
             lock (state)
             {
-                while (this.m_abyResponseData == null)
+                while ((this.m_abyResponseData == null) && ((DateTime.Now.Ticks/10000L) < responseDeadline))
                 {
                     try
                     {
