@@ -80,35 +80,13 @@ namespace DeviceJobs.Tests
         {
             using (DeviceRig rig = ScannerRig("TM-H6000III"))
             {
-                string image = Path.Combine(rig.Folder, "check.png");
-                using (var check = new Bitmap(400, 100))
-                {
-                    using (Graphics g = Graphics.FromImage(check))
-                    {
-                        g.Clear(Color.White);
-                        g.FillRectangle(Brushes.Black, 40, 20, 80, 40);
-                    }
-                    check.Save(image, ImageFormat.Png);
-                }
-                Assert.StartsWith("OK", rig.Command("check image " + image));
-
-                CheckScanner scanner = Enabled(rig);
-                var images = new BlockingCollection<Bitmap>();
-                scanner.DataEvent += (s, e) => images.Add(scanner.ImageData);
-                Assert.StartsWith("OK", rig.Command("check insert"));
-                scanner.BeginInsertion(5000);
-                scanner.EndInsertion();
                 // In dots: from x 40, y 20 to the right edge (width -1), 40 rows high.
-                scanner.MapMode = MapMode.Dots;
-                scanner.DefineCropArea(1, 40, 20, -1, 40);
-                scanner.DataEventEnabled = true;
-                scanner.RetrieveImage(1);
-                Bitmap cropped;
-                Assert.True(images.TryTake(out cropped, 10000), "DataEvent");
+                Bitmap cropped = ScanOne(rig, new Rectangle(40, 20, 80, 40), scanner =>
+                {
+                    scanner.MapMode = MapMode.Dots;
+                    scanner.DefineCropArea(1, 40, 20, -1, 40);
+                }, 1);
                 Assert.Equal(new Size(360, 40), cropped.Size);
-                scanner.BeginRemoval(5000);
-                scanner.EndRemoval();
-                scanner.Close();
             }
         }
 
@@ -119,33 +97,42 @@ namespace DeviceJobs.Tests
             {
                 // The check (white) from x 150 on, the scanner's dark background left of it: wider than high, with no
                 // check in the first 100 columns.
-                string image = Path.Combine(rig.Folder, "check.png");
-                using (var check = new Bitmap(400, 100))
-                {
-                    using (Graphics g = Graphics.FromImage(check))
-                    {
-                        g.Clear(Color.White);
-                        g.FillRectangle(Brushes.Black, 0, 0, 150, 100);
-                    }
-                    check.Save(image, ImageFormat.Png);
-                }
-                Assert.StartsWith("OK", rig.Command("check image " + image));
-
-                CheckScanner scanner = Enabled(rig);
-                var images = new BlockingCollection<Bitmap>();
-                scanner.DataEvent += (s, e) => images.Add(scanner.ImageData);
-                Assert.StartsWith("OK", rig.Command("check insert"));
-                scanner.BeginInsertion(5000);
-                scanner.EndInsertion();
-                scanner.DataEventEnabled = true;
-                scanner.RetrieveImage(-1);
-                Bitmap scanned;
-                Assert.True(images.TryTake(out scanned, 10000), "DataEvent");
+                Bitmap scanned = ScanOne(rig, new Rectangle(0, 0, 150, 100), scanner => { }, -1);
                 Assert.Equal(new Size(250, 100), scanned.Size);
-                scanner.BeginRemoval(5000);
-                scanner.EndRemoval();
-                scanner.Close();
             }
+        }
+
+        /// <summary>One white 400 x 100 check with a black block, taken in, retrieved by the crop area after the given
+        /// settings, and taken out, before Close.</summary>
+        private static Bitmap ScanOne(DeviceRig rig, Rectangle block, System.Action<CheckScanner> settings, int cropArea)
+        {
+            string image = Path.Combine(rig.Folder, "check.png");
+            using (var check = new Bitmap(400, 100))
+            {
+                using (Graphics g = Graphics.FromImage(check))
+                {
+                    g.Clear(Color.White);
+                    g.FillRectangle(Brushes.Black, block);
+                }
+                check.Save(image, ImageFormat.Png);
+            }
+            Assert.StartsWith("OK", rig.Command("check image " + image));
+
+            CheckScanner scanner = Enabled(rig);
+            var images = new BlockingCollection<Bitmap>();
+            scanner.DataEvent += (s, e) => images.Add(scanner.ImageData);
+            Assert.StartsWith("OK", rig.Command("check insert"));
+            scanner.BeginInsertion(5000);
+            scanner.EndInsertion();
+            settings(scanner);
+            scanner.DataEventEnabled = true;
+            scanner.RetrieveImage(cropArea);
+            Bitmap scanned;
+            Assert.True(images.TryTake(out scanned, 10000), "DataEvent");
+            scanner.BeginRemoval(5000);
+            scanner.EndRemoval();
+            scanner.Close();
+            return scanned;
         }
 
         private static CheckScanner Enabled(DeviceRig rig)
