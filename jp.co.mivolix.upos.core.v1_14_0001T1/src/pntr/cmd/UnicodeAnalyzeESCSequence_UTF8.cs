@@ -480,11 +480,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                         {
                             if (iIndex != -1)
                             {
-                                // Only this flush passes i + iSurrogatedLength as the end. When
-                                // the new character starts a surrogate pair, its high half is
-                                // written out with the earlier run, and the next run starts at the
-                                // low half.
-                                sTemp = ExtractStringData(strTarget, iIndex, i + iSurrogatedLength);
+                                // The run ends before the new character, so a surrogate pair
+                                // stays whole in the run that starts at i.
+                                sTemp = ExtractStringData(strTarget, iIndex, i);
                                 tbyteOut.Append_Unicode_UTF8(sTemp);
                                 m_objESCStrikeThrough.AddStrikeThroughData(sTemp, bIsTwoByteChar);
                                 iIndex = -1;
