@@ -446,8 +446,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 		}
 
 		/// <summary>
-		/// Same logic as the -1 path of the overload above. Here the interpret step sits outside
-		/// the try, so a malformed reply throws instead of being retried.
+		/// Same logic as the -1 path of the overload above: a lost or malformed reply is retried.
 		/// </summary>
 		protected override int CheckPowerStatusImpl()
 		{
@@ -479,6 +478,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				try
 				{
 					abyReadData = ProcessEnpc(abyWriteData);
+					iResponse = InterpretEnpcResponse(Result.DEVICE_CONNECTION_IP_INFORMATION, abyReadData);
 				}
 				catch
 				{
@@ -496,8 +496,6 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 
 					continue;
 				}
-                
-				iResponse = InterpretEnpcResponse(Result.DEVICE_CONNECTION_IP_INFORMATION, abyReadData);
 
 				m_bUdpResponse = true;
 
@@ -543,6 +541,7 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 				{
 					// send ENPC and receive response
 					abyReadData	= ProcessEnpc(abyWriteData);
+					iResponse	= InterpretEnpcResponse(Result.DEVICE_PRINTER_STATUS, abyReadData);
 				}
 				catch
 				{
@@ -560,8 +559,6 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 
 					continue;
 				}
-	
-				iResponse	= InterpretEnpcResponse(Result.DEVICE_PRINTER_STATUS, abyReadData);
 
 				// if offline,try connection repeatedly
 				// parameter iOfflineCount

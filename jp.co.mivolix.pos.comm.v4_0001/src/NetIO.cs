@@ -454,6 +454,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 	  try
 	  {
 	    abyReceive = ProcessEnpc(abySend);
+	    iStatus = InterpretEnpcResponse(EnpcCommandId.ERROR_ADDR_INFO,abyReceive);
 	  }
 	  catch
 	  {
@@ -466,7 +467,6 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 	    }catch{}
 	    continue;
 	  }
-	  iStatus = InterpretEnpcResponse(EnpcCommandId.ERROR_ADDR_INFO,abyReceive);
 
 	  //Communication success of UDP
 	  m_bUdpResponse = true;
@@ -523,6 +523,7 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 	  try
 	  {
 	    abyReceive = ProcessEnpc(abySend);
+	    iStatus = InterpretEnpcResponse(EnpcCommandId.PRINT_STATUS_REQUEST,abyReceive);
 	  }              
 	  catch
 	  {
@@ -535,7 +536,6 @@ namespace jp.co.mivolix.pos.comm.v4_0001
 	    }catch{}
 	    continue;//retry
 	  }
-	  iStatus = InterpretEnpcResponse(EnpcCommandId.PRINT_STATUS_REQUEST,abyReceive);
 
 	  if( iStatus == EposIoControl.PS_OFFLINE && iOfflineRetryCount <= m_iOfflineCount )
 	  {

@@ -18,6 +18,7 @@ namespace Comm.Tests
             public readonly TcpListener Tcp = new TcpListener(IPAddress.Loopback, 0);
             public readonly UdpClient Udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
             public volatile bool Offline;
+            public volatile int LostOwnerReplies;   // owner IP requests left unanswered
             public readonly List<byte> ControlCommands = new List<byte>();
             volatile bool m_bStop;
 
@@ -56,6 +57,7 @@ namespace Comm.Tests
                         IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
                         byte[] q = Udp.Receive(ref from);
                         lock (ControlCommands) ControlCommands.Add(q[9]);
+                        if (q[9] == 0x17 && LostOwnerReplies > 0) { LostOwnerReplies--; continue; }
                         byte[] r = new byte[22];
                         Array.Copy(q, r, 10);            // the request's tag and command come back
                         if (q[9] == 0x10 && Offline) r[14] = 0x10;
@@ -130,6 +132,45 @@ namespace Comm.Tests
                         Assert.Contains((byte)0x17, dev.ControlCommands);   // the owner IP is checked
                         Assert.Contains((byte)0x10, dev.ControlCommands);   // then the status
                     }
+                }
+                finally { port.ClosePort(); }
+            }
+        }
+
+        [Fact]
+        public void PowerStatusAsksAgainWhenTheOwnerReplyIsLost()
+        {
+            using (LoopbackDevice dev = new LoopbackDevice())
+            {
+                BasePortControl port = CreatePort(dev.TcpPort, dev.UdpPort);
+                port.OpenPort();
+                try
+                {
+                    dev.LostOwnerReplies = 1;
+                    Assert.Equal(CommControlConst.PORT_POWER_ONLINE, port.GetPowerStatus());
+                }
+                finally { port.ClosePort(); }
+            }
+        }
+
+        // Comm v3_0001's NetIO on the same device.
+        [Fact]
+        public void CommV3PowerStatusAsksAgainWhenTheOwnerReplyIsLost()
+        {
+            using (LoopbackDevice dev = new LoopbackDevice())
+            {
+                var nis = new jp.co.mivolix.pos.comm.v3_0001.NetInitStruct();
+                nis.SetPortName("127.0.0.1");
+                nis.SetIoClassName("jp.co.mivolix.pos.comm.v3_0001.NetIO");
+                nis.SetAssemblyName("Mivolix.opos.tm.comm");
+                nis.SetTcpPort(dev.TcpPort);
+                nis.SetUdpPort(dev.UdpPort);
+                var port = jp.co.mivolix.pos.comm.v3_0001.PortControlFactory.CreateInstance(nis);
+                port.OpenPort();
+                try
+                {
+                    dev.LostOwnerReplies = 1;
+                    Assert.Equal(jp.co.mivolix.pos.comm.v3_0001.CommControlConst.PORT_POWER_ONLINE, port.GetPowerStatus());
                 }
                 finally { port.ClosePort(); }
             }
