@@ -2369,6 +2369,12 @@ namespace jp.co.mivolix.upos.T88V.pntr
             }
             catch (Exception)
             {
+                // No OutputCompleteEvent follows a failed asynchronous send, so its count is
+                // released here.
+                if (bAsync && (m_PrinterLock.TestLock(this) == 1))
+                {
+                    m_PrinterLock.DecrementLockCount(this);
+                }
                 throw;
             }
             finally
