@@ -135,6 +135,20 @@ namespace PrinterJobs.Tests
             }
         }
 
+        // Claimed and not yet enabled, the properties come from the entry: two-colour printing leaves the two-way
+        // kanji printing off, so the line keeps its 33 and 40 characters.
+        [Fact]
+        public void U220IIBWithTwoColoursKeepsItsLineCharsWhenClaimed()
+        {
+            using (var rig = new PrinterRig("TM-U220IIB", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0", "TwoColor=1"))
+            {
+                PosPrinter printer = rig.Create();
+                printer.Open();
+                printer.Claim(10000);
+                Assert.Equal(new[] { 33, 40 }, printer.RecLineCharsList);
+            }
+        }
+
         [Fact]
         public void T70SendsANormalBitmapOverEthernetWithDmaIn256RowCommands()
         {

@@ -1,8 +1,8 @@
 // Written for core v1_11_0002 from its callers (PrinterPreInitialization): the slip, colour, language and other
 // function bits and the device setting numbers, with the values core v1_12_0002's PrinterPreInitialization sets at
 // the same places (the slip, ORCB, cutter and peeler bits are PrinterInitializeConst's PTR_FUNC_* of core
-// v1_14_0001T1, the two device settings its PTR_SET_ID_U375_COMPATIBLE and PTR_SET_ID_KANJI_TWOWAYS_PRINT, which read
-// the same properties).
+// v1_14_0001T1, the two device settings its PTR_SET_ID_U375_COMPATIBLE and PTR_SET_ID_KANJI_TWOWAYS_PRINT, the two
+// that it too answers from the entry).
 namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.init.preInit
 {
 	public class PrnConst

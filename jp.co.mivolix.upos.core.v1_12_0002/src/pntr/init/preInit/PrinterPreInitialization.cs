@@ -799,12 +799,13 @@ using Microsoft.PointOfService;
             // Only the exact text "1" gives 1. A missing property, a failed read or any other text
             // gives 0, boxed as an int.
             // The two-way kanji printing (added for core v1_12_0001's TM-U220 service, which reads it here before the
-            // printer is initialized) is answered from the same key, as core v1_14_0001T1's PrinterPreInitialization does.
+            // printer is initialized) is answered the same way from its own key, as core v1_14_0001T1's
+            // PrinterPreInitialization does.
             case PrinterInitializeConst.PTR_SET_ID_KANJI_TWOWAYS_PRINT:
             case (int)DeviceSettingID.DeviceSettingIDEnum.PRN_TWO_COLOR:				
                 String strTwoColor= "";
                 try { 
-                	strTwoColor = m_objService.GetPropertyValue("TwoColor");
+                	strTwoColor = m_objService.GetPropertyValue(iID == PrinterInitializeConst.PTR_SET_ID_KANJI_TWOWAYS_PRINT ? "KanjiTwoWaysPrint" : "TwoColor");
                 } catch { }
                 
                 if (strTwoColor == "1") {

@@ -449,14 +449,13 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.init.preInit
 					break;
 				
 				
-				// This reads the same TwoColor key as GetColorSetting, so both settings follow one
-				// configuration value.
+				// Read from its own KanjiTwoWaysPrint key, which no entry need hold: a missing key gives 0.
 				case PrinterInitializeConst.PTR_SET_ID_KANJI_TWOWAYS_PRINT:  //Double-byte character two-way print
 					System.String strAddTwowayPrint = "";
 					
 					try
 					{
-						strAddTwowayPrint = m_objService.GetPropertyValue("TwoColor");
+						strAddTwowayPrint = m_objService.GetPropertyValue("KanjiTwoWaysPrint") ?? "";
 					}
 					catch
 					{
