@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Linq;
 using Microsoft.PointOfService;
 using Xunit;
 
@@ -19,6 +22,25 @@ namespace PrinterJobs.Tests
                 var error = Assert.Throws<PosControlException>(() => printer.MarkFeed(PrinterMarkFeeds.ToCutter));
                 Assert.Equal(ErrorCode.Illegal, error.ErrorCode);
                 Assert.Equal(1003, error.ErrorCodeExtended);
+            }
+        }
+
+        [Fact]
+        public void U220BKeepsItsNVImageRegistrationsOnASecondStartTheSameDay()
+        {
+            // NV image control level 3 clears the saved registrations on the first start of a day only: the
+            // information file (under the working folder the rig sets) is the one an earlier start today left.
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NVImage", "mivolix_nv.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "<NVImage UpdateTime=\"" + DateTime.Now.Ticks / 10000 + "\"><LogicalName Name=\"TM-U220B\"><Item>" +
+                "<Data Name=\"FileName\" Value=\"logo.bmp\"/>" + string.Concat(new[] { "FileSize", "TimeStamp", "ImageWidth",
+                "ImageHeight", "PrintingDPI", "UsedColor", "ReducingColorType", "Alignment", "CheckSum", "KeyCode" }
+                .Select(name => "<Data Name=\"" + name + "\" Value=\"1\"/>")) + "</Item></LogicalName></NVImage>");
+            using (var rig = new PrinterRig("TM-U220B", "ConfigurationFile=mivolix/xml/TM-U220B_v1_12_0001.xml", "RecPaperType=0",
+                "UsedNVRAM=true", "NVRAMControlLevel=3", "LogicalName=TM-U220B"))
+            {
+                rig.Enabled();
+                Assert.Contains("logo.bmp", File.ReadAllText(file));
             }
         }
     }

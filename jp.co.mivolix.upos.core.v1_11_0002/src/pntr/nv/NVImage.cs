@@ -93,25 +93,21 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 			{
 				RetrieveInfomationFile();
 
-				// The calendar objects and the default DateTime used below do not depend on the
-				// current date, so the result of the same-day check rests on CalendarManager's
-				// handling of these values.
+				// cal1 holds the current time, cal2 the update time loaded from the file; they are
+				// compared by day of the year (field 6) and year (field 1).
 				Calendar cal1		= new GregorianCalendar();
 				Calendar cal2		= new GregorianCalendar();
 
-				CalendarManager.manager.SetDateTime(cal2, new DateTime(g_lUpdateTime));
-				DateTime date1;
-				date1 = new DateTime();
+				CalendarManager.manager.SetDateTime(cal2, new DateTime(g_lUpdateTime * TimeSpan.TicksPerMillisecond));
 				// 同一日か判別する
-				if (CalendarManager.manager.Get(cal1, date1.DayOfYear) == CalendarManager.manager.Get(cal2, date1.DayOfYear)
-					&& CalendarManager.manager.Get(cal1, 0) == CalendarManager.manager.Get(cal2, 0))
+				if (CalendarManager.manager.Get(cal1, 6) == CalendarManager.manager.Get(cal2, 6)
+					&& CalendarManager.manager.Get(cal1, 1) == CalendarManager.manager.Get(cal2, 1))
 				{
 					// 同じ日なので、情報ファイルを更新しない
 					g_bUpdate = false;
 				}
 				// The time is stored in milliseconds derived from ticks, so it counts from year 1
-				// and not from the Unix epoch. Line 534 passes this value straight to new
-				// DateTime, which reads it as ticks.
+				// and not from the Unix epoch; the check above turns it back into ticks.
 				g_lUpdateTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
 				UpdateInfomationFile();
 			}
@@ -482,12 +478,14 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 			{
 				if (objEntries.Current is Hashtable)
 				{
-					// Reading the header resets g_lUpdateTime from the header string.
+					// Reading the header resets g_lUpdateTime from the header string, and the root
+					// keeps it for LoadEntry.
 					string strLogicalName = (string)(((Hashtable)objEntries.Current)[C_STR_LOGICALNAME]);
 					if (strLogicalName.Equals(C_STR_NVINFO))
 					{
 						string strUpdatetime = (string)(((Hashtable)objEntries.Current)[C_STR_UPDATETIME]);
 						g_lUpdateTime = long.Parse(strUpdatetime);
+						document.SetAttribute(C_SCHEMA_LEVEL_NVIMAGE, C_STR_UPDATETIME, strUpdatetime);
 					}
 				}
 				else
@@ -584,6 +582,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 			objSaveFilePath.Append(g_strFileName);
 			document.ParseFile(objSaveFilePath.ToString());
 			document.ReadRootNode(C_XML_NVIMAGE);
+			// The update time kept on the root; a file without it gives 0.
+			long.TryParse(document.GetRootAttributeValue(C_STR_UPDATETIME), out g_lUpdateTime);
 			// The first pass collects the device names; the second pass moves into each device by
 			// name to rebuild its slots.
 			string[] astrLogicalName = new string[document.GetNodesCount()];

@@ -330,6 +330,18 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.nv
 		}
 
 		/// <summary>
+		/// Reads an attribute of the root node; a document that did not load, or a missing
+		/// attribute, gives an empty string.
+		/// </summary>
+		public virtual String GetRootAttributeValue(String strName)
+		{
+			if (m_objDocument == null || m_objDocument.DocumentElement == null) {
+				return "";
+			}
+			return m_objDocument.DocumentElement.GetAttribute(strName);
+		}
+
+		/// <summary>
 		///  
 		/// </summary>
 		public virtual void CreateEmptyDocument(int ilevel)

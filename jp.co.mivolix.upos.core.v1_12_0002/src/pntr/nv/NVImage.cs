@@ -86,21 +86,20 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.nv
 
                 // 更新日のカレンダー取得
                 Calendar objUpdateCalendar = new GregorianCalendar();
-                CalendarManager.manager.SetDateTime(objUpdateCalendar, new System.DateTime(g_lUpdateTime));
+                // g_lUpdateTime is kept in milliseconds, that is ticks / 10000.
+                CalendarManager.manager.SetDateTime(objUpdateCalendar, new System.DateTime(g_lUpdateTime * 10000));
 
                 // 同じ日であれば更新しない
-                DateTime objDateTime = new DateTime();
-                // The stored and current dates are compared by calendar field. If both fields
-                // match, g_bUpdate goes false, so level-3 requests keep their saved registrations
-                // instead of clearing them, which limits resets to at most once a day.
-                if (CalendarManager.manager.Get(objNowCalendar, objDateTime.DayOfYear) == CalendarManager.manager.Get(objUpdateCalendar, objDateTime.DayOfYear)
-                    && CalendarManager.manager.Get(objNowCalendar, 0) == CalendarManager.manager.Get(objUpdateCalendar, 0))
+                // The stored and current dates are compared by day of the year (field 6) and year
+                // (field 1). If both match, g_bUpdate goes false, so level-3 requests keep their
+                // saved registrations instead of clearing them, which limits resets to at most
+                // once a day.
+                if (CalendarManager.manager.Get(objNowCalendar, 6) == CalendarManager.manager.Get(objUpdateCalendar, 6)
+                    && CalendarManager.manager.Get(objNowCalendar, 1) == CalendarManager.manager.Get(objUpdateCalendar, 1))
                 {
                     g_bUpdate = false;
                 }
 
-                // g_lUpdateTime is stored in milliseconds, that is ticks / 10000, yet the date
-                // check above reads it back as ticks through new DateTime(g_lUpdateTime).
                 g_lUpdateTime = DateTime.Now.Ticks / 10000;
 
                 // 更新日時を取得し上書きする。
@@ -532,11 +531,12 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.nv
                 // マスター情報の場合
                 if (objEntries.Current is Hashtable)
                 {
-                    // Reading the master record sets g_lUpdateTime to the value just written, so
-                    // the update time round-trips through the save.
+                    // Reading the master record sets g_lUpdateTime to the value just written, and
+                    // the root keeps it for LoadEntry.
                     if (((string)((Hashtable)objEntries.Current)[NVImageConst.NV_KEY_DEVICE_NAME]).Equals(NVImageConst.NV_MASTAR_NAME))
                     {
                         g_lUpdateTime = long.Parse((string)((Hashtable)objEntries.Current)[NVImageConst.NV_UPDATE_TIME]);
+                        objParser.SetAttribute(1, NVImageConst.NV_UPDATE_TIME, Convert.ToString(g_lUpdateTime));
                     }
                 }
                 else
@@ -680,6 +680,9 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.nv
 
             // リードルートノード
             objParser.ReadRootNode("NVImage");
+
+            // The update time kept on the root; a file without it gives 0.
+            long.TryParse(objParser.GetRootAttributeValue(NVImageConst.NV_UPDATE_TIME), out g_lUpdateTime);
 
             // ロジカルネームの格納個数分ループ
             string[] astrLogicalName = new string[objParser.GetNodesCount()];

@@ -256,6 +256,17 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.nv
             return strValue;
         }
 
+        /// <summary>
+        /// ルートノードの属性値を読み取ります。
+        /// </summary>
+        public virtual string GetRootAttributeValue(string strName) {
+            // A document that did not load, or a missing attribute, gives an empty string.
+            if (m_objDocument == null || m_objDocument.DocumentElement == null) {
+                return "";
+            }
+            return m_objDocument.DocumentElement.GetAttribute(strName);
+        }
+
         ///////////////////////////////////
         // シリアライズ
         ///////////////////////////////////
