@@ -66,6 +66,20 @@ namespace PrinterJobs.Tests
             }
         }
 
+        // The escape-sequence reset before the first line after enabling (core v1_14_0001T1's and v1_12_0002's
+        // command creators) selects black with the other defaults: size 1 (GS ! 0), then GS ( N 2 0 48 49.
+        [Theory]
+        [InlineData("TM-T88V", T88V)]
+        [InlineData("TM-H2000", "preValidationFunction=0", "preEndorseFunction=0", "preMICRFunction=0")]
+        public void ResetSelectsBlack(string device, params string[] properties)
+        {
+            using (var rig = new PrinterRig(device, properties))
+            {
+                rig.Enabled().PrintNormal(PrinterStation.Receipt, "Line\n");
+                Assert.True(rig.Received(0x1D, 0x21, 0x00, 0x1D, 0x28, 0x4E, 0x02, 0x00, 0x30, 0x31));
+            }
+        }
+
         [Theory]
         [InlineData("TM-T88V", T88V)]
         [InlineData("TM-T88III", T88III)]

@@ -3797,7 +3797,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.pntr.cmd
 			commandArray.Append(GetCommandBold(iFontIndex, false, 0, 1, 1, iStation));
 			commandArray.Append(GetCommandUnderline(iFontIndex, false, 0, 1, 1, iStation));
 			commandArray.Append(GetCommandFontSize(iFontIndex, false, 0, 1, 1, iStation));
-			commandArray.Append(GetCommandColor(0, iStation));
+			commandArray.Append(GetCommandColor(1, iStation));
 			commandArray.Append(GetCommandReverseVideo(false, iStation));
 
 			// 行揃え命令の二重出しはしない

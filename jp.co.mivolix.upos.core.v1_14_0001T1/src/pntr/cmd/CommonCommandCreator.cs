@@ -3855,7 +3855,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001T1.pntr.cmd
                 iTempFontIndex, false, 0, 1, 1, iTempStation)); //アンダーライン非オン
             objCommandBuffer.Append(GetCommandFontSize(
                 iTempFontIndex, false, 0, 1, 1, iTempStation)); // 高さ幅1で拡大
-            objCommandBuffer.Append(GetCommandColor(0, iTempStation)); // 黒色
+            objCommandBuffer.Append(GetCommandColor(1, iTempStation)); // 黒色
             objCommandBuffer.Append(GetCommandReverseVideo(false, iTempStation)); // 白黒モードオン
             if (!(bAppendAlignment))
             {
