@@ -705,16 +705,15 @@ namespace jp.co.mivolix.pos.comm.v3_0001
 			try
 			{
 				abyReadData = ProcessEnpc(abyWriteData);
+				iResult = InterpretEnpcResponse(Result.DEVICE_BUFFER_SIZE, abyReadData);
 			}
 			catch
 			{
-				// A transport failure reports zero free space; the caller then writes 0 bytes
-				// instead of throwing.
+				// A transport failure or a lost reply reports zero free space; the caller then
+				// writes 0 bytes instead of throwing.
 				iResult = 0;
 				return iResult;
 			}
-
-			iResult = InterpretEnpcResponse(Result.DEVICE_BUFFER_SIZE, abyReadData);
 
 			return iResult;
 		}

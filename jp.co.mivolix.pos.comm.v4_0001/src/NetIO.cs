@@ -671,14 +671,14 @@ namespace jp.co.mivolix.pos.comm.v4_0001
       try
       {
 	abyReceive = ProcessEnpc(abySend);
+	iRetVal = InterpretEnpcResponse(EnpcCommandId.SAPCE_BUFFER,abyReceive);
       }catch
       {
-	// Any failed exchange is treated as no free space, so writes under flow control send nothing
-	// rather than overflow the printer.
+	// Any failed exchange, a lost reply included, is treated as no free space, so writes under
+	// flow control send nothing rather than overflow the printer.
 	iRetVal = 0;//not have a free buffer area
 	return iRetVal;
       }
-      iRetVal = InterpretEnpcResponse(EnpcCommandId.SAPCE_BUFFER,abyReceive);
       
       return iRetVal;
     }

@@ -19,6 +19,7 @@ namespace Comm.Tests
             public readonly UdpClient Udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
             public volatile bool Offline;
             public volatile int LostOwnerReplies;   // owner IP requests left unanswered
+            public volatile bool LoseSpaceReplies;  // free buffer space requests left unanswered
             public readonly List<byte> ControlCommands = new List<byte>();
             volatile bool m_bStop;
 
@@ -58,6 +59,7 @@ namespace Comm.Tests
                         byte[] q = Udp.Receive(ref from);
                         lock (ControlCommands) ControlCommands.Add(q[9]);
                         if (q[9] == 0x17 && LostOwnerReplies > 0) { LostOwnerReplies--; continue; }
+                        if (q[9] == 0x14 && LoseSpaceReplies) continue;
                         byte[] r = new byte[22];
                         Array.Copy(q, r, 10);            // the request's tag and command come back
                         if (q[9] == 0x10 && Offline) r[14] = 0x10;
@@ -173,6 +175,42 @@ namespace Comm.Tests
                     Assert.Equal(jp.co.mivolix.pos.comm.v3_0001.CommControlConst.PORT_POWER_ONLINE, port.GetPowerStatus());
                 }
                 finally { port.ClosePort(); }
+            }
+        }
+
+        // Under flow control each write asks for the free buffer space first; a lost reply counts as none.
+        [Fact]
+        public void FlowControlledWriteSendsNothingWhenTheSpaceReplyIsLost()
+        {
+            using (LoopbackDevice dev = new LoopbackDevice())
+            {
+                dev.LoseSpaceReplies = true;
+                BasePortControl port = CreatePort(dev.TcpPort, dev.UdpPort);
+                port.OpenPort();
+                try
+                {
+                    port.SetAsyncMode(false);
+                    Assert.Equal(0, port.WritePortSync(new byte[] { 0x41 }, 0, 1, FlowControl.COMM_FLOW_HARD_RSCTS, 5000, this));
+                }
+                finally { port.ClosePort(); }
+            }
+            using (LoopbackDevice dev = new LoopbackDevice())   // comm v3_0001
+            {
+                dev.LoseSpaceReplies = true;
+                var nis = new jp.co.mivolix.pos.comm.v3_0001.NetInitStruct();
+                nis.SetPortName("127.0.0.1");
+                nis.SetIoClassName("jp.co.mivolix.pos.comm.v3_0001.NetIO");
+                nis.SetAssemblyName("Mivolix.opos.tm.comm");
+                nis.SetTcpPort(dev.TcpPort);
+                nis.SetUdpPort(dev.UdpPort);
+                var port3 = jp.co.mivolix.pos.comm.v3_0001.PortControlFactory.CreateInstance(nis);
+                port3.OpenPort();
+                try
+                {
+                    port3.SetAsyncMode(false);
+                    Assert.Equal(0, port3.WritePortSync(new byte[] { 0x41 }, 0, 1, jp.co.mivolix.pos.comm.v3_0001.CommControlConst.PORT_FLOW_RTS_CTS, 5000, this));
+                }
+                finally { port3.ClosePort(); }
             }
         }
 
