@@ -316,8 +316,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                         m_iNeedFeed = 0;
                     }
                     m_iCursorPosition++;
-                    // Only visible ASCII (0x21-0x7E) is counted here. Every printable character is
-                    // also counted once more in the branch below, so ASCII characters add two.
+                    // Only visible ASCII (0x21-0x7E) is counted here. Double-byte and non-ASCII
+                    // characters are counted in the branches below, and a space never.
                     if ((cCharacter >= 0x21) && (cCharacter <= 0x7e))
                     {
                         m_objPrintStruct.SetCharPrintedCount(1);
@@ -370,7 +370,10 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.pntr.cmd
                                 blnIsKanjiMode = false;
                             }
                         }
-                        m_objPrintStruct.SetCharPrintedCount(1);
+                        if (cCharacter > 0x7F)
+                        {
+                            m_objPrintStruct.SetCharPrintedCount(1);
+                        }
                     }
                     blnIsFirst = false;
                     if (iOldKanjiIndex == -1)

@@ -488,9 +488,9 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd
                         m_iNeedFeed = 0;
                     }
                     m_iCursorPosition++;
-                    // Only visible ASCII is counted here. Single-byte characters outside that
-                    // range are counted in the else branch below, and double-byte ones are counted
-                    // in the 2-byte branch. A visible ASCII character is therefore counted twice.
+                    // Only visible ASCII is counted here. Non-ASCII single-byte characters are
+                    // counted in the else branch below, double-byte ones in the 2-byte branch, and
+                    // a space never.
                     if (cString >= '!' && cString <= '~')
                     {
                         m_objPrintStruct.SetCharPrintedCount(1);
@@ -543,7 +543,10 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.pntr.cmd
                             }
                             is2Byte = false;
                         }
-                        m_objPrintStruct.SetCharPrintedCount(1);
+                        if (cString > 0x7F)
+                        {
+                            m_objPrintStruct.SetCharPrintedCount(1);
+                        }
                     }
                     isFirstConvert = false;
 
