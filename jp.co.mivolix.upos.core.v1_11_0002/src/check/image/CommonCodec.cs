@@ -127,6 +127,8 @@ namespace jp.co.mivolix.upos.core.v1_11_0002.check.image
 	#if DEBUG
 				Console.Error.WriteLine(ex.StackTrace);
 	#endif
+				// Only a refused resolution keeps the decoded image; undecodable data throws.
+				if (img == null) throw;
 			}
 			return img;
 		}

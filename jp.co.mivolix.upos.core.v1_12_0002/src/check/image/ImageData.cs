@@ -113,7 +113,7 @@ namespace jp.co.mivolix.upos.core.v1_12_0002.check.image
 		public virtual Bitmap GetImage()
 		{
 			if (m_objRendered == null) {
-				// The decoded bitmap is kept. If decoding returns null, it is retried on the next
+				// The decoded bitmap is kept. If decoding throws, it is retried on the next
 				// call.
 				m_objRendered = m_objCodec.CreateImageDecoder(m_objImageData.GetFormat()).Decode(m_objImageData);
 			}

@@ -93,11 +93,12 @@ namespace jp.co.mivolix.upos.core.v1_14_0001m.check.image
 			Bitmap objBitmap = null;
 
 			try {
-				// If the bytes can't be decoded, null is returned and callers must check.
+				// Undecodable bytes throw; a refused resolution (such as 0) keeps the decoded bitmap.
 				objBitmap = new Bitmap(new MemoryStream(abyImageData));
 				objBitmap.SetResolution(Convert.ToSingle(objImage.GetXResolution()), Convert.ToSingle(objImage.GetYResolution()));
 			}
 			catch (Exception) {
+				if (objBitmap == null) throw;
 			}
 
 			return objBitmap;
