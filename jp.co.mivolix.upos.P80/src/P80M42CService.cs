@@ -210,6 +210,7 @@ namespace jp.co.mivolix.upos.P80.pntr
 						iSidewaysMaxChars = 127;
 						break;
 
+					case 54:
 					case 60:
 						if (m_iXmlTwoByteCharacter == 1)
 						{

@@ -24,6 +24,17 @@ namespace PrinterJobs.Tests
             }
         }
 
+        // In Japanese mode the listed 54 columns take the 54-column font (ESC M 1), not the 42-column one.
+        [Fact]
+        public void TMP80_42CJapanese54ColumnsTakeTheirFont()
+        {
+            using (var rig = new PrinterRig("TM-P80-42C", "Cutter=true", "TwoByteCharacter=1", "RecCharactersPerLine=54"))
+            {
+                rig.Enabled().PrintNormal(PrinterStation.Receipt, "abc\n");
+                Assert.True(rig.Received(0x1B, 0x4D, 0x01), "ESC M 1");
+            }
+        }
+
         // The service checks the percentage before anything reaches the printer.
         [Fact]
         public void CutPaperOverAHundredPercentIsIllegal()
