@@ -863,7 +863,11 @@ namespace jp.co.mivolix.upos.T20.pntr
 
 			if (null != m_objPrinterInit)
 			{
-				iDpi = (int)m_objPrinterInit.GetDeviceSetting(DevSetKey.SET_H);
+				int iSetH = (int)m_objPrinterInit.GetDeviceSetting(DevSetKey.SET_H);
+				if ((iSetH & 0xFFFF) > 0)
+				{
+					iDpi = iSetH & 0xFFFF;
+				}
 			}
 
 			int iFontIndex;

@@ -923,7 +923,11 @@ namespace jp.co.mivolix.upos.T20.pntr
             }
             if(this.m_objPrinterInit != null)
             {
-                iRecPaperSize = (int)m_objPrinterInit.GetDeviceSetting(SettingItem.PRINTABLE_SIZE);
+                int iTempRecPaperSize = (int)m_objPrinterInit.GetDeviceSetting(SettingItem.PRINTABLE_SIZE);
+                if( (iTempRecPaperSize & 0xFFFF) > 0 )
+                {
+                    iRecPaperSize = iTempRecPaperSize & 0xFFFF;
+                }
             }
 
             if(iRecPaperSize == 8000)
