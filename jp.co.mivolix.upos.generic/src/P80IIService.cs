@@ -2453,52 +2453,53 @@ namespace jp.co.mivolix.upos.generic.pntr
                             break;
                     }
                 }
-            }
-            else
-            {
-                iPaperMode = this.m_iXmlRecPaperSize;
-                switch (iPaperMode)
+
+                if(this.m_bColumnEmulation)
                 {
-                    case 80:
-                        if(false == this.m_bJPDevice)
-                        {
-                            if(propRecLineCharsB == this.m_iPropRecLineCharsA80mm_ColumnEmulate)
-                                this.m_aobjStationSetting[iStationType].SetFontIndex(0);
-                            else if(propRecLineCharsB == this.m_iPropRecLineCharsB80mm_ColumnEmulate)
-                                this.m_aobjStationSetting[iStationType].SetFontIndex(1);
+                    iPaperMode = this.m_iXmlRecPaperSize;
+                    switch (iPaperMode)
+                    {
+                        case 80:
+                            if(false == this.m_bJPDevice)
+                            {
+                                if(propRecLineCharsB == this.m_iPropRecLineCharsA80mm_ColumnEmulate)
+                                    this.m_aobjStationSetting[iStationType].SetFontIndex(0);
+                                else if(propRecLineCharsB == this.m_iPropRecLineCharsB80mm_ColumnEmulate)
+                                    this.m_aobjStationSetting[iStationType].SetFontIndex(1);
+                                else
+                                    this.m_aobjStationSetting[iStationType].SetFontIndex(2);
+                            }
                             else
-                                this.m_aobjStationSetting[iStationType].SetFontIndex(2);
-                        }
-                        else
-                        {
-                            if(propRecLineCharsB == this.m_iPropRecLineCharsA80mmJP_ColumnEmulate)
-                                this.m_aobjStationSetting[iStationType].SetFontIndex(0);
-                            else if(propRecLineCharsB == this.m_iPropRecLineCharsB80mmJP_ColumnEmulate)
-                                this.m_aobjStationSetting[iStationType].SetFontIndex(1);
+                            {
+                                if(propRecLineCharsB == this.m_iPropRecLineCharsA80mmJP_ColumnEmulate)
+                                    this.m_aobjStationSetting[iStationType].SetFontIndex(0);
+                                else if(propRecLineCharsB == this.m_iPropRecLineCharsB80mmJP_ColumnEmulate)
+                                    this.m_aobjStationSetting[iStationType].SetFontIndex(1);
+                                else
+                                    this.m_aobjStationSetting[iStationType].SetFontIndex(2);
+                            }
+                            break;
+                        default:
+                            if(false == this.m_bJPDevice)
+                            {
+                                if(propRecLineCharsB == this.m_iPropRecLineCharsA58mm_ColumnEmulate)
+                                    this.m_aobjStationSetting[iStationType].SetFontIndex(0);
+                                else if(propRecLineCharsB == this.m_iPropRecLineCharsB58mm_ColumnEmulate)
+                                    this.m_aobjStationSetting[iStationType].SetFontIndex(1);
+                                else
+                                    this.m_aobjStationSetting[iStationType].SetFontIndex(2);
+                            }
                             else
-                                this.m_aobjStationSetting[iStationType].SetFontIndex(2);
-                        }
-                        break;
-                    default:
-                        if(false == this.m_bJPDevice)
-                        {
-                            if(propRecLineCharsB == this.m_iPropRecLineCharsA58mm_ColumnEmulate)
-                                this.m_aobjStationSetting[iStationType].SetFontIndex(0);
-                            else if(propRecLineCharsB == this.m_iPropRecLineCharsB58mm_ColumnEmulate)
-                                this.m_aobjStationSetting[iStationType].SetFontIndex(1);
-                            else
-                                this.m_aobjStationSetting[iStationType].SetFontIndex(2);
-                        }
-                        else
-                        {
-                            if(propRecLineCharsB == this.m_iPropRecLineCharsA58mmJP_ColumnEmulate)
-                                this.m_aobjStationSetting[iStationType].SetFontIndex(0);
-                            else if(propRecLineCharsB == this.m_iPropRecLineCharsB58mmJP_ColumnEmulate)
-                                this.m_aobjStationSetting[iStationType].SetFontIndex(1);
-                            else
-                                this.m_aobjStationSetting[iStationType].SetFontIndex(2);
-                        }
-                        break;
+                            {
+                                if(propRecLineCharsB == this.m_iPropRecLineCharsA58mmJP_ColumnEmulate)
+                                    this.m_aobjStationSetting[iStationType].SetFontIndex(0);
+                                else if(propRecLineCharsB == this.m_iPropRecLineCharsB58mmJP_ColumnEmulate)
+                                    this.m_aobjStationSetting[iStationType].SetFontIndex(1);
+                                else
+                                    this.m_aobjStationSetting[iStationType].SetFontIndex(2);
+                            }
+                            break;
+                    }
                 }
             }
 

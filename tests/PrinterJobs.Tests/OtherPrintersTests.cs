@@ -56,6 +56,18 @@ namespace PrinterJobs.Tests
             }
         }
 
+        // In column emulation the entry's characters per line picks the font: 68, past font B's 54, takes font C (ESC M 2).
+        [Fact]
+        public void TMP80IIColumnEmulationFontFollowsTheCharactersPerLine()
+        {
+            using (var rig = new PrinterRig("TM-P80II", "RecPaperType=0", "preCutterFunction=1", "preORCBFunction=0", "Peeler=0",
+                "RecPaperSize=80(42,54,68)", "RecCharactersPerLine=68"))
+            {
+                rig.Enabled().PrintNormal(PrinterStation.Receipt, "abc\n");
+                Assert.True(rig.Received(0x1B, 0x4D, 0x02), "ESC M 2");
+            }
+        }
+
         // The TM-P80II takes its cutter from the cutter function: the entry's preCutterFunction until its start-up
         // has asked the printer, then the printer's type ID (the stand-in's has an autocutter). On receipt paper (no
         // label, no black mark) MarkFeed is a function it lacks.
