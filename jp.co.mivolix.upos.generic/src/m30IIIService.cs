@@ -117,10 +117,6 @@ namespace jp.co.mivolix.upos.generic.pntr
                                                               "EndPrintAsyncThread");
             this.m_strXmlAsyncThreadClassAssem = m_objXMLDeviceInfo.GetValue("PrinterIO",
                                                               "EndPrintAsyncThreadAssem");
-            // This overwrites the assembly read from EndPrintOutputAssem above, so the output
-            // class assembly always comes from TransmitOutputAssem.
-            this.m_strXmlOutputClassAssem = m_objXMLDeviceInfo.GetValue("PrinterIO",
-                                                              "TransmitOutputAssem");
         }
 
         public override void SetPropertyFileValueOpenMethod()

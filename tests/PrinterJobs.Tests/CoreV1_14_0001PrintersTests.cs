@@ -50,6 +50,19 @@ namespace PrinterJobs.Tests
             }
         }
 
+        // The end-print output class is looked up in its own assembly, not in the transmit output's (core v1_14_0001m's).
+        [Fact]
+        public void T88VPrintsWithItsTransmitOutputInAnotherCore()
+        {
+            string file = System.IO.Path.GetTempPath() + "t88v-transmit.xml";
+            System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(System.AppDomain.CurrentDomain.BaseDirectory + "/mivolix/xml/TM-T88V.xml")
+                .Replace("T1.pntr.io.CommonOutputToPrinter<", "m.pntr.io.CommonOutputToPrinter<").Replace("T1</TransmitOutputAssem>", "m</TransmitOutputAssem>"));
+            using (var rig = new PrinterRig("TM-T88V", T88V, "ConfigurationFile=" + file))
+            {
+                rig.PrintsTwoLinesAndCuts();
+            }
+        }
+
         [Theory]
         [InlineData("TM-T88V", T88V)]
         [InlineData("TM-T88III", T88III)]

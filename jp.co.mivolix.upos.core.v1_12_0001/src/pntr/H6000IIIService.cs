@@ -1205,10 +1205,6 @@ namespace jp.co.mivolix.upos.core.v1_12_0001.pntr
 			m_strXmlOutputClassAssem = m_objXMLDeviceInfo.GetValue("PrinterIO","EndPrintOutputAssem");
 			m_strXmlAsyncThreadClass = m_objXMLDeviceInfo.GetValue("PrinterIO","EndPrintAsyncThread");
 			m_strXmlAsyncThreadClassAssem = m_objXMLDeviceInfo.GetValue("PrinterIO", "EndPrintAsyncThreadAssem");
-
-            // This overwrites the EndPrintOutputAssem value read above, so the assembly used comes
-            // from TransmitOutputAssem.
-            m_strXmlOutputClassAssem = m_objXMLDeviceInfo.GetValue("PrinterIO", "TransmitOutputAssem");
         }
 			#endregion ConfigurationFile
 

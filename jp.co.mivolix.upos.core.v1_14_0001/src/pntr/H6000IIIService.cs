@@ -1419,11 +1419,7 @@ namespace jp.co.mivolix.upos.core.v1_14_0001.pntr
 			m_strXmlOutputClassAssem = m_objXMLDeviceInfo.GetValue("PrinterIO", "EndPrintOutputAssem");
 			//End Print ayncthread class.
 			m_strXmlAsyncThreadClass = m_objXMLDeviceInfo.GetValue("PrinterIO", "EndPrintAsyncThread");
-			// The assembly for the output class set a few lines above is then overwritten by the
-			// TransmitOutputAssem value.
 			m_strXmlAsyncThreadClassAssem = m_objXMLDeviceInfo.GetValue("PrinterIO", "EndPrintAsyncThreadAssem");
-			//Transaction class
-			m_strXmlOutputClassAssem = m_objXMLDeviceInfo.GetValue("PrinterIO", "TransmitOutputAssem");
 
 		}
 

@@ -3430,9 +3430,6 @@ namespace jp.co.mivolix.upos.m30II_MltFont.pntr
 			m_strXmlOutputClassAssem = m_objXMLDeviceInfo.GetValue("PrinterIO", "EndPrintOutputAssem");
 			m_strXmlAsyncThreadClass = m_objXMLDeviceInfo.GetValue("PrinterIO", "EndPrintAsyncThread");
 			m_strXmlAsyncThreadClassAssem = m_objXMLDeviceInfo.GetValue("PrinterIO", "EndPrintAsyncThreadAssem");
-
-			// 出力クラスのアセンブリ名はTransmitOutputAssemから取得する
-			m_strXmlOutputClassAssem = m_objXMLDeviceInfo.GetValue("PrinterIO", "TransmitOutputAssem");
 		}
 		#endregion
 
