@@ -858,11 +858,15 @@ namespace jp.co.mivolix.upos.core.v1_12_0001T1.pntr
 
                     // Wait for immediate response request to be turned on
                     m_objAsyncThread.WaitImmediateRequest(true, m_lXmlTransmitTimeout);
-
-                    ExecuteNormalPrint(iStationIndex, strPrintData, false, true, true);
-
-                    // Wait for immediate response request to be turned off
-                    m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+                    try
+                    {
+                        ExecuteNormalPrint(iStationIndex, strPrintData, false, true, true);
+                    }
+                    finally
+                    {
+                        // Wait for immediate response request to be turned off
+                        m_objAsyncThread.WaitImmediateRequest(false, m_lXmlTransmitTimeout);
+                    }
                 }
                 finally
                 {
