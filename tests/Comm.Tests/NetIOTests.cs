@@ -89,6 +89,18 @@ namespace Comm.Tests
             return PortControlFactory.CreateInstance(nis);
         }
 
+        // Comm v3_0001's NetIO, created the same way.
+        static jp.co.mivolix.pos.comm.v3_0001.BasePortControl CreateV3Port(int iTcpPort, int iUdpPort)
+        {
+            var nis = new jp.co.mivolix.pos.comm.v3_0001.NetInitStruct();
+            nis.SetPortName("127.0.0.1");
+            nis.SetIoClassName("jp.co.mivolix.pos.comm.v3_0001.NetIO");
+            nis.SetAssemblyName("Mivolix.opos.tm.comm");
+            nis.SetTcpPort(iTcpPort);
+            nis.SetUdpPort(iUdpPort);
+            return jp.co.mivolix.pos.comm.v3_0001.PortControlFactory.CreateInstance(nis);
+        }
+
         [Fact]
         public void OpenWriteAndReadBack()
         {
@@ -161,13 +173,7 @@ namespace Comm.Tests
         {
             using (LoopbackDevice dev = new LoopbackDevice())
             {
-                var nis = new jp.co.mivolix.pos.comm.v3_0001.NetInitStruct();
-                nis.SetPortName("127.0.0.1");
-                nis.SetIoClassName("jp.co.mivolix.pos.comm.v3_0001.NetIO");
-                nis.SetAssemblyName("Mivolix.opos.tm.comm");
-                nis.SetTcpPort(dev.TcpPort);
-                nis.SetUdpPort(dev.UdpPort);
-                var port = jp.co.mivolix.pos.comm.v3_0001.PortControlFactory.CreateInstance(nis);
+                var port = CreateV3Port(dev.TcpPort, dev.UdpPort);
                 port.OpenPort();
                 try
                 {
@@ -197,13 +203,7 @@ namespace Comm.Tests
             using (LoopbackDevice dev = new LoopbackDevice())   // comm v3_0001
             {
                 dev.LoseSpaceReplies = true;
-                var nis = new jp.co.mivolix.pos.comm.v3_0001.NetInitStruct();
-                nis.SetPortName("127.0.0.1");
-                nis.SetIoClassName("jp.co.mivolix.pos.comm.v3_0001.NetIO");
-                nis.SetAssemblyName("Mivolix.opos.tm.comm");
-                nis.SetTcpPort(dev.TcpPort);
-                nis.SetUdpPort(dev.UdpPort);
-                var port3 = jp.co.mivolix.pos.comm.v3_0001.PortControlFactory.CreateInstance(nis);
+                var port3 = CreateV3Port(dev.TcpPort, dev.UdpPort);
                 port3.OpenPort();
                 try
                 {
